@@ -1,0 +1,37 @@
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GSP.WinForm;
+
+namespace Braletor.GEPS.Business.Editors
+{
+    /// <summary>
+    /// 查看节点工程量编辑器
+    /// </summary>
+    [GEPSTypeRegister(GEPSType.Select, Key = "TGEPSCKJDGCLEditor", DisplayName = "查看节点工程量编辑器")]
+    public class GEPSCKJDGCLEditor: GEPSEditor
+    {
+        public int RWID
+        {
+            get;
+            set;
+        }
+        protected override GSPUserControl CreateFrame()
+        {
+            GEPSCKJDGCLFrame gepsckjdgclFrame = new GEPSCKJDGCLFrame();
+            gepsckjdgclFrame.Editor = this;
+            gepsckjdgclFrame.RWID = this.RWID;
+            return gepsckjdgclFrame;
+        }
+
+        /// <summary>
+        /// 执行此编辑器
+        /// </summary>
+        public static bool Execute(IGEPSModule module, IGEPSEditorHost editorHost)
+        {
+            // RWID is not set on this path, so the frame is filtered with RWID 0.
+            using (GEPSCKJDGCLEditor editor = CreateEditor<GEPSCKJDGCLEditor>(module, editorHost))            
+                return editor.Activate();            
+        }
+
+    }
+}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;

@@ -8,14 +8,11 @@ using Braletor.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Frames;
 using Braletor.GSP.WinForm.Actions;
 
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Editors;
-using C1.Win.C1Command.FilterEditor;
 using Braletor.GEPS.ClientFramework.Templates;
 
 using Braletor.GEPS.ClientFramework;

@@ -3,7 +3,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Inspection;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;

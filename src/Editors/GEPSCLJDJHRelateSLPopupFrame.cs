@@ -2,7 +2,6 @@ using Braletor.Common;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Inspection;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
 using System;

@@ -2,8 +2,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Inspection;
-using Braletor.GEPS.ClientFramework.Inspection.Attributes;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Intf;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Business.Common;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.BusiMetaData;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 

@@ -9,7 +9,6 @@ using Braletor.GEPS.ClientFramework.Handlers;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 

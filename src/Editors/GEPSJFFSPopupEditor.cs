@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.Common;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Editors;

@@ -4,7 +4,6 @@ using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
 using Braletor.C1Extension;
-using Braletor.GSP.Core.Service;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.Business.Common;
@@ -13,8 +12,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.C1Extension.DataBinding;
-using Braletor.GEPS.Client.CLJH;
 using Braletor.Common;
 
 namespace Braletor.GEPS.Business.Editors

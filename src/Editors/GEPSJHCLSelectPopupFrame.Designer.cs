@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Braletor.C1Extension.DataBinding;
-using Braletor.Common.Helpers;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls.Classes;
 using Braletor.GEPS.ClientFramework.Core;
@@ -11,10 +9,8 @@ using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
-using Braletor.GSP.Core.Service;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Editor;
 
 namespace Braletor.GEPS.Business.Editors
 {

@@ -4,7 +4,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
-using Braletor.GSP.ExpressionEditor;
 using Braletor.GEPS.Common;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Templates;

@@ -1,4 +1,3 @@
-using Braletor.GSP.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Common;

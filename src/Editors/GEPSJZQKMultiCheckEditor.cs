@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.BusiMetaData;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GSP.Data;
 namespace Braletor.GEPS.Business.Editors
 {
     [GEPSTypeRegister("TGEPSJZQKMultiCheckEditor", "多选信息跟踪可初始化选中带Check框的Editor", GEPSType.GEPSEditor)]

@@ -1,4 +1,3 @@
-using Braletor.GSP.Common;
 using Braletor.GSP.Core;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;

@@ -1,4 +1,3 @@
-using C1.Win.C1TrueDBGrid;
 using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;

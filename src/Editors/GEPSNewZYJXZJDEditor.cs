@@ -4,11 +4,9 @@ namespace Braletor.GEPS.Business.Editors {
 	using Braletor.GSP.Core;
 	using Braletor.GSP.WinForm;
 	using Braletor.GEPS.Common;
-	using Braletor.GEPS.Common.Utils;
 	using Braletor.GEPS.ClientFramework;
 	using Braletor.GEPS.ClientFramework.Core;
 	using Braletor.GEPS.ClientFramework.Editors;
-	using Braletor.GEPS.Business.Frames;
 
 	/// <summary>
 	/// Registered under a type name string, so the string must stay unchanged for lookups by that

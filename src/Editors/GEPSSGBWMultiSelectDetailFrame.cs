@@ -4,11 +4,8 @@ using Braletor.GEPS.ClientFramework.Editors;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GEPS.ClientFramework.BaseControl;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.QueryFilter.Classes;
 using System.ComponentModel;
-using Braletor.GSP.Common;
 namespace Braletor.GEPS.Business.Editors
 {
     /// <summary>

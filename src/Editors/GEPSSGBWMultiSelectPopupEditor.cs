@@ -5,7 +5,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.Common.Controls;
 
 namespace Braletor.GEPS.Business.Editors
 {

@@ -1,21 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using C1.Win.C1Chart;
-using C1.Win.C1Chart.Extended;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.Common.Utils;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Data;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.Common.Settings;
-using Braletor.GSP.WinForm.GridColumns;
-using Braletor.GSP.WinForm.GSPControls;
 using Braletor.GSP.WinForm;
-using C1.Win.C1Input;
 using DevExpress.Data;
 
 namespace Braletor.GEPS.Business.Editors

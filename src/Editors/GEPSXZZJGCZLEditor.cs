@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.BusiMetaData;
 using Braletor.GEPS.Data;
 
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GSP.Data;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
 

@@ -4,10 +4,7 @@ using Braletor.GEPS.Business.Editors.CLZJH;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Core;
 using DevExpress.XtraTab;
-using Braletor.GEPS.ClientFramework.Common;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Data;
-using Braletor.GSP.WinForm.Forms;
 using Braletor.GEPS.Common;
 
 namespace Braletor.GEPS.Business.Editors

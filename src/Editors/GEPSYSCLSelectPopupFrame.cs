@@ -1,10 +1,8 @@
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Data;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GSP.WinForm.Forms;
 using Braletor.GEPS.Business.Editors.CLZJH;
 
 namespace Braletor.GEPS.Business.Editors

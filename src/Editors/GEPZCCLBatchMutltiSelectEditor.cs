@@ -2,7 +2,6 @@ using System;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Intf;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.ClientFramework.Helpers;

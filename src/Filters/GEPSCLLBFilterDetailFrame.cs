@@ -5,13 +5,9 @@ using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.Business.Dictionaries;
 using C1.Win.C1Command;
 using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Business.Modals;
-using Braletor.GEPS.Common.Communicate;
-using Braletor.GEPS.ClosedReportsClass;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Core;
 

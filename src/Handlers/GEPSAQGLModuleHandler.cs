@@ -5,7 +5,6 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Business.Commands;
 using Braletor.GEPS.Controls;
 
 namespace Braletor.GEPS.Business.Handlers

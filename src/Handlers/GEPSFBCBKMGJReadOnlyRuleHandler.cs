@@ -1,6 +1,5 @@
 using System;
 using Braletor.GEPS.Common;
-using Braletor.GSP.Core.BaseInfo;
 using Braletor.GEPS.ClientFramework.Core;
 
 namespace Braletor.GEPS.Business.Handlers

@@ -2,25 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Packs;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Handlers;
-using Braletor.GEPS.ClientFramework.PackInterfaces;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Common;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Controls;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Controls.GridControl;
 using System.Windows.Forms;
-using Braletor.GSP.WinForm.Core.Diagnostics;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.YS.GJ;
-using Braletor.GEPS.Business.Interfaces.Handlers;
-using Braletor.GEPS.Business.Interfaces.Modules.YS.GJ;
 using Braletor.GEPS.Business.Common;
 
 namespace Braletor.GEPS.Business.Handlers

@@ -1,7 +1,6 @@
 using System;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GSP.Core.BaseInfo;
 
 namespace Braletor.GEPS.Business.Handlers
 {

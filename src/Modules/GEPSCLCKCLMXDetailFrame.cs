@@ -8,16 +8,9 @@ using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GEPS.Business.Helpers;
-using Braletor.GEPS.ClientFramework.Enums;
-using Braletor.GEPS.Business.Consts;
-using Braletor.GEPS.Common.Helpers;
 
-using Braletor.GEPS.Common.Consts;
 using Braletor.GEPS.Data;
 
-using Braletor.GEPS.ClientFramework.Interfaces;
-using Braletor.GEPS.ClientFramework.Dialogs;
 using Braletor.GEPS.ClientFramework.Triggers;
 
 namespace Braletor.GEPS.Business.Modules {

@@ -9,7 +9,6 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.Business.ModuleUtils;
 using Braletor.GEPS.Controls;
 namespace Braletor.GEPS.Business.Modules
 {

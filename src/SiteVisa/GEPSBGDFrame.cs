@@ -7,7 +7,6 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
-using Braletor.GSP;
 using Braletor.GSP.WinForm;
 
 namespace SiteVisa

@@ -8,7 +8,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.ClientFramework.Layout;
 using Braletor.GEPS.ClientFramework.Templates;
 using System.ComponentModel;
 using Braletor.GEPS.ClientFramework.Triggers;

@@ -8,8 +8,6 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.Business.Server;
-using Braletor.GEPS.Business.Modules.Core;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Business;
 using System.Data.Common;

@@ -8,7 +8,6 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.Business.Server;
 
 namespace WorkCalendar
 {

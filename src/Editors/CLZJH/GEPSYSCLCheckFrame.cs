@@ -11,7 +11,6 @@ using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Data;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Templates;
 

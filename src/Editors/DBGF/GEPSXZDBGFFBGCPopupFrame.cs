@@ -7,7 +7,6 @@ using Braletor.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.SystemInterface;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm;

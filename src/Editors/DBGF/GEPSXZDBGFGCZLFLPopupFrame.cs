@@ -3,24 +3,17 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using C1.Win.C1Command.FilterEditor;
-using C1.Win.C1Preview;
 
 using Braletor.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Frames;
 
-using Braletor.GEPS.Repository;
-using Braletor.GEPS.SystemInterface;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.ContextHelper;
 
 namespace Braletor.GEPS.Business.Editors.DBGF
 {

@@ -4,11 +4,6 @@ using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Business.Core.Data;
-using Braletor.GEPS.BusinessEntities.Sysmanage;
-using Braletor.GEPS.ClientFramework.Core.Dockable;
-using Braletor.GEPS.ClientFramework.Utilities.Controls.CheckedTreeView;
-using Braletor.GEPS.Widgets.Controls.CheckedTreeView;
 
 namespace Braletor.GEPS.Business.Editors.DW
 {

@@ -4,10 +4,7 @@ using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.Widgets.Controls.CheckedTreeView;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.ClientFramework.Utilities.Controls.CheckedTreeView;
-using Braletor.GEPS.ClientFramework.Utilities.Controls.CheckedTreeView.Core;
 
 namespace Braletor.GEPS.Business.Editors.DW
 {

@@ -4,7 +4,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
-using Braletor.GSP.ExpressionEditor;
 using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Business.Editors.DWGC

@@ -7,7 +7,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Common;
 using C1.Win.C1Command;
-using Braletor.GEPS.Controls.GeLabel;
 
 namespace Braletor.GEPS.Business.Editors.FYXM
 {

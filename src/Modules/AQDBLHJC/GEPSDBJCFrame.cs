@@ -1,14 +1,11 @@
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Controls;
-using Braletor.GSP.Script;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Interfaces;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEP.Core;
 
 
 namespace Braletor.GEPS.Business.Modules.AQDBLHJC

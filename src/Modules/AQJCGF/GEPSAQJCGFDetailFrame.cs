@@ -1,6 +1,5 @@
 using System;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Data;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;

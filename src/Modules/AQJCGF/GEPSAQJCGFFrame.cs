@@ -12,8 +12,6 @@ using Braletor.GEPS.Data;
 using C1.C1Excel;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Report;
-using Braletor.GEPS.ClientFramework.Validation;
-using DevExpress;
 
 namespace Braletor.GEPS.Business.Modules.AQJCGF
 {

@@ -2,7 +2,6 @@ using Braletor.GEPS.ClientFramework.Templates;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Braletor.GSP.CommonWin;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
 using Braletor.GEPS.Controls;
@@ -10,20 +9,11 @@ using Braletor.GEPS.Data;
 using C1.Win.C1Command;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.Common.Win;
 using Braletor.Common.Xml;
-using Braletor.Common.Logic;
-using Braletor.GEP.Core.ServiceAgent;
-using Braletor.GEP.Core.GNCService;
-using Braletor.GEPS.ClientFramework.Forms;
-using Braletor.GEP.Core.ProcessService;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Global;
-using Braletor.GSP.Data.Messaging;
-using Braletor.GEPS.DoubleList.Forms;
 
 namespace Braletor.GEPS.Business.Modules.AQPXJL
 {

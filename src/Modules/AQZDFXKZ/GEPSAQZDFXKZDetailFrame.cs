@@ -1,37 +1,22 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Braletor.GEPS.Data.Attributes;
-using Braletor.GEPS.Data.Enums;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.ClientFramework.Helpers.Exports;
-using Braletor.GEPS.ClientFramework.Helpers.Commands;
-using Braletor.GEPS.ClientFramework.Service;
 using Braletor.GEPS.ClientFramework.Triggers;
 
 using DevExpress.XtraTab;
 
 using Braletor.GSP.Core;
-using Braletor.GSP.Data;
-using Braletor.GSP.SQL.Entitys;
-using Braletor.GSP.SQL;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm;
 
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Data.Utils;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Context;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Common.Excel;
-using Braletor.GEPS.DJ;
-using Braletor.GEPS.Common.FJ;
-using Braletor.GEPS.Controls.Docx_Excel;
-using Braletor.GEPS.Controls.PDFReader;
 
 namespace Braletor.GEPS.Business.Modules.AQZDFXKZ
 {

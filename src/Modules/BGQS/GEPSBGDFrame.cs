@@ -2,25 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Braletor.GEPS.Data.Attributes;
 using System.Drawing;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.Data.Enums;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework;
 using DevExpress.XtraTab;
 using Braletor.GSP.Core;
-using Braletor.GSP.Data;
-using Braletor.GSP.SQL.Entitys;
-using Braletor.GSP.SQL;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.Utils.Exceptions;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Data.Utils;
 using Braletor.GEPS.Data;
 
 namespace Braletor.GEPS.Business.Modules.BGQS

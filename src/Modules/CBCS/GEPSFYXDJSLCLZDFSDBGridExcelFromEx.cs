@@ -1,6 +1,5 @@
 using System;
 using C1.Win.C1Command;
-using Braletor.GSP.WinForm.Controls;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.Core;
@@ -12,8 +11,6 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using C1.C1Excel;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Business.Modules.YS;
-using Braletor.GSP.WinForm.Core.Diagnostics;
-using Braletor.C1Extension.C1Sheet;
 
 namespace Braletor.GEPS.Business.Modules.CBCS
 {

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Handlers;
-using Braletor.GEPS.Common.Filter;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Except;
 using Braletor.GEPS.ClientFramework.Templates;
@@ -18,7 +17,6 @@ using Braletor.GEPS.Controls;
 using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Business.Modules.Common;
-using Braletor.GEPS.Business.Modules.CBFSGL;
 using Braletor.GEPS.Business.Modules;
 #endregion
 

@@ -10,12 +10,9 @@ using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Bindings;
 using Braletor.GSP.Core;
 using Braletor.GEPS.Business.Modules.Common.CB;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.Common.Constants;
-using Braletor.GEPS.Common.Util;
 
 namespace Braletor.GEPS.Business.Modules.CBZ
 {

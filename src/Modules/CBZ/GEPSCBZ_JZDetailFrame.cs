@@ -12,21 +12,11 @@ using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.Core;
-using Braletor.GEPS.Common.Parameters;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.Common.Extensions;
-using Braletor.GEPS.Actions;
-using Braletor.GEPS.Excel;
-using Braletor.GSP.WinForm.Dialogs;
 using C1.C1Excel;
-using C1.Win.C1Chart;
 using Microsoft.Office.Interop.Word;
-using Braletor.GEPS.WORD;
 using Microsoft.Office.Interop.MSProject;
-using Braletor.GEPS.DataProvider;
-using Braletor.GEPS.Common.Utils;
 using Braletor.GEPS.ServiceAgent;
 
 namespace Braletor.GEPS.Business.Modules.CBZ {

@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.CLXXGL.Commands;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Controls;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GSP.WinForm.Dialogs;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework;
 using System.Reflection;
 using C1.Win.C1Command;
 using System.ComponentModel;
-using Braletor.GEPS.Data.GEPSDB;
-using Braletor.GEPS.Common.Editors;
 using Braletor.GEPS.Common;
 
 namespace Braletor.GEPS.Business.Modules.CLCZFCD {

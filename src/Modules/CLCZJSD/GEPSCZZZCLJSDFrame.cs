@@ -7,12 +7,10 @@ using Braletor.GSP.Core;
 using System.Data;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Business.Tables;
 using Braletor.GEPS.Business.Modules.CLZLJSD;
 using Braletor.GEPS.Business.Modules.CLCZJSD;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.Business.Modules.CLQZ;
 
 namespace Braletor.GEPS.Business.Modules.CLCZJSD
 {

@@ -2,7 +2,6 @@ using System;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using System.ComponentModel;
-using Braletor.GEPS.Business.Tables;
 using Braletor.GEPS.Business.Modules.CLZLJSD;
 
 namespace Braletor.GEPS.Business.Modules.CLCZJSD

@@ -1,7 +1,6 @@
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using System.ComponentModel;
-using Braletor.GEPS.Business.Tables;
 
 namespace Braletor.GEPS.Business.Modules.CLCZJSD
 {

@@ -2,23 +2,15 @@ using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.DataAccess;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Controls;
-using Braletor.GEPS.Business.Types;
 using Braletor.GEPS.Business.Modules.CL;
 using System.ComponentModel;
-using Braletor.GEPS.Common.Types;
 using Braletor.GEPS.Data;
 using C1.C1Excel;
-using Braletor.GSP.WinForm.Utility;
-using DevExpress.PivotGrid;
 using DevExpress.XtraPivotGrid;
 using Braletor.GEPS.Business.Modules.CLDYD;
-using Braletor.GEPS.Business.Modules.CLKFJZJH;
-using Braletor.GEPS.Common.Constants;
 using Braletor.GEPS.ServiceAgent;
 
 namespace Braletor.GEPS.Business.Modules.CLDBJS

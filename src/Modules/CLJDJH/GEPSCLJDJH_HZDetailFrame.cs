@@ -5,15 +5,10 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GEPS.ClientFramework.Forms;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.ClientFramework.Models;
-using Braletor.GEPS.ClientFramework.Client.BaseInfo;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.ClientFramework.Services;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.Actions;
 using Braletor.C1Extension;
 
 namespace Braletor.GEPS.Business.Modules.CLJDJH

@@ -9,14 +9,8 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.Business.Modules.CL;
-using Braletor.GEPS.Business.Modules.CL.Sources;
 
-using Braletor.GEP.Core.Cache;
-using Braletor.GEPS.Business.Modules.DM;
-using Braletor.GEPS.Business.Modules.DMXMGL;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Business.Modules.DMXMGL.Dialogs;
 
 namespace Braletor.GEPS.Business.Modules.CLJGCJD
 {

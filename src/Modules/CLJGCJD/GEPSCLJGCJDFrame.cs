@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -11,9 +10,7 @@ using Braletor.GSP.Core;
 
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.Business.Modules.CL;
-using Braletor.GEPS.Business.Modules.CL.Sources;
 
-using Braletor.GEP.Core.Cache;
 using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Business.Modules.CLJGCJD

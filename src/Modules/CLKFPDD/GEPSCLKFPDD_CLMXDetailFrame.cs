@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Views;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Fills;
 using Braletor.GSP.WinForm.Actions;
 
 using Braletor.GEPS.ClientFramework.Core;
@@ -12,7 +10,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.Business.Modules;
-using Braletor.GEPS.Business.Utils;
 using C1.Win.C1Command;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Helpers;

@@ -1,14 +1,10 @@
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using Braletor.GEPS.Business.Editors.Basic;
-using Braletor.GEPS.Business.Modules.GCGL;
-using Braletor.GSP.Common.Utils;
 using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Business.Modules.CLRK
 {
     using Braletor.GEPS.Business.Data;
-    using Braletor.GEPS.Business.Editors.Common;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Templates;

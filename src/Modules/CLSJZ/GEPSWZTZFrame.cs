@@ -9,12 +9,10 @@ using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Context;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Business.Modules.Common;
@@ -23,9 +21,7 @@ using Braletor.GEPS.Business.Modules.Common;
 using System.Data;
 using C1.Win.C1Command;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Messages;
 using Braletor.GEPS.ClientFramework.Report;
-using Braletor.GEPS.ClientFramework.Report.ReportClasses;
 
 namespace Braletor.GEPS.Business.Modules.CLSJZ
 {

@@ -9,21 +9,10 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Controls;
-using Braletor.GSP.MetaData;
 using C1.Win.C1Command;
-using Braletor.Common.Helpers;
 using System.Data;
-using Braletor.GEPS.ClientFramework.Forms;
-using C1.Win.C1Chart;
-using C1.Win.C1Chart.Extended;
 using Braletor.Common;
-using Braletor.GEPS.Enums;
-using Braletor.GEPS.SearchDialog;
-using Braletor.GSP.Steps.Controls;
-using Braletor.Common.Utilities;
-using Braletor.GEPS.Common.Utils;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Business.Modules.CLBFGLSJ.ZGCLBFSJSH.Forms;
 
 namespace Braletor.GEPS.Business.Modules.CLSJZ
 {

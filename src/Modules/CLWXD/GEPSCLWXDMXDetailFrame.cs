@@ -1,20 +1,16 @@
 using System;
 using System.ComponentModel;
 using C1.Win.C1Command;
-using Braletor.GEPS.Business.Modules.CLBIZ;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Data.Core;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.Forms;
 using System.Windows.Forms;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Model.CLWXD;
 
 namespace Braletor.GEPS.Business.Modules.CLWXD
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Data.Model.CLWXJSD;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 

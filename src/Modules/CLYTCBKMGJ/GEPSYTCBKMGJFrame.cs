@@ -10,15 +10,9 @@ using C1.Win.C1Command;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GEPS.Common;
-using C1.Win.C1FlexGrid;
-using Braletor.GSP.WinForm.Provider;
-using Braletor.GSP.WinForm.Helpers;
 using Braletor.GSP.WinForm;
 using Braletor.C1Extension;
-using Braletor.GEPS.Controls.Edit.DataGridColumn;
-using Braletor.GEPS.Business.Common.Utils;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Controls.Edit;
 
 namespace Braletor.GEPS.Business.Modules.CLYTCBKMGJ
 {

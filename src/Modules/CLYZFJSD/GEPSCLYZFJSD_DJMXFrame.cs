@@ -3,9 +3,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Data.Core;
-using Braletor.GEPS.Data.Model.CLBIZ;
-using Braletor.GEPS.Data.Model.CLYZFJSD;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 

@@ -16,7 +16,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Setting;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Business.Modules.CL;

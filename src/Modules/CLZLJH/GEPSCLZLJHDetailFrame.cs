@@ -4,7 +4,6 @@ using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Setting;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;

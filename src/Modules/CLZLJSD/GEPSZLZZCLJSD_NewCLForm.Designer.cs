@@ -9,7 +9,6 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.ConstTemplateForm;
-using Braletor.GSP.WinForm.DataBind;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Reports;
 

@@ -3,14 +3,11 @@ using Braletor.GEPS.ServiceAgent;
 using System.Reflection;
 
 using C1.Win.C1Command;
-using C1.Win.C1Chart;
-using C1.Win.C1TrueDBGrid;
 
 
 using Braletor.GSP.Core;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Document;
 
 using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework;
@@ -23,19 +20,10 @@ using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.Actions;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Forms;
-using Braletor.GSP.WinForm.Data.DataSource;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.FieldEditors;
 
-using Braletor.GEPS.ClientFramework.Exporters;
 using Braletor.GEPS.ClientFramework.Report;
-using Braletor.GEPS.ClientFramework.Chart;
-using Braletor.GSP.WinForm.Data;
-using C1.Win.C1Chart.Extended;
-using C1.Win.C1FlexGrid;
 
 namespace Braletor.GEPS.Business.Modules.CLZYCBKMGJ
 {

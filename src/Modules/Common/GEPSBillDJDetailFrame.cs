@@ -6,7 +6,6 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
-using Braletor.GEPS.ClientFramework.Grid;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Controls;

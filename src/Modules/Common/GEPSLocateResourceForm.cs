@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Grids;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Data;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Persist;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;

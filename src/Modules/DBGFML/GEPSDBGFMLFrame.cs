@@ -1,13 +1,10 @@
-using Braletor.GSP;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.UIModel;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Data;
-using Braletor.GEP.Controls;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
 using System.Collections;

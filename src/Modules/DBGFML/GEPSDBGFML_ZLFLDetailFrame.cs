@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Forms;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;

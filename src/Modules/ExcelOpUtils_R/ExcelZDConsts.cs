@@ -1,6 +1,5 @@
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
-using Braletor.GEPS.Controls.Import;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

@@ -1,8 +1,6 @@
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GSP.Core;
-using Braletor.GEPS.Data.ValueConverter;
-using Braletor.GEPS.Controls.Import;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

@@ -9,15 +9,9 @@ using C1.C1Excel;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GSP.WinForm.Editors;
-using Braletor.GSP.WinForm.Controls.GSPCheckedComboBox;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GSP.WinForm.Base;
-using Braletor.GEPS.Business.Public.ImportCoe;
-using GSP.Extends.IO.GSPReader;
-using Braletor.GEPS.Business.Modules.JXModule;
 using DevExpress.XtraEditors;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R

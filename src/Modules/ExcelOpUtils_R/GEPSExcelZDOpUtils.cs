@@ -14,7 +14,6 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Data;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.Controls;
-using GSP.Extends.IO.GSPReader;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

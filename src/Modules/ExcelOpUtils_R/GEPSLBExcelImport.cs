@@ -9,7 +9,6 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
     using System.Windows.Forms;
     using C1.C1Excel;
     using DevExpress.Data;
-    using Braletor.GEP.Core;
     using Braletor.GEPS.ClientFramework.ExcelOpUtils;
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;

@@ -1,20 +1,12 @@
 using System;
 using System.Collections.Generic;
-using GEPSImportExcelClientFW;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GSP.Core;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
-using RemotableDataObject;
-using GSP.Standard.Extension;
-using GSP.Standard;
-using GEPSSoftToExcel;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Dialog.SuperHiddenNodeDialog;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Business.Basis;
 using C1.Win.C1Command;
-using C1.Win.C1Input;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Braletor.GSP.Core;
-using GEPSSoftToExcel;
-using Braletor.C1Extension.Table;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.C1Extension;
-using Braletor.GEPS.ClientFramework.Dialog.SuperHiddenNodeDialog;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

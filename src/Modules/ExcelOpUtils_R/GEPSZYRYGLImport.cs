@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
-using GEPSImportExcelClientFW;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GSP.Core;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
-using RemotableDataObject;
-using GSP.Standard.Extension;
-using GSP.Standard;
-using GEPSSoftToExcel;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Dialog.SuperHiddenNodeDialog;
 
 namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 {

@@ -1,16 +1,12 @@
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Data;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Interfaces;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.GXJResource;
-using Braletor.GEPS.ShareModels;
 using Braletor.GSP.Core;
-using Braletor.GSP.Controls;
 using Braletor.GSP.WinForm;
 using System;
 using System.Windows.Forms;

@@ -2,19 +2,11 @@ namespace Braletor.GEPS.Business.Modules.FBJGZD
 {
     using System;
     using Braletor.GEPS.ClientFramework;
-    using Braletor.GEPS.Common.MathUtils;
-    using Braletor.GEPS.Common.SPObject;
-    using Braletor.GEPS.Common.Utils;
     using Braletor.GEPS.Data;
     using Braletor.GSP.Core;
-    using Braletor.GSP.Core.Query;
-    using Braletor.GSP.WinForm.OPEnvironment;
-    using Braletor.GSP.WinForm.OPWorkRoom;
     using Braletor.GEPS.ClientFramework.Triggers;
     using Braletor.GSP.WinForm;
     using System.Windows.Forms;
-    using Braletor.GSP.WinForm.Commands;
-    using Braletor.GSP.Common.Command;
     using C1.C1Excel;
 
     public class GEPSFBJGZDSyncStrategy : IDisposable

@@ -2,13 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Braletor.Common.MathExpr;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GSP.WinForm.Common;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Common.Local;
-using C1.Win.C1FlexGrid;
-using Braletor.GEPS.Controls.EPFExpression;
 
 namespace Braletor.GEPS.Business.Modules.FKSQD
 {

@@ -4,20 +4,11 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Common.Components;
-using Braletor.GEPS.Common.Data;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.AppMetadataEntities;
-using Braletor.GEPS.Data.Components;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.Common.DbSchema.Models;
-using Braletor.GEPS.Data.AppMetadataEntities.DbSchema;
-using Braletor.GEPS.Controls.Display;
-using Braletor.GEPS.Data.XmlDocument.Entities;
-using Braletor.GEPS.Data.XmlDocument;
-using Braletor.GEPS.Common.AppMetadata;
 
 namespace Braletor.GEPS.Business.Modules.FKSQD
 {

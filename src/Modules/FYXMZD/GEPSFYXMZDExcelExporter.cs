@@ -8,7 +8,6 @@ using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 
 using C1.C1Excel;
 using Braletor.C1Extension;
-using Braletor.GEPS.Common.IM;
 
 
 namespace Braletor.GEPS.Business.Modules.FYXMZD

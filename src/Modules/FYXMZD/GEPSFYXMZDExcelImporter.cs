@@ -9,7 +9,6 @@ using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.Common;
 
 using C1.C1Excel;
-using Braletor.GEPS.Common.IM;
 
 namespace Braletor.GEPS.Business.Modules.FYXMZD
 {

@@ -16,7 +16,6 @@ using C1.Win.C1Command;
 
 
 
-using Braletor.Common.Tool;
 
 
 
@@ -38,7 +37,6 @@ using Braletor.GEPS.ClientFramework.Core;
 
 using Braletor.GEPS.ClientFramework.Editors;
 
-using Braletor.GEPS.ClientFramework.Events;
 
 using Braletor.GEPS.ClientFramework.Templates;
 
@@ -48,7 +46,6 @@ using Braletor.GEPS.Business.Resources;
 
 using Braletor.GEPS.Business.Modules.YS;
 
-using Braletor.GEPS.Business.Modules.XM;
 
 
 

@@ -8,28 +8,18 @@ using C1.Win.C1Command;
 
 using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Actions;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.AppContext;
-using Braletor.GEPS.ClientFramework.ControlStd;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Utils;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Func;
-using Braletor.GEPS.ServiceAgent.Services;
-using Braletor.GEPS.WorkFlow.Managers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.Core.Resources;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Common.Resources;
 using Braletor.GEPS.Business.Modules.HT;
-using Braletor.GEPS.Business.Modules.DJANNEX;
 
 namespace Braletor.GEPS.Business.Modules.GCKSQ
 {

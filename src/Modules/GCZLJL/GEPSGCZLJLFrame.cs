@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Modules;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Data;

@@ -7,20 +7,13 @@ using System.Windows.Forms;
 using C1.Win.C1Command;
 
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.StyleTemplate;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Actions.Operators;
-using Braletor.GSP.WinForm.Controls;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Helper;
-using Braletor.GSP.WinForm.Scripting;
-using Braletor.GSP.WinForm.Scripting.Event;
-using Braletor.GSP.WinForm.View;
-using Braletor.GSP.WinForm.ViewPort;
 
 namespace Braletor.GEPS.Business.Modules.GCZLJL
 {

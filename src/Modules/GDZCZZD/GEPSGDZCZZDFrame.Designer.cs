@@ -6,14 +6,8 @@ using System.Windows.Forms;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using DevExpress.XtraTab;
-using DevExpress.XtraTreeList;
-using Braletor.GSP.WinForm.UI;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Interfaces;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.ClientFramework.Core.UI;
-using Braletor.GEPS.ClientFramework.Commands;
-using Braletor.GEPS.ClientFramework.ServiceAgent;
 
 namespace Braletor.GEPS.Business.Modules.GDZCZZD
 {

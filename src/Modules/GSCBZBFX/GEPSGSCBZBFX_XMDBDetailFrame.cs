@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraPivotGrid;
 
-using DevExpress.XtraPivotGrid.Data;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Templates.Module;
 using Braletor.GSP.WinForm;

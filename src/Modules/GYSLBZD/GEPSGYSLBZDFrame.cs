@@ -9,7 +9,6 @@ using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Controls.Columns;
 using Braletor.GSP.WinForm.Grids;
 
 

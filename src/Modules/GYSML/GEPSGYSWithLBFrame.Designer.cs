@@ -3,8 +3,6 @@ using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Editors;
-using Braletor.GSP.WinForm.ExpressionEditors;
 
 namespace Braletor.GEPS.Business.Modules.GYSML
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.GEPSModuleFinders;
-using Braletor.GEPS.ClientFramework.Graph;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
@@ -16,7 +14,6 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Actions.Operators;
-using Braletor.GSP.WinForm.Editors;
 using Braletor.GSP.WinForm.Grids;
 using DevExpress.XtraEditors;
 

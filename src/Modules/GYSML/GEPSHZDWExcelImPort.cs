@@ -6,19 +6,16 @@ using System.Windows.Forms;
 using C1.C1Excel;
 using DevExpress.XtraEditors;
 using Braletor.GSP.Core;
-using Braletor.GSP.Controls.Grids;
 using Braletor.Common.Xml;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Enums;
 using Braletor.GEPS.Controls.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
-using Braletor.GEPS.ClientFramework.ServiceAgent;
 
 namespace Braletor.GEPS.Business.Modules.GYSML {
 	public class GEPSHZDWExcelImPort : GEPSExcelImportForm {

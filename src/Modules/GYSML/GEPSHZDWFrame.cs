@@ -20,18 +20,12 @@ using Braletor.GSP.WinForm.Grids;
 using Braletor.Common;
 using Braletor.Common.Xml;
 using Braletor.GEPS.Common.Json;
-using Braletor.GSP.WinForm.Properties;
 using Braletor.GEPS.ClientFramework.Security;
-using Braletor.GSP.WinForm.Grids.GSPGridControls;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.ClientFramework.ServiceAgent;
-using Braletor.GEPS.ClientFramework.Model;
 
-using C1.GridExtension;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.Tree;
 
 
 namespace Braletor.GEPS.Business.Modules.GYSML

@@ -9,21 +9,13 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.DataAccess;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.BizModel.Exceptions;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.Core;
-using Braletor.GSP.BizModel;
-using Braletor.GSP.BizModel.Triggers;
-using Braletor.GEPS.BizModel.Triggers.Bill;
-using Braletor.GEPS.Controls.Grids;
-using Braletor.GEPS.Common.Utils;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ProcessUIUtils;
 using Braletor.GEPS.Business.Editors;
-using Braletor.GEPS.Business.Modules.GYGL;
 using Braletor.GEPS.Business.Modules.GYSPJ;
 
 namespace Braletor.GEPS.Business.Modules.GYSML

@@ -14,8 +14,6 @@ using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 
 using Braletor.GSP.Core;
-using Braletor.GSP.Exceptions;
-using Braletor.GSP.Expressions;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 

@@ -15,7 +15,6 @@ using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.Utils;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using microsoftword = Microsoft.Office.Interop.Word;

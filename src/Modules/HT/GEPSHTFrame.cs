@@ -5,33 +5,21 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
-using Braletor.Common.UserSystem;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.ViewImpls;
-using Braletor.GEPS.ClientFramework.Customization;
-using Braletor.GEPS.ClientFramework.Dialog;
-using Braletor.GEPS.ClientFramework.Pages;
-using Braletor.GEPS.ClientFramework.Settings;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Data;
 using Braletor.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.Core.Commands;
-using Braletor.GSP.Core.ViewImpls;
 using Braletor.GSP.DBAccess;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.ControlAdapters;
 using Braletor.GSP.WinForm.Grids.Settings;
-using Braletor.GSP.WinForm.Triggers;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.XtraGrid;
 using Braletor.GEPS.Common;
 using C1.Win.C1Command;
-using C1.Win.C1Command.Design;
-using Braletor.GEPS.Controls.C1Grid;
 
 namespace Braletor.GEPS.Business.Modules.HT
 {

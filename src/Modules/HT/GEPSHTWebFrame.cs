@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.ClientFramework.Login;
 using Braletor.GEPS.ClientFramework.Core;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
-using Braletor.GEPS.ServiceAgent.FJ;
 using Braletor.Common.Xml;
-using Braletor.Common.Print.Design;
 using Braletor.GEPS.ClientFramework ;
-using Braletor.GEPS.ClientFramework.Exporter;
 using System.Runtime.InteropServices;
 
 namespace Braletor.GEPS.Business.Modules.HT

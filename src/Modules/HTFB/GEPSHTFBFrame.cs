@@ -4,23 +4,15 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Grids.Columns;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Templates.WinUI;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GEPS.Business.Utilities;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Core.UI;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.WinForm.Actions.Operators;
-using Braletor.GEPS.ClientFramework.BizLogicGuarders;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Business.SDK;
-using Braletor.GSP.WinForm.Actions.Common;
 
 namespace Braletor.GEPS.Business.Modules.HTFB {
     [GEPSTypeRegister("TGEPSHTFBFrame", "合同范本", GEPSType.TGEPSFrame)]

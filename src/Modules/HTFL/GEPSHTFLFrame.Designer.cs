@@ -7,23 +7,10 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Controls;
-using Braletor.GSP.WinService.ServiceAdapter;
-using Braletor.GEP.Core.Runtime;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Services;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GSP.Core.Data;
-using Braletor.GSP.BCL;
-using Braletor.GSP.RTL;
-using Braletor.GSP.Controls;
-using Braletor.GSP.WinFormClient.Grids;
-using Braletor.GSP.WinFormClient.Controls;
-using Braletor.GSP.WinFormClient;
-using Braletor.GEPS.Common.BasicObjects;
-using Braletor.GEPS.Business.Runtime;
 
 
 

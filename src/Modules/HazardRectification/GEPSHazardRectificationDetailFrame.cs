@@ -10,31 +10,15 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using DevExpress.XtraTab;
 
 using Braletor.GSP.Core;
-using Braletor.GSP.Data;
-using Braletor.GSP.SQL.Entitys;
-using Braletor.GSP.SQL;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm;
 
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Data.Attributes;
-using Braletor.GEPS.Data.Enums;
-using Braletor.GEPS.Data.Utils;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Context;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Service;
-using Braletor.GEPS.Common.Excel;
-using Braletor.GEPS.DJ;
-using Braletor.GEPS.ClientFramework.Helpers.Exports;
-using Braletor.GEPS.Common.FJ;
-using Braletor.GEPS.Controls.Docx_Excel;
-using Braletor.GEPS.Controls.PDFReader;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.Helpers;
-using Braletor.GEPS.ClientFramework.Helpers.Commands;
 
 namespace Braletor.GEPS.Business.Modules.HazardRectification
 {

@@ -18,7 +18,6 @@ using C1.Win.C1Command;
 using System.ComponentModel;
 using System.IO;
 using Braletor.GEPS.Business;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using System.Runtime.InteropServices;
 using Braletor.GEPS.Controls;
 

@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.ClientFramework.Security;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Controls.GSPControls;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Trigger;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 

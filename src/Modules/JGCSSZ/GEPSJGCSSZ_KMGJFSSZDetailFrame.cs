@@ -1,7 +1,6 @@
 using System;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Data;
-using Braletor.GSP.WinForm.Filters;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 

@@ -4,7 +4,6 @@ namespace Braletor.GEPS.Business.Modules.JGZLZJ
     using DevExpress.XtraTab;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
-    using Braletor.GEPS.ClientFramework.Flow;
     using Braletor.GEPS.ClientFramework.GEPSClientRuntime;
     using Braletor.GEPS.ClientFramework.Helpers;
     using Braletor.GEPS.ClientFramework.Security;
@@ -15,9 +14,7 @@ namespace Braletor.GEPS.Business.Modules.JGZLZJ
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;
     using Braletor.GSP.WinForm.Grids;
-    using Braletor.GSP.WinForm.Grids.Columns.Internal;
     using Braletor.GSP.WinForm.Grids.Settings;
-    using Braletor.GSP.WinForm.Styles;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DevExpress.XtraEditors;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.ClientFramework.DataSources;
 
 
 namespace Braletor.GEPS.Business.Modules.JGZLZJ

@@ -10,10 +10,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
 using System.Drawing;
-using Braletor.GEPS.ClientFramework.Common;
-using Braletor.GEPS.ClientFramework.Common.ToolBars;
-using Braletor.GEPS.ClientFramework.Common.Controls;
-using Braletor.GEPS.ClientFramework.BillForms;
 
 namespace Braletor.GEPS.Business.Modules.JGZLZJ
 {

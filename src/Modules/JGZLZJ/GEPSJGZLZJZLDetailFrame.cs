@@ -5,7 +5,6 @@ using Braletor.GEPS.Business.Modules.GCZLJL;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.Forms;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;

@@ -5,26 +5,19 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Controls.Report;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Data;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.GSPGrid;
-using Braletor.GEPS.ClientFramework.Structs;
 using Braletor.GEPS.Data;
 using C1.Win.C1Command;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Session;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.Data.Resources;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.SearchInfoDataAccess;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GSP.WinForm.Editors;
-using Braletor.GEPS.Business.Modules.JGPT;
 
 namespace Braletor.GEPS.Business.Modules.JSGZSQ
 {

@@ -4,19 +4,12 @@ using System.Collections;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Messages;
-using Braletor.GEPS.ImportExport;
 using Braletor.GEPS.Data;
 
 using Braletor.GSP.Core;
-using Braletor.GSP.Expressions;
-using Braletor.GSP.Messages;
-using Braletor.GSP.Server;
 using C1.Win.C1Command;
 using Braletor.GSP.WinForm;
 using System.Windows.Forms;
-using Braletor.GSP.Exceptions;
-using Braletor.GEPS.Report;
 using Braletor.GSP.WinForm.Actions;
 
 namespace Braletor.GEPS.Business.Modules.JSTZD

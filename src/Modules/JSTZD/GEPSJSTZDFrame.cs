@@ -7,23 +7,16 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.Forms;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
-using Braletor.GSP.Business;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Formulars;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GSP.Core;
-using Braletor.GSP.WinForm.DevExProviders;
-using Braletor.GEPS.ClientFramework.Consts;
 using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.Controls;
 using System.IO;
-using Braletor.GEPS.Common.Data;
 
 namespace Braletor.GEPS.Business.Modules.JSTZD
 {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DevExpress.XtraSplashScreen;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.UI.Controls;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;

@@ -4,8 +4,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GSP.Core;
-using Braletor.GSP.Compile;
-using Braletor.GEPS.ClientFramework.Interfaces;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 

@@ -2,14 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Braletor.GSP.Core.Statement;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Controls.Common;
-using Braletor.GEPS.Controls.Filter;
 
 namespace Braletor.GEPS.Business.Modules.JXDAGL
 {

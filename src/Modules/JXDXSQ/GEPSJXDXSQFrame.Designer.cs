@@ -6,8 +6,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.DataSources;
-using Braletor.GEPS.ClientFramework.Modules;
 using C1.Win.C1Command;
 
 namespace Braletor.GEPS.Business.Modules.JXDXSQ

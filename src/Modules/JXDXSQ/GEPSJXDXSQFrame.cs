@@ -2,20 +2,13 @@ using System;
 using Braletor.GSP.DataModel.Intf;//IGSPBizModel
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Interfaces;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.DataSources;
 using Braletor.GSP.Core;
-using Braletor.GSP.WinForm.WorkFace;
-using Braletor.GEPS.ClientFramework.OP;
-using Braletor.GSP.Core.ExcelFunctions;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.Modules;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
-using Braletor.Common.Utils;
 using Braletor.C1Extension;
 
 

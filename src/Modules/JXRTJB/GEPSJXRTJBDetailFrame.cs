@@ -5,15 +5,11 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Data;
-using Braletor.GSP.WinForm.RepoorFormula;
 using Braletor.GSP.WinForm.Grids.Settings;
-using Braletor.GSP.WinForm.Controls;
-using Braletor.GSP.WinForm.Editors;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.SQLParser;
 
 namespace Braletor.GEPS.Business.Modules.JXRTJB
 {

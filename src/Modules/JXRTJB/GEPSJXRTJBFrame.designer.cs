@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using C1.Win.C1Chart;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Responsibility;
-using Braletor.GEPS.Controls.Model;
-using Braletor.GEPS.Controls.Mutil.ChartView;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 

@@ -5,24 +5,15 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Data;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Reports;
 
-using Braletor.Common.TreeHandler;
 
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Business.Modules.BaseInfo;
-using Braletor.GEPS.Common.Business;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Utility;
-using Braletor.GEPS.ClientFramework.Flowable;
-using Braletor.GEPS.ClientFramework.OrgCtrl;
-using Braletor.GEPS.ClientFramework.BilltypeCtrl;
 using Braletor.GEPS.Data;
-using Braletor.GSP.Core.Server.DAL;
 
 namespace Braletor.GEPS.Business.Modules.JXSGBG
 {

@@ -1,5 +1,4 @@
 using C1.Win.C1Command;
-using DevExpress.XtraEditors.Popup;
 using System.Collections;
 using Braletor.GEPS.Data;
 using Braletor.GSP.WinForm.Actions;

@@ -2,31 +2,19 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
-using Braletor.GSP;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Comm;
 using Braletor.GSP.Core;
-using Braletor.GSP.Controls;
-using Braletor.GSP.Layouts;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.Commands;
-using Braletor.GSP.SQLMapping;
-using Braletor.GSP.UIStat;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WorkFlow;
 
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.WinForm;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.WorkFlow;
 using Braletor.GEPS.Common;
 
 using C1.Win.C1Command;
 using C1.Win.C1Command;
-using C1.Win.C1Chart;
 
 using Braletor.GEPS.Business.Modules.JXZHJC;
 using Braletor.GEPS.Business.Modules.JXZXJC;

@@ -1,19 +1,12 @@
 using C1.Win.C1Command;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Helpers;
 using Braletor.C1Extension;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Notifications;
-using Braletor.GEPS.ClientFramework.Core.Triggers;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Wizard;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
@@ -27,19 +20,10 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using Braletor.GEPS.ClientFramework.Data;
-using Braletor.GEPS.ClientFramework.UI;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Core.Constraints;
-using Braletor.GSP.WinForm.Event;
-using Braletor.GEPS.ClientFramework.Refdlgs;
-using Braletor.GEPS.ClientFramework.UI.Wizard;
-using Braletor.C1Extension.Tree;
 using Braletor.GEPS.ClientFramework.Report;
 using C1.C1Excel;
-using Braletor.GSP.WinForm.Grids.Columns;
 using DevExpress.XtraPivotGrid;
-using Braletor.C1Extension.Configuration;
 
 namespace Braletor.GEPS.Business.Modules.JXZLJSD
 {

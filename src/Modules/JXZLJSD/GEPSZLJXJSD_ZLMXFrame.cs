@@ -11,7 +11,6 @@ using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.ClientFramework.Resource;
 
 namespace Braletor.GEPS.Business.Modules.JXZLJSD
 {

@@ -1,25 +1,10 @@
 using System.ComponentModel;
-using Braletor.C1Extension.Inflater.Binding;
-using Braletor.GEPS.ClientFramework.Core.Binding;
-using Braletor.GEPS.ClientFramework.Controls.UICommandBindingSource;
-using DevExpress.XtraTreeList.Menu;
-using DevExpress.Utils.Menu;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.ViewInfo;
-using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using C1.Win.C1Command;
-using DevExpress.XtraTab.Registrator;
-using Braletor.GEPS.ClientFramework.Controls.DevExpressSkin;
 using DevExpress.XtraPivotGrid;
-using C1.Win.C1List;
-using C1.Win.C1Input;
 using Braletor.GEPS.ClientFramework.Controls;
 namespace Braletor.GEPS.Business.Modules.JXZLJSDTB {
 	[Braletor.GEPS.ClientFramework.Core.GEPSTypeRegister("TGEPSJXSBZLJSDTBFrame", "机械设备租赁结算单(填报)", Braletor.GEPS.ClientFramework.Core.GEPSType.FJFrame)]

@@ -1,22 +1,13 @@
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Design;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.Classes;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.CommonIntf;
-using Braletor.GEPS.CommonIntf.API;
-using Braletor.GEPS.Business.Modules.SBTZ;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.GSJCS.Core;
-using Braletor.GEPS.XMGL.Core;
-using Braletor.GEPS.XMSBGL.Core;
-using Braletor.GEPS.Controls.Calendar;
 
 namespace Braletor.GEPS.Business.Modules.JXZLYTD
 {

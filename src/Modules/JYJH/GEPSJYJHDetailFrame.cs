@@ -4,18 +4,15 @@ using C1.Win.C1Command;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Dialogs;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.ClientFramework.Controls.FastReport;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.GridUtils;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.DevExpressUtl;
 using Braletor.GEPS.ClientFramework;
 
 namespace Braletor.GEPS.Business.Modules.JYJH

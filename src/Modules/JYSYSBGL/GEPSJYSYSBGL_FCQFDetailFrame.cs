@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using Braletor.GSP.Core;
-using Braletor.GSP.Filter;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;

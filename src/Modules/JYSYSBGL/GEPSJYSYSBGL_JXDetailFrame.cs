@@ -7,7 +7,6 @@ using C1.Win.C1Command;
 using Braletor.C1Extension;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.Core;
-using Braletor.GSP.Filter;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;

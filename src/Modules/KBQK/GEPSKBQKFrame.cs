@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using Braletor.C1Extension;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Controls.Grid2.Extend;
 using Braletor.GSP.Core;
-using Braletor.GSP.Filter;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Grid2;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Grids.Exceptions;
 using Braletor.GEPS.ClientFramework.Templates;
 
 namespace Braletor.GEPS.Business.Modules.KBQK

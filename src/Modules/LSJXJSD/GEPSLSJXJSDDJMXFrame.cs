@@ -8,8 +8,6 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Grids;
-using Braletor.GEPS.Common.Helper;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Business.Common;

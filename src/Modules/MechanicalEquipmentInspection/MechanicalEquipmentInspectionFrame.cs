@@ -1,21 +1,12 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Log;
-using Braletor.GEPS.ClientFramework.Interface;
-using Braletor.GEPS.ClientFramework.Interface.Entities;
-using Braletor.GEPS.ClientFramework.Types;
-using Braletor.GEPS.ClientFramework.Utils;
-using Braletor.GEPS.ClientFramework.CustomDataSet;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Logging;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.UIControl;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.ClientFramework.Config;
 
 namespace Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection
 {

@@ -4,13 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using DevExpress.XtraWaitForm;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.Flow;
-using Braletor.GEPS.ClientFramework.GridEditors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
@@ -20,12 +17,8 @@ using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Windows;
 
-using Braletor.GEPS.ClientFramework.Formulas;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GEPS.Common.BillService;
-using Braletor.GEPS.Common.Services;
 
 namespace Braletor.GEPS.Business.Modules.SGHT
 {

@@ -4,22 +4,16 @@ using System.ComponentModel;
 
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Resources;
 using Braletor.GEPS.ClientFramework.Security;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.ClientFramework.UserEvents;
-using Braletor.GEPS.ClientFramework.Utils;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Queries;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Util;
-using Braletor.GSP.WinForm.Workflow;
 
 namespace Braletor.GEPS.Business.Modules.SGHT
 {

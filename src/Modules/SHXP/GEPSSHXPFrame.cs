@@ -5,24 +5,15 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using Braletor.Common.ContextHelper;
-using Braletor.Common.Shared;
 using C1.Win.C1Command;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using Braletor.Common.Invoke;
-using Braletor.GEPS.Client.Custom;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.LocalDB;
 using Braletor.GSP.Core;
-using Braletor.GSP.GUILog;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GEPS.Client.Ordinary;
-using Braletor.Common.WinForm.UserList;
 
-using Braletor.GEPS.Business.Modules.DJ;
 
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
@@ -30,8 +21,6 @@ using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;
-using Braletor.Common.FlexibleForm;
-using Braletor.Common.Shared.GSP.Extended;
 namespace Braletor.GEPS.Business.Modules.SHXP
 {
     [GEPSTypeRegister(GEPSType.Module, Key = "TGEPSSHXPFrame", DisplayName = "商混小票模块 ")]

@@ -3,7 +3,6 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
     using Braletor.GEPS.Business.Modules.HSTZ;
     using Braletor.GEPS.Business.Modules.HSTZ.YS;
     using Braletor.GEPS.ClientFramework;
-    using Braletor.GEPS.ClientFramework.Command;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Templates;
     using Braletor.GEPS.ClientFramework.Triggers;

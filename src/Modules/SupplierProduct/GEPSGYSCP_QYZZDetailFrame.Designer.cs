@@ -3,13 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.GSPGrid;
-using Braletor.GSP.WinForm.ModelAdapter;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.DBAdapter;
 using C1.Win.C1Command;
-using C1.Win.C1Chart;
 
 namespace Braletor.GEPS.Business.Modules.SupplierProduct
 {

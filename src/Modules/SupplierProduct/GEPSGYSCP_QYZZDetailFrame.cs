@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.GSPGrid;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Core;

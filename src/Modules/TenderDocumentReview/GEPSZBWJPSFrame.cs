@@ -4,29 +4,17 @@ using System.Windows.Forms;
 
 using Braletor.GEPS.ClientFramework;
 
-using Braletor.GSP.BillEngine;
-using Braletor.GSP.BillEngine.Core;
 using Braletor.GSP.Core;
-using Braletor.GSP.Utils;
-using Braletor.GSP.Data;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.DataOper;
-using Braletor.GSP.WinForm.Forms;
 
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Controls;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.ControlHolder;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.Core;
-using Braletor.GEPS.Core.DockPanels;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Actions;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Templates;
 
-using Braletor.GSP.Printing;
 using C1.Win.C1Command;
 
 namespace Braletor.GEPS.Business.Modules.TenderDocumentReview

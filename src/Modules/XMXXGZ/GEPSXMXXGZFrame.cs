@@ -12,7 +12,6 @@ using DevExpress.XtraTab;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.ClientFramework.Util;
 using Braletor.GEPS.ClientFramework.Triggers;
 
 namespace Braletor.GEPS.Business.Modules.XMXXGZ

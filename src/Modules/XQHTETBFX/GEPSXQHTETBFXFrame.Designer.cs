@@ -6,9 +6,7 @@ namespace Braletor.GEPS.Business.Modules.XQHTETBFX
     using Braletor.GEPS.ClientFramework.Templates;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GSP.WinForm;
-    using Braletor.GEPS.Common.Controls;
     using Braletor.GEPS.Controls;
-    using Braletor.GEPS.ClientFramework.Base;
     using Braletor.GEPS.ClientFramework.Controls;
     using Braletor.GEPS.Business.Modules.XQHTETBFX;
 

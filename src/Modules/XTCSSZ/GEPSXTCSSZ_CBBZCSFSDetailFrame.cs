@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GEPS.ClientFramework.Messages;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Data;

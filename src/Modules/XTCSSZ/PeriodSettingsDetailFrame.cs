@@ -5,7 +5,6 @@ namespace Braletor.GEPS.Business.Modules.XTCSSZ
     using Braletor.GEPS.ClientFramework.Templates;
     using Braletor.GEPS.Common;
     using Braletor.GEPS.Data;
-    using Braletor.GEPS.Global.Data;
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;
     using System;

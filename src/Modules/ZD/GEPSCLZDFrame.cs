@@ -7,8 +7,6 @@ using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Modules.DataOpClasses;
-using Braletor.GEPS.ClientFramework.Packets;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Controls;

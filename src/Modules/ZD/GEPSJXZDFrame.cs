@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Layout;
-using Braletor.GSP.WinForm.Containers;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Business.Modules.Common;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Common.VirtualTree;
 using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 
 namespace Braletor.GEPS.Business.Modules.ZD

@@ -1,8 +1,6 @@
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.UIDesign;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.ClientFramework.Update;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.ClientFramework.Security;

@@ -2,9 +2,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
 {
     using C1.Win.C1Command;
     using Braletor.GEPS.Business;
-    using Braletor.GEPS.Business.Modules.ZJJH;
     using Braletor.GEPS.ClientFramework;
-    using Braletor.GEPS.ClientFramework.Commands;
     using Braletor.GEPS.ClientFramework.Controls;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Helpers;

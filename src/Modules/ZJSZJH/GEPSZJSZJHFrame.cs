@@ -4,7 +4,6 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
     using DevExpress.XtraTab;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
-    using Braletor.GEPS.ClientFramework.Core.Security;
     using Braletor.GEPS.ClientFramework.Editors;
     using Braletor.GEPS.ClientFramework.Helpers;
     using Braletor.GEPS.ClientFramework.Templates;

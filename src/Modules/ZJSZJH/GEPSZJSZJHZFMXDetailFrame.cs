@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Model;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;

@@ -5,8 +5,6 @@ namespace Braletor.GEPS.Business.Modules.ZLDJPD
     using Braletor.GEPS.ClientFramework.Templates;
     using Braletor.GEPS.ClientFramework.Triggers;
     using Braletor.GEPS.Common;
-    using Braletor.GEPS.Common.Utils;
-    using Braletor.GEPS.Common.Validation;
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;
     using System.ComponentModel;

@@ -3,8 +3,6 @@ namespace Braletor.GEPS.Business.Modules.ZLDJPD
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Templates;
-    using Braletor.GEPS.ClientFramework.Utils;
-    using Braletor.GEPS.Common.Common;
     using Braletor.GSP.Core;
     using System.ComponentModel;
     using System.Runtime.CompilerServices;

@@ -10,7 +10,6 @@ using Braletor.GSP.WinForm;
 
 using Braletor.Common;
 using Braletor.GEPS.ClientFramework.Triggers;
-using Braletor.GEPS.Common.GEPSDBMessegeBox;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;

@@ -3,11 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.ReportExpert.Runtime;
-using Braletor.GSP.ReportExpert.Runtime.Forms;
-using Braletor.GSP.ReportExpert.Runtime.Interface;
 using Braletor.GEPS.ClientFramework.Templates.Module;
-using Braletor.GEPS.Common.GEPSDBMessegeBox;
 using DevExpress.XtraPivotGrid;
 using Braletor.GEPS.Controls;
 

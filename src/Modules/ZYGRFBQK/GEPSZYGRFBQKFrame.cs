@@ -1,12 +1,7 @@
 using System.Windows.Forms;
-using Braletor.GEPS.Business.Modules.Model;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Data;
-using Braletor.GEPS.ClientFramework.Core.Grid;
-using Braletor.GEPS.ClientFramework.Core.ReportQuery;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Utils;
 
 namespace Braletor.GEPS.Business.Modules.ZYGRFBQK
 {

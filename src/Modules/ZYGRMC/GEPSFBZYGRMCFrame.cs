@@ -1,19 +1,13 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Braletor.GEPS.Business.IModules.ZYGRMC;
 using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
-using Braletor.GEPS.ClientFramework.UseFrame;
-using Braletor.GEPS.ClientFramework.UseFrame.Model;
-using Braletor.GEPS.ClientFramework.Utility;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.GEPSEnumerate;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
-using Braletor.GSP.Message;
 using Braletor.GSP.WinForm;
 using Braletor.Common;
 

@@ -7,9 +7,7 @@ namespace Braletor.GEPS.Business.Modules.ZYGRMC {
 	using Braletor.GEPS.ClientFramework;
 	using Braletor.GEPS.ClientFramework.Core;
 	using Braletor.GEPS.ClientFramework.Editors;
-	using Braletor.GEPS.ClientFramework.GEPSM;
 	using Braletor.GEPS.ClientFramework.Helpers;
-	using Braletor.GEPS.Controls.GridView.Grids;
 
 	/// <summary>
 	/// Builds wage rows from formula templates in a scratch RYGZ model, and keeps a person's rows

@@ -5,7 +5,6 @@ namespace Braletor.GEPS.Business.Modules.ZYJXZJD {
 	using Braletor.GEPS.ClientFramework.Core;
 	using Braletor.GEPS.ClientFramework.Editors;
 	using Braletor.GEPS.ClientFramework.Helpers;
-	using Braletor.GEPS.Controls.GridView.Grids;
 	using Braletor.GEPS.ClientFramework.Templates;
 
 	[GEPSTypeRegister("TGEPSZYJXZJDFrame", "自有机械折旧单", GEPSType.gtBill)]

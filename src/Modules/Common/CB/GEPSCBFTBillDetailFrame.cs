@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Braletor.GEPS.Business.Modules.CBZ.CBT;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;

@@ -14,8 +14,6 @@ using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using C1.Win.C1Command;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Columns;
-using Braletor.GSP.WinForm.Cells;
 using System.Drawing;
 using System.Windows.Forms;
 #endregion

@@ -1,9 +1,7 @@
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Data.PersistentClasses;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Expr;
 
 namespace Braletor.GEPS.Business.Modules.Common.CB
 {

@@ -1,12 +1,10 @@
 using System;
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Data.PersistentClasses;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Security;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GSP.Core.Expr;
 
 namespace Braletor.GEPS.Business.Modules.Common.CB
 {

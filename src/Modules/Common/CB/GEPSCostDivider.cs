@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Braletor.GEPS.Data.PersistentClasses;
 using Braletor.GEPS.Common;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Expr;
 
 namespace Braletor.GEPS.Business.Modules.Common.CB
 {

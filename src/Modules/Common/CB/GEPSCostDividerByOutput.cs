@@ -2,7 +2,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.PersistentClasses;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 

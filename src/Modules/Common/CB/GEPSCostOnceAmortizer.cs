@@ -1,10 +1,8 @@
 using Braletor.GSP.WinForm;
-using Braletor.GEPS.Data.PersistentClasses;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GSP.Core.Expr;
 
 namespace Braletor.GEPS.Business.Modules.Common.CB
 {

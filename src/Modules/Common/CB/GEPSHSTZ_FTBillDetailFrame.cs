@@ -7,16 +7,13 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Compatible;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Query;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Grids.Settings;
-using Braletor.GSP.WinForm.Styles;
 using C1.Win.C1Command;
 
 namespace Braletor.GEPS.Business.Modules.Common.CB

@@ -3,10 +3,8 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
     using C1.Win.C1Command;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
-    using Braletor.GEPS.ClientFramework.Core.Security;
     using Braletor.GEPS.ClientFramework.Helpers;
     using Braletor.GEPS.ClientFramework.Templates;
-    using Braletor.GEPS.Common.FJ;
     using Braletor.GEPS.Controls;
     using Braletor.GEPS.Data;
     using Braletor.GSP.Core;

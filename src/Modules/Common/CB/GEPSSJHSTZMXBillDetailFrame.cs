@@ -4,11 +4,9 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
     using DevExpress.XtraTab;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
-    using Braletor.GEPS.ClientFramework.Core.Security;
     using Braletor.GEPS.ClientFramework.Helpers;
     using Braletor.GEPS.ClientFramework.Templates;
     using Braletor.GEPS.Common;
-    using Braletor.GEPS.Common.FJ;
     using Braletor.GEPS.Controls;
     using Braletor.GEPS.Data;
     using Braletor.GEPS.Business.Modules.HSTZ;

@@ -1,17 +1,13 @@
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Security;
 using Braletor.GEPS.ClientFramework.Excel;
 using Braletor.GEPS.ClientFramework.GEPSForm;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Views;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Data;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.DataServer;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;

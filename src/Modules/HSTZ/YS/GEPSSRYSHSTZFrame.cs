@@ -2,23 +2,16 @@ using System;
 using System.Collections.Generic;
 using Braletor.Common;
 using Braletor.GEPS.Business.Modules.CBZ;
-using Braletor.GEPS.Business.Modules.P1Z.YF;
 using Braletor.GEPS.Business.Modules.SRYSHSTZ;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.BizDBComponent;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.Library;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.CommonLibrary.GEPSViewFramework.SelectForm;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
-using Braletor.GSP.Core.Data;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Controls;
-using Braletor.GEPS.CommonLibrary;
 
 namespace Braletor.GEPS.Business.Modules.HSTZ.YS {
   [GEPSTypeRegister(GEPSType.GetFrame, Key = "TGEPSSRYSHSTZFrame")]

@@ -7,7 +7,6 @@ namespace Braletor.GEPS.Business.Modules.JH.CLXY
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Helpers;
     using Braletor.GEPS.Common;
-    using Braletor.GEPS.Common.Constants;
     using Braletor.GEPS.Data.Model.BillSnapshot;
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;

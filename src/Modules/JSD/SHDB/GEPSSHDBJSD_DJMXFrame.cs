@@ -9,14 +9,11 @@ using System.Windows.Forms;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
-using Braletor.GSP.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GEPS.ClientFramework.Controls;
-using Braletor.GSP.WinForm.Editors;
 using System.Resources;
 using Braletor.GEPS.Business.Common;
-using Braletor.GEPS.Controls.GSPGrid;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Triggers;
 

@@ -1,11 +1,9 @@
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Controls.YJFX;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.ClientFramework.Controls.FastReport;
 
 namespace Braletor.GEPS.Business.Modules.SC.JHTJ
 {

@@ -3,12 +3,10 @@ using Braletor.GEPS.ClientFramework.Core;
 using SCJHTJ = Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
-using Braletor.GSP.Linq;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Business.Modules.SC;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
-using Braletor.GEPS.Business.Modules.XMBM;
 
 namespace Braletor.GEPS.Business.Modules.SC.JHTJ
 {

@@ -5,7 +5,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
 using Braletor.GEPS.Business.Modules.SC;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
-using Braletor.GEPS.Business.Modules.XMBM;
 
 namespace Braletor.GEPS.Business.Modules.SC.JHTJ
 {

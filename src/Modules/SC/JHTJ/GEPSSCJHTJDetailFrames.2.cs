@@ -4,13 +4,10 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.ClientFramework.SystemModules;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.Modules.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Modules.Common.BDO;
 
 namespace Braletor.GEPS.Business.Modules.SC.JHTJ
 {

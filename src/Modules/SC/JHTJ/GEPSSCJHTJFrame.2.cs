@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
-using Braletor.GEPS.ClientFramework.Factory;
 using Braletor.GEPS.Data;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.Core;

@@ -1,5 +1,4 @@
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.SubJob.BillFrames;
 using Braletor.GEPS.ClientFramework.Templates;
 
 namespace Braletor.GEPS.Business.Modules.SC.JHTJ

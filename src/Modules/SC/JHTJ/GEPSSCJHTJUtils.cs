@@ -2,14 +2,11 @@ using System;
 
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.Common;
 
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.Controls.Core;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Common;
-using Braletor.GSP.Common.Core;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Business;
 

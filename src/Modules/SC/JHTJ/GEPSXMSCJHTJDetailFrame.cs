@@ -1,6 +1,4 @@
-using Braletor.GEPS.Business.Modules.XMBM;
 using SCJHTJ = Braletor.GEPS.Business.Modules.SC.JHTJ;
-using Braletor.GEPS.ClientFramework.Extensions;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;

@@ -8,10 +8,8 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Controls;
 
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Helpers;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Core;

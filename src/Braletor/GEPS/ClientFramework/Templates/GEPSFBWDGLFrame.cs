@@ -7,10 +7,7 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.ClientFramework.Report;
-using Braletor.GEPS.Core;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.ClientFramework.Flow;
-using Braletor.GEPS.Business.Client;
 
 namespace Braletor.GEPS.ClientFramework.Templates
 {

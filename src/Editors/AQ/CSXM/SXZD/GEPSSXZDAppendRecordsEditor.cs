@@ -3,8 +3,6 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
-using Braletor.GEPS.Common.Const;
-using Braletor.GEPS.ClientFramework.Menus;
 using Braletor.GEPS.Data;
 
 namespace Braletor.GEPS.Business.Editors.AQ.CSXM.SXZD

@@ -16,7 +16,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
-using Braletor.GEPS.ClientFramework.Enums;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Pagers;
 using Braletor.GEPS.Common;
@@ -24,7 +23,6 @@ using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.Business.Editors;
-using Braletor.GEPS.Business.Modules.YS.BZ.CBCS;
 using Braletor.GEPS.Business.Modules.CBCS;
 
 namespace Braletor.GEPS.Business.Modules.YS.BZ.CS

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Braletor.GEPS.Business.Modules.YS.JS.FB;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Data;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -9,11 +8,9 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using C1.Win.C1Command;
-using Braletor.GEPS.ClientFramework.Report.Parameter;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Common.Projects;
 
 namespace Braletor.GEPS.Business.Modules.YS.TJ.FB
 {

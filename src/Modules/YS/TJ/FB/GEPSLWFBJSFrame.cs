@@ -1,28 +1,13 @@
 using Braletor.C1.Win.C1List;
-using Braletor.GEPS.BaseInterface.Controls;
-using Braletor.GEPS.BaseInterface.Generic;
-using Braletor.GEPS.Business.Templates;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
-using Braletor.GEPS.ClientFramework.Core.Security;
-using Braletor.GEPS.ClientFramework.Core.Services;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.Common.Util;
 using Braletor.GEPS.Controls;
-using Braletor.GEPS.Controls.Event;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Data.Manage;
-using Braletor.GEPS.HTGL;
-using Braletor.GEPS.LogManager;
 using Braletor.GEPS.ServiceAgent;
-using Braletor.GEPS.ServiceAgent.Core;
-using Braletor.GEPS.ServiceAgent.Core.ServiceProcess;
-using Braletor.GEPS.TZGL.Client;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Braletor.GEPS.BaseInterface.Controls.Forms;
-using Braletor.GEPS.YXGL;
 
 namespace Braletor.GEPS.Business.Modules.YS.TJ.FB
 {

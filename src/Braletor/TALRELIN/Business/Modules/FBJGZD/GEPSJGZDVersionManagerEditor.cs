@@ -1,15 +1,10 @@
 using System.Data.Common;
 using Braletor.TALRELIN.Business.Common;
-using Braletor.TALRELIN.Business.Controls.FJ.SpecialTasks;
 using Braletor.TALRELIN.Common;
-using Braletor.TALRELIN.Common.Config;
-using Braletor.TALRELIN.Controls.Control;
-using Braletor.TALRELIN.Data.Common;
 using Braletor.GSP.Core;
 using Braletor.TALRELIN.ClientFramework.Editors;
  using Braletor.TALRELIN.ClientFramework.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GEP.Core.FSM;
 
 namespace Braletor.TALRELIN.Business.Modules.FBJGZD
 {

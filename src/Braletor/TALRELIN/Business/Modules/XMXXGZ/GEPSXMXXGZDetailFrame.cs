@@ -1,8 +1,3 @@
-using Braletor.TALRELIN.ClientFramework.Consts;
-using Braletor.TALRELIN.ClientFramework.Events.Handlers;
-using Braletor.TALRELIN.ClientFramework.Exceptions;
-using Braletor.TALRELIN.ClientFramework.Reports;
-using Braletor.TALRELIN.ClientFramework.Templates;
 using Braletor.TALRELIN.ClientFramework.Triggers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;

@@ -99,7 +99,7 @@ namespace Braletor.GEPS.Business.Modules.XQHTETBFX
                 }
                 lstObj.Add(dicObj);
             }
-            string str = JavaScriptConvert.SerializeObject(lstObj);
+            string str = JsonConvert.SerializeObject(lstObj);
             return str;
         }
     }

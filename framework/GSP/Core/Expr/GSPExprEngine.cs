@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("GEPS.Tests")]
 
 namespace Braletor.GSP.Core
 {
@@ -15,25 +20,72 @@ namespace Braletor.GSP.Core
         object GetVariable(string AName);
     }
 
+    /// <summary>Optional part of a context evaluated over a table (table.EvalExpr): the table that Field[cond].Agg without a table name reads.</summary>
+    public interface IGSPExprTableContext : IGSPExprContext
+    {
+        IGSPTable Table { get; }
+    }
+
     /// <summary>Evaluates expressions and runs client-side SQL over a model's tables.</summary>
     public static class GSPExprEngine
     {
+        private static readonly ConcurrentDictionary<string, GSPExprNode> FExprs = new ConcurrentDictionary<string, GSPExprNode>();
+        private static readonly ConcurrentDictionary<string, List<GSPSqlStatement>> FStatements = new ConcurrentDictionary<string, List<GSPSqlStatement>>();
+
+        /// <summary>Values of Table.CONST names ("HZDW_LS.LX_GYJG"), case-insensitive; filled from the schema.</summary>
+        public static readonly IDictionary<string, object> Constants = new ConcurrentDictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        internal static GSPExprNode Parse(string AExpr)
+        {
+            return FExprs.GetOrAdd(AExpr, GSPExprParser.ParseExpr);
+        }
+
+        internal static List<GSPSqlStatement> ParseSQL(string ASQL)
+        {
+            return FStatements.GetOrAdd(ASQL, GSPExprParser.ParseSQL);
+        }
+
+        private static GSPExprEnv Env(IGSPExprContext AContext, IGSPModel AModel)
+        {
+            GSPExprEnv LEnv = new GSPExprEnv { Context = AContext, Model = AModel };
+            if (AContext != null)
+            {
+                LEnv.Record = AContext.Record;
+                LEnv.Outer = AContext.OuterRecord ?? AContext.Record;
+                LEnv.Model = AModel ?? AContext.Model;
+                IGSPExprTableContext LTableContext = AContext as IGSPExprTableContext;
+                if (LTableContext != null) LEnv.Table = LTableContext.Table;
+            }
+            if (LEnv.Table == null && LEnv.Record != null) LEnv.Table = LEnv.Record.Table;
+            if (LEnv.Model == null && LEnv.Table != null) LEnv.Model = LEnv.Table.Model;
+            return LEnv;
+        }
+
         /// <summary>Value of the expression: null, int, double, string, bool or IGSPRecord.</summary>
         public static object Evaluate(string AExpr, IGSPExprContext AContext)
         {
-            throw new NotImplementedException();
+            if (string.IsNullOrWhiteSpace(AExpr)) return null;
+            return Parse(AExpr).Eval(Env(AContext, null));
         }
 
         /// <summary>Expression as a condition; a null or empty expression is true.</summary>
         public static bool EvaluateBool(string AExpr, IGSPExprContext AContext)
         {
-            throw new NotImplementedException();
+            if (string.IsNullOrWhiteSpace(AExpr)) return true;
+            return GSPExprValues.Truth(Parse(AExpr).Eval(Env(AContext, null)));
         }
 
         /// <summary>Runs one or more ';'-separated statements; a select gives a new table, update/delete give null.</summary>
         public static IGSPTable ExecuteSQL(IGSPModel AModel, string ASQL, IGSPExprContext AContext)
         {
-            throw new NotImplementedException();
+            GSPExprEnv LEnv = Env(AContext, AModel);
+            IGSPTable LResult = null;
+            foreach (GSPSqlStatement LStatement in ParseSQL(ASQL))
+            {
+                IGSPTable LTable = LStatement.Execute(LEnv);
+                if (LTable != null) LResult = LTable;
+            }
+            return LResult;
         }
     }
 }

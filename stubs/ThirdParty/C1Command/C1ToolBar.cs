@@ -1,0 +1,239 @@
+// Stand-in for ComponentOne C1.Win.C1Command: C1ToolBar (a row or column of command-link buttons,
+// drawn by an inner WinForms ToolStrip), its Border settings, and C1CommandDock (the strip holding toolbars).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace C1.Win.C1Command
+{
+    /// <summary>Border settings of a toolbar (kept; the stand-in draws no border of its own).</summary>
+    public class C1ToolBarBorder
+    {
+        public float Width { get; set; }
+        public bool LeftEdge { get; set; } = true;
+        public bool RightEdge { get; set; } = true;
+        public bool TopEdge { get; set; } = true;
+        public bool BottomEdge { get; set; } = true;
+    }
+
+    /// <summary>Shows its CommandLinks as buttons (drop-down buttons for menus, hosted controls for
+    /// C1CommandControl); a click runs the link's command. Hidden commands are left out, disabled ones greyed.</summary>
+    public class C1ToolBar : Control
+    {
+        private readonly ToolStrip FStrip;
+        private readonly Dictionary<C1CommandLink, ToolStripItem> FItems = new Dictionary<C1CommandLink, ToolStripItem>();
+        private readonly Dictionary<C1CommandLink, ToolStripSeparator> FSeparators = new Dictionary<C1CommandLink, ToolStripSeparator>();
+        private bool FHorizontal = true;
+        private bool FWrap;
+
+        public C1ToolBar()
+        {
+            Border = new C1ToolBarBorder();
+            CommandLinks = new C1CommandLinks();
+            CommandLinks.Changed += OnLinksChanged;
+            FStrip = new ToolStrip();
+            FStrip.Dock = DockStyle.Fill;
+            FStrip.GripStyle = ToolStripGripStyle.Hidden;
+            FStrip.ShowItemToolTips = true;
+            Controls.Add(FStrip);
+            AutoSize = true;
+        }
+
+        public C1CommandLinks CommandLinks { get; private set; }
+        public C1ToolBarBorder Border { get; private set; }
+        public C1CommandHolder CommandHolder { get; set; }
+        public VisualStyle VisualStyle { get; set; }
+        public VisualStyle VisualStyleBase { get; set; }
+        public bool Movable { get; set; }
+        public StringAlignment ButtonAlign { get; set; }
+
+        /// <summary>false lays the links out top to bottom.</summary>
+        public bool Horizontal
+        {
+            get { return FHorizontal; }
+            set { FHorizontal = value; UpdateLayoutStyle(); }
+        }
+
+        /// <summary>true wraps the links onto more rows when they do not fit.</summary>
+        public bool Wrap
+        {
+            get { return FWrap; }
+            set { FWrap = value; UpdateLayoutStyle(); }
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return FStrip.GetPreferredSize(proposedSize);
+        }
+
+        protected override void OnBackColorChanged(EventArgs e)
+        {
+            base.OnBackColorChanged(e);
+            FStrip.BackColor = BackColor;
+        }
+
+        protected override void OnDockChanged(EventArgs e)
+        {
+            base.OnDockChanged(e);
+            FitSize();
+        }
+
+        private void UpdateLayoutStyle()
+        {
+            FStrip.LayoutStyle = !FHorizontal ? ToolStripLayoutStyle.VerticalStackWithOverflow
+                : FWrap ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            FitSize();
+        }
+
+        /// <summary>With AutoSize, takes the size of the buttons (across the docked side only).</summary>
+        private void FitSize()
+        {
+            if (!AutoSize || Dock == DockStyle.Fill)
+                return;
+            Size LSize = FStrip.GetPreferredSize(Size.Empty);
+            if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
+                Height = LSize.Height;
+            else if (Dock == DockStyle.Left || Dock == DockStyle.Right)
+                Width = LSize.Width;
+            else
+                Size = LSize;
+        }
+
+        private void OnLinksChanged(C1CommandLink ALink)
+        {
+            ToolStripItem LItem;
+            if (ALink == null || !FItems.TryGetValue(ALink, out LItem) || !Equals(LItem.Tag, KindOf(ALink)))
+            {
+                Rebuild();
+                return;
+            }
+            bool LWasAvailable = LItem.Available;
+            UpdateItem(ALink);
+            if (LWasAvailable != LItem.Available)
+                FitSize();
+        }
+
+        /// <summary>Puts one separator and one item per link on the strip, reusing items of kept links.</summary>
+        private void Rebuild()
+        {
+            FStrip.SuspendLayout();
+            FStrip.Items.Clear();
+            foreach (C1CommandLink LLink in new List<C1CommandLink>(FItems.Keys))
+                if (!CommandLinks.Contains(LLink))
+                {
+                    FItems.Remove(LLink);
+                    FSeparators.Remove(LLink);
+                }
+            foreach (C1CommandLink LLink in CommandLinks)
+            {
+                ToolStripItem LItem;
+                object LKind = KindOf(LLink);
+                if (!FItems.TryGetValue(LLink, out LItem) || !Equals(LItem.Tag, LKind))
+                {
+                    LItem = CreateItem(LLink);
+                    LItem.Tag = LKind;
+                    FItems[LLink] = LItem;
+                }
+                if (!FSeparators.ContainsKey(LLink))
+                    FSeparators[LLink] = new ToolStripSeparator();
+                FStrip.Items.Add(FSeparators[LLink]);
+                FStrip.Items.Add(LItem);
+                UpdateItem(LLink);
+            }
+            FStrip.ResumeLayout();
+            FitSize();
+        }
+
+        /// <summary>What sort of item a link needs: its hosted control, "split", "menu" or "button".</summary>
+        private static object KindOf(C1CommandLink ALink)
+        {
+            C1CommandControl LHost = ALink.Command as C1CommandControl;
+            if (LHost != null && LHost.Control != null)
+                return LHost.Control;
+            C1CommandMenu LMenu = ALink.Command as C1CommandMenu;
+            if (LMenu != null)
+                return LMenu.DropDown ? "split" : "menu";
+            return "button";
+        }
+
+        private static ToolStripItem CreateItem(C1CommandLink ALink)
+        {
+            C1CommandControl LHost = ALink.Command as C1CommandControl;
+            if (LHost != null && LHost.Control != null)
+            {
+                if (LHost.Control.AutoSize)
+                    LHost.Control.Size = LHost.Control.PreferredSize;
+                return new ToolStripControlHost(LHost.Control);
+            }
+            C1CommandMenu LMenu = ALink.Command as C1CommandMenu;
+            if (LMenu != null)
+            {
+                ToolStripDropDownItem LDrop;
+                if (LMenu.DropDown)
+                {
+                    ToolStripSplitButton LSplit = new ToolStripSplitButton();
+                    LSplit.ButtonClick += (s, e) => ALink.PerformClick();
+                    LDrop = LSplit;
+                }
+                else
+                    LDrop = new ToolStripDropDownButton();
+                LDrop.DropDownItems.Add(new ToolStripMenuItem());
+                LDrop.DropDownOpening += (s, e) => LMenu.FillItems(LDrop.DropDownItems);
+                return LDrop;
+            }
+            ToolStripButton LButton = new ToolStripButton();
+            LButton.Click += (s, e) => ALink.PerformClick();
+            return LButton;
+        }
+
+        /// <summary>Copies the link's text, image, look, state and tooltip to its item.</summary>
+        private void UpdateItem(C1CommandLink ALink)
+        {
+            ToolStripItem LItem = FItems[ALink];
+            bool LVisible = ALink.Visible;
+            LItem.Available = LVisible;
+            FSeparators[ALink].Available = LVisible && ALink.Delimiter && CommandLinks.IndexOf(ALink) > 0;
+            if (LItem is ToolStripControlHost)
+                return;
+            ButtonLookFlags LLook = ALink.ButtonLook;
+            Image LImage = ALink.Image;
+            bool LShowImage = LImage != null && (LLook == ButtonLookFlags.Default || (LLook & (ButtonLookFlags.Image | ButtonLookFlags.Icon | ButtonLookFlags.SmallIcon)) != 0);
+            bool LShowText = LLook == ButtonLookFlags.Default || (LLook & ButtonLookFlags.Text) != 0 || !LShowImage;
+            LItem.Text = ALink.DisplayText;
+            LItem.Image = LShowImage ? LImage : null;
+            LItem.DisplayStyle = LShowImage && LShowText ? ToolStripItemDisplayStyle.ImageAndText
+                : LShowImage ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
+            LItem.Enabled = ALink.Enabled;
+            LItem.ToolTipText = ALink.DisplayToolTip;
+            ToolStripButton LButton = LItem as ToolStripButton;
+            if (LButton != null && ALink.Command != null)
+                LButton.Checked = ALink.Command.Checked || ALink.Command.Pressed;
+        }
+    }
+
+    /// <summary>Panel that holds toolbars; docked to the top by default.</summary>
+    public class C1CommandDock : Panel, ISupportInitialize
+    {
+        public C1CommandDock()
+        {
+            Dock = DockStyle.Top;
+        }
+
+        public int Id { get; set; }
+        public bool AllowFloat { get; set; }
+        public bool AutoDockTop { get; set; }
+        public bool AutoDockBottom { get; set; }
+        public bool AutoDockLeft { get; set; }
+        public bool AutoDockRight { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+}

@@ -74,6 +74,12 @@ namespace C1.Win.C1Command
             FStrip.BackColor = BackColor;
         }
 
+        protected override void OnAutoSizeChanged(EventArgs e)
+        {
+            base.OnAutoSizeChanged(e);
+            FitSize();
+        }
+
         protected override void OnDockChanged(EventArgs e)
         {
             base.OnDockChanged(e);
@@ -109,10 +115,8 @@ namespace C1.Win.C1Command
                 Rebuild();
                 return;
             }
-            bool LWasAvailable = LItem.Available;
             UpdateItem(ALink);
-            if (LWasAvailable != LItem.Available)
-                FitSize();
+            FitSize();
         }
 
         /// <summary>Puts one separator and one item per link on the strip, reusing items of kept links.</summary>

@@ -74,6 +74,19 @@ namespace C1.Win.C1Command
             FStrip.BackColor = BackColor;
         }
 
+        /// <summary>A hosted control added to the toolbar after its link was built goes back into its host.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            foreach (KeyValuePair<C1CommandLink, ToolStripItem> LPair in FItems)
+                if (Equals(LPair.Value.Tag, e.Control))
+                {
+                    FItems.Remove(LPair.Key);
+                    Rebuild();
+                    return;
+                }
+        }
+
         protected override void OnAutoSizeChanged(EventArgs e)
         {
             base.OnAutoSizeChanged(e);

@@ -293,9 +293,10 @@ namespace DevExpress.XtraTab
             APage.TabControl = this;
             APage.Visible = false;
             Controls.Add(APage);
-            if (APage == FPending || (FSelected == null && FPending == null))
+            if (APage == FPending || FSelected == null)
             {
-                FPending = null;
+                if (APage == FPending)
+                    FPending = null;
                 SelectPage(APage);
             }
             PerformLayout();

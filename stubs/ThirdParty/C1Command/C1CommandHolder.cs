@@ -138,8 +138,9 @@ namespace C1.Win.C1Command
             if (LFocused == null)
                 return false;
             Keys LKeys = ((Keys)(int)(long)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
+            FHolders.RemoveAll(h => h.Owner != null && h.Owner.IsDisposed);
             // Holders whose owner contains the focused control, innermost first.
-            List<C1CommandHolder> LHolders = FHolders.FindAll(h => h.Owner != null && !h.Owner.IsDisposed && h.Owner.Visible
+            List<C1CommandHolder> LHolders = FHolders.FindAll(h => h.Owner != null && h.Owner.Visible
                 && (h.Owner == LFocused || h.Owner.Contains(LFocused)));
             LHolders.Sort((a, b) => a.Owner == b.Owner ? 0 : a.Owner.Contains(b.Owner) ? 1 : -1);
             foreach (C1CommandHolder LHolder in LHolders)

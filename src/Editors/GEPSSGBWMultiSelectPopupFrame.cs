@@ -8,7 +8,6 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm;
-using DevExpress.Data;
 
 namespace Braletor.GEPS.Business.Editors
 {

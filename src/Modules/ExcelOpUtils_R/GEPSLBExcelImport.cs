@@ -8,7 +8,6 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
     using System.Text;
     using System.Windows.Forms;
     using C1.C1Excel;
-    using DevExpress.Data;
     using Braletor.GEPS.ClientFramework.ExcelOpUtils;
     using Braletor.GSP.Core;
     using Braletor.GSP.WinForm;

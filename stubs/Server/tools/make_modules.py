@@ -1,0 +1,72 @@
+#!/usr/bin/env python3
+"""Writes src/Config/Modules.xml, the module list, from the module screens of src.
+
+The module screens are the rows of kind "module-screen" in ../shared/analysis/jobs.tsv (class, base, key, name);
+the kind of frame follows the base class chain in src up to a module, bill or query frame base. Code = "MODULE." + key without the leading "TGEPS"/"T" and the trailing "Frame";
+main table = the TableName of tblBillList/tblData (or GetMainTableName's return); detail tables = the other
+TableName values set in the class's files. Run from the worktree root: python3 stubs/Server/tools/make_modules.py
+"""
+import os, re, glob, sys
+
+JOBS = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/jobs.tsv'
+from xml.sax.saxutils import quoteattr
+
+BASES = {'GEPSBillFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
+         'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
+CLASS = re.compile(r'(?:public|internal)\s+(?:abstract\s+)?(?:partial\s+)?class\s+(\w+)\s*:\s*([\w.]+)')
+TABLE = re.compile(r'(\w+)\.TableName\s*=\s*"(\w+)"')
+MAIN = re.compile(r'GetMainTableName\(\)\s*\{\s*return\s+"(\w+)"')
+
+files = [f for f in glob.glob('src/**/*.cs', recursive=True) if '/Config/' not in f]
+text = {f: open(f, encoding='utf-8-sig').read() for f in files}
+base_of, files_of = {}, {}
+for f, t in text.items():
+    for name, base in CLASS.findall(t):
+        base_of.setdefault(name, base.split('.')[-1])
+        files_of.setdefault(name, set()).add(f)
+
+def kind(cls):
+    seen = set()
+    while cls in base_of and cls not in seen:
+        seen.add(cls)
+        cls = base_of[cls]
+        if cls in BASES:
+            return BASES[cls]
+    return None
+
+rows, codes = [], set()
+for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
+    c = line.split('\t')
+    if len(c) < 6 or c[5] != 'module-screen':
+        continue
+    folder, cls, key, name = c[0], c[1], c[3], c[4].split(',')[0].strip()
+    k = kind(cls) or 'Module'
+    code = re.sub(r'^(TGEPS|T)', '', key)
+    code = 'MODULE.' + re.sub(r'Fram(e)?$', '', code)
+    if code.upper() in codes:
+        continue
+    codes.add(code.upper())
+    tables, main = [], None
+    for cf in sorted(files_of.get(cls, set())):
+        for comp, tab in TABLE.findall(text[cf]):
+            if comp in ('tblBillList', 'tblData', 'tblMain') and main is None:
+                main = tab
+            elif tab not in tables:
+                tables.append(tab)
+        m = MAIN.search(text[cf])
+        if m:
+            main = m.group(1)
+    details = [t for t in tables if t != main and t.upper() != 'DJ']
+    parts = folder.split('/')
+    area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
+    rows.append((code, name, key, main or '', ';'.join(details), k, area, folder))
+
+with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
+    out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
+    for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
+        bill = k == 'Bill'
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+            i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
+            quoteattr(code[7:] if bill else ''), quoteattr(code[7:]), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+    out.write('</Modules>\n')
+print(len(rows), 'modules')

@@ -1,0 +1,105 @@
+#!/usr/bin/env python3
+"""Writes src/Config/Schema.xml from ../shared/analysis/tables.tsv and the typed field access in src.
+
+Per table: the fields tied to it (and the fields read through ~FK paths on it); the primary key named after the table
+(HT -> HTID, HZDW_LS -> LSID, CB_CBZ_DTMX -> CBZDTMXID, CL_CLZD -> CLID); field types from the accessors src calls
+on each name (GetAsInteger -> int, GetAsFloat -> float or date for *RQ, GetAsBoolean -> bool, GetAsString -> string;
+*ID -> int); foreign keys by the name of another table's key, role names by a fixed map; DJID -> DJ; tree parent
+<key without ID>PID or PID. Tables whose rows only exist on the client (results, options of a screen) are kept too:
+the server accepts any table. Run from the worktree root: python3 stubs/Server/tools/make_schema.py
+"""
+import re, glob, sys
+from collections import Counter, defaultdict
+from xml.sax.saxutils import quoteattr
+
+TABLES = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/tables.tsv'
+ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgID': 'Org', 'FBJGID': 'Org',
+         'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW'}
+# Tables the session and the bill machinery need, with their fields (name:type).
+FIXED = {
+    'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool _LevelCode:string _SeqNo:int Level:int'),
+    'Users': ('UserID', None, 'UserID:int Code:string Name:string OrgID:int'),
+    'DJ': ('DJID', None, 'DJID:int DJLX:string DJBH:string BZJGID:int BZRID:int BZRQ:date SSJGID:int BizTypeID:int ModuleCode:string '
+           'SXBZ:bool JSBZ:bool JZBZ:bool SHBZ:int CBZJZBZ:bool JSDJZBZ:bool XFRQ:date DJReported:bool DJDistributed:bool LastAuditDate:date'),
+    'SystemOption': ('SystemOptionID', None, 'SystemOptionID:int'),
+    'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
+    'XM': ('XMID', None, 'XMID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
+}
+CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'PROJECT': 3, 'PROJDEPART': 4}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
+
+src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
+acc = defaultdict(Counter)
+for t in src.values():
+    for kind, name in re.findall(r'\b[GS]etAs(Integer|Float|Boolean|String)\(\s*"(\w+)"', t):
+        acc[name.upper()][kind] += 1
+
+def ftype(name):
+    c = acc.get(name.upper())
+    if name.upper().endswith('ID') and (not c or c.most_common(1)[0][0] == 'Integer'):
+        return 'int'
+    if not c:
+        return 'date' if name.upper().endswith('RQ') else 'string'
+    k = c.most_common(1)[0][0]
+    if k == 'Float':
+        return 'date' if name.upper().endswith('RQ') else 'float'
+    return {'Integer': 'int', 'Boolean': 'bool', 'String': 'string'}[k]
+
+def key_of(table, fields):
+    parts = table.split('_')
+    rest = parts[1:] if len(parts) > 1 else parts
+    cands = [''.join(rest), ''.join(parts), rest[-1]]
+    cands = [re.sub(r'ZD$', '', c) + 'ID' for c in cands] + [c + 'ID' for c in cands]
+    upper = {f.upper(): f for f in fields}
+    for c in cands:
+        if c.upper() in upper:
+            return upper[c.upper()]
+    return cands[0]
+
+tables = {}
+for line in open(TABLES, encoding='utf-8').read().splitlines():
+    c = line.split('\t')
+    if line.startswith('#') or len(c) < 7 or not re.match(r'^[A-Za-z_]\w*$', c[0]):
+        continue
+    fields = []
+    for f in c[4].split() + [p.split('->')[1] for p in c[6].split() if '->' in p and False]:
+        if f.upper() not in (x.upper() for x in fields):
+            fields.append(f)
+    tables[c[0]] = fields
+
+schema = {}
+for name, fields in tables.items():
+    key = key_of(name, fields)
+    schema[name] = [key, None, [(f, ftype(f)) for f in fields]]
+for name, (key, parent, spec) in FIXED.items():
+    have = schema.get(name, [key, None, []])[2]
+    fs = [tuple(x.split(':')) for x in spec.split()]
+    names = {f.upper() for f, _ in fs}
+    schema[name] = [key, parent, fs + [(f, t) for f, t in have if f.upper() not in names]]
+owner = {}
+for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
+    owner.setdefault(schema[n][0].upper(), n)
+
+with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
+    out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Stored tables: key, tree parent, fields (int, float, string, bool, date), references. '
+              'Written by stubs/Server/tools/make_schema.py; fields not listed are accepted on save. -->\n<Schema>\n')
+    for name in sorted(schema, key=str.upper):
+        key, parent, fields = schema[name]
+        fields = [(key, 'int')] + [(f, t) for f, t in fields if f.upper() != key.upper()]
+        if parent is None:
+            for p in (key[:-2] + 'PID', 'PID'):
+                if any(f.upper() == p.upper() for f, _ in fields):
+                    parent = next(f for f, _ in fields if f.upper() == p.upper())
+                    break
+        out.write('  <Table Name=%s Key=%s%s>\n' % (quoteattr(name), quoteattr(key), ' Parent=%s' % quoteattr(parent) if parent else ''))
+        for f, t in fields:
+            ref = None
+            if f == parent:
+                ref = name
+            elif f.upper() != key.upper():
+                ref = ROLES.get(f) or owner.get(f.upper())
+            out.write('    <Field Name=%s Type="%s"%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else ''))
+        for cn, cv in CONSTS.get(name, {}).items():
+            out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))
+        out.write('  </Table>\n')
+    out.write('</Schema>\n')
+print(len(schema), 'tables')

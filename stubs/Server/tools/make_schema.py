@@ -25,7 +25,7 @@ FIXED = {
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
     'XM': ('XMID', None, 'XMID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
-CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'PROJECT': 3, 'PROJDEPART': 4}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
+CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
 acc = defaultdict(Counter)

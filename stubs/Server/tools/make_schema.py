@@ -17,7 +17,8 @@ ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgI
          'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW'}
 # Tables the session and the bill machinery need, with their fields (name:type).
 FIXED = {
-    'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool _LevelCode:string _SeqNo:int Level:int'),
+    'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
+    'Workspace': ('WorkspaceID', None, 'WorkspaceID:int Code:string Name:string'),
     'Users': ('UserID', None, 'UserID:int Code:string Name:string OrgID:int'),
     'DJ': ('DJID', None, 'DJID:int DJLX:string DJBH:string BZJGID:int BZRID:int BZRQ:date SSJGID:int BizTypeID:int ModuleCode:string '
            'SXBZ:bool JSBZ:bool JZBZ:bool SHBZ:int CBZJZBZ:bool JSDJZBZ:bool XFRQ:date DJReported:bool DJDistributed:bool LastAuditDate:date'),

@@ -1,6 +1,11 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -76,6 +81,54 @@ namespace Braletor.GEPS.Tests
             Assert.False(File.Exists(Path.Combine(FData, "HZDW.tsv")));
             Assert.Equal("集团公司", Open().LoadTable("Org", r => (int)r["OrgID"] == 1).Rows[0]["Name"]);
             Assert.Empty(Directory.GetFiles(FData, "*.tmp"));
+        }
+
+        [Fact]
+        public void NamedQueryAnswersFromItsParameter()
+        {
+            GEPSServiceAgent.Connect(Open());
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            GEPSServiceAgent.LoadModel(LModel, "session.orgoption", new Dictionary<string, object> { { "OrgID", 2 } });
+            IGSPTable LTable = LModel.TableByName("OrgOption");
+            Assert.Equal(1, LTable.RecordCount);
+            Assert.Equal(2, LTable[0].GetAsInteger("OrgID"));
+        }
+
+        [Fact]
+        public void ModelChangesSavedWithNewIDsLoadBackAfterRestart()
+        {
+            GEPSServiceAgent.Connect(Open());
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LOrgs = GEPSServiceAgent.LoadTable(LModel, "Org", null, null);
+            LOrgs.Locate("OrgID", 3).SetAsString("Name", "新项目");
+            IGSPRecord LNew = LOrgs.NewRecord();
+            LNew.ID = GEPSServiceAgent.FetchNewRecordID();
+            LNew.SetAsInteger("OrgPID", 2);
+            LOrgs.Append(LNew);
+            LModel.LogCommand();
+            GEPSServiceAgent.Save(LModel);
+
+            GEPSServiceAgent.Connect(Open());
+            LOrgs = GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "Org", "OrgPID = @PID", new Dictionary<string, object> { { "PID", 2 } });
+            Assert.Equal(2, LOrgs.RecordCount);
+            Assert.Equal("新项目", LOrgs.Locate("OrgID", 3).GetAsString("Name"));
+            Assert.NotNull(LOrgs.Locate("OrgID", LNew.ID));
+            Assert.True(GEPSServiceAgent.FetchNewRecordID() > LNew.ID);
+        }
+
+        [Fact]
+        public void SessionAndModuleContextCarrySeededOrgAndOptions()
+        {
+            GEPSServiceAgent.Connect(Open());
+            GEPSSession LSession = FrameworkAuthorization.SignIn();
+            Assert.Equal(1, LSession.OrgID);
+            Assert.Same(LSession, FrameworkAuthorization.GetCurrentSession());
+            Assert.NotNull(LSession.ModuleDeployTable.Locate("Code", "MODULE.HT"));
+            Assert.Equal(3, LSession.GetOrgOption(3).GetAsInteger("OrgID"));
+            GEPSModuleContext LContext = new GEPSModuleContext(3);
+            Assert.True(LContext.EntProject);
+            Assert.Equal(3, LContext.EntID);
+            Assert.True(new GEPSModuleContext(2).EntCorp);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace Braletor.GEPS.ServiceAgent
             AModel.BeginPauseEvents();
             try
             {
-                IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, ARows);
+                IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
                 {
@@ -182,7 +182,7 @@ namespace Braletor.GEPS.ServiceAgent
         /// DetailTables, Kind, BizTypeCode, ConfigFile, CanAudit, BrowseMode, Area, Folder).</summary>
         public static IGSPTable LoadModuleDeployTable(IGSPModel AModel)
         {
-            return Fill(AModel, new QueryTable { Name = "ModuleDeploy" }, Server.Modules, null);
+            return Fill(AModel, new QueryTable { Name = "ModuleDeploy", Source = "ModuleDeploy" }, Server.Modules, null);
         }
 
         private static IGSPRecord FindModule(string ACode)
@@ -191,14 +191,14 @@ namespace Braletor.GEPS.ServiceAgent
             return LTable != null && ACode != null ? LTable.Locate("Code", ACode) : null;
         }
 
-        /// <summary>A new table in AModel with the fields of ARows (types, key, tree parent and references from the schema).</summary>
-        private static IGSPTable CreateTable(IGSPModel AModel, ServerTable ARows)
+        /// <summary>A new table in AModel named as ARows, with their fields (types, key, tree parent and references from the schema of ASource).</summary>
+        private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
-            return GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, GetTableSchema(ARows));
+            return GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, GetTableSchema(ASource, ARows));
         }
 
         /// <summary>The engine schema of a stored table (cached per name).</summary>
-        public static IGSPTableSchema GetTableSchema(ServerTable ARows)
+        public static IGSPTableSchema GetTableSchema(string ASource, ServerTable ARows)
         {
             throw new NotImplementedException();
         }

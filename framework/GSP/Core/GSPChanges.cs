@@ -64,3 +64,22 @@ namespace Braletor.GSP.Core
         public static void GSPError(string AMessage, int AErrorCode) { throw new GSPException(AMessage, AErrorCode); }
     }
 }
+
+namespace Braletor.GSP.Core
+{
+    /// <summary>The grid column an Excel cell is imported into.</summary>
+    public class GSPExcelFieldSetting
+    {
+        /// <summary>Field (or "Table.Field") the column edits.</summary>
+        public string EditFieldName { get; set; }
+    }
+
+    /// <summary>Asks a handler to write one imported Excel cell into a field; Handled = true skips the default write.</summary>
+    public class GSPExecuteUpdateExcelFieldEventArgs : EventArgs
+    {
+        public IGSPField Field { get; set; }
+        public GSPExcelFieldSetting FieldSetting { get; set; }
+        public string FieldValue { get; set; }
+        public bool Handled { get; set; }
+    }
+}

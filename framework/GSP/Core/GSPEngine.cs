@@ -27,19 +27,25 @@ namespace Braletor.GSP.Core
         /// <summary>An empty record list.</summary>
         public IGSPRecordList CreateRecordList()
         {
-            throw new NotImplementedException();
+            return new GSPRecordList();
         }
 
         /// <summary>A new empty model.</summary>
         public IGSPModel CreateModel()
         {
-            throw new NotImplementedException();
+            return new GSPModel();
         }
 
         /// <summary>A client-only table with only an ID field, added to the model's first database (when a model is given).</summary>
         public IGSPTable CreateTempTable(string AName, IGSPModel AModel, IGSPTableSchema ASchema)
         {
-            throw new NotImplementedException();
+            GSPTableSchema LSchema = ASchema as GSPTableSchema ?? new GSPTableSchema(AName);
+            if (LSchema.FieldSchemas.Count == 0)
+                LSchema.AddField("ID", TGSPDataType.dtInteger).FieldKind = TGSPFieldKind.System;
+            GSPModel LModel = AModel as GSPModel;
+            if (LModel != null)
+                return LModel.AddTable(LSchema, "", true);
+            return new GSPTable(LSchema, null, null) { Mode = TGSPMode.Temp };
         }
     }
 }

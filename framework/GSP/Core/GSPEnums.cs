@@ -66,4 +66,16 @@ namespace Braletor.GSP.Core
     {
         AutoAdaptWidth = 0, GSP_CELLSUIT_CAPTION_FIELD = 1
     }
+
+    /// <summary>Result of comparing a field with a value.</summary>
+    public enum TGSPCompareResult
+    {
+        crLess = -1, crEqual = 0, crGreater = 1
+    }
+
+    /// <summary>Kind of a table: loaded from the server, result of a local query, or client-only.</summary>
+    public enum TGSPTableKind
+    {
+        dtkNormal = 0, dtkResult = 1, dtkTemp = 2
+    }
 }

@@ -14,6 +14,8 @@ namespace Braletor.GSP.Core
     public delegate void GSPAfterDeleteRecordEvent(IGSPRecord ARecord);
     /// <summary>Called before a record is deleted; may refuse.</summary>
     public delegate void GSPBeforeDeleteRecordEvent(IGSPRecord ARecord, ref bool ACanDelete);
+    /// <summary>Data of ATable changed (ARecord null: many records).</summary>
+    public delegate void GSPDataChangedEvent(IGSPTable ATable, IGSPRecord ARecord);
     /// <summary>Extra record filter for record lists and views.</summary>
     public delegate bool GSPFilterRecordEvent(IGSPRecord ARecord);
 

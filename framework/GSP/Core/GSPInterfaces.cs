@@ -39,7 +39,7 @@ namespace Braletor.GSP.Core
         IGSPRecord MasterRecord { get; }
         void SetAsVariant(object AValue);
         void Assign(IGSPField ASource);
-        int Compare(object AValue);
+        TGSPCompareResult Compare(object AValue);
     }
 
     /// <summary>A row of a table.</summary>
@@ -88,6 +88,8 @@ namespace Braletor.GSP.Core
     /// <summary>A list of records (not owning them).</summary>
     public interface IGSPRecordList : IList<IGSPRecord>
     {
+        /// <summary>Removes the entry at AIndex from the list (the record stays in its table).</summary>
+        void Delete(int AIndex);
     }
 
     /// <summary>What tables and views share: a sequence of records that can be searched and added to.</summary>
@@ -113,6 +115,7 @@ namespace Braletor.GSP.Core
         IGSPRecord NewRecord();
         IGSPRecord NewRecord(string AFieldNames, object[] AValues);
         void Append(IGSPRecord ARecord);
+        void Append(IEnumerable<IGSPRecord> ARecords);
         void Clear();
         IGEPData EvalExpr(string AExpr);
     }
@@ -126,7 +129,7 @@ namespace Braletor.GSP.Core
         IGSPTableSchema TableSchema { get; }
         IGSPRecordList Records { get; }
         TGSPMode Mode { get; set; }
-        int TableKind { get; }
+        TGSPTableKind TableKind { get; set; }
         IGSPRecord FindByID(int AID);
         object Lookup(string AKeyField, object AValue, string AResultField);
         void Insert(int AIndex, IGSPRecord ARecord);
@@ -168,6 +171,10 @@ namespace Braletor.GSP.Core
         bool AllowLogCommand { get; set; }
         IList<IGSPDatabase> Databases { get; }
         IGSPDatabase GetDatabases(object AIndexOrName);
+        /// <summary>Resolves @variables of expressions evaluated by the engine (set by the data-source layer).</summary>
+        Func<string, object> VariableResolver { get; set; }
+        /// <summary>Raised after data changed (ARecord null: many records or the whole table), unless observers are locked.</summary>
+        event GSPDataChangedEvent DataChanged;
         /// <summary>Table by name (case-insensitive), in the database ADatabaseName ("" = any); throws when missing.</summary>
         IGSPTable TableByName(string AName, string ADatabaseName = "");
         /// <summary>Like TableByName but null when missing; FindTable(db, name) or FindTable(name).</summary>
@@ -214,6 +221,7 @@ namespace Braletor.GSP.Core
         /// <summary>Foreign keys of other tables that point to this one.</summary>
         IList<IGSPForeignKeyFieldSchema> DirectDetailTableForeignKeys { get; }
         IGSPFieldEventContainer FieldEventContainer { get; }
+        IGSPRecordEventContainer RecordEventContainer { get; }
     }
 
     /// <summary>Schema of a field.</summary>

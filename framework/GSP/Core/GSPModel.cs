@@ -1,0 +1,448 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Braletor.GSP.Core
+{
+    /// <summary>A named set of tables in a model.</summary>
+    public class GSPDatabase : IGSPDatabase
+    {
+        internal readonly List<IGSPTable> FTables = new List<IGSPTable>();
+
+        public GSPDatabase(GSPModel AModel, string AName)
+        {
+            OwnerModel = AModel;
+            Name = AName ?? "";
+        }
+
+        public GSPModel OwnerModel { get; private set; }
+        public string Name { get; private set; }
+        public IGSPModel Model { get { return OwnerModel; } }
+        public IList<IGSPTable> Tables { get { return FTables; } }
+
+        public IGSPTable FindTable(string AName)
+        {
+            return FTables.Find(LT => string.Equals(LT.Name, AName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public IGSPTable TableByName(string AName)
+        {
+            IGSPTable LTable = FindTable(AName);
+            if (LTable == null)
+                throw new GSPException(string.Format("Table '{0}' not found in database '{1}'", AName, Name));
+            return LTable;
+        }
+
+        public IGEPData EvalExpr(string AExpr) { return OwnerModel.EvalExpr(AExpr); }
+    }
+
+    /// <summary>One logged change: a record inserted or deleted (at an index), or a field set from an old to a new value.</summary>
+    public class GSPCommandItem
+    {
+        public GSPCommandItem(GSPChangeType AKind, GSPRecord ARecord, int AIndex, int AField, object AOld, object ANew)
+        {
+            Kind = AKind;
+            Record = ARecord;
+            Index = AIndex;
+            Field = AField;
+            OldValue = AOld;
+            NewValue = ANew;
+        }
+
+        public GSPChangeType Kind { get; private set; }
+        public GSPRecord Record { get; private set; }
+        public int Index { get; private set; }
+        public int Field { get; private set; }
+        public object OldValue { get; private set; }
+        public object NewValue { get; private set; }
+
+        internal void Apply(bool AUndo)
+        {
+            GSPTable LTable = Record.OwnerTable;
+            if (Kind == GSPChangeType.Update)
+                Record.PutData(Field, AUndo ? OldValue : NewValue);
+            else if ((Kind == GSPChangeType.Insert) == AUndo)
+                LTable.TakeRecord(Record);
+            else
+                LTable.AddRecord(Index, Record);
+        }
+    }
+
+    /// <summary>Undo/redo log: commands are groups of changes closed by LogCommand; the save point marks what storage holds.</summary>
+    public class GSPCommandLog : IGSPCommandLog
+    {
+        private readonly GSPModel FModel;
+        internal readonly List<List<GSPCommandItem>> FCommands = new List<List<GSPCommandItem>>();
+        internal List<GSPCommandItem> FOpen = new List<GSPCommandItem>();
+        private int FPosition;
+
+        public GSPCommandLog(GSPModel AModel) { FModel = AModel; }
+
+        public int Count { get { return FCommands.Count; } }
+        public int SavePoint { get; private set; }
+        public bool CanUndo { get { return FOpen.Count > 0 || FPosition > 0; } }
+        public bool CanRedo { get { return FOpen.Count == 0 && FPosition < FCommands.Count; } }
+        public bool IsDirty { get { return FOpen.Count > 0 || FPosition != SavePoint; } }
+
+        /// <summary>Closes the open group (if any) as a command, dropping the commands that were undone.</summary>
+        public void Close()
+        {
+            if (FOpen.Count == 0)
+                return;
+            FCommands.RemoveRange(FPosition, FCommands.Count - FPosition);
+            if (SavePoint > FPosition)
+                SavePoint = -1;
+            FCommands.Add(FOpen);
+            FOpen = new List<GSPCommandItem>();
+            FPosition = FCommands.Count;
+        }
+
+        public int Position
+        {
+            get { Close(); return FPosition; }
+            set
+            {
+                Close();
+                int LTarget = Math.Max(0, Math.Min(value, FCommands.Count));
+                while (FPosition > LTarget)
+                    Replay(FCommands[--FPosition], true);
+                while (FPosition < LTarget)
+                    Replay(FCommands[FPosition++], false);
+            }
+        }
+
+        private void Replay(List<GSPCommandItem> ACommand, bool AUndo)
+        {
+            FModel.Replay(AUndo ? TGSPDoCommandMode.dcmUndo : TGSPDoCommandMode.dcmRedo, () =>
+            {
+                if (AUndo)
+                    for (int LIndex = ACommand.Count - 1; LIndex >= 0; LIndex--)
+                        ACommand[LIndex].Apply(true);
+                else
+                    foreach (GSPCommandItem LItem in ACommand)
+                        LItem.Apply(false);
+            });
+        }
+
+        /// <summary>Reverts the open group and forgets it.</summary>
+        public void Discard()
+        {
+            List<GSPCommandItem> LOpen = FOpen;
+            FOpen = new List<GSPCommandItem>();
+            Replay(LOpen, true);
+        }
+
+        /// <summary>Undoes back to APosition and forgets the commands after it.</summary>
+        internal void Drop(int APosition)
+        {
+            Position = APosition;
+            FCommands.RemoveRange(FPosition, FCommands.Count - FPosition);
+        }
+
+        public void Undo() { Position = Position - 1; }
+        public void Redo() { Position = Position + 1; }
+        public void MakeSavePoint() { SavePoint = Position; }
+        public void UndoToSavePoint() { Position = Math.Max(SavePoint, 0); }
+
+        public void Clear()
+        {
+            FCommands.Clear();
+            FOpen = new List<GSPCommandItem>();
+            FPosition = 0;
+            SavePoint = 0;
+        }
+
+        public IList<GSPTableChange> GetChanges()
+        {
+            Close();
+            List<GSPTableChange> LResult = new List<GSPTableChange>();
+            Dictionary<GSPRecord, GSPRecordChange> LByRecord = new Dictionary<GSPRecord, GSPRecordChange>();
+            for (int LIndex = Math.Max(SavePoint, 0); LIndex < FPosition; LIndex++)
+                foreach (GSPCommandItem LItem in FCommands[LIndex])
+                    Merge(LItem, LResult, LByRecord);
+            foreach (GSPTableChange LTable in LResult)
+            {
+                LTable.Records.RemoveAll(LR => LR.ChangeType == GSPChangeType.Update && LR.Fields.Count == 0);
+                foreach (GSPRecordChange LRecord in LTable.Records)
+                    if (LRecord.ChangeType == GSPChangeType.Insert)
+                        FillInsert(LRecord);
+            }
+            LResult.RemoveAll(LT => LT.Records.Count == 0);
+            return LResult;
+        }
+
+        private static void Merge(GSPCommandItem AItem, List<GSPTableChange> AResult, Dictionary<GSPRecord, GSPRecordChange> AByRecord)
+        {
+            GSPRecord LRecord = AItem.Record;
+            if (!AByRecord.TryGetValue(LRecord, out GSPRecordChange LChange))
+            {
+                GSPTableChange LTable = AResult.Find(LT => string.Equals(LT.TableName, LRecord.OwnerTable.Name, StringComparison.OrdinalIgnoreCase));
+                if (LTable == null)
+                    AResult.Add(LTable = new GSPTableChange { TableName = LRecord.OwnerTable.Name });
+                LChange = new GSPRecordChange { Record = LRecord, RecordID = LRecord.ID, ChangeType = AItem.Kind == GSPChangeType.Insert ? GSPChangeType.Insert : GSPChangeType.Update };
+                LTable.Records.Add(LChange);
+                AByRecord[LRecord] = LChange;
+            }
+            if (AItem.Kind == GSPChangeType.Delete)
+            {
+                if (LChange.ChangeType == GSPChangeType.Insert)
+                {
+                    AResult.Find(LT => LT.Records.Contains(LChange)).Records.Remove(LChange);
+                    AByRecord.Remove(LRecord);
+                }
+                else
+                {
+                    LChange.ChangeType = GSPChangeType.Delete;
+                    LChange.Fields.Clear();
+                }
+            }
+            else if (AItem.Kind == GSPChangeType.Insert && LChange.ChangeType == GSPChangeType.Delete)
+                LChange.ChangeType = GSPChangeType.Update;
+            else if (AItem.Kind == GSPChangeType.Update && LChange.ChangeType == GSPChangeType.Update)
+            {
+                string LName = LRecord.OwnerTable.TableSchema.FieldSchemas[AItem.Field].FieldName;
+                GSPFieldChange LField = LChange.Find(LName);
+                if (LField == null)
+                    LChange.Fields.Add(LField = new GSPFieldChange { FieldName = LName, OldValue = AItem.OldValue });
+                LField.NewValue = AItem.NewValue;
+                if (GSPValue.Same(LField.OldValue, LField.NewValue))
+                    LChange.Fields.Remove(LField);
+            }
+            LChange.RecordID = LRecord.ID;
+        }
+
+        private static void FillInsert(GSPRecordChange AChange)
+        {
+            AChange.Fields.Clear();
+            GSPRecord LRecord = (GSPRecord)AChange.Record;
+            GSPFieldSchemas LSchemas = LRecord.OwnerTable.TableSchema.FieldSchemas;
+            for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
+                if (LRecord.GetData(LIndex) != null)
+                    AChange.Fields.Add(new GSPFieldChange { FieldName = LSchemas.At(LIndex).FieldName, NewValue = LRecord.GetData(LIndex) });
+        }
+    }
+
+    /// <summary>A set of tables (in named databases) with events, the command log and local SQL.</summary>
+    public class GSPModel : IGSPModel
+    {
+        private readonly List<IGSPDatabase> FDatabases = new List<IGSPDatabase>();
+        private readonly Stack<int> FMarks = new Stack<int>();
+        private int FPauseCommand;
+        private int FPauseEvents;
+        private int FLockObservers;
+        private bool FChangedWhileLocked;
+
+        public GSPModel()
+        {
+            Log_ = new GSPCommandLog(this);
+            AllowLogCommand = true;
+        }
+
+        private GSPCommandLog Log_;
+        public string Name { get; set; }
+        public int Tag { get; set; }
+        public TGSPMode Mode { get; set; }
+        public TGSPDoCommandMode DoCommandMode { get; private set; }
+        public IGSPCommandLog CommandLog { get { return Log_; } }
+        public bool AllowLogCommand { get; set; }
+        public IList<IGSPDatabase> Databases { get { return FDatabases; } }
+        public Func<string, object> VariableResolver { get; set; }
+        public event GSPDataChangedEvent DataChanged;
+        internal bool EventsPaused { get { return FPauseEvents > 0; } }
+
+        /// <summary>The database of that name, made when missing.</summary>
+        public GSPDatabase Database(string AName)
+        {
+            GSPDatabase LDatabase = (GSPDatabase)FDatabases.Find(LD => string.Equals(LD.Name, AName ?? "", StringComparison.OrdinalIgnoreCase));
+            if (LDatabase == null)
+                FDatabases.Add(LDatabase = new GSPDatabase(this, AName));
+            return LDatabase;
+        }
+
+        /// <summary>Makes a table with the schema in the database ADatabaseName (replacing a table of the same name there).</summary>
+        public GSPTable AddTable(GSPTableSchema ASchema, string ADatabaseName = "", bool ATemp = false)
+        {
+            GSPDatabase LDatabase = FDatabases.Count > 0 && string.IsNullOrEmpty(ADatabaseName) ? (GSPDatabase)FDatabases[0] : Database(ADatabaseName);
+            LDatabase.FTables.RemoveAll(LT => string.Equals(LT.Name, ASchema.Name, StringComparison.OrdinalIgnoreCase));
+            GSPTable LTable = new GSPTable(ASchema, this, LDatabase);
+            if (ATemp)
+            {
+                LTable.Mode = TGSPMode.Temp;
+                LTable.TableKind = TGSPTableKind.dtkTemp;
+            }
+            LDatabase.FTables.Add(LTable);
+            return LTable;
+        }
+
+        internal IEnumerable<GSPTable> AllTables()
+        {
+            foreach (GSPDatabase LDatabase in FDatabases)
+                foreach (GSPTable LTable in LDatabase.FTables)
+                    yield return LTable;
+        }
+
+        public IGSPDatabase GetDatabases(object AIndexOrName)
+        {
+            if (AIndexOrName is string LName)
+                return FDatabases.Find(LD => string.Equals(LD.Name, LName, StringComparison.OrdinalIgnoreCase));
+            int LIndex = Convert.ToInt32(AIndexOrName);
+            return LIndex >= 0 && LIndex < FDatabases.Count ? FDatabases[LIndex] : null;
+        }
+
+        public IGSPTable FindTable(string ADatabaseName, string AName)
+        {
+            foreach (GSPDatabase LDatabase in FDatabases)
+                if (string.IsNullOrEmpty(ADatabaseName) || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
+                {
+                    IGSPTable LTable = LDatabase.FindTable(AName);
+                    if (LTable != null)
+                        return LTable;
+                }
+            return null;
+        }
+
+        public IGSPTable FindTable(string AName) { return FindTable("", AName); }
+
+        public IGSPTable TableByName(string AName, string ADatabaseName = "")
+        {
+            IGSPTable LTable = FindTable(ADatabaseName, AName);
+            if (LTable == null)
+                throw new GSPException(string.Format("Table '{0}' not found", AName));
+            return LTable;
+        }
+
+        public IGSPTable ExecuteSQL(string ASQL, bool AFlag = false)
+        {
+            return GSPExprEngine.ExecuteSQL(this, ASQL, new GSPExprContext(null, null, this));
+        }
+
+        public IGEPData EvalExpr(string AExpr)
+        {
+            return new GSPData(GSPExprEngine.Evaluate(AExpr, new GSPExprContext(null, null, this)));
+        }
+
+        public void BatchInsertRecord(IEnumerable ARecords, ICollection<int> AIndexes = null)
+        {
+            List<int> LIndexes = AIndexes == null ? null : new List<int>(AIndexes);
+            int LPosition = 0;
+            foreach (object LItem in new ArrayList(ARecords as ICollection ?? new List<object>(Cast(ARecords))))
+            {
+                GSPRecord LRecord = LItem as GSPRecord;
+                if (LRecord != null)
+                    LRecord.OwnerTable.Insert(LIndexes != null && LPosition < LIndexes.Count ? LIndexes[LPosition] : LRecord.OwnerTable.RecordCount, LRecord);
+                LPosition++;
+            }
+        }
+
+        private static IEnumerable<object> Cast(IEnumerable AItems)
+        {
+            foreach (object LItem in AItems)
+                yield return LItem;
+        }
+
+        public void BatchRemoveRecord(IEnumerable ARecords)
+        {
+            foreach (object LItem in new List<object>(Cast(ARecords)))
+                if (LItem is GSPRecord LRecord)
+                    LRecord.OwnerTable.Remove(LRecord);
+        }
+
+        /// <summary>Adds a change to the open command unless commands are paused or logging is off.</summary>
+        internal void Log(GSPCommandItem AItem)
+        {
+            if (FPauseCommand == 0 && AllowLogCommand && DoCommandMode == TGSPDoCommandMode.dcmNormal)
+                Log_.FOpen.Add(AItem);
+        }
+
+        internal void Replay(TGSPDoCommandMode AMode, Action AAction)
+        {
+            TGSPDoCommandMode LOld = DoCommandMode;
+            DoCommandMode = AMode;
+            try
+            {
+                AAction();
+            }
+            finally
+            {
+                DoCommandMode = LOld;
+            }
+            Notify(null, null);
+        }
+
+        internal void Notify(IGSPTable ATable, IGSPRecord ARecord)
+        {
+            if (FLockObservers > 0)
+                FChangedWhileLocked = true;
+            else if (DataChanged != null)
+                DataChanged(ATable, ARecord);
+        }
+
+        public void LogCommand() { Log_.Close(); }
+        public bool HasCommand() { return Log_.IsDirty; }
+        public void FetchCommand() { Log_.Close(); }
+        public void DiscardCommand() { Log_.Discard(); }
+        public void BeginPauseCommand() { FPauseCommand++; }
+        public void EndPauseCommand() { if (FPauseCommand > 0) FPauseCommand--; }
+        public void BeginPauseEvents() { FPauseEvents++; }
+        public void EndPauseEvents() { if (FPauseEvents > 0) FPauseEvents--; }
+        public void BeginLockObservers() { FLockObservers++; }
+
+        public void EndLockObservers()
+        {
+            if (FLockObservers > 0 && --FLockObservers == 0 && FChangedWhileLocked)
+            {
+                FChangedWhileLocked = false;
+                Notify(null, null);
+            }
+        }
+
+        /// <summary>Marks the log position; Rollback/CancelUpdate undo to it and forget what follows.</summary>
+        public void BeginTransaction() { FMarks.Push(Log_.Position); }
+        public void EndTransaction() { if (FMarks.Count > 0) FMarks.Pop(); }
+        public void Rollback() { if (FMarks.Count > 0) Log_.Drop(FMarks.Pop()); }
+        public void BeginUpdate() { BeginTransaction(); }
+        public void EndUpdate() { EndTransaction(); }
+        public void CancelUpdate() { Rollback(); }
+        public void BeginIgnoreFieldConstraint() { }
+        public void EndIgnoreFieldConstraint() { }
+    }
+
+    /// <summary>What an engine-evaluated expression reads: the record, the outer record, the model, and @variables through the model's resolver.</summary>
+    public class GSPExprContext : IGSPExprContext
+    {
+        public GSPExprContext(IGSPRecord ARecord, IGSPRecord AOuterRecord, IGSPModel AModel)
+        {
+            Record = ARecord;
+            OuterRecord = AOuterRecord;
+            Model = AModel;
+        }
+
+        public IGSPRecord Record { get; private set; }
+        public IGSPRecord OuterRecord { get; private set; }
+        public IGSPModel Model { get; private set; }
+
+        public object GetVariable(string AName)
+        {
+            return Model != null && Model.VariableResolver != null ? Model.VariableResolver(AName) : null;
+        }
+    }
+
+    /// <summary>An expression registered once and evaluated on records.</summary>
+    public class GSPExprEvaluator : IGSPExprEvaluator
+    {
+        private readonly IGSPModel FModel;
+
+        public GSPExprEvaluator(string AExpr, IGSPModel AModel)
+        {
+            Expr = AExpr;
+            FModel = AModel;
+        }
+
+        public string Expr { get; private set; }
+
+        public IGEPData Evaluate(IGSPRecord ARecord)
+        {
+            return new GSPData(GSPExprEngine.Evaluate(Expr, new GSPExprContext(ARecord, null, FModel ?? (ARecord == null ? null : ARecord.Table.Model))));
+        }
+    }
+}

@@ -1,0 +1,409 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Braletor.GSP.Core
+{
+    /// <summary>What tables and views share: search, lists, views, sorting, adding records.</summary>
+    public abstract class GSPRecordSet : IGSPRecordSet
+    {
+        public abstract IGSPTable Table { get; }
+        public IGSPModel Model { get { return ((GSPTable)Table).OwnerModel; } }
+        /// <summary>The records in order.</summary>
+        public abstract IList<GSPRecord> RecordArray();
+        public int RecordCount { get { return RecordArray().Count; } }
+        public IGSPRecord this[int AIndex] { get { return RecordArray()[AIndex]; } }
+        public IGSPRecord GetRecords(int AIndex) { return RecordArray()[AIndex]; }
+        public int IndexOf(IGSPRecord ARecord) { return ARecord is GSPRecord LRecord ? RecordArray().IndexOf(LRecord) : -1; }
+
+        internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model); }
+
+        public IGSPRecord Locate(string AFieldNames, params object[] AValues)
+        {
+            string[] LNames = (AFieldNames ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            if (AValues != null && AValues.Length == 1 && AValues[0] is object[] LInner && LNames.Length > 1)
+                AValues = LInner;
+            GSPFieldSchemas LSchemas = ((GSPTable)Table).TableSchema.FieldSchemas;
+            int[] LIndexes = new int[LNames.Length];
+            for (int LIndex = 0; LIndex < LNames.Length; LIndex++)
+            {
+                LIndexes[LIndex] = LSchemas.IndexOf(LNames[LIndex].Trim());
+                if (LIndexes[LIndex] < 0)
+                    throw new GSPException(string.Format("Field '{0}' not found in table '{1}'", LNames[LIndex].Trim(), Table.Name));
+            }
+            foreach (GSPRecord LRecord in RecordArray())
+            {
+                bool LMatch = true;
+                for (int LIndex = 0; LIndex < LIndexes.Length && LMatch; LIndex++)
+                {
+                    object LValue = AValues != null && LIndex < AValues.Length ? AValues[LIndex] : null;
+                    LMatch = GSPValue.Same(LRecord.GetStored(LIndexes[LIndex]), GSPValue.ToStored(LValue, LSchemas.At(LIndexes[LIndex]).DataType));
+                }
+                if (LMatch)
+                    return LRecord;
+            }
+            return null;
+        }
+
+        public IGSPRecord LocateEx(string AFilter, int AStart = 0)
+        {
+            IList<GSPRecord> LRecords = RecordArray();
+            for (int LIndex = Math.Max(0, AStart); LIndex < LRecords.Count; LIndex++)
+                if (GSPExprEngine.EvaluateBool(AFilter, Context(LRecords[LIndex])))
+                    return LRecords[LIndex];
+            return null;
+        }
+
+        /// <summary>The records for which the filter and the filter event hold.</summary>
+        internal List<GSPRecord> Select(IEnumerable<GSPRecord> ARecords, string AFilter, GSPFilterRecordEvent AFilterEvent)
+        {
+            List<GSPRecord> LResult = new List<GSPRecord>();
+            foreach (GSPRecord LRecord in ARecords)
+                if ((string.IsNullOrEmpty(AFilter) || GSPExprEngine.EvaluateBool(AFilter, Context(LRecord)))
+                    && (AFilterEvent == null || AFilterEvent(LRecord)))
+                    LResult.Add(LRecord);
+            return LResult;
+        }
+
+        public IGSPRecordList CreateRecordList() { return new GSPRecordList(RecordArray()); }
+
+        public IGSPRecordList CreateRecordList(string AFilter, GSPFilterRecordEvent AFilterEvent = null)
+        {
+            return new GSPRecordList(Select(RecordArray(), AFilter, AFilterEvent));
+        }
+
+        public IGSPView CreateView(string AFilter, GSPFilterRecordEvent AFilterEvent = null)
+        {
+            return new GSPView((GSPTable)Table, AFilter, AFilterEvent, null);
+        }
+
+        public IGSPView CreateStaticView(string AFilter, GSPFilterRecordEvent AFilterEvent = null)
+        {
+            return new GSPView((GSPTable)Table, AFilter, AFilterEvent, Select(RecordArray(), AFilter, AFilterEvent));
+        }
+
+        /// <summary>Orders records by "F", "F1;F2", "F desc", "_SeqNo" or "@Tag" (the record's Tag).</summary>
+        internal static void SortList(List<GSPRecord> ARecords, string ASortFields)
+        {
+            List<KeyValuePair<string, bool>> LKeys = new List<KeyValuePair<string, bool>>();
+            foreach (string LPart in (ASortFields ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] LWords = LPart.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                LKeys.Add(new KeyValuePair<string, bool>(LWords[0], LWords.Length > 1 && LWords[1].Equals("desc", StringComparison.OrdinalIgnoreCase)));
+            }
+            if (LKeys.Count == 0)
+                return;
+            List<GSPRecord> LOriginal = new List<GSPRecord>(ARecords);
+            ARecords.Sort((LA, LB) =>
+            {
+                foreach (KeyValuePair<string, bool> LKey in LKeys)
+                {
+                    int LResult = GSPValue.Compare(SortValue(LA, LKey.Key), SortValue(LB, LKey.Key));
+                    if (LResult != 0)
+                        return LKey.Value ? -LResult : LResult;
+                }
+                return LOriginal.IndexOf(LA).CompareTo(LOriginal.IndexOf(LB));
+            });
+        }
+
+        private static object SortValue(GSPRecord ARecord, string AKey)
+        {
+            if (AKey.Equals("@Tag", StringComparison.OrdinalIgnoreCase))
+                return ARecord.Tag;
+            int LIndex = ARecord.OwnerTable.TableSchema.FieldSchemas.IndexOf(AKey);
+            return LIndex < 0 ? null : ARecord.GetStored(LIndex);
+        }
+
+        public abstract void Sort(string ASortFields);
+
+        public IGSPRecord NewRecord() { return ((GSPTable)Table).MakeRecord(); }
+
+        public IGSPRecord NewRecord(string AFieldNames, object[] AValues)
+        {
+            GSPRecord LRecord = ((GSPTable)Table).MakeRecord();
+            string[] LNames = (AFieldNames ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int LIndex = 0; LIndex < LNames.Length && AValues != null && LIndex < AValues.Length; LIndex++)
+                LRecord.SetValue(LNames[LIndex].Trim(), AValues[LIndex]);
+            return LRecord;
+        }
+
+        public void Append(IGSPRecord ARecord) { ((GSPTable)Table).Insert(Table.RecordCount, ARecord); }
+
+        public void Append(IEnumerable<IGSPRecord> ARecords)
+        {
+            foreach (IGSPRecord LRecord in new List<IGSPRecord>(ARecords))
+                Append(LRecord);
+        }
+
+        public abstract void Clear();
+
+        public IGEPData EvalExpr(string AExpr) { return new GSPData(GSPExprEngine.Evaluate(AExpr, Context(null))); }
+    }
+
+    /// <summary>A table of records inside a model's database.</summary>
+    public class GSPTable : GSPRecordSet, IGSPTable
+    {
+        private readonly List<GSPRecord> FRecords = new List<GSPRecord>();
+        private Dictionary<int, GSPRecord> FByID;
+        private int FPauseEvents;
+
+        public GSPTable(GSPTableSchema ASchema, GSPModel AModel, GSPDatabase ADatabase)
+        {
+            TableSchema = ASchema;
+            ASchema.Table = this;
+            OwnerModel = AModel;
+            OwnerDatabase = ADatabase;
+        }
+
+        public override IGSPTable Table { get { return this; } }
+        public GSPModel OwnerModel { get; internal set; }
+        public GSPDatabase OwnerDatabase { get; internal set; }
+        public string Name { get { return TableSchema.Name; } }
+        public string FullName { get { return OwnerDatabase == null ? Name : OwnerDatabase.Name + "." + Name; } }
+        public IGSPDatabase Database { get { return OwnerDatabase; } }
+        public GSPTableSchema TableSchema { get; private set; }
+        IGSPTableSchema IGSPTable.TableSchema { get { return TableSchema; } }
+        public IGSPRecordList Records { get { return new GSPRecordList(FRecords); } }
+        public TGSPMode Mode { get; set; }
+        public TGSPTableKind TableKind { get; set; }
+        /// <summary>Grows on every change; views re-filter when it moved.</summary>
+        public int Version { get; private set; }
+        internal bool EventsPaused { get { return FPauseEvents > 0; } }
+
+        public override IList<GSPRecord> RecordArray() { return FRecords; }
+
+        internal void Touch(bool AKeyChanged)
+        {
+            Version++;
+            if (AKeyChanged)
+                FByID = null;
+        }
+
+        public IGSPRecord FindByID(int AID)
+        {
+            if (FByID == null)
+            {
+                FByID = new Dictionary<int, GSPRecord>();
+                foreach (GSPRecord LRecord in FRecords)
+                    if (!FByID.ContainsKey(LRecord.ID))
+                        FByID[LRecord.ID] = LRecord;
+            }
+            return FByID.TryGetValue(AID, out GSPRecord LResult) ? LResult : null;
+        }
+
+        public object Lookup(string AKeyField, object AValue, string AResultField)
+        {
+            IGSPRecord LRecord = Locate(AKeyField, AValue);
+            return LRecord == null ? null : LRecord.GetValue(AResultField);
+        }
+
+        /// <summary>A new detached record with a new ID and the fields' defaults.</summary>
+        internal GSPRecord MakeRecord()
+        {
+            GSPRecord LRecord = new GSPRecord(this);
+            GSPFieldSchemas LSchemas = TableSchema.FieldSchemas;
+            for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
+            {
+                string LDefault = LSchemas.At(LIndex).DefaultExpr;
+                if (!string.IsNullOrEmpty(LDefault))
+                    LRecord.PutData(LIndex, GSPValue.ToStored(GSPExprEngine.Evaluate(LDefault, Context(LRecord)), LSchemas.At(LIndex).DataType));
+            }
+            if (LSchemas.IndexOf(TableSchema.PrimaryKey) >= 0)
+                LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), GSPEngine.NewID());
+            return LRecord;
+        }
+
+        /// <summary>Adds a record read from storage: no events, not logged.</summary>
+        public GSPRecord LoadRecord(IDictionary<string, object> AValues)
+        {
+            GSPRecord LRecord = new GSPRecord(this);
+            foreach (KeyValuePair<string, object> LPair in AValues)
+            {
+                int LIndex = TableSchema.FieldSchemas.IndexOf(LPair.Key);
+                if (LIndex >= 0)
+                    LRecord.PutData(LIndex, GSPValue.ToStored(LPair.Value, TableSchema.FieldSchemas.At(LIndex).DataType));
+            }
+            AddRecord(FRecords.Count, LRecord);
+            return LRecord;
+        }
+
+        internal void AddRecord(int AIndex, GSPRecord ARecord)
+        {
+            FRecords.Insert(Math.Max(0, Math.Min(AIndex, FRecords.Count)), ARecord);
+            ARecord.Attached = true;
+            Touch(true);
+        }
+
+        internal int TakeRecord(GSPRecord ARecord)
+        {
+            int LIndex = FRecords.IndexOf(ARecord);
+            if (LIndex >= 0)
+            {
+                FRecords.RemoveAt(LIndex);
+                ARecord.Attached = false;
+                Touch(true);
+            }
+            return LIndex;
+        }
+
+        private bool Firing { get { return FPauseEvents == 0 && (OwnerModel == null || !OwnerModel.EventsPaused); } }
+
+        public void Insert(int AIndex, IGSPRecord ARecord)
+        {
+            GSPRecord LRecord = ARecord as GSPRecord;
+            if (LRecord == null || LRecord.Attached)
+                return;
+            if (LRecord.OwnerTable != this)
+                throw new GSPException(string.Format("Record of table '{0}' can't be added to table '{1}'", LRecord.OwnerTable.Name, Name));
+            if (Firing)
+                foreach (IGSPBeforeInsertRecordEvent LHandler in new List<IGSPBeforeInsertRecordEvent>(TableSchema.BeforeInsertEventList))
+                {
+                    bool LCanInsert = true;
+                    LHandler.OnBeforeInsertRecord(AIndex, LRecord, ref LCanInsert);
+                    if (!LCanInsert)
+                        return;
+                }
+            AddRecord(AIndex, LRecord);
+            if (OwnerModel != null)
+                OwnerModel.Log(new GSPCommandItem(GSPChangeType.Insert, LRecord, FRecords.IndexOf(LRecord), -1, null, null));
+            if (Firing)
+                foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
+                    LHandler.OnAfterInsertRecord(LRecord);
+            if (OwnerModel != null)
+                OwnerModel.Notify(this, LRecord);
+        }
+
+        public void Remove(IGSPRecord ARecord)
+        {
+            GSPRecord LRecord = ARecord as GSPRecord;
+            if (LRecord == null || LRecord.OwnerTable != this || !LRecord.Attached)
+                return;
+            if (Firing)
+                foreach (IGSPBeforeDeleteRecordEvent LHandler in new List<IGSPBeforeDeleteRecordEvent>(TableSchema.BeforeDeleteEventList))
+                {
+                    bool LCanDelete = true;
+                    LHandler.OnBeforeDeleteRecord(LRecord, ref LCanDelete);
+                    if (!LCanDelete)
+                        return;
+                }
+            int LIndex = TakeRecord(LRecord);
+            if (OwnerModel != null)
+                OwnerModel.Log(new GSPCommandItem(GSPChangeType.Delete, LRecord, LIndex, -1, null, null));
+            if (Firing)
+                foreach (IGSPAfterDeleteRecordEvent LHandler in new List<IGSPAfterDeleteRecordEvent>(TableSchema.AfterDeleteEventList))
+                    LHandler.OnAfterDeleteRecord(LRecord);
+            if (OwnerModel != null)
+                OwnerModel.Notify(this, null);
+        }
+
+        /// <summary>Empties the table (a reload): no events, not logged.</summary>
+        public override void Clear()
+        {
+            foreach (GSPRecord LRecord in FRecords)
+                LRecord.Attached = false;
+            FRecords.Clear();
+            Touch(true);
+            if (OwnerModel != null)
+                OwnerModel.Notify(this, null);
+        }
+
+        public override void Sort(string ASortFields)
+        {
+            SortList(FRecords, ASortFields);
+            Touch(false);
+            if (OwnerModel != null)
+                OwnerModel.Notify(this, null);
+        }
+
+        public void AppendFrom(IGSPTable ASource) { AppendFrom(ASource == null ? null : ASource.CreateRecordList()); }
+
+        /// <summary>Appends a copy of each record, field by field name; the copy keeps the source key when the source has the key field, else gets a new ID.</summary>
+        public void AppendFrom(IEnumerable ARecords)
+        {
+            if (ARecords == null)
+                return;
+            foreach (object LItem in ARecords)
+            {
+                GSPRecord LSource = LItem as GSPRecord;
+                if (LSource == null)
+                    continue;
+                GSPRecord LRecord = MakeRecord();
+                GSPFieldSchemas LSchemas = LSource.OwnerTable.TableSchema.FieldSchemas;
+                for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
+                {
+                    int LTarget = TableSchema.FieldSchemas.IndexOf(LSchemas.At(LIndex).FieldName);
+                    if (LTarget >= 0)
+                        LRecord.PutData(LTarget, GSPValue.ToStored(LSource.GetStored(LIndex), TableSchema.FieldSchemas.At(LTarget).DataType));
+                }
+                Append(LRecord);
+            }
+        }
+
+        public IGSPTable ExecuteSQL(string ASQL, bool AFlag = false)
+        {
+            return GSPExprEngine.ExecuteSQL(OwnerModel, ASQL, Context(null));
+        }
+
+        public IGSPExprEvaluator RegisterExpr(string AExpr) { return new GSPExprEvaluator(AExpr, OwnerModel); }
+
+        public void BeginPauseEvents() { FPauseEvents++; }
+
+        public void EndPauseEvents() { if (FPauseEvents > 0) FPauseEvents--; }
+
+        public override string ToString() { return Name; }
+    }
+
+    /// <summary>A view over a table: its filter is re-evaluated when the table changed (a static view keeps the records it was made with).</summary>
+    public class GSPView : GSPRecordSet, IGSPView
+    {
+        private readonly GSPTable FTable;
+        private readonly GSPFilterRecordEvent FFilterEvent;
+        private readonly List<GSPRecord> FStatic;
+        private List<GSPRecord> FCache;
+        private int FCacheVersion = -1;
+        private string FFilter;
+        private string FSort;
+
+        public GSPView(GSPTable ATable, string AFilter, GSPFilterRecordEvent AFilterEvent, List<GSPRecord> AStaticRecords)
+        {
+            FTable = ATable;
+            FFilter = AFilter;
+            FFilterEvent = AFilterEvent;
+            FStatic = AStaticRecords;
+        }
+
+        public override IGSPTable Table { get { return FTable; } }
+
+        public string Filter
+        {
+            get { return FFilter; }
+            set { FFilter = value; FCacheVersion = -1; }
+        }
+
+        public override IList<GSPRecord> RecordArray()
+        {
+            if (FCache == null || FCacheVersion != FTable.Version)
+            {
+                FCache = FStatic != null ? FStatic.FindAll(LR => LR.Attached) : Select(FTable.RecordArray(), FFilter, FFilterEvent);
+                SortList(FCache, FSort);
+                FCacheVersion = FTable.Version;
+            }
+            return FCache;
+        }
+
+        public void Rebuild() { FCacheVersion = -1; }
+
+        public override void Sort(string ASortFields)
+        {
+            FSort = ASortFields;
+            FCacheVersion = -1;
+        }
+
+        /// <summary>Deletes the view's records from the table.</summary>
+        public override void Clear()
+        {
+            foreach (GSPRecord LRecord in new List<GSPRecord>(RecordArray()))
+                FTable.Remove(LRecord);
+        }
+    }
+}

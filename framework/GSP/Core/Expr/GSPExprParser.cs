@@ -9,7 +9,7 @@ namespace Braletor.GSP.Core
         private static readonly HashSet<string> FReserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "and", "or", "not", "is", "in", "like", "as", "from", "where", "group", "by", "having", "order",
-            "union", "all", "select", "update", "set", "delete", "asc", "desc", "name", "distinct", "div", "mod"
+            "union", "all", "select", "update", "set", "delete", "asc", "desc", "distinct", "mod"
         };
         private static readonly HashSet<string> FAggs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -352,8 +352,8 @@ namespace Braletor.GSP.Core
             {
                 LSelect.Source = Query();
                 Need(")");
-                if (Accept("name") || Accept("as")) Name();
-                else if (Peek.Kind == TGSPExprTokenKind.Ident && !FReserved.Contains(Peek.Text)) Next();
+                if ((Peek.Is("name") && PeekAt(1).Kind == TGSPExprTokenKind.Ident && !FReserved.Contains(PeekAt(1).Text)) || Peek.Is("as")) Next();
+                if (Peek.Kind == TGSPExprTokenKind.Ident && !FReserved.Contains(Peek.Text)) Next();
             }
             else
             {

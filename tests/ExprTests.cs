@@ -77,6 +77,92 @@ namespace Braletor.GEPS.Tests
             Assert.True(GSPExprEngine.EvaluateBool(LEnable, LContext));
         }
 
+        // ---- over tables: Org (tree by OrgPID) <- HT (OrgID) <- MX (HTID) ----
+
+        private static IGSPTable AddTable(IGSPModel AModel, string AName, string AFields)
+        {
+            IGSPTable LTable = GSPEngine.Instance().CreateTempTable(AName, AModel, null);
+            foreach (string LDef in AFields.Split(';'))
+            {
+                string[] LParts = LDef.Split(':');
+                IGSPFieldSchema LField = LTable.TableSchema.FieldSchemas.Add(TGSPFieldKind.Normal);
+                LField.FieldName = LParts[0];
+                LField.DataType = LParts[1] == "S" ? TGSPDataType.dtString : LParts[1] == "F" ? TGSPDataType.dtFloat : TGSPDataType.dtInteger;
+                if (LParts.Length > 2) ((IGSPForeignKeyFieldSchema)LField).MasterTableName = LParts[2];
+            }
+            return LTable;
+        }
+
+        private static IGSPRecord AddRow(IGSPTable ATable, int AID, params object[] AValues)
+        {
+            IGSPRecord LRecord = ATable.NewRecord();
+            LRecord.ID = AID;
+            for (int i = 0; i < AValues.Length; i += 2) LRecord.SetValue((string)AValues[i], AValues[i + 1]);
+            ATable.Append(LRecord);
+            return LRecord;
+        }
+
+        private static IGSPModel Sample()
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LOrg = AddTable(LModel, "Org", "Name:S;OrgPID:I:Org");
+            AddRow(LOrg, 1, "Name", "Root");
+            AddRow(LOrg, 2, "Name", "Branch", "OrgPID", 1);
+            AddRow(LOrg, 3, "Name", "Site", "OrgPID", 2);
+            IGSPTable LHT = AddTable(LModel, "HT", "OrgID:I:Org;JE:F");
+            AddRow(LHT, 10, "OrgID", 3, "JE", 100.0);
+            AddRow(LHT, 11, "OrgID", 2, "JE", 50.0);
+            IGSPTable LMX = AddTable(LModel, "MX", "HTID:I:HT;JE:F");
+            AddRow(LMX, 20, "HTID", 10, "JE", 30.0);
+            AddRow(LMX, 21, "HTID", 10, "JE", 70.0);
+            AddRow(LMX, 22, "HTID", 11, "JE", 5.0);
+            return LModel;
+        }
+
+        [Fact]
+        public void ForeignKeyChainsOuterAggregatesAndTrees()
+        {
+            IGSPModel LModel = Sample();
+            IGSPRecord LMX = LModel.TableByName("mx").FindByID(20), LHT = LModel.TableByName("HT").FindByID(10);
+            Assert.Equal("Branch", Eval("~HTID.~OrgID.~OrgPID.Name", new TestContext { Record = LMX, Model = LModel }));
+            TestContext LContext = new TestContext { Record = LHT, Model = LModel };
+            Assert.Equal(100.0, Eval("MX.JE[HTID = ?ID].Sum", LContext));
+            Assert.Equal(true, Eval("IIF(MX.JE[(HTID = ?ID) and (JE > 50)].Count = 1, ~OrgID.OrgPID in [2], False)", LContext));
+            Assert.Equal(true, Eval("IsChildRecord(~OrgID.OrgPID, 1) and not IsParentRecord(~OrgID.OrgPID, 1)", LContext));
+            Assert.Equal(true, Eval("OrgID in Org.ID[IsParentRecord(OrgPID, ?OrgID) or (Name = 'Site')]", LContext));
+            Assert.Equal(30.0, Eval("JE[HTID = 10].Min", new TestContext { Record = LMX }));
+        }
+
+        [Fact]
+        public void SelectGroupByHavingUnionAll()
+        {
+            IGSPModel LModel = Sample();
+            IGSPTable LResult = GSPExprEngine.ExecuteSQL(LModel,
+                "select HTID, ~HTID.OrgID, sum(JE) as JE, count(JE) as N from MX group by HTID having N > 1 " +
+                "union all select ID as HTID, OrgID, JE:[DataType=8;Precision=2], 0 as N from (select * from HT where JE < 60) name a", null);
+            Assert.Equal(2, LResult.RecordCount);
+            Assert.Equal(10, LResult.GetRecords(0).GetAsInteger("HTID"));
+            Assert.Equal(3, LResult.GetRecords(0).GetAsInteger("OrgID"));
+            Assert.Equal(100.0, LResult.GetRecords(0).GetAsFloat("JE"));
+            Assert.Equal(2, LResult.GetRecords(0).GetAsInteger("N"));
+            Assert.Equal(11, LResult.GetRecords(1).GetAsInteger("HTID"));
+            Assert.Equal(TGSPDataType.dtFloat, LResult.TableSchema.FindFieldSchema("JE").DataType);
+            LResult = GSPExprEngine.ExecuteSQL(LModel, "select distinct HTID from MX order by HTID desc", null);
+            Assert.Equal(2, LResult.RecordCount);
+            Assert.Equal(11, LResult.GetRecords(0).GetAsInteger("HTID"));
+        }
+
+        [Fact]
+        public void UpdateWithWhereSeesTheTableBeforeTheStatement()
+        {
+            IGSPModel LModel = Sample();
+            Assert.Null(GSPExprEngine.ExecuteSQL(LModel, "update MX set JE = MX.JE[HTID = ?HTID].Sum where HTID = 10; delete from MX where JE < 10", null));
+            IGSPTable LMX = LModel.TableByName("MX");
+            Assert.Equal(2, LMX.RecordCount);
+            Assert.Equal(100.0, LMX.FindByID(20).GetAsFloat("JE"));
+            Assert.Equal(100.0, LMX.FindByID(21).GetAsFloat("JE"));
+        }
+
         // ---- every expression and statement the business code writes parses ----
 
         private static readonly Regex FCall = new Regex(

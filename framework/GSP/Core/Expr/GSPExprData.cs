@@ -29,17 +29,30 @@ namespace Braletor.GSP.Core
         /// <summary>Value of a field, or of a record property the language names like a field (ID, Level, IsLeaf, HasChildren).</summary>
         public static object FieldValue(IGSPRecord ARecord, string AField)
         {
-            if (ARecord == null) return null;
+            object LValue;
+            TryFieldValue(ARecord, AField, out LValue);
+            return LValue;
+        }
+
+        /// <summary>False when ARecord is null or has no such field.</summary>
+        public static bool TryFieldValue(IGSPRecord ARecord, string AField, out object AValue)
+        {
+            AValue = null;
+            if (ARecord == null) return false;
             IGSPField LField = ARecord.FindField(AField);
-            if (LField != null) return LField.IsNull ? null : GSPExprValues.Norm(LField.Value);
+            if (LField != null)
+            {
+                AValue = LField.IsNull ? null : GSPExprValues.Norm(LField.Value);
+                return true;
+            }
             switch (AField.ToUpperInvariant())
             {
-                case "ID": return ARecord.ID;
-                case "LEVEL": return ARecord.Level();
-                case "ISLEAF": return ARecord.IsLeaf();
-                case "HASCHILDREN": return !ARecord.IsLeaf();
+                case "ID": AValue = ARecord.ID; return true;
+                case "LEVEL": AValue = ARecord.Level(); return true;
+                case "ISLEAF": AValue = ARecord.IsLeaf(); return true;
+                case "HASCHILDREN": AValue = !ARecord.IsLeaf(); return true;
             }
-            return null;
+            return false;
         }
 
         public static void SetField(IGSPRecord ARecord, string AField, object AValue)
@@ -204,11 +217,20 @@ namespace Braletor.GSP.Core
             return false;
         }
 
-        /// <summary>Table.CONST: a constant registered in <see cref="GSPExprEngine.Constants"/>.</summary>
+        /// <summary>Table.CONST: a constant registered in <see cref="GSPExprEngine.Constants"/>, else the GEPSModelTypes
+        /// field Table_CONST (for HZDW_LS.LX_GYJG also HZDW_LX_GYJG: the table name up to its first '_').</summary>
         public static object Constant(GSPExprEnv AEnv, string ATable, string AName)
         {
             object LValue;
             if (GSPExprEngine.Constants.TryGetValue(ATable + "." + AName, out LValue)) return GSPExprValues.Norm(LValue);
+            Type LTypes = typeof(GSPExprData).Assembly.GetType("Braletor.GEPS.Common.GEPSModelTypes");
+            int LUnderscore = ATable.IndexOf('_');
+            foreach (string LName in new[] { ATable + "_" + AName, LUnderscore > 0 ? ATable.Substring(0, LUnderscore) + "_" + AName : null })
+            {
+                System.Reflection.FieldInfo LField = LName == null || LTypes == null ? null
+                    : LTypes.GetField(LName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase);
+                if (LField != null) return GSPExprValues.Norm(LField.GetValue(null));
+            }
             throw new GSPExprException(string.Format("Unknown constant {0}.{1}", ATable, AName));
         }
     }

@@ -59,10 +59,13 @@ namespace Braletor.GSP.Core
 
         public override object Eval(GSPExprEnv AEnv)
         {
-            object LAlias;
-            if (!Outer && Segments.Length == 1 && AEnv.Aliases != null && AEnv.Aliases.TryGetValue(Segments[0], out LAlias))
-                return LAlias;
-            return GSPExprData.Walk(Outer ? AEnv.Outer : AEnv.Record, Segments, 0);
+            if (Outer || Segments.Length > 1) return GSPExprData.Walk(Outer ? AEnv.Outer : AEnv.Record, Segments, 0);
+            // a bare name: select alias, field of the record, else a name the context knows (EditFieldName, ColNo)
+            object LValue;
+            if (AEnv.Aliases != null && AEnv.Aliases.TryGetValue(Segments[0], out LValue)) return LValue;
+            if (Segments[0].StartsWith("~")) return GSPExprData.Walk(AEnv.Record, Segments, 0);
+            if (GSPExprData.TryFieldValue(AEnv.Record, Segments[0], out LValue) || AEnv.Context == null) return LValue;
+            return GSPExprValues.Norm(AEnv.Context.GetVariable(Segments[0]));
         }
 
         /// <summary>Record holding the last field and that field's name (for IsChildRecord/IsParentRecord).</summary>

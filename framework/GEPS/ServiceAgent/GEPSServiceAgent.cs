@@ -10,9 +10,6 @@ namespace Braletor.GEPS.ServiceAgent
     public static class GEPSServiceAgent
     {
         private static LocalServer FServer;
-        private static readonly Dictionary<string, IGSPTableSchema> FSchemas = new Dictionary<string, IGSPTableSchema>(StringComparer.OrdinalIgnoreCase);
-        [ThreadStatic]
-        private static int FLoading;
 
         /// <summary>The server (opened on the program's Config folder on first use).</summary>
         public static LocalServer Server
@@ -29,9 +26,7 @@ namespace Braletor.GEPS.ServiceAgent
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
-            lock (FSchemas)
-                FSchemas.Clear();
-            GSPEngine.NewIDSource = () => FLoading > 0 ? 0 : FServer.FetchNewRecordID();
+            GSPEngine.NewIDSource = () => FServer.FetchNewRecordID();
         }
 
         public static DateTime ServerDateTime
@@ -89,7 +84,6 @@ namespace Braletor.GEPS.ServiceAgent
         /// <summary>Puts the rows into the model's table (without logging them as changes), then drops the records the filter rejects.</summary>
         private static IGSPTable Fill(IGSPModel AModel, QueryTable AQuery, ServerTable ARows, IDictionary<string, object> AParams)
         {
-            FLoading++;
             AModel.BeginPauseCommand();
             AModel.BeginPauseEvents();
             try
@@ -97,13 +91,7 @@ namespace Braletor.GEPS.ServiceAgent
                 IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
-                {
-                    IGSPRecord LRecord = LTable.NewRecord();
-                    foreach (KeyValuePair<string, object> LPair in LRow)
-                        if (LPair.Value != null && LRecord.FindField(LPair.Key) != null)
-                            LRecord.SetValue(LPair.Key, LPair.Value);
-                    LTable.Append(LRecord);
-                }
+                    ((GSPTable)LTable).LoadRecord(LRow);
                 if (!string.IsNullOrEmpty(AQuery.Filter))
                 {
                     List<IGSPRecord> LRejected = new List<IGSPRecord>();
@@ -118,7 +106,6 @@ namespace Braletor.GEPS.ServiceAgent
             {
                 AModel.EndPauseEvents();
                 AModel.EndPauseCommand();
-                FLoading--;
             }
         }
 
@@ -142,22 +129,16 @@ namespace Braletor.GEPS.ServiceAgent
                         continue;
                     }
                     ServerRow LRow = new ServerRow { { LKey, LRecordChange.RecordID } };
-                    if (LRecordChange.ChangeType == GSPChangeType.Insert && LRecordChange.Record != null)
+                    foreach (GSPFieldChange LField in LRecordChange.Fields)
                     {
-                        foreach (IGSPField LField in LRecordChange.Record.GetFields())
-                            if (LField.FieldKind != TGSPFieldKind.CalcField && !LField.FieldName.StartsWith("_"))
-                                LRow[LField.FieldName] = ToServer(LField.IsNull ? null : LField.Value);
-                        LChange.Inserts.Add(LRow);
-                    }
-                    else
-                    {
-                        foreach (GSPFieldChange LField in LRecordChange.Fields)
+                        IGSPFieldSchema LFieldSchema = LTable != null ? LTable.TableSchema.FindFieldSchema(LField.FieldName) : null;
+                        if (LFieldSchema == null || LFieldSchema.FieldKind != TGSPFieldKind.CalcField)
                             LRow[LField.FieldName] = ToServer(LField.NewValue);
-                        if (LRecordChange.ChangeType == GSPChangeType.Insert)
-                            LChange.Inserts.Add(LRow);
-                        else
-                            LChange.Updates.Add(LRow);
                     }
+                    if (LRecordChange.ChangeType == GSPChangeType.Insert)
+                        LChange.Inserts.Add(LRow);
+                    else
+                        LChange.Updates.Add(LRow);
                 }
             }
             try
@@ -194,13 +175,42 @@ namespace Braletor.GEPS.ServiceAgent
         /// <summary>A new table in AModel named as ARows, with their fields (types, key, tree parent and references from the schema of ASource).</summary>
         private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
-            return GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, GetTableSchema(ASource, ARows));
+            GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
+            if (AModel is GSPModel)
+                return ((GSPModel)AModel).AddTable(LSchema);
+            IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
+            LTable.Mode = TGSPMode.Normal;
+            return LTable;
         }
 
-        /// <summary>The engine schema of a stored table (cached per name).</summary>
-        public static IGSPTableSchema GetTableSchema(string ASource, ServerTable ARows)
+        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision and
+        /// references come from the server schema of ASource.</summary>
+        public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
         {
-            throw new NotImplementedException();
+            ServerTableSchema LSource = Server.Schema.Find(ASource);
+            GSPTableSchema LSchema = new GSPTableSchema(ARows.Name);
+            LSchema.PrimaryKey = ARows.Key;
+            LSchema.ParentKey = LSource != null && LSource.Parent != null ? LSource.Parent : "";
+            foreach (ServerField LField in ARows.Fields)
+            {
+                ServerField LDefined = (LSource != null ? LSource.FindField(LField.Name) : null) ?? LField;
+                GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LField.Type), LDefined.Ref);
+                LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
+                LFieldSchema.Precision = LDefined.Precision;
+            }
+            return LSchema;
+        }
+
+        private static TGSPDataType DataTypeOf(string AType)
+        {
+            switch (AType)
+            {
+                case "int": return TGSPDataType.dtInteger;
+                case "float": return TGSPDataType.dtFloat;
+                case "bool": return TGSPDataType.dtBoolean;
+                case "date": return TGSPDataType.dtDateTime;
+                default: return TGSPDataType.dtString;
+            }
         }
     }
 

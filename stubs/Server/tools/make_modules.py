@@ -25,6 +25,16 @@ for f, t in text.items():
         base_of.setdefault(name, base.split('.')[-1])
         files_of.setdefault(name, set()).add(f)
 
+def summary(cls):
+    """Chinese text of the class's XML summary, when it has one."""
+    for cf in sorted(files_of.get(cls, ())):
+        m = re.search(r'<summary>((?:(?!</summary>).)*)</summary>\s*(?:\[[^\]]*\]\s*)*public\s+(?:partial\s+)?class\s+' + cls + r'\b', text[cf], re.S)
+        if m:
+            t = ' '.join(l.strip().lstrip('/').strip() for l in m.group(1).splitlines()).strip()
+            if re.search(r'[\u4e00-\u9fff]', t):
+                return t[:30]
+    return None
+
 def kind(cls):
     seen = set()
     while cls in base_of and cls not in seen:
@@ -40,12 +50,18 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     if len(c) < 6 or c[5] != 'module-screen':
         continue
     folder, cls, key, name = c[0], c[1], c[3], c[4].split(',')[0].strip()
+    if key in ('', '-'):
+        continue
     k = kind(cls) or 'Module'
+    if name in ('-', '', '单据'):
+        name = summary(cls) or name
     code = re.sub(r'^(TGEPS|T)', '', key)
     code = 'MODULE.' + re.sub(r'Fram(e)?$', '', code)
     if code.upper() in codes:
         continue
     codes.add(code.upper())
+    if name in ('-', ''):
+        name = code[7:]
     tables, main = [], None
     for cf in sorted(files_of.get(cls, set())):
         for comp, tab in TABLE.findall(text[cf]):
@@ -65,7 +81,7 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
-        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
             quoteattr(code[7:] if bill else ''), quoteattr(code[7:]), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')

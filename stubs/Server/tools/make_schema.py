@@ -18,6 +18,8 @@ ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgI
 # Tables the session and the bill machinery need, with their fields (name:type).
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
+    'ModuleDeploy': ('ID', None, 'ID:int Code:string Name:string FrameKey:string MainTable:string DetailTables:string Kind:string '
+                     'BizTypeCode:string ConfigFile:string ConfigPath:string CanAudit:bool BrowseMode:int Area:string Folder:string'),
     'Workspace': ('WorkspaceID', None, 'WorkspaceID:int Code:string Name:string'),
     'Users': ('UserID', None, 'UserID:int Code:string Name:string OrgID:int'),
     'DJ': ('DJID', None, 'DJID:int DJLX:string DJBH:string BZJGID:int BZRID:int BZRQ:date SSJGID:int BizTypeID:int ModuleCode:string '

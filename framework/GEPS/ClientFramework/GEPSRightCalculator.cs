@@ -10,8 +10,8 @@ namespace Braletor.GEPS.ClientFramework
         Access, Add, Insert, Modify, otlModify = Modify, Delete
     }
 
-    /// <summary>Rights of the signed-in user. The stand-in sign-in has no roles: every operation is allowed on a
-    /// deployed module and in every organisation of the session's tree.</summary>
+    /// <summary>Rights of the signed-in user. The stand-in sign-in has no roles: every operation is allowed, in every
+    /// organisation of the session's tree.</summary>
     public class GEPSRightCalculator
     {
         public static readonly GEPSRightCalculator Instance = new GEPSRightCalculator();
@@ -25,7 +25,7 @@ namespace Braletor.GEPS.ClientFramework
         public bool CanOperate(string AModuleCode, GEPSOperateType AOperate, IGSPRecord ARecord, string AKeyField,
             IGEPSModuleContext AContext, bool AIncludeChild, bool AShowMessage)
         {
-            return Session.ModuleDeployTable.Locate("Code", AModuleCode) != null;
+            return true;
         }
 
         /// <summary>Deploy record by its ID (null when none).</summary>

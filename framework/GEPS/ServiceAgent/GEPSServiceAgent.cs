@@ -183,6 +183,21 @@ namespace Braletor.GEPS.ServiceAgent
             return LTable;
         }
 
+        /// <summary>The engine schema of a stored table, with every field the server schema gives it (only ID when unknown).</summary>
+        public static GSPTableSchema CreateTableSchema(string ATableName)
+        {
+            ServerTableSchema LSource = Server.Schema.Find(ATableName);
+            ServerTable LTable = new ServerTable(LSource != null ? LSource.Name : ATableName);
+            if (LSource != null)
+            {
+                LTable.Key = LSource.Key;
+                LTable.Fields.AddRange(LSource.Fields);
+            }
+            else
+                LTable.Fields.Add(new ServerField("ID", "int"));
+            return CreateTableSchema(ATableName, LTable);
+        }
+
         /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision and
         /// references come from the server schema of ASource.</summary>
         public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+
+namespace Braletor.GEPS.Data
+{
+    /// <summary>What the data components need from the server: load a model definition or named query with
+    /// parameters, save a change list. The client runtime sets it (GEPSDataAccess.Instance.Service).</summary>
+    public interface IGEPSDataService
+    {
+        /// <summary>Puts into AModel (cleared first) the tables of the definition AName of module AModuleCode.</summary>
+        void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel);
+
+        /// <summary>Saves the changes in one step; the answer holds what the server returns (may be null).</summary>
+        IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments);
+    }
+
+    /// <summary>Loads and saves the models of model providers through the data service.</summary>
+    public class GEPSDataAccess : IGSPModelLoader
+    {
+        private static readonly GEPSDataAccess FInstance = new GEPSDataAccess();
+
+        public static GEPSDataAccess Instance
+        {
+            get { return FInstance; }
+        }
+
+        public IGEPSDataService Service { get; set; }
+
+        private IGEPSDataService CheckedService
+        {
+            get
+            {
+                if (Service == null)
+                    throw new InvalidOperationException("No data service is set (GEPSDataAccess.Instance.Service).");
+                return Service;
+            }
+        }
+
+        public void Load(GSPModelProvider AProvider, IGSPModel AModel, IDictionary<string, object> AParams)
+        {
+            CheckedService.LoadModel(AProvider.ModuleCode, AProvider.PersistentValue, AParams, AProvider.Arguments, AModel);
+        }
+
+        /// <summary>A new model loaded from the definition AFileName of module AModuleCode.</summary>
+        public IGSPModel GetSubModel(string AModuleCode, string AFileName, IGEPSArguments AArguments, object ASubModelInfo,
+            out IGEPSArguments AMessage, bool AFlag1, bool AFlag2)
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            LModel.BeginPauseCommand();
+            try
+            {
+                CheckedService.LoadModel(AModuleCode, AFileName, new Dictionary<string, object>(), AArguments ?? new GEPSArguments(), LModel);
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
+            AMessage = null;
+            return LModel;
+        }
+
+        /// <summary>Sends the changes since the last save of AProvider's model; on success they become the save point.</summary>
+        public IGEPSArguments Save(GSPModelProvider AProvider, DataState AState, IGEPSArguments AArguments)
+        {
+            IGSPCommandLog LLog = AProvider.ModelIntf.CommandLog;
+            IGEPSArguments LResult = CheckedService.Save(AProvider.ModuleCode, AProvider.PersistentValue, AState, LLog.GetChanges(), AArguments ?? new GEPSArguments());
+            LLog.MakeSavePoint();
+            GSPDataEvents.Notify(AProvider);
+            return LResult;
+        }
+    }
+}

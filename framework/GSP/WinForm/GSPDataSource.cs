@@ -1,0 +1,338 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Braletor.GSP.Core;
+
+namespace Braletor.GSP.WinForm
+{
+    /// <summary>Arguments of RecordChanged: the new current record.</summary>
+    public class RecordChangeEventArgs : EventArgs
+    {
+        public RecordChangeEventArgs(IGSPRecord ARecord)
+        {
+            Record = ARecord;
+        }
+
+        public IGSPRecord Record { get; private set; }
+    }
+
+    /// <summary>Arguments of RecordChanging: the change from OldRecord to NewRecord may be refused (AllowChange).</summary>
+    public class RecordChangingEventArgs : EventArgs
+    {
+        public RecordChangingEventArgs(IGSPRecord AOldRecord, IGSPRecord ANewRecord)
+        {
+            OldRecord = AOldRecord;
+            NewRecord = ANewRecord;
+            AllowChange = true;
+        }
+
+        public IGSPRecord OldRecord { get; private set; }
+        public IGSPRecord NewRecord { get; private set; }
+        public bool AllowChange { get; set; }
+    }
+
+    public delegate void RecordChangeEventHandler(object sender, RecordChangeEventArgs e);
+    public delegate void RecordChangingEventHandler(object sender, RecordChangingEventArgs e);
+
+    /// <summary>One row of a data source: a record at a tree level under the row ParentRowIndex (-1: none).</summary>
+    public class GSPRowNode
+    {
+        public IGSPRecord RecordIntf { get; set; }
+        public GSPViewProviderItem ViewProviderItem { get; set; }
+        public int Level { get; set; }
+        public int ParentRowIndex { get; set; }
+
+        public int DisplayLevel
+        {
+            get { return Level; }
+        }
+    }
+
+    /// <summary>The view provider items of a data source.</summary>
+    public class GSPViewProviderItems : CollectionBase<GSPViewProviderItem>
+    {
+        public GSPViewProviderItems(GSPDataSource ADataSource)
+        {
+            DataSource = ADataSource;
+        }
+
+        public GSPDataSource DataSource { get; private set; }
+
+        protected override void InsertItem(int AIndex, GSPViewProviderItem AItem)
+        {
+            base.InsertItem(AIndex, AItem);
+            AItem.DataSource = DataSource;
+        }
+    }
+
+    /// <summary>Records of one or more views in a row order with a current record: a plain list, a tree (items with
+    /// PrimaryKeyFieldName/ParentKeyFieldName) or masters with their details under them (items with MasterIndex).</summary>
+    public class GSPDataSource : GSPComponent, IGSPDataListener
+    {
+        private GSPViewProviderItems FViewProviders;
+        private List<GSPRowNode> FRows;
+        private IGSPRecord FCurrent;
+        private bool FActived;
+
+        public GSPDataSource()
+        {
+            GSPDataEvents.Listen(this);
+        }
+
+        public GSPDataSource(IContainer AContainer) : base(AContainer)
+        {
+            GSPDataEvents.Listen(this);
+        }
+
+        public event RecordChangeEventHandler RecordChanged;
+        public event RecordChangingEventHandler RecordChanging;
+
+        public GSPViewProviderItems ViewProviders
+        {
+            get { return FViewProviders ?? (FViewProviders = new GSPViewProviderItems(this)); }
+        }
+
+        /// <summary>Views shown by this source (code-built sources): each becomes a view provider item.</summary>
+        public IList<IGSPView> ViewNodes { get; } = new List<IGSPView>();
+
+        /// <summary>Takes the views of ViewNodes as view provider items.</summary>
+        public void Bind()
+        {
+            foreach (IGSPView LView in ViewNodes)
+                ViewProviders.Add(new GSPViewProviderItem { View = LView });
+            ViewNodes.Clear();
+            Active();
+        }
+
+        /// <summary>The rows in display order.</summary>
+        public List<GSPRowNode> RowNodes
+        {
+            get { return FRows ?? (FRows = BuildRows()); }
+        }
+
+        public bool Actived
+        {
+            get { return FActived; }
+        }
+
+        /// <summary>Loads what the views need and makes the first row current when there is none.</summary>
+        public void Active()
+        {
+            foreach (GSPViewProviderItem LItem in ViewProviders)
+                if (LItem.ViewProvider != null)
+                    LItem.ViewProvider.Active();
+            FActived = true;
+            Refresh();
+            if (FCurrent == null && RowNodes.Count > 0)
+                CurrentRecord = RowNodes[0].RecordIntf;
+        }
+
+        public void Deactive()
+        {
+            FActived = false;
+            FRows = null;
+            CurrentRecord = null;
+        }
+
+        /// <summary>Builds the rows again and keeps the current record valid.</summary>
+        public void Rebuild()
+        {
+            foreach (GSPViewProviderItem LItem in ViewProviders)
+                LItem.Reset();
+            Refresh();
+        }
+
+        private void Refresh()
+        {
+            FRows = null;
+            if (FCurrent != null && IndexOf(FCurrent) < 0)
+                CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
+        }
+
+        void IGSPDataListener.DataChanged(object ASender)
+        {
+            if (ASender == this)
+                return;
+            if (FActived)
+                Refresh();
+            else if (ASender is GSPModelProvider && ((GSPModelProvider)ASender).Actived)
+                foreach (GSPViewProviderItem LItem in ViewProviders)
+                    if (LItem.ViewProvider != null && LItem.ViewProvider.Model == ASender)
+                    {
+                        Active();
+                        break;
+                    }
+        }
+
+        /// <summary>The record the controls and actions work on; setting it raises RecordChanging/RecordChanged.</summary>
+        public IGSPRecord CurrentRecord
+        {
+            get { return FCurrent; }
+            set
+            {
+                if (value == FCurrent)
+                    return;
+                RecordChangingEventArgs LArgs = new RecordChangingEventArgs(FCurrent, value);
+                RecordChanging?.Invoke(this, LArgs);
+                if (!LArgs.AllowChange)
+                    return;
+                FCurrent = value;
+                RecordChanged?.Invoke(this, new RecordChangeEventArgs(value));
+                GSPDataEvents.Notify(this);
+            }
+        }
+
+        /// <summary>Row index of the record, -1 when not shown.</summary>
+        public int IndexOf(IGSPRecord ARecord)
+        {
+            List<GSPRowNode> LRows = RowNodes;
+            for (int i = 0; i < LRows.Count; i++)
+                if (LRows[i].RecordIntf == ARecord)
+                    return i;
+            return -1;
+        }
+
+        /// <summary>The view provider item whose records ARecord belongs to (the current record's by default).</summary>
+        public GSPViewProviderItem ItemOf(IGSPRecord ARecord)
+        {
+            int LIndex = IndexOf(ARecord);
+            if (LIndex >= 0)
+                return RowNodes[LIndex].ViewProviderItem;
+            foreach (GSPViewProviderItem LItem in ViewProviders)
+                if (LItem.IsDefault || ViewProviders.Count == 1)
+                    return LItem;
+            return ViewProviders.Count > 0 ? ViewProviders[0] : null;
+        }
+
+        public void First() { MoveTo(0); }
+        public void Last() { MoveTo(RowNodes.Count - 1); }
+        public void Prior() { MoveTo(Math.Max(IndexOf(FCurrent) - 1, 0)); }
+        public void Next() { MoveTo(Math.Min(IndexOf(FCurrent) + 1, RowNodes.Count - 1)); }
+
+        public bool IsFirst
+        {
+            get { return RowNodes.Count == 0 || IndexOf(FCurrent) <= 0; }
+        }
+
+        public bool IsLast
+        {
+            get { return RowNodes.Count == 0 || IndexOf(FCurrent) == RowNodes.Count - 1; }
+        }
+
+        private void MoveTo(int AIndex)
+        {
+            if (AIndex >= 0 && AIndex < RowNodes.Count)
+                CurrentRecord = RowNodes[AIndex].RecordIntf;
+        }
+
+        /// <summary>Value of APath ("F", "~FK.F", "" for the record itself) on the current record; null without one.</summary>
+        public object ReadValue(string APath)
+        {
+            IGSPRecord LRecord = CurrentRecord;
+            if (string.IsNullOrEmpty(APath) || LRecord == null)
+                return LRecord;
+            if (APath.IndexOf('.') < 0 && APath[0] != '~')
+            {
+                if (LRecord.FindField(APath) != null)
+                    return LRecord.GetIsNull(APath) ? null : LRecord.GetValue(APath);
+                if (string.Equals(APath, "ID", StringComparison.OrdinalIgnoreCase))
+                    return LRecord.ID;
+            }
+            return GSPExprEngine.Evaluate(APath, new GSPExprContext(Owner, LRecord, null));
+        }
+
+        private List<GSPRowNode> BuildRows()
+        {
+            List<GSPRowNode> LRows = new List<GSPRowNode>();
+            if (!FActived)
+                return LRows;
+            for (int i = 0; i < ViewProviders.Count; i++)
+            {
+                GSPViewProviderItem LItem = ViewProviders[i];
+                if (LItem.MasterIndex >= 0 && LItem.MasterIndex < ViewProviders.Count && LItem.MasterIndex != i)
+                    continue;
+                IGSPView LView = LItem.View;
+                if (LView == null)
+                    continue;
+                List<IGSPRecord> LRoots = new List<IGSPRecord>();
+                for (int r = 0; r < LView.RecordCount; r++)
+                    if (!LItem.IsTree || LItem.ParentOf(LView.GetRecords(r)) == null)
+                        LRoots.Add(LView.GetRecords(r));
+                AddRows(LRows, i, LRoots, 0, -1);
+            }
+            return LRows;
+        }
+
+        private void AddRows(List<GSPRowNode> ARows, int AItem, List<IGSPRecord> ARecords, int ALevel, int AParentRow)
+        {
+            GSPViewProviderItem LItem = ViewProviders[AItem];
+            foreach (IGSPRecord LRecord in ARecords)
+            {
+                int LRow = ARows.Count;
+                ARows.Add(new GSPRowNode { RecordIntf = LRecord, ViewProviderItem = LItem, Level = ALevel, ParentRowIndex = AParentRow });
+                if (LItem.IsTree)
+                    AddRows(ARows, AItem, LItem.ChildrenOf(LRecord), ALevel + 1, LRow);
+                for (int d = 0; d < ViewProviders.Count; d++)
+                    if (d != AItem && ViewProviders[d].MasterIndex == AItem && ViewProviders[d].View != null)
+                        AddRows(ARows, d, ViewProviders[d].DetailsOf(LRecord), ALevel + 1, LRow);
+            }
+        }
+
+        public int ID
+        {
+            get { return CurrentRecord == null ? 0 : CurrentRecord.ID; }
+        }
+
+        private IGSPRecord Current
+        {
+            get
+            {
+                if (CurrentRecord == null)
+                    throw new GSPException(string.Format("{0} has no current record", Name));
+                return CurrentRecord;
+            }
+        }
+
+        public bool GetIsNull(string AFieldName) { return Current.GetIsNull(AFieldName); }
+        public bool GetDataIsNull(string AFieldName) { return Current.GetDataIsNull(AFieldName); }
+        public int GetAsInteger(string AFieldName) { return Current.GetAsInteger(AFieldName); }
+        public double GetAsFloat(string AFieldName) { return Current.GetAsFloat(AFieldName); }
+        public string GetAsString(string AFieldName) { return Current.GetAsString(AFieldName); }
+        public bool GetAsBoolean(string AFieldName) { return Current.GetAsBoolean(AFieldName); }
+        public object GetValue(string AFieldName) { return Current.GetValue(AFieldName); }
+        public void SetAsInteger(string AFieldName, int AValue) { Current.SetAsInteger(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetAsFloat(string AFieldName, double AValue) { Current.SetAsFloat(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetAsString(string AFieldName, string AValue) { Current.SetAsString(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetAsBoolean(string AFieldName, bool AValue) { Current.SetAsBoolean(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetValue(string AFieldName, object AValue) { Current.SetValue(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetIsNull(string AFieldName, bool AValue) { Current.SetIsNull(AFieldName, AValue); GSPDataEvents.Notify(this); }
+        public void SetDataIsNull(string AFieldName, bool AValue) { Current.SetDataIsNull(AFieldName, AValue); GSPDataEvents.Notify(this); }
+    }
+
+    /// <summary>Data source of the designers (GEPSDataSource derives from it).</summary>
+    public class GSPDBDataSource : GSPDataSource
+    {
+        public GSPDBDataSource()
+        {
+        }
+
+        public GSPDBDataSource(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        /// <summary>Model provider of the default view provider.</summary>
+        public GSPModelProvider ModelProvider
+        {
+            get
+            {
+                GSPViewProviderItem LItem = ItemOf(null);
+                return LItem == null || LItem.ViewProvider == null ? null : LItem.ViewProvider.Model;
+            }
+        }
+
+        public IGSPModel ModelIntf
+        {
+            get { return ModelProvider == null ? null : ModelProvider.ModelIntf; }
+        }
+    }
+}

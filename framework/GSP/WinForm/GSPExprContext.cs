@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GSP.Core;
+
+namespace Braletor.GSP.WinForm
+{
+    /// <summary>An owner (frame, form) that supplies @variables of its own before its components are searched by name.</summary>
+    public interface IGSPVariableScope
+    {
+        /// <summary>True when AName (first part of an @variable) names something of this owner; AValue is that object.</summary>
+        bool TryGetVariable(string AName, out object AValue);
+    }
+
+    /// <summary>Expression context of a component: bare names read ARecord, @names are the data sources, frames and
+    /// components found by name from the component's owner upwards.</summary>
+    public class GSPExprContext : IGSPExprContext
+    {
+        private readonly object FScope;
+
+        public GSPExprContext(object AScope, IGSPRecord ARecord, IGSPModel AModel)
+        {
+            FScope = AScope;
+            Record = ARecord;
+            Model = AModel ?? (ARecord != null && ARecord.Table != null ? ARecord.Table.Model : null);
+        }
+
+        public IGSPRecord Record { get; private set; }
+        public IGSPRecord OuterRecord { get; set; }
+        public IGSPModel Model { get; private set; }
+
+        public object GetVariable(string AName)
+        {
+            return Resolve(FScope, AName);
+        }
+
+        /// <summary>Value of the variable AName ("dsX", "dsX.F", "dsX.~FK.F", "Frame.dsX.F") seen from AScope.</summary>
+        public static object Resolve(object AScope, string AName)
+        {
+            string[] LParts = AName.Split('.');
+            object LObject = Find(AScope, LParts[0].Trim(), true);
+            if (LObject == null)
+                throw new GSPException(string.Format("@{0}: no component named {1}", AName, LParts[0]));
+            for (int i = 1; ; i++)
+            {
+                GSPDataSource LSource = LObject as GSPDataSource;
+                if (LSource != null)
+                    return LSource.ReadValue(string.Join(".", LParts, i, LParts.Length - i));
+                if (i == LParts.Length)
+                    return LObject;
+                object LNext = Find(LObject, LParts[i].Trim(), false);
+                if (LNext == null)
+                    return ReadMember(LObject, LParts[i].Trim());
+                LObject = LNext;
+            }
+        }
+
+        /// <summary>The object named AName among the components, fields and child controls of AScope, then of the
+        /// controls that contain it (when AUp).</summary>
+        public static object Find(object AScope, string AName, bool AUp)
+        {
+            for (object LScope = AScope; LScope != null; LScope = AUp && LScope is Control ? ((Control)LScope).Parent : null)
+            {
+                object LValue;
+                IGSPVariableScope LVariables = LScope as IGSPVariableScope;
+                if (LVariables != null && LVariables.TryGetVariable(AName, out LValue))
+                    return LValue;
+                if (string.Equals(AName, (LScope as GSPComponent)?.Name, StringComparison.OrdinalIgnoreCase))
+                    return LScope;
+                foreach (GSPComponent LComponent in GSPComponent.OwnedBy(LScope))
+                    if (string.Equals(LComponent.Name, AName, StringComparison.OrdinalIgnoreCase))
+                        return LComponent;
+                LValue = FindField(LScope, AName);
+                if (LValue != null)
+                    return LValue;
+                Control LControl = LScope as Control;
+                if (LControl != null)
+                {
+                    Control[] LFound = LControl.Controls.Find(AName, true);
+                    if (LFound.Length > 0)
+                        return LFound[0];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>True when an @variable of AExpr goes through a component named AName (@AName.F, @Frame.AName.F).</summary>
+        public static bool Mentions(string AExpr, string AName)
+        {
+            if (string.IsNullOrEmpty(AExpr) || string.IsNullOrEmpty(AName))
+                return false;
+            bool LFound = false;
+            ForEachVariable(AExpr, (v, s, l) => LFound |= Array.Exists(v.Split('.'), p => p.Equals(AName, StringComparison.OrdinalIgnoreCase)));
+            return LFound;
+        }
+
+        /// <summary>AExpr with every @variable replaced by its current value as a literal (for filters the engine
+        /// evaluates without a component context); AExpr itself when it has none.</summary>
+        public static string BindVariables(string AExpr, object AScope)
+        {
+            if (string.IsNullOrEmpty(AExpr) || AExpr.IndexOf('@') < 0)
+                return AExpr;
+            System.Text.StringBuilder LResult = new System.Text.StringBuilder();
+            int LLast = 0;
+            ForEachVariable(AExpr, (v, s, l) =>
+            {
+                LResult.Append(AExpr, LLast, s - LLast).Append(Literal(Resolve(AScope, v)));
+                LLast = s + l;
+            });
+            return LResult.Append(AExpr, LLast, AExpr.Length - LLast).ToString();
+        }
+
+        /// <summary>The value as expression text: Null, True/False, a number, a quoted string; a record gives its ID.</summary>
+        public static string Literal(object AValue)
+        {
+            if (AValue is IGSPRecord)
+                AValue = ((IGSPRecord)AValue).ID;
+            if (AValue == null || AValue is DBNull)
+                return "Null";
+            if (AValue is bool)
+                return (bool)AValue ? "True" : "False";
+            if (AValue is string)
+                return "'" + ((string)AValue).Replace("'", "''") + "'";
+            if (AValue is DateTime)
+                AValue = ((DateTime)AValue).ToOADate();
+            return Convert.ToString(AValue, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static void ForEachVariable(string AExpr, Action<string, int, int> AAction)
+        {
+            bool LInString = false;
+            for (int i = 0; i < AExpr.Length; i++)
+            {
+                char c = AExpr[i];
+                if (c == '\'')
+                    LInString = !LInString;
+                if (LInString || c != '@')
+                    continue;
+                int j = i + 1;
+                while (j < AExpr.Length && (char.IsLetterOrDigit(AExpr[j]) || AExpr[j] == '_' || AExpr[j] == '~' || (AExpr[j] == '.' && j + 1 < AExpr.Length && (char.IsLetter(AExpr[j + 1]) || AExpr[j + 1] == '_' || AExpr[j + 1] == '~'))))
+                    j++;
+                if (j > i + 1)
+                    AAction(AExpr.Substring(i + 1, j - i - 1), i, j - i);
+                i = j - 1;
+            }
+        }
+
+        private static object FindField(object AScope, string AName)
+        {
+            const BindingFlags CFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase | BindingFlags.DeclaredOnly;
+            for (Type LType = AScope.GetType(); LType != null && LType != typeof(Control) && LType != typeof(object); LType = LType.BaseType)
+            {
+                FieldInfo LField = LType.GetField(AName, CFlags);
+                if (LField != null)
+                    return LField.GetValue(AScope);
+            }
+            return null;
+        }
+
+        private static object ReadMember(object AObject, string AName)
+        {
+            PropertyInfo LProperty = AObject.GetType().GetProperty(AName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
+            if (LProperty == null)
+                throw new GSPException(string.Format("{0} has no member {1}", AObject.GetType().Name, AName));
+            return LProperty.GetValue(AObject, null);
+        }
+    }
+
+    /// <summary>Tells components that data may have changed (a data source moved, records or fields changed), so
+    /// that views re-filter and actions re-evaluate their expressions.</summary>
+    public static class GSPDataEvents
+    {
+        private static readonly List<WeakReference> FListeners = new List<WeakReference>();
+        private static int FDepth;
+
+        /// <summary>Calls AListener on every change until it is collected.</summary>
+        public static void Listen(IGSPDataListener AListener)
+        {
+            lock (FListeners)
+                FListeners.Add(new WeakReference(AListener));
+        }
+
+        /// <summary>Reports that ASender (a data source, model provider...) changed.</summary>
+        public static void Notify(object ASender)
+        {
+            if (FDepth > 8)
+                return;
+            List<IGSPDataListener> LListeners = new List<IGSPDataListener>();
+            lock (FListeners)
+            {
+                FListeners.RemoveAll(r => !r.IsAlive);
+                foreach (WeakReference LRef in FListeners)
+                {
+                    IGSPDataListener LListener = LRef.Target as IGSPDataListener;
+                    if (LListener != null)
+                        LListeners.Add(LListener);
+                }
+            }
+            FDepth++;
+            try
+            {
+                foreach (IGSPDataListener LListener in LListeners)
+                    LListener.DataChanged(ASender);
+            }
+            finally
+            {
+                FDepth--;
+            }
+        }
+    }
+
+    /// <summary>A component that follows data changes (see GSPDataEvents).</summary>
+    public interface IGSPDataListener
+    {
+        void DataChanged(object ASender);
+    }
+}

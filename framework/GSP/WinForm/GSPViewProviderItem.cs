@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Braletor.GSP.Core;
+
+namespace Braletor.GSP.WinForm
+{
+    /// <summary>One view of a data source: the records of ViewProvider for which Filter holds (@variables followed),
+    /// as a tree when PrimaryKeyFieldName/ParentKeyFieldName are set, or under the rows of item MasterIndex when
+    /// ForeignKeyFieldName = master's MasterPrimaryKeyFieldName.</summary>
+    public class GSPViewProviderItem : GSPComponent, IGSPDataListener
+    {
+        private IGSPView FView;
+        private IGSPView FBase;
+        private string FFilter;
+        private string FBoundFilter;
+        private Dictionary<string, List<IGSPRecord>> FChildren;
+
+        public GSPViewProviderItem()
+        {
+            MasterIndex = -1;
+            IsDefault = true;
+            GSPDataEvents.Listen(this);
+        }
+
+        public GSPViewProviderItem(IContainer AContainer) : this()
+        {
+            if (AContainer != null)
+                AContainer.Add(this);
+        }
+
+        public GSPViewProvider ViewProvider { get; set; }
+        public GSPDataSource DataSource { get; internal set; }
+        public string ForeignKeyFieldName { get; set; }
+        public string MasterPrimaryKeyFieldName { get; set; }
+        public string PrimaryKeyFieldName { get; set; }
+        public string ParentKeyFieldName { get; set; }
+        public int MasterIndex { get; set; }
+        public bool IsDefault { get; set; }
+        public bool IsTreeWithMasterView { get; set; }
+        public object Tag { get; set; }
+
+        public string Filter
+        {
+            get { return FFilter; }
+            set
+            {
+                FFilter = value;
+                Reset();
+            }
+        }
+
+        /// <summary>The records of this item.</summary>
+        public IGSPView View
+        {
+            get
+            {
+                if (ViewProvider == null)
+                    return FView;
+                IGSPView LBase = ViewProvider.ViewIntf;
+                if (LBase != FBase || (FView == null && LBase != null))
+                {
+                    FBase = LBase;
+                    FBoundFilter = GSPExprContext.BindVariables(FFilter, Scope);
+                    FView = LBase == null || string.IsNullOrWhiteSpace(FFilter) ? LBase : LBase.CreateView(FBoundFilter);
+                }
+                return FView;
+            }
+            set { FView = value; }
+        }
+
+        private object Scope
+        {
+            get { return DataSource != null ? DataSource.Owner : null; }
+        }
+
+        public bool IsTree
+        {
+            get { return !string.IsNullOrEmpty(PrimaryKeyFieldName) && !string.IsNullOrEmpty(ParentKeyFieldName); }
+        }
+
+        /// <summary>Forgets the view so that it is made again from the provider and filter.</summary>
+        public void Reset()
+        {
+            if (ViewProvider != null)
+                FView = null;
+            FChildren = null;
+        }
+
+        void IGSPDataListener.DataChanged(object ASender)
+        {
+            FChildren = null;
+            GSPComponent LSender = ASender as GSPComponent;
+            if (FView == null || FView == FBase || LSender == null || !GSPExprContext.Mentions(FFilter, LSender.Name))
+                return;
+            string LFilter = GSPExprContext.BindVariables(FFilter, Scope);
+            if (LFilter != FBoundFilter)
+            {
+                FBoundFilter = LFilter;
+                FView.Filter = LFilter;
+            }
+            GSPDataEvents.Notify(this);
+        }
+
+        /// <summary>The tree parent of ARecord in this item's records, null for a root.</summary>
+        public IGSPRecord ParentOf(IGSPRecord ARecord)
+        {
+            if (ARecord.GetIsNull(ParentKeyFieldName))
+                return null;
+            IGSPView LView = View;
+            return LView.Locate(PrimaryKeyFieldName, ARecord.GetValue(ParentKeyFieldName));
+        }
+
+        /// <summary>The tree children of ARecord, in view order.</summary>
+        public List<IGSPRecord> ChildrenOf(IGSPRecord ARecord)
+        {
+            return Group(ParentKeyFieldName, ARecord.GetIsNull(PrimaryKeyFieldName) ? null : ARecord.GetValue(PrimaryKeyFieldName));
+        }
+
+        /// <summary>The records of this (detail) item that belong to the master record.</summary>
+        public List<IGSPRecord> DetailsOf(IGSPRecord AMaster)
+        {
+            return Group(ForeignKeyFieldName, AMaster.GetIsNull(MasterPrimaryKeyFieldName) ? null : AMaster.GetValue(MasterPrimaryKeyFieldName));
+        }
+
+        private List<IGSPRecord> Group(string AFieldName, object AValue)
+        {
+            if (FChildren == null)
+            {
+                FChildren = new Dictionary<string, List<IGSPRecord>>();
+                IGSPView LView = View;
+                for (int i = 0; LView != null && i < LView.RecordCount; i++)
+                {
+                    IGSPRecord LRecord = LView.GetRecords(i);
+                    string LKey = Key(LRecord.GetIsNull(AFieldName) ? null : LRecord.GetValue(AFieldName));
+                    List<IGSPRecord> LList;
+                    if (!FChildren.TryGetValue(LKey, out LList))
+                        FChildren[LKey] = LList = new List<IGSPRecord>();
+                    LList.Add(LRecord);
+                }
+            }
+            List<IGSPRecord> LResult;
+            return AValue != null && FChildren.TryGetValue(Key(AValue), out LResult) ? LResult : new List<IGSPRecord>();
+        }
+
+        private static string Key(object AValue)
+        {
+            return AValue == null ? "" : Convert.ToString(AValue, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -45,12 +45,15 @@ namespace Braletor.GSP.WinForm
         /// of AView (-1: after the last); the records from that position on move one place down.</summary>
         public static void SetInsertRecordOrderNo(IGSPRecordSet AView, IGSPRecord ARecord, int AIndex, string AOrderField)
         {
+            SetOrderNo(ToList(AView), ARecord, AIndex, AOrderField);
+        }
+
+        /// <summary>Like SetInsertRecordOrderNo, among the records APeers.</summary>
+        public static void SetOrderNo(List<IGSPRecord> APeers, IGSPRecord ARecord, int AIndex, string AOrderField)
+        {
             string LField = string.IsNullOrEmpty(AOrderField) ? "_SeqNo" : AOrderField;
-            List<IGSPRecord> LRecords = new List<IGSPRecord>();
-            for (int i = 0; i < AView.RecordCount; i++)
-                if (AView.GetRecords(i) != ARecord)
-                    LRecords.Add(AView.GetRecords(i));
-            LRecords.Sort((a, b) => a.GetAsInteger(LField).CompareTo(b.GetAsInteger(LField)));
+            List<IGSPRecord> LRecords = APeers.FindAll(r => r != ARecord);
+            LRecords.Sort((a, b) => a.GetAsFloat(LField).CompareTo(b.GetAsFloat(LField)));
             if (AIndex < 0 || AIndex >= LRecords.Count)
             {
                 ARecord.SetAsInteger(LField, LRecords.Count == 0 ? 1 : LRecords[LRecords.Count - 1].GetAsInteger(LField) + 1);
@@ -60,6 +63,15 @@ namespace Braletor.GSP.WinForm
             for (int i = LRecords.Count - 1; i >= AIndex; i--)
                 LRecords[i].SetAsInteger(LField, LRecords[i].GetAsInteger(LField) + 1);
             ARecord.SetAsInteger(LField, LSeqNo);
+        }
+
+        /// <summary>The records of ARecords in their order.</summary>
+        public static List<IGSPRecord> ToList(IGSPRecordSet ARecords)
+        {
+            List<IGSPRecord> LResult = new List<IGSPRecord>();
+            for (int i = 0; ARecords != null && i < ARecords.RecordCount; i++)
+                LResult.Add(ARecords.GetRecords(i));
+            return LResult;
         }
     }
 

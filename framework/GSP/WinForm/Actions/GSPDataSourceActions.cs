@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Actions.Operators;
+
+namespace Braletor.GSP.WinForm.Actions
+{
+    /// <summary>Where an insert action puts the new record; every spelling src uses.</summary>
+    public enum GSPInsertKind
+    {
+        /// <summary>After the last record.</summary>
+        Append, ikAppend, Last, NewItem, InsertNew, Tab, ikRecord,
+        /// <summary>Before the current record.</summary>
+        Before, ikInsert,
+        /// <summary>After the current record, as its sibling.</summary>
+        After, ikInsertAfterCurrent, AppendSibling, Brother,
+        /// <summary>As the last child of the current record (tree views).</summary>
+        Child, AppendChild, InsertChild, CurrentChild, ikRecordChild
+    }
+
+    /// <summary>What a grid expand action opens; every spelling src uses.</summary>
+    public enum GSPExpandType
+    {
+        All, etAll, InCurDT, Level
+    }
+
+    /// <summary>What a grid collapse action closes; every spelling src uses.</summary>
+    public enum GSPCollapseType
+    {
+        All, etAll, InCurDT, Level
+    }
+
+    /// <summary>A field value an insert action gives the new record: FieldVal is an expression (@variables allowed).</summary>
+    public class GSPFieldValueItem
+    {
+        public string FieldName { get; set; }
+        public string FieldVal { get; set; }
+    }
+
+    /// <summary>Base of the actions that work on a data source's current record.</summary>
+    public class GSPDataSourceAction : GSPAction
+    {
+        public GSPDataSourceAction()
+        {
+        }
+
+        public GSPDataSourceAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        public GSPDBDataSource DataSource { get; set; }
+        /// <summary>Field that orders the records (usually _SeqNo).</summary>
+        public string OrderFieldName { get; set; }
+
+        protected IGSPRecord Current
+        {
+            get { return DataSource == null ? null : DataSource.CurrentRecord; }
+        }
+
+        protected override IGSPRecord ExprRecord
+        {
+            get { return Current; }
+        }
+
+        protected override bool CanExecuteTarget()
+        {
+            return Current != null;
+        }
+
+        protected string OrderField
+        {
+            get { return string.IsNullOrEmpty(OrderFieldName) ? "_SeqNo" : OrderFieldName; }
+        }
+
+        /// <summary>The records that share the current record's place: its tree siblings (or all rows of its item), by order.</summary>
+        protected List<IGSPRecord> Siblings(IGSPRecord ARecord)
+        {
+            GSPViewProviderItem LItem = DataSource.ItemOf(ARecord);
+            List<IGSPRecord> LResult = new List<IGSPRecord>();
+            IGSPView LView = LItem == null ? null : LItem.View;
+            for (int i = 0; LView != null && i < LView.RecordCount; i++)
+            {
+                IGSPRecord LRecord = LView.GetRecords(i);
+                if (!LItem.IsTree || Equals(LRecord.GetValue(LItem.ParentKeyFieldName), ARecord.GetValue(LItem.ParentKeyFieldName)))
+                    LResult.Add(LRecord);
+            }
+            if (LResult.Count > 0 && LResult[0].FindField(OrderField) != null)
+                LResult.Sort((a, b) => a.GetAsFloat(OrderField).CompareTo(b.GetAsFloat(OrderField)));
+            return LResult;
+        }
+
+        /// <summary>Closes the change as one undo step and shows it.</summary>
+        protected void Done()
+        {
+            GSPModelProvider LModel = DataSource.ModelProvider;
+            if (LModel != null)
+                LModel.LogCommand();
+            DataSource.Rebuild();
+        }
+    }
+
+    /// <summary>Inserts a record into the view provider (or the data source's view) at the place Kind says, gives it
+    /// the FieldValues, and makes it current.</summary>
+    public class GSPInsertAction : GSPDataSourceAction
+    {
+        public GSPInsertAction()
+        {
+        }
+
+        public GSPInsertAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        public event TGSPDataSourceBeforeInsertEventHandler BeforeInsert;
+        public event TGSPDataSourceAfterInsertEventHandler AfterInsert;
+
+        public GSPInsertKind Kind { get; set; }
+        /// <summary>Insert before the current record (Kind Before/After only).</summary>
+        public bool Before { get; set; }
+        public GSPViewProvider ViewProvider { get; set; }
+        public CollectionBase<GSPFieldValueItem> FieldValues { get; } = new CollectionBase<GSPFieldValueItem>();
+
+        private bool IsChild
+        {
+            get { return Kind >= GSPInsertKind.Child; }
+        }
+
+        protected override bool CanExecuteTarget()
+        {
+            return DataSource != null && (!IsChild || Current != null);
+        }
+
+        public override void ExecuteTarget(object ATarget)
+        {
+            IGSPRecord LCurrent = Current;
+            GSPViewProviderItem LItem = DataSource.ItemOf(LCurrent);
+            IGSPRecordSet LView = ViewProvider != null ? (IGSPRecordSet)ViewProvider.ViewIntf ?? ViewProvider.TableIntf : LItem == null ? null : LItem.View;
+            if (LView == null)
+                throw new GSPException(Name + ": nothing to insert into");
+            IGSPRecord LRecord = LView.NewRecord();
+            if (LItem != null && LItem.IsTree && LCurrent != null)
+            {
+                if (IsChild)
+                    LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.PrimaryKeyFieldName));
+                else if (Kind >= GSPInsertKind.Before)
+                    LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.ParentKeyFieldName));
+            }
+            GSPExprContext LContext = new GSPExprContext(Owner, LCurrent, null);
+            foreach (GSPFieldValueItem LValue in FieldValues)
+                LRecord.SetValue(LValue.FieldName, GSPExprEngine.Evaluate(LValue.FieldVal, LContext));
+            BeforeInsert?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));
+            if (LRecord.FindField(OrderField) != null)
+                SetOrder(LRecord, LView, LCurrent, LItem);
+            LView.Append(LRecord);
+            Done();
+            DataSource.CurrentRecord = LRecord;
+            AfterInsert?.Invoke(this, new TGSPDataSourceAfterOperateEventArgs(LRecord));
+        }
+
+        private void SetOrder(IGSPRecord ARecord, IGSPRecordSet AView, IGSPRecord ACurrent, GSPViewProviderItem AItem)
+        {
+            bool LChild = IsChild && AItem != null && AItem.IsTree;
+            List<IGSPRecord> LPeers = ACurrent == null ? GSPHelper.ToList(AView) : LChild ? AItem.ChildrenOf(ACurrent) : Siblings(ACurrent);
+            int LIndex = ACurrent != null && Kind >= GSPInsertKind.Before && !IsChild ? LPeers.IndexOf(ACurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0) : -1;
+            GSPHelper.SetOrderNo(LPeers, ARecord, LIndex, OrderField);
+        }
+    }
+
+    /// <summary>Deletes the data source's current record (with its tree children) and moves to the next one.</summary>
+    public class GSPDeleteAction : GSPDataSourceAction
+    {
+        public GSPDeleteAction()
+        {
+        }
+
+        public GSPDeleteAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        public event TGSPDataSourceBeforeDeleteEventHandler BeforeDelete;
+        public event TGSPDataSourceAfterDeleteEventHandler AfterDelete;
+
+        public override void ExecuteTarget(object ATarget)
+        {
+            IGSPRecord LRecord = Current;
+            if (LRecord == null)
+                return;
+            BeforeDelete?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));
+            int LIndex = DataSource.IndexOf(LRecord);
+            GSPViewProviderItem LItem = DataSource.ItemOf(LRecord);
+            if (LItem != null && LItem.IsTree)
+                DeleteChildren(LItem, LRecord);
+            LRecord.Delete();
+            Done();
+            List<GSPRowNode> LRows = DataSource.RowNodes;
+            DataSource.CurrentRecord = LRows.Count == 0 ? null : LRows[Math.Min(Math.Max(LIndex, 0), LRows.Count - 1)].RecordIntf;
+            AfterDelete?.Invoke(this, new TGSPDataSourceAfterOperateEventArgs(LRecord));
+        }
+
+        private static void DeleteChildren(GSPViewProviderItem AItem, IGSPRecord ARecord)
+        {
+            foreach (IGSPRecord LChild in AItem.ChildrenOf(ARecord).ToArray())
+            {
+                DeleteChildren(AItem, LChild);
+                LChild.Delete();
+            }
+        }
+    }
+
+    /// <summary>Swaps the order number of the current record with the previous one among its siblings.</summary>
+    public class GSPMoveUpAction : GSPDataSourceAction
+    {
+        public GSPMoveUpAction()
+        {
+        }
+
+        public GSPMoveUpAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        protected virtual int Step
+        {
+            get { return -1; }
+        }
+
+        protected override bool CanExecuteTarget()
+        {
+            if (Current == null)
+                return false;
+            List<IGSPRecord> LSiblings = Siblings(Current);
+            int LIndex = LSiblings.IndexOf(Current) + Step;
+            return LIndex >= 0 && LIndex < LSiblings.Count;
+        }
+
+        public override void ExecuteTarget(object ATarget)
+        {
+            IGSPRecord LRecord = Current;
+            List<IGSPRecord> LSiblings = Siblings(LRecord);
+            int LIndex = LSiblings.IndexOf(LRecord) + Step;
+            if (LIndex < 0 || LIndex >= LSiblings.Count)
+                return;
+            IGSPRecord LOther = LSiblings[LIndex];
+            object LOrder = LRecord.GetValue(OrderField);
+            LRecord.SetValue(OrderField, LOther.GetValue(OrderField));
+            LOther.SetValue(OrderField, LOrder);
+            IGSPView LView = DataSource.ItemOf(LRecord).View;
+            LView.Sort(OrderField);
+            Done();
+        }
+    }
+
+    /// <summary>Swaps the order number of the current record with the next one among its siblings.</summary>
+    public class GSPMoveDownAction : GSPMoveUpAction
+    {
+        public GSPMoveDownAction()
+        {
+        }
+
+        public GSPMoveDownAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        protected override int Step
+        {
+            get { return 1; }
+        }
+    }
+
+    /// <summary>Moves the current tree record one level up: it becomes the next sibling of its parent.</summary>
+    public class GSPLevelUpAction : GSPDataSourceAction
+    {
+        public GSPLevelUpAction()
+        {
+        }
+
+        public GSPLevelUpAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        /// <summary>Keep the order number instead of placing the record after its old parent.</summary>
+        public bool FixedPos { get; set; }
+
+        protected override bool CanExecuteTarget()
+        {
+            GSPViewProviderItem LItem = Current == null ? null : DataSource.ItemOf(Current);
+            return LItem != null && LItem.IsTree && LItem.ParentOf(Current) != null;
+        }
+
+        public override void ExecuteTarget(object ATarget)
+        {
+            IGSPRecord LRecord = Current;
+            GSPViewProviderItem LItem = DataSource.ItemOf(LRecord);
+            IGSPRecord LParent = LItem.ParentOf(LRecord);
+            if (LParent == null)
+                return;
+            LRecord.SetValue(LItem.ParentKeyFieldName, LParent.GetValue(LItem.ParentKeyFieldName));
+            if (!FixedPos && LRecord.FindField(OrderField) != null)
+            {
+                List<IGSPRecord> LSiblings = Siblings(LParent);
+                GSPHelper.SetOrderNo(LSiblings, LRecord, LSiblings.IndexOf(LParent) + 1, OrderField);
+            }
+            Done();
+        }
+    }
+
+    /// <summary>Moves the current tree record one level down: it becomes the last child of its previous sibling.</summary>
+    public class GSPLevelDownAction : GSPDataSourceAction
+    {
+        public GSPLevelDownAction()
+        {
+        }
+
+        public GSPLevelDownAction(IContainer AContainer) : base(AContainer)
+        {
+        }
+
+        private IGSPRecord NewParent()
+        {
+            GSPViewProviderItem LItem = Current == null ? null : DataSource.ItemOf(Current);
+            if (LItem == null || !LItem.IsTree)
+                return null;
+            List<IGSPRecord> LSiblings = Siblings(Current);
+            int LIndex = LSiblings.IndexOf(Current);
+            return LIndex > 0 ? LSiblings[LIndex - 1] : null;
+        }
+
+        protected override bool CanExecuteTarget()
+        {
+            return NewParent() != null;
+        }
+
+        public override void ExecuteTarget(object ATarget)
+        {
+            IGSPRecord LRecord = Current;
+            IGSPRecord LParent = NewParent();
+            if (LParent == null)
+                return;
+            GSPViewProviderItem LItem = DataSource.ItemOf(LRecord);
+            List<IGSPRecord> LChildren = LItem.ChildrenOf(LParent);
+            LRecord.SetValue(LItem.ParentKeyFieldName, LParent.GetValue(LItem.PrimaryKeyFieldName));
+            if (LRecord.FindField(OrderField) != null)
+                GSPHelper.SetOrderNo(LChildren, LRecord, -1, OrderField);
+            Done();
+        }
+    }
+
+    /// <summary>Makes the first row of the data source current.</summary>
+    public class GSPFirstAction : GSPDataSourceAction
+    {
+        protected override bool CanExecuteTarget() { return DataSource != null && !DataSource.IsFirst; }
+        public override void ExecuteTarget(object ATarget) { DataSource.First(); }
+    }
+
+    /// <summary>Makes the previous row of the data source current.</summary>
+    public class GSPPriorAction : GSPDataSourceAction
+    {
+        protected override bool CanExecuteTarget() { return DataSource != null && !DataSource.IsFirst; }
+        public override void ExecuteTarget(object ATarget) { DataSource.Prior(); }
+    }
+
+    /// <summary>Makes the next row of the data source current.</summary>
+    public class GSPNextAction : GSPDataSourceAction
+    {
+        protected override bool CanExecuteTarget() { return DataSource != null && !DataSource.IsLast; }
+        public override void ExecuteTarget(object ATarget) { DataSource.Next(); }
+    }
+
+    /// <summary>Makes the last row of the data source current.</summary>
+    public class GSPLastAction : GSPDataSourceAction
+    {
+        protected override bool CanExecuteTarget() { return DataSource != null && !DataSource.IsLast; }
+        public override void ExecuteTarget(object ATarget) { DataSource.Last(); }
+    }
+}

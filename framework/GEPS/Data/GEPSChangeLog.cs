@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Braletor.GSP.Core;
 
 namespace Braletor.GEPS.Data
@@ -38,6 +39,12 @@ namespace Braletor.GEPS.Data
     /// <summary>The changes of a model per table.</summary>
     public class GEPSChangeLog : List<GEPSTableChangeLog>
     {
+        /// <summary>The changed records of all tables.</summary>
+        public GEPSRecordChangeLog[] RecordChangeLogs
+        {
+            get { return ConvertAll(t => t.ToArray()).SelectMany(r => r).ToArray(); }
+        }
+
         /// <summary>The changes of that table (case-insensitive), or null.</summary>
         public GEPSTableChangeLog Find(string ATableName)
         {

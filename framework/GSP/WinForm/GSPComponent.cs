@@ -48,6 +48,16 @@ namespace Braletor.GSP.WinForm
             }
         }
 
+        /// <summary>Loads or binds what the component needs.</summary>
+        public virtual void Active()
+        {
+        }
+
+        public virtual bool Actived
+        {
+            get { return false; }
+        }
+
         protected virtual void OwnerChanged()
         {
         }

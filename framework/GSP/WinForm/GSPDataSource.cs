@@ -104,19 +104,25 @@ namespace Braletor.GSP.WinForm
             Active();
         }
 
+        /// <summary>The data source itself (frames reach a source through its DataSource).</summary>
+        public GSPDataSource DataSource
+        {
+            get { return this; }
+        }
+
         /// <summary>The rows in display order.</summary>
         public List<GSPRowNode> RowNodes
         {
             get { return FRows ?? (FRows = BuildRows()); }
         }
 
-        public bool Actived
+        public override bool Actived
         {
             get { return FActived; }
         }
 
         /// <summary>Loads what the views need and makes the first row current when there is none.</summary>
-        public void Active()
+        public override void Active()
         {
             foreach (GSPViewProviderItem LItem in ViewProviders)
                 if (LItem.ViewProvider != null)

@@ -17,12 +17,12 @@ namespace Braletor.GSP.WinForm
         public GSPModelProvider Model { get; set; }
         public string DatabaseName { get; set; }
 
-        public bool Actived
+        public override bool Actived
         {
             get { return Model != null && Model.Actived; }
         }
 
-        public void Active()
+        public override void Active()
         {
             if (Model != null)
                 Model.Active();

@@ -23,6 +23,7 @@ namespace Braletor.GSP.WinForm
         private GEPSArguments FArguments;
         private GSPDBStreamCommandLog FCommandLog;
         private int FUpdateDepth;
+        private bool FActived;
 
         public GSPModelProvider()
         {
@@ -45,7 +46,10 @@ namespace Braletor.GSP.WinForm
         public object SubModelInfo { get; set; }
         /// <summary>Model this one is computed over (mirror sub-models).</summary>
         public GSPModelProvider SourceModel { get; set; }
-        public bool Actived { get; private set; }
+        public override bool Actived
+        {
+            get { return FActived; }
+        }
         public bool AllowLogCommand { get; set; } = true;
 
         public GSPDBParams Parameters
@@ -66,7 +70,7 @@ namespace Braletor.GSP.WinForm
             {
                 FModel = value;
                 FCommandLog = null;
-                Actived = value != null;
+                FActived = value != null;
                 GSPDataEvents.Notify(this);
             }
         }
@@ -78,7 +82,7 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>Loads the model unless it is loaded already.</summary>
-        public void Active()
+        public override void Active()
         {
             if (Actived)
                 return;
@@ -95,7 +99,7 @@ namespace Braletor.GSP.WinForm
 
         public void Deactive()
         {
-            Actived = false;
+            FActived = false;
         }
 
         private void Load()
@@ -113,7 +117,7 @@ namespace Braletor.GSP.WinForm
                     LModel.EndPauseCommand();
                 }
             }
-            Actived = true;
+            FActived = true;
             GSPDataEvents.Notify(this);
         }
 

@@ -54,13 +54,13 @@ namespace Braletor.GSP.WinForm
             get { return TableIntf == null ? null : TableIntf.TableSchema; }
         }
 
-        public virtual bool Actived
+        public override bool Actived
         {
             get { return Model != null && Model.Actived && TableIntf != null; }
         }
 
         /// <summary>Loads the model if needed.</summary>
-        public virtual void Active()
+        public override void Active()
         {
             if (Model != null)
                 Model.Active();
@@ -300,7 +300,7 @@ namespace Braletor.GSP.WinForm
         public string DataSetName { get; set; }
         public GSPViewProvider ViewProvider { get; set; }
 
-        public void Active()
+        public override void Active()
         {
             if (ViewProvider != null)
                 ViewProvider.Active();

@@ -31,6 +31,11 @@ namespace Braletor.GSP.WinForm
 
         public GSPViewProvider ViewProvider { get; set; }
         public GSPDataSource DataSource { get; internal set; }
+
+        public string TableName
+        {
+            get { return ViewProvider == null ? null : ViewProvider.TableName; }
+        }
         public string ForeignKeyFieldName { get; set; }
         public string MasterPrimaryKeyFieldName { get; set; }
         public string PrimaryKeyFieldName { get; set; }

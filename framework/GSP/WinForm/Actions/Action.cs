@@ -227,7 +227,7 @@ namespace Braletor.GSP.WinForm.Actions
         }
 
         /// <summary>Starts following data changes and updates the actions.</summary>
-        public void Active()
+        public override void Active()
         {
             FActive = true;
             UpdateActions();

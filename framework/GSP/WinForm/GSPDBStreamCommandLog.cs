@@ -79,5 +79,10 @@ namespace Braletor.GSP.WinForm
         public GSPDBStreamCommandLog(IContainer AContainer) : base(AContainer)
         {
         }
+
+        public GSPDBStreamCommandLog(GSPModelProvider ATargetModel)
+        {
+            TargetModel = ATargetModel;
+        }
     }
 }

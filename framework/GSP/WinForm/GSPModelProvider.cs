@@ -78,7 +78,8 @@ namespace Braletor.GSP.WinForm
         /// <summary>Command log of the model (undo, redo, save points, change list).</summary>
         public GSPDBStreamCommandLog CommandLog
         {
-            get { return FCommandLog ?? (FCommandLog = new GSPDBStreamCommandLog { TargetModel = this }); }
+            get { return FCommandLog ?? (FCommandLog = new GSPDBStreamCommandLog(this)); }
+            set { FCommandLog = value; }
         }
 
         /// <summary>Loads the model unless it is loaded already.</summary>

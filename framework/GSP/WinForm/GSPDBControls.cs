@@ -49,7 +49,7 @@ namespace Braletor.GSP.WinForm
                 return ADefault;
             try
             {
-                return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Scope, Record, null));
+                return GSPExprEngine.EvaluateBool(AExpr, new GSPScopeContext(Scope, Record, null));
             }
             catch (Exception)
             {
@@ -73,7 +73,7 @@ namespace Braletor.GSP.WinForm
             {
                 object LValue = null;
                 if (LRecord != null && !string.IsNullOrWhiteSpace(DisplayExpr))
-                    LValue = GSPExprEngine.Evaluate(DisplayExpr, new GSPExprContext(Scope, LRecord, null));
+                    LValue = GSPExprEngine.Evaluate(DisplayExpr, new GSPScopeContext(Scope, LRecord, null));
                 else if (LRecord != null && !string.IsNullOrEmpty(FieldName) && LRecord.FindField(FieldName) != null && !LRecord.GetIsNull(FieldName))
                     LValue = LRecord.GetValue(FieldName);
                 FShow(LValue);
@@ -440,7 +440,7 @@ namespace Braletor.GSP.WinForm
             string LExpr = DisplayExprList.Count > 0 ? DisplayExprList[0].DisplayExpr : null;
             if (string.IsNullOrWhiteSpace(LExpr))
                 return Convert.ToString(ARecord.ID);
-            return Convert.ToString(GSPExprEngine.Evaluate(LExpr, new GSPExprContext(DataSource.Owner, ARecord, null)));
+            return Convert.ToString(GSPExprEngine.Evaluate(LExpr, new GSPScopeContext(DataSource.Owner, ARecord, null)));
         }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)

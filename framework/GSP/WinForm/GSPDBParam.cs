@@ -30,7 +30,7 @@ namespace Braletor.GSP.WinForm
             string LText = Value == null ? null : Value.Trim();
             object LValue = LText;
             if (!string.IsNullOrEmpty(LText) && LText[0] == '@')
-                LValue = GSPExprEngine.Evaluate(LText, new GSPExprContext(AScope, null, null));
+                LValue = GSPExprEngine.Evaluate(LText, new GSPScopeContext(AScope, null, null));
             return Convert(LValue, Kind(GEPDataType));
         }
 

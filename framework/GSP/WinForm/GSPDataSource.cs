@@ -244,7 +244,7 @@ namespace Braletor.GSP.WinForm
                 if (string.Equals(APath, "ID", StringComparison.OrdinalIgnoreCase))
                     return LRecord.ID;
             }
-            return GSPExprEngine.Evaluate(APath, new GSPExprContext(Owner, LRecord, null));
+            return GSPExprEngine.Evaluate(APath, new GSPScopeContext(Owner, LRecord, null));
         }
 
         private List<GSPRowNode> BuildRows()

@@ -65,14 +65,37 @@ namespace Braletor.GSP.WinForm
         /// <summary>The model; it exists (empty) before Active() loads it.</summary>
         public IGSPModel ModelIntf
         {
-            get { return FModel ?? (FModel = GSPEngine.Instance().CreateModel()); }
+            get
+            {
+                if (FModel == null)
+                    Attach(GSPEngine.Instance().CreateModel());
+                return FModel;
+            }
             set
             {
-                FModel = value;
+                Attach(value);
                 FCommandLog = null;
                 FActived = value != null;
                 GSPDataEvents.Notify(this);
             }
+        }
+
+        /// <summary>Follows the model's changes and lets its expressions read @variables from this provider's owner.</summary>
+        private void Attach(IGSPModel AModel)
+        {
+            if (FModel != null)
+                FModel.DataChanged -= ModelDataChanged;
+            FModel = AModel;
+            if (AModel == null)
+                return;
+            AModel.DataChanged += ModelDataChanged;
+            if (AModel.VariableResolver == null)
+                AModel.VariableResolver = n => GSPScopeContext.Resolve(Owner, n);
+        }
+
+        private void ModelDataChanged(IGSPTable ATable, IGSPRecord ARecord)
+        {
+            GSPDataEvents.Notify(this);
         }
 
         /// <summary>Command log of the model (undo, redo, save points, change list).</summary>
@@ -109,12 +132,14 @@ namespace Braletor.GSP.WinForm
             if (!string.IsNullOrEmpty(PersistentValue) || !string.IsNullOrEmpty(ModuleCode))
             {
                 LModel.BeginPauseCommand();
+                LModel.BeginLockObservers();
                 try
                 {
                     (Loader ?? GEPSDataAccess.Instance).Load(this, LModel, EvaluateParameters());
                 }
                 finally
                 {
+                    LModel.EndLockObservers();
                     LModel.EndPauseCommand();
                 }
             }

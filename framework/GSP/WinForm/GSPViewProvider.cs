@@ -233,7 +233,7 @@ namespace Braletor.GSP.WinForm
                 if (LTable != FViewTable)
                 {
                     FViewTable = LTable;
-                    FBoundFilter = LTable == null ? null : GSPExprContext.BindVariables(FFilter ?? "", Owner);
+                    FBoundFilter = LTable == null ? null : GSPScopeContext.BindVariables(FFilter ?? "", Owner);
                     FView = LTable == null ? null : LTable.CreateView(FBoundFilter);
                 }
                 return FView;
@@ -249,7 +249,7 @@ namespace Braletor.GSP.WinForm
 
         private void Refilter()
         {
-            string LFilter = GSPExprContext.BindVariables(FFilter ?? "", Owner);
+            string LFilter = GSPScopeContext.BindVariables(FFilter ?? "", Owner);
             if (LFilter != FBoundFilter || LFilter == FFilter)
             {
                 FBoundFilter = LFilter;
@@ -262,7 +262,7 @@ namespace Braletor.GSP.WinForm
         void IGSPDataListener.DataChanged(object ASender)
         {
             GSPComponent LSender = ASender as GSPComponent;
-            if (FView != null && LSender != null && LSender != this && GSPExprContext.Mentions(FFilter, LSender.Name))
+            if (FView != null && LSender != null && LSender != this && GSPScopeContext.Mentions(FFilter, LSender.Name))
                 Refilter();
         }
     }

@@ -55,7 +55,8 @@ namespace Braletor.GSP.WinForm
             }
         }
 
-        /// <summary>The records of this item.</summary>
+        /// <summary>The records of this item: the provider's view, or (with a Filter) a view of the provider's table
+        /// for the provider's filter and this one.</summary>
         public IGSPView View
         {
             get
@@ -66,12 +67,22 @@ namespace Braletor.GSP.WinForm
                 if (LBase != FBase || (FView == null && LBase != null))
                 {
                     FBase = LBase;
-                    FBoundFilter = GSPExprContext.BindVariables(FFilter, Scope);
-                    FView = LBase == null || string.IsNullOrWhiteSpace(FFilter) ? LBase : LBase.CreateView(FBoundFilter);
+                    FBoundFilter = GSPScopeContext.BindVariables(OwnFilter, Scope);
+                    FView = LBase == null || string.IsNullOrWhiteSpace(FFilter) ? LBase : ViewProvider.TableIntf.CreateView(FBoundFilter);
                 }
                 return FView;
             }
             set { FView = value; }
+        }
+
+        /// <summary>The provider's filter and this item's, joined by and.</summary>
+        private string OwnFilter
+        {
+            get
+            {
+                string LBase = ViewProvider is GSPView ? ((GSPView)ViewProvider).Filter : null;
+                return string.IsNullOrWhiteSpace(LBase) ? FFilter : string.Format("({0}) and ({1})", LBase, FFilter);
+            }
         }
 
         private object Scope
@@ -96,9 +107,9 @@ namespace Braletor.GSP.WinForm
         {
             FChildren = null;
             GSPComponent LSender = ASender as GSPComponent;
-            if (FView == null || FView == FBase || LSender == null || !GSPExprContext.Mentions(FFilter, LSender.Name))
+            if (FView == null || FView == FBase || LSender == null || !GSPScopeContext.Mentions(OwnFilter, LSender.Name))
                 return;
-            string LFilter = GSPExprContext.BindVariables(FFilter, Scope);
+            string LFilter = GSPScopeContext.BindVariables(OwnFilter, Scope);
             if (LFilter != FBoundFilter)
             {
                 FBoundFilter = LFilter;

@@ -5,9 +5,17 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
+using C1.Win.C1Command;
 
 namespace Braletor.GSP.WinForm.Actions
 {
+    /// <summary>A toolbar of a module: its command links.</summary>
+    public interface IGEPSToolbar
+    {
+        int Count { get; }
+        C1CommandLink GetItem(int AIndex);
+    }
+
     /// <summary>Arguments of ActionList.Update.</summary>
     public class ActionEventArgs : EventArgs
     {
@@ -114,7 +122,7 @@ namespace Braletor.GSP.WinForm.Actions
                 return true;
             try
             {
-                return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Owner, ExprRecord, null));
+                return GSPExprEngine.EvaluateBool(AExpr, new GSPScopeContext(Owner, ExprRecord, null));
             }
             catch (Exception e)
             {
@@ -296,10 +304,20 @@ namespace Braletor.GSP.WinForm.Actions
             Control LControl = ATarget as Control;
             if (LControl != null)
                 LControl.Click += (s, e) => Run(s);
+            C1Command LCommand = ATarget as C1Command;
+            if (LCommand != null)
+                LCommand.Click += (s, e) => Run(s);
         }
 
         private static void ShowState(object ATarget, Action AAction)
         {
+            C1Command LCommand = ATarget as C1Command;
+            if (LCommand != null)
+            {
+                LCommand.Enabled = AAction.Enabled;
+                LCommand.Visible = AAction.Visible;
+                LCommand.Checked = AAction.Checked;
+            }
             Control LControl = ATarget as Control;
             if (LControl != null)
             {

@@ -146,7 +146,7 @@ namespace Braletor.GSP.WinForm.Actions
                 else if (Kind >= GSPInsertKind.Before)
                     LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.ParentKeyFieldName));
             }
-            GSPExprContext LContext = new GSPExprContext(Owner, LCurrent, null);
+            GSPScopeContext LContext = new GSPScopeContext(Owner, LCurrent, null);
             foreach (GSPFieldValueItem LValue in FieldValues)
                 LRecord.SetValue(LValue.FieldName, GSPExprEngine.Evaluate(LValue.FieldVal, LContext));
             BeforeInsert?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));

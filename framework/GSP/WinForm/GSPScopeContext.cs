@@ -15,11 +15,11 @@ namespace Braletor.GSP.WinForm
 
     /// <summary>Expression context of a component: bare names read ARecord, @names are the data sources, frames and
     /// components found by name from the component's owner upwards.</summary>
-    public class GSPExprContext : IGSPExprContext
+    public class GSPScopeContext : IGSPExprContext
     {
         private readonly object FScope;
 
-        public GSPExprContext(object AScope, IGSPRecord ARecord, IGSPModel AModel)
+        public GSPScopeContext(object AScope, IGSPRecord ARecord, IGSPModel AModel)
         {
             FScope = AScope;
             Record = ARecord;

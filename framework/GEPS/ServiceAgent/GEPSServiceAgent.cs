@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GSP.Core;
 
@@ -22,11 +23,12 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Uses AServer from now on and makes it the engine's source of new record IDs.</summary>
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service.</summary>
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
             GSPEngine.NewIDSource = () => FServer.FetchNewRecordID();
+            GEPSDataAccess.Instance.Service = new GEPSDataService();
         }
 
         public static DateTime ServerDateTime
@@ -45,6 +47,17 @@ namespace Braletor.GEPS.ServiceAgent
         /// (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
         public static void LoadModel(IGSPModel AModel, string AName, IDictionary<string, object> AParams)
         {
+            LoadModel(AModel, null, AName, AParams);
+        }
+
+        /// <summary>As LoadModel(AModel, AName, AParams); a name not found as given is tried as "AModuleCode.AName", and an
+        /// empty name loads the module's model.</summary>
+        public static void LoadModel(IGSPModel AModel, string AModuleCode, string AName, IDictionary<string, object> AParams)
+        {
+            if (string.IsNullOrEmpty(AName))
+                AName = AModuleCode;
+            else if (!string.IsNullOrEmpty(AModuleCode) && Server.FindQuery(AName) == null && Server.FindQuery(AModuleCode + "." + AName) != null)
+                AName = AModuleCode + "." + AName;
             QueryDefinition LQuery = Server.FindQuery(AName);
             if (LQuery != null)
             {
@@ -109,14 +122,22 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Sends the model's changes since its save point (tables the server stores) in one step, then makes a
-        /// new save point. Throws GEPSServerException, with nothing stored, when the server refuses any change.</summary>
+        /// <summary>Sends the model's changes since its save point in one step, then makes a new save point. Throws
+        /// GEPSServerException, with nothing stored, when the server refuses any change.</summary>
         public static void Save(IGSPModel AModel)
         {
+            Save(AModel.CommandLog.GetChanges());
+            AModel.CommandLog.MakeSavePoint();
+        }
+
+        /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step.</summary>
+        public static void Save(IList<GSPTableChange> AChanges)
+        {
             ChangeList LChanges = new ChangeList();
-            foreach (GSPTableChange LTableChange in AModel.CommandLog.GetChanges())
+            foreach (GSPTableChange LTableChange in AChanges)
             {
-                IGSPTable LTable = AModel.FindTable(LTableChange.TableName);
+                GSPRecordChange LFirst = LTableChange.Records.Find(r => r.Record != null);
+                IGSPTable LTable = LFirst != null ? LFirst.Record.Table : null;
                 if (LTable != null && LTable.Mode == TGSPMode.Design)
                     continue;
                 TableChange LChange = LChanges.Table(LTableChange.TableName);
@@ -149,7 +170,6 @@ namespace Braletor.GEPS.ServiceAgent
             {
                 throw new GEPSServerException(e.Message, e);
             }
-            AModel.CommandLog.MakeSavePoint();
         }
 
         private static object ToServer(object AValue)
@@ -226,6 +246,21 @@ namespace Braletor.GEPS.ServiceAgent
                 case "date": return TGSPDataType.dtDateTime;
                 default: return TGSPDataType.dtString;
             }
+        }
+    }
+
+    /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
+    public class GEPSDataService : IGEPSDataService
+    {
+        public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
+        {
+            GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
+        }
+
+        public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
+        {
+            GEPSServiceAgent.Save(AChanges);
+            return null;
         }
     }
 

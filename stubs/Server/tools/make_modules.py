@@ -3,7 +3,8 @@
 
 The module screens are the rows of kind "module-screen" in ../shared/analysis/jobs.tsv (class, base, key, name);
 the kind of frame follows the base class chain in src up to a module, bill or query frame base. Code = "MODULE." + key without the leading "TGEPS"/"T" and the trailing "Frame";
-main table = the TableName of tblBillList/tblData (or GetMainTableName's return); detail tables = the other
+main table = the TableName of tblBillList/tblData (or GetMainTableName's return, else the schema table named
+like the code: HT -> HT, JXJCD -> JX_JCD); detail tables = the other
 TableName values set in the class's files. Run from the worktree root: python3 stubs/Server/tools/make_modules.py
 """
 import os, re, glob, sys
@@ -44,6 +45,8 @@ def kind(cls):
             return BASES[cls]
     return None
 
+# Main table not set in the code: the schema table named like the code (HT -> HT, JXJCD -> JX_JCD).
+norm = {t.replace('_', '').upper(): t for t in re.findall(r'<Table Name="([^"]+)"', open('src/Config/Schema.xml', encoding='utf-8').read())}
 rows, codes = [], set()
 for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     c = line.split('\t')
@@ -72,6 +75,9 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
         m = MAIN.search(text[cf])
         if m:
             main = m.group(1)
+    if main is None:
+        c = code[7:].upper()
+        main = norm.get(c) or next((norm[n] for n in sorted(norm) if n.endswith(c) and len(n) - len(c) <= 3), None)
     details = [t for t in tables if t != main and t.upper() != 'DJ']
     parts = folder.split('/')
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]

@@ -15,7 +15,9 @@ namespace Braletor.GEPS.Server
         private const string SequenceFile = "_Sequence.txt";
         private readonly object FLock = new object();
         private readonly Dictionary<string, ServerTable> FTables = new Dictionary<string, ServerTable>(StringComparer.OrdinalIgnoreCase);
+        private const int IDBlock = 1000;
         private int FNextID;
+        private int FReservedID;
 
         public string ConfigFolder { get; private set; }
         public string DataFolder { get; private set; }
@@ -45,7 +47,7 @@ namespace Braletor.GEPS.Server
             Directory.CreateDirectory(DataFolder);
             if (!File.Exists(Path.Combine(DataFolder, SequenceFile)))
                 Seed();
-            FNextID = int.Parse(File.ReadAllText(Path.Combine(DataFolder, SequenceFile)).Trim(), CultureInfo.InvariantCulture);
+            FNextID = FReservedID = int.Parse(File.ReadAllText(Path.Combine(DataFolder, SequenceFile)).Trim(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>Opens the server on the Config folder beside the program.</summary>
@@ -66,13 +68,18 @@ namespace Braletor.GEPS.Server
             get { return DateTime.Now; }
         }
 
-        /// <summary>Reserves ACount new record IDs of the one global sequence and returns the first; the sequence is persisted.</summary>
+        /// <summary>Reserves ACount new record IDs of the one global sequence and returns the first. The sequence file
+        /// holds the end of the block handed out so far (blocks of 1000), so no ID is given twice across restarts.</summary>
         public int FetchNewRecordID(int ACount = 1)
         {
             lock (FLock)
             {
+                if (FNextID + ACount > FReservedID)
+                {
+                    WriteText(SequenceFile, (FNextID + ACount + IDBlock).ToString(CultureInfo.InvariantCulture));
+                    FReservedID = FNextID + ACount + IDBlock;
+                }
                 int LID = FNextID;
-                WriteText(SequenceFile, (FNextID + ACount).ToString(CultureInfo.InvariantCulture));
                 FNextID += ACount;
                 return LID;
             }

@@ -64,7 +64,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LoadQuery(AModel, LQuery, AParams);
                 return;
             }
-            IGSPRecord LModule = FindModule(AName);
+            ServerRow LModule = AName == null ? null : Server.Modules.Rows.Find(r => string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase));
             if (LModule == null)
             {
                 if (Server.Schema.Find(AName) == null)
@@ -73,7 +73,7 @@ namespace Braletor.GEPS.ServiceAgent
                 return;
             }
             List<string> LTables = new List<string>();
-            foreach (string LName in (LModule.GetAsString("MainTable") + ";" + LModule.GetAsString("DetailTables") + ";DJ;Org").Split(';'))
+            foreach (string LName in (LModule.Get("MainTable") + ";" + LModule.Get("DetailTables") + ";DJ;Org").Split(';'))
                 if (LName.Trim().Length > 0 && !LTables.Exists(t => string.Equals(t, LName.Trim(), StringComparison.OrdinalIgnoreCase)))
                     LTables.Add(LName.Trim());
             foreach (string LName in LTables)
@@ -184,12 +184,6 @@ namespace Braletor.GEPS.ServiceAgent
         public static IGSPTable LoadModuleDeployTable(IGSPModel AModel)
         {
             return Fill(AModel, new QueryTable { Name = "ModuleDeploy", Source = "ModuleDeploy" }, Server.Modules, null);
-        }
-
-        private static IGSPRecord FindModule(string ACode)
-        {
-            IGSPTable LTable = Braletor.GEPS.ClientFramework.FrameworkAuthorization.CurrentSessionOrNull?.ModuleDeployTable;
-            return LTable != null && ACode != null ? LTable.Locate("Code", ACode) : null;
         }
 
         /// <summary>A new table in AModel named as ARows, with their fields (types, key, tree parent and references from the schema of ASource).</summary>

@@ -10,7 +10,13 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
+    [CollectionDefinition("Server", DisableParallelization = true)]
+    public class ServerCollection
+    {
+    }
+
     /// <summary>Local server: seeding, record IDs, all-or-nothing save, named queries; session and module context.</summary>
+    [Collection("Server")]
     public class ServerTests : IDisposable
     {
         private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-server-" + Guid.NewGuid().ToString("N"));
@@ -22,6 +28,7 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            GEPSServiceAgent.Connect(null);
             if (Directory.Exists(FData))
                 Directory.Delete(FData, true);
         }

@@ -23,12 +23,13 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service.</summary>
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service
+        /// (null: disconnects; the next use opens the default server).</summary>
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
-            GSPEngine.NewIDSource = () => FServer.FetchNewRecordID();
-            GEPSDataAccess.Instance.Service = new GEPSDataService();
+            GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
+            GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
         }
 
         public static DateTime ServerDateTime

@@ -141,7 +141,9 @@ namespace Braletor.GEPS.Server
                 List<ServerTable> LChanged = new List<ServerTable>();
                 foreach (TableChange LChange in AChanges.Tables)
                 {
-                    ServerTable LTable = GetTable(LChange.TableName).Clone();
+                    ServerTable LTable = LChanged.Find(t => string.Equals(t.Name, GetTable(LChange.TableName).Name, StringComparison.OrdinalIgnoreCase));
+                    if (LTable == null)
+                        LChanged.Add(LTable = GetTable(LChange.TableName).Clone());
                     foreach (int LID in LChange.Deletes)
                     {
                         int LIndex = LTable.IndexOf(LID);
@@ -165,8 +167,6 @@ namespace Braletor.GEPS.Server
                             LTable.SetValue(LRow, LPair.Key, LPair.Value);
                         LTable.Rows.Add(LRow);
                     }
-                    LChanged.RemoveAll(t => string.Equals(t.Name, LTable.Name, StringComparison.OrdinalIgnoreCase));
-                    LChanged.Add(LTable);
                 }
                 List<string> LTemps = new List<string>();
                 try

@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GSP.Core;
+
+namespace Braletor.GEPS.ServiceAgent
+{
+    /// <summary>The client's one way to the server: sign-in data, loading tables, named queries and module models
+    /// into engine models, saving a model's changes, new record IDs and the server clock.</summary>
+    public static class GEPSServiceAgent
+    {
+        private static LocalServer FServer;
+
+        /// <summary>The server (opened on the program's Config folder on first use).</summary>
+        public static LocalServer Server
+        {
+            get
+            {
+                if (FServer == null)
+                    Connect(LocalServer.Open());
+                return FServer;
+            }
+        }
+
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service
+        /// (null: disconnects; the next use opens the default server).</summary>
+        public static void Connect(LocalServer AServer)
+        {
+            FServer = AServer;
+            GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
+            GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
+        }
+
+        public static DateTime ServerDateTime
+        {
+            get { return Server.Now; }
+        }
+
+        /// <summary>A new record ID from the server's one sequence.</summary>
+        public static int FetchNewRecordID()
+        {
+            return Server.FetchNewRecordID();
+        }
+
+        /// <summary>Loads what AName names into AModel: a named query (Config/Queries.xml), else the model of a module
+        /// code (its main table with DJ, detail tables and Org), else a stored table. AParams are the query's parameters
+        /// (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
+        public static void LoadModel(IGSPModel AModel, string AName, IDictionary<string, object> AParams)
+        {
+            LoadModel(AModel, null, AName, AParams);
+        }
+
+        /// <summary>As LoadModel(AModel, AName, AParams); a name not found as given is tried as "AModuleCode.AName", and an
+        /// empty name loads the module's model.</summary>
+        public static void LoadModel(IGSPModel AModel, string AModuleCode, string AName, IDictionary<string, object> AParams)
+        {
+            if (string.IsNullOrEmpty(AName))
+                AName = AModuleCode;
+            else if (!string.IsNullOrEmpty(AModuleCode) && Server.FindQuery(AName) == null && Server.FindQuery(AModuleCode + "." + AName) != null)
+                AName = AModuleCode + "." + AName;
+            QueryDefinition LQuery = Server.FindQuery(AName);
+            if (LQuery != null)
+            {
+                LoadQuery(AModel, LQuery, AParams);
+                return;
+            }
+            ServerRow LModule = AName == null ? null : Server.Modules.Rows.Find(r => string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase));
+            if (LModule == null)
+            {
+                if (Server.Schema.Find(AName) == null)
+                    throw new GEPSServerException("Unknown query or module: " + AName);
+                LoadTable(AModel, AName, null, AParams);
+                return;
+            }
+            List<string> LTables = new List<string>();
+            foreach (string LName in (LModule.Get("MainTable") + ";" + LModule.Get("DetailTables") + ";DJ;Org").Split(';'))
+                if (LName.Trim().Length > 0 && !LTables.Exists(t => string.Equals(t, LName.Trim(), StringComparison.OrdinalIgnoreCase)))
+                    LTables.Add(LName.Trim());
+            foreach (string LName in LTables)
+                LoadTable(AModel, LName, null, AParams);
+        }
+
+        /// <summary>Loads the rows of a stored table that pass AFilter (an expression over the row; parameters as @Name)
+        /// into the model's table of that name, created from the schema when missing.</summary>
+        public static IGSPTable LoadTable(IGSPModel AModel, string ATableName, string AFilter, IDictionary<string, object> AParams)
+        {
+            QueryTable LQueryTable = new QueryTable { Name = ATableName, Source = ATableName, Filter = AFilter };
+            return Fill(AModel, LQueryTable, Server.RunQuery(LQueryTable, null), AParams);
+        }
+
+        private static void LoadQuery(IGSPModel AModel, QueryDefinition AQuery, IDictionary<string, object> AParams)
+        {
+            foreach (QueryTable LTable in AQuery.Tables)
+                Fill(AModel, LTable, Server.RunQuery(LTable, null), AParams);
+        }
+
+        /// <summary>Puts the rows into the model's table (without logging them as changes), then drops the records the filter rejects.</summary>
+        private static IGSPTable Fill(IGSPModel AModel, QueryTable AQuery, ServerTable ARows, IDictionary<string, object> AParams)
+        {
+            AModel.BeginPauseCommand();
+            AModel.BeginPauseEvents();
+            try
+            {
+                IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
+                LTable.Clear();
+                foreach (ServerRow LRow in ARows.Rows)
+                    ((GSPTable)LTable).LoadRecord(LRow);
+                if (!string.IsNullOrEmpty(AQuery.Filter))
+                {
+                    List<IGSPRecord> LRejected = new List<IGSPRecord>();
+                    for (int i = 0; i < LTable.RecordCount; i++)
+                        if (!GSPExprEngine.EvaluateBool(AQuery.Filter, new GEPSParamExprContext(LTable[i], AModel, AParams)))
+                            LRejected.Add(LTable[i]);
+                    LRejected.ForEach(r => LTable.Remove(r));
+                }
+                return LTable;
+            }
+            finally
+            {
+                AModel.EndPauseEvents();
+                AModel.EndPauseCommand();
+            }
+        }
+
+        /// <summary>Sends the model's changes since its save point in one step, then makes a new save point. Throws
+        /// GEPSServerException, with nothing stored, when the server refuses any change.</summary>
+        public static void Save(IGSPModel AModel)
+        {
+            Save(AModel.CommandLog.GetChanges());
+            AModel.CommandLog.MakeSavePoint();
+        }
+
+        /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step.</summary>
+        public static void Save(IList<GSPTableChange> AChanges)
+        {
+            ChangeList LChanges = new ChangeList();
+            foreach (GSPTableChange LTableChange in AChanges)
+            {
+                GSPRecordChange LFirst = LTableChange.Records.Find(r => r.Record != null);
+                IGSPTable LTable = LFirst != null ? LFirst.Record.Table : null;
+                if (LTable != null && LTable.Mode == TGSPMode.Design)
+                    continue;
+                TableChange LChange = LChanges.Table(LTableChange.TableName);
+                string LKey = LTable != null ? LTable.TableSchema.PrimaryKey : "ID";
+                foreach (GSPRecordChange LRecordChange in LTableChange.Records)
+                {
+                    if (LRecordChange.ChangeType == GSPChangeType.Delete)
+                    {
+                        LChange.Deletes.Add(LRecordChange.RecordID);
+                        continue;
+                    }
+                    ServerRow LRow = new ServerRow { { LKey, LRecordChange.RecordID } };
+                    foreach (GSPFieldChange LField in LRecordChange.Fields)
+                    {
+                        IGSPFieldSchema LFieldSchema = LTable != null ? LTable.TableSchema.FindFieldSchema(LField.FieldName) : null;
+                        if (LFieldSchema == null || LFieldSchema.FieldKind != TGSPFieldKind.CalcField)
+                            LRow[LField.FieldName] = ToServer(LField.NewValue);
+                    }
+                    if (LRecordChange.ChangeType == GSPChangeType.Insert)
+                        LChange.Inserts.Add(LRow);
+                    else
+                        LChange.Updates.Add(LRow);
+                }
+            }
+            try
+            {
+                Server.Save(LChanges);
+            }
+            catch (ServerException e)
+            {
+                throw new GEPSServerException(e.Message, e);
+            }
+        }
+
+        private static object ToServer(object AValue)
+        {
+            if (AValue is DateTime)
+                return ((DateTime)AValue).ToOADate();
+            return AValue is DBNull ? null : AValue;
+        }
+
+        /// <summary>The module list as a table of AModel ("ModuleDeploy"; fields: ID, Code, Name, FrameKey, MainTable,
+        /// DetailTables, Kind, BizTypeCode, ConfigFile, CanAudit, BrowseMode, Area, Folder).</summary>
+        public static IGSPTable LoadModuleDeployTable(IGSPModel AModel)
+        {
+            return Fill(AModel, new QueryTable { Name = "ModuleDeploy", Source = "ModuleDeploy" }, Server.Modules, null);
+        }
+
+        /// <summary>A new table in AModel named as ARows, with their fields (types, key, tree parent and references from the schema of ASource).</summary>
+        private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
+        {
+            GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
+            if (AModel is GSPModel)
+                return ((GSPModel)AModel).AddTable(LSchema);
+            IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
+            LTable.Mode = TGSPMode.Normal;
+            return LTable;
+        }
+
+        /// <summary>The engine schema of a stored table, with every field the server schema gives it (only ID when unknown).</summary>
+        public static GSPTableSchema CreateTableSchema(string ATableName)
+        {
+            ServerTableSchema LSource = Server.Schema.Find(ATableName);
+            ServerTable LTable = new ServerTable(LSource != null ? LSource.Name : ATableName);
+            if (LSource != null)
+            {
+                LTable.Key = LSource.Key;
+                LTable.Fields.AddRange(LSource.Fields);
+            }
+            else
+                LTable.Fields.Add(new ServerField("ID", "int"));
+            return CreateTableSchema(ATableName, LTable);
+        }
+
+        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision and
+        /// references come from the server schema of ASource.</summary>
+        public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
+        {
+            ServerTableSchema LSource = Server.Schema.Find(ASource);
+            GSPTableSchema LSchema = new GSPTableSchema(ARows.Name);
+            LSchema.PrimaryKey = ARows.Key;
+            LSchema.ParentKey = LSource != null && LSource.Parent != null ? LSource.Parent : "";
+            foreach (ServerField LField in ARows.Fields)
+            {
+                ServerField LDefined = (LSource != null ? LSource.FindField(LField.Name) : null) ?? LField;
+                GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LField.Type), LDefined.Ref);
+                LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
+                LFieldSchema.Precision = LDefined.Precision;
+            }
+            return LSchema;
+        }
+
+        private static TGSPDataType DataTypeOf(string AType)
+        {
+            switch (AType)
+            {
+                case "int": return TGSPDataType.dtInteger;
+                case "float": return TGSPDataType.dtFloat;
+                case "bool": return TGSPDataType.dtBoolean;
+                case "date": return TGSPDataType.dtDateTime;
+                default: return TGSPDataType.dtString;
+            }
+        }
+    }
+
+    /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
+    public class GEPSDataService : IGEPSDataService
+    {
+        public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
+        {
+            GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
+        }
+
+        public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
+        {
+            GEPSServiceAgent.Save(AChanges);
+            return null;
+        }
+    }
+
+    /// <summary>Expression context of a server filter: the row's record, its model, and the parameters as @Name.</summary>
+    public class GEPSParamExprContext : IGSPExprContext
+    {
+        private readonly IDictionary<string, object> FParams;
+
+        public GEPSParamExprContext(IGSPRecord ARecord, IGSPModel AModel, IDictionary<string, object> AParams)
+        {
+            Record = ARecord;
+            Model = AModel;
+            FParams = AParams;
+        }
+
+        public IGSPRecord Record { get; private set; }
+        public IGSPRecord OuterRecord { get { return null; } }
+        public IGSPModel Model { get; private set; }
+
+        public object GetVariable(string AName)
+        {
+            if (FParams != null)
+                foreach (KeyValuePair<string, object> LPair in FParams)
+                    if (string.Equals(LPair.Key, AName, StringComparison.OrdinalIgnoreCase))
+                        return LPair.Value;
+            return null;
+        }
+    }
+}

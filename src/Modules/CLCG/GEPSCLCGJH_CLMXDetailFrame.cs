@@ -35,7 +35,7 @@ namespace Braletor.GEPS.Business.Modules.CLCG
 		private void acBrowseJGPT_Executing(object sender, EventArgs e)
 		{
 			string code = "MODULE.CLJGPT";
-			string entDeploy = base.ModuleContext.EntDeploy;
+			int entDeploy = base.ModuleContext.EntDeploy;
 			var userModuleRecord = GEPSClientRuntime.Session._GetUserModuleRecord(code, entDeploy, base.ModuleContext.OrgID);
 			if (userModuleRecord != null)
 			{

@@ -7,6 +7,7 @@ namespace Braletor.GSP.Core
     {
         private static readonly GSPEngine FInstance = new GSPEngine();
         private static int FLastLocalID;
+        private static int FLastTempID;
 
         /// <summary>Source of new record IDs; the service agent sets it to the server's. Default: a local counter.</summary>
         public static Func<int> NewIDSource;
@@ -24,6 +25,12 @@ namespace Braletor.GSP.Core
             return System.Threading.Interlocked.Increment(ref FLastLocalID);
         }
 
+        /// <summary>A record ID for a client-only table (local counter).</summary>
+        public static int NewTempID()
+        {
+            return System.Threading.Interlocked.Increment(ref FLastTempID);
+        }
+
         /// <summary>An empty record list.</summary>
         public IGSPRecordList CreateRecordList()
         {
@@ -33,19 +40,19 @@ namespace Braletor.GSP.Core
         /// <summary>A new empty model.</summary>
         public IGSPModel CreateModel()
         {
-            return new GSPModel();
+            return new GSPMemModel();
         }
 
-        /// <summary>A client-only table with only an ID field, added to the model's first database (when a model is given).</summary>
+        /// <summary>A client-only table (only an ID field unless a schema is given); added to the model's first database (replacing one of that name); its changes are not logged.</summary>
         public IGSPTable CreateTempTable(string AName, IGSPModel AModel, IGSPTableSchema ASchema)
         {
             GSPTableSchema LSchema = ASchema as GSPTableSchema ?? new GSPTableSchema(AName);
             if (LSchema.FieldSchemas.Count == 0)
                 LSchema.AddField("ID", TGSPDataType.dtInteger).FieldKind = TGSPFieldKind.System;
-            GSPModel LModel = AModel as GSPModel;
+            GSPMemModel LModel = AModel as GSPMemModel;
             if (LModel != null)
                 return LModel.AddTable(LSchema, "", true);
-            return new GSPTable(LSchema, null, null) { Mode = TGSPMode.Temp };
+            return new GSPMemTable(LSchema, null, null) { Mode = TGSPMode.Temp, TableKind = TGSPTableKind.dtkTemp };
         }
     }
 }

@@ -5,17 +5,17 @@ using System.Collections.Generic;
 namespace Braletor.GSP.Core
 {
     /// <summary>A named set of tables in a model.</summary>
-    public class GSPDatabase : IGSPDatabase
+    public class GSPMemDatabase : IGSPDatabase
     {
         internal readonly List<IGSPTable> FTables = new List<IGSPTable>();
 
-        public GSPDatabase(GSPModel AModel, string AName)
+        public GSPMemDatabase(GSPMemModel AModel, string AName)
         {
             OwnerModel = AModel;
             Name = AName ?? "";
         }
 
-        public GSPModel OwnerModel { get; private set; }
+        public GSPMemModel OwnerModel { get; private set; }
         public string Name { get; private set; }
         public IGSPModel Model { get { return OwnerModel; } }
         public IList<IGSPTable> Tables { get { return FTables; } }
@@ -39,7 +39,7 @@ namespace Braletor.GSP.Core
     /// <summary>One logged change: a record inserted or deleted (at an index), or a field set from an old to a new value.</summary>
     public class GSPCommandItem
     {
-        public GSPCommandItem(GSPChangeType AKind, GSPRecord ARecord, int AIndex, int AField, object AOld, object ANew)
+        public GSPCommandItem(GSPChangeType AKind, GSPMemRecord ARecord, int AIndex, int AField, object AOld, object ANew)
         {
             Kind = AKind;
             Record = ARecord;
@@ -50,7 +50,7 @@ namespace Braletor.GSP.Core
         }
 
         public GSPChangeType Kind { get; private set; }
-        public GSPRecord Record { get; private set; }
+        public GSPMemRecord Record { get; private set; }
         public int Index { get; private set; }
         public int Field { get; private set; }
         public object OldValue { get; private set; }
@@ -58,7 +58,7 @@ namespace Braletor.GSP.Core
 
         internal void Apply(bool AUndo)
         {
-            GSPTable LTable = Record.OwnerTable;
+            GSPMemTable LTable = Record.OwnerTable;
             if (Kind == GSPChangeType.Update)
                 Record.PutData(Field, AUndo ? OldValue : NewValue);
             else if ((Kind == GSPChangeType.Insert) == AUndo)
@@ -69,14 +69,14 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>Undo/redo log: commands are groups of changes closed by LogCommand; the save point marks what storage holds.</summary>
-    public class GSPCommandLog : IGSPCommandLog
+    public class GSPMemCommandLog : IGSPCommandLog
     {
-        private readonly GSPModel FModel;
+        private readonly GSPMemModel FModel;
         internal readonly List<List<GSPCommandItem>> FCommands = new List<List<GSPCommandItem>>();
         internal List<GSPCommandItem> FOpen = new List<GSPCommandItem>();
         private int FPosition;
 
-        public GSPCommandLog(GSPModel AModel) { FModel = AModel; }
+        public GSPMemCommandLog(GSPMemModel AModel) { FModel = AModel; }
 
         public int Count { get { return FCommands.Count; } }
         public int SavePoint { get; private set; }
@@ -156,7 +156,7 @@ namespace Braletor.GSP.Core
         {
             Close();
             List<GSPTableChange> LResult = new List<GSPTableChange>();
-            Dictionary<GSPRecord, GSPRecordChange> LByRecord = new Dictionary<GSPRecord, GSPRecordChange>();
+            Dictionary<GSPMemRecord, GSPRecordChange> LByRecord = new Dictionary<GSPMemRecord, GSPRecordChange>();
             for (int LIndex = Math.Max(SavePoint, 0); LIndex < FPosition; LIndex++)
                 foreach (GSPCommandItem LItem in FCommands[LIndex])
                     Merge(LItem, LResult, LByRecord);
@@ -171,9 +171,9 @@ namespace Braletor.GSP.Core
             return LResult;
         }
 
-        private static void Merge(GSPCommandItem AItem, List<GSPTableChange> AResult, Dictionary<GSPRecord, GSPRecordChange> AByRecord)
+        private static void Merge(GSPCommandItem AItem, List<GSPTableChange> AResult, Dictionary<GSPMemRecord, GSPRecordChange> AByRecord)
         {
-            GSPRecord LRecord = AItem.Record;
+            GSPMemRecord LRecord = AItem.Record;
             if (!AByRecord.TryGetValue(LRecord, out GSPRecordChange LChange))
             {
                 GSPTableChange LTable = AResult.Find(LT => string.Equals(LT.TableName, LRecord.OwnerTable.Name, StringComparison.OrdinalIgnoreCase));
@@ -214,7 +214,7 @@ namespace Braletor.GSP.Core
         private static void FillInsert(GSPRecordChange AChange)
         {
             AChange.Fields.Clear();
-            GSPRecord LRecord = (GSPRecord)AChange.Record;
+            GSPMemRecord LRecord = (GSPMemRecord)AChange.Record;
             GSPFieldSchemas LSchemas = LRecord.OwnerTable.TableSchema.FieldSchemas;
             for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
                 if (LRecord.GetData(LIndex) != null)
@@ -223,7 +223,7 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>A set of tables (in named databases) with events, the command log and local SQL.</summary>
-    public class GSPModel : IGSPModel
+    public class GSPMemModel : IGSPModel
     {
         private readonly List<IGSPDatabase> FDatabases = new List<IGSPDatabase>();
         private readonly Stack<int> FMarks = new Stack<int>();
@@ -232,13 +232,13 @@ namespace Braletor.GSP.Core
         private int FLockObservers;
         private bool FChangedWhileLocked;
 
-        public GSPModel()
+        public GSPMemModel()
         {
-            Log_ = new GSPCommandLog(this);
+            Log_ = new GSPMemCommandLog(this);
             AllowLogCommand = true;
         }
 
-        private GSPCommandLog Log_;
+        private GSPMemCommandLog Log_;
         public string Name { get; set; }
         public int Tag { get; set; }
         public TGSPMode Mode { get; set; }
@@ -251,20 +251,20 @@ namespace Braletor.GSP.Core
         internal bool EventsPaused { get { return FPauseEvents > 0; } }
 
         /// <summary>The database of that name, made when missing.</summary>
-        public GSPDatabase Database(string AName)
+        public GSPMemDatabase Database(string AName)
         {
-            GSPDatabase LDatabase = (GSPDatabase)FDatabases.Find(LD => string.Equals(LD.Name, AName ?? "", StringComparison.OrdinalIgnoreCase));
+            GSPMemDatabase LDatabase = (GSPMemDatabase)FDatabases.Find(LD => string.Equals(LD.Name, AName ?? "", StringComparison.OrdinalIgnoreCase));
             if (LDatabase == null)
-                FDatabases.Add(LDatabase = new GSPDatabase(this, AName));
+                FDatabases.Add(LDatabase = new GSPMemDatabase(this, AName));
             return LDatabase;
         }
 
         /// <summary>Makes a table with the schema in the database ADatabaseName (replacing a table of the same name there).</summary>
-        public GSPTable AddTable(GSPTableSchema ASchema, string ADatabaseName = "", bool ATemp = false)
+        public GSPMemTable AddTable(GSPTableSchema ASchema, string ADatabaseName = "", bool ATemp = false)
         {
-            GSPDatabase LDatabase = FDatabases.Count > 0 && string.IsNullOrEmpty(ADatabaseName) ? (GSPDatabase)FDatabases[0] : Database(ADatabaseName);
+            GSPMemDatabase LDatabase = FDatabases.Count > 0 && string.IsNullOrEmpty(ADatabaseName) ? (GSPMemDatabase)FDatabases[0] : Database(ADatabaseName);
             LDatabase.FTables.RemoveAll(LT => string.Equals(LT.Name, ASchema.Name, StringComparison.OrdinalIgnoreCase));
-            GSPTable LTable = new GSPTable(ASchema, this, LDatabase);
+            GSPMemTable LTable = new GSPMemTable(ASchema, this, LDatabase);
             if (ATemp)
             {
                 LTable.Mode = TGSPMode.Temp;
@@ -274,10 +274,10 @@ namespace Braletor.GSP.Core
             return LTable;
         }
 
-        internal IEnumerable<GSPTable> AllTables()
+        internal IEnumerable<GSPMemTable> AllTables()
         {
-            foreach (GSPDatabase LDatabase in FDatabases)
-                foreach (GSPTable LTable in LDatabase.FTables)
+            foreach (GSPMemDatabase LDatabase in FDatabases)
+                foreach (GSPMemTable LTable in LDatabase.FTables)
                     yield return LTable;
         }
 
@@ -291,7 +291,7 @@ namespace Braletor.GSP.Core
 
         public IGSPTable FindTable(string ADatabaseName, string AName)
         {
-            foreach (GSPDatabase LDatabase in FDatabases)
+            foreach (GSPMemDatabase LDatabase in FDatabases)
                 if (string.IsNullOrEmpty(ADatabaseName) || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
                 {
                     IGSPTable LTable = LDatabase.FindTable(AName);
@@ -327,7 +327,7 @@ namespace Braletor.GSP.Core
             int LPosition = 0;
             foreach (object LItem in new ArrayList(ARecords as ICollection ?? new List<object>(Cast(ARecords))))
             {
-                GSPRecord LRecord = LItem as GSPRecord;
+                GSPMemRecord LRecord = LItem as GSPMemRecord;
                 if (LRecord != null)
                     LRecord.OwnerTable.Insert(LIndexes != null && LPosition < LIndexes.Count ? LIndexes[LPosition] : LRecord.OwnerTable.RecordCount, LRecord);
                 LPosition++;
@@ -343,14 +343,14 @@ namespace Braletor.GSP.Core
         public void BatchRemoveRecord(IEnumerable ARecords)
         {
             foreach (object LItem in new List<object>(Cast(ARecords)))
-                if (LItem is GSPRecord LRecord)
+                if (LItem is GSPMemRecord LRecord)
                     LRecord.OwnerTable.Remove(LRecord);
         }
 
         /// <summary>Adds a change to the open command unless commands are paused or logging is off.</summary>
         internal void Log(GSPCommandItem AItem)
         {
-            if (FPauseCommand == 0 && AllowLogCommand && DoCommandMode == TGSPDoCommandMode.dcmNormal)
+            if (FPauseCommand == 0 && AllowLogCommand && DoCommandMode == TGSPDoCommandMode.dcmNormal && AItem.Record.OwnerTable.TableKind != TGSPTableKind.dtkTemp)
                 Log_.FOpen.Add(AItem);
         }
 

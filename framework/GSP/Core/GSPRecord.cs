@@ -4,19 +4,19 @@ using System.Collections.Generic;
 namespace Braletor.GSP.Core
 {
     /// <summary>A row of a table: typed values by field index, a formula per field where set.</summary>
-    public class GSPRecord : IGSPRecord
+    public class GSPMemRecord : IGSPRecord
     {
         private object[] FValues;
         private Dictionary<int, string> FFormulas;
         private int FLocalID;
 
-        public GSPRecord(GSPTable ATable)
+        public GSPMemRecord(GSPMemTable ATable)
         {
             OwnerTable = ATable;
             FValues = new object[ATable.TableSchema.FieldSchemas.Count];
         }
 
-        public GSPTable OwnerTable { get; private set; }
+        public GSPMemTable OwnerTable { get; private set; }
         /// <summary>True while the record is in its table's list.</summary>
         public bool Attached { get; internal set; }
         public IGSPTable Table { get { return OwnerTable; } }
@@ -88,11 +88,11 @@ namespace Braletor.GSP.Core
             object LOld = GetData(AIndex);
             if (GSPValue.Same(LOld, LNew) && (LOld == null) == (LNew == null))
                 return;
-            GSPModel LModel = OwnerTable.Model as GSPModel;
+            GSPMemModel LModel = OwnerTable.Model as GSPMemModel;
             bool LEvents = Attached && (LModel == null || !LModel.EventsPaused) && !OwnerTable.EventsPaused;
             if (LEvents)
             {
-                GSPField LField = new GSPField(this, AIndex);
+                GSPMemField LField = new GSPMemField(this, AIndex);
                 foreach (IGSPBeforeUpdateFieldEvent LHandler in OwnerTable.TableSchema.BeforeUpdateEventList.For(LSchema.FieldName, AIsExpr))
                 {
                     object LValue = LNew;
@@ -108,7 +108,7 @@ namespace Braletor.GSP.Core
                 LModel.Log(new GSPCommandItem(GSPChangeType.Update, this, -1, AIndex, LOld, LNew));
             if (LEvents)
             {
-                GSPField LField = new GSPField(this, AIndex);
+                GSPMemField LField = new GSPMemField(this, AIndex);
                 foreach (IGSPAfterUpdateFieldEvent LHandler in OwnerTable.TableSchema.AfterUpdateEventList.For(LSchema.FieldName, AIsExpr))
                     LHandler.OnAfterUpdateField(LField, AIsExpr);
             }
@@ -116,23 +116,23 @@ namespace Braletor.GSP.Core
                 LModel.Notify(OwnerTable, this);
         }
 
-        public IGSPField this[int AIndex] { get { return new GSPField(this, AIndex); } }
-        public IGSPField this[string AFieldName] { get { return new GSPField(this, IndexOf(AFieldName)); } }
+        public IGSPField this[int AIndex] { get { return new GSPMemField(this, AIndex); } }
+        public IGSPField this[string AFieldName] { get { return new GSPMemField(this, IndexOf(AFieldName)); } }
 
         public IGSPField FindField(string AFieldName)
         {
             int LIndex = Schemas.IndexOf(AFieldName);
-            return LIndex < 0 ? null : new GSPField(this, LIndex);
+            return LIndex < 0 ? null : new GSPMemField(this, LIndex);
         }
 
         public IGSPField GetFieldByName(string AFieldName) { return this[AFieldName]; }
-        public IGSPField GetFields(int AIndex) { return new GSPField(this, AIndex); }
+        public IGSPField GetFields(int AIndex) { return new GSPMemField(this, AIndex); }
 
         public IGSPField[] GetFields()
         {
             IGSPField[] LResult = new IGSPField[FieldCount];
             for (int LIndex = 0; LIndex < LResult.Length; LIndex++)
-                LResult[LIndex] = new GSPField(this, LIndex);
+                LResult[LIndex] = new GSPMemField(this, LIndex);
             return LResult;
         }
 
@@ -181,7 +181,7 @@ namespace Braletor.GSP.Core
         }
 
         /// <summary>The table a foreign-key field points to: its MasterTableName, the table itself for the tree parent field, else the field name less "ID".</summary>
-        internal GSPTable MasterTableOf(int AIndex)
+        internal GSPMemTable MasterTableOf(int AIndex)
         {
             GSPFieldSchema LSchema = Schemas.At(AIndex);
             string LName = LSchema.MasterTableName;
@@ -197,7 +197,7 @@ namespace Braletor.GSP.Core
                 return null;
             if (string.Equals(LName, OwnerTable.Name, StringComparison.OrdinalIgnoreCase))
                 return OwnerTable;
-            return OwnerTable.Model == null ? null : OwnerTable.Model.FindTable(LName) as GSPTable;
+            return OwnerTable.Model == null ? null : OwnerTable.Model.FindTable(LName) as GSPMemTable;
         }
 
         internal IGSPRecord MasterRecordOf(int AIndex)
@@ -205,19 +205,19 @@ namespace Braletor.GSP.Core
             object LKey = GetStored(AIndex);
             if (LKey == null)
                 return null;
-            GSPTable LMaster = MasterTableOf(AIndex);
+            GSPMemTable LMaster = MasterTableOf(AIndex);
             return LMaster == null ? null : LMaster.FindByID(GSPValue.ToInt(LKey));
         }
 
         public IGSPRecord GetMasterRecord(string APath)
         {
-            GSPRecord LRecord = this;
+            GSPMemRecord LRecord = this;
             foreach (string LStep in (APath ?? "").Split('.'))
             {
                 string LName = LStep.Trim().TrimStart('~');
                 if (LName.Length == 0)
                     continue;
-                LRecord = LRecord.MasterRecordOf(LRecord.IndexOf(LName)) as GSPRecord;
+                LRecord = LRecord.MasterRecordOf(LRecord.IndexOf(LName)) as GSPMemRecord;
                 if (LRecord == null)
                     return null;
             }
@@ -227,8 +227,8 @@ namespace Braletor.GSP.Core
         public IGSPRecordList GetDetailRecords(string ATableName, string APath = "", bool ARecursive = false)
         {
             GSPRecordList LResult = new GSPRecordList();
-            GSPTable LDetail = string.Equals(ATableName, OwnerTable.Name, StringComparison.OrdinalIgnoreCase) || OwnerTable.Model == null
-                ? OwnerTable : OwnerTable.Model.FindTable(ATableName) as GSPTable;
+            GSPMemTable LDetail = string.Equals(ATableName, OwnerTable.Name, StringComparison.OrdinalIgnoreCase) || OwnerTable.Model == null
+                ? OwnerTable : OwnerTable.Model.FindTable(ATableName) as GSPMemTable;
             if (LDetail == null)
                 return LResult;
             string LKey = (APath ?? "").Trim().TrimStart('~');
@@ -244,9 +244,9 @@ namespace Braletor.GSP.Core
             return LResult;
         }
 
-        private static void CollectDetails(GSPTable ADetail, int AIndex, int AID, bool ARecursive, GSPRecordList AResult)
+        private static void CollectDetails(GSPMemTable ADetail, int AIndex, int AID, bool ARecursive, GSPRecordList AResult)
         {
-            foreach (GSPRecord LRecord in ADetail.RecordArray())
+            foreach (GSPMemRecord LRecord in ADetail.RecordArray())
             {
                 object LKey = LRecord.GetStored(AIndex);
                 if (LKey == null || GSPValue.ToInt(LKey) != AID || AResult.Contains(LRecord))
@@ -294,7 +294,7 @@ namespace Braletor.GSP.Core
             if (Schemas.IndexOf(LField) < 0)
                 return OwnerTable.RecordCount <= 1;
             object LParent = GetStored(IndexOf(LField));
-            foreach (GSPRecord LRecord in OwnerTable.RecordArray())
+            foreach (GSPMemRecord LRecord in OwnerTable.RecordArray())
                 if (LRecord != this && GSPValue.Same(LRecord.GetStored(IndexOf(LField)), LParent))
                     return false;
             return true;
@@ -306,12 +306,12 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>One field of a record (a light handle; values live in the record).</summary>
-    public class GSPField : IGSPField
+    public class GSPMemField : IGSPField
     {
-        private readonly GSPRecord FRecord;
+        private readonly GSPMemRecord FRecord;
         private readonly int FIndex;
 
-        public GSPField(GSPRecord ARecord, int AIndex)
+        public GSPMemField(GSPMemRecord ARecord, int AIndex)
         {
             FRecord = ARecord;
             FIndex = AIndex;
@@ -355,7 +355,7 @@ namespace Braletor.GSP.Core
             return LResult < 0 ? TGSPCompareResult.crLess : LResult > 0 ? TGSPCompareResult.crGreater : TGSPCompareResult.crEqual;
         }
 
-        public override bool Equals(object AObj) { return AObj is GSPField LF && LF.FRecord == FRecord && LF.FIndex == FIndex; }
+        public override bool Equals(object AObj) { return AObj is GSPMemField LF && LF.FRecord == FRecord && LF.FIndex == FIndex; }
         public override int GetHashCode() { return FRecord.GetHashCode() ^ FIndex; }
         public override string ToString() { return AsString; }
     }

@@ -99,7 +99,7 @@ namespace Braletor.GSP.Core
         }
 
         /// <summary>The table using this schema (set when the table is made).</summary>
-        public GSPTable Table { get; internal set; }
+        public GSPMemTable Table { get; internal set; }
         public string Name { get; set; }
         /// <summary>Primary-key field; default: a field named "ID", else the first field.</summary>
         public string PrimaryKey
@@ -156,7 +156,7 @@ namespace Braletor.GSP.Core
                 List<IGSPForeignKeyFieldSchema> LResult = new List<IGSPForeignKeyFieldSchema>();
                 if (Table == null || Table.Model == null)
                     return LResult;
-                foreach (GSPTable LTable in ((GSPModel)Table.Model).AllTables())
+                foreach (GSPMemTable LTable in ((GSPMemModel)Table.Model).AllTables())
                     foreach (GSPFieldSchema LSchema in LTable.TableSchema.FieldSchemas)
                         if (string.Equals(LSchema.MasterTableName, Name, StringComparison.OrdinalIgnoreCase))
                             LResult.Add(LSchema);

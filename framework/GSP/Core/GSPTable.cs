@@ -5,16 +5,16 @@ using System.Collections.Generic;
 namespace Braletor.GSP.Core
 {
     /// <summary>What tables and views share: search, lists, views, sorting, adding records.</summary>
-    public abstract class GSPRecordSet : IGSPRecordSet
+    public abstract class GSPMemRecordSet : IGSPRecordSet
     {
         public abstract IGSPTable Table { get; }
-        public IGSPModel Model { get { return ((GSPTable)Table).OwnerModel; } }
+        public IGSPModel Model { get { return ((GSPMemTable)Table).OwnerModel; } }
         /// <summary>The records in order.</summary>
-        public abstract IList<GSPRecord> RecordArray();
+        public abstract IList<GSPMemRecord> RecordArray();
         public int RecordCount { get { return RecordArray().Count; } }
         public IGSPRecord this[int AIndex] { get { return RecordArray()[AIndex]; } }
         public IGSPRecord GetRecords(int AIndex) { return RecordArray()[AIndex]; }
-        public int IndexOf(IGSPRecord ARecord) { return ARecord is GSPRecord LRecord ? RecordArray().IndexOf(LRecord) : -1; }
+        public int IndexOf(IGSPRecord ARecord) { return ARecord is GSPMemRecord LRecord ? RecordArray().IndexOf(LRecord) : -1; }
 
         internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model); }
 
@@ -23,7 +23,7 @@ namespace Braletor.GSP.Core
             string[] LNames = (AFieldNames ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (AValues != null && AValues.Length == 1 && AValues[0] is object[] LInner && LNames.Length > 1)
                 AValues = LInner;
-            GSPFieldSchemas LSchemas = ((GSPTable)Table).TableSchema.FieldSchemas;
+            GSPFieldSchemas LSchemas = ((GSPMemTable)Table).TableSchema.FieldSchemas;
             int[] LIndexes = new int[LNames.Length];
             for (int LIndex = 0; LIndex < LNames.Length; LIndex++)
             {
@@ -31,7 +31,7 @@ namespace Braletor.GSP.Core
                 if (LIndexes[LIndex] < 0)
                     throw new GSPException(string.Format("Field '{0}' not found in table '{1}'", LNames[LIndex].Trim(), Table.Name));
             }
-            foreach (GSPRecord LRecord in RecordArray())
+            foreach (GSPMemRecord LRecord in RecordArray())
             {
                 bool LMatch = true;
                 for (int LIndex = 0; LIndex < LIndexes.Length && LMatch; LIndex++)
@@ -47,7 +47,7 @@ namespace Braletor.GSP.Core
 
         public IGSPRecord LocateEx(string AFilter, int AStart = 0)
         {
-            IList<GSPRecord> LRecords = RecordArray();
+            IList<GSPMemRecord> LRecords = RecordArray();
             for (int LIndex = Math.Max(0, AStart); LIndex < LRecords.Count; LIndex++)
                 if (GSPExprEngine.EvaluateBool(AFilter, Context(LRecords[LIndex])))
                     return LRecords[LIndex];
@@ -55,10 +55,10 @@ namespace Braletor.GSP.Core
         }
 
         /// <summary>The records for which the filter and the filter event hold.</summary>
-        internal List<GSPRecord> Select(IEnumerable<GSPRecord> ARecords, string AFilter, GSPFilterRecordEvent AFilterEvent)
+        internal List<GSPMemRecord> Select(IEnumerable<GSPMemRecord> ARecords, string AFilter, GSPFilterRecordEvent AFilterEvent)
         {
-            List<GSPRecord> LResult = new List<GSPRecord>();
-            foreach (GSPRecord LRecord in ARecords)
+            List<GSPMemRecord> LResult = new List<GSPMemRecord>();
+            foreach (GSPMemRecord LRecord in ARecords)
                 if ((string.IsNullOrEmpty(AFilter) || GSPExprEngine.EvaluateBool(AFilter, Context(LRecord)))
                     && (AFilterEvent == null || AFilterEvent(LRecord)))
                     LResult.Add(LRecord);
@@ -74,16 +74,16 @@ namespace Braletor.GSP.Core
 
         public IGSPView CreateView(string AFilter, GSPFilterRecordEvent AFilterEvent = null)
         {
-            return new GSPView((GSPTable)Table, AFilter, AFilterEvent, null);
+            return new GSPMemView((GSPMemTable)Table, AFilter, AFilterEvent, null);
         }
 
         public IGSPView CreateStaticView(string AFilter, GSPFilterRecordEvent AFilterEvent = null)
         {
-            return new GSPView((GSPTable)Table, AFilter, AFilterEvent, Select(RecordArray(), AFilter, AFilterEvent));
+            return new GSPMemView((GSPMemTable)Table, AFilter, AFilterEvent, Select(RecordArray(), AFilter, AFilterEvent));
         }
 
         /// <summary>Orders records by "F", "F1;F2", "F desc", "_SeqNo" or "@Tag" (the record's Tag).</summary>
-        internal static void SortList(List<GSPRecord> ARecords, string ASortFields)
+        internal static void SortList(List<GSPMemRecord> ARecords, string ASortFields)
         {
             List<KeyValuePair<string, bool>> LKeys = new List<KeyValuePair<string, bool>>();
             foreach (string LPart in (ASortFields ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
@@ -93,7 +93,7 @@ namespace Braletor.GSP.Core
             }
             if (LKeys.Count == 0)
                 return;
-            List<GSPRecord> LOriginal = new List<GSPRecord>(ARecords);
+            List<GSPMemRecord> LOriginal = new List<GSPMemRecord>(ARecords);
             ARecords.Sort((LA, LB) =>
             {
                 foreach (KeyValuePair<string, bool> LKey in LKeys)
@@ -106,7 +106,7 @@ namespace Braletor.GSP.Core
             });
         }
 
-        private static object SortValue(GSPRecord ARecord, string AKey)
+        private static object SortValue(GSPMemRecord ARecord, string AKey)
         {
             if (AKey.Equals("@Tag", StringComparison.OrdinalIgnoreCase))
                 return ARecord.Tag;
@@ -116,18 +116,18 @@ namespace Braletor.GSP.Core
 
         public abstract void Sort(string ASortFields);
 
-        public IGSPRecord NewRecord() { return ((GSPTable)Table).MakeRecord(); }
+        public IGSPRecord NewRecord() { return ((GSPMemTable)Table).MakeRecord(); }
 
         public IGSPRecord NewRecord(string AFieldNames, object[] AValues)
         {
-            GSPRecord LRecord = ((GSPTable)Table).MakeRecord();
+            GSPMemRecord LRecord = ((GSPMemTable)Table).MakeRecord();
             string[] LNames = (AFieldNames ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             for (int LIndex = 0; LIndex < LNames.Length && AValues != null && LIndex < AValues.Length; LIndex++)
                 LRecord.SetValue(LNames[LIndex].Trim(), AValues[LIndex]);
             return LRecord;
         }
 
-        public void Append(IGSPRecord ARecord) { ((GSPTable)Table).Insert(Table.RecordCount, ARecord); }
+        public void Append(IGSPRecord ARecord) { ((GSPMemTable)Table).Insert(Table.RecordCount, ARecord); }
 
         public void Append(IEnumerable<IGSPRecord> ARecords)
         {
@@ -141,13 +141,13 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>A table of records inside a model's database.</summary>
-    public class GSPTable : GSPRecordSet, IGSPTable
+    public class GSPMemTable : GSPMemRecordSet, IGSPTable
     {
-        private readonly List<GSPRecord> FRecords = new List<GSPRecord>();
-        private Dictionary<int, GSPRecord> FByID;
+        private readonly List<GSPMemRecord> FRecords = new List<GSPMemRecord>();
+        private Dictionary<int, GSPMemRecord> FByID;
         private int FPauseEvents;
 
-        public GSPTable(GSPTableSchema ASchema, GSPModel AModel, GSPDatabase ADatabase)
+        public GSPMemTable(GSPTableSchema ASchema, GSPMemModel AModel, GSPMemDatabase ADatabase)
         {
             TableSchema = ASchema;
             ASchema.Table = this;
@@ -156,8 +156,8 @@ namespace Braletor.GSP.Core
         }
 
         public override IGSPTable Table { get { return this; } }
-        public GSPModel OwnerModel { get; internal set; }
-        public GSPDatabase OwnerDatabase { get; internal set; }
+        public GSPMemModel OwnerModel { get; internal set; }
+        public GSPMemDatabase OwnerDatabase { get; internal set; }
         public string Name { get { return TableSchema.Name; } }
         public string FullName { get { return OwnerDatabase == null ? Name : OwnerDatabase.Name + "." + Name; } }
         public IGSPDatabase Database { get { return OwnerDatabase; } }
@@ -170,7 +170,7 @@ namespace Braletor.GSP.Core
         public int Version { get; private set; }
         internal bool EventsPaused { get { return FPauseEvents > 0; } }
 
-        public override IList<GSPRecord> RecordArray() { return FRecords; }
+        public override IList<GSPMemRecord> RecordArray() { return FRecords; }
 
         internal void Touch(bool AKeyChanged)
         {
@@ -183,12 +183,12 @@ namespace Braletor.GSP.Core
         {
             if (FByID == null)
             {
-                FByID = new Dictionary<int, GSPRecord>();
-                foreach (GSPRecord LRecord in FRecords)
+                FByID = new Dictionary<int, GSPMemRecord>();
+                foreach (GSPMemRecord LRecord in FRecords)
                     if (!FByID.ContainsKey(LRecord.ID))
                         FByID[LRecord.ID] = LRecord;
             }
-            return FByID.TryGetValue(AID, out GSPRecord LResult) ? LResult : null;
+            return FByID.TryGetValue(AID, out GSPMemRecord LResult) ? LResult : null;
         }
 
         public object Lookup(string AKeyField, object AValue, string AResultField)
@@ -198,9 +198,9 @@ namespace Braletor.GSP.Core
         }
 
         /// <summary>A new detached record with a new ID and the fields' defaults.</summary>
-        internal GSPRecord MakeRecord()
+        internal GSPMemRecord MakeRecord()
         {
-            GSPRecord LRecord = new GSPRecord(this);
+            GSPMemRecord LRecord = new GSPMemRecord(this);
             GSPFieldSchemas LSchemas = TableSchema.FieldSchemas;
             for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
             {
@@ -209,14 +209,14 @@ namespace Braletor.GSP.Core
                     LRecord.PutData(LIndex, GSPValue.ToStored(GSPExprEngine.Evaluate(LDefault, Context(LRecord)), LSchemas.At(LIndex).DataType));
             }
             if (LSchemas.IndexOf(TableSchema.PrimaryKey) >= 0)
-                LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), GSPEngine.NewID());
+                LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), TableKind == TGSPTableKind.dtkTemp ? GSPEngine.NewTempID() : GSPEngine.NewID());
             return LRecord;
         }
 
         /// <summary>Adds a record read from storage: no events, not logged.</summary>
-        public GSPRecord LoadRecord(IDictionary<string, object> AValues)
+        public GSPMemRecord LoadRecord(IDictionary<string, object> AValues)
         {
-            GSPRecord LRecord = new GSPRecord(this);
+            GSPMemRecord LRecord = new GSPMemRecord(this);
             foreach (KeyValuePair<string, object> LPair in AValues)
             {
                 int LIndex = TableSchema.FieldSchemas.IndexOf(LPair.Key);
@@ -227,14 +227,14 @@ namespace Braletor.GSP.Core
             return LRecord;
         }
 
-        internal void AddRecord(int AIndex, GSPRecord ARecord)
+        internal void AddRecord(int AIndex, GSPMemRecord ARecord)
         {
             FRecords.Insert(Math.Max(0, Math.Min(AIndex, FRecords.Count)), ARecord);
             ARecord.Attached = true;
             Touch(true);
         }
 
-        internal int TakeRecord(GSPRecord ARecord)
+        internal int TakeRecord(GSPMemRecord ARecord)
         {
             int LIndex = FRecords.IndexOf(ARecord);
             if (LIndex >= 0)
@@ -250,7 +250,7 @@ namespace Braletor.GSP.Core
 
         public void Insert(int AIndex, IGSPRecord ARecord)
         {
-            GSPRecord LRecord = ARecord as GSPRecord;
+            GSPMemRecord LRecord = ARecord as GSPMemRecord;
             if (LRecord == null || LRecord.Attached)
                 return;
             if (LRecord.OwnerTable != this)
@@ -275,7 +275,7 @@ namespace Braletor.GSP.Core
 
         public void Remove(IGSPRecord ARecord)
         {
-            GSPRecord LRecord = ARecord as GSPRecord;
+            GSPMemRecord LRecord = ARecord as GSPMemRecord;
             if (LRecord == null || LRecord.OwnerTable != this || !LRecord.Attached)
                 return;
             if (Firing)
@@ -299,7 +299,7 @@ namespace Braletor.GSP.Core
         /// <summary>Empties the table (a reload): no events, not logged.</summary>
         public override void Clear()
         {
-            foreach (GSPRecord LRecord in FRecords)
+            foreach (GSPMemRecord LRecord in FRecords)
                 LRecord.Attached = false;
             FRecords.Clear();
             Touch(true);
@@ -317,22 +317,24 @@ namespace Braletor.GSP.Core
 
         public void AppendFrom(IGSPTable ASource) { AppendFrom(ASource == null ? null : ASource.CreateRecordList()); }
 
-        /// <summary>Appends a copy of each record, field by field name; the copy keeps the source key when the source has the key field, else gets a new ID.</summary>
+        /// <summary>Appends a copy of each record, field by field name; the copy gets a new ID unless the source has the key field (not as its own key of a client-only table).</summary>
         public void AppendFrom(IEnumerable ARecords)
         {
             if (ARecords == null)
                 return;
             foreach (object LItem in ARecords)
             {
-                GSPRecord LSource = LItem as GSPRecord;
+                GSPMemRecord LSource = LItem as GSPMemRecord;
                 if (LSource == null)
                     continue;
-                GSPRecord LRecord = MakeRecord();
+                GSPMemRecord LRecord = MakeRecord();
                 GSPFieldSchemas LSchemas = LSource.OwnerTable.TableSchema.FieldSchemas;
                 for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
                 {
-                    int LTarget = TableSchema.FieldSchemas.IndexOf(LSchemas.At(LIndex).FieldName);
-                    if (LTarget >= 0)
+                    string LName = LSchemas.At(LIndex).FieldName;
+                    int LTarget = TableSchema.FieldSchemas.IndexOf(LName);
+                    bool LTempKey = LSource.OwnerTable.TableKind == TGSPTableKind.dtkTemp && string.Equals(LName, LSource.OwnerTable.TableSchema.PrimaryKey, StringComparison.OrdinalIgnoreCase);
+                    if (LTarget >= 0 && !(LTempKey && string.Equals(LName, TableSchema.PrimaryKey, StringComparison.OrdinalIgnoreCase)))
                         LRecord.PutData(LTarget, GSPValue.ToStored(LSource.GetStored(LIndex), TableSchema.FieldSchemas.At(LTarget).DataType));
                 }
                 Append(LRecord);
@@ -354,17 +356,17 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>A view over a table: its filter is re-evaluated when the table changed (a static view keeps the records it was made with).</summary>
-    public class GSPView : GSPRecordSet, IGSPView
+    public class GSPMemView : GSPMemRecordSet, IGSPView
     {
-        private readonly GSPTable FTable;
+        private readonly GSPMemTable FTable;
         private readonly GSPFilterRecordEvent FFilterEvent;
-        private readonly List<GSPRecord> FStatic;
-        private List<GSPRecord> FCache;
+        private readonly List<GSPMemRecord> FStatic;
+        private List<GSPMemRecord> FCache;
         private int FCacheVersion = -1;
         private string FFilter;
         private string FSort;
 
-        public GSPView(GSPTable ATable, string AFilter, GSPFilterRecordEvent AFilterEvent, List<GSPRecord> AStaticRecords)
+        public GSPMemView(GSPMemTable ATable, string AFilter, GSPFilterRecordEvent AFilterEvent, List<GSPMemRecord> AStaticRecords)
         {
             FTable = ATable;
             FFilter = AFilter;
@@ -380,7 +382,7 @@ namespace Braletor.GSP.Core
             set { FFilter = value; FCacheVersion = -1; }
         }
 
-        public override IList<GSPRecord> RecordArray()
+        public override IList<GSPMemRecord> RecordArray()
         {
             if (FCache == null || FCacheVersion != FTable.Version)
             {
@@ -402,7 +404,7 @@ namespace Braletor.GSP.Core
         /// <summary>Deletes the view's records from the table.</summary>
         public override void Clear()
         {
-            foreach (GSPRecord LRecord in new List<GSPRecord>(RecordArray()))
+            foreach (GSPMemRecord LRecord in new List<GSPMemRecord>(RecordArray()))
                 FTable.Remove(LRecord);
         }
     }

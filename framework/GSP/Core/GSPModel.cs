@@ -242,7 +242,8 @@ namespace Braletor.GSP.Core
         public string Name { get; set; }
         public int Tag { get; set; }
         public TGSPMode Mode { get; set; }
-        public TGSPDoCommandMode DoCommandMode { get; private set; }
+        /// <summary>Why data is changing; undo/redo set it while they replay, the save may set cmSave.</summary>
+        public TGSPDoCommandMode DoCommandMode { get; set; }
         public IGSPCommandLog CommandLog { get { return Log_; } }
         public bool AllowLogCommand { get; set; }
         public IList<IGSPDatabase> Databases { get { return FDatabases; } }
@@ -369,7 +370,8 @@ namespace Braletor.GSP.Core
             Notify(null, null);
         }
 
-        internal void Notify(IGSPTable ATable, IGSPRecord ARecord)
+        /// <summary>Raises DataChanged now, or when the observers are unlocked.</summary>
+        public void Notify(IGSPTable ATable, IGSPRecord ARecord)
         {
             if (FLockObservers > 0)
                 FChangedWhileLocked = true;

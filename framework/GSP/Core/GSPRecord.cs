@@ -55,7 +55,16 @@ namespace Braletor.GSP.Core
         {
             string LExpr = GetFormula(AIndex);
             if (LExpr != null)
-                return GSPValue.ToStored(GSPExprEngine.Evaluate(LExpr, new GSPExprContext(this, null, OwnerTable.Model)), Schemas.At(AIndex).DataType);
+            {
+                try
+                {
+                    return GSPValue.ToStored(GSPExprEngine.Evaluate(LExpr, new GSPExprContext(this, null, OwnerTable.Model)), Schemas.At(AIndex).DataType);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
             return AIndex < FValues.Length ? FValues[AIndex] : null;
         }
 

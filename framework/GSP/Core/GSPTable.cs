@@ -205,8 +205,16 @@ namespace Braletor.GSP.Core
             for (int LIndex = 0; LIndex < LSchemas.Count; LIndex++)
             {
                 string LDefault = LSchemas.At(LIndex).DefaultExpr;
-                if (!string.IsNullOrEmpty(LDefault))
+                if (string.IsNullOrEmpty(LDefault))
+                    continue;
+                try
+                {
                     LRecord.PutData(LIndex, GSPValue.ToStored(GSPExprEngine.Evaluate(LDefault, Context(LRecord)), LSchemas.At(LIndex).DataType));
+                }
+                catch (Exception)
+                {
+                    // a default that can't be evaluated here (e.g. a variable with no data source) leaves the field null
+                }
             }
             if (LSchemas.IndexOf(TableSchema.PrimaryKey) >= 0)
                 LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), TableKind == TGSPTableKind.dtkTemp ? GSPEngine.NewTempID() : GSPEngine.NewID());

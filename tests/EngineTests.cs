@@ -175,6 +175,23 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ChangeListTakesBackSavedCommandsUndoneBeforeANewEdit()
+        {
+            GSPMemModel LModel = MakeModel();
+            IGSPTable LTable = LModel.TableByName("HT_MX");
+            LTable.FindByID(100).SetAsFloat("SL", 7);
+            LModel.LogCommand();
+            LModel.CommandLog.MakeSavePoint();
+            LModel.CommandLog.Undo();
+            LTable.FindByID(101).SetAsString("GG", "Q");
+            LModel.LogCommand();
+            GSPTableChange LMX = LModel.CommandLog.GetChanges()[0];
+            Assert.Equal(7.0, LMX.Find(100).Find("SL").OldValue);
+            Assert.Equal(2.0, LMX.Find(100).Find("SL").NewValue);
+            Assert.Equal("Q", LMX.Find(101).Find("GG").NewValue);
+        }
+
+        [Fact]
         public void PausedCommandsAreNotLoggedAndRollbackForgets()
         {
             GSPMemModel LModel = MakeModel();

@@ -56,6 +56,13 @@ namespace Braletor.GSP.Core
         public object OldValue { get; private set; }
         public object NewValue { get; private set; }
 
+        /// <summary>The change that takes this one back.</summary>
+        internal GSPCommandItem Inverse()
+        {
+            GSPChangeType LKind = Kind == GSPChangeType.Insert ? GSPChangeType.Delete : Kind == GSPChangeType.Delete ? GSPChangeType.Insert : Kind;
+            return new GSPCommandItem(LKind, Record, Index, Field, NewValue, OldValue);
+        }
+
         internal void Apply(bool AUndo)
         {
             GSPMemTable LTable = Record.OwnerTable;
@@ -68,12 +75,13 @@ namespace Braletor.GSP.Core
         }
     }
 
-    /// <summary>Undo/redo log: commands are groups of changes closed by LogCommand; the save point marks what storage holds.</summary>
+    /// <summary>Undo/redo log: commands are groups of changes closed by LogCommand; the save point marks what storage holds, and the change list is what differs from it.</summary>
     public class GSPMemCommandLog : IGSPCommandLog
     {
         private readonly GSPMemModel FModel;
         internal readonly List<List<GSPCommandItem>> FCommands = new List<List<GSPCommandItem>>();
         internal List<GSPCommandItem> FOpen = new List<GSPCommandItem>();
+        private readonly List<GSPCommandItem> FBase = new List<GSPCommandItem>();
         private int FPosition;
 
         public GSPMemCommandLog(GSPMemModel AModel) { FModel = AModel; }
@@ -82,16 +90,14 @@ namespace Braletor.GSP.Core
         public int SavePoint { get; private set; }
         public bool CanUndo { get { return FOpen.Count > 0 || FPosition > 0; } }
         public bool CanRedo { get { return FOpen.Count == 0 && FPosition < FCommands.Count; } }
-        public bool IsDirty { get { return FOpen.Count > 0 || FPosition != SavePoint; } }
+        public bool IsDirty { get { return FOpen.Count > 0 || FPosition != SavePoint || FBase.Count > 0; } }
 
         /// <summary>Closes the open group (if any) as a command, dropping the commands that were undone.</summary>
         public void Close()
         {
             if (FOpen.Count == 0)
                 return;
-            FCommands.RemoveRange(FPosition, FCommands.Count - FPosition);
-            if (SavePoint > FPosition)
-                SavePoint = -1;
+            Truncate();
             FCommands.Add(FOpen);
             FOpen = new List<GSPCommandItem>();
             FPosition = FCommands.Count;
@@ -132,22 +138,48 @@ namespace Braletor.GSP.Core
             Replay(LOpen, true);
         }
 
+        /// <summary>Forgets the undone commands; those between here and the save point stay in the change list, taken back.</summary>
+        private void Truncate()
+        {
+            if (SavePoint > FPosition)
+            {
+                FBase.AddRange(UndoneSinceSavePoint());
+                SavePoint = FPosition;
+            }
+            FCommands.RemoveRange(FPosition, FCommands.Count - FPosition);
+        }
+
+        private List<GSPCommandItem> UndoneSinceSavePoint()
+        {
+            List<GSPCommandItem> LResult = new List<GSPCommandItem>();
+            for (int LIndex = SavePoint - 1; LIndex >= FPosition; LIndex--)
+                for (int LItem = FCommands[LIndex].Count - 1; LItem >= 0; LItem--)
+                    LResult.Add(FCommands[LIndex][LItem].Inverse());
+            return LResult;
+        }
+
         /// <summary>Undoes back to APosition and forgets the commands after it.</summary>
         internal void Drop(int APosition)
         {
             Position = APosition;
-            FCommands.RemoveRange(FPosition, FCommands.Count - FPosition);
+            Truncate();
         }
 
         public void Undo() { Position = Position - 1; }
         public void Redo() { Position = Position + 1; }
-        public void MakeSavePoint() { SavePoint = Position; }
-        public void UndoToSavePoint() { Position = Math.Max(SavePoint, 0); }
+        public void MakeSavePoint()
+        {
+            SavePoint = Position;
+            FBase.Clear();
+        }
+
+        public void UndoToSavePoint() { Position = SavePoint; }
 
         public void Clear()
         {
             FCommands.Clear();
             FOpen = new List<GSPCommandItem>();
+            FBase.Clear();
             FPosition = 0;
             SavePoint = 0;
         }
@@ -157,9 +189,12 @@ namespace Braletor.GSP.Core
             Close();
             List<GSPTableChange> LResult = new List<GSPTableChange>();
             Dictionary<GSPMemRecord, GSPRecordChange> LByRecord = new Dictionary<GSPMemRecord, GSPRecordChange>();
-            for (int LIndex = Math.Max(SavePoint, 0); LIndex < FPosition; LIndex++)
-                foreach (GSPCommandItem LItem in FCommands[LIndex])
-                    Merge(LItem, LResult, LByRecord);
+            List<GSPCommandItem> LItems = new List<GSPCommandItem>(FBase);
+            LItems.AddRange(UndoneSinceSavePoint());
+            for (int LIndex = SavePoint; LIndex < FPosition; LIndex++)
+                LItems.AddRange(FCommands[LIndex]);
+            foreach (GSPCommandItem LItem in LItems)
+                Merge(LItem, LResult, LByRecord);
             foreach (GSPTableChange LTable in LResult)
             {
                 LTable.Records.RemoveAll(LR => LR.ChangeType == GSPChangeType.Update && LR.Fields.Count == 0);

@@ -10,7 +10,8 @@ namespace Braletor.GEPS.Tests
     {
         private static GSPMemModel MakeModel()
         {
-            GSPMemModel LModel = new GSPMemModel();
+            int LLastID = 1000;
+            GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++LLastID };
             GSPTableSchema LDJ = new GSPTableSchema("DJ");
             LDJ.AddField("ID", TGSPDataType.dtInteger);
             LDJ.AddField("BH", TGSPDataType.dtString);

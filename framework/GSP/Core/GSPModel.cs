@@ -283,6 +283,8 @@ namespace Braletor.GSP.Core
         public bool AllowLogCommand { get; set; }
         public IList<IGSPDatabase> Databases { get { return FDatabases; } }
         public Func<string, object> VariableResolver { get; set; }
+        /// <summary>Source of new record IDs for this model's tables; null: <see cref="GSPEngine.NewID"/>.</summary>
+        public Func<int> NewIDSource { get; set; }
         public event GSPDataChangedEvent DataChanged;
         internal bool EventsPaused { get { return FPauseEvents > 0; } }
 

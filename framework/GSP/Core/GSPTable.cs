@@ -217,7 +217,7 @@ namespace Braletor.GSP.Core
                 }
             }
             if (LSchemas.IndexOf(TableSchema.PrimaryKey) >= 0)
-                LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), TableKind == TGSPTableKind.dtkTemp ? GSPEngine.NewTempID() : GSPEngine.NewID());
+                LRecord.PutData(LSchemas.IndexOf(TableSchema.PrimaryKey), TableKind == TGSPTableKind.dtkTemp ? GSPEngine.NewTempID() : OwnerModel != null && OwnerModel.NewIDSource != null ? OwnerModel.NewIDSource() : GSPEngine.NewID());
             return LRecord;
         }
 

@@ -287,6 +287,8 @@ namespace Braletor.GSP.Core
         public Func<int> NewIDSource { get; set; }
         public event GSPDataChangedEvent DataChanged;
         internal bool EventsPaused { get { return FPauseEvents > 0; } }
+        /// <summary>Grows on every change of the model's data.</summary>
+        public int Version { get; internal set; }
 
         /// <summary>The database of that name, made when missing.</summary>
         public GSPMemDatabase Database(string AName)

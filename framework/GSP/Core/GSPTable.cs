@@ -175,6 +175,8 @@ namespace Braletor.GSP.Core
         internal void Touch(bool AKeyChanged)
         {
             Version++;
+            if (OwnerModel != null)
+                OwnerModel.Version++;
             if (AKeyChanged)
                 FByID = null;
         }
@@ -363,7 +365,7 @@ namespace Braletor.GSP.Core
         public override string ToString() { return Name; }
     }
 
-    /// <summary>A view over a table: its filter is re-evaluated when the table changed (a static view keeps the records it was made with).</summary>
+    /// <summary>A view over a table: its filter is re-evaluated when the model's data changed and on Rebuild (a static view keeps the records it was made with).</summary>
     public class GSPMemView : GSPMemRecordSet, IGSPView
     {
         private readonly GSPMemTable FTable;
@@ -392,11 +394,12 @@ namespace Braletor.GSP.Core
 
         public override IList<GSPMemRecord> RecordArray()
         {
-            if (FCache == null || FCacheVersion != FTable.Version)
+            int LVersion = FTable.OwnerModel != null ? FTable.OwnerModel.Version : FTable.Version;
+            if (FCache == null || FCacheVersion != LVersion)
             {
                 FCache = FStatic != null ? FStatic.FindAll(LR => LR.Attached) : Select(FTable.RecordArray(), FFilter, FFilterEvent);
                 SortList(FCache, FSort);
-                FCacheVersion = FTable.Version;
+                FCacheVersion = LVersion;
             }
             return FCache;
         }

@@ -78,4 +78,10 @@ namespace Braletor.GSP.Core
     {
         dtkNormal = 0, dtkResult = 1, dtkTemp = 2
     }
+
+    /// <summary>Where LocateEx starts searching.</summary>
+    public enum ALocatePosition
+    {
+        First = 0
+    }
 }

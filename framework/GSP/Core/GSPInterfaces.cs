@@ -105,6 +105,7 @@ namespace Braletor.GSP.Core
         IGSPRecord Locate(string AFieldNames, params object[] AValues);
         /// <summary>First record (from AStart) for which the filter expression holds.</summary>
         IGSPRecord LocateEx(string AFilter, int AStart = 0);
+        IGSPRecord LocateEx(string AFilter, ALocatePosition APosition);
         IGSPRecordList CreateRecordList();
         IGSPRecordList CreateRecordList(string AFilter, GSPFilterRecordEvent AFilterEvent = null);
         IGSPView CreateView(string AFilter, GSPFilterRecordEvent AFilterEvent = null);

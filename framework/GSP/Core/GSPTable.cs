@@ -54,6 +54,8 @@ namespace Braletor.GSP.Core
             return null;
         }
 
+        public IGSPRecord LocateEx(string AFilter, ALocatePosition APosition) { return LocateEx(AFilter, 0); }
+
         /// <summary>The records for which the filter and the filter event hold.</summary>
         internal List<GSPMemRecord> Select(IEnumerable<GSPMemRecord> ARecords, string AFilter, GSPFilterRecordEvent AFilterEvent)
         {

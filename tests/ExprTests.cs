@@ -77,7 +77,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(GSPExprEngine.EvaluateBool(LEnable, LContext));
         }
 
-        // ---- over tables: Org (tree by OrgPID) <- HT (OrgID) <- MX (HTID) ----
+        // ---- over tables built here; statements as the business code writes them ----
 
         private static IGSPTable AddTable(IGSPModel AModel, string AName, string AFields)
         {
@@ -87,7 +87,8 @@ namespace Braletor.GEPS.Tests
                 string[] LParts = LDef.Split(':');
                 IGSPFieldSchema LField = LTable.TableSchema.FieldSchemas.Add(TGSPFieldKind.Normal);
                 LField.FieldName = LParts[0];
-                LField.DataType = LParts[1] == "S" ? TGSPDataType.dtString : LParts[1] == "F" ? TGSPDataType.dtFloat : TGSPDataType.dtInteger;
+                LField.DataType = LParts[1] == "S" ? TGSPDataType.dtString : LParts[1] == "F" ? TGSPDataType.dtFloat
+                    : LParts[1] == "B" ? TGSPDataType.dtBoolean : TGSPDataType.dtInteger;
                 if (LParts.Length > 2) ((IGSPForeignKeyFieldSchema)LField).MasterTableName = LParts[2];
             }
             return LTable;
@@ -102,65 +103,96 @@ namespace Braletor.GEPS.Tests
             return LRecord;
         }
 
-        private static IGSPModel Sample()
+        /// <summary>Integer values of a column, "a;b;".</summary>
+        private static string Column(IGSPTable ATable, string AField)
+        {
+            string LText = "";
+            for (int i = 0; i < ATable.RecordCount; i++) LText += ATable.GetRecords(i).GetAsInteger(AField) + ";";
+            return LText;
+        }
+
+        [Fact]
+        public void FiltersRulesChainsAndTreesOverRecords()
         {
             IGSPModel LModel = GSPEngine.Instance().CreateModel();
-            IGSPTable LOrg = AddTable(LModel, "Org", "Name:S;OrgPID:I:Org");
-            AddRow(LOrg, 1, "Name", "Root");
-            AddRow(LOrg, 2, "Name", "Branch", "OrgPID", 1);
-            AddRow(LOrg, 3, "Name", "Site", "OrgPID", 2);
-            IGSPTable LHT = AddTable(LModel, "HT", "OrgID:I:Org;JE:F");
-            AddRow(LHT, 10, "OrgID", 3, "JE", 100.0);
-            AddRow(LHT, 11, "OrgID", 2, "JE", 50.0);
-            IGSPTable LMX = AddTable(LModel, "MX", "HTID:I:HT;JE:F");
-            AddRow(LMX, 20, "HTID", 10, "JE", 30.0);
-            AddRow(LMX, 21, "HTID", 10, "JE", 70.0);
-            AddRow(LMX, 22, "HTID", 11, "JE", 5.0);
+            IGSPTable LLB = AddTable(LModel, "JXLB", "Name:S;JXLBPID:I:JXLB");
+            AddRow(LLB, 1, "Name", "Root");
+            AddRow(LLB, 2, "Name", "Branch", "JXLBPID", 1);
+            AddRow(LLB, 3, "Name", "Leaf", "JXLBPID", 2);
+            IGSPTable LDJ = AddTable(LModel, "DJ", "JSDJZBZ:B;CBZJZBZ:B");
+            AddRow(LDJ, 100, "JSDJZBZ", false, "CBZJZBZ", false);
+            AddRow(LDJ, 101, "JSDJZBZ", true, "CBZJZBZ", false);
+            IGSPTable LJX = AddTable(LModel, "JX", "JXLBID:I:JXLB;DJID:I:DJ;JE:F;LX:I");
+            AddRow(LJX, 20, "JXLBID", 3, "DJID", 100, "JE", 30.0, "LX", 1);
+            AddRow(LJX, 21, "JXLBID", 3, "DJID", 101, "JE", 70.0, "LX", 2);
+            AddRow(LJX, 22, "JXLBID", 1, "DJID", 100, "JE", 5.0, "LX", 3);
+
+            TestContext LContext = new TestContext { Model = LModel };
+            LContext.Variables["dsLB.JXLBID"] = 2;
+            const string LFilter = "(JXLBID=@dsLB.JXLBID) or IsChildRecord(~JXLBID.JXLBPID, @dsLB.JXLBID)";
+            string LMatched = "";
+            foreach (IGSPRecord LRecord in new[] { LJX.FindByID(20), LJX.FindByID(21), LJX.FindByID(22) })
+            {
+                LContext.Record = LRecord;
+                if (GSPExprEngine.EvaluateBool(LFilter, LContext)) LMatched += LRecord.ID + ";";
+            }
+            Assert.Equal("20;21;", LMatched);
+
+            const string LRule = "NOT @dsBillList.~djid.JSDJZBZ and NOT @dsBillList.~djid.CBZJZBZ and @dsModule.CanModuleModify";
+            LContext.Variables["dsModule.CanModuleModify"] = true;
+            LContext.Variables["dsBillList"] = LJX.FindByID(20);
+            Assert.True(GSPExprEngine.EvaluateBool(LRule, LContext));
+            LContext.Variables["dsBillList"] = LJX.FindByID(21);
+            Assert.False(GSPExprEngine.EvaluateBool(LRule, LContext));
+
+            LContext.Record = LJX.FindByID(20);
+            Assert.Equal("Branch", Eval("~JXLBID.~JXLBPID.Name", LContext));
+            Assert.Equal(30.0, Eval("JE[LX in [1, 3]].Max", LContext));
+            LContext.Record = LLB.FindByID(3);
+            Assert.Equal(100.0, Eval("JX.JE[JXLBID = ?ID].Sum", LContext));
+            Assert.Equal(true, Eval("IsParentRecord(JXLBPID, 3) and ID in JXLB.ID[IsChildRecord(JXLBPID, ?JXLBPID)]", new TestContext { Record = LLB.FindByID(2) }));
+        }
+
+        private static IGSPModel CostModel()
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LHZ = AddTable(LModel, "CL_LBHZ", "CLID:I;CZ:S;BQCGSL:F;JE:F;LJCGSL:F");
+            AddRow(LHZ, 1, "CLID", 1, "CZ", "a", "BQCGSL", 2.0, "JE", 10.0, "LJCGSL", 1.0);
+            AddRow(LHZ, 2, "CLID", 1, "CZ", "a", "BQCGSL", 3.0, "JE", 20.0, "LJCGSL", 2.0);
+            AddRow(LHZ, 3, "CLID", 2, "CZ", "b", "BQCGSL", 4.0, "JE", 40.0, "LJCGSL", 4.0);
+            IGSPTable LDT = AddTable(LModel, "CB_CBZ_DTMX", "CBZDTMXID:I;BZSL:F;JE:F");
+            AddRow(LDT, 10, "CBZDTMXID", 10, "BZSL", 5.0, "JE", 50.0);
+            AddRow(LDT, 11, "CBZDTMXID", 11, "BZSL", 1.0, "JE", 9.0);
+            IGSPTable LMX = AddTable(LModel, "CB_CBZ_MX", "CBZDTMXID:I;BZSL:F;JE:F");
+            AddRow(LMX, 20, "CBZDTMXID", 10, "BZSL", 5.0, "JE", 50.0);
+            AddRow(LMX, 21, "CBZDTMXID", 11, "BZSL", 1.0, "JE", 8.0);
             return LModel;
         }
 
         [Fact]
-        public void ForeignKeyChainsOuterAggregatesAndTrees()
+        public void SelectGroupByHavingUnionAllAndOrder()
         {
-            IGSPModel LModel = Sample();
-            IGSPRecord LMX = LModel.TableByName("mx").FindByID(20), LHT = LModel.TableByName("HT").FindByID(10);
-            Assert.Equal("Branch", Eval("~HTID.~OrgID.~OrgPID.Name", new TestContext { Record = LMX, Model = LModel }));
-            TestContext LContext = new TestContext { Record = LHT, Model = LModel };
-            Assert.Equal(100.0, Eval("MX.JE[HTID = ?ID].Sum", LContext));
-            Assert.Equal(true, Eval("IIF(MX.JE[(HTID = ?ID) and (JE > 50)].Count = 1, ~OrgID.OrgPID in [2], False)", LContext));
-            Assert.Equal(true, Eval("IsChildRecord(~OrgID.OrgPID, 1) and not IsParentRecord(~OrgID.OrgPID, 1)", LContext));
-            Assert.Equal(true, Eval("OrgID in Org.ID[IsParentRecord(OrgPID, ?OrgID) or (Name = 'Site')]", LContext));
-            Assert.Equal(30.0, Eval("JE[HTID = 10].Min", new TestContext { Record = LMX }));
-        }
-
-        [Fact]
-        public void SelectGroupByHavingUnionAll()
-        {
-            IGSPModel LModel = Sample();
-            IGSPTable LResult = GSPExprEngine.ExecuteSQL(LModel,
-                "select HTID, ~HTID.OrgID, sum(JE) as JE, count(JE) as N from MX group by HTID having N > 1 " +
-                "union all select ID as HTID, OrgID, JE:[DataType=8;Precision=2], 0 as N from (select * from HT where JE < 60) name a", null);
-            Assert.Equal(2, LResult.RecordCount);
-            Assert.Equal(10, LResult.GetRecords(0).GetAsInteger("HTID"));
-            Assert.Equal(3, LResult.GetRecords(0).GetAsInteger("OrgID"));
-            Assert.Equal(100.0, LResult.GetRecords(0).GetAsFloat("JE"));
-            Assert.Equal(2, LResult.GetRecords(0).GetAsInteger("N"));
-            Assert.Equal(11, LResult.GetRecords(1).GetAsInteger("HTID"));
+            IGSPModel LModel = CostModel();
+            IGSPTable LResult = GSPExprEngine.ExecuteSQL(LModel, "select *, Sum(BQCGSL) as BQCGSL, Sum(JE) as JE from CL_LBHZ group by CLID, CZ", null);
+            Assert.Equal("5;4;", Column(LResult, "BQCGSL"));
+            Assert.Equal("30;40;", Column(LResult, "JE"));
+            LResult = GSPExprEngine.ExecuteSQL(LModel, "select CBZDTMXID, BZSL as TXSL, JE as TXJE, \r\n" +
+                "CB_CBZ_MX.BZSL[CBZDTMXID=?CBZDTMXID].SUM as YTSL, CB_CBZ_MX.JE[CBZDTMXID=?CBZDTMXID].SUM as YTJE from CB_CBZ_DTMX " +
+                "having (AsFloat(TXSL) <> AsFloat(YTSL)) or (AsFloat(TXJE) <> AsFloat(YTJE))", null);
+            Assert.Equal("11;", Column(LResult, "CBZDTMXID"));
+            Assert.Equal("8;", Column(LResult, "YTJE"));
+            LResult = GSPExprEngine.ExecuteSQL(LModel, "select CLID, Sum(JE) as JE:[DataType=8;Precision=2;DigitType=JE] from CL_LBHZ group by CLID having JE > 35 " +
+                "union all select CLID, JE from (select * from CL_LBHZ where CZ = 'a') name a order by JE desc", null);
+            Assert.Equal("40;20;10;", Column(LResult, "JE"));
             Assert.Equal(TGSPDataType.dtFloat, LResult.TableSchema.FindFieldSchema("JE").DataType);
-            LResult = GSPExprEngine.ExecuteSQL(LModel, "select distinct HTID from MX order by HTID desc", null);
-            Assert.Equal(2, LResult.RecordCount);
-            Assert.Equal(11, LResult.GetRecords(0).GetAsInteger("HTID"));
         }
 
         [Fact]
-        public void UpdateWithWhereSeesTheTableBeforeTheStatement()
+        public void UpdateAndDeleteSeeTheTableBeforeTheStatement()
         {
-            IGSPModel LModel = Sample();
-            Assert.Null(GSPExprEngine.ExecuteSQL(LModel, "update MX set JE = MX.JE[HTID = ?HTID].Sum where HTID = 10; delete from MX where JE < 10", null));
-            IGSPTable LMX = LModel.TableByName("MX");
-            Assert.Equal(2, LMX.RecordCount);
-            Assert.Equal(100.0, LMX.FindByID(20).GetAsFloat("JE"));
-            Assert.Equal(100.0, LMX.FindByID(21).GetAsFloat("JE"));
+            IGSPModel LModel = CostModel();
+            Assert.Null(GSPExprEngine.ExecuteSQL(LModel, "update CL_LBHZ set LJCGSL = CL_LBHZ.LJCGSL[(CLID=?CLID)].sum ; delete from CL_LBHZ where CZ = 'b'", null));
+            Assert.Equal("3;3;", Column(LModel.TableByName("cl_lbhz"), "LJCGSL"));
         }
 
         // ---- every expression and statement the business code writes parses ----

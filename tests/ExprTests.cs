@@ -56,9 +56,10 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("b", Eval("IIF(@dsData.LX = 1, 'a', @dsData.LX = 2, 'b', 'c')", LContext));
             Assert.Equal("c", Eval("IIF(@dsData.LX = 1, 'a', @dsData.LX = 3, 'b', 'c')", LContext));
             Assert.Equal(true, Eval("@dsData.LX in [1, 2]", LContext));
-            Assert.Equal(false, Eval("@dsData.LX not in [1, 3]", LContext) is bool b && !b ? (object)true : false);
+            Assert.Equal(true, Eval("@dsData.LX not in [1, 3]", LContext));
             Assert.Equal(true, Eval("(Pos('JFD', UpperCase('xjfd')) > 0) and ('NULLX' like 'null%')"));
             Assert.Equal(1.24, Eval("fround(1.235, 2)"));
+            Assert.Equal(2, Eval("Round(45001.75 - 45000.25)"));
             Assert.Equal(1, Eval("Min(3, 1, 2)"));
             Assert.Equal(4, Eval("IsNull(Null, 4)"));
             Assert.Equal(0.0, Eval("AsFloat(Null)"));

@@ -62,6 +62,7 @@ namespace Braletor.GSP.Core
                 case "trim":
                     CheckArgs(ACall, 1, 1); break;
                 case "fround": CheckArgs(ACall, 1, 2); break;
+                case "round": CheckArgs(ACall, 1, 1); break;
                 case "today": CheckArgs(ACall, 0, 0); break;
                 case "sum":
                 case "avg":
@@ -133,6 +134,11 @@ namespace Braletor.GSP.Core
                         int LDigits = LArgs.Count > 1 ? (int)GSPExprValues.ToDouble(LArgs[1].Eval(AEnv)) : 0;
                         return Math.Round(GSPExprValues.ToDouble(LValue), Math.Max(0, Math.Min(15, LDigits)), MidpointRounding.AwayFromZero);
                     }
+                case "round":
+                    {
+                        object LValue = LArgs[0].Eval(AEnv);
+                        return LValue == null ? null : GSPExprValues.Norm((long)Math.Round(GSPExprValues.ToDouble(LValue), MidpointRounding.ToEven));
+                    }
                 case "today":
                     return DateTime.Today.ToOADate();
                 default:
@@ -152,6 +158,7 @@ namespace Braletor.GSP.Core
                 case "count":
                 case "pos":
                 case "asinteger":
+                case "round":
                     return TGSPExprType.Integer;
                 case "asfloat":
                 case "fround":

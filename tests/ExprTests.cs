@@ -181,6 +181,7 @@ namespace Braletor.GEPS.Tests
                 "CB_CBZ_MX.BZSL[CBZDTMXID=?CBZDTMXID].SUM as YTSL, CB_CBZ_MX.JE[CBZDTMXID=?CBZDTMXID].SUM as YTJE from CB_CBZ_DTMX " +
                 "having (AsFloat(TXSL) <> AsFloat(YTSL)) or (AsFloat(TXJE) <> AsFloat(YTJE))", null);
             Assert.Equal("11;", Column(LResult, "CBZDTMXID"));
+            Assert.Equal(11, LResult.GetRecords(0).ID);
             Assert.Equal("8;", Column(LResult, "YTJE"));
             LResult = GSPExprEngine.ExecuteSQL(LModel, "select CLID, Sum(JE) as JE:[DataType=8;Precision=2;DigitType=JE] from CL_LBHZ group by CLID having JE > 35 " +
                 "union all select CLID, JE from (select * from CL_LBHZ where CZ = 'a') name a order by JE desc", null);

@@ -153,7 +153,7 @@ namespace Braletor.GSP.Core
             return Enum.TryParse(ACode, true, out LType) ? TypeOf(LType) : TGSPExprType.Unknown;
         }
 
-        /// <summary>A new client-only table holding the rows.</summary>
+        /// <summary>A new client-only table holding the rows; a row taken from one source record keeps that record's ID.</summary>
         public static IGSPTable CreateResult(IGSPModel AModel, GSPSqlRowSet ARows)
         {
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable("SQLResult", AModel, null);
@@ -177,10 +177,12 @@ namespace Braletor.GSP.Core
                 if (LColumn.Props.TryGetValue("IsIndexField", out LValue)) LField.IsIndexField = string.Equals(LValue, "True", StringComparison.OrdinalIgnoreCase);
                 if (LColumn.Props.TryGetValue("DigitType", out LValue) && LField.ExtPropDefs != null) LField.ExtPropDefs.AsString = "DigitType=" + LValue;
             }
-            foreach (object[] LRow in ARows.Rows)
+            for (int r = 0; r < ARows.Rows.Count; r++)
             {
+                object[] LRow = ARows.Rows[r];
                 IGSPRecord LRecord = LTable.NewRecord();
                 if (LIDColumn >= 0 && LRow[LIDColumn] != null) LRecord.ID = (int)GSPExprValues.ToDouble(LRow[LIDColumn]);
+                else if (LIDColumn < 0 && r < ARows.IDs.Count) LRecord.ID = ARows.IDs[r];
                 for (int c = 0; c < ARows.Columns.Count; c++)
                     if (c != LIDColumn && LRow[c] != null) SetField(LRecord, ARows.Columns[c].Name, LRow[c]);
                 LTable.Append(LRecord);

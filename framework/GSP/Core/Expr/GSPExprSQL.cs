@@ -32,6 +32,8 @@ namespace Braletor.GSP.Core
     {
         public List<GSPSqlColumn> Columns = new List<GSPSqlColumn>();
         public List<object[]> Rows = new List<object[]>();
+        /// <summary>Per row the ID of the one source record it came from (0 for groups and unions): the result record keeps it.</summary>
+        public List<int> IDs = new List<int>();
 
         public int IndexOf(string AName)
         {
@@ -70,6 +72,8 @@ namespace Braletor.GSP.Core
                     for (int i = 0; i < LMap.Length; i++) LNew[LMap[i]] = LRow[i];
                     LResult.Rows.Add(LNew);
                 }
+                // the same record may come from two parts: rows of a union get new IDs
+                LResult.IDs.Clear();
             }
             foreach (object[] LRow in LResult.Rows.ToArray())
                 if (LRow.Length < LResult.Columns.Count)
@@ -210,9 +214,13 @@ namespace Braletor.GSP.Core
                     return a.CompareTo(b);
                 });
                 foreach (int i in LOrder) LResult.Rows.Add(LOut[i].Values);
+                if (!LGrouped) foreach (int i in LOrder) LResult.IDs.Add(LOut[i].Source.ID);
             }
             else
+            {
                 foreach (Out LRow in LOut) LResult.Rows.Add(LRow.Values);
+                if (!LGrouped) foreach (Out LRow in LOut) LResult.IDs.Add(LRow.Source.ID);
+            }
             return LResult;
         }
 

@@ -75,12 +75,12 @@ namespace Braletor.GSP.Core
                 // the same record may come from two parts: rows of a union get new IDs
                 LResult.IDs.Clear();
             }
-            foreach (object[] LRow in LResult.Rows.ToArray())
-                if (LRow.Length < LResult.Columns.Count)
+            for (int r = 0; r < LResult.Rows.Count; r++)
+                if (LResult.Rows[r].Length < LResult.Columns.Count)
                 {
                     object[] LNew = new object[LResult.Columns.Count];
-                    LRow.CopyTo(LNew, 0);
-                    LResult.Rows[LResult.Rows.IndexOf(LRow)] = LNew;
+                    LResult.Rows[r].CopyTo(LNew, 0);
+                    LResult.Rows[r] = LNew;
                 }
             return LResult;
         }

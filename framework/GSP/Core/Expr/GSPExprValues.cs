@@ -130,21 +130,21 @@ namespace Braletor.GSP.Core
             return Like(AText.ToUpperInvariant(), 0, APattern.ToUpperInvariant(), 0);
         }
 
-        private static bool Like(string s, int i, string p, int j)
+        private static bool Like(string AText, int ATextPos, string APattern, int APatternPos)
         {
-            while (j < p.Length)
+            while (APatternPos < APattern.Length)
             {
-                if (p[j] == '%')
+                if (APattern[APatternPos] == '%')
                 {
-                    for (int k = i; k <= s.Length; k++)
-                        if (Like(s, k, p, j + 1)) return true;
+                    for (int LPos = ATextPos; LPos <= AText.Length; LPos++)
+                        if (Like(AText, LPos, APattern, APatternPos + 1)) return true;
                     return false;
                 }
-                if (i >= s.Length || (p[j] != '_' && p[j] != s[i])) return false;
-                i++;
-                j++;
+                if (ATextPos >= AText.Length || (APattern[APatternPos] != '_' && APattern[APatternPos] != AText[ATextPos])) return false;
+                ATextPos++;
+                APatternPos++;
             }
-            return i == s.Length;
+            return ATextPos == AText.Length;
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void ViewFilterFollowsTableAndSorts()
+        public void ViewFilterFollowsTableAndSortsAndTableAggregates()
         {
             IGSPTable LTable = MakeModel().TableByName("HT_MX");
             IGSPView LView = LTable.CreateView("SL >= 3");
@@ -86,6 +86,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LView.RecordCount);
             Assert.Equal(100, LView[0].ID);
             Assert.Equal(2, LTable.CreateRecordList("CLID = 7", null).Count);
+            Assert.Equal(12.0, LTable.EvalExpr("SL[CLID = 7].Sum").AsFloat);
         }
 
         private class Recorder : IGSPBeforeUpdateFieldEvent, IGSPAfterUpdateFieldEvent

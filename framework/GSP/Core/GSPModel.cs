@@ -449,7 +449,7 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>What an engine-evaluated expression reads: the record, the outer record, the model, and @variables through the model's resolver.</summary>
-    public class GSPExprContext : IGSPExprContext
+    public class GSPExprContext : IGSPExprTableContext
     {
         public GSPExprContext(IGSPRecord ARecord, IGSPRecord AOuterRecord, IGSPModel AModel)
         {
@@ -461,6 +461,8 @@ namespace Braletor.GSP.Core
         public IGSPRecord Record { get; private set; }
         public IGSPRecord OuterRecord { get; private set; }
         public IGSPModel Model { get; private set; }
+        /// <summary>The table that same-table aggregates (<c>F[cond].Max</c>) read when there is no record.</summary>
+        public IGSPTable Table { get; set; }
 
         public object GetVariable(string AName)
         {

@@ -16,7 +16,7 @@ namespace Braletor.GSP.Core
         public IGSPRecord GetRecords(int AIndex) { return RecordArray()[AIndex]; }
         public int IndexOf(IGSPRecord ARecord) { return ARecord is GSPMemRecord LRecord ? RecordArray().IndexOf(LRecord) : -1; }
 
-        internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model); }
+        internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model) { Table = Table }; }
 
         public IGSPRecord Locate(string AFieldNames, params object[] AValues)
         {

@@ -117,11 +117,11 @@ namespace Braletor.GEPS.Business.Modules.AQZXZJTRTJ {
             base.OnAfterLoadData();
             // The handlers are created only once, so repeated loads reuse the same delegates.
             if (_DoAfterInsertJGMXRecordHandler == null)
-                _DoAfterInsertJGMXRecordHandler = DoAfterInsertJGMXRecord;
+                _DoAfterInsertJGMXRecordHandler = new TGSPAfterInsertRecordHandler(DoAfterInsertJGMXRecord);
             if (_DoBeforeUpdateAQCSXMFieldHandler == null)
-                _DoBeforeUpdateAQCSXMFieldHandler = DoBeforeUpdateAQCSXMField;
+                _DoBeforeUpdateAQCSXMFieldHandler = new TGSPBeforeUpdateFieldHandler(DoBeforeUpdateAQCSXMField);
             if (_DoAfterUpdateAQCSXMFieldHandler == null)
-                _DoAfterUpdateAQCSXMFieldHandler = DoAfterUpdateAQCSXMField;
+                _DoAfterUpdateAQCSXMFieldHandler = new TGSPAfterUpdateFieldHandler(DoAfterUpdateAQCSXMField);
 
             // Every new organisation row starts with JGID set to the module's organisation.
             TriggerInstaller.AttachAfterInsertRecordTrigger(tblBillDetail, _DoAfterInsertJGMXRecordHandler, false, true);            

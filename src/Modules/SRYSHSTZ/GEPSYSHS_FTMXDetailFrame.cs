@@ -62,7 +62,7 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
         {
             if (this.afterUpdateDTField == null)
             {
-                this.afterUpdateDTField = this.DoAfterUpdateDTField;
+                this.afterUpdateDTField = new TGSPAfterUpdateFieldHandler(this.DoAfterUpdateDTField);
             }
             this.tblData.TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this.afterUpdateDTField, "", true);
         }
@@ -96,7 +96,7 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
         {
             if (this.afterUpdateFTField == null)
             {
-                this.afterUpdateFTField = this.DoAfterUpdateFTField;
+                this.afterUpdateFTField = new TGSPAfterUpdateFieldHandler(this.DoAfterUpdateFTField);
             }
             base.smData.TableByName("CB_HSTZ_MX", "").TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this.afterUpdateFTField, "", true);
         }

@@ -105,7 +105,7 @@ namespace Braletor.GEPS.ServiceAgent
                 IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
-                    ((GSPTable)LTable).LoadRecord(LRow);
+                    ((GSPMemTable)LTable).LoadRecord(LRow);
                 if (!string.IsNullOrEmpty(AQuery.Filter))
                 {
                     List<IGSPRecord> LRejected = new List<IGSPRecord>();
@@ -191,8 +191,8 @@ namespace Braletor.GEPS.ServiceAgent
         private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
             GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
-            if (AModel is GSPModel)
-                return ((GSPModel)AModel).AddTable(LSchema);
+            if (AModel is GSPMemModel)
+                return ((GSPMemModel)AModel).AddTable(LSchema);
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
             LTable.Mode = TGSPMode.Normal;
             return LTable;

@@ -1,0 +1,33 @@
+using System;
+using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
+
+namespace Braletor.GEPS.Controls
+{
+    /// <summary>The grid of the GEPS frames: a GSPDBGrid whose row numbers may be changed by CustomRowNo.</summary>
+    public class GEPSGrid : GSPDBGrid
+    {
+        public event EventHandler<GEPSGridCustomRowNoEventArgs> CustomRowNo;
+
+        protected override string RowNoText(int ARow)
+        {
+            if (CustomRowNo == null)
+                return base.RowNoText(ARow);
+            GEPSGridCustomRowNoEventArgs LArgs = new GEPSGridCustomRowNoEventArgs { Grid = this, Row = DataRowOffset + ARow };
+            CustomRowNo(this, LArgs);
+            return LArgs.Row.ToString();
+        }
+    }
+
+    /// <summary>Arguments of CustomRowNo: Row comes in as the grid row and goes out as the number to show.</summary>
+    public class GEPSGridCustomRowNoEventArgs : EventArgs
+    {
+        public GEPSGrid Grid { get; set; }
+        public int Row { get; set; }
+    }
+
+    /// <summary>A grid setting built in code (a tree layout when ShowAsTree).</summary>
+    public class GEPSGridSetting : GSPDBCustomGridSetting
+    {
+    }
+}

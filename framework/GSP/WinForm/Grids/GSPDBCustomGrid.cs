@@ -1,0 +1,464 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids.Settings;
+
+namespace Braletor.GSP.WinForm.Grids
+{
+    /// <summary>Base of the data-aware grids, on a DataGridView in virtual mode: cells show the fields (or display
+    /// expressions) that the subclass maps to them; edits are written to the record fields through the data engine,
+    /// after the grid's ReadonlyExpr, the column, field and read-only rules allow them.</summary>
+    public abstract class GSPDBCustomGrid : DataGridView, IGSPDataListener
+    {
+        public delegate void GSPGridNotifyHandler(object sender, EventArgs e);
+        public delegate void GSPGridQueryEditHideHandler(object sender, GridQueryEditHideEventArgs e);
+        public delegate void GSPGridQueryEditorModeHandler(object sender, GridQueryEditorModeEventArgs e);
+        public delegate void GSPGridUpdateRowExpandedHandler(object sender, GridUpdateRowExpandedEventArgs e);
+        public delegate void GSPGridQueryFillChangedHandler(object sender, GridQueryFillChangedArgs e);
+        public delegate void GSPGridDropDownListSelectedHandler(object sender, GridDropDownListSelectedEventArgs e);
+        public delegate void GSPGridMoveCurrentHandler(object sender, GridMoveCurrentEventArgs e);
+        public delegate void GSPGridLogCommandHandler(object sender, GridLogCommandEventArgs e);
+
+        private static string FConfigRoot;
+        private bool FActive;
+        private bool FInUpdate;
+        private int FUpdateCount;
+
+        protected GSPDBCustomGrid()
+        {
+            VirtualMode = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToResizeRows = false;
+            RowHeadersWidth = 24;
+            SelectionMode = DataGridViewSelectionMode.CellSelect;
+            BackgroundColor = SystemColors.Window;
+            GSPDataEvents.Listen(this);
+        }
+
+        /// <summary>Folder of the settings files (Config beside the program by default).</summary>
+        public static string ConfigRoot
+        {
+            get { return FConfigRoot ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"); }
+            set { FConfigRoot = value; }
+        }
+
+        public event GSPGridNotifyHandler BeginBindEvents;
+        public event EventHandler AfterReBind;
+        public event GSPGridNotifyHandler DoubleClickEvents;
+        public event GSPGridQueryEditHideHandler QueryEditHideEvents;
+        public event GSPGridQueryEditorModeHandler QueryEditorModeEvents;
+        public event GSPGridUpdateRowExpandedHandler UpdateRowExpandedEvents;
+        public event GSPGridQueryFillChangedHandler QueryFillChangedEvents;
+        public event GSPGridDropDownListSelectedHandler DropDownListSelectedEvents;
+        public event GSPGridMoveCurrentHandler MoveCurrentEvents;
+        public event GSPGridLogCommandHandler LogCommandEvent;
+        public event EventHandler TopLeftChangedEvents;
+        public event EventHandler<GridGetEditMaskArgs> GetEditMaskEvents;
+
+        /// <summary>The frame or form the grid belongs to: expressions read its @variables, and its ConfigPath
+        /// locates the settings file when the grid has none.</summary>
+        public Control Owner { get; set; }
+        public string ConfigPath { get; set; }
+        public PersistentStyle PersistentStyle { get; set; }
+        /// <summary>Name of the settings file (.GSF/.RGF) in Config/Module/&lt;ConfigPath&gt;/.</summary>
+        public string PersistentValue { get; set; }
+        public string GridName { get; set; }
+        public string EnableExpr { get; set; }
+        public string ReadonlyExpr { get; set; }
+        public string VisibleExpr { get; set; }
+        public ImageList imageList { get; set; }
+        public object ExtendObject { get; set; }
+        public bool InLoadRowState { get; set; }
+        public bool AutoClipbrd { get; set; }
+
+        /// <summary>True while a cell editor is open.</summary>
+        public bool EditorMode
+        {
+            get { return IsCurrentCellInEditMode; }
+            set
+            {
+                if (value)
+                    BeginEdit(true);
+                else if (IsCurrentCellInEditMode)
+                    EndEdit();
+            }
+        }
+
+        /// <summary>Binding state: setting it true loads the settings and shows the data.</summary>
+        public bool Active
+        {
+            get { return FActive; }
+            set
+            {
+                FActive = value;
+                if (value && !IsInDesign)
+                    ReBind(true, true);
+            }
+        }
+
+        public bool Actived { get; protected set; }
+
+        /// <summary>The layout shown (the subclass's GridSetting).</summary>
+        public abstract GSPDBGridSetting CustomGridSetting { get; }
+
+        private bool IsInDesign
+        {
+            get { return Site != null && Site.DesignMode; }
+        }
+
+        /// <summary>Loads the settings again (AReloadSetting) and rebuilds rows and columns.</summary>
+        public void ReBind(bool AReloadSetting, bool AReloadData)
+        {
+            if (FInUpdate)
+                return;
+            FInUpdate = true;
+            try
+            {
+                BeginBindEvents?.Invoke(this, EventArgs.Empty);
+                if (AReloadSetting || !Actived)
+                    LoadSetting();
+                Actived = true;
+                BuildColumns();
+                RefreshRows();
+                CustomGridSetting.DoAfterActive();
+            }
+            finally
+            {
+                FInUpdate = false;
+            }
+            AfterReBind?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void BeginUpdate()
+        {
+            FUpdateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (--FUpdateCount <= 0)
+            {
+                FUpdateCount = 0;
+                if (Actived)
+                    RefreshRows();
+            }
+        }
+
+        /// <summary>Full path of the settings file, null when there is none.</summary>
+        protected string FindSettingFile()
+        {
+            if (string.IsNullOrEmpty(PersistentValue))
+                return null;
+            string LPath = ConfigPath;
+            for (Control LControl = Owner ?? Parent; string.IsNullOrEmpty(LPath) && LControl != null; LControl = LControl.Parent)
+            {
+                PropertyInfo LProperty = LControl.GetType().GetProperty("ConfigPath", BindingFlags.Instance | BindingFlags.Public);
+                if (LProperty != null && LProperty.PropertyType == typeof(string))
+                    LPath = (string)LProperty.GetValue(LControl, null);
+            }
+            string LFile = Path.Combine(Path.Combine(ConfigRoot, "Module"), Path.Combine(LPath ?? "", PersistentValue));
+            return File.Exists(LFile) ? LFile : null;
+        }
+
+        /// <summary>Reads the settings file into the setting, or builds the default layout.</summary>
+        protected abstract void LoadSetting();
+
+        /// <summary>Applies the setting to the DataGridView columns.</summary>
+        protected abstract void BuildColumns();
+
+        /// <summary>Rebuilds the rows from the data and moves to the data source's current record.</summary>
+        public abstract void RefreshRows();
+
+        /// <summary>Record shown in data row ARow (DataGridView index); null when none.</summary>
+        protected abstract IGSPRecord RecordAt(int ARow);
+
+        /// <summary>Field setting of the cell (DataGridView indexes); null when the cell shows nothing.</summary>
+        protected abstract GSPDBFieldSetting FieldSettingAt(int ACol, int ARow);
+
+        /// <summary>Rules for the record of data row ARow.</summary>
+        protected abstract GSPDBGridRules RulesAt(int ARow);
+
+        /// <summary>Grid index of the column (for FieldCondition's ColNo).</summary>
+        protected virtual int ColNoOf(int ACol)
+        {
+            return ACol;
+        }
+
+        /// <summary>The record of the current row.</summary>
+        public IGSPRecord GetCurRecord()
+        {
+            return CurrentCell == null ? null : RecordAt(CurrentCell.RowIndex);
+        }
+
+        /// <summary>The field of the current cell; null when it shows no field.</summary>
+        public IGSPField GetCurField()
+        {
+            return CurrentCell == null ? null : FieldOf(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+        }
+
+        /// <summary>Field edited in the cell (DataGridView indexes).</summary>
+        public IGSPField FieldOf(int ACol, int ARow)
+        {
+            IGSPRecord LRecord = RecordAt(ARow);
+            GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
+            if (LRecord == null || LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName))
+                return null;
+            return LRecord.FindField(LSetting.EditFieldName);
+        }
+
+        /// <summary>Text shown in the cell.</summary>
+        public string GetCellText(int ACol, int ARow)
+        {
+            IGSPRecord LRecord = RecordAt(ARow);
+            GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
+            if (LRecord == null || LSetting == null)
+                return null;
+            if (!string.IsNullOrEmpty(LSetting.DisplayExpr))
+            {
+                string LExpr = LSetting.DisplayExpr.StartsWith("=") ? LSetting.DisplayExpr.Substring(1) : LSetting.DisplayExpr;
+                if (string.Equals(LExpr.Trim(), "@RowNo", StringComparison.OrdinalIgnoreCase))
+                    return (ARow + 1).ToString();
+                if (LExpr.Length > 0 && LExpr[0] != '\'')
+                    return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
+                return LExpr.Trim('\'');
+            }
+            IGSPField LField = FieldOf(ACol, ARow);
+            return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
+        }
+
+        private static string FormatValue(object AValue, IGSPField AField, string AFormat)
+        {
+            if (AValue == null)
+                return null;
+            if (AField != null && AField.DataType == TGSPDataType.dtDateTime && AValue is IConvertible)
+            {
+                double LDate = Convert.ToDouble(AValue, CultureInfo.InvariantCulture);
+                return LDate == 0 ? null : DateTime.FromOADate(LDate).ToString(string.IsNullOrEmpty(AFormat) ? "yyyy-MM-dd" : AFormat);
+            }
+            if (AField != null && AField.DataType == TGSPDataType.dtBoolean)
+                return Convert.ToBoolean(AValue) ? "√" : "";
+            if (!string.IsNullOrEmpty(AFormat) && AValue is IFormattable)
+                return ((IFormattable)AValue).ToString(AFormat, CultureInfo.CurrentCulture);
+            return Convert.ToString(AValue, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>Evaluates AExpr on ARecord with the owner's @variables.</summary>
+        protected object Evaluate(string AExpr, IGSPRecord ARecord)
+        {
+            return GSPExprEngine.Evaluate(AExpr, new GSPExprContext(Owner, ARecord, null));
+        }
+
+        protected bool EvaluateBool(string AExpr, IGSPRecord ARecord)
+        {
+            return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Owner, ARecord, null));
+        }
+
+        /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is enabled and not read-only
+        /// (ReadonlyExpr), the column is enabled, the cell edits a writable field, no read-only rule matches and the
+        /// field setting's ReadonlyExpr is false.</summary>
+        public virtual bool CanEditCell(int ACol, int ARow)
+        {
+            IGSPField LField = FieldOf(ACol, ARow);
+            if (LField == null || LField.Readonly || LField.FieldKind == TGSPFieldKind.fkCalculated || ReadOnly)
+                return false;
+            IGSPRecord LRecord = RecordAt(ARow);
+            if (!string.IsNullOrEmpty(ReadonlyExpr) && EvaluateBool(ReadonlyExpr, LRecord))
+                return false;
+            if (!string.IsNullOrEmpty(EnableExpr) && !EvaluateBool(EnableExpr, LRecord))
+                return false;
+            GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
+            if (!string.IsNullOrEmpty(LSetting.ReadonlyExpr) && EvaluateBool(LSetting.ReadonlyExpr, LRecord))
+                return false;
+            GSPDBGridRules LRules = RulesAt(ARow);
+            if (LRules != null)
+                foreach (GSPDBGridRule LRule in LRules)
+                    if (LRule is GSPDBReadonlyRule && RuleMatches(LRule, LRecord, LField.FieldName, ColNoOf(ACol)))
+                        return !((GSPDBReadonlyRule)LRule).Readonly;
+            return true;
+        }
+
+        /// <summary>Whether the rule applies to the cell: RecordCondition on the record, FieldCondition with FieldName
+        /// and ColNo standing for the cell's field name and column.</summary>
+        protected bool RuleMatches(GSPDBGridRule ARule, IGSPRecord ARecord, string AFieldName, int AColNo)
+        {
+            if (!string.IsNullOrEmpty(ARule.FieldCondition))
+            {
+                string LCondition = Regex.Replace(ARule.FieldCondition, @"\bFieldName\b", "'" + (AFieldName ?? "") + "'", RegexOptions.IgnoreCase);
+                LCondition = Regex.Replace(LCondition, @"\bColNo\b", AColNo.ToString(CultureInfo.InvariantCulture), RegexOptions.IgnoreCase);
+                if (!EvaluateBool(LCondition, ARecord))
+                    return false;
+            }
+            return string.IsNullOrEmpty(ARule.RecordCondition) || EvaluateBool(ARule.RecordCondition, ARecord);
+        }
+
+        /// <summary>Writes AText to the cell's field: QueryEditHideEvents may refuse or take the edit; the value is
+        /// set through the field (the engine logs it and runs triggers), then LogCommandEvent ends the step.</summary>
+        public bool SetCellText(int ACol, int ARow, string AText)
+        {
+            if (!CanEditCell(ACol, ARow))
+                return false;
+            IGSPField LField = FieldOf(ACol, ARow);
+            GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
+            QueryEditHideEvents?.Invoke(this, LArgs);
+            if (!LArgs.CanHide)
+                return false;
+            if (!LArgs.Handled)
+                WriteField(LField, LArgs.EditText);
+            GridLogCommandEventArgs LLog = new GridLogCommandEventArgs { Field = LField };
+            if (LogCommandEvent != null)
+                LogCommandEvent(this, LLog);
+            else
+                LogCommand(LField);
+            GSPDataEvents.Notify(this);
+            return true;
+        }
+
+        /// <summary>Ends the edit step in the model's command log.</summary>
+        protected virtual void LogCommand(IGSPField AField)
+        {
+            IGSPTable LTable = AField.Record == null ? null : AField.Record.Table;
+            IGSPModel LModel = LTable == null || LTable.Database == null ? null : LTable.Database.Model;
+            if (LModel != null)
+                LModel.LogCommand();
+        }
+
+        private static void WriteField(IGSPField AField, string AText)
+        {
+            if (string.IsNullOrEmpty(AText))
+            {
+                AField.IsNull = true;
+                return;
+            }
+            switch (AField.DataType)
+            {
+                case TGSPDataType.dtInteger:
+                    AField.AsInteger = int.Parse(AText.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+                    break;
+                case TGSPDataType.dtFloat:
+                    AField.AsFloat = double.Parse(AText.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+                    break;
+                case TGSPDataType.dtDateTime:
+                    AField.AsFloat = DateTime.Parse(AText.Trim(), CultureInfo.CurrentCulture).ToOADate();
+                    break;
+                case TGSPDataType.dtBoolean:
+                    AField.AsBoolean = AText == "√" || AText == "1" || string.Equals(AText, "true", StringComparison.OrdinalIgnoreCase);
+                    break;
+                default:
+                    AField.AsString = AText;
+                    break;
+            }
+        }
+
+        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
+        {
+            e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
+            base.OnCellValueNeeded(e);
+        }
+
+        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
+        {
+            try
+            {
+                SetCellText(e.ColumnIndex, e.RowIndex, e.Value == null ? null : e.Value.ToString());
+            }
+            catch (FormatException LException)
+            {
+                MessageBox.Show(LException.Message);
+            }
+            catch (GSPException LException)
+            {
+                MessageBox.Show(LException.Message);
+            }
+            base.OnCellValuePushed(e);
+        }
+
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            bool LCan = CanEditCell(e.ColumnIndex, e.RowIndex);
+            if (LCan && QueryEditorModeEvents != null)
+            {
+                GridQueryEditorModeEventArgs LArgs = new GridQueryEditorModeEventArgs(FieldOf(e.ColumnIndex, e.RowIndex));
+                QueryEditorModeEvents(this, LArgs);
+                LCan = LArgs.CanShow;
+            }
+            if (LCan && GetEditMaskEvents != null)
+                GetEditMaskEvents(this, new GridGetEditMaskArgs { Col = e.ColumnIndex, Row = e.RowIndex });
+            e.Cancel = !LCan;
+            base.OnCellBeginEdit(e);
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !CanEditCell(e.ColumnIndex, e.RowIndex))
+                e.CellStyle.BackColor = Color.FromArgb(240, 240, 240);
+            base.OnCellFormatting(e);
+        }
+
+        protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
+        {
+            base.OnCellDoubleClick(e);
+            if (e.RowIndex >= 0)
+                DoubleClickEvents?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnScroll(ScrollEventArgs e)
+        {
+            base.OnScroll(e);
+            TopLeftChangedEvents?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected void DoMoveCurrent(IGSPRecord ARecord, TMoveReason AReason)
+        {
+            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ARecord, MoveReason = AReason });
+        }
+
+        protected void DoUpdateRowExpanded(int ARow, bool AExpanded)
+        {
+            UpdateRowExpandedEvents?.Invoke(this, new GridUpdateRowExpandedEventArgs(ARow, AExpanded));
+        }
+
+        protected bool DoQueryFillChanged(GridQueryFillChangedArgs AArgs)
+        {
+            QueryFillChangedEvents?.Invoke(this, AArgs);
+            return AArgs.CanFill;
+        }
+
+        protected void DoDropDownListSelected(IGSPField AField, object AItem)
+        {
+            DropDownListSelectedEvents?.Invoke(this, new GridDropDownListSelectedEventArgs { Field = AField, Record = AField == null ? null : AField.Record, SelItem = AItem });
+        }
+
+        /// <summary>Refreshes on data changes (records inserted, deleted or changed; current record moved).</summary>
+        void IGSPDataListener.DataChanged(object ASender)
+        {
+            if (ASender == this || IsDisposed)
+                return;
+            if (!Actived)
+            {
+                if (IsReady())
+                    ReBind(true, true);
+                return;
+            }
+            if (FUpdateCount == 0 && !FInUpdate && !IsCurrentCellInEditMode)
+                RefreshRows();
+        }
+
+        /// <summary>Whether the data is there to bind to without Active being set.</summary>
+        protected abstract bool IsReady();
+
+        /// <summary>Evaluates VisibleExpr and EnableExpr (on the current record).</summary>
+        protected void UpdateState()
+        {
+            IGSPRecord LRecord = GetCurRecord();
+            if (!string.IsNullOrEmpty(VisibleExpr))
+                Visible = EvaluateBool(VisibleExpr, LRecord);
+        }
+    }
+}

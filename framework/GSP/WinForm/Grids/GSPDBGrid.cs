@@ -1,0 +1,523 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Braletor.Common.Xml;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids.Settings;
+
+namespace Braletor.GSP.WinForm.Grids
+{
+    /// <summary>Grid of the rows of a data source: one row per record (tree sources show children under their parent,
+    /// with expand/collapse), columns from the settings file or, without one, the fields of the view in schema order.
+    /// Grid coordinates: Row = DataRowOffset (the title rows) + data row index; Col = column index.</summary>
+    public class GSPDBGrid : GSPDBCustomGrid
+    {
+        private const int CIndent = 14;
+        private readonly GSPDBCustomGridSetting FGridSetting = new GSPDBCustomGridSetting();
+        private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
+        private List<GSPRowNode> FRows = new List<GSPRowNode>();
+        private GEPSDataSource FDataSource;
+        private bool FSyncing;
+        private int FTreeCol = -1;
+
+        public GSPDBGrid()
+        {
+            GridHandler = new GSPDBGridHandler(this);
+            FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
+        }
+
+        /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
+        public GEPSDataSource DataSource
+        {
+            get { return FDataSource; }
+            set
+            {
+                if (FDataSource != null)
+                    FDataSource.RecordChanged -= DoRecordChanged;
+                FDataSource = value;
+                if (FDataSource != null)
+                    FDataSource.RecordChanged += DoRecordChanged;
+            }
+        }
+
+        public GSPDBCustomGridSetting GridSetting
+        {
+            get { return FGridSetting; }
+        }
+
+        public override GSPDBGridSetting CustomGridSetting
+        {
+            get { return FGridSetting; }
+        }
+
+        public GSPDBGridHandler GridHandler { get; private set; }
+
+        public int DataRowOffset
+        {
+            get { return Math.Max(1, FGridSetting.TitleRows.Count); }
+        }
+
+        public int TitleRowCount
+        {
+            get { return DataRowOffset; }
+        }
+
+        /// <summary>Number of frozen leading columns.</summary>
+        public int FixedCols { get; set; }
+        public int FixedEditCols { get; set; }
+
+        public int ColCount
+        {
+            get { return FGridSetting.ColSettings.Count; }
+        }
+
+        /// <summary>Current grid row (DataRowOffset + data row index); -1 when no row is current.</summary>
+        public int Row
+        {
+            get { return CurrentCell == null ? -1 : DataRowOffset + CurrentCell.RowIndex; }
+            set { MoveToRow(value - DataRowOffset); }
+        }
+
+        public int Col
+        {
+            get { return CurrentCell == null ? -1 : CurrentCell.ColumnIndex; }
+            set
+            {
+                if (CurrentCell != null && value >= 0 && value < ColumnCount && Columns[value].Visible)
+                    CurrentCell = this[value, CurrentCell.RowIndex];
+            }
+        }
+
+        /// <summary>First shown grid row.</summary>
+        public int TopRow
+        {
+            get { return DataRowOffset + Math.Max(0, FirstDisplayedScrollingRowIndex); }
+            set
+            {
+                int LIndex = value - DataRowOffset;
+                if (LIndex >= 0 && LIndex < RowCount)
+                    FirstDisplayedScrollingRowIndex = LIndex;
+            }
+        }
+
+        public bool HasRecord
+        {
+            get { return FRows.Count > 0; }
+        }
+
+        /// <summary>Selected grid rows.</summary>
+        public List<int> Selections
+        {
+            get
+            {
+                List<int> LRows = new List<int>();
+                foreach (int LRow in SelectedDataRows())
+                    LRows.Add(DataRowOffset + LRow);
+                return LRows;
+            }
+        }
+
+        /// <summary>The rows shown, in order.</summary>
+        public IList<GSPRowNode> RowNodes
+        {
+            get { return FRows; }
+        }
+
+        public GSPDBColSetting GetColSetting(int ACol)
+        {
+            return FGridSetting.ColSettings[ACol];
+        }
+
+        /// <summary>Field setting of the cell in grid coordinates.</summary>
+        public GSPDBCustomFieldSetting GetFieldSetting(int ACol, int ARow)
+        {
+            return (GSPDBCustomFieldSetting)FieldSettingAt(ACol, ARow - DataRowOffset);
+        }
+
+        /// <summary>Text shown in the cell (grid coordinates).</summary>
+        public string GetCellValue(int ACol, int ARow)
+        {
+            return GetCellText(ACol, ARow - DataRowOffset);
+        }
+
+        /// <summary>Grid row of the record; -1 when not shown.</summary>
+        public int FindRow(IGSPRecord ARecord)
+        {
+            int LIndex = IndexOfRecord(ARecord);
+            return LIndex < 0 ? -1 : DataRowOffset + LIndex;
+        }
+
+        /// <summary>Records of the selected rows (the current record when nothing else is selected).</summary>
+        public IGSPRecordList GetSelectedRecords()
+        {
+            IGSPRecordList LList = GSPEngine.Instance().CreateRecordList();
+            foreach (int LRow in SelectedDataRows())
+                LList.Add(FRows[LRow].RecordIntf);
+            if (LList.Count == 0 && GetCurRecord() != null)
+                LList.Add(GetCurRecord());
+            return LList;
+        }
+
+        private List<int> SelectedDataRows()
+        {
+            SortedSet<int> LRows = new SortedSet<int>();
+            foreach (DataGridViewCell LCell in SelectedCells)
+                if (LCell.RowIndex >= 0 && LCell.RowIndex < FRows.Count)
+                    LRows.Add(LCell.RowIndex);
+            return new List<int>(LRows);
+        }
+
+        /// <summary>Reads the settings from a config node (same form as a .GSF file) and shows them.</summary>
+        public void LoadGridSettingFromXML(IXMLNode ANode)
+        {
+            if (ANode == null)
+                return;
+            GSPDBGridSettingXMLReader.Read(ANode, FGridSetting);
+            BindTables();
+            if (Actived)
+                ReBind(false, true);
+        }
+
+        protected override void LoadSetting()
+        {
+            string LFile = FindSettingFile();
+            if (LFile != null)
+                GSPDBGridSettingXMLReader.Read(LFile, FGridSetting);
+            else if (FGridSetting.ColSettings.Count == 0)
+                BuildDefaultSetting();
+            BindTables();
+        }
+
+        /// <summary>Without a settings file: a column per field of the default view, in schema order.</summary>
+        private void BuildDefaultSetting()
+        {
+            GSPViewProviderItem LItem = FDataSource == null ? null : FDataSource.ItemOf(null);
+            IGSPTableSchema LSchema = LItem == null || LItem.ViewProvider == null ? null : LItem.ViewProvider.TableSchema;
+            if (LSchema == null)
+                return;
+            FGridSetting.Clear();
+            FGridSetting.TableSettings.Add(new GSPDBTableSetting(FGridSetting.TableSettings));
+            FGridSetting.ColSettings.SetCount(LSchema.FieldSchemas.Count);
+            for (int i = 0; i < LSchema.FieldSchemas.Count; i++)
+            {
+                IGSPFieldSchema LField = LSchema.FieldSchemas[i];
+                FGridSetting.TitleRows[0].Cells[i].Caption = string.IsNullOrEmpty(LField.DisplayName) ? LField.FieldName : LField.DisplayName;
+                FGridSetting.TableSettings[0].FieldSettings[i].EditFieldName = LField.FieldName;
+            }
+        }
+
+        private void BindTables()
+        {
+            if (FDataSource == null)
+                return;
+            for (int i = 0; i < FGridSetting.TableSettings.Count && i < FDataSource.ViewProviders.Count; i++)
+            {
+                GSPViewProvider LProvider = FDataSource.ViewProviders[i].ViewProvider;
+                FGridSetting.TableSettings[i].Table = LProvider == null ? null : LProvider.TableIntf;
+            }
+        }
+
+        protected override void BuildColumns()
+        {
+            FSyncing = true;
+            try
+            {
+                RowCount = 0;
+                Columns.Clear();
+                FTreeCol = -1;
+                for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
+                {
+                    GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
+                    DataGridViewTextBoxColumn LColumn = new DataGridViewTextBoxColumn();
+                    LColumn.HeaderText = Caption(i);
+                    LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
+                    LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+                    LColumn.ReadOnly = !LSetting.Enabled;
+                    LColumn.Frozen = i < FixedCols;
+                    if (LSetting.CellSuitType == GSPCellSuitType.AutoAdaptWidth)
+                        LColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                    LColumn.Visible = LSetting.Visible && (string.IsNullOrEmpty(LSetting.VisibleCondition) || EvaluateBool(LSetting.VisibleCondition, null));
+                    Columns.Add(LColumn);
+                    if (LColumn.Visible && FTreeCol < 0)
+                        FTreeCol = i;
+                }
+            }
+            finally
+            {
+                FSyncing = false;
+            }
+        }
+
+        private string Caption(int ACol)
+        {
+            string LCaption = null;
+            foreach (GSPDBTitleRow LRow in FGridSetting.TitleRows)
+            {
+                string LCell = ACol < LRow.Cells.Count ? LRow.Cells[ACol].Caption : null;
+                if (!string.IsNullOrEmpty(LCell) && LCell != LCaption)
+                    LCaption = LCaption == null ? LCell : LCaption + "/" + LCell;
+            }
+            return LCaption;
+        }
+
+        public override void RefreshRows()
+        {
+            List<GSPRowNode> LAll = FDataSource == null || !FDataSource.Actived ? new List<GSPRowNode>() : FDataSource.RowNodes;
+            List<GSPRowNode> LRows = new List<GSPRowNode>();
+            for (int i = 0; i < LAll.Count; i++)
+                if (!IsHidden(LAll, i))
+                    LRows.Add(LAll[i]);
+            FSyncing = true;
+            try
+            {
+                FRows = LRows;
+                if (ColumnCount > 0)
+                {
+                    if (RowCount != LRows.Count)
+                        RowCount = LRows.Count;
+                    Invalidate();
+                }
+                SyncCurrent();
+            }
+            finally
+            {
+                FSyncing = false;
+            }
+            UpdateState();
+        }
+
+        private bool IsHidden(List<GSPRowNode> AAll, int AIndex)
+        {
+            for (int p = AAll[AIndex].ParentRowIndex; p >= 0 && p < AAll.Count; p = AAll[p].ParentRowIndex)
+                if (FCollapsed.Contains(AAll[p].RecordIntf))
+                    return true;
+            return false;
+        }
+
+        private bool HasChildren(int ARow)
+        {
+            if (FDataSource == null)
+                return false;
+            List<GSPRowNode> LAll = FDataSource.RowNodes;
+            int LIndex = LAll.IndexOf(FRows[ARow]);
+            return LIndex >= 0 && LIndex + 1 < LAll.Count && LAll[LIndex + 1].ParentRowIndex == LIndex;
+        }
+
+        private int IndexOfRecord(IGSPRecord ARecord)
+        {
+            for (int i = 0; i < FRows.Count; i++)
+                if (FRows[i].RecordIntf == ARecord)
+                    return i;
+            return -1;
+        }
+
+        private void SyncCurrent()
+        {
+            IGSPRecord LRecord = FDataSource == null ? null : FDataSource.CurrentRecord;
+            int LIndex = LRecord == null ? -1 : IndexOfRecord(LRecord);
+            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount)
+                return;
+            if (CurrentCell == null || CurrentCell.RowIndex != LIndex)
+            {
+                int LCol = CurrentCell != null && Columns[CurrentCell.ColumnIndex].Visible ? CurrentCell.ColumnIndex : FTreeCol;
+                bool LOld = FSyncing;
+                FSyncing = true;
+                try
+                {
+                    CurrentCell = this[LCol, LIndex];
+                }
+                finally
+                {
+                    FSyncing = LOld;
+                }
+            }
+        }
+
+        private void DoRecordChanged(object ASender, RecordChangeEventArgs AArgs)
+        {
+            if (!FSyncing && Actived)
+                SyncCurrent();
+        }
+
+        private void MoveToRow(int AIndex)
+        {
+            if (AIndex >= 0 && AIndex < RowCount && FTreeCol >= 0)
+                CurrentCell = this[CurrentCell != null ? CurrentCell.ColumnIndex : FTreeCol, AIndex];
+        }
+
+        protected override void OnCurrentCellChanged(EventArgs e)
+        {
+            base.OnCurrentCellChanged(e);
+            if (FSyncing || CurrentCell == null)
+                return;
+            IGSPRecord LRecord = RecordAt(CurrentCell.RowIndex);
+            if (FDataSource != null && LRecord != null && FDataSource.CurrentRecord != LRecord)
+            {
+                FDataSource.CurrentRecord = LRecord;
+                if (FDataSource.CurrentRecord != LRecord)
+                    SyncCurrent();
+                else
+                    DoMoveCurrent(LRecord, MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
+            }
+        }
+
+        protected override IGSPRecord RecordAt(int ARow)
+        {
+            return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].RecordIntf : null;
+        }
+
+        protected override GSPDBFieldSetting FieldSettingAt(int ACol, int ARow)
+        {
+            GSPDBTableSetting LTable = TableSettingAt(ARow);
+            return LTable == null || ACol < 0 || ACol >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[ACol];
+        }
+
+        protected override GSPDBGridRules RulesAt(int ARow)
+        {
+            GSPDBTableSetting LTable = TableSettingAt(ARow);
+            return LTable == null ? null : LTable.Rules;
+        }
+
+        /// <summary>Table setting of the row's view provider item (the first when there are fewer settings).</summary>
+        private GSPDBTableSetting TableSettingAt(int ARow)
+        {
+            if (ARow < 0 || ARow >= FRows.Count || FGridSetting.TableSettings.Count == 0)
+                return null;
+            int LIndex = FDataSource.ViewProviders.IndexOf(FRows[ARow].ViewProviderItem);
+            return FGridSetting.TableSettings[LIndex >= 0 && LIndex < FGridSetting.TableSettings.Count ? LIndex : 0];
+        }
+
+        public override bool CanEditCell(int ACol, int ARow)
+        {
+            return ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Enabled && base.CanEditCell(ACol, ARow);
+        }
+
+        protected override bool IsReady()
+        {
+            return FDataSource != null && FDataSource.Actived && (Active || FDataSource.RowNodes.Count > 0);
+        }
+
+        /// <summary>Whether the tree row (grid coordinates) shows its children.</summary>
+        public bool GetRowExpanded(int ARow)
+        {
+            int LIndex = ARow - DataRowOffset;
+            return LIndex >= 0 && LIndex < FRows.Count && !FCollapsed.Contains(FRows[LIndex].RecordIntf);
+        }
+
+        public void SetRowExpanded(int ARow, bool AExpanded)
+        {
+            int LIndex = ARow - DataRowOffset;
+            if (LIndex < 0 || LIndex >= FRows.Count || GetRowExpanded(ARow) == AExpanded)
+                return;
+            if (AExpanded)
+                FCollapsed.Remove(FRows[LIndex].RecordIntf);
+            else
+                FCollapsed.Add(FRows[LIndex].RecordIntf);
+            RefreshRows();
+            DoUpdateRowExpanded(ARow, AExpanded);
+        }
+
+        /// <summary>Expands the tree rows above level ALevel (all rows when ALevel &lt; 0) and collapses the others.</summary>
+        public void ExpandAll(int ALevel)
+        {
+            SetLevels(ALevel < 0 ? int.MaxValue : ALevel);
+        }
+
+        /// <summary>Collapses the tree rows of level ALevel and deeper.</summary>
+        public void CollapseAll(int ALevel)
+        {
+            SetLevels(Math.Max(ALevel, 0));
+        }
+
+        private void SetLevels(int ALevel)
+        {
+            FCollapsed.Clear();
+            if (FDataSource != null && FDataSource.Actived)
+                foreach (GSPRowNode LNode in FDataSource.RowNodes)
+                    if (LNode.Level >= ALevel)
+                        FCollapsed.Add(LNode.RecordIntf);
+            if (Actived)
+                RefreshRows();
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex == FTreeCol && e.RowIndex >= 0 && e.RowIndex < FRows.Count && IsTree)
+                e.CellStyle.Padding = new Padding(FRows[e.RowIndex].Level * CIndent + CIndent, 0, 0, 0);
+            base.OnCellFormatting(e);
+        }
+
+        private bool IsTree
+        {
+            get
+            {
+                foreach (GSPRowNode LNode in FRows)
+                    if (LNode.Level > 0)
+                        return true;
+                return FGridSetting.ShowAsTree;
+            }
+        }
+
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            if (e.ColumnIndex != FTreeCol || e.RowIndex < 0 || e.RowIndex >= FRows.Count || !HasChildren(e.RowIndex))
+                return;
+            e.Paint(e.CellBounds, DataGridViewPaintParts.All);
+            Rectangle LBox = new Rectangle(e.CellBounds.Left + FRows[e.RowIndex].Level * CIndent + 2, e.CellBounds.Top + (e.CellBounds.Height - 9) / 2, 8, 8);
+            e.Graphics.FillRectangle(Brushes.White, LBox);
+            e.Graphics.DrawRectangle(Pens.Gray, LBox);
+            e.Graphics.DrawLine(Pens.Black, LBox.Left + 2, LBox.Top + 4, LBox.Right - 2, LBox.Top + 4);
+            if (FCollapsed.Contains(FRows[e.RowIndex].RecordIntf))
+                e.Graphics.DrawLine(Pens.Black, LBox.Left + 4, LBox.Top + 2, LBox.Left + 4, LBox.Bottom - 2);
+            e.Handled = true;
+        }
+
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            if (e.ColumnIndex == FTreeCol && e.RowIndex >= 0 && e.RowIndex < FRows.Count && HasChildren(e.RowIndex)
+                && e.X < (FRows[e.RowIndex].Level + 1) * CIndent)
+                SetRowExpanded(DataRowOffset + e.RowIndex, !GetRowExpanded(DataRowOffset + e.RowIndex));
+        }
+
+        protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+        {
+            base.OnRowPostPaint(e);
+            string LText = RowNoText(e.RowIndex);
+            TextRenderer.DrawText(e.Graphics, LText, Font, new Rectangle(e.RowBounds.Left, e.RowBounds.Top, RowHeadersWidth, e.RowBounds.Height),
+                ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
+        }
+
+        /// <summary>Number shown in the row header of data row ARow.</summary>
+        protected virtual string RowNoText(int ARow)
+        {
+            return (ARow + 1).ToString();
+        }
+    }
+
+    /// <summary>Cell access of a grid in grid coordinates.</summary>
+    public class GSPDBGridHandler
+    {
+        private readonly GSPDBGrid FGrid;
+
+        public GSPDBGridHandler(GSPDBGrid AGrid)
+        {
+            FGrid = AGrid;
+        }
+
+        /// <summary>Field edited in cell (ACol, ARow); null when none.</summary>
+        public IGSPField GetField(int ACol, int ARow)
+        {
+            return FGrid.FieldOf(ACol, ARow - FGrid.DataRowOffset);
+        }
+
+        public IGSPRecord GetRecord(int ARow)
+        {
+            int LIndex = ARow - FGrid.DataRowOffset;
+            return LIndex >= 0 && LIndex < FGrid.RowNodes.Count ? FGrid.RowNodes[LIndex].RecordIntf : null;
+        }
+    }
+}

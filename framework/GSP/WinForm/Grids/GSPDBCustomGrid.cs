@@ -91,14 +91,15 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Binding state: setting it true loads the settings and shows the data.</summary>
+        /// <summary>Setting it true loads the settings and shows the data (at once when the data source is active,
+        /// else as soon as it is).</summary>
         public bool Active
         {
             get { return FActive; }
             set
             {
                 FActive = value;
-                if (value && !IsInDesign)
+                if (value && !IsInDesign && IsReady())
                     ReBind(true, true);
             }
         }
@@ -191,6 +192,23 @@ namespace Braletor.GSP.WinForm.Grids
             return ACol;
         }
 
+        /// <summary>Cell-level access: FocusCell.</summary>
+        public GSPNativeGrid NativeGrid
+        {
+            get { return new GSPNativeGrid(this); }
+        }
+
+        /// <summary>Whether the open editor may close with its text (QueryEditHideEvents may refuse it).</summary>
+        public bool CanEditHide()
+        {
+            if (!IsCurrentCellInEditMode || QueryEditHideEvents == null)
+                return true;
+            GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = CurrentCell.ColumnIndex, Row = CurrentCell.RowIndex,
+                Field = GetCurField(), Record = GetCurRecord(), EditText = Convert.ToString(CurrentCell.EditedFormattedValue) };
+            QueryEditHideEvents(this, LArgs);
+            return LArgs.CanHide;
+        }
+
         /// <summary>The record of the current row.</summary>
         public IGSPRecord GetCurRecord()
         {
@@ -214,7 +232,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Text shown in the cell.</summary>
-        public string GetCellText(int ACol, int ARow)
+        public virtual string GetCellText(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
@@ -414,9 +432,9 @@ namespace Braletor.GSP.WinForm.Grids
             TopLeftChangedEvents?.Invoke(this, EventArgs.Empty);
         }
 
-        protected void DoMoveCurrent(IGSPRecord ARecord, TMoveReason AReason)
+        protected void DoMoveCurrent(Point ACell, TMoveReason AReason)
         {
-            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ARecord, MoveReason = AReason });
+            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ACell, MoveReason = AReason });
         }
 
         protected void DoUpdateRowExpanded(int ARow, bool AExpanded)
@@ -450,7 +468,14 @@ namespace Braletor.GSP.WinForm.Grids
                 RefreshRows();
         }
 
-        /// <summary>Whether the data is there to bind to without Active being set.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!Actived && IsReady())
+                ReBind(true, true);
+        }
+
+        /// <summary>Whether the data to bind to is there (the grid binds when it is).</summary>
         protected abstract bool IsReady();
 
         /// <summary>Evaluates VisibleExpr and EnableExpr (on the current record).</summary>
@@ -459,6 +484,27 @@ namespace Braletor.GSP.WinForm.Grids
             IGSPRecord LRecord = GetCurRecord();
             if (!string.IsNullOrEmpty(VisibleExpr))
                 Visible = EvaluateBool(VisibleExpr, LRecord);
+        }
+    }
+
+    /// <summary>Cell-level access to a grid (DataGridView indexes).</summary>
+    public class GSPNativeGrid
+    {
+        private readonly DataGridView FGrid;
+
+        public GSPNativeGrid(DataGridView AGrid)
+        {
+            FGrid = AGrid;
+        }
+
+        /// <summary>Makes the cell current (and selected when ASelect).</summary>
+        public void FocusCell(int ACol, int ARow, bool ASelect)
+        {
+            if (ACol < 0 || ACol >= FGrid.ColumnCount || ARow < 0 || ARow >= FGrid.RowCount || !FGrid.Columns[ACol].Visible)
+                return;
+            FGrid.CurrentCell = FGrid[ACol, ARow];
+            if (ASelect)
+                FGrid.CurrentCell.Selected = true;
         }
     }
 }

@@ -357,10 +357,12 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 FDataSource.CurrentRecord = LRecord;
                 if (FDataSource.CurrentRecord != LRecord)
+                {
                     SyncCurrent();
-                else
-                    DoMoveCurrent(LRecord, MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
+                    return;
+                }
             }
+            DoMoveCurrent(new Point(Col, Row), MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
         }
 
         protected override IGSPRecord RecordAt(int ARow)
@@ -396,7 +398,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override bool IsReady()
         {
-            return FDataSource != null && FDataSource.Actived && (Active || FDataSource.RowNodes.Count > 0);
+            return FDataSource != null && FDataSource.Actived;
         }
 
         /// <summary>Whether the tree row (grid coordinates) shows its children.</summary>

@@ -30,10 +30,10 @@ namespace Braletor.GSP.WinForm.Grids
         public object SelItem { get; set; }
     }
 
-    /// <summary>Arguments of MoveCurrentEvents: the grid's current record became NewCurrent.</summary>
+    /// <summary>Arguments of MoveCurrentEvents: the current cell became NewCurrent (X = column, Y = row).</summary>
     public class GridMoveCurrentEventArgs : EventArgs
     {
-        public IGSPRecord NewCurrent { get; set; }
+        public Point NewCurrent { get; set; }
         public TMoveReason MoveReason { get; set; }
     }
 

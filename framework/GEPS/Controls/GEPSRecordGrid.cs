@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
+
+namespace Braletor.GEPS.Controls
+{
+    /// <summary>Form-style grid: for each data source of DataSourceList, the fields of its current record as rows of a
+    /// caption cell and a value cell. Fields come from the .RGF settings file (a Record element per data source) or,
+    /// without one, from the data source's view in schema order.</summary>
+    public class GEPSRecordGrid : GSPDBCustomGrid
+    {
+        private readonly GSPDBRecordGridSetting FGridSetting = new GSPDBRecordGridSetting();
+        private readonly List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>> FRows = new List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>>();
+        private readonly List<GSPDBRecordGridRules> FRowRules = new List<GSPDBRecordGridRules>();
+
+        public GEPSRecordGrid()
+        {
+            DataSourceList = new DataSourceCollection();
+            ColumnHeadersVisible = false;
+            RowHeadersVisible = false;
+            SelectionMode = DataGridViewSelectionMode.CellSelect;
+        }
+
+        public DataSourceCollection DataSourceList { get; private set; }
+
+        public GEPSRecordGridSettingFileType FileType { get; set; }
+
+        public GSPDBRecordGridSetting GridSetting
+        {
+            get { return FGridSetting; }
+        }
+
+        public override GSPDBGridSetting CustomGridSetting
+        {
+            get { return FGridSetting; }
+        }
+
+        /// <summary>Sets the width of column ACol (0: captions, 1: values).</summary>
+        public void SetColWidths(int ACol, int AWidth)
+        {
+            if (ACol >= 0 && ACol < ColumnCount)
+                Columns[ACol].Width = AWidth;
+        }
+
+        public string GetCellValue(int ACol, int ARow)
+        {
+            return GetCellText(ACol, ARow);
+        }
+
+        protected override void LoadSetting()
+        {
+            string LFile = FindSettingFile();
+            if (LFile != null)
+                GSPDBRecordGridSettingXMLReader.Read(LFile, FGridSetting);
+        }
+
+        protected override void BuildColumns()
+        {
+            RowCount = 0;
+            Columns.Clear();
+            Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable,
+                DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control } });
+            Columns.Add(new DataGridViewTextBoxColumn { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
+            FRows.Clear();
+            FRowRules.Clear();
+            foreach (DataSourceItem LItem in DataSourceList)
+            {
+                GSPDBRecordSetting LSetting = SettingOf(LItem);
+                if (LSetting != null)
+                    foreach (GSPDBRecordFieldSetting LField in LSetting.FieldSettings)
+                    {
+                        FRows.Add(new KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>(LItem, LField));
+                        FRowRules.Add(LSetting.Rules);
+                    }
+            }
+        }
+
+        /// <summary>The record setting of the data source: the one named after it, else the one at its position, else
+        /// the fields of its view.</summary>
+        private GSPDBRecordSetting SettingOf(DataSourceItem AItem)
+        {
+            int LIndex = DataSourceList.IndexOf(AItem);
+            foreach (GSPDBRecordSetting LSetting in FGridSetting.RecordSettings)
+                if (AItem.DataSource != null && string.Equals(LSetting.DataSourceName, AItem.DataSource.Name, StringComparison.OrdinalIgnoreCase))
+                    return LSetting;
+            if (LIndex < FGridSetting.RecordSettings.Count && string.IsNullOrEmpty(FGridSetting.RecordSettings[LIndex].DataSourceName))
+                return FGridSetting.RecordSettings[LIndex];
+            GSPViewProviderItem LView = AItem.DataSource == null ? null : AItem.DataSource.ItemOf(null);
+            IGSPTableSchema LSchema = LView == null || LView.ViewProvider == null ? null : LView.ViewProvider.TableSchema;
+            if (LSchema == null)
+                return null;
+            GSPDBRecordSetting LDefault = new GSPDBRecordSetting();
+            foreach (IGSPFieldSchema LField in LSchema.FieldSchemas)
+                LDefault.FieldSettings.Add(new GSPDBRecordFieldSetting { Caption = string.IsNullOrEmpty(LField.DisplayName) ? LField.FieldName : LField.DisplayName, EditFieldName = LField.FieldName });
+            return LDefault;
+        }
+
+        public override void RefreshRows()
+        {
+            if (FRows.Count == 0 && IsReady())
+                BuildColumns();
+            if (ColumnCount > 0 && RowCount != FRows.Count)
+                RowCount = FRows.Count;
+            Invalidate();
+            UpdateState();
+        }
+
+        protected override IGSPRecord RecordAt(int ARow)
+        {
+            if (ARow < 0 || ARow >= FRows.Count)
+                return null;
+            GEPSDataSource LSource = FRows[ARow].Key.DataSource;
+            return LSource == null ? null : LSource.CurrentRecord;
+        }
+
+        protected override GSPDBFieldSetting FieldSettingAt(int ACol, int ARow)
+        {
+            return ACol == 1 && ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value : null;
+        }
+
+        protected override GSPDBGridRules RulesAt(int ARow)
+        {
+            return ARow >= 0 && ARow < FRowRules.Count ? FRowRules[ARow] : null;
+        }
+
+        public override string GetCellText(int ACol, int ARow)
+        {
+            if (ACol == 0)
+                return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value.Caption : null;
+            return base.GetCellText(ACol, ARow);
+        }
+
+        protected override bool IsReady()
+        {
+            foreach (DataSourceItem LItem in DataSourceList)
+                if (LItem.DataSource != null && LItem.DataSource.Actived)
+                    return true;
+            return false;
+        }
+
+        protected override void OnCurrentCellChanged(EventArgs e)
+        {
+            base.OnCurrentCellChanged(e);
+            if (CurrentCell != null)
+                DoMoveCurrent(new Point(CurrentCell.ColumnIndex, CurrentCell.RowIndex), MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
+        }
+    }
+}

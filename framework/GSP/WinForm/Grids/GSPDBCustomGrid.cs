@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -270,12 +271,29 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Evaluates AExpr on ARecord with the owner's @variables.</summary>
         protected object Evaluate(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.Evaluate(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.Evaluate(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return null;
+            }
         }
 
+        /// <summary>Evaluates the condition; false when it cannot be evaluated.</summary>
         protected bool EvaluateBool(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.EvaluateBool(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return false;
+            }
         }
 
         /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is enabled and not read-only
@@ -347,7 +365,8 @@ namespace Braletor.GSP.WinForm.Grids
                 LModel.LogCommand();
         }
 
-        private static void WriteField(IGSPField AField, string AText)
+        /// <summary>Writes a cell text to the field by its data type (empty: null).</summary>
+        public static void WriteField(IGSPField AField, string AText)
         {
             if (string.IsNullOrEmpty(AText))
             {

@@ -365,6 +365,14 @@ namespace Braletor.GSP.WinForm.Grids
             DoMoveCurrent(new Point(Col, Row), MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
         }
 
+        protected override void LogCommand(IGSPField AField)
+        {
+            if (FDataSource != null && FDataSource.ModelProvider != null)
+                FDataSource.ModelProvider.LogCommand();
+            else
+                base.LogCommand(AField);
+        }
+
         protected override IGSPRecord RecordAt(int ARow)
         {
             return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].RecordIntf : null;

@@ -90,15 +90,6 @@ namespace Braletor.GSP.WinForm.Grids
         public bool Handled { get; set; }
     }
 
-    /// <summary>Arguments of ExecuteUpdateField: Field is to take Value from Excel; Handled=true means the handler wrote it.</summary>
-    public class GSPExecuteUpdateExcelFieldEventArgs : EventArgs
-    {
-        public IGSPField Field { get; set; }
-        public IGSPRecord Record { get; set; }
-        public string Value { get; set; }
-        public bool Handled { get; set; }
-    }
-
     /// <summary>Arguments of BeforeInsertRecord: CanInsert=false skips the Excel row.</summary>
     public class GSPBeforeInsertExcelRecordEventArgs : EventArgs
     {

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids.Settings;
+using C1.C1Excel;
+
+namespace Braletor.GSP.WinForm.Grids
+{
+    /// <summary>Where an imported column's value goes: the field (FieldIndex in the table schema) or, through a foreign
+    /// key (~FK.Field), the master table's field.</summary>
+    public class TGSPFieldInfo
+    {
+        public string FieldName { get; set; }
+        public string DisplayExpr { get; set; }
+        public int FieldIndex { get; set; }
+        public GSPDBFieldSetting FieldSetting { get; set; }
+        public bool IsForeignKey { get; set; }
+        public string MasterTableName { get; set; }
+        public string MasterFieldName { get; set; }
+        public int MasterFieldIndex { get; set; }
+    }
+
+    /// <summary>Imports the rows of an Excel sheet into a grid's data: after the title rows (IncludeTitle), each row
+    /// becomes a new record of the grid's view, its cells written to the fields of the grid's visible columns in order
+    /// (without the fixed columns unless IncludeFixedCol). The events let the caller write fields, skip rows or insert
+    /// the records itself.</summary>
+    public class GSPDBGridFromExcel
+    {
+        public GSPDBGridFromExcel(GSPDBGrid AGrid)
+        {
+            Grid = AGrid;
+        }
+
+        public GSPExecuteUpdateExcelFieldEventHandler UpdateFieldValueEvents;
+        public GSPBeforeInsertExcelRecordEventHandler BeforeInsertRecordEvents;
+        public GSPExecuteInsertExcelRecordEventHandler ExecInsertRecordEvents;
+        public GSPExecuteBeforeImportExcelRecordsEventHandler BeforeImportRecordsEvents;
+
+        public GSPDBGrid Grid { get; private set; }
+        public bool IncludeTitle { get; set; }
+        public bool IncludeFixedCol { get; set; }
+        public object Action { get; set; }
+
+        /// <summary>Asks for an .xls file and imports it; false when cancelled.</summary>
+        public static bool Execute(GSPDBGrid AGrid, object AAction, bool AIncludeTitle, bool AIncludeTotal, bool AIncludeFixedCol,
+            bool AShowOptionForm, GSPExecuteUpdateExcelFieldEventHandler AOnExecuteUpdate, GSPBeforeInsertExcelRecordEventHandler AOnBeforeInsert,
+            GSPExecuteInsertExcelRecordEventHandler AOnExecuteInsert, GSPExecuteBeforeImportExcelRecordsEventHandler AOnBeforeImport)
+        {
+            string LFileName;
+            using (OpenFileDialog LDialog = new OpenFileDialog { Filter = "Excel文件|*.xls|所有文件|*.*", Title = "从Excel文件导入" })
+            {
+                if (LDialog.ShowDialog() != DialogResult.OK)
+                    return false;
+                LFileName = LDialog.FileName;
+            }
+            GSPDBGridFromExcel LImport = new GSPDBGridFromExcel(AGrid) { IncludeTitle = AIncludeTitle, IncludeFixedCol = AIncludeFixedCol, Action = AAction };
+            LImport.UpdateFieldValueEvents += AOnExecuteUpdate;
+            LImport.BeforeInsertRecordEvents += AOnBeforeInsert;
+            LImport.ExecInsertRecordEvents += AOnExecuteInsert;
+            LImport.BeforeImportRecordsEvents += AOnBeforeImport;
+            return LImport.Import(LFileName) >= 0;
+        }
+
+        /// <summary>Imports the first non-empty sheet of the file; returns the number of records inserted.</summary>
+        public int Import(string AFileName)
+        {
+            C1XLBook LBook = new C1XLBook();
+            LBook.Load(AFileName);
+            XLSheet LSheet = null;
+            foreach (XLSheet LItem in LBook.Sheets)
+                if (LItem.Rows.Count > 0)
+                {
+                    LSheet = LItem;
+                    break;
+                }
+            GSPViewProviderItem LItemOf = Grid.DataSource == null ? null : Grid.DataSource.ItemOf(null);
+            IGSPView LView = LItemOf == null ? null : LItemOf.View;
+            if (LSheet == null || LView == null)
+                return 0;
+            List<int> LCols = new List<int>();
+            for (int c = IncludeFixedCol ? 0 : Grid.FixedCols; c < Grid.ColumnCount; c++)
+                if (Grid.Columns[c].Visible)
+                    LCols.Add(c);
+            List<TGSPExcelRecord> LExcelRecords = new List<TGSPExcelRecord>();
+            List<IGSPRecord> LRecords = new List<IGSPRecord>();
+            for (int r = IncludeTitle ? Grid.DataRowOffset : 0; r < LSheet.Rows.Count; r++)
+            {
+                TGSPExcelRecord LExcelRecord = new TGSPExcelRecord();
+                IGSPRecord LRecord = LView.NewRecord();
+                bool LEmpty = true;
+                for (int i = 0; i < LCols.Count; i++)
+                {
+                    string LText = LSheet[r, i].Text;
+                    GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[LCols[i]];
+                    IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName);
+                    if (LField == null || string.IsNullOrEmpty(LText))
+                        continue;
+                    LEmpty = false;
+                    if (!OnUpdateFieldValue(LField, LSetting, LText))
+                        GSPDBCustomGrid.WriteField(LField, LText);
+                    LExcelRecord.list.Add(new TGSPExcelField { Field = LField, FieldValue = LText });
+                }
+                if (!LEmpty)
+                {
+                    LExcelRecords.Add(LExcelRecord);
+                    LRecords.Add(LRecord);
+                }
+            }
+            if (BeforeImportRecordsEvents != null)
+            {
+                GSPExecuteBeforeImportExcelRecordsEventArgs LArgs = new GSPExecuteBeforeImportExcelRecordsEventArgs { Records = LExcelRecords };
+                BeforeImportRecordsEvents(this, LArgs);
+                if (LArgs.Handled)
+                    return 0;
+            }
+            int LCount = 0;
+            for (int i = 0; i < LRecords.Count; i++)
+                if (OnBeforeInsertRecord(i, LExcelRecords[i], LRecords[i]) && !OnExecuteInsertRecord(LExcelRecords[i], LRecords[i]))
+                {
+                    LView.Append(LRecords[i]);
+                    LCount++;
+                }
+            return LCount;
+        }
+
+        /// <summary>Raises UpdateFieldValueEvents; true when a handler wrote the value.</summary>
+        protected virtual bool OnUpdateFieldValue(IGSPField AField, GSPDBFieldSetting ASetting, string AValue)
+        {
+            if (UpdateFieldValueEvents == null)
+                return false;
+            GSPExecuteUpdateExcelFieldEventArgs LArgs = new GSPExecuteUpdateExcelFieldEventArgs
+            {
+                Field = AField,
+                FieldSetting = new GSPExcelFieldSetting { EditFieldName = ASetting == null ? AField.FieldName : ASetting.EditFieldName },
+                FieldValue = AValue
+            };
+            UpdateFieldValueEvents(this, LArgs);
+            return LArgs.Handled;
+        }
+
+        /// <summary>Raises BeforeInsertRecordEvents; false skips the row.</summary>
+        protected virtual bool OnBeforeInsertRecord(int AIndex, TGSPExcelRecord AExcelRecord, IGSPRecord ARecord)
+        {
+            if (BeforeInsertRecordEvents == null)
+                return true;
+            GSPBeforeInsertExcelRecordEventArgs LArgs = new GSPBeforeInsertExcelRecordEventArgs { ExcelRecord = AExcelRecord };
+            BeforeInsertRecordEvents(this, LArgs);
+            return LArgs.CanInsert;
+        }
+
+        /// <summary>Raises ExecInsertRecordEvents; true when a handler inserted (or dropped) the record itself.</summary>
+        protected virtual bool OnExecuteInsertRecord(TGSPExcelRecord AExcelRecord, IGSPRecord ARecord)
+        {
+            if (ExecInsertRecordEvents == null)
+                return false;
+            GSPExecuteInsertExcelRecordEventArgs LArgs = new GSPExecuteInsertExcelRecordEventArgs { ExcelRecord = AExcelRecord, Record = ARecord };
+            ExecInsertRecordEvents(this, LArgs);
+            return LArgs.Handled;
+        }
+
+        /// <summary>Fills AInfo for AFieldName ("F" or "~FK.F") of ASchema: the field's index, or the foreign key and
+        /// the master table's field.</summary>
+        protected void DoImport_AnalyzeFieldInfo(IGSPTableSchema ASchema, string AFieldName, ref TGSPFieldInfo AInfo)
+        {
+            string LName = (AFieldName ?? "").Trim().TrimStart('=');
+            AInfo.FieldName = LName;
+            if (LName.StartsWith("~") && LName.IndexOf('.') > 0)
+            {
+                string LKey = LName.Substring(1, LName.IndexOf('.') - 1);
+                IGSPForeignKeyFieldSchema LForeign = ASchema.FindFieldSchema(LKey) as IGSPForeignKeyFieldSchema;
+                AInfo.FieldIndex = ASchema.FieldSchemas.IndexOf(LKey);
+                AInfo.IsForeignKey = LForeign != null;
+                AInfo.MasterTableName = LForeign == null ? "" : LForeign.MasterTableName;
+                AInfo.MasterFieldName = LName.Substring(LName.IndexOf('.') + 1);
+            }
+            else
+                AInfo.FieldIndex = ASchema.FieldSchemas.IndexOf(LName);
+        }
+    }
+}

@@ -168,17 +168,18 @@ namespace Braletor.GSP.WinForm
     }
 
     /// <summary>Tells components that data may have changed (a data source moved, records or fields changed), so
-    /// that views re-filter and actions re-evaluate their expressions.</summary>
+    /// that views re-filter and actions re-evaluate their expressions. Listeners hear changes made on their own thread.</summary>
     public static class GSPDataEvents
     {
-        private static readonly List<WeakReference> FListeners = new List<WeakReference>();
+        private static readonly List<KeyValuePair<WeakReference, int>> FListeners = new List<KeyValuePair<WeakReference, int>>();
+        [ThreadStatic]
         private static int FDepth;
 
         /// <summary>Calls AListener on every change until it is collected.</summary>
         public static void Listen(IGSPDataListener AListener)
         {
             lock (FListeners)
-                FListeners.Add(new WeakReference(AListener));
+                FListeners.Add(new KeyValuePair<WeakReference, int>(new WeakReference(AListener), Environment.CurrentManagedThreadId));
         }
 
         /// <summary>Reports that ASender (a data source, model provider...) changed.</summary>
@@ -186,14 +187,15 @@ namespace Braletor.GSP.WinForm
         {
             if (FDepth > 8)
                 return;
+            int LThread = Environment.CurrentManagedThreadId;
             List<IGSPDataListener> LListeners = new List<IGSPDataListener>();
             lock (FListeners)
             {
-                FListeners.RemoveAll(r => !r.IsAlive);
-                foreach (WeakReference LRef in FListeners)
+                FListeners.RemoveAll(p => !p.Key.IsAlive);
+                foreach (KeyValuePair<WeakReference, int> LPair in FListeners)
                 {
-                    IGSPDataListener LListener = LRef.Target as IGSPDataListener;
-                    if (LListener != null)
+                    IGSPDataListener LListener = LPair.Key.Target as IGSPDataListener;
+                    if (LListener != null && LPair.Value == LThread)
                         LListeners.Add(LListener);
                 }
             }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
 
 namespace Braletor.GEPS.Controls
 {
@@ -16,10 +17,6 @@ namespace Braletor.GEPS.Controls
         {
         }
 
-        public GEPSGridDeleteAction(IContainer AContainer) : base(AContainer)
-        {
-        }
-
         public string CheckExpr { get; set; }
         public string ConfirmNoneMsg { get; set; }
         public string ConfirmPartMsg { get; set; }
@@ -28,9 +25,9 @@ namespace Braletor.GEPS.Controls
 
         public override bool Execute()
         {
-            if (Grid == null)
+            if (!(Grid is GSPDBGrid))
                 return base.Execute();
-            List<IGSPRecord> LAll = new List<IGSPRecord>(Grid.GetSelectedRecords());
+            List<IGSPRecord> LAll = new List<IGSPRecord>(((GSPDBGrid)Grid).GetSelectedRecords());
             List<IGSPRecord> LRecords = LAll.FindAll(r => string.IsNullOrEmpty(CheckExpr) || GSPExprEngine.EvaluateBool(CheckExpr, new GSPScopeContext(Owner, r, null)));
             string LMsg = LRecords.Count == LAll.Count ? ConfirmMsg : LRecords.Count == 0 ? null : ConfirmPartMsg;
             if (LRecords.Count == 0 && LAll.Count > 0)
@@ -57,8 +54,53 @@ namespace Braletor.GEPS.Controls
 
         public override void ExecuteTarget(object ATarget)
         {
-            DeleteRecords(FRecords ?? new List<IGSPRecord>(Grid.GetSelectedRecords()));
-            Done();
+            GSPDBGrid LGrid = Grid as GSPDBGrid;
+            if (LGrid == null)
+                base.ExecuteTarget(ATarget);
+            else
+                GEPSGridActionHelper.Delete(LGrid, FRecords ?? new List<IGSPRecord>(LGrid.GetSelectedRecords()));
+        }
+    }
+
+    internal static class GEPSGridActionHelper
+    {
+        /// <summary>Deletes the records (in a tree, with their children), logs one undo step and moves to the row at the
+        /// place of the first one.</summary>
+        internal static void Delete(GSPDBGrid AGrid, IEnumerable<IGSPRecord> ARecords)
+        {
+            HashSet<IGSPRecord> LDone = new HashSet<IGSPRecord>();
+            int LIndex = -1;
+            foreach (IGSPRecord LRecord in new List<IGSPRecord>(ARecords))
+            {
+                if (LIndex < 0 && AGrid.DataSource != null)
+                    LIndex = AGrid.DataSource.IndexOf(LRecord);
+                Delete(AGrid, LRecord, LDone);
+            }
+            Done(AGrid);
+            List<GSPRowNode> LRows = AGrid.DataSource == null ? null : AGrid.DataSource.RowNodes;
+            if (LRows != null)
+                AGrid.DataSource.CurrentRecord = LRows.Count == 0 ? null : LRows[Math.Min(Math.Max(LIndex, 0), LRows.Count - 1)].RecordIntf;
+        }
+
+        private static void Delete(GSPDBGrid AGrid, IGSPRecord ARecord, HashSet<IGSPRecord> ADone)
+        {
+            if (!ADone.Add(ARecord))
+                return;
+            GSPViewProviderItem LItem = AGrid.DataSource == null ? null : AGrid.DataSource.ItemOf(ARecord);
+            if (LItem != null && LItem.IsTree)
+                foreach (IGSPRecord LChild in LItem.ChildrenOf(ARecord).ToArray())
+                    Delete(AGrid, LChild, ADone);
+            ARecord.Delete();
+        }
+
+        /// <summary>Closes the change as one undo step and shows it.</summary>
+        internal static void Done(GSPDBGrid AGrid)
+        {
+            if (AGrid.DataSource == null)
+                return;
+            if (AGrid.DataSource.ModelProvider != null)
+                AGrid.DataSource.ModelProvider.LogCommand();
+            AGrid.DataSource.Rebuild();
         }
     }
 
@@ -98,7 +140,9 @@ namespace Braletor.GEPS.Controls
 
         public override void ExecuteTarget(object ATarget)
         {
-            GEPSGridClipboard.Copy(PersistentValue, Grid.GetSelectedRecords());
+            GSPDBGrid LGrid = Grid as GSPDBGrid;
+            if (LGrid != null)
+                GEPSGridClipboard.Copy(PersistentValue, LGrid.GetSelectedRecords());
         }
     }
 
@@ -109,19 +153,17 @@ namespace Braletor.GEPS.Controls
         {
         }
 
-        public GEPSGridCutAction(IContainer AContainer) : base(AContainer)
-        {
-        }
-
         public string ConfigPath { get; set; }
         public string PersistentValue { get; set; }
 
         public override void ExecuteTarget(object ATarget)
         {
-            IGSPRecordList LRecords = Grid.GetSelectedRecords();
+            GSPDBGrid LGrid = Grid as GSPDBGrid;
+            if (LGrid == null)
+                return;
+            IGSPRecordList LRecords = LGrid.GetSelectedRecords();
             GEPSGridClipboard.Copy(PersistentValue, LRecords);
-            DeleteRecords(LRecords);
-            Done();
+            GEPSGridActionHelper.Delete(LGrid, LRecords);
         }
     }
 
@@ -150,10 +192,11 @@ namespace Braletor.GEPS.Controls
         public override void ExecuteTarget(object ATarget)
         {
             List<Dictionary<string, object>> LItems;
-            GSPViewProviderItem LItem = Grid.DataSource == null ? null : Grid.DataSource.ItemOf(null);
+            GSPDBGrid LGrid = Grid as GSPDBGrid;
+            GSPViewProviderItem LItem = LGrid == null || LGrid.DataSource == null ? null : LGrid.DataSource.ItemOf(null);
             if (LItem == null || LItem.View == null || !GEPSGridClipboard.Items.TryGetValue(PersistentValue ?? "", out LItems))
                 return;
-            IGSPRecord LCurrent = Grid.GetCurRecord();
+            IGSPRecord LCurrent = LGrid.GetCurRecord();
             double LOrder = LCurrent == null || string.IsNullOrEmpty(OrderFieldName) || LCurrent.FindField(OrderFieldName) == null ? 0 : LCurrent.GetAsFloat(OrderFieldName);
             IGSPRecord LLast = null;
             for (int i = 0; i < LItems.Count; i++)
@@ -170,9 +213,9 @@ namespace Braletor.GEPS.Controls
                 LItem.View.Append(LRecord);
                 LLast = LRecord;
             }
-            Done();
+            GEPSGridActionHelper.Done(LGrid);
             if (LLast != null)
-                Grid.DataSource.CurrentRecord = LLast;
+                LGrid.DataSource.CurrentRecord = LLast;
         }
     }
 }

@@ -5,14 +5,16 @@ using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
+using C1.C1Excel;
 
 namespace Braletor.GSP.WinForm.Grids
 {
     /// <summary>Grid of the rows of a data source: one row per record (tree sources show children under their parent,
     /// with expand/collapse), columns from the settings file or, without one, the fields of the view in schema order.
     /// Grid coordinates: Row = DataRowOffset (the title rows) + data row index; Col = column index.</summary>
-    public class GSPDBGrid : GSPDBCustomGrid
+    public class GSPDBGrid : GSPDBCustomGrid, IGSPActionGrid
     {
         private const int CIndent = 14;
         private readonly GSPDBCustomGridSetting FGridSetting = new GSPDBCustomGridSetting();
@@ -450,6 +452,47 @@ namespace Braletor.GSP.WinForm.Grids
                         FCollapsed.Add(LNode.RecordIntf);
             if (Actived)
                 RefreshRows();
+        }
+
+        GSPDBDataSource IGSPActionGrid.DataSource
+        {
+            get { return FDataSource; }
+        }
+
+        /// <summary>Expands all tree rows, those above the first level, or the current row.</summary>
+        public void Expand(GSPExpandType AType)
+        {
+            if (AType == GSPExpandType.InCurDT)
+                SetRowExpanded(Row, true);
+            else
+                ExpandAll(AType == GSPExpandType.Level ? 1 : -1);
+        }
+
+        /// <summary>Collapses all tree rows, those below the first level, or the current row.</summary>
+        public void Collapse(GSPCollapseType AType)
+        {
+            if (AType == GSPCollapseType.InCurDT)
+                SetRowExpanded(Row, false);
+            else
+                CollapseAll(AType == GSPCollapseType.Level ? 1 : 0);
+        }
+
+        /// <summary>Writes the visible columns of the shown rows, after a title row, to an .xls file.</summary>
+        public void ExportToExcel(string AFileName)
+        {
+            C1XLBook LBook = new C1XLBook();
+            XLSheet LSheet = LBook.Sheets[0];
+            int LCol = 0;
+            for (int c = 0; c < ColumnCount; c++)
+            {
+                if (!Columns[c].Visible)
+                    continue;
+                LSheet[0, LCol].Value = Columns[c].HeaderText;
+                for (int r = 0; r < RowCount; r++)
+                    LSheet[r + 1, LCol].Value = GetCellText(c, r);
+                LCol++;
+            }
+            LBook.Save(AFileName);
         }
 
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)

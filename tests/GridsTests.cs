@@ -26,7 +26,8 @@ namespace Braletor.GEPS.Tests
 
             public Frame(string APersistentValue = null)
             {
-                GSPMemModel LModel = new GSPMemModel();
+                int LLastID = 100;
+                GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++LLastID };
                 GSPTableSchema LSchema = new GSPTableSchema("Bill");
                 LSchema.AddField("ID", TGSPDataType.dtInteger);
                 LSchema.AddField("JE", TGSPDataType.dtInteger);

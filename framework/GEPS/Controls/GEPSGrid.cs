@@ -9,6 +9,16 @@ namespace Braletor.GEPS.Controls
     {
         public event EventHandler<GEPSGridCustomRowNoEventArgs> CustomRowNo;
 
+        protected override GSPDBCustomGridSetting CreateGridSetting()
+        {
+            return new GEPSGridSetting();
+        }
+
+        public new GEPSGridSetting GridSetting
+        {
+            get { return (GEPSGridSetting)base.GridSetting; }
+        }
+
         protected override string RowNoText(int ARow)
         {
             if (CustomRowNo == null)
@@ -26,8 +36,13 @@ namespace Braletor.GEPS.Controls
         public int Row { get; set; }
     }
 
-    /// <summary>A grid setting built in code (a tree layout when ShowAsTree).</summary>
+    /// <summary>Setting of a GEPSGrid (also built in code, a tree layout when ShowAsTree).</summary>
     public class GEPSGridSetting : GSPDBCustomGridSetting
+    {
+    }
+
+    /// <summary>Setting of a GEPSRecordGrid.</summary>
+    public class GEPSRecordGridSetting : GSPDBRecordGridSetting
     {
     }
 }

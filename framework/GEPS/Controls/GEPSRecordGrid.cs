@@ -15,7 +15,7 @@ namespace Braletor.GEPS.Controls
     /// without one, from the data source's view in schema order.</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
-        private readonly GSPDBRecordGridSetting FGridSetting = new GSPDBRecordGridSetting();
+        private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
         private readonly List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>> FRows = new List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>>();
         private readonly List<GSPDBRecordGridRules> FRowRules = new List<GSPDBRecordGridRules>();
 
@@ -31,7 +31,7 @@ namespace Braletor.GEPS.Controls
 
         public GEPSRecordGridSettingFileType FileType { get; set; }
 
-        public GSPDBRecordGridSetting GridSetting
+        public GEPSRecordGridSetting GridSetting
         {
             get { return FGridSetting; }
         }

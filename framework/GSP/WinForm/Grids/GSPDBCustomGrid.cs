@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids.Settings;
+using C1.Win.C1Command;
 
 namespace Braletor.GSP.WinForm.Grids
 {
@@ -125,11 +126,14 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 BeginBindEvents?.Invoke(this, EventArgs.Empty);
                 if (AReloadSetting || !Actived)
+                {
                     LoadSetting();
+                    CustomGridSetting.PersistentValue = PersistentValue;
+                    CustomGridSetting.DoAfterActive();
+                }
                 Actived = true;
                 BuildColumns();
                 RefreshRows();
-                CustomGridSetting.DoAfterActive();
             }
             finally
             {
@@ -347,9 +351,8 @@ namespace Braletor.GSP.WinForm.Grids
                 return false;
             if (!LArgs.Handled)
                 WriteField(LField, LArgs.EditText);
-            GridLogCommandEventArgs LLog = new GridLogCommandEventArgs { Field = LField };
             if (LogCommandEvent != null)
-                LogCommandEvent(this, LLog);
+                LogCommandEvent(this, new GridLogCommandEventArgs());
             else
                 LogCommand(LField);
             GSPDataEvents.Notify(this);

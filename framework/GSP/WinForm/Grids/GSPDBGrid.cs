@@ -17,7 +17,7 @@ namespace Braletor.GSP.WinForm.Grids
     public class GSPDBGrid : GSPDBCustomGrid, IGSPActionGrid
     {
         private const int CIndent = 14;
-        private readonly GSPDBCustomGridSetting FGridSetting = new GSPDBCustomGridSetting();
+        private readonly GSPDBCustomGridSetting FGridSetting;
         private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
         private List<GSPRowNode> FRows = new List<GSPRowNode>();
         private GEPSDataSource FDataSource;
@@ -26,6 +26,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         public GSPDBGrid()
         {
+            FGridSetting = CreateGridSetting();
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
         }
@@ -42,6 +43,11 @@ namespace Braletor.GSP.WinForm.Grids
                 if (FDataSource != null)
                     FDataSource.RecordChanged += DoRecordChanged;
             }
+        }
+
+        protected virtual GSPDBCustomGridSetting CreateGridSetting()
+        {
+            return new GSPDBCustomGridSetting();
         }
 
         public GSPDBCustomGridSetting GridSetting
@@ -125,6 +131,12 @@ namespace Braletor.GSP.WinForm.Grids
         public IList<GSPRowNode> RowNodes
         {
             get { return FRows; }
+        }
+
+        /// <summary>Index of the field setting (and title cell) shown in column ACol.</summary>
+        private int FieldIndex(int ACol)
+        {
+            return ACol >= 0 && ACol < FGridSetting.ColSettings.Count ? FGridSetting.ColSettings[ACol].Index : -1;
         }
 
         public GSPDBColSetting GetColSetting(int ACol)
@@ -255,9 +267,10 @@ namespace Braletor.GSP.WinForm.Grids
         private string Caption(int ACol)
         {
             string LCaption = null;
+            int LIndex = FieldIndex(ACol);
             foreach (GSPDBTitleRow LRow in FGridSetting.TitleRows)
             {
-                string LCell = ACol < LRow.Cells.Count ? LRow.Cells[ACol].Caption : null;
+                string LCell = LIndex >= 0 && LIndex < LRow.Cells.Count ? LRow.Cells[LIndex].Caption : null;
                 if (!string.IsNullOrEmpty(LCell) && LCell != LCaption)
                     LCaption = LCaption == null ? LCell : LCaption + "/" + LCell;
             }
@@ -383,7 +396,8 @@ namespace Braletor.GSP.WinForm.Grids
         protected override GSPDBFieldSetting FieldSettingAt(int ACol, int ARow)
         {
             GSPDBTableSetting LTable = TableSettingAt(ARow);
-            return LTable == null || ACol < 0 || ACol >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[ACol];
+            int LIndex = FieldIndex(ACol);
+            return LTable == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[LIndex];
         }
 
         protected override GSPDBGridRules RulesAt(int ARow)

@@ -92,7 +92,7 @@ namespace Braletor.GSP.WinForm.Grids
                 for (int i = 0; i < LCols.Count; i++)
                 {
                     string LText = LSheet[r, i].Text;
-                    GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[LCols[i]];
+                    GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[Grid.GetColSetting(LCols[i]).Index];
                     IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName);
                     if (LField == null || string.IsNullOrEmpty(LText))
                         continue;

@@ -55,12 +55,6 @@ namespace Braletor.GSP.WinForm.Grids
         public bool Handled { get; set; }
     }
 
-    /// <summary>Arguments of LogCommandEvent: an edit in the grid ended and may be logged as one step.</summary>
-    public class GridLogCommandEventArgs : EventArgs
-    {
-        public IGSPField Field { get; set; }
-    }
-
     /// <summary>A cell of the grid.</summary>
     public class CellEventArgs : EventArgs
     {

@@ -72,7 +72,7 @@ namespace Braletor.GSP.WinForm.Grids.Settings
     }
 
     /// <summary>Setting of a record grid (.RGF): label/editor rows of the current records of its data sources.</summary>
-    public class GSPDBRecordGridSetting : GSPDBGridSetting
+    public class GSPDBRecordGridSetting : GSPDBCustomGridSetting
     {
         public GSPDBRecordGridSetting()
         {
@@ -80,6 +80,18 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         }
 
         public List<GSPDBRecordSetting> RecordSettings { get; private set; }
+
+        /// <summary>The field settings of all record settings, in order.</summary>
+        public List<GSPDBRecordFieldSetting> FieldSettings
+        {
+            get
+            {
+                List<GSPDBRecordFieldSetting> LFields = new List<GSPDBRecordFieldSetting>();
+                foreach (GSPDBRecordSetting LSetting in RecordSettings)
+                    LFields.AddRange(LSetting.FieldSettings);
+                return LFields;
+            }
+        }
     }
 
     /// <summary>Fields of one data source in a record grid.</summary>
@@ -147,18 +159,23 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         /// <summary>The column whose caption (in any title row) is ACaption; null when none.</summary>
         public GSPDBColSetting FindColSetting(string ACaption)
         {
-            for (int i = 0; i < Count; i++)
+            foreach (GSPDBColSetting LCol in this)
                 foreach (GSPDBTitleRow LRow in FOwner.TitleRows)
-                    if (i < LRow.Cells.Count && string.Equals(LRow.Cells[i].Caption, ACaption, StringComparison.OrdinalIgnoreCase))
-                        return this[i];
+                    if (LCol.Index < LRow.Cells.Count && string.Equals(LRow.Cells[LCol.Index].Caption, ACaption, StringComparison.OrdinalIgnoreCase))
+                        return LCol;
             return null;
+        }
+
+        /// <summary>Moves the column to position ATo (its field settings and title cells go with it through Index).</summary>
+        public void MoveItemTo(GSPDBColSetting AItem, int ATo)
+        {
+            Remove(AItem);
+            Insert(Math.Min(Math.Max(ATo, 0), Count), AItem);
         }
 
         public void MoveItemTo(int AFrom, int ATo)
         {
-            GSPDBColSetting LItem = this[AFrom];
-            RemoveAt(AFrom);
-            Insert(ATo, LItem);
+            MoveItemTo(this[AFrom], ATo);
         }
     }
 

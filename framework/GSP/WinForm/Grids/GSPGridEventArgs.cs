@@ -6,6 +6,13 @@ using Braletor.GSP.Core;
 
 namespace Braletor.GSP.WinForm.Grids
 {
+    /// <summary>An extra property (Code = Value) of a grid setting.</summary>
+    public interface IGSPExtPropDef
+    {
+        string Code { get; set; }
+        string Value { get; set; }
+    }
+
     /// <summary>Why the current row moved.</summary>
     public enum TMoveReason { mrProgram, mrMouse, mrKey }
 

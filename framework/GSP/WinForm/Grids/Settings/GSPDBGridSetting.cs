@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 
 namespace Braletor.GSP.WinForm.Grids.Settings
 {
@@ -22,7 +23,7 @@ namespace Braletor.GSP.WinForm.Grids.Settings
             TableSettings = new GSPDBTableSettings(this);
             TitleRows = new GSPDBTitleRows(this);
             TitleRows.Add(new GSPDBTitleRow(TitleRows));
-            ExtPropDefs = new GSPExtPropDefs();
+            ExtPropDefs = new GSPDBExtPropDefs();
             AllowSort = true;
         }
 
@@ -32,7 +33,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public GSPDBColSettings ColSettings { get; private set; }
         public GSPDBTableSettings TableSettings { get; private set; }
         public GSPDBTitleRows TitleRows { get; private set; }
-        public GSPExtPropDefs ExtPropDefs { get; private set; }
+        /// <summary>Extra properties of the grid (Code = Value), such as AllowPasteMultiLines.</summary>
+        public GSPDBExtPropDefs ExtPropDefs { get; private set; }
         public string PersistentValue { get; set; }
         public bool AllowSort { get; set; }
         public bool CellFilling { get; set; }
@@ -63,6 +65,41 @@ namespace Braletor.GSP.WinForm.Grids.Settings
 
         public void Dispose()
         {
+        }
+    }
+
+    /// <summary>An extra property of a grid setting.</summary>
+    public class GSPDBExtPropDef : IGSPExtPropDef
+    {
+        public string Code { get; set; }
+        public string Value { get; set; }
+    }
+
+    /// <summary>Extra properties of a grid setting, found by Code (case-insensitive).</summary>
+    public class GSPDBExtPropDefs : List<GSPDBExtPropDef>
+    {
+        public IGSPExtPropDef Find(string ACode)
+        {
+            return base.Find(d => string.Equals(d.Code, ACode, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public void Remove(string ACode)
+        {
+            RemoveAll(d => string.Equals(d.Code, ACode, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public IGSPExtPropDef Add()
+        {
+            GSPDBExtPropDef LDef = new GSPDBExtPropDef();
+            Add(LDef);
+            return LDef;
+        }
+
+        /// <summary>Value of the property; ADefault when missing.</summary>
+        public string ValueOf(string ACode, string ADefault)
+        {
+            IGSPExtPropDef LDef = Find(ACode);
+            return LDef == null ? ADefault : LDef.Value;
         }
     }
 

@@ -15,7 +15,8 @@ namespace Braletor.GEPS.Tests
     /// <summary>Grids over data sources (framework/GSP/WinForm/Grids, framework/GEPS/Controls).</summary>
     public class GridsTests
     {
-        /// <summary>A frame showing table Bill (ID, JE; JE = 10, 20) in grid ggData over dsData.</summary>
+        /// <summary>A frame showing table Bill (ID, PID, JE; JE = 10, 20) in grid ggData over dsData; as a tree (ATree)
+        /// record 2 is the child of record 1.</summary>
         private sealed class Frame
         {
             public readonly Form Owner = new Form();
@@ -24,12 +25,13 @@ namespace Braletor.GEPS.Tests
             public readonly GEPSGrid Grid = new GEPSGrid();
             public readonly IGSPTable Table;
 
-            public Frame(string APersistentValue = null)
+            public Frame(string APersistentValue = null, bool ATree = false)
             {
                 int LLastID = 100;
                 GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++LLastID };
                 GSPTableSchema LSchema = new GSPTableSchema("Bill");
                 LSchema.AddField("ID", TGSPDataType.dtInteger);
+                LSchema.AddField("PID", TGSPDataType.dtInteger);
                 LSchema.AddField("JE", TGSPDataType.dtInteger);
                 LModel.AddTable(LSchema, "Business");
                 Model.ModelIntf = LModel;
@@ -37,6 +39,11 @@ namespace Braletor.GEPS.Tests
                 GSPDatabase LDatabase = new GSPDatabase { Name = "dbModule", Owner = Owner, Model = Model };
                 GSPTable LTable = new GSPTable { Name = "tblData", Owner = Owner, Database = LDatabase, TableName = "Bill" };
                 GSPViewProviderItem LItem = new GSPViewProviderItem { ViewProvider = LTable, Filter = "" };
+                if (ATree)
+                {
+                    LItem.PrimaryKeyFieldName = "ID";
+                    LItem.ParentKeyFieldName = "PID";
+                }
                 Data.Name = "dsData";
                 Data.Owner = Owner;
                 Data.ViewProviders.Insert(0, LItem);
@@ -45,6 +52,8 @@ namespace Braletor.GEPS.Tests
                     IGSPRecord LRecord = Table.NewRecord();
                     LRecord.ID = i;
                     LRecord.SetAsInteger("JE", i * 10);
+                    if (i == 2)
+                        LRecord.SetAsInteger("PID", 1);
                     Table.Append(LRecord);
                 }
                 LModel.LogCommand();
@@ -73,7 +82,7 @@ namespace Braletor.GEPS.Tests
             List<string> LHeaders = new List<string>();
             foreach (DataGridViewColumn LColumn in LFrame.Grid.Columns)
                 LHeaders.Add(LColumn.HeaderText);
-            Assert.Equal(new List<string> { "ID", "JE" }, LHeaders);
+            Assert.Equal(new List<string> { "ID", "PID", "JE" }, LHeaders);
             Assert.Equal(2, LFrame.Grid.RowCount);
             Assert.Equal("20", LFrame.Grid.GetCellText(LFrame.JECol, 1));
         }
@@ -129,6 +138,18 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(1, LFrame.Grid.CurrentCell.RowIndex);
             LFrame.Grid.CurrentCell = LFrame.Grid[LFrame.JECol, 0];
             Assert.Equal(1, LFrame.Data.CurrentRecord.ID);
+        }
+
+        [Fact]
+        public void TreeGridCollapsesAndExpandsChildren()
+        {
+            Frame LFrame = new Frame(null, true);
+            Assert.Equal(2, LFrame.Grid.RowCount);
+            LFrame.Grid.CollapseAll(0);
+            Assert.Equal(1, LFrame.Grid.RowCount);
+            Assert.False(LFrame.Grid.GetRowExpanded(LFrame.Grid.DataRowOffset));
+            LFrame.Grid.SetRowExpanded(LFrame.Grid.DataRowOffset, true);
+            Assert.Equal(2, LFrame.Grid.RowCount);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Braletor.GEPS.Controls
             RowCount = 0;
             Columns.Clear();
             Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable,
-                DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control } });
+                DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control, SelectionBackColor = SystemColors.Control, SelectionForeColor = SystemColors.ControlText } });
             Columns.Add(new DataGridViewTextBoxColumn { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
             FRows.Clear();
             FRowRules.Clear();

@@ -38,7 +38,7 @@ namespace Braletor.GSP.WinForm.Grids
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
             AllowUserToResizeRows = false;
-            RowHeadersWidth = 24;
+            RowHeadersWidth = 40;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             BackgroundColor = SystemColors.Window;
             GSPDataEvents.Listen(this);

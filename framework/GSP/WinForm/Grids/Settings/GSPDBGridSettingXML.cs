@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.Linq;
 using Braletor.Common.Xml;
@@ -6,7 +7,7 @@ using Braletor.GSP.Core;
 
 namespace Braletor.GSP.WinForm.Grids.Settings
 {
-    /// <summary>Reads grid settings (.GSF):
+    /// <summary>Reads grid settings (.GSF; a record grid file, &lt;RecordGridSetting&gt;, is read as one column per field):
     /// &lt;GridSetting AllowSort ShowAsTree CellFilling&gt; &lt;Col Width Visible Enabled VisibleCondition SuitType/&gt;...
     /// &lt;TitleRow Height&gt;&lt;Cell Caption MergeID/&gt;...&lt;/TitleRow&gt;...
     /// &lt;Table Database Table RowHeight&gt;&lt;Field EditFieldName DisplayExpr DisplayFormat ReadonlyExpr/&gt;... rules &lt;/Table&gt;...
@@ -25,6 +26,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
 
         public static void Read(XElement ARoot, GSPDBGridSetting ASetting)
         {
+            if (ARoot.Name.LocalName == "RecordGridSetting")
+                ARoot = RecordToGrid(ARoot);
             ASetting.Clear();
             ASetting.AllowSort = Bool(ARoot, "AllowSort", true);
             ASetting.ShowAsTree = Bool(ARoot, "ShowAsTree", false);
@@ -87,6 +90,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         /// EditFieldName DisplayExpr/&gt;... rules &lt;/Record&gt;...</summary>
         public static void ReadRecordSetting(XElement ARoot, GSPDBRecordGridSetting ASetting)
         {
+            if (ARoot.Name.LocalName == "GridSetting")
+                ARoot = GridToRecord(ARoot);
             ASetting.RecordSettings.Clear();
             foreach (XElement LRecord in ARoot.Elements("Record"))
             {
@@ -100,6 +105,52 @@ namespace Braletor.GSP.WinForm.Grids.Settings
                 ReadRules(LRecord, LSetting.Rules);
                 ASetting.RecordSettings.Add(LSetting);
             }
+        }
+
+        /// <summary>A record setting file read as a grid: a column per field of the first record, captioned.</summary>
+        private static XElement RecordToGrid(XElement ARoot)
+        {
+            XElement LRecord = ARoot.Element("Record") ?? new XElement("Record");
+            XElement LGrid = new XElement("GridSetting");
+            XElement LTitle = new XElement("TitleRow");
+            XElement LTable = new XElement("Table");
+            foreach (XElement LField in LRecord.Elements("Field"))
+            {
+                LGrid.Add(new XElement("Col", new XAttribute("Width", (string)LField.Attribute("Width") ?? "80")));
+                LTitle.Add(new XElement("Cell", new XAttribute("Caption", (string)LField.Attribute("Caption") ?? "")));
+                LTable.Add(new XElement(LField));
+            }
+            foreach (XElement LRule in LRecord.Elements())
+                if (LRule.Name.LocalName != "Field")
+                    LTable.Add(new XElement(LRule));
+            LGrid.Add(LTitle, LTable);
+            return LGrid;
+        }
+
+        /// <summary>A grid setting file read as a record grid: a record per table, a row per column (the title captions).</summary>
+        private static XElement GridToRecord(XElement ARoot)
+        {
+            XElement LResult = new XElement("RecordGridSetting");
+            List<XElement> LCells = new List<XElement>();
+            XElement LTitle = ARoot.Element("TitleRow");
+            if (LTitle != null)
+                LCells.AddRange(LTitle.Elements("Cell"));
+            foreach (XElement LTable in ARoot.Elements("Table"))
+            {
+                XElement LRecord = new XElement("Record");
+                int i = 0;
+                foreach (XElement LField in LTable.Elements())
+                {
+                    XElement LCopy = new XElement(LField);
+                    if (LField.Name.LocalName == "Field")
+                        LCopy.SetAttributeValue("Caption", i < LCells.Count ? (string)LCells[i].Attribute("Caption") : (string)LField.Attribute("EditFieldName"));
+                    if (LField.Name.LocalName == "Field")
+                        i++;
+                    LRecord.Add(LCopy);
+                }
+                LResult.Add(LRecord);
+            }
+            return LResult;
         }
 
         private static void ReadField(XElement AField, GSPDBFieldSetting ASetting)

@@ -1,18 +1,12 @@
-using System;
-
 namespace Braletor.GEPS.Controls.ExcelOpUtils
 {
-    /// <summary>String helpers of the Excel importers (those of Braletor.Common.GrandStrUtils).</summary>
-    public static class GrandStrUtils
+    /// <summary>
+    /// Same helpers as Braletor.Common.GrandStrUtils, for the Excel importers that import this namespace only.
+    /// </summary>
+    public sealed class GrandStrUtils : Braletor.Common.GrandStrUtils
     {
-        public static DateTime ChsStrToDateTime(string AValue)
+        private GrandStrUtils()
         {
-            return Braletor.Common.GrandStrUtils.ChsStrToDateTime(AValue);
-        }
-
-        public static string QuotedStr(string AValue, char AQuote)
-        {
-            return Braletor.Common.GrandStrUtils.QuotedStr(AValue, AQuote);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
@@ -115,7 +114,7 @@ namespace Braletor.GEPS.Controls
         {
             if (ARow < 0 || ARow >= FRows.Count)
                 return null;
-            GEPSDataSource LSource = FRows[ARow].Key.DataSource;
+            GSPDBDataSource LSource = FRows[ARow].Key.DataSource;
             return LSource == null ? null : LSource.CurrentRecord;
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
@@ -20,7 +19,7 @@ namespace Braletor.GSP.WinForm.Grids
         private readonly GSPDBCustomGridSetting FGridSetting;
         private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
         private List<GSPRowNode> FRows = new List<GSPRowNode>();
-        private GEPSDataSource FDataSource;
+        private GSPDBDataSource FDataSource;
         private bool FSyncing;
         private int FTreeCol = -1;
 
@@ -32,7 +31,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
-        public GEPSDataSource DataSource
+        public GSPDBDataSource DataSource
         {
             get { return FDataSource; }
             set
@@ -466,11 +465,6 @@ namespace Braletor.GSP.WinForm.Grids
                         FCollapsed.Add(LNode.RecordIntf);
             if (Actived)
                 RefreshRows();
-        }
-
-        GSPDBDataSource IGSPActionGrid.DataSource
-        {
-            get { return FDataSource; }
         }
 
         /// <summary>Expands all tree rows, those above the first level, or the current row.</summary>

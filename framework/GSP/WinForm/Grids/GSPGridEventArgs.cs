@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 
 namespace Braletor.GSP.WinForm.Grids
@@ -114,7 +113,7 @@ namespace Braletor.GSP.WinForm.Grids
     public class DataSourceItem
     {
         public string Name { get; set; }
-        public GEPSDataSource DataSource { get; set; }
+        public GSPDBDataSource DataSource { get; set; }
         public DataSourceCollection Owner { get; set; }
     }
 

@@ -252,6 +252,9 @@ namespace Braletor.GSP.WinForm.Grids
                     return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
                 return LExpr.Trim('\'');
             }
+            string LName = LSetting.EditFieldName ?? "";
+            if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
+                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }
@@ -398,7 +401,13 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
-            e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            {
+                IGSPField LField = FieldOf(e.ColumnIndex, e.RowIndex);
+                e.Value = LField != null && !LField.IsNull && LField.AsBoolean;
+            }
+            else
+                e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
             base.OnCellValueNeeded(e);
         }
 
@@ -406,7 +415,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             try
             {
-                SetCellText(e.ColumnIndex, e.RowIndex, e.Value == null ? null : e.Value.ToString());
+                SetCellText(e.ColumnIndex, e.RowIndex, e.Value is bool ? ((bool)e.Value ? "1" : "0") : e.Value == null ? null : e.Value.ToString());
             }
             catch (FormatException LException)
             {
@@ -417,6 +426,14 @@ namespace Braletor.GSP.WinForm.Grids
                 MessageBox.Show(LException.Message);
             }
             base.OnCellValuePushed(e);
+        }
+
+        /// <summary>A check box writes its field at once.</summary>
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+                EndEdit();
         }
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)

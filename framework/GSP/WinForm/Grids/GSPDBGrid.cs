@@ -243,7 +243,7 @@ namespace Braletor.GSP.WinForm.Grids
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewTextBoxColumn LColumn = new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -261,6 +261,17 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 FSyncing = false;
             }
+        }
+
+        /// <summary>Whether column ACol edits a boolean field of the first table (shown as a check box).</summary>
+        private bool IsBoolean(int ACol)
+        {
+            GSPDBTableSetting LTable = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0];
+            int LIndex = FieldIndex(ACol);
+            if (LTable == null || LTable.TableSchema == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count)
+                return false;
+            IGSPFieldSchema LField = LTable.TableSchema.FindFieldSchema(LTable.FieldSettings[LIndex].EditFieldName ?? "");
+            return LField != null && LField.DataType == TGSPDataType.dtBoolean;
         }
 
         private string Caption(int ACol)

@@ -110,7 +110,7 @@ namespace Braletor.GEPS.Tests
         {
             string LRoot = Path.Combine(Path.GetTempPath(), "GridsTests" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(LRoot, "Module", "T"));
-            File.WriteAllText(Path.Combine(LRoot, "Module", "T", "Bill.GSF"),
+            File.WriteAllText(Path.Combine(LRoot, "Module", "T", "bill.gsf"),
                 "<GridSetting><Col Width=\"80\"/><TitleRow><Cell Caption=\"金额\"/></TitleRow>"
                 + "<Table Table=\"Bill\"><Field EditFieldName=\"JE\"/><ReadonlyRule Name=\"r\" RecordCondition=\"JE &gt; 15\"/></Table></GridSetting>");
             GSPDBCustomGrid.ConfigRoot = LRoot;

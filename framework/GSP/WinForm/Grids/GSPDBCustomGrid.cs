@@ -157,7 +157,8 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Full path of the settings file, null when there is none.</summary>
+        /// <summary>Full path of the settings file Config/Module/&lt;ConfigPath&gt;/&lt;PersistentValue&gt; (names match
+        /// without regard to case; ConfigPath is the grid's or its owner's), null when there is none.</summary>
         protected string FindSettingFile()
         {
             if (string.IsNullOrEmpty(PersistentValue))
@@ -169,8 +170,24 @@ namespace Braletor.GSP.WinForm.Grids
                 if (LProperty != null && LProperty.PropertyType == typeof(string))
                     LPath = (string)LProperty.GetValue(LControl, null);
             }
-            string LFile = Path.Combine(Path.Combine(ConfigRoot, "Module"), Path.Combine(LPath ?? "", PersistentValue));
+            if (LPath != null && LPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
+                LPath = LPath.Substring(7);
+            string LFile = ConfigRoot;
+            foreach (string LPart in ("Module/" + (LPath ?? "") + "/" + PersistentValue).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries))
+                LFile = MatchEntry(LFile, LPart);
             return File.Exists(LFile) ? LFile : null;
+        }
+
+        /// <summary>AFolder/AName, spelled as the existing entry that matches without regard to case.</summary>
+        private static string MatchEntry(string AFolder, string AName)
+        {
+            string LPath = Path.Combine(AFolder, AName);
+            if (File.Exists(LPath) || Directory.Exists(LPath) || !Directory.Exists(AFolder))
+                return LPath;
+            foreach (string LEntry in Directory.GetFileSystemEntries(AFolder))
+                if (string.Equals(Path.GetFileName(LEntry), AName, StringComparison.OrdinalIgnoreCase))
+                    return LEntry;
+            return LPath;
         }
 
         /// <summary>Reads the settings file into the setting, or builds the default layout.</summary>

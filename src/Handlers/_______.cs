@@ -6,7 +6,6 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.MsgBox;
 using Braletor.GSP.Core;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Controls;

@@ -19,7 +19,6 @@ using Braletor.GEPS.Business.Modules.GYSML.GYSMLExcelImport;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.Common;
 using Braletor.Common.Xml;
-using Braletor.GEPS.Common.Json;
 using Braletor.GEPS.ClientFramework.Security;
 using System.Runtime.InteropServices;
 using System.ComponentModel;

@@ -6,6 +6,7 @@ using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;

@@ -149,6 +149,7 @@ namespace Braletor.GEPS.Tests
             LContext.Record = LJX.FindByID(20);
             Assert.Equal("Branch", Eval("~JXLBID.~JXLBPID.Name", LContext));
             Assert.Equal(30.0, Eval("JE[LX in [1, 3]].Max", LContext));
+            Assert.Equal(71, LJX.EvalExpr("JE[].Max + 1").AsInteger);
             LContext.Record = LLB.FindByID(3);
             Assert.Equal(100.0, Eval("JX.JE[JXLBID = ?ID].Sum", LContext));
             Assert.Equal(true, Eval("IsParentRecord(JXLBPID, 3) and ID in JXLB.ID[IsChildRecord(JXLBPID, ?JXLBPID)]", new TestContext { Record = LLB.FindByID(2) }));

@@ -2,17 +2,14 @@ using System;
 
 namespace Braletor.GEPS.ServiceAgent
 {
-    /// <summary>
-    /// Error raised by the server (a save or query refused); Code is the server's error code.
-    /// </summary>
+    /// <summary>An error the server reported (failed save, unknown query, ...).</summary>
     public class GEPSServerException : Exception
     {
-        public GEPSServerException(string AMessage, int ACode = -1, Exception AInner = null)
-            : base(AMessage, AInner)
-        {
-            Code = ACode;
-        }
+        /// <summary>Error code (0: general).</summary>
+        public int Code { get; set; }
 
-        public int Code { get; private set; }
+        public GEPSServerException(string AMessage) : base(AMessage) { }
+
+        public GEPSServerException(string AMessage, Exception AInner) : base(AMessage, AInner) { }
     }
 }

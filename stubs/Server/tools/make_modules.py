@@ -3,7 +3,8 @@
 
 The module screens are the rows of kind "module-screen" in ../shared/analysis/jobs.tsv (class, base, key, name);
 the kind of frame follows the base class chain in src up to a module, bill or query frame base. Code = "MODULE." + key without the leading "TGEPS"/"T" and the trailing "Frame";
-main table = the TableName of tblBillList/tblData (or GetMainTableName's return); detail tables = the other
+main table = the TableName of tblBillList/tblData (or GetMainTableName's return, else the schema table named
+like the code: HT -> HT, JXJCD -> JX_JCD); detail tables = the other
 TableName values set in the class's files. Run from the worktree root: python3 stubs/Server/tools/make_modules.py
 """
 import os, re, glob, sys
@@ -25,6 +26,16 @@ for f, t in text.items():
         base_of.setdefault(name, base.split('.')[-1])
         files_of.setdefault(name, set()).add(f)
 
+def summary(cls):
+    """Chinese text of the class's XML summary, when it has one."""
+    for cf in sorted(files_of.get(cls, ())):
+        m = re.search(r'<summary>((?:(?!</summary>).)*)</summary>\s*(?:\[[^\]]*\]\s*)*public\s+(?:partial\s+)?class\s+' + cls + r'\b', text[cf], re.S)
+        if m:
+            t = ' '.join(l.strip().lstrip('/').strip() for l in m.group(1).splitlines()).strip()
+            if re.search(r'[\u4e00-\u9fff]', t):
+                return t[:30]
+    return None
+
 def kind(cls):
     seen = set()
     while cls in base_of and cls not in seen:
@@ -34,18 +45,26 @@ def kind(cls):
             return BASES[cls]
     return None
 
+# Main table not set in the code: the schema table named like the code (HT -> HT, JXJCD -> JX_JCD).
+norm = {t.replace('_', '').upper(): t for t in re.findall(r'<Table Name="([^"]+)"', open('src/Config/Schema.xml', encoding='utf-8').read())}
 rows, codes = [], set()
 for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     c = line.split('\t')
     if len(c) < 6 or c[5] != 'module-screen':
         continue
     folder, cls, key, name = c[0], c[1], c[3], c[4].split(',')[0].strip()
+    if key in ('', '-'):
+        continue
     k = kind(cls) or 'Module'
+    if name in ('-', '', '单据'):
+        name = summary(cls) or name
     code = re.sub(r'^(TGEPS|T)', '', key)
     code = 'MODULE.' + re.sub(r'Fram(e)?$', '', code)
     if code.upper() in codes:
         continue
     codes.add(code.upper())
+    if name in ('-', ''):
+        name = code[7:]
     tables, main = [], None
     for cf in sorted(files_of.get(cls, set())):
         for comp, tab in TABLE.findall(text[cf]):
@@ -56,6 +75,9 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
         m = MAIN.search(text[cf])
         if m:
             main = m.group(1)
+    if main is None:
+        c = code[7:].upper()
+        main = norm.get(c) or next((norm[n] for n in sorted(norm) if n.endswith(c) and len(n) - len(c) <= 3), None)
     details = [t for t in tables if t != main and t.upper() != 'DJ']
     parts = folder.split('/')
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
@@ -65,7 +87,7 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
-        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
             quoteattr(code[7:] if bill else ''), quoteattr(code[7:]), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
+using C1.C1Excel;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -398,6 +399,21 @@ namespace Braletor.GEPS.ClientFramework
         #endregion
 
         #region Other
+        /// <summary>Loads the Excel file AFileName into ABook; a missing file, or one another program holds open, raises a GEPSException saying so.</summary>
+        public static void LoadExcelFile(C1XLBook ABook, string AFileName)
+        {
+            if (!File.Exists(AFileName))
+                throw new GEPSException(string.Format("文件[{0}]不存在", AFileName), -1);
+            try
+            {
+                ABook.Load(AFileName);
+            }
+            catch (IOException LError)
+            {
+                throw new GEPSException(string.Format("无法读取文件[{0}]，请先关闭打开它的程序。{1}", AFileName, LError.Message), -1);
+            }
+        }
+
         /// <summary>Shows the wait cursor until the matching EndWait (calls nest).</summary>
         public static void BeginWait()
         {

@@ -61,6 +61,11 @@ namespace Braletor.GEPS.Common
                         Add(new GEPSMappingField { TargetFieldName = LSchema.FieldName, SourceExpr = LSchema.FieldName, IsOptional = true });
         }
 
+        public GEPSMappingFields(IGSPTable ATargetTable, string AMapping)
+            : this(ATargetTable == null ? null : ATargetTable.TableSchema, AMapping)
+        {
+        }
+
         public IGSPTableSchema TargetSchema { get; private set; }
 
         /// <summary>The item for target field AName, or null.</summary>

@@ -9,6 +9,8 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
 
 namespace Braletor.GEPS.ClientFramework
 {
@@ -394,6 +396,32 @@ namespace Braletor.GEPS.ClientFramework
                 foreach (string LName in new[] { "ForeignKeyFieldName", "MasterPrimaryKeyFieldName", "PrimaryKeyFieldName", "ParentKeyFieldName", "MasterIndex" })
                     if (LNode.GetAttribute(LName) != null)
                         GEPSUtils.SetObjectPropStrValue(LItem, LName, LNode.GetAttribute(LName));
+            }
+        }
+
+        /// <summary>Shows AGrid with the grid setting in ANode (the form of a .GSF file); nothing happens without a node.</summary>
+        public static void LoadGridSettingFromConfig(IXMLNode ANode, GSPDBGrid AGrid)
+        {
+            if (ANode != null && AGrid != null)
+                AGrid.LoadGridSettingFromXML(ANode);
+        }
+
+        /// <summary>
+        /// Adds to every table of ASetting a read-only rule (AReadonly false: a rule that makes cells
+        /// writable) named ARuleName for the cells matching AFieldCondition of the records matching
+        /// ARecordCondition (empty: all), at AIndex of the rules (-1: last).
+        /// </summary>
+        public static void AddReadOnlyRule(GSPDBCustomGridSetting ASetting, string ARuleName, string AFieldCondition, string ARecordCondition, bool AReadonly, int AIndex = 0)
+        {
+            if (ASetting == null)
+                return;
+            foreach (GSPDBTableSetting LTable in ASetting.TableSettings)
+            {
+                GSPDBReadonlyRule LRule = new GSPDBReadonlyRule
+                {
+                    RuleName = ARuleName, FieldCondition = AFieldCondition, RecordCondition = ARecordCondition, Readonly = AReadonly
+                };
+                LTable.Rules.Insert(AIndex < 0 || AIndex > LTable.Rules.Count ? LTable.Rules.Count : AIndex, LRule);
             }
         }
         #endregion

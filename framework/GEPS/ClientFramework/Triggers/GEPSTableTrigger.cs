@@ -1,5 +1,7 @@
 using System;
 using System.Windows.Forms;
+using Braletor.Common.Xml;
+using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 
 namespace Braletor.GEPS.ClientFramework.Triggers
@@ -32,6 +34,11 @@ namespace Braletor.GEPS.ClientFramework.Triggers
         public virtual void DetachTriggers()
         {
             Attached = false;
+        }
+
+        /// <summary>Reads the trigger's settings from its node of the frame's config; ADetailPages holds the frame's detail pages.</summary>
+        public virtual void LoadFromConfigXML(IXMLNode ANode, GEPSTabControl ADetailPages)
+        {
         }
 
         public void Dispose()

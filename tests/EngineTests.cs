@@ -10,7 +10,8 @@ namespace Braletor.GEPS.Tests
     {
         private static GSPMemModel MakeModel()
         {
-            GSPMemModel LModel = new GSPMemModel();
+            int LLastID = 1000;
+            GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++LLastID };
             GSPTableSchema LDJ = new GSPTableSchema("DJ");
             LDJ.AddField("ID", TGSPDataType.dtInteger);
             LDJ.AddField("BH", TGSPDataType.dtString);
@@ -172,6 +173,23 @@ namespace Braletor.GEPS.Tests
             LModel.CommandLog.Redo();
             Assert.Equal("C", LTable.FindByID(LNew.ID).GetAsString("GG"));
             Assert.Equal(2, LModel.CommandLog.GetChanges()[0].Records.Count);
+        }
+
+        [Fact]
+        public void ChangeListTakesBackSavedCommandsUndoneBeforeANewEdit()
+        {
+            GSPMemModel LModel = MakeModel();
+            IGSPTable LTable = LModel.TableByName("HT_MX");
+            LTable.FindByID(100).SetAsFloat("SL", 7);
+            LModel.LogCommand();
+            LModel.CommandLog.MakeSavePoint();
+            LModel.CommandLog.Undo();
+            LTable.FindByID(101).SetAsString("GG", "Q");
+            LModel.LogCommand();
+            GSPTableChange LMX = LModel.CommandLog.GetChanges()[0];
+            Assert.Equal(7.0, LMX.Find(100).Find("SL").OldValue);
+            Assert.Equal(2.0, LMX.Find(100).Find("SL").NewValue);
+            Assert.Equal("Q", LMX.Find(101).Find("GG").NewValue);
         }
 
         [Fact]

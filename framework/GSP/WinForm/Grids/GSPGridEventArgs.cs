@@ -30,10 +30,10 @@ namespace Braletor.GSP.WinForm.Grids
         public object SelItem { get; set; }
     }
 
-    /// <summary>Arguments of MoveCurrentEvents: the grid's current record became NewCurrent.</summary>
+    /// <summary>Arguments of MoveCurrentEvents: the current cell became NewCurrent (X = column, Y = row).</summary>
     public class GridMoveCurrentEventArgs : EventArgs
     {
-        public IGSPRecord NewCurrent { get; set; }
+        public Point NewCurrent { get; set; }
         public TMoveReason MoveReason { get; set; }
     }
 
@@ -87,15 +87,6 @@ namespace Braletor.GSP.WinForm.Grids
     {
         public IGSPRecord Record { get; set; }
         public TGSPExcelRecord ExcelRecord { get; set; }
-        public bool Handled { get; set; }
-    }
-
-    /// <summary>Arguments of ExecuteUpdateField: Field is to take Value from Excel; Handled=true means the handler wrote it.</summary>
-    public class GSPExecuteUpdateExcelFieldEventArgs : EventArgs
-    {
-        public IGSPField Field { get; set; }
-        public IGSPRecord Record { get; set; }
-        public string Value { get; set; }
         public bool Handled { get; set; }
     }
 

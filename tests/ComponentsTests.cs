@@ -6,9 +6,6 @@ using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using C1.Win.C1Command;
 using Xunit;
-using GSPTable = Braletor.GSP.WinForm.GSPTable;
-using GSPView = Braletor.GSP.WinForm.GSPView;
-using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
 
 namespace Braletor.GEPS.Tests
 {

@@ -1,9 +1,6 @@
 using System.ComponentModel;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using GSPModel = Braletor.GSP.WinForm.GSPModel;
-using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
-using GSPTable = Braletor.GSP.WinForm.GSPTable;
 
 namespace Braletor.GEPS.Data
 {

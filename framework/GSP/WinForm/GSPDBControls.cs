@@ -109,7 +109,7 @@ namespace Braletor.GSP.WinForm
         void IGSPDataListener.DataChanged(object ASender)
         {
             if (DataSource != null)
-                Refresh();
+                GSPDataEvents.Later(this, Refresh);
         }
     }
 

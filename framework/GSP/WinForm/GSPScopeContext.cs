@@ -182,6 +182,36 @@ namespace Braletor.GSP.WinForm
                 FListeners.Add(new KeyValuePair<WeakReference, int>(new WeakReference(AListener), Environment.CurrentManagedThreadId));
         }
 
+        [ThreadStatic]
+        private static Dictionary<object, System.Action> FPending;
+
+        /// <summary>Runs AAction once when the UI loop is next idle (at once when no UI loop runs on this thread);
+        /// later requests with the same key before then are merged.</summary>
+        public static void Later(object AKey, System.Action AAction)
+        {
+            if (!System.Windows.Forms.Application.MessageLoop)
+            {
+                AAction();
+                return;
+            }
+            if (FPending == null)
+            {
+                FPending = new Dictionary<object, System.Action>();
+                System.Windows.Forms.Application.Idle += RunPending;
+            }
+            FPending[AKey] = AAction;
+        }
+
+        private static void RunPending(object ASender, EventArgs AArgs)
+        {
+            if (FPending == null || FPending.Count == 0)
+                return;
+            List<System.Action> LActions = new List<System.Action>(FPending.Values);
+            FPending.Clear();
+            foreach (System.Action LAction in LActions)
+                LAction();
+        }
+
         /// <summary>Reports that ASender (a data source, model provider...) changed.</summary>
         public static void Notify(object ASender)
         {

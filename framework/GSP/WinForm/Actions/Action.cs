@@ -281,7 +281,7 @@ namespace Braletor.GSP.WinForm.Actions
         {
             Control LContainer = (Control)ContainerControl ?? Owner as Control;
             if (FActive && FInit == 0 && (LContainer == null || !LContainer.IsDisposed))
-                UpdateActions();
+                GSPDataEvents.Later(this, UpdateActions);
         }
 
         /// <summary>Shows the state of AAction on the commands joined to it.</summary>

@@ -29,7 +29,6 @@ namespace Braletor.GEPS.ServiceAgent
         {
             FServer = AServer;
             GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
-            GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
         }
 
         public static DateTime ServerDateTime
@@ -105,7 +104,7 @@ namespace Braletor.GEPS.ServiceAgent
                 IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
-                    ((GSPTable)LTable).LoadRecord(LRow);
+                    ((GSPMemTable)LTable).LoadRecord(LRow);
                 if (!string.IsNullOrEmpty(AQuery.Filter))
                 {
                     List<IGSPRecord> LRejected = new List<IGSPRecord>();
@@ -191,8 +190,8 @@ namespace Braletor.GEPS.ServiceAgent
         private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
             GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
-            if (AModel is GSPModel)
-                return ((GSPModel)AModel).AddTable(LSchema);
+            if (AModel is GSPMemModel)
+                return ((GSPMemModel)AModel).AddTable(LSchema);
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
             LTable.Mode = TGSPMode.Normal;
             return LTable;
@@ -241,21 +240,6 @@ namespace Braletor.GEPS.ServiceAgent
                 case "date": return TGSPDataType.dtDateTime;
                 default: return TGSPDataType.dtString;
             }
-        }
-    }
-
-    /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
-    public class GEPSDataService : IGEPSDataService
-    {
-        public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
-        {
-            GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
-        }
-
-        public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
-        {
-            GEPSServiceAgent.Save(AChanges);
-            return null;
         }
     }
 

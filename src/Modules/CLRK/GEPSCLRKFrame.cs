@@ -4,7 +4,6 @@ using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Business.Modules.CLRK
 {
-    using Braletor.GEPS.Business.Data;
     using Braletor.GEPS.ClientFramework;
     using Braletor.GEPS.ClientFramework.Core;
     using Braletor.GEPS.ClientFramework.Templates;

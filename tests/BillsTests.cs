@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.CLRK;
+using Braletor.GEPS.Business.Modules.KBQK;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Bill frames: a new bill gets its DJ row and is there after a restart; OnBeforeSave refusals stand;
+    /// delete; browse to a bill.</summary>
+    [Collection("Server")]
+    public class BillsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-bills-" + Guid.NewGuid().ToString("N"));
+
+        public BillsTests()
+        {
+            // The program's config with the two bill tables these tests use (KBQK, CL_RK) as the modules' main tables.
+            string LConfig = Path.Combine(FRoot, "Config");
+            Directory.CreateDirectory(LConfig);
+            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
+                File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
+            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LSchema.Root.Add(XElement.Parse("<Table Name='KBQK' Key='KBQKID'><Field Name='KBQKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='XMMC' Type='string'/></Table>"),
+                XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"));
+            XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
+            if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
+                LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
+            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
+            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK").SetAttributeValue("MainTable", "KBQK");
+            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK").SetAttributeValue("MainTable", "CL_RK");
+            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame, new()
+        {
+            T LFrame = new T();
+            LFrame.OpenModule(AModuleCode, new GEPSModuleContext(AOrgID), FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("Code", AModuleCode));
+            return LFrame;
+        }
+
+        [Fact]
+        public void NewBillGetsDJRowAndIsThereAfterRestart()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.Same(LBill, LFrame.CurrentBill.DataRecord);
+            IGSPRecord LDJ = LFrame.CurrentBill.XTDJRecord;
+            Assert.Equal("KBQK", LDJ.GetAsString("DJLX"));
+            Assert.Equal(3, LDJ.GetAsInteger("BZJGID"));
+            LBill.SetAsString("XMMC", "一号标段");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.False(LFrame.HasDataChanged());
+
+            Restart();
+            LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal("一号标段", LFrame.CurrentBill.DataRecord.GetAsString("XMMC"));
+            Assert.Equal(LDJ.ID, LFrame.CurrentBill.XTDJRecord.ID);
+            Assert.Equal(0, Open<GEPSKBQKFrame>("MODULE.KBQK", 2).dsBillList.RowNodes.Count);
+        }
+
+        [Fact]
+        public void ClrkWithoutContractIsRefusedWhenTheOrgOptionIsOn()
+        {
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("SYCGCLBYXWHTRK", true);
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return System.Windows.Forms.DialogResult.OK; };
+            GEPSCLRKFrame LFrame = Open<GEPSCLRKFrame>("MODULE.CLRK");
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.True(LBill.GetAsBoolean("R_IsCGHTIDRequired"));
+            LBill.SetAsInteger("GYLX", 1);
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(new GEPSArguments()));
+            Assert.Equal("采购材料不允许无合同入库，请选择采购合同！", LMessage);
+            Assert.True(LFrame.HasDataChanged());
+            LBill.SetAsInteger("GYLX", 4);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(new GEPSArguments()));
+            LBill = LFrame.NewBill();
+            LBill.SetAsInteger("CGHTID", 7);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(new GEPSArguments()));
+        }
+
+        [Fact]
+        public void DeleteBillRemovesItAndItsDJRow()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            int LDJID = LFrame.NewBill().GetAsInteger("DJID");
+            LFrame.NewBill();
+            Assert.True(LFrame.Save(new GEPSArguments()));
+            LFrame.Delete();
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal(LDJID, LFrame.CurrentBill.DJID);
+
+            Restart();
+            LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal(1, LFrame.BizModel.TableByName("DJ").CreateRecordList("DJLX = 'KBQK'").Count);
+        }
+
+        [Fact]
+        public void BrowseBillLocatesByDJID()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            IGSPRecord LFirst = LFrame.NewBill();
+            LFrame.NewBill();
+            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.BrowseBill(new System.Collections.Generic.List<int> { LFirst.GetAsInteger("DJID") }, true, true));
+            Assert.Same(LFirst, LFrame.CurrentBill.DataRecord);
+            Assert.Same(LFrame.tsBillInfo, LFrame.wpWorkSpace.SelectedTab);
+            Assert.False(LFrame.BrowseBill(new System.Collections.Generic.List<int> { -5 }, true, true));
+        }
+    }
+}

@@ -82,9 +82,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LCommand;
         }
 
-        private static T NewAction<T>(string AName) where T : Action, new()
+        private T NewAction<T>(string AName) where T : Action, new()
         {
-            return new T { Name = AName };
+            return new T { Name = AName, Owner = this };
         }
 
         private void InitializeBillFrameComponent()
@@ -117,10 +117,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acRedo = NewAction<GSPAction>("acRedo");
             acSwitch = NewAction<GSPAction>("acSwitch");
             acExportExcel = NewAction<GSPAction>("acExportExcel");
-            acFirst = new GSPFirstAction { Name = "acFirst", DataSource = dsBillList };
-            acPrior = new GSPPriorAction { Name = "acPrior", DataSource = dsBillList };
-            acNext = new GSPNextAction { Name = "acNext", DataSource = dsBillList };
-            acLast = new GSPLastAction { Name = "acLast", DataSource = dsBillList };
+            acFirst = NewAction<GSPFirstAction>("acFirst");
+            acPrior = NewAction<GSPPriorAction>("acPrior");
+            acNext = NewAction<GSPNextAction>("acNext");
+            acLast = NewAction<GSPLastAction>("acLast");
             acFlowMenu = NewAction<GSPAction>("acFlowMenu");
             acFlowStart = NewAction<GSPAction>("acFlowStart");
             acFlowNext = NewAction<GSPAction>("acFlowNext");
@@ -140,8 +140,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acDistributeHistory = NewAction<GSPAction>("acDistributeHistory");
             acReport = NewAction<GSPAction>("acReport");
             acDesign = NewAction<GSPAction>("acDesign");
-            foreach (Action LAction in new Action[] { acFirst, acPrior, acNext, acLast })
-                LAction.Owner = this;
+            foreach (GSPDataSourceAction LAction in new GSPDataSourceAction[] { acFirst, acPrior, acNext, acLast })
+                LAction.DataSource = dsBillList;
 
             c1commandNew = NewCommand<C1Command>(acNew, "新增");
             c1CommandDelete = NewCommand<C1Command>(acDelete, "删除");

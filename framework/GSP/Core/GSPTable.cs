@@ -16,7 +16,7 @@ namespace Braletor.GSP.Core
         public IGSPRecord GetRecords(int AIndex) { return RecordArray()[AIndex]; }
         public int IndexOf(IGSPRecord ARecord) { return ARecord is GSPMemRecord LRecord ? RecordArray().IndexOf(LRecord) : -1; }
 
-        internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model); }
+        internal GSPExprContext Context(IGSPRecord ARecord) { return new GSPExprContext(ARecord, null, Model) { Table = Table }; }
 
         public IGSPRecord Locate(string AFieldNames, params object[] AValues)
         {
@@ -53,6 +53,8 @@ namespace Braletor.GSP.Core
                     return LRecords[LIndex];
             return null;
         }
+
+        public IGSPRecord LocateEx(string AFilter, ALocatePosition APosition) { return LocateEx(AFilter, 0); }
 
         /// <summary>The records for which the filter and the filter event hold.</summary>
         internal List<GSPMemRecord> Select(IEnumerable<GSPMemRecord> ARecords, string AFilter, GSPFilterRecordEvent AFilterEvent)
@@ -175,6 +177,8 @@ namespace Braletor.GSP.Core
         internal void Touch(bool AKeyChanged)
         {
             Version++;
+            if (OwnerModel != null)
+                OwnerModel.Version++;
             if (AKeyChanged)
                 FByID = null;
         }
@@ -363,7 +367,7 @@ namespace Braletor.GSP.Core
         public override string ToString() { return Name; }
     }
 
-    /// <summary>A view over a table: its filter is re-evaluated when the table changed (a static view keeps the records it was made with).</summary>
+    /// <summary>A view over a table: its filter is re-evaluated when the model's data changed and on Rebuild (a static view keeps the records it was made with).</summary>
     public class GSPMemView : GSPMemRecordSet, IGSPView
     {
         private readonly GSPMemTable FTable;
@@ -392,11 +396,12 @@ namespace Braletor.GSP.Core
 
         public override IList<GSPMemRecord> RecordArray()
         {
-            if (FCache == null || FCacheVersion != FTable.Version)
+            int LVersion = FTable.OwnerModel != null ? FTable.OwnerModel.Version : FTable.Version;
+            if (FCache == null || FCacheVersion != LVersion)
             {
                 FCache = FStatic != null ? FStatic.FindAll(LR => LR.Attached) : Select(FTable.RecordArray(), FFilter, FFilterEvent);
                 SortList(FCache, FSort);
-                FCacheVersion = FTable.Version;
+                FCacheVersion = LVersion;
             }
             return FCache;
         }

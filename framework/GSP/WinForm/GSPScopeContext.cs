@@ -96,7 +96,7 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>AExpr with every @variable replaced by its current value as a literal (for filters the engine
-        /// evaluates without a component context); AExpr itself when it has none.</summary>
+        /// evaluates without a component context); AExpr itself when it has none. A variable that names no component gives Null.</summary>
         public static string BindVariables(string AExpr, object AScope)
         {
             if (string.IsNullOrEmpty(AExpr) || AExpr.IndexOf('@') < 0)
@@ -105,7 +105,16 @@ namespace Braletor.GSP.WinForm
             int LLast = 0;
             ForEachVariable(AExpr, (v, s, l) =>
             {
-                LResult.Append(AExpr, LLast, s - LLast).Append(Literal(Resolve(AScope, v)));
+                object LValue = null;
+                try
+                {
+                    LValue = Resolve(AScope, v);
+                }
+                catch (GSPException e)
+                {
+                    System.Diagnostics.Trace.WriteLine(e.Message);
+                }
+                LResult.Append(AExpr, LLast, s - LLast).Append(Literal(LValue));
                 LLast = s + l;
             });
             return LResult.Append(AExpr, LLast, AExpr.Length - LLast).ToString();

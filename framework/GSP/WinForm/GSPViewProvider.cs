@@ -287,8 +287,16 @@ namespace Braletor.GSP.WinForm
     }
 
     /// <summary>A named data set over a table (query frames hand it to reports).</summary>
-    public class GSPDataSet : GSPComponent
+    public class GSPDataSet : GSPComponent, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public GSPDataSet()
         {
         }

@@ -278,11 +278,37 @@ namespace Braletor.GSP.WinForm
         {
         }
 
+        private IGSPTable FTable;
+
         public PersistentStyle PersistentStyle { get; set; }
         public string PersistentValue { get; set; }
 
+        /// <summary>The model's table of that name when Database is set, else the table Active() made.</summary>
+        public override IGSPTable TableIntf
+        {
+            get { return Database != null ? base.TableIntf : FTable; }
+        }
+
+        public override bool Actived
+        {
+            get { return TableIntf != null; }
+        }
+
+        /// <summary>Makes the client-only table (only an ID field; code adds the others through TableSchema).</summary>
+        public override void Active()
+        {
+            if (Database != null)
+                base.Active();
+            else if (FTable == null)
+            {
+                FTable = GSPEngine.Instance().CreateTempTable(string.IsNullOrEmpty(TableName) ? Name : TableName, null, null);
+                GSPDataEvents.Notify(this);
+            }
+        }
+
         public void Deactive()
         {
+            FTable = null;
         }
     }
 

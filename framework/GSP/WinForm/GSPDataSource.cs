@@ -71,6 +71,7 @@ namespace Braletor.GSP.WinForm
     {
         private GSPViewProviderItems FViewProviders;
         private List<GSPRowNode> FRows;
+        private int FRowsVersion;
         private IGSPRecord FCurrent;
         private bool FActived;
 
@@ -113,7 +114,15 @@ namespace Braletor.GSP.WinForm
         /// <summary>The rows in display order.</summary>
         public List<GSPRowNode> RowNodes
         {
-            get { return FRows ?? (FRows = BuildRows()); }
+            get
+            {
+                if (FRows == null || FRowsVersion != GSPDataEvents.Version)
+                {
+                    FRowsVersion = GSPDataEvents.Version;
+                    FRows = BuildRows();
+                }
+                return FRows;
+            }
         }
 
         public override bool Actived

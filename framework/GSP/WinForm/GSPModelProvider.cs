@@ -95,7 +95,7 @@ namespace Braletor.GSP.WinForm
 
         private void ModelDataChanged(IGSPTable ATable, IGSPRecord ARecord)
         {
-            GSPDataEvents.Notify(this);
+            GSPDataEvents.Changed(this);
         }
 
         /// <summary>Command log of the model (undo, redo, save points, change list).</summary>

@@ -194,6 +194,16 @@ namespace Braletor.GSP.WinForm
         [ThreadStatic]
         private static Dictionary<object, System.Action> FPending;
 
+        /// <summary>Changes whenever engine data changed; row and group caches are rebuilt when it moved on.</summary>
+        public static int Version { get; private set; }
+
+        /// <summary>Marks the caches stale at once and tells the listeners (when the UI loop is next idle).</summary>
+        public static void Changed(object ASender)
+        {
+            Version++;
+            Later(ASender, () => Notify(ASender));
+        }
+
         /// <summary>Runs AAction once when the UI loop is next idle (at once when no UI loop runs on this thread);
         /// later requests with the same key before then are merged.</summary>
         public static void Later(object AKey, System.Action AAction)
@@ -224,6 +234,7 @@ namespace Braletor.GSP.WinForm
         /// <summary>Reports that ASender (a data source, model provider...) changed.</summary>
         public static void Notify(object ASender)
         {
+            Version++;
             if (FDepth > 8)
                 return;
             int LThread = Environment.CurrentManagedThreadId;

@@ -14,7 +14,8 @@ namespace Braletor.GSP.WinForm
         private IGSPView FBase;
         private string FFilter;
         private string FBoundFilter;
-        private Dictionary<string, List<IGSPRecord>> FChildren;
+        private Dictionary<string, Dictionary<string, List<IGSPRecord>>> FGroups;
+        private int FGroupsVersion;
 
         public GSPViewProviderItem()
         {
@@ -100,12 +101,12 @@ namespace Braletor.GSP.WinForm
         {
             if (ViewProvider != null)
                 FView = null;
-            FChildren = null;
+            FGroups = null;
         }
 
         void IGSPDataListener.DataChanged(object ASender)
         {
-            FChildren = null;
+            FGroups = null;
             GSPComponent LSender = ASender as GSPComponent;
             if (FView == null || FView == FBase || LSender == null || !GSPScopeContext.Mentions(OwnFilter, LSender.Name))
                 return;
@@ -141,22 +142,28 @@ namespace Braletor.GSP.WinForm
 
         private List<IGSPRecord> Group(string AFieldName, object AValue)
         {
-            if (FChildren == null)
+            if (FGroups == null || FGroupsVersion != GSPDataEvents.Version)
             {
-                FChildren = new Dictionary<string, List<IGSPRecord>>();
+                FGroups = new Dictionary<string, Dictionary<string, List<IGSPRecord>>>(StringComparer.OrdinalIgnoreCase);
+                FGroupsVersion = GSPDataEvents.Version;
+            }
+            Dictionary<string, List<IGSPRecord>> LGroups;
+            if (!FGroups.TryGetValue(AFieldName, out LGroups))
+            {
+                FGroups[AFieldName] = LGroups = new Dictionary<string, List<IGSPRecord>>();
                 IGSPView LView = View;
                 for (int i = 0; LView != null && i < LView.RecordCount; i++)
                 {
                     IGSPRecord LRecord = LView.GetRecords(i);
                     string LKey = Key(LRecord.GetIsNull(AFieldName) ? null : LRecord.GetValue(AFieldName));
                     List<IGSPRecord> LList;
-                    if (!FChildren.TryGetValue(LKey, out LList))
-                        FChildren[LKey] = LList = new List<IGSPRecord>();
+                    if (!LGroups.TryGetValue(LKey, out LList))
+                        LGroups[LKey] = LList = new List<IGSPRecord>();
                     LList.Add(LRecord);
                 }
             }
             List<IGSPRecord> LResult;
-            return AValue != null && FChildren.TryGetValue(Key(AValue), out LResult) ? LResult : new List<IGSPRecord>();
+            return AValue != null && LGroups.TryGetValue(Key(AValue), out LResult) ? LResult : new List<IGSPRecord>();
         }
 
         private static string Key(object AValue)

@@ -28,8 +28,9 @@ namespace Braletor.GSP.WinForm.Actions
     }
 
     /// <summary>A command of a frame: enabled and visible by its expressions (re-evaluated when data changes), run by
-    /// the buttons and menu commands its ActionList joins it to. Executing runs first, then (AutoExecuteTarget) the
-    /// action's own work (ExecuteTarget).</summary>
+    /// the buttons and menu commands its ActionList joins it to. Execute() does the action's own work (ExecuteTarget,
+    /// when AutoExecuteTarget), then raises Executing (handlers read Successed; without AutoExecuteTarget they call
+    /// ExecuteTarget themselves).</summary>
     public class Action : GSPComponent
     {
         private bool FEnabled = true;
@@ -63,7 +64,7 @@ namespace Braletor.GSP.WinForm.Actions
         public string VisibleExpr { get; set; }
         /// <summary>Result of the last evaluation of EnableExpr (and of the action's own condition).</summary>
         public bool EnableState { get; protected set; }
-        /// <summary>Execute() runs ExecuteTarget after the Executing handlers (else the handlers call it).</summary>
+        /// <summary>Execute() runs ExecuteTarget before the Executing handlers (else the handlers call it).</summary>
         public bool AutoExecuteTarget { get; set; }
         /// <summary>Update() sets Enabled from EnableState (else the Updating handlers set it).</summary>
         public bool AutoUpdateTarget { get; set; }
@@ -142,7 +143,7 @@ namespace Braletor.GSP.WinForm.Actions
             Updating?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Asks ConfirmMsg, raises Executing and (AutoExecuteTarget) does the action's work; false when not confirmed.</summary>
+        /// <summary>Asks ConfirmMsg, does the action's work (AutoExecuteTarget), raises Executing; false when not confirmed.</summary>
         public virtual bool Execute()
         {
             Successed = false;
@@ -150,9 +151,12 @@ namespace Braletor.GSP.WinForm.Actions
                 return false;
             if (CheckOnClick)
                 Checked = !Checked;
-            Executing?.Invoke(this, EventArgs.Empty);
             if (AutoExecuteTarget)
+            {
                 ExecuteTarget(this);
+                Successed = true;
+            }
+            Executing?.Invoke(this, EventArgs.Empty);
             Successed = true;
             GSPDataEvents.Notify(this);
             return true;

@@ -9,6 +9,7 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
 
 namespace Braletor.GEPS.ClientFramework.Templates
 {
@@ -209,9 +210,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             smModule.Rebuild();
             OnLoadDataBeforeRecordChanged();
-            if (string.IsNullOrEmpty(vpiBillList.Filter) && ModuleContext != null && tblBillList.TableIntf != null
-                && tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") != null && smModule.FindTable("", "DJ") != null)
-                vpiBillList.Filter = string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+            if (string.IsNullOrEmpty(vpiBillList.Filter))
+                vpiBillList.Filter = GetCurrentViewFilter();
             dsBillList.Active();
             ggBillList.Active = true;
             grgBillInfo.Active = true;
@@ -222,6 +222,91 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected virtual void OnLoadDataBeforeRecordChanged()
         {
+        }
+
+        /// <summary>Filter of the bill list: the bills whose DJ row belongs to the context's org.</summary>
+        protected virtual string GetCurrentViewFilter()
+        {
+            if (ModuleContext == null || tblBillList.TableIntf == null || tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") == null
+                || smModule.FindTable("", "DJ") == null)
+                return "";
+            return string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+        }
+
+        /// <summary>Turns a filter typed by the user into an expression (unchanged here).</summary>
+        protected virtual string GetExpression(string AFilter)
+        {
+            return AFilter;
+        }
+
+        /// <summary>The bill list shows an org tree to filter by (tbOrgFilter).</summary>
+        protected virtual bool NeedOrgTreeFilter()
+        {
+            return false;
+        }
+
+        /// <summary>A new bill's occurrence date FSRQ follows its compile date.</summary>
+        protected virtual bool NeedSyncFSRQWithBZRQ()
+        {
+            return true;
+        }
+
+        /// <summary>Bills of a contract must meet the contract's rules (none here).</summary>
+        protected virtual bool IsSatisfyRelevantHT()
+        {
+            return true;
+        }
+
+        /// <summary>Number of bills around the current one kept loaded (0: all).</summary>
+        protected virtual int GetBillOptimalDelta()
+        {
+            return 0;
+        }
+
+        protected virtual GSPDBCustomGrid GetMasterGrid()
+        {
+            return ggBillList;
+        }
+
+        public virtual GEPSGrid Grid
+        {
+            get { return ggBillList; }
+        }
+
+        /// <summary>The control that hosts the page navigator of the bill list.</summary>
+        protected virtual Control GetPageNavParent()
+        {
+            return tsBillList;
+        }
+
+        protected virtual void OnHandleBillListGridSetting(object ASender, EventArgs AArgs)
+        {
+        }
+
+        protected virtual void HookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void UnHookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void OnBeforeActive(CancelEventArgs AArgs)
+        {
+        }
+
+        protected virtual void DoBeforeSyncModuleModel(IGSPModel ASyncModel)
+        {
+        }
+
+        protected virtual void DoAfterSyncModuleModel()
+        {
+        }
+
+        /// <summary>Name of the module's sub-model ADefinition (module code prefixed).</summary>
+        public string ModuleSubModelID(string ADefinition)
+        {
+            return string.Format("{0}.{1}", ModuleCode, ADefinition);
         }
 
         /// <summary>Attaches the bill triggers (new bill, delete bill) to the bill table.</summary>
@@ -281,6 +366,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LDJ.Append(LRecord);
             FInsertingDJ = LRecord;
             ARecord.SetAsInteger("DJID", LRecord.ID);
+            if (NeedSyncFSRQWithBZRQ() && ARecord.FindField("FSRQ") != null && ARecord.GetIsNull("FSRQ"))
+                ARecord.SetAsFloat("FSRQ", LRecord.GetAsFloat("BZRQ"));
         }
 
         /// <summary>The next bill number of the module: BizType-yyyyMM-nnn.</summary>

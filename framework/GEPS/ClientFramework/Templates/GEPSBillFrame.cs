@@ -52,6 +52,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acUndo.EnableExpr = "@dsModule.CanUndo";
             acRedo.EnableExpr = "@dsModule.CanRedo";
             dsBillList.RecordChanged += (s, e) => SetCurrentRecord(e.Record);
+            dsBillList.RecordChanging += (s, e) =>
+            {
+                bool LCanChange = e.AllowChange;
+                OnBillChanging(s, e.OldRecord, e.NewRecord, ref LCanChange);
+                e.AllowChange = LCanChange;
+            };
             ggBillList.DoubleClickEvents += (s, e) => ShowBillInfo();
         }
 
@@ -412,8 +418,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnBeforeDelete(LList, ref ACanDelete);
         }
 
-        protected virtual void OnBillChanging(IGSPRecord AOldRecord, IGSPRecord ANewRecord, ref bool ACanChange, bool AForce)
+        /// <summary>The current bill (or kind) is about to change from AOldRecord to ANewRecord; ACanChange false keeps it.</summary>
+        protected virtual void OnBillChanging(object ASender, IGSPRecord AOldRecord, IGSPRecord ANewRecord, ref bool ACanChange)
         {
+            ACanChange = true;
         }
 
         /// <summary>The current bill changed (ARecord is its main record, null for none); detail frames follow it.</summary>
@@ -598,6 +606,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// OnAfterSave. False when refused or failed; the changes then stay.</summary>
         public bool Save(GEPSArguments AArguments)
         {
+            AArguments = AArguments ?? new GEPSArguments();
             if (FSaving || !HasDataChanged())
                 return !FSaving;
             FSaving = true;

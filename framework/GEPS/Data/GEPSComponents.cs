@@ -24,7 +24,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>The model of a module frame.</summary>
-    public class GEPSModel : GSPModel
+    public class GEPSModel : Braletor.GSP.WinForm.GSPModel
     {
         public GEPSModel()
         {
@@ -41,7 +41,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>A database of a GEPS model.</summary>
-    public class GEPSDatabase : GSPDatabase
+    public class GEPSDatabase : Braletor.GSP.WinForm.GSPDatabase
     {
         public GEPSDatabase()
         {
@@ -53,7 +53,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>A table of a GEPS model.</summary>
-    public class GEPSTable : GSPTable
+    public class GEPSTable : Braletor.GSP.WinForm.GSPTable
     {
         public GEPSTable()
         {

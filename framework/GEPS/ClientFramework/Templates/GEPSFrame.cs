@@ -1,0 +1,801 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using C1.Win.C1Command;
+using GSPCommandLog = Braletor.GSP.WinForm.GSPCommandLog;
+using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
+using GSPTable = Braletor.GSP.WinForm.GSPTable;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Common base of module and bill frames: the module (code, config, context, deploy record), its model
+    /// (smModule/dbModule), module state (dsModule: CanModify, CanAdd, DataChanged...), the standard toolbar with its
+    /// actions, the life cycle (init, load, save, cancel, undo/redo, close) and config access.</summary>
+    public partial class GEPSFrame : GSPUserControl, IGEPSModule, IGEPSFrame, IGEPSEditorHost, IGSPDataListener
+    {
+        private class StateField
+        {
+            public string Name;
+            public string Default;
+            public TGSPDataType DataType;
+        }
+
+        private readonly List<StateField> FStateFields = new List<StateField>();
+        private IGSPTable FStateTable;
+        private bool FUpdatingState;
+        private IXMLNode FConfigNode;
+        private bool FConfigLoaded;
+        private bool FInitialized;
+        private bool FClosed;
+        private readonly HashSet<C1Command> FHookedCommands = new HashSet<C1Command>();
+
+        public GEPSFrame()
+        {
+            InitializeComponent();
+            ModelTriggers = new List<object>();
+            ViewMode = ViewMode.Normal;
+            GSPDataEvents.Listen(this);
+        }
+
+        #region Module
+
+        public string ModuleCode { get; set; }
+        public string ModuleName { get; set; }
+        /// <summary>Folder of the module's settings under Config/Module (also the prefix of its sub-model names).</summary>
+        public string ConfigPath { get; set; }
+        public IGEPSModuleContext ModuleContext { get; set; }
+        /// <summary>The module's deploy record (session's module list).</summary>
+        public IGSPRecord ModuleRecord { get; set; }
+        public ViewMode ViewMode { get; set; }
+        /// <summary>The frame that opened this one (when embedded or popped up).</summary>
+        public Control Owner { get; set; }
+        public string Caption { get; set; }
+        public IGEPSModule Module
+        {
+            get { return this; }
+        }
+        public object Component
+        {
+            get { return this; }
+        }
+        public int ModuleID
+        {
+            get { return ModuleRecord == null ? 0 : ModuleRecord.ID; }
+        }
+        public int ModuleDeployID
+        {
+            get { return ModuleID; }
+        }
+        public string BizType
+        {
+            get { return ReadModuleRecord("BizTypeCode"); }
+        }
+        public int BizTypeID
+        {
+            get
+            {
+                int LValue;
+                return int.TryParse(ReadModuleRecord("BizTypeID"), out LValue) ? LValue : 0;
+            }
+        }
+        public GEPSArguments Arguments
+        {
+            get { return smModule.Arguments; }
+        }
+        public virtual GSPModelProvider BizModel
+        {
+            get { return smModule; }
+        }
+        public virtual GSPDatabase BizDB
+        {
+            get { return dbModule; }
+        }
+        public GSPDatabase DBModule
+        {
+            get { return dbModule; }
+        }
+        public GEPSSubModel EditModel
+        {
+            get { return smModule; }
+        }
+        /// <summary>Main table of the module (bill frames: the bill table).</summary>
+        public virtual GSPTable MainTable
+        {
+            get { return null; }
+        }
+        /// <summary>Triggers the frame attached to its model (GEPSTableTrigger and the like).</summary>
+        public List<object> ModelTriggers { get; private set; }
+        public DataState dataStateModule { get; set; }
+        public DataState DataStateModulePream { get; set; }
+        /// <summary>True once the data is loaded (Active).</summary>
+        public bool Actived { get; private set; }
+        /// <summary>Organisation option record of the module's organisation.</summary>
+        public IGSPRecord OrgOption
+        {
+            get
+            {
+                return ModuleContext == null || FrameworkAuthorization.CurrentSessionOrNull == null ? null
+                    : FrameworkAuthorization.CurrentSessionOrNull.GetOrgOption(ModuleContext.OrgID);
+            }
+        }
+
+        private string ReadModuleRecord(string AFieldName)
+        {
+            return ModuleRecord != null && ModuleRecord.FindField(AFieldName) != null ? ModuleRecord.GetAsString(AFieldName) : "";
+        }
+
+        /// <summary>Sub-model ID of a module sub-model: ConfigPath.AName.</summary>
+        public string ModuleSubModelID(string AName)
+        {
+            return string.Format("{0}.{1}", ConfigPath, AName);
+        }
+
+        /// <summary>Gives the frame its module: code, settings folder, context and deploy record.</summary>
+        public virtual void SetModule(string AModuleCode, string AConfigPath, IGEPSModuleContext AModuleContext, IGSPRecord AModuleRecord)
+        {
+            ModuleCode = AModuleCode;
+            ConfigPath = string.IsNullOrEmpty(AConfigPath) ? AModuleCode : AConfigPath;
+            ModuleContext = AModuleContext;
+            ModuleRecord = AModuleRecord;
+            ModuleName = AModuleRecord != null && AModuleRecord.FindField("Name") != null ? AModuleRecord.GetAsString("Name") : AModuleCode;
+            if (string.IsNullOrEmpty(Caption))
+                Caption = ModuleName;
+            FConfigLoaded = false;
+        }
+
+        public void SetModuleContext(IGEPSModuleContext AModuleContext)
+        {
+            ModuleContext = AModuleContext;
+        }
+
+        #endregion
+
+        #region Life cycle
+
+        /// <summary>Runs the set-up once: OnInit, OnLoadConfig, OnInitialize, BuildModuleState.</summary>
+        public void Init()
+        {
+            if (FInitialized)
+                return;
+            FInitialized = true;
+            if (smModule.ModuleCode == null && string.IsNullOrEmpty(smModule.PersistentValue))
+                smModule.ModuleCode = ModuleCode;
+            if (string.IsNullOrEmpty(smModule.PersistentValue) && string.IsNullOrEmpty(smModule.ModuleCode))
+                smModule.ModuleCode = ModuleCode;
+            OnInit();
+            OnLoadConfig();
+            OnInitialize();
+            FStateFields.Clear();
+            BuildModuleState();
+            BuildStateTable(null);
+            HookCommands();
+            if (tbModule.CommandLinks.Count == 0)
+                AddDefaultLinks();
+        }
+
+        /// <summary>Loads the data (first time) after Init: OnBeforeLoadData, OnLoadData, OnAfterLoadData.</summary>
+        public void Active()
+        {
+            Init();
+            if (Actived)
+                return;
+            LoadData();
+        }
+
+        /// <summary>Loads the data again (refresh).</summary>
+        public void Rebuild()
+        {
+            if (!FInitialized)
+            {
+                Active();
+                return;
+            }
+            OnDetachTriggers();
+            LoadData();
+            OnRebuild();
+        }
+
+        private void LoadData()
+        {
+            Cursor LCursor = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                OnBeforeLoadData();
+                OnLoadData();
+                Actived = true;
+                OnAfterLoadData();
+                Log.MakeSavePoint();
+            }
+            finally
+            {
+                Cursor.Current = LCursor;
+            }
+            UpdateModuleState();
+            alModule.Active();
+        }
+
+        protected virtual void OnInit()
+        {
+        }
+
+        protected virtual void OnLoadConfig()
+        {
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        protected virtual void OnBeforeLoadData()
+        {
+        }
+
+        /// <summary>Loads smModule (the module's model) from the server and shows the module state.</summary>
+        protected virtual void OnLoadData()
+        {
+            if (smModule.Actived)
+                smModule.Rebuild();
+            else
+                smModule.Active();
+            dsModule.Active();
+        }
+
+        protected virtual void OnAfterLoadData()
+        {
+        }
+
+        protected virtual void OnRebuild()
+        {
+        }
+
+        /// <summary>Detaches what OnAfterLoadData attached (before a reload and when the frame closes).</summary>
+        protected virtual void OnDetachTriggers()
+        {
+        }
+
+        /// <summary>Last call before the frame closes.</summary>
+        protected virtual void OnDone()
+        {
+        }
+
+        protected virtual void OnIdleProcess()
+        {
+        }
+
+        /// <summary>Reloads the data (refresh action).</summary>
+        protected virtual void DoRefresh()
+        {
+            if (HasDataChanged() && ConfirmSave() == false)
+                return;
+            Rebuild();
+        }
+
+        /// <summary>Asks whether to save unsaved changes; false when the user cancels (changes saved or dropped otherwise).</summary>
+        protected virtual bool ConfirmSave()
+        {
+            if (!HasDataChanged())
+                return true;
+            switch (MessageBox.Show("数据已修改，是否保存？", ModuleName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+            {
+                case DialogResult.Yes:
+                    return Save(null);
+                case DialogResult.No:
+                    Cancel();
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>Control under which the page navigator is placed (none by default).</summary>
+        protected virtual Control GetPageNavParent()
+        {
+            return null;
+        }
+
+        #endregion
+
+        #region Save, cancel, undo
+
+        /// <summary>Command log of smModule (undo, redo, save point).</summary>
+        private GSPCommandLog Log
+        {
+            get { return smModule.CommandLog.CommandLog; }
+        }
+
+        /// <summary>Closes the current group of changes as one undo step.</summary>
+        public void LogCommand()
+        {
+            smModule.LogCommand();
+            UpdateModuleState();
+        }
+
+        public void DiscardCommand()
+        {
+            smModule.DiscardCommand();
+            UpdateModuleState();
+        }
+
+        /// <summary>True when the model has changes since the last save.</summary>
+        public virtual bool HasDataChanged()
+        {
+            return smModule.Actived && (smModule.ModelIntf.CommandLog.IsDirty || smModule.ModelIntf.HasCommand());
+        }
+
+        protected virtual void DoBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+        }
+
+        protected virtual void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+            DoBeforeSave(AArguments, ref ACanSave);
+        }
+
+        /// <summary>Sends the changes of smModule to the server; returns the server's answer.</summary>
+        protected virtual IGEPSArguments OnSave(GEPSArguments AArguments)
+        {
+            return smModule.Save(dataStateModule, AArguments);
+        }
+
+        protected virtual void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+        }
+
+        /// <summary>Saves the module's changes: OnBeforeSave (may refuse), OnSave, OnAfterSave; false when refused or failed.</summary>
+        public bool Save(GEPSArguments AArguments = null)
+        {
+            if (!Actived)
+                return true;
+            if (smModule.ModelIntf.HasCommand())
+                smModule.LogCommand();
+            GEPSArguments LArguments = AArguments ?? new GEPSArguments();
+            bool LCanSave = true;
+            OnBeforeSave(LArguments, ref LCanSave);
+            if (!LCanSave)
+                return false;
+            IGEPSArguments LResult;
+            try
+            {
+                LResult = OnSave(LArguments);
+            }
+            catch (GEPSServerException e)
+            {
+                MessageBox.Show(e.Message, ModuleName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            Log.MakeSavePoint();
+            OnAfterSave(LResult);
+            UpdateModuleState();
+            return true;
+        }
+
+        protected virtual void OnCancel()
+        {
+        }
+
+        /// <summary>Drops the changes since the last save.</summary>
+        public void Cancel()
+        {
+            if (!Actived)
+                return;
+            smModule.ModelIntf.DiscardCommand();
+            Log.UndoToSavePoint();
+            OnCancel();
+            dsModule.Rebuild();
+            UpdateModuleState();
+        }
+
+        public void Undo()
+        {
+            if (smModule.ModelIntf.HasCommand())
+                smModule.LogCommand();
+            if (Log.CanUndo)
+                Log.Undo();
+            UpdateModuleState();
+        }
+
+        public void Redo()
+        {
+            if (Log.CanRedo)
+                Log.Redo();
+            UpdateModuleState();
+        }
+
+        #endregion
+
+        #region Close
+
+        /// <summary>True when the frame may close (unsaved changes saved or dropped).</summary>
+        public bool CanClose()
+        {
+            return FClosed || ConfirmSave();
+        }
+
+        /// <summary>Closes the frame: detaches triggers, OnDone, removes it from its parent (or closes its form).</summary>
+        public void Close()
+        {
+            if (FClosed || !CanClose())
+                return;
+            FClosed = true;
+            if (Actived)
+                OnDetachTriggers();
+            OnDone();
+            alModule.Deactive();
+            Form LForm = Parent as Form;
+            if (LForm != null && LForm.Controls.Count == 1)
+                LForm.Close();
+            else if (Parent != null)
+                Parent.Controls.Remove(this);
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Raised after Close.</summary>
+        public event EventHandler Closed;
+
+        #endregion
+
+        #region Rights
+
+        /// <summary>The module's data may be changed (not read-only, not browse).</summary>
+        public virtual bool CanModify()
+        {
+            return ViewMode != ViewMode.Read && ViewMode != ViewMode.BrowseMode && ViewMode != ViewMode.Query;
+        }
+
+        public virtual bool CanModuleModify()
+        {
+            return CanModify();
+        }
+
+        public virtual bool CanAdd()
+        {
+            return CanModify();
+        }
+
+        public virtual bool CanDelete()
+        {
+            return CanModify();
+        }
+
+        public virtual bool CanSave()
+        {
+            return CanModify() && HasDataChanged();
+        }
+
+        #endregion
+
+        #region Module state
+
+        /// <summary>Declares the module state fields (override: call base, then AddModuleStateField).</summary>
+        protected virtual void BuildModuleState()
+        {
+            AddModuleStateField("CanModify", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("CanModuleModify", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("CanAdd", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("CanDelete", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("CanSave", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("DataChanged", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("IsPopupModule", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("HasModifyRight", "True", TGSPDataType.dtBoolean);
+            AddModuleStateField("OrgID", Convert.ToString(ModuleContext == null ? 0 : ModuleContext.OrgID), TGSPDataType.dtInteger);
+            AddModuleStateField("FilterOrgID", Convert.ToString(ModuleContext == null ? 0 : ModuleContext.OrgID), TGSPDataType.dtInteger);
+            AddModuleStateField("FilterIncludeChild", "False", TGSPDataType.dtBoolean);
+            AddModuleStateField("EntGroup", Convert.ToString(ModuleContext != null && ModuleContext.EntGroup), TGSPDataType.dtBoolean);
+            AddModuleStateField("EntCorp", Convert.ToString(ModuleContext != null && ModuleContext.EntCorp), TGSPDataType.dtBoolean);
+            AddModuleStateField("EntProject", Convert.ToString(ModuleContext != null && ModuleContext.EntProject), TGSPDataType.dtBoolean);
+            AddModuleStateField("EntParentProject", Convert.ToString(ModuleContext != null && ModuleContext.EntParentProject), TGSPDataType.dtBoolean);
+            AddModuleStateField("EntChildProject", Convert.ToString(ModuleContext != null && ModuleContext.EntChildProject), TGSPDataType.dtBoolean);
+        }
+
+        /// <summary>Adds a module state field (read as @dsModule.AName) with its default value given as text.</summary>
+        public void AddModuleStateField(string AName, string ADefault, TGSPDataType ADataType = TGSPDataType.dtString)
+        {
+            StateField LField = FStateFields.Find(f => string.Equals(f.Name, AName, StringComparison.OrdinalIgnoreCase));
+            if (LField == null)
+                FStateFields.Add(LField = new StateField { Name = AName });
+            LField.Default = ADefault;
+            LField.DataType = ADataType;
+            if (FStateTable == null)
+                return;
+            Dictionary<string, object> LValues = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            IGSPRecord LRecord = FStateTable[0];
+            foreach (StateField LOld in FStateFields)
+                if (LOld != LField && LRecord.FindField(LOld.Name) != null && !LRecord.GetIsNull(LOld.Name))
+                    LValues[LOld.Name] = LRecord.GetValue(LOld.Name);
+            BuildStateTable(LValues);
+        }
+
+        /// <summary>The module state table (one record).</summary>
+        public IGSPTable ModuleState
+        {
+            get { return FStateTable; }
+        }
+
+        public object GetModuleStateValue(string AName)
+        {
+            IGSPRecord LRecord = FStateTable == null ? null : FStateTable[0];
+            if (LRecord == null || LRecord.FindField(AName) == null)
+                throw new ArgumentException("No module state field " + AName);
+            return LRecord.GetIsNull(AName) ? null : LRecord.GetValue(AName);
+        }
+
+        public void SetModuleStateValue(string AName, object AValue)
+        {
+            IGSPRecord LRecord = FStateTable == null ? null : FStateTable[0];
+            if (LRecord == null || LRecord.FindField(AName) == null)
+                throw new ArgumentException("No module state field " + AName);
+            if (Equals(LRecord.GetIsNull(AName) ? null : LRecord.GetValue(AName), AValue))
+                return;
+            if (AValue == null)
+                LRecord.SetIsNull(AName, true);
+            else
+                LRecord.SetValue(AName, AValue);
+            GSPDataEvents.Notify(dsModule);
+        }
+
+        private void BuildStateTable(Dictionary<string, object> AValues)
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            LModel.Name = "ModuleState";
+            LModel.AllowLogCommand = false;
+            IGSPTable LTable = GSPEngine.Instance().CreateTempTable("ModuleState", LModel, null);
+            foreach (StateField LField in FStateFields)
+            {
+                IGSPFieldSchema LSchema = LTable.TableSchema.FieldSchemas.Add();
+                LSchema.FieldName = LField.Name;
+                LSchema.DataType = LField.DataType;
+            }
+            IGSPRecord LRecord = LTable.NewRecord();
+            foreach (StateField LField in FStateFields)
+            {
+                object LValue;
+                if (AValues == null || !AValues.TryGetValue(LField.Name, out LValue))
+                    LValue = ParseStateValue(LField.Default, LField.DataType);
+                if (LValue != null)
+                    LRecord.SetValue(LField.Name, LValue);
+            }
+            LTable.Append(LRecord);
+            FStateTable = LTable;
+            dsModule.ViewProviders.Clear();
+            dsModule.ViewProviders.Add(new GSPViewProviderItem { View = LTable.CreateView("") });
+            dsModule.Deactive();
+            dsModule.Active();
+        }
+
+        private static object ParseStateValue(string AText, TGSPDataType ADataType)
+        {
+            if (string.IsNullOrEmpty(AText))
+                return ADataType == TGSPDataType.dtString ? AText : null;
+            switch (ADataType)
+            {
+                case TGSPDataType.dtBoolean:
+                    return AText == "1" || AText == "-1" || string.Equals(AText, "true", StringComparison.OrdinalIgnoreCase);
+                case TGSPDataType.dtInteger:
+                    return int.Parse(AText);
+                case TGSPDataType.dtFloat:
+                    return double.Parse(AText, System.Globalization.CultureInfo.InvariantCulture);
+                default:
+                    return AText;
+            }
+        }
+
+        /// <summary>Writes CanModify, CanAdd, CanDelete, DataChanged... into the module state.</summary>
+        public void UpdateModuleState()
+        {
+            if (FStateTable == null || FUpdatingState || FClosed)
+                return;
+            FUpdatingState = true;
+            try
+            {
+                SetModuleStateValue("CanModify", CanModify());
+                SetModuleStateValue("CanModuleModify", CanModuleModify());
+                SetModuleStateValue("CanAdd", CanAdd());
+                SetModuleStateValue("CanDelete", CanDelete());
+                SetModuleStateValue("DataChanged", HasDataChanged());
+                SetModuleStateValue("CanSave", CanSave());
+            }
+            finally
+            {
+                FUpdatingState = false;
+            }
+        }
+
+        void IGSPDataListener.DataChanged(object ASender)
+        {
+            if (ASender != dsModule && Actived && !IsDisposed)
+                UpdateModuleState();
+        }
+
+        #endregion
+
+        #region Config
+
+        /// <summary>Root of the module's settings (Config/Module/ConfigPath/ConfigFile or Module.xml); null when there are none.</summary>
+        public IXMLNode ConfigNode
+        {
+            get
+            {
+                if (!FConfigLoaded)
+                {
+                    FConfigLoaded = true;
+                    FConfigNode = null;
+                    string LFile = ConfigFileName;
+                    if (LFile != null && File.Exists(LFile))
+                        FConfigNode = XMLUtils.LoadFromFile(LFile).DocumentElement;
+                }
+                return FConfigNode;
+            }
+        }
+
+        /// <summary>Path of the module's settings file.</summary>
+        public string ConfigFileName
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(ConfigPath))
+                    return null;
+                string LName = ReadModuleRecord("ConfigFile");
+                string LFolder = Path.Combine(GEPSServiceAgent.Server.ConfigFolder, "Module", ConfigPath);
+                return Path.Combine(LFolder, string.IsNullOrEmpty(LName) ? "Module.xml" : LName);
+            }
+        }
+
+        /// <summary>The setting element AName (or an attribute of that name of the root); ARequired: missing raises.</summary>
+        public IXMLNode GetConfigNode(string AName, bool ARequired = false)
+        {
+            IXMLNode LNode = ConfigNode == null ? null : ConfigNode.FindSingleChildByName(AName) ?? ConfigNode.Attributes[AName];
+            if (LNode == null && ARequired)
+                throw new GEPSModuleConfigException(string.Format("{0}: missing setting {1}", ModuleCode, AName));
+            return LNode;
+        }
+
+        public string GetConfigStrVal(string AName)
+        {
+            return GetConfigStrVal(AName, "");
+        }
+
+        public string GetConfigStrVal(string AName, string ADefault)
+        {
+            IXMLNode LNode = GetConfigNode(AName, false);
+            return LNode == null ? ADefault : LNode.AsString;
+        }
+
+        public bool GetConfigBoolVal(string AName, bool ADefault = false)
+        {
+            IXMLNode LNode = GetConfigNode(AName, false);
+            return LNode == null || string.IsNullOrEmpty(LNode.AsString) ? ADefault : LNode.AsBoolean;
+        }
+
+        public int GetConfigIntVal(string AName, int ADefault = 0)
+        {
+            int LValue;
+            return int.TryParse(GetConfigStrVal(AName, null), out LValue) ? LValue : ADefault;
+        }
+
+        /// <summary>An enumerated setting given as its number (0 when missing).</summary>
+        public int GetConfigEnumVal(string AName)
+        {
+            return GetConfigIntVal(AName, 0);
+        }
+
+        #endregion
+
+        #region Editors
+
+        /// <summary>Creates the part registered under AKey (editor, popup, detail frame), with AArgs for its constructor.</summary>
+        public object CreateEditor(string AKey, params object[] AArgs)
+        {
+            object LPart = GEPSRegisterGroup.CreateInstance(AKey, AArgs);
+            if (LPart == null)
+                throw new GEPSModuleConfigException("No part registered as " + AKey);
+            return LPart;
+        }
+
+        #endregion
+
+        #region Commands
+
+        /// <summary>Runs a command's action on click and shows the action's state on the command, for every command of c1CommandHolder1.</summary>
+        protected void HookCommands()
+        {
+            List<object> LCommands = new List<object>(c1CommandHolder1.Commands.ToArray());
+            LCommands.AddRange(new object[] { c1commandUndo, c1commandRedo, c1commandSave, c1commandCancel, c1commandRefresh, c1commandClose });
+            foreach (object LItem in LCommands)
+            {
+                C1Command LCommand = LItem as C1Command;
+                if (LCommand == null || !FHookedCommands.Add(LCommand))
+                    continue;
+                LCommand.Click += (s, e) =>
+                {
+                    GSP.WinForm.Actions.Action LAction = alModule.GetAction(s);
+                    if (LAction != null && LAction.Enabled)
+                        LAction.Execute();
+                };
+            }
+            ShowActionStates();
+        }
+
+        private void ShowActionStates()
+        {
+            foreach (C1Command LCommand in FHookedCommands)
+            {
+                GSP.WinForm.Actions.Action LAction = alModule.GetAction(LCommand);
+                if (LAction == null)
+                    continue;
+                LCommand.Enabled = LAction.Enabled;
+                LCommand.Visible = LAction.Visible;
+                LCommand.Checked = LAction.Checked;
+            }
+        }
+
+        private void alModule_Update(object ASender, ActionEventArgs AArgs)
+        {
+            ShowActionStates();
+        }
+
+        private void AddDefaultLinks()
+        {
+            tbModule.CommandLinks.AddRange(new C1CommandLink[] { tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
+        }
+
+        private void acSave_Executing(object ASender, EventArgs AArgs)
+        {
+            Save(null);
+        }
+
+        private void acCancel_Executing(object ASender, EventArgs AArgs)
+        {
+            Cancel();
+        }
+
+        private void acRefresh_Executing(object ASender, EventArgs AArgs)
+        {
+            DoRefresh();
+        }
+
+        private void acUndo_Executing(object ASender, EventArgs AArgs)
+        {
+            Undo();
+        }
+
+        private void acRedo_Executing(object ASender, EventArgs AArgs)
+        {
+            Redo();
+        }
+
+        private void acClose_Executing(object ASender, EventArgs AArgs)
+        {
+            Close();
+        }
+
+        private void acUndo_Updating(object ASender, EventArgs AArgs)
+        {
+            acUndo.Enabled = Actived && CanModify() && (Log.CanUndo || smModule.ModelIntf.HasCommand());
+        }
+
+        private void acRedo_Updating(object ASender, EventArgs AArgs)
+        {
+            acRedo.Enabled = Actived && CanModify() && Log.CanRedo;
+        }
+
+        #endregion
+    }
+
+    /// <summary>A module's settings are missing or wrong.</summary>
+    public class GEPSModuleConfigException : Exception
+    {
+        public GEPSModuleConfigException(string AMessage) : base(AMessage)
+        {
+        }
+    }
+}

@@ -60,7 +60,8 @@ namespace Braletor.GEPS.Tests
         private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame, new()
         {
             T LFrame = new T();
-            LFrame.OpenModule(AModuleCode, new GEPSModuleContext(AOrgID), FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("Code", AModuleCode));
+            LFrame.SetModule(AModuleCode, null, new GEPSModuleContext(AOrgID), FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("Code", AModuleCode));
+            LFrame.Active();
             return LFrame;
         }
 
@@ -75,7 +76,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LDJ.GetAsInteger("BZJGID"));
             LBill.SetAsString("XMMC", "一号标段");
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             Assert.False(LFrame.HasDataChanged());
 
             Restart();
@@ -97,16 +98,16 @@ namespace Braletor.GEPS.Tests
             Assert.True(LBill.GetAsBoolean("R_IsCGHTIDRequired"));
             LBill.SetAsInteger("GYLX", 1);
             LFrame.LogCommand();
-            Assert.False(LFrame.Save(new GEPSArguments()));
+            Assert.False(LFrame.Save(null));
             Assert.Equal("采购材料不允许无合同入库，请选择采购合同！", LMessage);
             Assert.True(LFrame.HasDataChanged());
             LBill.SetAsInteger("GYLX", 4);
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             LBill = LFrame.NewBill();
             LBill.SetAsInteger("CGHTID", 7);
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
         }
 
         [Fact]
@@ -115,7 +116,7 @@ namespace Braletor.GEPS.Tests
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
             int LDJID = LFrame.NewBill().GetAsInteger("DJID");
             LFrame.NewBill();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             LFrame.Delete();
             Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
             Assert.Equal(LDJID, LFrame.CurrentBill.DJID);
@@ -132,7 +133,7 @@ namespace Braletor.GEPS.Tests
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
             IGSPRecord LFirst = LFrame.NewBill();
             LFrame.NewBill();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             Assert.True(LFrame.BrowseBill(new System.Collections.Generic.List<int> { LFirst.GetAsInteger("DJID") }, true, true));
             Assert.Same(LFirst, LFrame.CurrentBill.DataRecord);
             Assert.Same(LFrame.tsBillInfo, LFrame.wpWorkSpace.SelectedTab);

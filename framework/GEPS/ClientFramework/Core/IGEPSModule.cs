@@ -18,6 +18,7 @@ namespace Braletor.GEPS.ClientFramework.Core
         IGEPSModuleContext ModuleContext { get; }
         /// <summary>The module state table (one record: CanModify, CanAdd, DataChanged, ...).</summary>
         IGSPTable ModuleState { get; }
+        Braletor.GEPS.Controls.GEPSGrid Grid { get; }
         bool HasDataChanged();
         void LogCommand();
         bool Save(GEPSArguments AArguments = null);

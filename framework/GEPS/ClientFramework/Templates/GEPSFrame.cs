@@ -112,6 +112,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return null; }
         }
+        /// <summary>The frame's main grid (none by default).</summary>
+        public virtual Braletor.GEPS.Controls.GEPSGrid Grid
+        {
+            get { return null; }
+        }
+        /// <summary>Shows the bills ABillIDList (bill frames); false when the frame shows no bills.</summary>
+        public virtual bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
+        {
+            return false;
+        }
         /// <summary>Triggers the frame attached to its model (GEPSTableTrigger and the like).</summary>
         public List<object> ModelTriggers { get; private set; }
         public DataState dataStateModule { get; set; }
@@ -222,6 +232,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             UpdateModuleState();
             alModule.Active();
+        }
+
+        /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that
+        /// showed it had its turn to set parameters and call Active itself).</summary>
+        protected override void OnLoad(EventArgs AArgs)
+        {
+            base.OnLoad(AArgs);
+            if (FInitialized && !Actived && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (!Actived && !IsDisposed && !FClosed)
+                        Active();
+                }));
         }
 
         protected virtual void OnInit()

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using GSPTable = Braletor.GSP.WinForm.GSPTable;
+using GSPView = Braletor.GSP.WinForm.GSPView;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Levels a tree or grouped grid opens to.</summary>
+    public class GEPSTreeOrGridOpenParameter
+    {
+        public int IDefaultLevel { get; set; } = 1;
+    }
+
+    /// <summary>Base of the module (non-bill) screens: a frame over the module's model with the organisation filter
+    /// (FilterOrgID / FilterIncludeChild in the module state).</summary>
+    public class GEPSModuleFrame : GEPSFrame
+    {
+        private readonly TreeView FOrgTree = new TreeView();
+
+        public GEPSModuleFrame()
+        {
+            TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
+        }
+
+        public ActionList Actions
+        {
+            get { return alModule; }
+        }
+
+        public GEPSTreeOrGridOpenParameter TreeOrGridOpenParameter { get; private set; }
+
+        /// <summary>The filter includes the organisations under the chosen one.</summary>
+        public bool OrgFilterIncludeChild { get; set; }
+
+        /// <summary>The organisation filter nodes (Tag: organisation ID).</summary>
+        public TreeNodeCollection OrgFilterNodes
+        {
+            get { return FOrgTree.Nodes; }
+        }
+
+        /// <summary>Name of the module's main table (first bill table).</summary>
+        protected virtual string GetMainTableName()
+        {
+            return ReadDeploy("MainTable");
+        }
+
+        protected virtual string GetFlowRecordKeyFieldName()
+        {
+            return "ID";
+        }
+
+        /// <summary>Model a report or export reads.</summary>
+        public IGSPModel GetReportDataSource()
+        {
+            return smModule.ModelIntf;
+        }
+
+        public bool HasDeleteRight()
+        {
+            return CanDelete();
+        }
+
+        public bool HasFilterGridSet()
+        {
+            return false;
+        }
+
+        protected virtual bool NeedAddSGDWorBZDWCol()
+        {
+            return false;
+        }
+
+        /// <summary>Sets a column filter of a grid (no column filters by default).</summary>
+        public virtual void SetFilter(int ACol, string AFilter, Braletor.GEPS.Controls.GEPSGrid AGrid)
+        {
+        }
+
+        #region Organisation filter
+
+        /// <summary>The filter shows the current organisation only (not its children).</summary>
+        public bool FilterOrgFocusCurrent()
+        {
+            return !OrgFilterIncludeChild;
+        }
+
+        protected virtual bool IsBuildOrgTree()
+        {
+            return false;
+        }
+
+        /// <summary>Adds the filter nodes (the module's organisation by default).</summary>
+        protected virtual void InitFilterOrgNode()
+        {
+            if (ModuleContext != null)
+                NewOrgTreeFilterNode(null, ModuleName, ModuleContext.OrgID);
+        }
+
+        /// <summary>A new filter node with the organisation ID as Tag, under AParent (null: at the top).</summary>
+        public TreeNode NewOrgTreeFilterNode(TreeNode AParent, string AText, int AOrgID)
+        {
+            TreeNode LNode = new TreeNode(AText) { Tag = AOrgID };
+            (AParent == null ? FOrgTree.Nodes : AParent.Nodes).Add(LNode);
+            return LNode;
+        }
+
+        /// <summary>The organisation IDs the filter takes ("" when no filter organisation is chosen).</summary>
+        public virtual string BuildFilterOrgIDs()
+        {
+            object LOrgID = ModuleState != null ? GetModuleStateValue("FilterOrgID") : null;
+            return LOrgID == null ? "" : Convert.ToString(LOrgID);
+        }
+
+        /// <summary>Takes the node's organisation as the filter organisation and reloads.</summary>
+        protected virtual void AfterSelectFilterOrg(TreeNode ANode)
+        {
+            if (ANode != null && ANode.Tag is int)
+                SetModuleStateValue("FilterOrgID", (int)ANode.Tag);
+        }
+
+        #endregion
+
+        protected override void OnInit()
+        {
+            base.OnInit();
+            FOrgTree.Nodes.Clear();
+            InitFilterOrgNode();
+            tbOrgFilter.Visible = IsBuildOrgTree();
+        }
+
+        /// <summary>Loads the model, then the tables the frame's designer names that the module's model lacks.</summary>
+        protected override void OnLoadData()
+        {
+            base.OnLoadData();
+            LoadMissingTables();
+        }
+
+        private void LoadMissingTables()
+        {
+            List<string> LNames = new List<string>();
+            string LMain = GetMainTableName();
+            if (!string.IsNullOrEmpty(LMain))
+                LNames.Add(LMain);
+            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(this))
+            {
+                GSPTable LTable = LComponent as GSPTable;
+                if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
+                    LNames.Add(LTable.TableName);
+            }
+            IGSPModel LModel = smModule.ModelIntf;
+            foreach (string LName in LNames)
+                if (LModel.FindTable(LName) == null && GEPSServiceAgent.Server.Schema.Find(LName) != null)
+                    GEPSServiceAgent.LoadTable(LModel, LName, null, null);
+        }
+
+        private string ReadDeploy(string AFieldName)
+        {
+            return ModuleRecord != null && ModuleRecord.FindField(AFieldName) != null ? ModuleRecord.GetAsString(AFieldName) : "";
+        }
+    }
+}

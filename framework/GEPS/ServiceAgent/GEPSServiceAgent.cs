@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GSP.Core;
 
@@ -10,9 +11,6 @@ namespace Braletor.GEPS.ServiceAgent
     public static class GEPSServiceAgent
     {
         private static LocalServer FServer;
-        private static readonly Dictionary<string, IGSPTableSchema> FSchemas = new Dictionary<string, IGSPTableSchema>(StringComparer.OrdinalIgnoreCase);
-        [ThreadStatic]
-        private static int FLoading;
 
         /// <summary>The server (opened on the program's Config folder on first use).</summary>
         public static LocalServer Server
@@ -25,13 +23,13 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Uses AServer from now on and makes it the engine's source of new record IDs.</summary>
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service
+        /// (null: disconnects; the next use opens the default server).</summary>
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
-            lock (FSchemas)
-                FSchemas.Clear();
-            GSPEngine.NewIDSource = () => FLoading > 0 ? 0 : FServer.FetchNewRecordID();
+            GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
+            GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
         }
 
         public static DateTime ServerDateTime
@@ -50,13 +48,24 @@ namespace Braletor.GEPS.ServiceAgent
         /// (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
         public static void LoadModel(IGSPModel AModel, string AName, IDictionary<string, object> AParams)
         {
+            LoadModel(AModel, null, AName, AParams);
+        }
+
+        /// <summary>As LoadModel(AModel, AName, AParams); a name not found as given is tried as "AModuleCode.AName", and an
+        /// empty name loads the module's model.</summary>
+        public static void LoadModel(IGSPModel AModel, string AModuleCode, string AName, IDictionary<string, object> AParams)
+        {
+            if (string.IsNullOrEmpty(AName))
+                AName = AModuleCode;
+            else if (!string.IsNullOrEmpty(AModuleCode) && Server.FindQuery(AName) == null && Server.FindQuery(AModuleCode + "." + AName) != null)
+                AName = AModuleCode + "." + AName;
             QueryDefinition LQuery = Server.FindQuery(AName);
             if (LQuery != null)
             {
                 LoadQuery(AModel, LQuery, AParams);
                 return;
             }
-            IGSPRecord LModule = FindModule(AName);
+            ServerRow LModule = AName == null ? null : Server.Modules.Rows.Find(r => string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase));
             if (LModule == null)
             {
                 if (Server.Schema.Find(AName) == null)
@@ -65,7 +74,7 @@ namespace Braletor.GEPS.ServiceAgent
                 return;
             }
             List<string> LTables = new List<string>();
-            foreach (string LName in (LModule.GetAsString("MainTable") + ";" + LModule.GetAsString("DetailTables") + ";DJ;Org").Split(';'))
+            foreach (string LName in (LModule.Get("MainTable") + ";" + LModule.Get("DetailTables") + ";DJ;Org").Split(';'))
                 if (LName.Trim().Length > 0 && !LTables.Exists(t => string.Equals(t, LName.Trim(), StringComparison.OrdinalIgnoreCase)))
                     LTables.Add(LName.Trim());
             foreach (string LName in LTables)
@@ -89,21 +98,14 @@ namespace Braletor.GEPS.ServiceAgent
         /// <summary>Puts the rows into the model's table (without logging them as changes), then drops the records the filter rejects.</summary>
         private static IGSPTable Fill(IGSPModel AModel, QueryTable AQuery, ServerTable ARows, IDictionary<string, object> AParams)
         {
-            FLoading++;
             AModel.BeginPauseCommand();
             AModel.BeginPauseEvents();
             try
             {
-                IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, ARows);
+                IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
-                {
-                    IGSPRecord LRecord = LTable.NewRecord();
-                    foreach (KeyValuePair<string, object> LPair in LRow)
-                        if (LPair.Value != null && LRecord.FindField(LPair.Key) != null)
-                            LRecord.SetValue(LPair.Key, LPair.Value);
-                    LTable.Append(LRecord);
-                }
+                    ((GSPMemTable)LTable).LoadRecord(LRow);
                 if (!string.IsNullOrEmpty(AQuery.Filter))
                 {
                     List<IGSPRecord> LRejected = new List<IGSPRecord>();
@@ -118,18 +120,25 @@ namespace Braletor.GEPS.ServiceAgent
             {
                 AModel.EndPauseEvents();
                 AModel.EndPauseCommand();
-                FLoading--;
             }
         }
 
-        /// <summary>Sends the model's changes since its save point (tables the server stores) in one step, then makes a
-        /// new save point. Throws GEPSServerException, with nothing stored, when the server refuses any change.</summary>
+        /// <summary>Sends the model's changes since its save point in one step, then makes a new save point. Throws
+        /// GEPSServerException, with nothing stored, when the server refuses any change.</summary>
         public static void Save(IGSPModel AModel)
         {
+            Save(AModel.CommandLog.GetChanges());
+            AModel.CommandLog.MakeSavePoint();
+        }
+
+        /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step.</summary>
+        public static void Save(IList<GSPTableChange> AChanges)
+        {
             ChangeList LChanges = new ChangeList();
-            foreach (GSPTableChange LTableChange in AModel.CommandLog.GetChanges())
+            foreach (GSPTableChange LTableChange in AChanges)
             {
-                IGSPTable LTable = AModel.FindTable(LTableChange.TableName);
+                GSPRecordChange LFirst = LTableChange.Records.Find(r => r.Record != null);
+                IGSPTable LTable = LFirst != null ? LFirst.Record.Table : null;
                 if (LTable != null && LTable.Mode == TGSPMode.Design)
                     continue;
                 TableChange LChange = LChanges.Table(LTableChange.TableName);
@@ -142,22 +151,16 @@ namespace Braletor.GEPS.ServiceAgent
                         continue;
                     }
                     ServerRow LRow = new ServerRow { { LKey, LRecordChange.RecordID } };
-                    if (LRecordChange.ChangeType == GSPChangeType.Insert && LRecordChange.Record != null)
+                    foreach (GSPFieldChange LField in LRecordChange.Fields)
                     {
-                        foreach (IGSPField LField in LRecordChange.Record.GetFields())
-                            if (LField.FieldKind != TGSPFieldKind.CalcField && !LField.FieldName.StartsWith("_"))
-                                LRow[LField.FieldName] = ToServer(LField.IsNull ? null : LField.Value);
-                        LChange.Inserts.Add(LRow);
-                    }
-                    else
-                    {
-                        foreach (GSPFieldChange LField in LRecordChange.Fields)
+                        IGSPFieldSchema LFieldSchema = LTable != null ? LTable.TableSchema.FindFieldSchema(LField.FieldName) : null;
+                        if (LFieldSchema == null || LFieldSchema.FieldKind != TGSPFieldKind.CalcField)
                             LRow[LField.FieldName] = ToServer(LField.NewValue);
-                        if (LRecordChange.ChangeType == GSPChangeType.Insert)
-                            LChange.Inserts.Add(LRow);
-                        else
-                            LChange.Updates.Add(LRow);
                     }
+                    if (LRecordChange.ChangeType == GSPChangeType.Insert)
+                        LChange.Inserts.Add(LRow);
+                    else
+                        LChange.Updates.Add(LRow);
                 }
             }
             try
@@ -168,7 +171,6 @@ namespace Braletor.GEPS.ServiceAgent
             {
                 throw new GEPSServerException(e.Message, e);
             }
-            AModel.CommandLog.MakeSavePoint();
         }
 
         private static object ToServer(object AValue)
@@ -182,25 +184,78 @@ namespace Braletor.GEPS.ServiceAgent
         /// DetailTables, Kind, BizTypeCode, ConfigFile, CanAudit, BrowseMode, Area, Folder).</summary>
         public static IGSPTable LoadModuleDeployTable(IGSPModel AModel)
         {
-            return Fill(AModel, new QueryTable { Name = "ModuleDeploy" }, Server.Modules, null);
+            return Fill(AModel, new QueryTable { Name = "ModuleDeploy", Source = "ModuleDeploy" }, Server.Modules, null);
         }
 
-        private static IGSPRecord FindModule(string ACode)
+        /// <summary>A new table in AModel named as ARows, with their fields (types, key, tree parent and references from the schema of ASource).</summary>
+        private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
-            IGSPTable LTable = Braletor.GEPS.ClientFramework.FrameworkAuthorization.CurrentSessionOrNull?.ModuleDeployTable;
-            return LTable != null && ACode != null ? LTable.Locate("Code", ACode) : null;
+            GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
+            if (AModel is GSPMemModel)
+                return ((GSPMemModel)AModel).AddTable(LSchema);
+            IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
+            LTable.Mode = TGSPMode.Normal;
+            return LTable;
         }
 
-        /// <summary>A new table in AModel with the fields of ARows (types, key, tree parent and references from the schema).</summary>
-        private static IGSPTable CreateTable(IGSPModel AModel, ServerTable ARows)
+        /// <summary>The engine schema of a stored table, with every field the server schema gives it (only ID when unknown).</summary>
+        public static GSPTableSchema CreateTableSchema(string ATableName)
         {
-            return GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, GetTableSchema(ARows));
+            ServerTableSchema LSource = Server.Schema.Find(ATableName);
+            ServerTable LTable = new ServerTable(LSource != null ? LSource.Name : ATableName);
+            if (LSource != null)
+            {
+                LTable.Key = LSource.Key;
+                LTable.Fields.AddRange(LSource.Fields);
+            }
+            else
+                LTable.Fields.Add(new ServerField("ID", "int"));
+            return CreateTableSchema(ATableName, LTable);
         }
 
-        /// <summary>The engine schema of a stored table (cached per name).</summary>
-        public static IGSPTableSchema GetTableSchema(ServerTable ARows)
+        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision and
+        /// references come from the server schema of ASource.</summary>
+        public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
         {
-            throw new NotImplementedException();
+            ServerTableSchema LSource = Server.Schema.Find(ASource);
+            GSPTableSchema LSchema = new GSPTableSchema(ARows.Name);
+            LSchema.PrimaryKey = ARows.Key;
+            LSchema.ParentKey = LSource != null && LSource.Parent != null ? LSource.Parent : "";
+            foreach (ServerField LField in ARows.Fields)
+            {
+                ServerField LDefined = (LSource != null ? LSource.FindField(LField.Name) : null) ?? LField;
+                GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LField.Type), LDefined.Ref);
+                LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
+                LFieldSchema.Precision = LDefined.Precision;
+            }
+            return LSchema;
+        }
+
+        private static TGSPDataType DataTypeOf(string AType)
+        {
+            switch (AType)
+            {
+                case "int": return TGSPDataType.dtInteger;
+                case "float": return TGSPDataType.dtFloat;
+                case "bool": return TGSPDataType.dtBoolean;
+                case "date": return TGSPDataType.dtDateTime;
+                default: return TGSPDataType.dtString;
+            }
+        }
+    }
+
+    /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
+    public class GEPSDataService : IGEPSDataService
+    {
+        public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
+        {
+            GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
+        }
+
+        public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
+        {
+            GEPSServiceAgent.Save(AChanges);
+            return null;
         }
     }
 

@@ -134,36 +134,54 @@ namespace Braletor.GSP.WinForm.Actions
         public override void ExecuteTarget(object ATarget)
         {
             IGSPRecord LCurrent = Current;
-            GSPViewProviderItem LItem = DataSource.ItemOf(LCurrent);
+            GSPViewProviderItem LCurItem = DataSource.ItemOf(LCurrent);
+            GSPViewProviderItem LItem = ViewProvider == null ? LCurItem : null;
+            foreach (GSPViewProviderItem LEach in DataSource.ViewProviders)
+                if (LItem == null && LEach.ViewProvider == ViewProvider)
+                    LItem = LEach;
             IGSPRecordSet LView = ViewProvider != null ? (IGSPRecordSet)ViewProvider.ViewIntf ?? ViewProvider.TableIntf : LItem == null ? null : LItem.View;
             if (LView == null)
                 throw new GSPException(Name + ": nothing to insert into");
             IGSPRecord LRecord = LView.NewRecord();
-            if (LItem != null && LItem.IsTree && LCurrent != null)
+            List<IGSPRecord> LPeers = GSPHelper.ToList(LView);
+            int LIndex = -1;
+            if (LItem != null && LCurrent != null)
             {
-                if (IsChild)
-                    LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.PrimaryKeyFieldName));
-                else if (Kind >= GSPInsertKind.Before)
-                    LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.ParentKeyFieldName));
+                bool LUnderCurrent = LItem != LCurItem && LItem.MasterIndex >= 0 && LItem.MasterIndex == DataSource.ViewProviders.IndexOf(LCurItem);
+                if (LUnderCurrent)
+                {
+                    LRecord.SetValue(LItem.ForeignKeyFieldName, LCurrent.GetValue(LItem.MasterPrimaryKeyFieldName));
+                    LPeers = LItem.DetailsOf(LCurrent);
+                }
+                else if (LItem == LCurItem)
+                {
+                    if (LItem.MasterIndex >= 0 && !string.IsNullOrEmpty(LItem.ForeignKeyFieldName))
+                        LRecord.SetValue(LItem.ForeignKeyFieldName, LCurrent.GetValue(LItem.ForeignKeyFieldName));
+                    if (LItem.IsTree && IsChild)
+                    {
+                        LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.PrimaryKeyFieldName));
+                        LPeers = LItem.ChildrenOf(LCurrent);
+                    }
+                    else
+                    {
+                        if (LItem.IsTree)
+                            LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.ParentKeyFieldName));
+                        LPeers = Siblings(LCurrent);
+                        if (Kind >= GSPInsertKind.Before && !IsChild)
+                            LIndex = LPeers.IndexOf(LCurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0);
+                    }
+                }
             }
             GSPScopeContext LContext = new GSPScopeContext(Owner, LCurrent, null);
             foreach (GSPFieldValueItem LValue in FieldValues)
                 LRecord.SetValue(LValue.FieldName, GSPExprEngine.Evaluate(LValue.FieldVal, LContext));
             BeforeInsert?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));
             if (LRecord.FindField(OrderField) != null)
-                SetOrder(LRecord, LView, LCurrent, LItem);
+                GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
             Done();
             DataSource.CurrentRecord = LRecord;
             AfterInsert?.Invoke(this, new TGSPDataSourceAfterOperateEventArgs(LRecord));
-        }
-
-        private void SetOrder(IGSPRecord ARecord, IGSPRecordSet AView, IGSPRecord ACurrent, GSPViewProviderItem AItem)
-        {
-            bool LChild = IsChild && AItem != null && AItem.IsTree;
-            List<IGSPRecord> LPeers = ACurrent == null ? GSPHelper.ToList(AView) : LChild ? AItem.ChildrenOf(ACurrent) : Siblings(ACurrent);
-            int LIndex = ACurrent != null && Kind >= GSPInsertKind.Before && !IsChild ? LPeers.IndexOf(ACurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0) : -1;
-            GSPHelper.SetOrderNo(LPeers, ARecord, LIndex, OrderField);
         }
     }
 

@@ -107,4 +107,32 @@ namespace Braletor.GSP.WinForm
     public class GSPForm : Form, IGSPComponent
     {
     }
+
+    /// <summary>A container that shows one of its child controls at a time (SelectedIndex, in the order they were added).</summary>
+    public class WizardPage : Panel
+    {
+        private int FSelectedIndex;
+
+        public int SelectedIndex
+        {
+            get { return FSelectedIndex; }
+            set
+            {
+                FSelectedIndex = value;
+                ShowSelected();
+            }
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            ShowSelected();
+        }
+
+        private void ShowSelected()
+        {
+            for (int i = 0; i < Controls.Count; i++)
+                Controls[i].Visible = i == FSelectedIndex;
+        }
+    }
 }

@@ -108,31 +108,14 @@ namespace Braletor.GSP.WinForm
     {
     }
 
-    /// <summary>A container that shows one of its child controls at a time (SelectedIndex, in the order they were added).</summary>
-    public class WizardPage : Panel
+    /// <summary>A tab control whose tab headers are hidden: code switches the page shown (SelectedIndex, SelectedTab).</summary>
+    public class WizardPage : TabControl
     {
-        private int FSelectedIndex;
-
-        public int SelectedIndex
+        public WizardPage()
         {
-            get { return FSelectedIndex; }
-            set
-            {
-                FSelectedIndex = value;
-                ShowSelected();
-            }
-        }
-
-        protected override void OnControlAdded(ControlEventArgs e)
-        {
-            base.OnControlAdded(e);
-            ShowSelected();
-        }
-
-        private void ShowSelected()
-        {
-            for (int i = 0; i < Controls.Count; i++)
-                Controls[i].Visible = i == FSelectedIndex;
+            Appearance = TabAppearance.FlatButtons;
+            ItemSize = new System.Drawing.Size(0, 1);
+            SizeMode = TabSizeMode.Fixed;
         }
     }
 }

@@ -74,6 +74,8 @@ namespace Braletor.GSP.WinForm
         private int FRowsVersion;
         private IGSPRecord FCurrent;
         private bool FActived;
+        private bool FDeactivated;
+        private bool FActivating;
 
         public GSPDataSource()
         {
@@ -116,6 +118,7 @@ namespace Braletor.GSP.WinForm
         {
             get
             {
+                AutoActive();
                 if (FRows == null || FRowsVersion != GSPDataEvents.Version)
                 {
                     FRowsVersion = GSPDataEvents.Version;
@@ -131,7 +134,36 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>Loads what the views need and makes the first row current when there is none.</summary>
+        /// <summary>Activates a source that was never activated once its views have data (a loaded model).</summary>
+        private void AutoActive()
+        {
+            if (FActived || FDeactivated || FActivating)
+                return;
+            foreach (GSPViewProviderItem LItem in ViewProviders)
+                if (LItem.ViewProvider != null ? LItem.ViewProvider.Model != null && LItem.ViewProvider.Model.Actived : LItem.View != null)
+                {
+                    Active();
+                    return;
+                }
+        }
+
         public override void Active()
+        {
+            if (FActivating)
+                return;
+            FDeactivated = false;
+            FActivating = true;
+            try
+            {
+                ActiveViews();
+            }
+            finally
+            {
+                FActivating = false;
+            }
+        }
+
+        private void ActiveViews()
         {
             foreach (GSPViewProviderItem LItem in ViewProviders)
                 if (LItem.ViewProvider != null)
@@ -144,6 +176,7 @@ namespace Braletor.GSP.WinForm
 
         public void Deactive()
         {
+            FDeactivated = true;
             FActived = false;
             FRows = null;
             CurrentRecord = null;
@@ -182,7 +215,11 @@ namespace Braletor.GSP.WinForm
         /// <summary>The record the controls and actions work on; setting it raises RecordChanging/RecordChanged.</summary>
         public IGSPRecord CurrentRecord
         {
-            get { return FCurrent; }
+            get
+            {
+                AutoActive();
+                return FCurrent;
+            }
             set
             {
                 if (value == FCurrent)

@@ -2,7 +2,7 @@ using System;
 
 namespace Braletor.GEPS.ServiceAgent
 {
-    /// <summary>An error the server reported (failed save, unknown query, ...); Code is the server's error code.</summary>
+    /// <summary>An error the server reported (failed save, unknown query, ...).</summary>
     public class GEPSServerException : Exception
     {
         /// <summary>Error code (0: general).</summary>
@@ -11,10 +11,5 @@ namespace Braletor.GEPS.ServiceAgent
         public GEPSServerException(string AMessage) : base(AMessage) { }
 
         public GEPSServerException(string AMessage, Exception AInner) : base(AMessage, AInner) { }
-
-        public GEPSServerException(string AMessage, int ACode, Exception AInner = null) : base(AMessage, AInner)
-        {
-            Code = ACode;
-        }
     }
 }

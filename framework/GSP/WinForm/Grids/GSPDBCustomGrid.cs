@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -8,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids.Settings;
+using C1.Win.C1Command;
 
 namespace Braletor.GSP.WinForm.Grids
 {
@@ -36,7 +38,7 @@ namespace Braletor.GSP.WinForm.Grids
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
             AllowUserToResizeRows = false;
-            RowHeadersWidth = 24;
+            RowHeadersWidth = 40;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             BackgroundColor = SystemColors.Window;
             GSPDataEvents.Listen(this);
@@ -91,14 +93,15 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Binding state: setting it true loads the settings and shows the data.</summary>
+        /// <summary>Setting it true loads the settings and shows the data (at once when the data source is active,
+        /// else as soon as it is).</summary>
         public bool Active
         {
             get { return FActive; }
             set
             {
                 FActive = value;
-                if (value && !IsInDesign)
+                if (value && !IsInDesign && IsReady())
                     ReBind(true, true);
             }
         }
@@ -123,11 +126,14 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 BeginBindEvents?.Invoke(this, EventArgs.Empty);
                 if (AReloadSetting || !Actived)
+                {
                     LoadSetting();
+                    CustomGridSetting.PersistentValue = PersistentValue;
+                    CustomGridSetting.DoAfterActive();
+                }
                 Actived = true;
                 BuildColumns();
                 RefreshRows();
-                CustomGridSetting.DoAfterActive();
             }
             finally
             {
@@ -191,6 +197,23 @@ namespace Braletor.GSP.WinForm.Grids
             return ACol;
         }
 
+        /// <summary>Cell-level access: FocusCell.</summary>
+        public GSPNativeGrid NativeGrid
+        {
+            get { return new GSPNativeGrid(this); }
+        }
+
+        /// <summary>Whether the open editor may close with its text (QueryEditHideEvents may refuse it).</summary>
+        public bool CanEditHide()
+        {
+            if (!IsCurrentCellInEditMode || QueryEditHideEvents == null)
+                return true;
+            GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = CurrentCell.ColumnIndex, Row = CurrentCell.RowIndex,
+                Field = GetCurField(), Record = GetCurRecord(), EditText = Convert.ToString(CurrentCell.EditedFormattedValue) };
+            QueryEditHideEvents(this, LArgs);
+            return LArgs.CanHide;
+        }
+
         /// <summary>The record of the current row.</summary>
         public IGSPRecord GetCurRecord()
         {
@@ -214,7 +237,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Text shown in the cell.</summary>
-        public string GetCellText(int ACol, int ARow)
+        public virtual string GetCellText(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
@@ -229,6 +252,9 @@ namespace Braletor.GSP.WinForm.Grids
                     return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
                 return LExpr.Trim('\'');
             }
+            string LName = LSetting.EditFieldName ?? "";
+            if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
+                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }
@@ -252,12 +278,29 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Evaluates AExpr on ARecord with the owner's @variables.</summary>
         protected object Evaluate(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.Evaluate(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.Evaluate(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return null;
+            }
         }
 
+        /// <summary>Evaluates the condition; false when it cannot be evaluated.</summary>
         protected bool EvaluateBool(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.EvaluateBool(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return false;
+            }
         }
 
         /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is enabled and not read-only
@@ -311,9 +354,8 @@ namespace Braletor.GSP.WinForm.Grids
                 return false;
             if (!LArgs.Handled)
                 WriteField(LField, LArgs.EditText);
-            GridLogCommandEventArgs LLog = new GridLogCommandEventArgs { Field = LField };
             if (LogCommandEvent != null)
-                LogCommandEvent(this, LLog);
+                LogCommandEvent(this, new GridLogCommandEventArgs());
             else
                 LogCommand(LField);
             GSPDataEvents.Notify(this);
@@ -329,7 +371,8 @@ namespace Braletor.GSP.WinForm.Grids
                 LModel.LogCommand();
         }
 
-        private static void WriteField(IGSPField AField, string AText)
+        /// <summary>Writes a cell text to the field by its data type (empty: null).</summary>
+        public static void WriteField(IGSPField AField, string AText)
         {
             if (string.IsNullOrEmpty(AText))
             {
@@ -358,7 +401,13 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
-            e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            {
+                IGSPField LField = FieldOf(e.ColumnIndex, e.RowIndex);
+                e.Value = LField != null && !LField.IsNull && LField.AsBoolean;
+            }
+            else
+                e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
             base.OnCellValueNeeded(e);
         }
 
@@ -366,7 +415,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             try
             {
-                SetCellText(e.ColumnIndex, e.RowIndex, e.Value == null ? null : e.Value.ToString());
+                SetCellText(e.ColumnIndex, e.RowIndex, e.Value is bool ? ((bool)e.Value ? "1" : "0") : e.Value == null ? null : e.Value.ToString());
             }
             catch (FormatException LException)
             {
@@ -377,6 +426,14 @@ namespace Braletor.GSP.WinForm.Grids
                 MessageBox.Show(LException.Message);
             }
             base.OnCellValuePushed(e);
+        }
+
+        /// <summary>A check box writes its field at once.</summary>
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+                EndEdit();
         }
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
@@ -414,9 +471,9 @@ namespace Braletor.GSP.WinForm.Grids
             TopLeftChangedEvents?.Invoke(this, EventArgs.Empty);
         }
 
-        protected void DoMoveCurrent(IGSPRecord ARecord, TMoveReason AReason)
+        protected void DoMoveCurrent(Point ACell, TMoveReason AReason)
         {
-            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ARecord, MoveReason = AReason });
+            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ACell, MoveReason = AReason });
         }
 
         protected void DoUpdateRowExpanded(int ARow, bool AExpanded)
@@ -450,7 +507,14 @@ namespace Braletor.GSP.WinForm.Grids
                 RefreshRows();
         }
 
-        /// <summary>Whether the data is there to bind to without Active being set.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!Actived && IsReady())
+                ReBind(true, true);
+        }
+
+        /// <summary>Whether the data to bind to is there (the grid binds when it is).</summary>
         protected abstract bool IsReady();
 
         /// <summary>Evaluates VisibleExpr and EnableExpr (on the current record).</summary>
@@ -459,6 +523,27 @@ namespace Braletor.GSP.WinForm.Grids
             IGSPRecord LRecord = GetCurRecord();
             if (!string.IsNullOrEmpty(VisibleExpr))
                 Visible = EvaluateBool(VisibleExpr, LRecord);
+        }
+    }
+
+    /// <summary>Cell-level access to a grid (DataGridView indexes).</summary>
+    public class GSPNativeGrid
+    {
+        private readonly DataGridView FGrid;
+
+        public GSPNativeGrid(DataGridView AGrid)
+        {
+            FGrid = AGrid;
+        }
+
+        /// <summary>Makes the cell current (and selected when ASelect).</summary>
+        public void FocusCell(int ACol, int ARow, bool ASelect)
+        {
+            if (ACol < 0 || ACol >= FGrid.ColumnCount || ARow < 0 || ARow >= FGrid.RowCount || !FGrid.Columns[ACol].Visible)
+                return;
+            FGrid.CurrentCell = FGrid[ACol, ARow];
+            if (ASelect)
+                FGrid.CurrentCell.Selected = true;
         }
     }
 }

@@ -3,33 +3,35 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
+using C1.C1Excel;
 
 namespace Braletor.GSP.WinForm.Grids
 {
     /// <summary>Grid of the rows of a data source: one row per record (tree sources show children under their parent,
     /// with expand/collapse), columns from the settings file or, without one, the fields of the view in schema order.
     /// Grid coordinates: Row = DataRowOffset (the title rows) + data row index; Col = column index.</summary>
-    public class GSPDBGrid : GSPDBCustomGrid
+    public class GSPDBGrid : GSPDBCustomGrid, IGSPActionGrid
     {
         private const int CIndent = 14;
-        private readonly GSPDBCustomGridSetting FGridSetting = new GSPDBCustomGridSetting();
+        private readonly GSPDBCustomGridSetting FGridSetting;
         private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
         private List<GSPRowNode> FRows = new List<GSPRowNode>();
-        private GEPSDataSource FDataSource;
+        private GSPDBDataSource FDataSource;
         private bool FSyncing;
         private int FTreeCol = -1;
 
         public GSPDBGrid()
         {
+            FGridSetting = CreateGridSetting();
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
-        public GEPSDataSource DataSource
+        public GSPDBDataSource DataSource
         {
             get { return FDataSource; }
             set
@@ -40,6 +42,11 @@ namespace Braletor.GSP.WinForm.Grids
                 if (FDataSource != null)
                     FDataSource.RecordChanged += DoRecordChanged;
             }
+        }
+
+        protected virtual GSPDBCustomGridSetting CreateGridSetting()
+        {
+            return new GSPDBCustomGridSetting();
         }
 
         public GSPDBCustomGridSetting GridSetting
@@ -123,6 +130,12 @@ namespace Braletor.GSP.WinForm.Grids
         public IList<GSPRowNode> RowNodes
         {
             get { return FRows; }
+        }
+
+        /// <summary>Index of the field setting (and title cell) shown in column ACol.</summary>
+        private int FieldIndex(int ACol)
+        {
+            return ACol >= 0 && ACol < FGridSetting.ColSettings.Count ? FGridSetting.ColSettings[ACol].Index : -1;
         }
 
         public GSPDBColSetting GetColSetting(int ACol)
@@ -230,7 +243,7 @@ namespace Braletor.GSP.WinForm.Grids
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewTextBoxColumn LColumn = new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -250,12 +263,24 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
+        /// <summary>Whether column ACol edits a boolean field of the first table (shown as a check box).</summary>
+        private bool IsBoolean(int ACol)
+        {
+            GSPDBTableSetting LTable = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0];
+            int LIndex = FieldIndex(ACol);
+            if (LTable == null || LTable.TableSchema == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count)
+                return false;
+            IGSPFieldSchema LField = LTable.TableSchema.FindFieldSchema(LTable.FieldSettings[LIndex].EditFieldName ?? "");
+            return LField != null && LField.DataType == TGSPDataType.dtBoolean;
+        }
+
         private string Caption(int ACol)
         {
             string LCaption = null;
+            int LIndex = FieldIndex(ACol);
             foreach (GSPDBTitleRow LRow in FGridSetting.TitleRows)
             {
-                string LCell = ACol < LRow.Cells.Count ? LRow.Cells[ACol].Caption : null;
+                string LCell = LIndex >= 0 && LIndex < LRow.Cells.Count ? LRow.Cells[LIndex].Caption : null;
                 if (!string.IsNullOrEmpty(LCell) && LCell != LCaption)
                     LCaption = LCaption == null ? LCell : LCaption + "/" + LCell;
             }
@@ -357,10 +382,20 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 FDataSource.CurrentRecord = LRecord;
                 if (FDataSource.CurrentRecord != LRecord)
+                {
                     SyncCurrent();
-                else
-                    DoMoveCurrent(LRecord, MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
+                    return;
+                }
             }
+            DoMoveCurrent(new Point(Col, Row), MouseButtons != MouseButtons.None ? TMoveReason.mrMouse : TMoveReason.mrKey);
+        }
+
+        protected override void LogCommand(IGSPField AField)
+        {
+            if (FDataSource != null && FDataSource.ModelProvider != null)
+                FDataSource.ModelProvider.LogCommand();
+            else
+                base.LogCommand(AField);
         }
 
         protected override IGSPRecord RecordAt(int ARow)
@@ -371,7 +406,8 @@ namespace Braletor.GSP.WinForm.Grids
         protected override GSPDBFieldSetting FieldSettingAt(int ACol, int ARow)
         {
             GSPDBTableSetting LTable = TableSettingAt(ARow);
-            return LTable == null || ACol < 0 || ACol >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[ACol];
+            int LIndex = FieldIndex(ACol);
+            return LTable == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[LIndex];
         }
 
         protected override GSPDBGridRules RulesAt(int ARow)
@@ -396,7 +432,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override bool IsReady()
         {
-            return FDataSource != null && FDataSource.Actived && (Active || FDataSource.RowNodes.Count > 0);
+            return FDataSource != null && FDataSource.Actived;
         }
 
         /// <summary>Whether the tree row (grid coordinates) shows its children.</summary>
@@ -440,6 +476,42 @@ namespace Braletor.GSP.WinForm.Grids
                         FCollapsed.Add(LNode.RecordIntf);
             if (Actived)
                 RefreshRows();
+        }
+
+        /// <summary>Expands all tree rows, those above the first level, or the current row.</summary>
+        public void Expand(GSPExpandType AType)
+        {
+            if (AType == GSPExpandType.InCurDT)
+                SetRowExpanded(Row, true);
+            else
+                ExpandAll(AType == GSPExpandType.Level ? 1 : -1);
+        }
+
+        /// <summary>Collapses all tree rows, those below the first level, or the current row.</summary>
+        public void Collapse(GSPCollapseType AType)
+        {
+            if (AType == GSPCollapseType.InCurDT)
+                SetRowExpanded(Row, false);
+            else
+                CollapseAll(AType == GSPCollapseType.Level ? 1 : 0);
+        }
+
+        /// <summary>Writes the visible columns of the shown rows, after a title row, to an .xls file.</summary>
+        public void ExportToExcel(string AFileName)
+        {
+            C1XLBook LBook = new C1XLBook();
+            XLSheet LSheet = LBook.Sheets[0];
+            int LCol = 0;
+            for (int c = 0; c < ColumnCount; c++)
+            {
+                if (!Columns[c].Visible)
+                    continue;
+                LSheet[0, LCol].Value = Columns[c].HeaderText;
+                for (int r = 0; r < RowCount; r++)
+                    LSheet[r + 1, LCol].Value = GetCellText(c, r);
+                LCol++;
+            }
+            LBook.Save(AFileName);
         }
 
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 
 namespace Braletor.GSP.WinForm.Grids.Settings
 {
@@ -22,7 +23,7 @@ namespace Braletor.GSP.WinForm.Grids.Settings
             TableSettings = new GSPDBTableSettings(this);
             TitleRows = new GSPDBTitleRows(this);
             TitleRows.Add(new GSPDBTitleRow(TitleRows));
-            ExtPropDefs = new GSPExtPropDefs();
+            ExtPropDefs = new GSPDBExtPropDefs();
             AllowSort = true;
         }
 
@@ -32,7 +33,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public GSPDBColSettings ColSettings { get; private set; }
         public GSPDBTableSettings TableSettings { get; private set; }
         public GSPDBTitleRows TitleRows { get; private set; }
-        public GSPExtPropDefs ExtPropDefs { get; private set; }
+        /// <summary>Extra properties of the grid (Code = Value), such as AllowPasteMultiLines.</summary>
+        public GSPDBExtPropDefs ExtPropDefs { get; private set; }
         public string PersistentValue { get; set; }
         public bool AllowSort { get; set; }
         public bool CellFilling { get; set; }
@@ -66,13 +68,48 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         }
     }
 
+    /// <summary>An extra property of a grid setting.</summary>
+    public class GSPDBExtPropDef : IGSPExtPropDef
+    {
+        public string Code { get; set; }
+        public string Value { get; set; }
+    }
+
+    /// <summary>Extra properties of a grid setting, found by Code (case-insensitive).</summary>
+    public class GSPDBExtPropDefs : List<GSPDBExtPropDef>
+    {
+        public IGSPExtPropDef Find(string ACode)
+        {
+            return base.Find(d => string.Equals(d.Code, ACode, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public void Remove(string ACode)
+        {
+            RemoveAll(d => string.Equals(d.Code, ACode, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public IGSPExtPropDef Add()
+        {
+            GSPDBExtPropDef LDef = new GSPDBExtPropDef();
+            Add(LDef);
+            return LDef;
+        }
+
+        /// <summary>Value of the property; ADefault when missing.</summary>
+        public string ValueOf(string ACode, string ADefault)
+        {
+            IGSPExtPropDef LDef = Find(ACode);
+            return LDef == null ? ADefault : LDef.Value;
+        }
+    }
+
     /// <summary>Setting of a form-style grid: per data source, one record setting.</summary>
     public class GSPDBCustomGridSetting : GSPDBGridSetting
     {
     }
 
     /// <summary>Setting of a record grid (.RGF): label/editor rows of the current records of its data sources.</summary>
-    public class GSPDBRecordGridSetting : GSPDBGridSetting
+    public class GSPDBRecordGridSetting : GSPDBCustomGridSetting
     {
         public GSPDBRecordGridSetting()
         {
@@ -80,6 +117,18 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         }
 
         public List<GSPDBRecordSetting> RecordSettings { get; private set; }
+
+        /// <summary>The field settings of all record settings, in order.</summary>
+        public List<GSPDBRecordFieldSetting> FieldSettings
+        {
+            get
+            {
+                List<GSPDBRecordFieldSetting> LFields = new List<GSPDBRecordFieldSetting>();
+                foreach (GSPDBRecordSetting LSetting in RecordSettings)
+                    LFields.AddRange(LSetting.FieldSettings);
+                return LFields;
+            }
+        }
     }
 
     /// <summary>Fields of one data source in a record grid.</summary>
@@ -147,18 +196,23 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         /// <summary>The column whose caption (in any title row) is ACaption; null when none.</summary>
         public GSPDBColSetting FindColSetting(string ACaption)
         {
-            for (int i = 0; i < Count; i++)
+            foreach (GSPDBColSetting LCol in this)
                 foreach (GSPDBTitleRow LRow in FOwner.TitleRows)
-                    if (i < LRow.Cells.Count && string.Equals(LRow.Cells[i].Caption, ACaption, StringComparison.OrdinalIgnoreCase))
-                        return this[i];
+                    if (LCol.Index < LRow.Cells.Count && string.Equals(LRow.Cells[LCol.Index].Caption, ACaption, StringComparison.OrdinalIgnoreCase))
+                        return LCol;
             return null;
+        }
+
+        /// <summary>Moves the column to position ATo (its field settings and title cells go with it through Index).</summary>
+        public void MoveItemTo(GSPDBColSetting AItem, int ATo)
+        {
+            Remove(AItem);
+            Insert(Math.Min(Math.Max(ATo, 0), Count), AItem);
         }
 
         public void MoveItemTo(int AFrom, int ATo)
         {
-            GSPDBColSetting LItem = this[AFrom];
-            RemoveAt(AFrom);
-            Insert(ATo, LItem);
+            MoveItemTo(this[AFrom], ATo);
         }
     }
 

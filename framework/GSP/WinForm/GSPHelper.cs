@@ -107,4 +107,15 @@ namespace Braletor.GSP.WinForm
     public class GSPForm : Form, IGSPComponent
     {
     }
+
+    /// <summary>A tab control whose tab headers are hidden: code switches the page shown (SelectedIndex, SelectedTab).</summary>
+    public class WizardPage : TabControl
+    {
+        public WizardPage()
+        {
+            Appearance = TabAppearance.FlatButtons;
+            ItemSize = new System.Drawing.Size(0, 1);
+            SizeMode = TabSizeMode.Fixed;
+        }
+    }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
@@ -20,7 +19,7 @@ namespace Braletor.GSP.WinForm.Grids
         private readonly GSPDBCustomGridSetting FGridSetting;
         private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
         private List<GSPRowNode> FRows = new List<GSPRowNode>();
-        private GEPSDataSource FDataSource;
+        private GSPDBDataSource FDataSource;
         private bool FSyncing;
         private int FTreeCol = -1;
 
@@ -32,7 +31,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
-        public GEPSDataSource DataSource
+        public GSPDBDataSource DataSource
         {
             get { return FDataSource; }
             set
@@ -244,7 +243,7 @@ namespace Braletor.GSP.WinForm.Grids
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewTextBoxColumn LColumn = new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -262,6 +261,17 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 FSyncing = false;
             }
+        }
+
+        /// <summary>Whether column ACol edits a boolean field of the first table (shown as a check box).</summary>
+        private bool IsBoolean(int ACol)
+        {
+            GSPDBTableSetting LTable = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0];
+            int LIndex = FieldIndex(ACol);
+            if (LTable == null || LTable.TableSchema == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count)
+                return false;
+            IGSPFieldSchema LField = LTable.TableSchema.FindFieldSchema(LTable.FieldSettings[LIndex].EditFieldName ?? "");
+            return LField != null && LField.DataType == TGSPDataType.dtBoolean;
         }
 
         private string Caption(int ACol)
@@ -466,11 +476,6 @@ namespace Braletor.GSP.WinForm.Grids
                         FCollapsed.Add(LNode.RecordIntf);
             if (Actived)
                 RefreshRows();
-        }
-
-        GSPDBDataSource IGSPActionGrid.DataSource
-        {
-            get { return FDataSource; }
         }
 
         /// <summary>Expands all tree rows, those above the first level, or the current row.</summary>

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.KBQK;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
@@ -57,12 +58,9 @@ namespace Braletor.GEPS.Tests
             FrameworkAuthorization.SignIn();
         }
 
-        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame, new()
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame
         {
-            T LFrame = new T();
-            LFrame.SetModule(AModuleCode, null, new GEPSModuleContext(AOrgID), FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("Code", AModuleCode));
-            LFrame.Active();
-            return LFrame;
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
         }
 
         [Fact]

@@ -195,7 +195,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return ggBillList;
         }
 
-        public virtual GEPSGrid Grid
+        public override GEPSGrid Grid
         {
             get { return ggBillList; }
         }
@@ -516,7 +516,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Shows the bills of ABillIDList (DJIDs or main record IDs); the first becomes current.</summary>
-        public virtual bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
+        public override bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
         {
             IGSPTable LTable = tblBillList.TableIntf;
             if (LTable == null || ABillIDList == null || ABillIDList.Count == 0)

@@ -126,6 +126,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AuditedBillIsReadOnlyAndCanBeTakenBack()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            LFrame.NewBill();
+            Assert.True(LFrame.Save(null));
+            LFrame.acFlowNext.Update();
+            Assert.True(LFrame.acFlowNext.Enabled);
+            LFrame.acFlowNext.Execute();
+            Assert.False(LFrame.CanModify());
+            Assert.False(LFrame.CanDelete());
+
+            Restart();
+            LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            Assert.Equal(GEPSBill.SHBZ_SPTG, LFrame.CurrentBill.XTDJRecord.GetAsInteger("SHBZ"));
+            Assert.False(LFrame.CanModify());
+            LFrame.acFlowRollBack.Execute();
+            Assert.True(LFrame.CanModify());
+        }
+
+        [Fact]
         public void BrowseBillLocatesByDJID()
         {
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");

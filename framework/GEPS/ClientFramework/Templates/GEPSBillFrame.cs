@@ -49,6 +49,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 e.AllowChange = LCanChange;
             };
             ggBillList.DoubleClickEvents += (s, e) => ShowBillInfo();
+            HookBillStateActions();
         }
 
         #region Module
@@ -557,10 +558,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return ModuleRecord != null && ModuleRecord.FindField("CanAudit") != null && ModuleRecord.GetAsBoolean("CanAudit");
         }
 
-        protected virtual bool CanReport() { return !CurrentBill.IsEmpty && BillSHBZ != GEPSBill.SHBZ_SPTG; }
+        protected virtual bool CanReport() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
         protected virtual bool CanReportNext() { return CanReport(); }
         protected virtual bool CanReportFlowMenu() { return CanReport(); }
-        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && HasAuditRight(); }
+        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
         protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty; }
 
         private int BillSHBZ
@@ -570,6 +571,45 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 IGSPRecord LDJ = CurrentBill.XTDJRecord;
                 return LDJ == null || LDJ.GetIsNull("SHBZ") ? GEPSBill.SHBZ_WSP : LDJ.GetAsInteger("SHBZ");
             }
+        }
+
+        /// <summary>The audit, report and distribute actions set the plain state fields of the bill's DJ row and save:
+        /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed.</summary>
+        private void HookBillStateActions()
+        {
+            acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); });
+            acFlowRollBack.Executing += (s, e) => SetBillState(r => r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP));
+            acReportNext.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJReported", true));
+            acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
+            acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
+            acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
+            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = HasAuditRight() && BillSHBZ != GEPSBill.SHBZ_SPTG && IdleBill;
+            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = HasAuditRight() && BillSHBZ == GEPSBill.SHBZ_SPTG && IdleBill;
+            acReportNext.Updating += (s, e) => acReportNext.Enabled = CanReportNext() && IdleBill;
+            acReject.Updating += (s, e) => acReject.Enabled = CanReject() && IdleBill;
+            acDistribute.Updating += (s, e) => acDistribute.Enabled = CanDistribute() && IdleBill;
+            acCancelDistribute.Updating += (s, e) => acCancelDistribute.Enabled = !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null
+                && CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed") && IdleBill;
+            foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
+                acDistributeFlowMenu, acDistribute, acCancelDistribute })
+                LAction.Visible = true;
+        }
+
+        /// <summary>A saved bill with a DJ row.</summary>
+        private bool IdleBill
+        {
+            get { return Actived && !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !HasDataChanged(); }
+        }
+
+        /// <summary>Changes the current bill's DJ row by ASet and saves it.</summary>
+        protected bool SetBillState(Action<IGSPRecord> ASet)
+        {
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            if (LDJ == null)
+                return false;
+            ASet(LDJ);
+            LogCommand();
+            return Save(null);
         }
 
         #endregion

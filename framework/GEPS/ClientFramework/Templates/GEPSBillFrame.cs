@@ -400,6 +400,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (ARecord != null && dsBillList.CurrentRecord != ARecord && dsBillList.IndexOf(ARecord) >= 0)
                 dsBillList.CurrentRecord = ARecord;
             OnBillChanged(ARecord);
+            ShowBillState();
             UpdateModuleState();
         }
 
@@ -595,6 +596,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 LAction.Visible = true;
         }
 
+        /// <summary>Shows the audit state of the current bill in lblBillState.</summary>
+        protected void ShowBillState()
+        {
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            lblBillState.Text = LDJ == null ? "" : BillSHBZ == GEPSBill.SHBZ_SPTG ? "已审批" : BillSHBZ == GEPSBill.SHBZ_SPWTG ? "审批未通过"
+                : LDJ.GetAsBoolean("DJReported") ? "已上报" : "";
+        }
+
         /// <summary>A saved bill with a DJ row.</summary>
         private bool IdleBill
         {
@@ -609,7 +618,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 return false;
             ASet(LDJ);
             LogCommand();
-            return Save(null);
+            bool LSaved = Save(null);
+            ShowBillState();
+            return LSaved;
         }
 
         #endregion

@@ -133,8 +133,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get
             {
-                return ModuleContext == null || FrameworkAuthorization.CurrentSessionOrNull == null ? null
-                    : FrameworkAuthorization.CurrentSessionOrNull.GetOrgOption(ModuleContext.OrgID);
+                return ModuleContext == null ? null : FrameworkAuthorization.GetCurrentSession().GetOrgOption(ModuleContext.OrgID);
             }
         }
 

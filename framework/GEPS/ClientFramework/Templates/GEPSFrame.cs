@@ -36,6 +36,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FConfigLoaded;
         private bool FInitialized;
         private bool FClosed;
+        private ViewMode FViewMode;
         private readonly HashSet<C1Command> FHookedCommands = new HashSet<C1Command>();
 
         public GEPSFrame()
@@ -55,7 +56,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public IGEPSModuleContext ModuleContext { get; set; }
         /// <summary>The module's deploy record (session's module list).</summary>
         public IGSPRecord ModuleRecord { get; set; }
-        public ViewMode ViewMode { get; set; }
+        public ViewMode ViewMode
+        {
+            get { return FViewMode; }
+            set
+            {
+                FViewMode = value;
+                UpdateModuleState();
+            }
+        }
         /// <summary>The frame that opened this one (when embedded or popped up).</summary>
         public Control Owner { get; set; }
         public string Caption { get; set; }

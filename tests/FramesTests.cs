@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using Xunit;
+using GSPTable = Braletor.GSP.WinForm.GSPTable;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>A module frame over table XM, registered for the frame tests.</summary>
+    [GEPSTypeRegister("TGEPSFramesTestFrame", "测试模块", GEPSType.ModuleFrame)]
+    public class FramesTestFrame : GEPSModuleFrame
+    {
+        public GSPTable tblXM;
+        public GEPSDataSource dsXM;
+        public GSPAction acEdit;
+
+        public FramesTestFrame()
+        {
+            tblXM = new GSPTable { Name = "tblXM", Owner = this, Database = dbModule, TableName = "XM" };
+            dsXM = new GEPSDataSource { Name = "dsXM", Owner = this };
+            dsXM.ViewProviders.Add(new GSPViewProviderItem { ViewProvider = tblXM });
+            acEdit = new GSPAction { Name = "acEdit", Owner = this, EnableExpr = "@dsModule.CanModify" };
+            alModule.Actions.Add(acEdit);
+        }
+
+        protected override void OnLoadData()
+        {
+            base.OnLoadData();
+            dsXM.Active();
+        }
+    }
+
+    /// <summary>Module frames: the open path, save and reopen, cancel, actions following the module state.</summary>
+    [Collection("Server")]
+    public class FramesTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-frames-" + Guid.NewGuid().ToString("N"));
+
+        public FramesTests()
+        {
+            LocalServer LServer = new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData);
+            LServer.Modules.Rows.Add(new ServerRow { { "ID", 9001 }, { "Code", "MODULE.FRAMESTEST" }, { "Name", "测试模块" },
+                { "FrameKey", "TGEPSFramesTestFrame" }, { "MainTable", "XM" } });
+            GEPSServiceAgent.Connect(LServer);
+            FrameworkAuthorization.SignIn();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        private static FramesTestFrame Open()
+        {
+            FramesTestFrame LFrame = (FramesTestFrame)GEPSModuleUtils.CreateModuleByModuleCode(null, "module.framestest", new GEPSModuleContext(3), false);
+            LFrame.Active();
+            return LFrame;
+        }
+
+        [Fact]
+        public void OpenLoadsTheModuleData()
+        {
+            FramesTestFrame LFrame = Open();
+            Assert.True(LFrame.Actived);
+            Assert.Equal("MODULE.FRAMESTEST", LFrame.ModuleCode);
+            Assert.Equal("示范项目", LFrame.dsXM.GetAsString("XMMC"));
+            Assert.Equal(true, LFrame.GetModuleStateValue("EntProject"));
+        }
+
+        [Fact]
+        public void SaveThenReopenShowsTheChange()
+        {
+            FramesTestFrame LFrame = Open();
+            LFrame.dsXM.SetAsString("XMMC", "改名项目");
+            LFrame.LogCommand();
+            Assert.Equal(true, LFrame.GetModuleStateValue("DataChanged"));
+            Assert.True(LFrame.c1commandSave.Enabled);
+            Assert.True(LFrame.Save(null));
+            Assert.Equal(false, LFrame.GetModuleStateValue("DataChanged"));
+            Assert.False(LFrame.c1commandSave.Enabled);
+            Assert.Equal("改名项目", Open().dsXM.GetAsString("XMMC"));
+        }
+
+        [Fact]
+        public void CancelRestoresTheLastSave()
+        {
+            FramesTestFrame LFrame = Open();
+            LFrame.dsXM.SetAsString("XMMC", "未保存");
+            LFrame.LogCommand();
+            LFrame.dsXM.SetAsString("XMBM", "X2");
+            LFrame.Cancel();
+            Assert.Equal("示范项目", LFrame.dsXM.GetAsString("XMMC"));
+            Assert.Equal("XM001", LFrame.dsXM.GetAsString("XMBM"));
+            Assert.False(LFrame.HasDataChanged());
+        }
+
+        [Fact]
+        public void ActionEnableFollowsCanModify()
+        {
+            FramesTestFrame LFrame = Open();
+            Assert.True(LFrame.acEdit.Enabled);
+            LFrame.ViewMode = ViewMode.Read;
+            Assert.Equal(false, LFrame.GetModuleStateValue("CanModify"));
+            Assert.False(LFrame.acEdit.Enabled);
+        }
+    }
+}

@@ -80,6 +80,13 @@ namespace Braletor.GEPS.Data
             return LModel;
         }
 
+        /// <summary>Like the other GetSubModel (callers pass the message by ref).</summary>
+        public IGSPModel GetSubModel(string AModuleCode, string AFileName, GEPSArguments AArguments, object ASubModelInfo,
+            ref IGEPSArguments AMessage, bool AFlag1, bool AFlag2)
+        {
+            return GetSubModel(AModuleCode, AFileName, (IGEPSArguments)AArguments, ASubModelInfo, out AMessage, AFlag1, AFlag2);
+        }
+
         /// <summary>Sends the changes since the last save of AProvider's model; on success they become the save point.</summary>
         public IGEPSArguments Save(GSPModelProvider AProvider, DataState AState, IGEPSArguments AArguments)
         {

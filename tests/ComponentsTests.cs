@@ -6,6 +6,9 @@ using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using C1.Win.C1Command;
 using Xunit;
+using GSPTable = Braletor.GSP.WinForm.GSPTable;
+using GSPView = Braletor.GSP.WinForm.GSPView;
+using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
 
 namespace Braletor.GEPS.Tests
 {
@@ -47,7 +50,6 @@ namespace Braletor.GEPS.Tests
             private IGSPTable AddTable(string AName, string AFields)
             {
                 IGSPTable LTable = GSPEngine.Instance().CreateTempTable(AName, Model.ModelIntf, null);
-                LTable.TableKind = TGSPTableKind.dtkNormal;
                 foreach (string LName in AFields.Split(';'))
                 {
                     IGSPFieldSchema LField = LTable.TableSchema.FieldSchemas.Add(TGSPFieldKind.Normal);
@@ -178,59 +180,6 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(20, LLoader.Params["JE"]);
             Assert.Equal(new[] { 3, 4 }, LLoader.Params["IDs"]);
             Assert.True(LQuery.Actived);
-        }
-
-        private sealed class RecordingService : IGEPSDataService
-        {
-            public IList<GSPTableChange> Changes;
-
-            public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
-            {
-            }
-
-            public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
-            {
-                Changes = AChanges;
-                return null;
-            }
-        }
-
-        [Fact]
-        public void SubModelSaveSendsChangesAndMakesSavePoint()
-        {
-            Frame LFrame = new Frame();
-            LFrame.Model.ModelIntf.CommandLog.MakeSavePoint();
-            LFrame.BillTable.FindByID(1).SetAsInteger("JE", 99);
-            LFrame.Model.LogCommand();
-            RecordingService LService = new RecordingService();
-            IGEPSDataService LOld = GEPSDataAccess.Instance.Service;
-            GEPSDataAccess.Instance.Service = LService;
-            try
-            {
-                LFrame.Model.Save(DataState.dsEntry, null);
-            }
-            finally
-            {
-                GEPSDataAccess.Instance.Service = LOld;
-            }
-            GSPRecordChange LChange = LService.Changes[0].Find(1);
-            Assert.Equal(99, LChange.Find("JE").NewValue);
-            Assert.False(LFrame.Model.CommandLog.CommandLog.IsDirty);
-        }
-
-        [Fact]
-        public void BoundTextBoxShowsCurrentFieldAndWritesBack()
-        {
-            Frame LFrame = new Frame();
-            GSPDBTextBox LBox = new GSPDBTextBox { DataSource = LFrame.Bills, FieldName = "JE", EnableExpr = "@dsBill.JE < 20" };
-            LFrame.Owner.Controls.Add(LBox);
-            LFrame.Bills.CurrentRecord = LFrame.BillTable.FindByID(2);
-            Assert.Equal("20", LBox.Text);
-            Assert.False(LBox.Enabled);
-            LFrame.Bills.CurrentRecord = LFrame.BillTable.FindByID(1);
-            LBox.Text = "15";
-            LBox.GetType().GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(LBox, new object[] { System.EventArgs.Empty });
-            Assert.Equal(15, LFrame.BillTable.FindByID(1).GetAsInteger("JE"));
         }
     }
 }

@@ -400,6 +400,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (ARecord != null && dsBillList.CurrentRecord != ARecord && dsBillList.IndexOf(ARecord) >= 0)
                 dsBillList.CurrentRecord = ARecord;
             OnBillChanged(ARecord);
+            NotifyDetailFrames(ARecord);
             ShowBillState();
             UpdateModuleState();
         }
@@ -627,14 +628,25 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Detail frames
 
-        /// <summary>Collects the detail frames on the pages of pcBillDetail (the first control of each page).</summary>
+        /// <summary>Collects the detail frames on the pages of pcBillDetail (the controls on the pages that are bill
+        /// details) and gives each its bill frame.</summary>
         public virtual void DetectDetailFrames()
         {
             FDetailFrames.Clear();
             foreach (DevExpress.XtraTab.XtraTabPage LPage in pcBillDetail.TabPages)
                 foreach (Control LControl in LPage.Controls)
-                    if (LControl is UserControl)
+                    if (LControl is IGEPSBillFrameDetail)
+                    {
                         FDetailFrames.Add(LControl);
+                        ((IGEPSBillFrameDetail)LControl).SetBillFrame(this);
+                    }
+        }
+
+        /// <summary>Tells the detail frames that the current bill changed.</summary>
+        private void NotifyDetailFrames(IGSPRecord ARecord)
+        {
+            foreach (Control LFrame in FDetailFrames)
+                ((IGEPSBillFrameDetail)LFrame).BillChanged(ARecord);
         }
 
         /// <summary>The detail frame on the page titled APageText.</summary>
@@ -646,10 +658,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return null;
         }
 
-        /// <summary>The first detail frame of type AType (or derived).</summary>
-        public Control DetailFrameOfClass(Type AType)
+        /// <summary>The first detail frame whose class is named AClassName (short or full name).</summary>
+        public Control DetailFrameOfClass(string AClassName)
         {
-            return FDetailFrames.Find(f => AType.IsInstanceOfType(f));
+            return FDetailFrames.Find(f => f.GetType().Name == AClassName || f.GetType().FullName == AClassName);
         }
 
         #endregion
@@ -663,5 +675,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             base.Dispose(ADisposing);
         }
+    }
+
+    /// <summary>A detail frame of a bill frame (a page of pcBillDetail): it is given its bill frame and is told when
+    /// the current bill changes (null: no bill), so it shows the details of that bill.</summary>
+    public interface IGEPSBillFrameDetail
+    {
+        void SetBillFrame(GEPSBillFrame ABillFrame);
+        void BillChanged(IGSPRecord ABillRecord);
     }
 }

@@ -1,9 +1,6 @@
 using System.ComponentModel;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using GSPModel = Braletor.GSP.WinForm.GSPModel;
-using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
-using GSPTable = Braletor.GSP.WinForm.GSPTable;
 
 namespace Braletor.GEPS.Data
 {
@@ -27,7 +24,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>The model of a module frame.</summary>
-    public class GEPSModel : GSPModel
+    public class GEPSModel : Braletor.GSP.WinForm.GSPModel
     {
         public GEPSModel()
         {
@@ -44,7 +41,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>A database of a GEPS model.</summary>
-    public class GEPSDatabase : GSPDatabase
+    public class GEPSDatabase : Braletor.GSP.WinForm.GSPDatabase
     {
         public GEPSDatabase()
         {
@@ -56,7 +53,7 @@ namespace Braletor.GEPS.Data
     }
 
     /// <summary>A table of a GEPS model.</summary>
-    public class GEPSTable : GSPTable
+    public class GEPSTable : Braletor.GSP.WinForm.GSPTable
     {
         public GEPSTable()
         {

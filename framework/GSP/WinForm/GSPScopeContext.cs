@@ -96,7 +96,7 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>AExpr with every @variable replaced by its current value as a literal (for filters the engine
-        /// evaluates without a component context); AExpr itself when it has none.</summary>
+        /// evaluates without a component context); AExpr itself when it has none. A variable that names no component gives Null.</summary>
         public static string BindVariables(string AExpr, object AScope)
         {
             if (string.IsNullOrEmpty(AExpr) || AExpr.IndexOf('@') < 0)
@@ -105,7 +105,16 @@ namespace Braletor.GSP.WinForm
             int LLast = 0;
             ForEachVariable(AExpr, (v, s, l) =>
             {
-                LResult.Append(AExpr, LLast, s - LLast).Append(Literal(Resolve(AScope, v)));
+                object LValue = null;
+                try
+                {
+                    LValue = Resolve(AScope, v);
+                }
+                catch (GSPException e)
+                {
+                    System.Diagnostics.Trace.WriteLine(e.Message);
+                }
+                LResult.Append(AExpr, LLast, s - LLast).Append(Literal(LValue));
                 LLast = s + l;
             });
             return LResult.Append(AExpr, LLast, AExpr.Length - LLast).ToString();
@@ -182,9 +191,50 @@ namespace Braletor.GSP.WinForm
                 FListeners.Add(new KeyValuePair<WeakReference, int>(new WeakReference(AListener), Environment.CurrentManagedThreadId));
         }
 
+        [ThreadStatic]
+        private static Dictionary<object, System.Action> FPending;
+
+        /// <summary>Changes whenever engine data changed; row and group caches are rebuilt when it moved on.</summary>
+        public static int Version { get; private set; }
+
+        /// <summary>Marks the caches stale at once and tells the listeners (when the UI loop is next idle).</summary>
+        public static void Changed(object ASender)
+        {
+            Version++;
+            Later(ASender, () => Notify(ASender));
+        }
+
+        /// <summary>Runs AAction once when the UI loop is next idle (at once when no UI loop runs on this thread);
+        /// later requests with the same key before then are merged.</summary>
+        public static void Later(object AKey, System.Action AAction)
+        {
+            if (!System.Windows.Forms.Application.MessageLoop)
+            {
+                AAction();
+                return;
+            }
+            if (FPending == null)
+            {
+                FPending = new Dictionary<object, System.Action>();
+                System.Windows.Forms.Application.Idle += RunPending;
+            }
+            FPending[AKey] = AAction;
+        }
+
+        private static void RunPending(object ASender, EventArgs AArgs)
+        {
+            if (FPending == null || FPending.Count == 0)
+                return;
+            List<System.Action> LActions = new List<System.Action>(FPending.Values);
+            FPending.Clear();
+            foreach (System.Action LAction in LActions)
+                LAction();
+        }
+
         /// <summary>Reports that ASender (a data source, model provider...) changed.</summary>
         public static void Notify(object ASender)
         {
+            Version++;
             if (FDepth > 8)
                 return;
             int LThread = Environment.CurrentManagedThreadId;

@@ -40,7 +40,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             if (FCLExcelTableInfo == null)
                 FCLExcelTableInfo = ExcelZDUtils.CreateCLExcelTableInfo(this.FImportView);
             //导入明细
-            ExcelOpUtils.ExcelOpUtils.DoImportDetailTable(ARecord, AImportedRecords, AFieldName, AFieldValue, FCLExcelTableInfo);
+            ExcelOpUtils.DoImportDetailTable(ARecord, AImportedRecords, AFieldName, AFieldValue, FCLExcelTableInfo);
         }
 
         /// <summary>

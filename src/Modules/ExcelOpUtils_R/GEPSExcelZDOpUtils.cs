@@ -300,7 +300,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
         {
             string MFileName;
             //弹出选择文件保存路径窗口
-            if (!ExcelOpUtils.ExcelOpUtils.SelectExportExcelFile(out MFileName))
+            if (!ExcelOpUtils.SelectExportExcelFile(out MFileName))
                 return;
             ALBExcelTableInfo.Compile();
             AExcelTabelInfo.Compile();

@@ -55,4 +55,14 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 File.SetAttributes(AFileName, File.GetAttributes(AFileName) & ~FileAttributes.ReadOnly);
         }
     }
+
+    /// <summary>String helpers of the Excel importers.</summary>
+    public static class GEPSExcelStrUtils
+    {
+        /// <summary>True when AValue equals one of AValues.</summary>
+        public static bool In(this string AValue, params string[] AValues)
+        {
+            return Array.IndexOf(AValues, AValue) >= 0;
+        }
+    }
 }

@@ -33,17 +33,14 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
             FCols.Add(new TColInfo { Title = ATitle, FieldName = AFieldName ?? "", DisplayExpr = ADisplayExpr ?? "", Width = AWidth });
         }
 
-        /// <summary>Checks that every column's field path starts with a field of the view's table.</summary>
+        /// <summary>Binds the columns to the view's table: a column whose field the table lacks gets no field (empty cells).</summary>
         public void Compile()
         {
             if (FView == null)
                 return;
             foreach (TColInfo LCol in FCols)
-            {
-                string LName = FirstField(LCol.FieldName);
-                if (LName.Length > 0 && FView.Table.TableSchema.FindFieldSchema(LName) == null)
-                    throw new GSPException(string.Format("表[{0}]中没有字段[{1}]", FView.Table.Name, LName));
-            }
+                if (FirstField(LCol.FieldName).Length > 0 && FView.Table.TableSchema.FindFieldSchema(FirstField(LCol.FieldName)) == null)
+                    LCol.FieldName = "";
         }
 
         public int GetExcelColCount()

@@ -1,0 +1,166 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GSP.Core;
+using C1.C1Excel;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Excel import and export (framework/GEPS/ClientFramework/ExcelOpUtils) through the workday roster
+    /// exporter and importer of src/Modules/ExcelOpUtils_R.</summary>
+    public class ExcelOpsTests
+    {
+        /// <summary>GW (posts), RY (persons: XM, XB, SFZH, NL, GWID), ZYGR (roster: RYID) and RY_ZS (certificates: RYID, BH, MC, FZRQ).</summary>
+        private sealed class Data
+        {
+            public readonly GSPMemModel Model;
+            public readonly IGSPTable GW, RY, ZYGR, ZS;
+
+            public Data()
+            {
+                int LLastID = 100;
+                Model = new GSPMemModel { NewIDSource = () => ++LLastID };
+                GSPTableSchema LSchema = new GSPTableSchema("GW");
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                LSchema.AddField("MC", TGSPDataType.dtString);
+                GW = Model.AddTable(LSchema, "Business");
+                LSchema = new GSPTableSchema("RY");
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                foreach (string LName in new[] { "XM", "XB", "SFZH" })
+                    LSchema.AddField(LName, TGSPDataType.dtString);
+                LSchema.AddField("NL", TGSPDataType.dtInteger);
+                LSchema.AddField("GWID", TGSPDataType.dtInteger, "GW");
+                RY = Model.AddTable(LSchema, "Business");
+                LSchema = new GSPTableSchema("ZYGR");
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                LSchema.AddField("RYID", TGSPDataType.dtInteger, "RY");
+                ZYGR = Model.AddTable(LSchema, "Business");
+                LSchema = new GSPTableSchema("RY_ZS");
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                LSchema.AddField("RYID", TGSPDataType.dtInteger);
+                LSchema.AddField("BH", TGSPDataType.dtString);
+                LSchema.AddField("MC", TGSPDataType.dtString);
+                LSchema.AddField("FZRQ", TGSPDataType.dtDateTime);
+                ZS = Model.AddTable(LSchema, "Business");
+                GW.Append(GW.NewRecord("MC", new object[] { "项目经理" }));
+            }
+
+            public IGSPRecord AddPerson(string AXM, string ASFZH)
+            {
+                IGSPRecord LPerson = RY.NewRecord("XM;SFZH;NL;GWID", new object[] { AXM, ASFZH, 40, GW[0].ID });
+                RY.Append(LPerson);
+                ZYGR.Append(ZYGR.NewRecord("RYID", new object[] { LPerson.ID }));
+                return LPerson;
+            }
+
+            /// <summary>Imports AFileName with the src importer; returns the texts of the messages shown.</summary>
+            public List<string> Import(string AFileName)
+            {
+                List<string> LShown = new List<string>();
+                MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => { LShown.Add(AText); return DialogResult.OK; };
+                try
+                {
+                    Assert.True(GEPSMasterDetailExcelImport.Execute<GEPSZYGRMCImport>(Model, ZYGR.CreateView(""), new List<IGSPView> { ZS.CreateView("") }, "", AFileName));
+                }
+                finally
+                {
+                    MsgBox.Hook = null;
+                }
+                return LShown;
+            }
+        }
+
+        private static string TempXls()
+        {
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xls");
+        }
+
+        /// <summary>A sheet with the roster titles in AOrder (indexes into the system fields) and the rows.</summary>
+        private static string WriteSheet(int[] AOrder, params string[][] ARows)
+        {
+            C1XLBook LBook = new C1XLBook();
+            for (int c = 0; c < AOrder.Length; c++)
+                LBook.Sheets[0][0, c].Value = ExcelZDConsts.CZYGRMCSystemFields[AOrder[c]];
+            for (int r = 0; r < ARows.Length; r++)
+                for (int c = 0; c < ARows[r].Length; c++)
+                    LBook.Sheets[0][r + 1, c].Value = ARows[r][c];
+            string LFileName = TempXls();
+            LBook.Save(LFileName);
+            return LFileName;
+        }
+
+        [Fact]
+        public void ExportThenImportGivesTheSameRosterAndCertificates()
+        {
+            Data LSource = new Data();
+            IGSPRecord LZhang = LSource.AddPerson("张三", "110101");
+            LSource.AddPerson("李四", "110102");
+            LSource.ZS.Append(LSource.ZS.NewRecord("RYID;BH;MC;FZRQ", new object[] { LZhang.ID, "A1", "一级建造师", new System.DateTime(2020, 5, 1).ToOADate() }));
+            LSource.ZS.Append(LSource.ZS.NewRecord("RYID;BH;MC", new object[] { LZhang.ID, "A2", "安全员" }));
+            string LFileName = TempXls();
+            MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => DialogResult.OK;
+            try
+            {
+                GEPSMasterDetailExcelExporter.DoExecute<GEPSZYGRMCExcelExporter>(GEPSZYGRMCExcelExporter.CreateRYMCExcelTableInfo(LSource.ZYGR.CreateView("")),
+                    new List<GEPSExcelTableInfo> { GEPSZYGRMCExcelExporter.CreateRYZSExcelTableInfo(LSource.ZS.CreateView("")) }, LFileName);
+            }
+            finally
+            {
+                MsgBox.Hook = null;
+            }
+
+            Data LTarget = new Data();
+            LTarget.Import(LFileName);
+            Assert.Equal(2, LTarget.ZYGR.RecordCount);
+            IGSPRecord LPerson = LTarget.RY.Locate("SFZH", "110101");
+            Assert.Equal("张三", LPerson.GetAsString("XM"));
+            Assert.Equal(40, LPerson.GetAsInteger("NL"));
+            Assert.Equal(LTarget.GW[0].ID, LPerson.GetAsInteger("GWID"));
+            Assert.NotNull(LTarget.ZYGR.Locate("RYID", LPerson.ID));
+            IGSPRecordList LCertificates = LTarget.ZS.CreateRecordList("RYID = " + LPerson.ID);
+            Assert.Equal(new[] { "一级建造师", "安全员" }, new[] { LCertificates[0].GetAsString("MC"), LCertificates[1].GetAsString("MC") });
+            Assert.Equal(new System.DateTime(2020, 5, 1), System.DateTime.FromOADate(LCertificates[0].GetAsFloat("FZRQ")));
+            Assert.Equal(2, LTarget.ZS.RecordCount);
+        }
+
+        [Fact]
+        public void RowInErrorIsReportedAndLeftOut()
+        {
+            int[] LOrder = new int[20];
+            for (int i = 0; i < 20; i++)
+                LOrder[i] = i;
+            string LFileName = WriteSheet(LOrder,
+                new[] { "张三", "男", "110101", "40" },
+                new[] { "李四", "男", "", "41" },
+                new[] { "王五", "男", "110103", "四十" });
+            Data LTarget = new Data();
+            List<string> LShown = LTarget.Import(LFileName);
+            Assert.Contains(LShown, LText => LText.Contains("其中问题记录 2 条") && LText.Contains("第3行: [身份证号]不能为空") && LText.Contains("第4行: [年龄]"));
+            Assert.Equal(1, LTarget.ZYGR.RecordCount);
+            Assert.Equal(1, LTarget.RY.RecordCount);
+            Assert.Equal("110101", LTarget.RY[0].GetAsString("SFZH"));
+        }
+
+        [Fact]
+        public void ColumnsAreFoundByTitleInAnyOrder()
+        {
+            int[] LOrder = new int[20];
+            for (int i = 0; i < 20; i++)
+                LOrder[i] = 19 - i;
+            string[] LRow = new string[20];
+            LRow[19 - 0] = "张三";
+            LRow[19 - 2] = "110101";
+            LRow[19 - 14] = "一级建造师";
+            Data LTarget = new Data();
+            LTarget.Import(WriteSheet(LOrder, LRow));
+            Assert.Equal("张三", LTarget.RY[0].GetAsString("XM"));
+            Assert.Equal("110101", LTarget.RY[0].GetAsString("SFZH"));
+            Assert.Equal("一级建造师", LTarget.ZS[0].GetAsString("MC"));
+            Assert.Equal(LTarget.RY[0].ID, LTarget.ZS[0].GetAsInteger("RYID"));
+        }
+    }
+}

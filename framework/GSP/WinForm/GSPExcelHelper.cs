@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
 
@@ -16,11 +17,11 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>AMasterRecords, when given, is searched for the master record instead of the master table.</summary>
-        public static void ExcelValueToFieldValue(IGSPField AField, object ADisplayExpr, string AValue, IGSPRecordList AMasterRecords)
+        public static void ExcelValueToFieldValue(IGSPField AField, object ADisplayExpr, string AValue, IEnumerable<IGSPRecord> AMasterRecords)
         {
             if (AField == null)
                 return;
-            string LExpr = ADisplayExpr as string ?? (ADisplayExpr is TGSPFieldInfo ? ((TGSPFieldInfo)ADisplayExpr).DisplayExpr : null);
+            string LExpr = ADisplayExpr as string ?? (ADisplayExpr is TGSPFieldInfo ? ((TGSPFieldInfo)ADisplayExpr).DisplayExpr ?? ((TGSPFieldInfo)ADisplayExpr).FieldName : null);
             string LText = (AValue ?? "").Trim();
             int LDot = string.IsNullOrEmpty(LExpr) ? -1 : LExpr.IndexOf('.');
             if (LDot < 0 || !LExpr.StartsWith("~") || !string.Equals(LExpr.Substring(1, LDot - 1), AField.FieldName, StringComparison.OrdinalIgnoreCase))
@@ -40,7 +41,7 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>The record of AField's master table (or of AList) whose AMasterField reads AText.</summary>
-        public static IGSPRecord FindMaster(IGSPField AField, string AMasterField, string AText, IGSPRecordList AList = null)
+        public static IGSPRecord FindMaster(IGSPField AField, string AMasterField, string AText, IEnumerable<IGSPRecord> AList = null)
         {
             if (AList == null)
             {

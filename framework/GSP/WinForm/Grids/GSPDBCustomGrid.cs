@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -91,14 +92,15 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Binding state: setting it true loads the settings and shows the data.</summary>
+        /// <summary>Setting it true loads the settings and shows the data (at once when the data source is active,
+        /// else as soon as it is).</summary>
         public bool Active
         {
             get { return FActive; }
             set
             {
                 FActive = value;
-                if (value && !IsInDesign)
+                if (value && !IsInDesign && IsReady())
                     ReBind(true, true);
             }
         }
@@ -191,6 +193,23 @@ namespace Braletor.GSP.WinForm.Grids
             return ACol;
         }
 
+        /// <summary>Cell-level access: FocusCell.</summary>
+        public GSPNativeGrid NativeGrid
+        {
+            get { return new GSPNativeGrid(this); }
+        }
+
+        /// <summary>Whether the open editor may close with its text (QueryEditHideEvents may refuse it).</summary>
+        public bool CanEditHide()
+        {
+            if (!IsCurrentCellInEditMode || QueryEditHideEvents == null)
+                return true;
+            GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = CurrentCell.ColumnIndex, Row = CurrentCell.RowIndex,
+                Field = GetCurField(), Record = GetCurRecord(), EditText = Convert.ToString(CurrentCell.EditedFormattedValue) };
+            QueryEditHideEvents(this, LArgs);
+            return LArgs.CanHide;
+        }
+
         /// <summary>The record of the current row.</summary>
         public IGSPRecord GetCurRecord()
         {
@@ -214,7 +233,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Text shown in the cell.</summary>
-        public string GetCellText(int ACol, int ARow)
+        public virtual string GetCellText(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
@@ -252,12 +271,29 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Evaluates AExpr on ARecord with the owner's @variables.</summary>
         protected object Evaluate(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.Evaluate(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.Evaluate(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return null;
+            }
         }
 
+        /// <summary>Evaluates the condition; false when it cannot be evaluated.</summary>
         protected bool EvaluateBool(string AExpr, IGSPRecord ARecord)
         {
-            return GSPExprEngine.EvaluateBool(AExpr, new GSPExprContext(Owner, ARecord, null));
+            try
+            {
+                return GSPExprEngine.EvaluateBool(AExpr, new GSPScopeContext(Owner, ARecord, null));
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(string.Format("{0}: {1}: {2}", Name, AExpr, e.Message));
+                return false;
+            }
         }
 
         /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is enabled and not read-only
@@ -329,7 +365,8 @@ namespace Braletor.GSP.WinForm.Grids
                 LModel.LogCommand();
         }
 
-        private static void WriteField(IGSPField AField, string AText)
+        /// <summary>Writes a cell text to the field by its data type (empty: null).</summary>
+        public static void WriteField(IGSPField AField, string AText)
         {
             if (string.IsNullOrEmpty(AText))
             {
@@ -414,9 +451,9 @@ namespace Braletor.GSP.WinForm.Grids
             TopLeftChangedEvents?.Invoke(this, EventArgs.Empty);
         }
 
-        protected void DoMoveCurrent(IGSPRecord ARecord, TMoveReason AReason)
+        protected void DoMoveCurrent(Point ACell, TMoveReason AReason)
         {
-            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ARecord, MoveReason = AReason });
+            MoveCurrentEvents?.Invoke(this, new GridMoveCurrentEventArgs { NewCurrent = ACell, MoveReason = AReason });
         }
 
         protected void DoUpdateRowExpanded(int ARow, bool AExpanded)
@@ -450,7 +487,14 @@ namespace Braletor.GSP.WinForm.Grids
                 RefreshRows();
         }
 
-        /// <summary>Whether the data is there to bind to without Active being set.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!Actived && IsReady())
+                ReBind(true, true);
+        }
+
+        /// <summary>Whether the data to bind to is there (the grid binds when it is).</summary>
         protected abstract bool IsReady();
 
         /// <summary>Evaluates VisibleExpr and EnableExpr (on the current record).</summary>
@@ -459,6 +503,27 @@ namespace Braletor.GSP.WinForm.Grids
             IGSPRecord LRecord = GetCurRecord();
             if (!string.IsNullOrEmpty(VisibleExpr))
                 Visible = EvaluateBool(VisibleExpr, LRecord);
+        }
+    }
+
+    /// <summary>Cell-level access to a grid (DataGridView indexes).</summary>
+    public class GSPNativeGrid
+    {
+        private readonly DataGridView FGrid;
+
+        public GSPNativeGrid(DataGridView AGrid)
+        {
+            FGrid = AGrid;
+        }
+
+        /// <summary>Makes the cell current (and selected when ASelect).</summary>
+        public void FocusCell(int ACol, int ARow, bool ASelect)
+        {
+            if (ACol < 0 || ACol >= FGrid.ColumnCount || ARow < 0 || ARow >= FGrid.RowCount || !FGrid.Columns[ACol].Visible)
+                return;
+            FGrid.CurrentCell = FGrid[ACol, ARow];
+            if (ASelect)
+                FGrid.CurrentCell.Selected = true;
         }
     }
 }

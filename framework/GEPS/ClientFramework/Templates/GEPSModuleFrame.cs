@@ -21,6 +21,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     public class GEPSModuleFrame : GEPSFrame
     {
         private readonly TreeView FOrgTree = new TreeView();
+        private readonly List<string> FExtraTables = new List<string>();
 
         public GEPSModuleFrame()
         {
@@ -139,8 +140,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LoadMissingTables();
         }
 
+        /// <summary>Loads (again) the tables of the frame's main table name and designer tables that the module's model
+        /// lacked on the first load, then lets the data sources show them.</summary>
         private void LoadMissingTables()
         {
+            IGSPModel LModel = smModule.ModelIntf;
             List<string> LNames = new List<string>();
             string LMain = GetMainTableName();
             if (!string.IsNullOrEmpty(LMain))
@@ -151,10 +155,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
                     LNames.Add(LTable.TableName);
             }
-            IGSPModel LModel = smModule.ModelIntf;
             foreach (string LName in LNames)
-                if (LModel.FindTable(LName) == null && GEPSServiceAgent.Server.Schema.Find(LName) != null)
-                    GEPSServiceAgent.LoadTable(LModel, LName, null, null);
+                if (LModel.FindTable(LName) == null && GEPSServiceAgent.Server.Schema.Find(LName) != null && !FExtraTables.Contains(LName))
+                    FExtraTables.Add(LName);
+            if (FExtraTables.Count == 0)
+                return;
+            foreach (string LName in FExtraTables)
+                GEPSServiceAgent.LoadTable(LModel, LName, null, null);
+            GSPDataEvents.Notify(smModule);
+            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(this))
+            {
+                GSPDataSource LSource = LComponent as GSPDataSource;
+                if (LSource != null && LSource.Actived)
+                    LSource.Active();
+            }
         }
 
         private string ReadDeploy(string AFieldName)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
@@ -15,7 +14,7 @@ namespace Braletor.GEPS.Controls
     /// without one, from the data source's view in schema order.</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
-        private readonly GSPDBRecordGridSetting FGridSetting = new GSPDBRecordGridSetting();
+        private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
         private readonly List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>> FRows = new List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>>();
         private readonly List<GSPDBRecordGridRules> FRowRules = new List<GSPDBRecordGridRules>();
 
@@ -31,7 +30,7 @@ namespace Braletor.GEPS.Controls
 
         public GEPSRecordGridSettingFileType FileType { get; set; }
 
-        public GSPDBRecordGridSetting GridSetting
+        public GEPSRecordGridSetting GridSetting
         {
             get { return FGridSetting; }
         }
@@ -65,7 +64,7 @@ namespace Braletor.GEPS.Controls
             RowCount = 0;
             Columns.Clear();
             Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable,
-                DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control } });
+                DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control, SelectionBackColor = SystemColors.Control, SelectionForeColor = SystemColors.ControlText } });
             Columns.Add(new DataGridViewTextBoxColumn { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
             FRows.Clear();
             FRowRules.Clear();
@@ -115,7 +114,7 @@ namespace Braletor.GEPS.Controls
         {
             if (ARow < 0 || ARow >= FRows.Count)
                 return null;
-            GEPSDataSource LSource = FRows[ARow].Key.DataSource;
+            GSPDBDataSource LSource = FRows[ARow].Key.DataSource;
             return LSource == null ? null : LSource.CurrentRecord;
         }
 

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids.Settings;
+using C1.Win.C1Command;
 
 namespace Braletor.GSP.WinForm.Grids
 {
@@ -37,7 +38,7 @@ namespace Braletor.GSP.WinForm.Grids
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
             AllowUserToResizeRows = false;
-            RowHeadersWidth = 24;
+            RowHeadersWidth = 40;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             BackgroundColor = SystemColors.Window;
             GSPDataEvents.Listen(this);
@@ -125,11 +126,14 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 BeginBindEvents?.Invoke(this, EventArgs.Empty);
                 if (AReloadSetting || !Actived)
+                {
                     LoadSetting();
+                    CustomGridSetting.PersistentValue = PersistentValue;
+                    CustomGridSetting.DoAfterActive();
+                }
                 Actived = true;
                 BuildColumns();
                 RefreshRows();
-                CustomGridSetting.DoAfterActive();
             }
             finally
             {
@@ -248,6 +252,9 @@ namespace Braletor.GSP.WinForm.Grids
                     return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
                 return LExpr.Trim('\'');
             }
+            string LName = LSetting.EditFieldName ?? "";
+            if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
+                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }
@@ -347,9 +354,8 @@ namespace Braletor.GSP.WinForm.Grids
                 return false;
             if (!LArgs.Handled)
                 WriteField(LField, LArgs.EditText);
-            GridLogCommandEventArgs LLog = new GridLogCommandEventArgs { Field = LField };
             if (LogCommandEvent != null)
-                LogCommandEvent(this, LLog);
+                LogCommandEvent(this, new GridLogCommandEventArgs());
             else
                 LogCommand(LField);
             GSPDataEvents.Notify(this);
@@ -395,7 +401,13 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
-            e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            {
+                IGSPField LField = FieldOf(e.ColumnIndex, e.RowIndex);
+                e.Value = LField != null && !LField.IsNull && LField.AsBoolean;
+            }
+            else
+                e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
             base.OnCellValueNeeded(e);
         }
 
@@ -403,7 +415,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             try
             {
-                SetCellText(e.ColumnIndex, e.RowIndex, e.Value == null ? null : e.Value.ToString());
+                SetCellText(e.ColumnIndex, e.RowIndex, e.Value is bool ? ((bool)e.Value ? "1" : "0") : e.Value == null ? null : e.Value.ToString());
             }
             catch (FormatException LException)
             {
@@ -414,6 +426,14 @@ namespace Braletor.GSP.WinForm.Grids
                 MessageBox.Show(LException.Message);
             }
             base.OnCellValuePushed(e);
+        }
+
+        /// <summary>A check box writes its field at once.</summary>
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+                EndEdit();
         }
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
@@ -17,21 +16,22 @@ namespace Braletor.GSP.WinForm.Grids
     public class GSPDBGrid : GSPDBCustomGrid, IGSPActionGrid
     {
         private const int CIndent = 14;
-        private readonly GSPDBCustomGridSetting FGridSetting = new GSPDBCustomGridSetting();
+        private readonly GSPDBCustomGridSetting FGridSetting;
         private readonly HashSet<IGSPRecord> FCollapsed = new HashSet<IGSPRecord>();
         private List<GSPRowNode> FRows = new List<GSPRowNode>();
-        private GEPSDataSource FDataSource;
+        private GSPDBDataSource FDataSource;
         private bool FSyncing;
         private int FTreeCol = -1;
 
         public GSPDBGrid()
         {
+            FGridSetting = CreateGridSetting();
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
-        public GEPSDataSource DataSource
+        public GSPDBDataSource DataSource
         {
             get { return FDataSource; }
             set
@@ -42,6 +42,11 @@ namespace Braletor.GSP.WinForm.Grids
                 if (FDataSource != null)
                     FDataSource.RecordChanged += DoRecordChanged;
             }
+        }
+
+        protected virtual GSPDBCustomGridSetting CreateGridSetting()
+        {
+            return new GSPDBCustomGridSetting();
         }
 
         public GSPDBCustomGridSetting GridSetting
@@ -125,6 +130,12 @@ namespace Braletor.GSP.WinForm.Grids
         public IList<GSPRowNode> RowNodes
         {
             get { return FRows; }
+        }
+
+        /// <summary>Index of the field setting (and title cell) shown in column ACol.</summary>
+        private int FieldIndex(int ACol)
+        {
+            return ACol >= 0 && ACol < FGridSetting.ColSettings.Count ? FGridSetting.ColSettings[ACol].Index : -1;
         }
 
         public GSPDBColSetting GetColSetting(int ACol)
@@ -232,7 +243,7 @@ namespace Braletor.GSP.WinForm.Grids
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewTextBoxColumn LColumn = new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -252,12 +263,24 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
+        /// <summary>Whether column ACol edits a boolean field of the first table (shown as a check box).</summary>
+        private bool IsBoolean(int ACol)
+        {
+            GSPDBTableSetting LTable = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0];
+            int LIndex = FieldIndex(ACol);
+            if (LTable == null || LTable.TableSchema == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count)
+                return false;
+            IGSPFieldSchema LField = LTable.TableSchema.FindFieldSchema(LTable.FieldSettings[LIndex].EditFieldName ?? "");
+            return LField != null && LField.DataType == TGSPDataType.dtBoolean;
+        }
+
         private string Caption(int ACol)
         {
             string LCaption = null;
+            int LIndex = FieldIndex(ACol);
             foreach (GSPDBTitleRow LRow in FGridSetting.TitleRows)
             {
-                string LCell = ACol < LRow.Cells.Count ? LRow.Cells[ACol].Caption : null;
+                string LCell = LIndex >= 0 && LIndex < LRow.Cells.Count ? LRow.Cells[LIndex].Caption : null;
                 if (!string.IsNullOrEmpty(LCell) && LCell != LCaption)
                     LCaption = LCaption == null ? LCell : LCaption + "/" + LCell;
             }
@@ -383,7 +406,8 @@ namespace Braletor.GSP.WinForm.Grids
         protected override GSPDBFieldSetting FieldSettingAt(int ACol, int ARow)
         {
             GSPDBTableSetting LTable = TableSettingAt(ARow);
-            return LTable == null || ACol < 0 || ACol >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[ACol];
+            int LIndex = FieldIndex(ACol);
+            return LTable == null || LIndex < 0 || LIndex >= LTable.FieldSettings.Count ? null : LTable.FieldSettings[LIndex];
         }
 
         protected override GSPDBGridRules RulesAt(int ARow)
@@ -452,11 +476,6 @@ namespace Braletor.GSP.WinForm.Grids
                         FCollapsed.Add(LNode.RecordIntf);
             if (Actived)
                 RefreshRows();
-        }
-
-        GSPDBDataSource IGSPActionGrid.DataSource
-        {
-            get { return FDataSource; }
         }
 
         /// <summary>Expands all tree rows, those above the first level, or the current row.</summary>

@@ -1,11 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 
 namespace Braletor.GSP.WinForm.Grids
 {
+    /// <summary>An extra property (Code = Value) of a grid setting.</summary>
+    public interface IGSPExtPropDef
+    {
+        string Code { get; set; }
+        string Value { get; set; }
+    }
+
     /// <summary>Why the current row moved.</summary>
     public enum TMoveReason { mrProgram, mrMouse, mrKey }
 
@@ -53,12 +59,6 @@ namespace Braletor.GSP.WinForm.Grids
         public Rectangle DstRect { get; set; }
         public bool CanFill { get; set; } = true;
         public bool Handled { get; set; }
-    }
-
-    /// <summary>Arguments of LogCommandEvent: an edit in the grid ended and may be logged as one step.</summary>
-    public class GridLogCommandEventArgs : EventArgs
-    {
-        public IGSPField Field { get; set; }
     }
 
     /// <summary>A cell of the grid.</summary>
@@ -113,7 +113,7 @@ namespace Braletor.GSP.WinForm.Grids
     public class DataSourceItem
     {
         public string Name { get; set; }
-        public GEPSDataSource DataSource { get; set; }
+        public GSPDBDataSource DataSource { get; set; }
         public DataSourceCollection Owner { get; set; }
     }
 

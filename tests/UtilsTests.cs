@@ -128,6 +128,22 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SyncTableAddsUpdatesAndRewrites()
+        {
+            GSPMemModel LSource = MakeModel(), LDest = MakeModel();
+            IGSPTable LFrom = LSource.TableByName("A"), LTo = LDest.TableByName("A");
+            LFrom.GetRecords(0).SetAsString("MC", "Iron");
+            LFrom.Append(LFrom.NewRecord("ID;MC", new object[] { 7, "Glass" }));
+            LTo.Append(LTo.NewRecord("ID;MC", new object[] { 9, "Old" }));
+            GEPSClientUtils.SyncTable(LFrom, LTo, TSyncType.Append, "*");
+            Assert.Equal(new object[] { 3, "Steel" }, new object[] { LTo.RecordCount, LTo.FindByID(1).GetAsString("MC") });
+            GEPSClientUtils.SyncTable(LFrom, LTo, TSyncType.Rewrite, "*");
+            Assert.Equal(new object[] { 2, "Iron", "Glass", null }, new object[] { LTo.RecordCount, LTo.FindByID(1).GetAsString("MC"), LTo.FindByID(7).GetAsString("MC"), LTo.FindByID(9) });
+            GEPSClientUtils.SyncModuleModel(null, LDest.TableByName("B"), LFrom.FindByID(7), "SL=3");
+            Assert.Equal(3.0, LDest.TableByName("B").FindByID(7).GetAsFloat("SL"));
+        }
+
+        [Fact]
         public void StringHelpersEdgeCases()
         {
             Assert.Equal("'O''Neil'", GrandStrUtils.QuotedStr("O'Neil"));

@@ -161,6 +161,13 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ResourceStringsComeFromTheProgramResources()
+        {
+            Assert.Contains("合同", Braletor.GEPS.Business.Resources.GetString("GEPSCLRK_CGCLBYXWHTRK"));
+            Assert.Null(Braletor.GEPS.Business.Resources.GetString("NoSuchKey"));
+        }
+
+        [Fact]
         public void ConfigNodeReadersFallBackToDefaults()
         {
             IXMLNode LNode = XMLUtils.XMLStringToNode("<Cfg><ShowExpr> A = 1 </ShowExpr><Need>true</Need><Empty/><Item Name=\" x \"/></Cfg>");

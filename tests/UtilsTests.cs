@@ -160,6 +160,32 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("(A) or (B)", GEPSUtils.MergeOrStr("A", "B"));
         }
 
+        private class MessageControl : Control
+        {
+            public readonly List<int> Received = new List<int>();
+
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == 3057)
+                    Received.Add(m.WParam.ToInt32());
+                base.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void PostedMessageReachesTheWindowLater()
+        {
+            using (MessageControl LControl = new MessageControl())
+            {
+                LControl.CreateControl();
+                Assert.True(Win32.PostMessage(LControl.Handle, 3057, 5, 0));
+                Assert.Empty(LControl.Received);
+                for (int i = 0; i < 20 && LControl.Received.Count == 0; i++)
+                    Application.DoEvents();
+                Assert.Equal(new[] { 5 }, LControl.Received);
+            }
+        }
+
         [Fact]
         public void ResourceStringsComeFromTheProgramResources()
         {

@@ -295,14 +295,19 @@ namespace Braletor.GEPS.ClientFramework
         }
 
         /// <summary>
-        /// Full name of config file AFileName of the config path AConfigPath ("MODULE.HT" is the folder
-        /// Config/Module/HT; "\" and "/" separate folders too). Names match without regard to case.
-        /// With AMustExist a missing file raises an error.
+        /// Full name of config file AFileName of the config path AConfigPath: the folder
+        /// Config/Module/&lt;AConfigPath&gt; ("MODULE.HT" is Config/Module/HT, as for grid settings; "\" and
+        /// "/" separate folders). Names match without regard to case. With AMustExist a missing file
+        /// raises an error.
         /// </summary>
         public static string GetConfigFile(string AConfigPath, string AFileName, bool AMustExist = false)
         {
-            List<string> LParts = new List<string>((AConfigPath ?? "").Split(new[] { '.', '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
-            LParts.AddRange((AFileName ?? "").Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
+            string LConfigPath = (AConfigPath ?? "").Replace('\\', '/').Trim('/');
+            if (LConfigPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
+                LConfigPath = LConfigPath.Substring(7);
+            if (!LConfigPath.StartsWith("Module/", StringComparison.OrdinalIgnoreCase))
+                LConfigPath = "Module/" + LConfigPath;
+            List<string> LParts = new List<string>((LConfigPath + "/" + AFileName).Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
             string LPath = GetConfigPath();
             foreach (string LPart in LParts)
                 LPath = MatchEntry(LPath, LPart);

@@ -9,9 +9,10 @@ namespace Braletor.GEPS.ClientFramework.Triggers
     /// Attaches and detaches listeners to the insert, delete and update-field events of one table
     /// (given as IGSPTable, a table component, or a field schema for one field). Each table has its
     /// own schema, so a listener fires for that table only. A listener is never attached twice for
-    /// the same fields. AIsExprUpdate: field listeners also run when a formula sets the field (record
-    /// events have no formula origin). AUnique and the detach flag are kept for the callers; attaching
-    /// is always unique and detaching always removes the listener for those fields.
+    /// the same fields (in any order); detaching with fields removes its attachment for those fields.
+    /// AIsExprUpdate: field listeners also run when a formula sets the field (record events have no
+    /// formula origin). AUnique and the detach flag are kept for the callers; attaching is always
+    /// unique and detaching always removes the listener.
     /// </summary>
     public class TriggerInstaller
     {
@@ -240,8 +241,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
                 return;
             string LFields = Normalize(AFieldNames);
             GSPFieldEventList<T> LList = AList as GSPFieldEventList<T>;
-            if (LList != null && LList.Entries.Exists(LE => Equals(LE.Handler, AHandler)
-                && string.Equals(string.Join(";", LE.Fields), LFields, StringComparison.OrdinalIgnoreCase)))
+            if (LList != null && LList.Entries.Exists(LE => Equals(LE.Handler, AHandler) && SameFields(LE.Fields, LFields)))
                 return;
             AList.Attach(AHandler, LFields, AIsExprUpdate);
         }
@@ -251,10 +251,19 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             if (AHandler == null)
                 return;
             GSPFieldEventList<T> LList = AList as GSPFieldEventList<T>;
+            string LFields = Normalize(AFieldNames);
             if (LList != null)
-                LList.Detach(AHandler, Normalize(AFieldNames));
+                LList.Entries.RemoveAll(LE => Equals(LE.Handler, AHandler) && (LFields == "" || SameFields(LE.Fields, LFields)));
             else
                 AList.Detach(AHandler);
+        }
+
+        /// <summary>True when AFields and the "A;B" list name the same fields, in any order and case.</summary>
+        private static bool SameFields(string[] AFields, string AList)
+        {
+            List<string> LOther = new List<string>(AList.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
+            return AFields.Length == LOther.Count
+                && Array.TrueForAll(AFields, LF => LOther.Exists(LO => string.Equals(LF, LO, StringComparison.OrdinalIgnoreCase)));
         }
 
         private static void AttachRecord<T>(IList<T> AList, T AHandler) where T : class

@@ -143,6 +143,27 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3.0, LDest.TableByName("B").FindByID(7).GetAsFloat("SL"));
         }
 
+        private readonly List<int> FExprChanged = new List<int>();
+
+        private void ExprChanged(IGSPRecord ARecord)
+        {
+            FExprChanged.Add(ARecord.ID);
+        }
+
+        [Fact]
+        public void ExpressionTriggerFiresWhenTheValueChanges()
+        {
+            IGSPRecord LRecord = MakeModel().TableByName("A").GetRecords(0);
+            GEPSDynExprUpdateTrigger LTrigger = new GEPSDynExprUpdateTrigger(LRecord.Table.TableSchema, "SL > 2");
+            LTrigger.AttachAfterUpdateTrigger(new System.Action<IGSPRecord>(ExprChanged));
+            LRecord.SetAsFloat("SL", 3);
+            LRecord.SetAsFloat("SL", 4);
+            LTrigger.DetachAfterUpdateTrigger(new System.Action<IGSPRecord>(ExprChanged));
+            LRecord.SetAsFloat("SL", 1);
+            Assert.Equal(new[] { 1 }, FExprChanged);
+            LTrigger.Dispose();
+        }
+
         [Fact]
         public void StringHelpersEdgeCases()
         {

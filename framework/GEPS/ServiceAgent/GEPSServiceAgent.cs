@@ -23,7 +23,7 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs
         /// (null: disconnects; the next use opens the default server).</summary>
         public static void Connect(LocalServer AServer)
         {

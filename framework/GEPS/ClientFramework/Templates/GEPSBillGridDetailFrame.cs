@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Grids;
+using Action = Braletor.GSP.WinForm.Actions.Action;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Detail page of a bill frame: a grid over one detail table of the bill's model (tblBillDetail in the
+    /// owner's database), showing the current bill's rows (vwBillDetail: BillID = @dsBillList.ID); acAdd appends a row
+    /// for the current bill, acDelete deletes the selected rows, the Excel actions export and import. The rows are saved
+    /// with the bill.</summary>
+    public partial class GEPSBillGridDetailFrame : GEPSDetailFrame
+    {
+        private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
+        private readonly Dictionary<string, object> FFieldEditors = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private IGSPTable FTriggerTable;
+        private GEPSDataSource FBillList;
+
+        public GEPSBillGridDetailFrame()
+        {
+            FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsertRecord);
+            InitializeGridDetailComponent();
+            ggBillDetail.QueryFillChangedEvents += ggBillDetail_QueryFillChangedEvents;
+            ggBillDetail.DoubleClickEvents += DoGridDoubleClick;
+        }
+
+        #region Owner and data
+
+        public new GEPSBillFrame Owner
+        {
+            get { return base.Owner as GEPSBillFrame; }
+            set { base.Owner = value; }
+        }
+
+        public GEPSBillFrame BillFrame
+        {
+            get { return base.Owner as GEPSBillFrame; }
+        }
+
+        public GEPSFrame ModuleFrame
+        {
+            get { return MasterFrame; }
+        }
+
+        public IGEPSModule Module
+        {
+            get { return MasterFrame; }
+        }
+
+        public IGEPSModuleContext ModuleContext
+        {
+            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
+        }
+
+        public GSPDatabase BizDB
+        {
+            get { return MasterFrame == null ? null : MasterFrame.BizDB; }
+        }
+
+        public GSPModelProvider BizModel
+        {
+            get { return MasterFrame == null ? null : MasterFrame.BizModel; }
+        }
+
+        public IGEPSBill CurrentBill
+        {
+            get { return BillFrame == null ? null : BillFrame.CurrentBill; }
+        }
+
+        public bool CanModify
+        {
+            get { return MasterFrame != null && MasterFrame.CanModify(); }
+        }
+
+        public List<object> ModelTriggers
+        {
+            get { return MasterFrame.ModelTriggers; }
+        }
+
+        public GSPTable TblBillDetail
+        {
+            get { return tblBillDetail; }
+        }
+
+        public GSPTable BillDetail
+        {
+            get { return tblBillDetail; }
+        }
+
+        /// <summary>The current bill's rows.</summary>
+        public IGSPView DetailView
+        {
+            get { return vwBillDetail.ViewIntf; }
+        }
+
+        public GSPDBGrid Grid
+        {
+            get { return ggBillDetail; }
+        }
+
+        /// <summary>Help text shown with the page (setting Instructions).</summary>
+        public string Instructions { get; set; }
+
+        /// <summary>Registration key of the Excel import helper.</summary>
+        public string ExcelImportHelperName { get; set; }
+
+        public bool IsShown
+        {
+            get { return Visible; }
+        }
+
+        public void LogCommand()
+        {
+            MasterFrame.LogCommand();
+        }
+
+        public string ModuleSubModelID(string AName)
+        {
+            return MasterFrame.ModuleSubModelID(AName);
+        }
+
+        #endregion
+
+        #region Field editors
+
+        /// <summary>The fields (separated by ';') whose cells run AAction on double click.</summary>
+        public void BindFieldEditor(string AFieldNames, Action AAction)
+        {
+            BindFields(AFieldNames, AAction);
+        }
+
+        /// <summary>The fields (separated by ';') whose cells open the editor registered as AEditorKey on double click.</summary>
+        public void BindFieldEditor(string AFieldNames, string AEditorKey)
+        {
+            BindFields(AFieldNames, AEditorKey);
+        }
+
+        private void BindFields(string AFieldNames, object AEditor)
+        {
+            foreach (string LName in (AFieldNames ?? "").Split(';'))
+                if (LName.Trim().Length > 0)
+                    FFieldEditors[LName.Trim()] = AEditor;
+        }
+
+        private void DoGridDoubleClick(object ASender, EventArgs AArgs)
+        {
+            IGSPField LField = ggBillDetail.GetCurField();
+            object LEditor;
+            if (LField == null || !FFieldEditors.TryGetValue(LField.FieldName, out LEditor))
+                return;
+            Action LAction = LEditor as Action;
+            if (LAction != null)
+            {
+                if (LAction.Enabled)
+                    LAction.Execute();
+            }
+            else if (MasterFrame != null && CanModify)
+                MasterFrame.CreateEditor((string)LEditor, vwBillDetail.ViewIntf);
+        }
+
+        #endregion
+
+        #region Life cycle
+
+        /// <summary>The detail table lives in the owner's database; the page follows the owner's bill list.</summary>
+        protected internal override void OnInit()
+        {
+            base.OnInit();
+            if (tblBillDetail.Database == null)
+                tblBillDetail.Database = BizDB;
+            if (string.IsNullOrEmpty(tblBillDetail.TableName))
+                tblBillDetail.TableName = DefaultTableName();
+            FBillList = BillFrame == null ? null : BillFrame.DataSourceBillList;
+            if (FBillList != null)
+                FBillList.RecordChanged += DoBillListRecordChanged;
+        }
+
+        /// <summary>The module's detail table at this frame's place among the owner's detail frames.</summary>
+        private string DefaultTableName()
+        {
+            if (MasterFrame == null || MasterFrame.ModuleRecord == null || MasterFrame.ModuleRecord.FindField("DetailTables") == null)
+                return null;
+            string[] LTables = MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            int LIndex = FramesOf(MasterFrame).FindAll(f => f is GEPSBillGridDetailFrame).IndexOf(this);
+            return LIndex >= 0 && LIndex < LTables.Length ? LTables[LIndex].Trim() : null;
+        }
+
+        private void DoBillListRecordChanged(object ASender, RecordChangeEventArgs AArgs)
+        {
+            BillChanged(AArgs.Record);
+        }
+
+        protected internal override void OnLoadData()
+        {
+            base.OnLoadData();
+            vwBillDetail.Rebuild();
+            dsBillDetail.Active();
+            ggBillDetail.Active = true;
+            alModuleDetail.Active();
+        }
+
+        /// <summary>Attaches DoBeforeInsertRecord to the detail table.</summary>
+        protected internal override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            FTriggerTable = tblBillDetail.TableIntf;
+            if (FTriggerTable != null)
+                FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertHandler);
+        }
+
+        protected internal override void OnDetachTriggers()
+        {
+            if (FTriggerTable != null)
+                FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(FBeforeInsertHandler);
+            FTriggerTable = null;
+            base.OnDetachTriggers();
+        }
+
+        protected internal override void OnDone()
+        {
+            if (FBillList != null)
+                FBillList.RecordChanged -= DoBillListRecordChanged;
+            FBillList = null;
+            base.OnDone();
+        }
+
+        /// <summary>Shows the new bill's rows.</summary>
+        protected internal override void OnBillChanged(IGSPRecord ARecord)
+        {
+            base.OnBillChanged(ARecord);
+            vwBillDetail.Rebuild();
+            dsBillDetail.Rebuild();
+        }
+
+        /// <summary>Before a row goes into the detail table (any bill's); ACanInsert false refuses it.</summary>
+        protected virtual void DoBeforeInsertRecord(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+        }
+
+        /// <summary>Adds a row to the current bill (acAdd).</summary>
+        public virtual void OnAdd()
+        {
+            if (acAdd.Enabled)
+                acAdd.Execute();
+        }
+
+        /// <summary>Deletes the selected rows (acDelete).</summary>
+        protected virtual void OnDelete()
+        {
+            if (acDelete.Enabled)
+                acDelete.Execute();
+        }
+
+        protected virtual void OnNew()
+        {
+        }
+
+        protected virtual void OnShow()
+        {
+        }
+
+        protected virtual void OnImportExcel()
+        {
+        }
+
+        /// <summary>Before the owner deletes the bills ARecords.</summary>
+        protected virtual void OnBeforeDeleteBill(IGSPRecordList ARecords)
+        {
+        }
+
+        /// <summary>An Excel row was imported into ARgs.Record (the import gives it the current bill's ID first).</summary>
+        protected virtual void acImportExcel_ExecuteInsertRecord(object ASender, GSPExecuteInsertExcelRecordEventArgs AArgs)
+        {
+            if (AArgs.Record != null && AArgs.Record.FindField("BillID") != null && CurrentBill != null && !CurrentBill.IsEmpty && AArgs.Record.GetIsNull("BillID"))
+                AArgs.Record.SetAsInteger("BillID", CurrentBill.ID);
+        }
+
+        /// <summary>Cells are filled down or right in the grid; AArgs.CanFill false refuses.</summary>
+        public virtual void ggBillDetail_QueryFillChangedEvents(object ASender, GridQueryFillChangedArgs AArgs)
+        {
+        }
+
+        #endregion
+    }
+}

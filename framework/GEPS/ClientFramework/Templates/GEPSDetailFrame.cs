@@ -1,0 +1,261 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Braletor.Common.Xml;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using C1.Win.C1Command;
+using Action = Braletor.GSP.WinForm.Actions.Action;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Common base of the detail frames: a user control on a tab page of its owning frame (bill or module
+    /// frame) with the life cycle the owner drives: Init (OnInit, OnLoadConfig, OnInitialize), Active (OnBeforeLoadData,
+    /// OnLoadData, OnAfterLoadData), Rebuild, BillChanged, BeforeSave/AfterSave, Cancel, Deactive and Done
+    /// (OnDetachTriggers, OnDone). The owner calls these for every frame of <see cref="FramesOf"/>.</summary>
+    public class GEPSDetailFrame : GSPUserControl
+    {
+        private Control FOwner;
+        private string FConfigPath;
+        private bool FInitialized;
+
+        /// <summary>The frame that holds this one (set by the owner's designer, else the nearest GEPSFrame above it).</summary>
+        public Control Owner
+        {
+            get
+            {
+                if (FOwner != null)
+                    return FOwner;
+                for (Control LParent = Parent; LParent != null; LParent = LParent.Parent)
+                    if (LParent is GEPSFrame)
+                        return LParent;
+                return null;
+            }
+            set { FOwner = value; }
+        }
+
+        /// <summary>The owning frame.</summary>
+        public GEPSFrame MasterFrame
+        {
+            get { return Owner as GEPSFrame; }
+        }
+
+        /// <summary>Text of the tab page (the frame's caption).</summary>
+        public string Caption
+        {
+            get { return Parent is TabPage ? Parent.Text : Text; }
+            set
+            {
+                Text = value;
+                if (Parent is TabPage)
+                    Parent.Text = value;
+            }
+        }
+
+        /// <summary>Settings folder: the owner's unless set.</summary>
+        public string ConfigPath
+        {
+            get { return FConfigPath ?? (MasterFrame == null ? null : MasterFrame.ConfigPath); }
+            set { FConfigPath = value; }
+        }
+
+        public bool Actived { get; private set; }
+
+        /// <summary>Expression that decides whether the frame is shown (read by the owner).</summary>
+        public string VisibleExpr { get; set; }
+
+        /// <summary>Runs OnInit, OnLoadConfig and OnInitialize once.</summary>
+        public void Init()
+        {
+            if (FInitialized)
+                return;
+            FInitialized = true;
+            OnInit();
+            OnLoadConfig();
+            OnInitialize();
+        }
+
+        /// <summary>Loads the frame's data the first time (after Init).</summary>
+        public void Active()
+        {
+            Init();
+            if (!Actived)
+                LoadData();
+        }
+
+        /// <summary>Loads the data again.</summary>
+        public void Rebuild()
+        {
+            if (!Actived)
+            {
+                Active();
+                return;
+            }
+            OnDetachTriggers();
+            LoadData();
+            OnRebuild();
+        }
+
+        private void LoadData()
+        {
+            OnBeforeLoadData();
+            OnLoadData();
+            Actived = true;
+            OnAfterLoadData();
+        }
+
+        /// <summary>Detaches the triggers and marks the data unloaded.</summary>
+        public void Deactive()
+        {
+            if (!Actived)
+                return;
+            OnDetachTriggers();
+            Actived = false;
+            OnDeactive();
+        }
+
+        /// <summary>Last call before the owner closes.</summary>
+        public void Done()
+        {
+            Deactive();
+            OnDone();
+        }
+
+        /// <summary>The owner's current bill changed (ARecord its main record, null for none).</summary>
+        public void BillChanged(IGSPRecord ARecord)
+        {
+            if (Actived)
+                OnBillChanged(ARecord);
+        }
+
+        /// <summary>Before the owner saves; ACanSave false refuses the save.</summary>
+        public virtual void BeforeSave(IGEPSArguments AArguments, ref bool ACanSave)
+        {
+            if (Actived)
+                OnBeforeSave(AArguments, ref ACanSave);
+        }
+
+        public virtual void AfterSave(IGEPSArguments AResponseArguments)
+        {
+            if (Actived)
+                OnAfterSave(AResponseArguments);
+        }
+
+        /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>
+        public static List<GEPSDetailFrame> FramesOf(Control AOwner)
+        {
+            List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
+            foreach (Control LControl in AOwner.Controls)
+            {
+                GEPSDetailFrame LFrame = LControl as GEPSDetailFrame;
+                if (LFrame != null)
+                    LResult.Add(LFrame);
+                else if (!(LControl is GEPSFrame))
+                    LResult.AddRange(FramesOf(LControl));
+            }
+            return LResult;
+        }
+
+        /// <summary>A command for AAction in AHolder, joined to it in AList, and a link to it (for toolbars and menus).</summary>
+        protected static C1Command NewCommand(ActionList AList, C1CommandHolder AHolder, Action AAction, out C1CommandLink ALink)
+        {
+            C1Command LCommand = new C1Command { Name = "c1" + AAction.Name, Text = AAction.Text, ToolTipText = AAction.ToolTipText };
+            AHolder.Commands.Add(LCommand);
+            AList.Actions.Add(AAction);
+            AList.SetAction(LCommand, AAction);
+            ALink = new C1CommandLink(LCommand) { ButtonLook = ButtonLookFlags.Text | ButtonLookFlags.Image };
+            return LCommand;
+        }
+
+        /// <summary>A setting of the owner's module settings (null when missing).</summary>
+        public IXMLNode GetConfigNode(string AName, bool ARequired = false)
+        {
+            return MasterFrame == null ? null : MasterFrame.GetConfigNode(AName, ARequired);
+        }
+
+        public string GetConfigStrVal(string AName, string ADefault = "")
+        {
+            return MasterFrame == null ? ADefault : MasterFrame.GetConfigStrVal(AName, ADefault);
+        }
+
+        public bool GetConfigBoolVal(string AName, bool ADefault = false)
+        {
+            return MasterFrame == null ? ADefault : MasterFrame.GetConfigBoolVal(AName, ADefault);
+        }
+
+        public int GetConfigEnumVal(string AName, int ADefault = 0)
+        {
+            return MasterFrame == null ? ADefault : MasterFrame.GetConfigIntVal(AName, ADefault);
+        }
+
+        /// <summary>Path of this frame's own settings under the module's (the class name by default).</summary>
+        protected virtual string GetDefaultConfigNodePath()
+        {
+            return GetType().Name;
+        }
+
+        protected internal virtual void OnInit()
+        {
+        }
+
+        protected internal virtual void OnLoadConfig()
+        {
+        }
+
+        protected internal virtual void OnInitialize()
+        {
+        }
+
+        protected internal virtual void OnBeforeLoadData()
+        {
+        }
+
+        protected internal virtual void OnLoadData()
+        {
+        }
+
+        protected internal virtual void OnAfterLoadData()
+        {
+        }
+
+        protected internal virtual void OnRebuild()
+        {
+        }
+
+        /// <summary>Detaches what OnAfterLoadData attached.</summary>
+        protected internal virtual void OnDetachTriggers()
+        {
+        }
+
+        protected internal virtual void OnDeactive()
+        {
+        }
+
+        protected internal virtual void OnDone()
+        {
+        }
+
+        protected internal virtual void OnBillChanged(IGSPRecord ARecord)
+        {
+        }
+
+        protected internal virtual void OnBeforeSave(IGEPSArguments AArguments, ref bool ACanSave)
+        {
+        }
+
+        protected internal virtual void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+        }
+
+        /// <summary>The owner dropped its changes.</summary>
+        public virtual void OnCancel()
+        {
+        }
+
+        /// <summary>The owner's modify right changed (read-only state follows it).</summary>
+        public virtual void OnModifyRightChanged()
+        {
+        }
+    }
+}

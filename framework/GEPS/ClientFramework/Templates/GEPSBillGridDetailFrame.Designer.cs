@@ -23,9 +23,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GSPDBGrid ggBillDetail;
         public C1ContextMenuPlus pmBillDetail;
 
-        // Actions and their commands.
-        public ActionList alModuleDetail;
-        public C1CommandHolder c1chModuleDetail;
+        // Actions and their commands (in alModuleDetail and c1chModuleDetail).
         public GSPInsertAction acAdd;
         public GEPSGridDeleteAction acDelete;
         public GSPGridExportExcelAction acExportExcel;
@@ -42,8 +40,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillDetail.ViewProviders.Insert(0, vpiBillDetail);
             gspFieldValueItem1 = new GSPFieldValueItem { FieldName = "BillID", FieldVal = "@dsBillList.ID" };
 
-            alModuleDetail = new ActionList { Name = "alModuleDetail", Owner = this, ContainerControl = this };
-            c1chModuleDetail = new C1CommandHolder { Owner = this };
             alModuleDetail.BeginInit();
             c1chModuleDetail.BeginInit();
             SuspendLayout();

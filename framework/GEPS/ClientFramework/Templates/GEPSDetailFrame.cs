@@ -20,6 +20,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private string FConfigPath;
         private bool FInitialized;
 
+        /// <summary>The frame's actions and the commands they run on.</summary>
+        public ActionList alModuleDetail;
+        public C1CommandHolder c1chModuleDetail;
+
+        public GEPSDetailFrame()
+        {
+            alModuleDetail = new ActionList { Name = "alModuleDetail", Owner = this, ContainerControl = this };
+            c1chModuleDetail = new C1CommandHolder { Owner = this };
+        }
+
         /// <summary>The frame that holds this one (set by the owner's designer, else the nearest GEPSFrame above it).</summary>
         public Control Owner
         {

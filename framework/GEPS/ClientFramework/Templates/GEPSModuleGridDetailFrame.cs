@@ -1,0 +1,123 @@
+using Braletor.GEPS.Controls;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using C1.Win.C1Command;
+using System.Windows.Forms;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Grid detail page of a module frame: tblModuleDetail (in the owner's database), the rows for the
+    /// owner's current record (vwModuleDetail.Filter, set by the subclass), add/delete/Excel actions.</summary>
+    public class GEPSModuleGridDetailFrame : GEPSModuleDetailFrame
+    {
+        private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
+        private IGSPTable FTriggerTable;
+
+        public GSPTable tblModuleDetail;
+        public GSPView vwModuleDetail;
+        public GSPViewProviderItem vpiModuleDetail;
+        public GEPSDataSource dsModuleDetail;
+        public GEPSGrid ggModuleDetail;
+        public GEPSToolBar tbxDetailToolbar;
+        public GEPSToolBar tbxDetailPopupMenu;
+        public GSPInsertAction acAdd;
+        public GEPSGridDeleteAction acDelete;
+        public GSPGridExportExcelAction acExportExcel;
+        public GSPGridImportExcelAction acImportExcel;
+        public C1Command c1CommandAdd, c1CommandDelete, c1CommandExportExcel, c1CommandImportExcel;
+        public C1CommandLink c1CommandLinkAdd, c1CommandLinkDelete, c1CommandLinkExportExcel, c1CommandLinkImportExcel;
+
+        public GEPSModuleGridDetailFrame()
+        {
+            FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(OnBeforeInsertRecord);
+            alModuleDetail.BeginInit();
+            SuspendLayout();
+            tblModuleDetail = new GSPTable { Name = "tblModuleDetail", Owner = this };
+            vwModuleDetail = new GSPView { Name = "vwModuleDetail", Owner = this, Table = tblModuleDetail };
+            dsModuleDetail = new GEPSDataSource { Name = "dsModuleDetail", Owner = this };
+            vpiModuleDetail = new GSPViewProviderItem { Name = "vpiModuleDetail", ViewProvider = vwModuleDetail, Owner = dsModuleDetail.ViewProviders };
+            dsModuleDetail.ViewProviders.Insert(0, vpiModuleDetail);
+            ggModuleDetail = new GEPSGrid { Name = "ggModuleDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsModuleDetail };
+            tbxDetailToolbar = new GEPSToolBar { Name = "tbxDetailToolbar", Dock = DockStyle.Top, CommandHolder = c1chModuleDetail };
+            tbxDetailPopupMenu = new GEPSToolBar { Name = "tbxDetailPopupMenu", Visible = false };
+            acAdd = new GSPInsertAction { Name = "acAdd", Owner = this, DataSource = dsModuleDetail, ViewProvider = vwModuleDetail, Text = "增加", ToolTipText = "增加", EnableExpr = "@dsModule.CanModify" };
+            acDelete = new GEPSGridDeleteAction { Name = "acDelete", Owner = this, Grid = ggModuleDetail, DataSource = dsModuleDetail, Text = "删除", ToolTipText = "删除", EnableExpr = "@dsModule.CanModify and not IsNull(@dsModuleDetail)" };
+            acExportExcel = new GSPGridExportExcelAction { Name = "acExportExcel", Owner = this, Grid = ggModuleDetail, Text = "导出Excel", ToolTipText = "导出Excel" };
+            acImportExcel = new GSPGridImportExcelAction { Name = "acImportExcel", Owner = this, Grid = ggModuleDetail, Text = "导入Excel", ToolTipText = "导入Excel", EnableExpr = "@dsModule.CanModify" };
+            c1CommandAdd = NewCommand(alModuleDetail, c1chModuleDetail, acAdd, out c1CommandLinkAdd);
+            c1CommandDelete = NewCommand(alModuleDetail, c1chModuleDetail, acDelete, out c1CommandLinkDelete);
+            c1CommandExportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acExportExcel, out c1CommandLinkExportExcel);
+            c1CommandImportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acImportExcel, out c1CommandLinkImportExcel);
+            tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
+            Controls.Add(ggModuleDetail);
+            Controls.Add(tbxDetailToolbar);
+            Controls.Add(tbxDetailPopupMenu);
+            alModuleDetail.EndInit();
+            ResumeLayout(false);
+        }
+
+        /// <summary>Order in which the owner activates its detail pages.</summary>
+        public int ActiveOrder { get; set; }
+
+        /// <summary>Text of the setting AName under the element APath of the module's settings (ADefault when missing).</summary>
+        public string GetConfigNodeText(string APath, string AName, string ADefault)
+        {
+            Braletor.Common.Xml.IXMLNode LNode = GetConfigNode(APath);
+            LNode = LNode == null ? null : LNode.FindSingleChildByName(AName) ?? LNode.Attributes[AName];
+            return LNode == null ? ADefault : LNode.Text;
+        }
+
+        protected internal override void OnInit()
+        {
+            base.OnInit();
+            if (tblModuleDetail.Database == null)
+                tblModuleDetail.Database = BizDB;
+        }
+
+        protected internal override void OnLoadData()
+        {
+            base.OnLoadData();
+            vwModuleDetail.Rebuild();
+            dsModuleDetail.Active();
+            ggModuleDetail.Active = true;
+            alModuleDetail.Active();
+        }
+
+        /// <summary>Attaches OnBeforeInsertRecord to the detail table.</summary>
+        protected internal override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            FTriggerTable = tblModuleDetail.TableIntf;
+            if (FTriggerTable != null)
+                FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertHandler);
+        }
+
+        protected internal override void OnDetachTriggers()
+        {
+            if (FTriggerTable != null)
+                FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(FBeforeInsertHandler);
+            FTriggerTable = null;
+            base.OnDetachTriggers();
+        }
+
+        /// <summary>Before a row goes into the detail table (subclasses give it the master's key).</summary>
+        protected virtual void OnBeforeInsertRecord(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+        }
+
+        /// <summary>Adds a row (acAdd).</summary>
+        protected virtual void OnAdd()
+        {
+            if (acAdd.Enabled)
+                acAdd.Execute();
+        }
+
+        public override void OnCancel()
+        {
+            base.OnCancel();
+            dsModuleDetail.Rebuild();
+        }
+    }
+}

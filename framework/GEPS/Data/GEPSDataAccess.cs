@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 
@@ -33,14 +34,32 @@ namespace Braletor.GEPS.Data
             get
             {
                 if (Service == null)
+                    GEPSServiceAgent.Server.ToString();
+                if (Service == null)
                     throw new InvalidOperationException("No data service is set (GEPSDataAccess.Instance.Service).");
                 return Service;
             }
         }
 
+        /// <summary>Loads the provider's definition (PersistentValue, else ModuleCode); the server gets the arguments and
+        /// the parameter values (parameters win) as its parameters.</summary>
         public void Load(GSPModelProvider AProvider, IGSPModel AModel, IDictionary<string, object> AParams)
         {
-            CheckedService.LoadModel(AProvider.ModuleCode, AProvider.PersistentValue, AParams, AProvider.Arguments, AModel);
+            Dictionary<string, object> LParams = Merge(AProvider.Arguments, AParams);
+            string LName = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
+            CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
+        }
+
+        private static Dictionary<string, object> Merge(IGEPSArguments AArguments, IDictionary<string, object> AParams)
+        {
+            Dictionary<string, object> LResult = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            if (AArguments != null)
+                foreach (string LName in AArguments.Names)
+                    LResult[LName] = AArguments[LName];
+            if (AParams != null)
+                foreach (KeyValuePair<string, object> LPair in AParams)
+                    LResult[LPair.Key] = LPair.Value;
+            return LResult;
         }
 
         /// <summary>A new model loaded from the definition AFileName of module AModuleCode.</summary>
@@ -51,7 +70,7 @@ namespace Braletor.GEPS.Data
             LModel.BeginPauseCommand();
             try
             {
-                CheckedService.LoadModel(AModuleCode, AFileName, new Dictionary<string, object>(), AArguments ?? new GEPSArguments(), LModel);
+                CheckedService.LoadModel(AModuleCode, AFileName, Merge(AArguments, null), AArguments ?? new GEPSArguments(), LModel);
             }
             finally
             {
@@ -68,7 +87,7 @@ namespace Braletor.GEPS.Data
             IGEPSArguments LResult = CheckedService.Save(AProvider.ModuleCode, AProvider.PersistentValue, AState, LLog.GetChanges(), AArguments ?? new GEPSArguments());
             LLog.MakeSavePoint();
             GSPDataEvents.Notify(AProvider);
-            return LResult;
+            return LResult ?? new GEPSArguments();
         }
     }
 }

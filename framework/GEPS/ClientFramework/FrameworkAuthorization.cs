@@ -30,5 +30,11 @@ namespace Braletor.GEPS.ClientFramework
         {
             return FSession ?? SignIn();
         }
+
+        /// <summary>The current session, or null before sign-in.</summary>
+        public static GEPSSession CurrentSessionOrNull
+        {
+            get { return FSession; }
+        }
     }
 }

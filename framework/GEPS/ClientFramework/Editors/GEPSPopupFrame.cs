@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
+using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
+
+namespace Braletor.GEPS.ClientFramework.Editors
+{
+    /// <summary>
+    /// Common base of the frames editors show: its editor and the editor's module, its own model (smModule loaded by
+    /// ModuleCode/PersistentValue, dbModule, clModule, alModule), the life cycle (OnInit, OnLoadConfig, OnInitialize,
+    /// OnLoadData, OnAfterLoadData, OnDone), settings (the editor's config node) and the records the user picked.
+    /// </summary>
+    public class GEPSPopupFrame : GSPUserControl
+    {
+        protected IContainer components;
+        public GEPSSubModel smModule;
+        public GSPDatabase dbModule;
+        public GSPDBStreamCommandLog clModule;
+        public ActionList alModule;
+        private bool FInitialized;
+        private GEPSEditor FEditor;
+
+        public GEPSPopupFrame()
+        {
+            components = new Container();
+            smModule = new GEPSSubModel(components) { Name = "smModule", Owner = this };
+            dbModule = new GSPDatabase(components) { Name = "dbModule", Owner = this, Model = smModule };
+            clModule = new GSPDBStreamCommandLog(components) { Name = "clModule", Owner = this, TargetModel = smModule };
+            alModule = new ActionList(components) { Name = "alModule", Owner = this, ContainerControl = this };
+            Size = new System.Drawing.Size(640, 420);
+        }
+
+        /// <summary>The editor that shows this frame.</summary>
+        public GEPSEditor Editor
+        {
+            get { return FEditor; }
+            set { FEditor = value; }
+        }
+
+        /// <summary>The module the editor works for.</summary>
+        public IGEPSModule Module
+        {
+            get { return FEditor == null ? null : FEditor.Module; }
+        }
+
+        public string Caption { get; set; }
+        /// <summary>Module code of the frame's model (smModule loads by it).</summary>
+        public string ModuleCode { get; set; }
+        public string ConfigPath { get; set; }
+        public Control Owner { get; set; }
+
+        #region Life cycle
+
+        /// <summary>Set-up once (OnInit, OnLoadConfig, OnInitialize), then the data (OnLoadData, OnAfterLoadData).</summary>
+        public void Active()
+        {
+            if (!FInitialized)
+            {
+                FInitialized = true;
+                OnInit();
+                OnLoadConfig();
+                OnInitialize();
+            }
+            OnLoadData();
+            OnAfterLoadData();
+            alModule.Active();
+        }
+
+        /// <summary>Loads the data again.</summary>
+        public void Rebuild()
+        {
+            OnLoadData();
+            OnAfterLoadData();
+        }
+
+        protected virtual void OnInit()
+        {
+        }
+
+        protected virtual void OnLoadConfig()
+        {
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        /// <summary>Loads smModule (by ModuleCode or PersistentValue) unless dbModule shows another model (the host's),
+        /// then shows the data sources and grids.</summary>
+        protected virtual void OnLoadData()
+        {
+            if (dbModule.Model == smModule)
+            {
+                if (string.IsNullOrEmpty(smModule.ModuleCode))
+                    smModule.ModuleCode = ModuleCode;
+                if (smModule.Actived)
+                    smModule.Rebuild();
+                else
+                    smModule.Active();
+            }
+            foreach (GSPComponent LComponent in new List<GSPComponent>(GSPComponent.OwnedBy(this)))
+                if (LComponent is GSPDataSource)
+                    LComponent.Active();
+            ActivateGrids(this);
+        }
+
+        private static void ActivateGrids(Control AParent)
+        {
+            foreach (Control LControl in AParent.Controls)
+            {
+                GSPDBCustomGrid LGrid = LControl as GSPDBCustomGrid;
+                if (LGrid != null && LGrid.DataSource != null)
+                    LGrid.Active = true;
+                else if (LGrid == null && !(LControl is GEPSPopupFrame))
+                    ActivateGrids(LControl);
+            }
+        }
+
+        protected virtual void OnAfterLoadData()
+        {
+        }
+
+        /// <summary>Last call before the frame goes away.</summary>
+        protected virtual void OnDone()
+        {
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                OnDone();
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+        #region Selection
+
+        /// <summary>The records the user picked.</summary>
+        public virtual IGSPRecordList GetSelectedRecords()
+        {
+            return GSPEngine.Instance().CreateRecordList();
+        }
+
+        /// <summary>The records offered.</summary>
+        public virtual IGSPRecordList GetSourceRecords()
+        {
+            return GSPEngine.Instance().CreateRecordList();
+        }
+
+        public virtual bool HasSelectedRecords()
+        {
+            return GetSelectedRecords().Count > 0;
+        }
+
+        /// <summary>OK: closes the editor accepting the choice (refused without a pick when ARequirePick).</summary>
+        protected void DoOK(bool ARequirePick)
+        {
+            if (ARequirePick && !HasSelectedRecords())
+            {
+                MessageBox.Show("请选择记录。", Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (FEditor != null)
+                FEditor.Ok();
+        }
+
+        protected void DoCancel()
+        {
+            if (FEditor != null)
+                FEditor.Cancel();
+        }
+
+        #endregion
+
+        #region Config
+
+        public IXMLNode GetConfigNode(string AName)
+        {
+            return FEditor == null ? null : FEditor.GetConfigNode(AName);
+        }
+
+        public IXMLNode GetConfigNode(string AName, bool ARequired)
+        {
+            IXMLNode LNode = GetConfigNode(AName);
+            if (LNode == null && ARequired)
+                throw new Templates.GEPSModuleConfigException("Missing editor setting " + AName);
+            return LNode;
+        }
+
+        public string GetConfigStrVal(string AName, string ADefault = "")
+        {
+            IXMLNode LNode = GetConfigNode(AName);
+            return LNode == null ? ADefault : LNode.AsString;
+        }
+
+        public bool GetConfigBoolVal(string AName, bool ADefault = false)
+        {
+            IXMLNode LNode = GetConfigNode(AName);
+            return LNode == null || string.IsNullOrEmpty(LNode.AsString) ? ADefault : LNode.AsBoolean;
+        }
+
+        public int GetConfigIntVal(string AName, int ADefault = 0)
+        {
+            int LValue;
+            return int.TryParse(GetConfigStrVal(AName, null), out LValue) ? LValue : ADefault;
+        }
+
+        #endregion
+    }
+}

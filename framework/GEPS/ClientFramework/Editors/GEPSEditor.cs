@@ -125,7 +125,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
         }
 
         /// <summary>An editor of class T (its own config node: none).</summary>
-        public static T CreateEditor<T>(IGEPSModule AModule, IGEPSEditorHost AEditorHost, string ACode) where T : GEPSEditor, new()
+        public static T CreateEditor<T>(IGEPSModule AModule, IGEPSEditorHost AEditorHost, string ACode = "") where T : GEPSEditor, new()
         {
             T LEditor = new T();
             LEditor.Setup(AModule, AEditorHost, XMLUtils.XMLStringToNode("<Editor/>"), ACode, null);

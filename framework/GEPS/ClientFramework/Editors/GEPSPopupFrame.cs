@@ -51,6 +51,10 @@ namespace Braletor.GEPS.ClientFramework.Editors
             get { return FEditor == null ? null : FEditor.Module; }
         }
 
+        public GSPDatabase BizDB
+        {
+            get { return dbModule; }
+        }
         public string Caption { get; set; }
         /// <summary>Module code of the frame's model (smModule loads by it).</summary>
         public string ModuleCode { get; set; }

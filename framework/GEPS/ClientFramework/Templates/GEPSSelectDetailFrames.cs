@@ -152,6 +152,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return GetSelectedRecords().Count > 0;
         }
 
+        /// <summary>Picks without showing the popup when exactly one record is offered (it becomes current); true when it did.</summary>
+        public virtual bool AutoMoveIn()
+        {
+            IGSPRecordList LSource = GetSourceRecords();
+            if (LSource.Count != 1 || !CanSelectRecord(LSource[0]))
+                return false;
+            dsData.CurrentRecord = LSource[0];
+            return true;
+        }
+
         #region Config (the popup's editor)
 
         private GEPSEditor Editor
@@ -359,7 +369,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Picks without showing the popup when exactly one record is offered; true when it did.</summary>
-        public bool AutoMoveIn()
+        public override bool AutoMoveIn()
         {
             IGSPRecordList LSource = GetSourceRecords();
             IGSPRecord LNew = null;

@@ -1,0 +1,189 @@
+using System;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Editors;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Editors (framework/GEPS/ClientFramework/Editors, src/Editors): picking records in the editor's window.</summary>
+    public class EditorsTests : IDisposable
+    {
+        private int FLastID = 100;
+        private Action<GEPSEditor> FOnShown;
+        private readonly EventHandler FShown;
+
+        public EditorsTests()
+        {
+            GC.KeepAlive(typeof(GEPSAppendRecordsEditor)); // loads GEPS, so the type registry finds its editors
+            FShown = (s, e) => FOnShown((GEPSEditor)s);
+            GEPSEditor.FormShown += FShown;
+        }
+
+        public void Dispose()
+        {
+            GEPSEditor.FormShown -= FShown;
+        }
+
+        /// <summary>A model with table AName (ID and the given string fields; AMaster: field RYID pointing to RY).</summary>
+        private GSPMemModel NewModel(params string[] ATables)
+        {
+            GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++FLastID };
+            foreach (string LDef in ATables)
+            {
+                string[] LParts = LDef.Split(':');
+                GSPTableSchema LSchema = new GSPTableSchema(LParts[0]);
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                foreach (string LField in LParts[1].Split(','))
+                    LSchema.AddField(LField, LField == "RYID" ? TGSPDataType.dtInteger : TGSPDataType.dtString, LField == "RYID" ? "RY" : null);
+                LModel.AddTable(LSchema, "Business");
+            }
+            return LModel;
+        }
+
+        private static IGSPRecord Add(IGSPModel AModel, string ATable, int AID, string AField, string AValue)
+        {
+            IGSPTable LTable = AModel.TableByName(ATable);
+            IGSPRecord LRecord = LTable.NewRecord();
+            LRecord.ID = AID;
+            LRecord.SetAsString(AField, AValue);
+            LTable.Append(LRecord);
+            return LRecord;
+        }
+
+        /// <summary>The module and editor host: a frame over AModel.</summary>
+        private static GEPSFrame Host(IGSPModel AModel)
+        {
+            GEPSFrame LFrame = new GEPSFrame();
+            LFrame.smModule.ModelIntf = AModel;
+            return LFrame;
+        }
+
+        /// <summary>Append editor whose select popup offers the CL records of Source.</summary>
+        private sealed class PickCLEditor : GEPSAppendRecordsEditor
+        {
+            public IGSPModel Source;
+
+            protected override GSPUserControl CreateFrame()
+            {
+                GEPSSelectPopupFrame LFrame = new GEPSSelectPopupFrame { Editor = this };
+                LFrame.smModule.ModelIntf = Source;
+                LFrame.PopupSelectDetailFrame.SetTableName("CL");
+                return LFrame;
+            }
+        }
+
+        private bool PickCL(IGSPModel AHostModel, bool AOk)
+        {
+            IGSPModel LSource = NewModel("CL:MC");
+            for (int i = 1; i <= 3; i++)
+                Add(LSource, "CL", i, "MC", "CL" + i);
+            using (PickCLEditor LEditor = GEPSEditor.CreateEditor<PickCLEditor>(Host(AHostModel), null))
+            {
+                LEditor.Source = LSource;
+                LEditor.ModifyViewEditor = AHostModel.TableByName("MX").CreateView("");
+                LEditor.MappingFields.AsString = "CLID=ID;MC";
+                FOnShown = e =>
+                {
+                    GEPSMultiSelectDetailFrame LDetail = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)e.Frame).PopupSelectDetailFrame;
+                    Assert.Equal(3, LDetail.GetSourceRecords().Count);
+                    IGSPRecord LNew = null;
+                    LDetail.MoveInRecord(LSource.TableByName("CL").FindByID(1), ref LNew);
+                    LDetail.MoveInRecord(LSource.TableByName("CL").FindByID(3), ref LNew);
+                    Assert.False(LDetail.MoveInRecord(LSource.TableByName("CL").FindByID(3), ref LNew));
+                    if (AOk)
+                        e.Ok();
+                    else
+                        e.Cancel();
+                };
+                return LEditor.Activate();
+            }
+        }
+
+        [Fact]
+        public void AppendEditorCopiesMappedFieldsOfPickedRecordsIntoHostView()
+        {
+            IGSPModel LHost = NewModel("MX:CLID,MC");
+            Assert.True(PickCL(LHost, true));
+            IGSPTable LMX = LHost.TableByName("MX");
+            Assert.Equal(2, LMX.RecordCount);
+            Assert.Equal("1|CL1", LMX[0].GetAsString("CLID") + "|" + LMX[0].GetAsString("MC"));
+            Assert.Equal("3|CL3", LMX[1].GetAsString("CLID") + "|" + LMX[1].GetAsString("MC"));
+        }
+
+        [Fact]
+        public void CancelLeavesHostViewUnchanged()
+        {
+            IGSPModel LHost = NewModel("MX:CLID,MC");
+            Add(LHost, "MX", 50, "MC", "old");
+            Assert.False(PickCL(LHost, false));
+            Assert.Equal(1, LHost.TableByName("MX").RecordCount);
+        }
+
+        /// <summary>Modify-field editor over a grid popup: the chosen record's mapped field is written into EditRecord.</summary>
+        private sealed class PickNameEditor : GEPSModifyFieldEditor
+        {
+            protected override GSPUserControl CreateFrame()
+            {
+                Braletor.GEPS.ClientFramework.GEPSModuleGridPopupFrame LFrame = new Braletor.GEPS.ClientFramework.GEPSModuleGridPopupFrame { Editor = this };
+                LFrame.dbModule.Model = EditModel;
+                LFrame.TblDataPopup.TableName = "CL";
+                return LFrame;
+            }
+        }
+
+        [Fact]
+        public void ModifyFieldEditorWritesChosenValueIntoEditRecord()
+        {
+            IGSPModel LHost = NewModel("CL:MC", "MX:CLMC");
+            Add(LHost, "CL", 1, "MC", "steel");
+            Add(LHost, "CL", 2, "MC", "sand");
+            IGSPRecord LEdit = Add(LHost, "MX", 10, "CLMC", "");
+            GEPSFrame LFrame = Host(LHost);
+            using (PickNameEditor LEditor = GEPSEditor.CreateEditor<PickNameEditor>(LFrame, LFrame))
+            {
+                LEditor.EditRecord = LEdit;
+                LEditor.MappingFields.AsString = "CLMC=MC";
+                FOnShown = e =>
+                {
+                    ((Braletor.GEPS.ClientFramework.GEPSModuleGridPopupFrame)e.Frame).dsDataPopup.CurrentRecord = LHost.TableByName("CL").FindByID(2);
+                    e.Ok();
+                };
+                Assert.True(LEditor.Activate());
+            }
+            Assert.Equal("sand", LEdit.GetAsString("CLMC"));
+        }
+
+        [Fact]
+        public void ZYRYEditorKeepsOneCheckedAndReplacesThePersonWithIt()
+        {
+            IGSPModel LHost = NewModel("RY:XM,SFZH", "RY_ZS:RYID,ZW");
+            Add(LHost, "RY", 1, "XM", "Li").SetAsString("SFZH", "X1");
+            Add(LHost, "RY", 2, "XM", "Li A").SetAsString("SFZH", "X1");
+            Add(LHost, "RY", 3, "XM", "Li B").SetAsString("SFZH", "X1");
+            Add(LHost, "RY_ZS", 9, "ZW", "foreman").SetAsInteger("RYID", 3);
+            GEPSFrame LFrame = Host(LHost);
+            LHost.LogCommand();
+            FOnShown = e =>
+            {
+                IGSPRecordList LSource = e.EditorFrame.GetSourceRecords();
+                Assert.Equal(2, LSource.Count);
+                LSource[0].SetAsBoolean("Selected", true);
+                LSource[1].SetAsBoolean("Selected", true);
+                Assert.Equal(1, e.EditorFrame.GetSelectedRecords().Count);
+                e.Ok();
+            };
+            GEPSEditor LEditor = (GEPSEditor)GEPSRegisterGroup.CreateInstance("TGEPSZYRYSingleSelectEditor", LFrame, LFrame, "X1", 1);
+            LEditor.ModifyViewEditor = LHost.TableByName("RY").CreateView("");
+            Assert.True(LEditor.Activate());
+            IGSPTable LRY = LHost.TableByName("RY");
+            Assert.Null(LRY.FindByID(1));
+            Assert.Equal(2, LRY.CreateRecordList("XM = 'Li B'", null).Count);
+            Assert.Equal(2, LHost.TableByName("RY_ZS").CreateRecordList("ZW = 'foreman'", null).Count);
+        }
+    }
+}

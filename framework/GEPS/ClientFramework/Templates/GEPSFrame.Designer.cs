@@ -124,7 +124,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             this.alModule.Name = "alModule";
             this.alModule.Owner = this;
             this.alModule.ContainerControl = this;
-            this.alModule.Update += new System.EventHandler<Braletor.GSP.WinForm.Actions.ActionEventArgs>(this.alModule_Update);
             this.acSave.Name = "acSave";
             this.acSave.Owner = this;
             this.acCancel.Name = "acCancel";

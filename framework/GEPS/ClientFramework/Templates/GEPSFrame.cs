@@ -37,7 +37,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FInitialized;
         private bool FClosed;
         private ViewMode FViewMode;
-        private readonly HashSet<C1Command> FHookedCommands = new HashSet<C1Command>();
 
         public GEPSFrame()
         {
@@ -195,7 +194,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FStateFields.Clear();
             BuildModuleState();
             BuildStateTable(null);
-            HookCommands();
             if (tbModule.CommandLinks.Count == 0)
                 AddDefaultLinks();
         }
@@ -735,44 +733,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         #endregion
 
         #region Commands
-
-        /// <summary>Runs a command's action on click and shows the action's state on the command, for every command of c1CommandHolder1.</summary>
-        protected void HookCommands()
-        {
-            List<object> LCommands = new List<object>(c1CommandHolder1.Commands.ToArray());
-            LCommands.AddRange(new object[] { c1commandUndo, c1commandRedo, c1commandSave, c1commandCancel, c1commandRefresh, c1commandClose });
-            foreach (object LItem in LCommands)
-            {
-                C1Command LCommand = LItem as C1Command;
-                if (LCommand == null || !FHookedCommands.Add(LCommand))
-                    continue;
-                LCommand.Click += (s, e) =>
-                {
-                    GSP.WinForm.Actions.Action LAction = alModule.GetAction(s);
-                    if (LAction != null && LAction.Enabled)
-                        LAction.Execute();
-                };
-            }
-            ShowActionStates();
-        }
-
-        private void ShowActionStates()
-        {
-            foreach (C1Command LCommand in FHookedCommands)
-            {
-                GSP.WinForm.Actions.Action LAction = alModule.GetAction(LCommand);
-                if (LAction == null)
-                    continue;
-                LCommand.Enabled = LAction.Enabled;
-                LCommand.Visible = LAction.Visible;
-                LCommand.Checked = LAction.Checked;
-            }
-        }
-
-        private void alModule_Update(object ASender, ActionEventArgs AArgs)
-        {
-            ShowActionStates();
-        }
 
         private void AddDefaultLinks()
         {

@@ -1,0 +1,57 @@
+using System;
+using Braletor.GEPS.Controls;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Actions.Operators;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>A module frame that edits one table (tblData, named by the module's main table unless the subclass
+    /// names it) in a grid (ggData) with insert, delete, Excel import and export.</summary>
+    public partial class GEPSModuleGridFrame : GEPSModuleFrame, IGEPSModuleGridFrame
+    {
+        public GEPSModuleGridFrame()
+        {
+            InitializeComponent();
+        }
+
+        public GEPSToolBar OrgFilterToolbar
+        {
+            get { return tbOrgFilter; }
+        }
+
+        public override GEPSGrid Grid
+        {
+            get { return ggData; }
+        }
+
+        /// <summary>Sets a new record's fields before it is inserted.</summary>
+        protected virtual void OnBeforeInsert(IGSPRecord ARecord)
+        {
+        }
+
+        /// <summary>Runs after the FilterIncludeChild module state field changed.</summary>
+        protected virtual void DoAfterFilterIncludeChild(IGSPField AField, bool AIsExprUpdate)
+        {
+            OrgFilterIncludeChild = AField.AsBoolean;
+        }
+
+        private void acInsert_BeforeInsert(object ASender, TGSPDataSourceBeforeOperateEventArgs AArgs)
+        {
+            OnBeforeInsert(AArgs.Record);
+        }
+
+        protected override void OnInit()
+        {
+            if (string.IsNullOrEmpty(tblData.TableName))
+                tblData.TableName = GetMainTableName();
+            base.OnInit();
+        }
+
+        protected override void OnLoadData()
+        {
+            base.OnLoadData();
+            dsData.Active();
+            ggData.Active = true;
+        }
+    }
+}

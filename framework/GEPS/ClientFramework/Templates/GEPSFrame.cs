@@ -734,7 +734,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Commands
 
-        private void AddDefaultLinks()
+        /// <summary>Toolbar buttons of a frame whose designer put none on tbModule.</summary>
+        protected virtual void AddDefaultLinks()
         {
             tbModule.CommandLinks.AddRange(new C1CommandLink[] { tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
         }

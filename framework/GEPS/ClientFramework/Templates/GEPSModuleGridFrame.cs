@@ -2,6 +2,7 @@ using System;
 using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions.Operators;
+using C1.Win.C1Command;
 
 namespace Braletor.GEPS.ClientFramework.Templates
 {
@@ -38,6 +39,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private void acInsert_BeforeInsert(object ASender, TGSPDataSourceBeforeOperateEventArgs AArgs)
         {
             OnBeforeInsert(AArgs.Record);
+        }
+
+        protected override void AddDefaultLinks()
+        {
+            tbModule.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkInsert, c1CommandLinkDelete, tbnUndo, tbnRedo, tbnSave, tbnCancel,
+                tbnRefresh, c1CommandLinkImportExcel, c1CommandLinkExportExcel, tbnClose });
+            if (c1pmGrid.CommandLinks.Count == 0)
+                c1pmGrid.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkGridInsert, c1CommandLinkGridDelete, c1CommandLinkSave,
+                    c1CommandLinkCancel, c1CommandLinkGridImport, c1CommandLinkGridExport });
         }
 
         protected override void OnInit()

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -721,13 +722,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Editors
 
-        /// <summary>Creates the part registered under AKey (editor, popup, detail frame), with AArgs for its constructor.</summary>
-        public object CreateEditor(string AKey, params object[] AArgs)
+        /// <summary>The editor AName (an editor code or registration key) of this module, editing AModifyView.</summary>
+        public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            object LPart = GEPSRegisterGroup.CreateInstance(AKey, AArgs);
-            if (LPart == null)
-                throw new GEPSModuleConfigException("No part registered as " + AKey);
-            return LPart;
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        public object CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return CreateEditor(AName, AModifyView);
         }
 
         #endregion

@@ -23,7 +23,7 @@ using Braletor.GEPS.Business.Modules;
 namespace Braletor.GEPS.Business.Modules.CBKMGJ
 {
     [GEPSTypeRegister("TGEPSDJCBKMGJFrame", "物资成本科目挂接", GEPSType.Unit)]
-    public class GEPSDJCBKMGJFrame : GEPSModuleFrame
+    public partial class GEPSDJCBKMGJFrame : GEPSModuleFrame
     {
         #region Constant
 

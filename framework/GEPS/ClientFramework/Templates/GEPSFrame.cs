@@ -112,9 +112,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return dbModule; }
         }
-        public GEPSSubModel EditModel
+        /// <summary>The model editors of this frame edit.</summary>
+        public virtual GSPModelProvider EditModel
         {
             get { return smModule; }
+        }
+        GEPSSubModel IGEPSEditorHost.EditModel
+        {
+            get { return EditModel as GEPSSubModel ?? smModule; }
         }
         /// <summary>Main table of the module (bill frames: the bill table).</summary>
         public virtual GSPTable MainTable
@@ -497,7 +502,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModify();
         }
 
-        public virtual bool CanSave()
+        protected virtual bool CanSave()
         {
             return CanModify() && HasDataChanged();
         }

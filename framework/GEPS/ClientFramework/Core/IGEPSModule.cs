@@ -19,6 +19,7 @@ namespace Braletor.GEPS.ClientFramework.Core
         /// <summary>The module state table (one record: CanModify, CanAdd, DataChanged, ...).</summary>
         IGSPTable ModuleState { get; }
         Braletor.GEPS.Controls.GEPSGrid Grid { get; }
+        Braletor.GSP.WinForm.Actions.IGEPSToolbar Toolbar { get; }
         bool HasDataChanged();
         void LogCommand();
         bool Save(GEPSArguments AArguments = null);

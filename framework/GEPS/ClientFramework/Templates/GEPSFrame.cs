@@ -126,6 +126,32 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return null; }
         }
+        /// <summary>The buttons of the frame's toolbar (tbModule).</summary>
+        public IGEPSToolbar Toolbar
+        {
+            get { return new ToolbarItems(tbModule); }
+        }
+
+        private class ToolbarItems : IGEPSToolbar
+        {
+            private readonly C1ToolBar FToolBar;
+
+            public ToolbarItems(C1ToolBar AToolBar)
+            {
+                FToolBar = AToolBar;
+            }
+
+            public int Count
+            {
+                get { return FToolBar.CommandLinks.Count; }
+            }
+
+            public C1CommandLink GetItem(int AIndex)
+            {
+                return FToolBar.CommandLinks[AIndex];
+            }
+        }
+
         /// <summary>The frame's main grid (none by default).</summary>
         public virtual Braletor.GEPS.Controls.GEPSGrid Grid
         {

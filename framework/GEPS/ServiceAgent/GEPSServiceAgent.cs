@@ -23,12 +23,13 @@ namespace Braletor.GEPS.ServiceAgent
             }
         }
 
-        /// <summary>Uses AServer from now on: the engine's source of new record IDs
+        /// <summary>Uses AServer from now on: the engine's source of new record IDs and the data components' data service
         /// (null: disconnects; the next use opens the default server).</summary>
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
             GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
+            GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
         }
 
         public static DateTime ServerDateTime
@@ -240,6 +241,21 @@ namespace Braletor.GEPS.ServiceAgent
                 case "date": return TGSPDataType.dtDateTime;
                 default: return TGSPDataType.dtString;
             }
+        }
+    }
+
+    /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
+    public class GEPSDataService : IGEPSDataService
+    {
+        public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
+        {
+            GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
+        }
+
+        public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
+        {
+            GEPSServiceAgent.Save(AChanges);
+            return null;
         }
     }
 

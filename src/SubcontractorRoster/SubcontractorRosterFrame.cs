@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Data;
-using Braletor.GEPS.Business.MOExchange;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;

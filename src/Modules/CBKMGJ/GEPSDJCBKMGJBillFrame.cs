@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using Braletor.Common;
-using Braletor.Common.Win32;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;

@@ -79,7 +79,7 @@ namespace Braletor.GEPS.Business.Modules.CBZ
             GEPSDBUtils.AddIntegerFilterParameter(model, "NF", nf, true);
             GEPSDBUtils.AddIntegerFilterParameter(model, "YF", yf, true);
             model.Active();
-            GSPTable tableByName = model.TableByName("CB_KFTHSDX", "");
+            IGSPTable tableByName = model.TableByName("CB_KFTHSDX", "");
             if (tableByName.RecordCount == 0)
             {
                 MsgBox.PromptDlg("本项目不存在可分摊核算对象，因此无法统一新增");

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;

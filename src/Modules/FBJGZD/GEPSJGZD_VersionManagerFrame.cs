@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 
+using Braletor.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;

@@ -10,7 +10,6 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
-using Braletor.GSP.WinForm.Parser;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GEPS.Business.Modules.YS.GJ;
 using DevExpress.XtraTab;

@@ -162,5 +162,47 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("一级建造师", LTarget.ZS[0].GetAsString("MC"));
             Assert.Equal(LTarget.RY[0].ID, LTarget.ZS[0].GetAsInteger("RYID"));
         }
+        [Fact]
+        public void CategoryAndMaterialRowsOfOneSheetAreLinkedByCode()
+        {
+            int LLastID = 100;
+            GSPMemModel LModel = new GSPMemModel { NewIDSource = () => ++LLastID };
+            GSPTableSchema LSchema = new GSPTableSchema("CL_CLLBZD");
+            LSchema.AddField("CLLBID", TGSPDataType.dtInteger);
+            foreach (string LName in new[] { "BM", "BCBM", "MC", "LX", "BZ" })
+                LSchema.AddField(LName, TGSPDataType.dtString);
+            LSchema.AddField("CLLBPID", TGSPDataType.dtInteger, "CL_CLLBZD");
+            IGSPTable LCategories = LModel.AddTable(LSchema, "Business");
+            LSchema = new GSPTableSchema("CL_CLZD");
+            LSchema.AddField("CLID", TGSPDataType.dtInteger);
+            foreach (string LName in new[] { "BM", "BCBM", "MC", "JLDW", "GG", "BZ" })
+                LSchema.AddField(LName, TGSPDataType.dtString);
+            LSchema.AddField("CLLBID", TGSPDataType.dtInteger, "CL_CLLBZD");
+            IGSPTable LMaterials = LModel.AddTable(LSchema, "Business");
+            C1XLBook LBook = new C1XLBook();
+            for (int c = 0; c < ExcelZDConsts.CCLSystemFields.Length; c++)
+                LBook.Sheets[0][0, c].Value = ExcelZDConsts.CCLSystemFields[c];
+            string[][] LRows = { new[] { "01", "钢材" }, new[] { "0101", "钢筋", "t" }, new[] { "02", "水泥" }, new[] { "0201", "P.O42.5", "t" } };
+            for (int r = 0; r < LRows.Length; r++)
+                for (int c = 0; c < LRows[r].Length; c++)
+                    LBook.Sheets[0][r + 1, c].Value = LRows[r][c];
+            string LFileName = TempXls();
+            LBook.Save(LFileName);
+            MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => DialogResult.OK;
+            try
+            {
+                Assert.True(GEPSLBExcelImport.Execute<GEPSCLZDExcelImport>(LModel, LModel, LCategories.CreateView(""), LMaterials.CreateView(""), GEPSLBExcelImportOption.eiAll, LFileName));
+            }
+            finally
+            {
+                MsgBox.Hook = null;
+            }
+            Assert.Equal(2, LCategories.RecordCount);
+            IGSPRecord LCement = LMaterials.Locate("BM", "0201");
+            Assert.Equal("P.O42.5", LCement.GetAsString("MC"));
+            Assert.Equal("t", LCement.GetAsString("JLDW"));
+            Assert.Equal("01", LCement.GetAsString("BCBM"));
+            Assert.Equal(LCategories.Locate("BM", "02").ID, LCement.GetAsInteger("CLLBID"));
+        }
     }
 }

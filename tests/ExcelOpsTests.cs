@@ -162,6 +162,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("一级建造师", LTarget.ZS[0].GetAsString("MC"));
             Assert.Equal(LTarget.RY[0].ID, LTarget.ZS[0].GetAsInteger("RYID"));
         }
+
         [Fact]
         public void CategoryAndMaterialRowsOfOneSheetAreLinkedByCode()
         {

@@ -49,12 +49,17 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 TextBox LErrors = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = AErrors };
                 Label LSummary = new Label { Dock = DockStyle.Top, Height = 28, Text = ASummary, TextAlign = ContentAlignment.MiddleLeft };
                 FlowLayoutPanel LButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-                LButtons.Controls.Add(new Button { Text = "取消导入", DialogResult = DialogResult.Cancel, AutoSize = true });
+                Button LOK = new Button { Text = "导入正确记录", DialogResult = DialogResult.OK, AutoSize = true };
+                Button LCancel = new Button { Text = "取消导入", DialogResult = DialogResult.Cancel, AutoSize = true };
+                LButtons.Controls.Add(LCancel);
                 LButtons.Controls.Add(new Button { Text = "导出错误信息", DialogResult = DialogResult.Ignore, AutoSize = true });
-                LButtons.Controls.Add(new Button { Text = "导入正确记录", DialogResult = DialogResult.OK, AutoSize = true });
+                LButtons.Controls.Add(LOK);
                 Controls.Add(LErrors);
                 Controls.Add(LSummary);
                 Controls.Add(LButtons);
+                AcceptButton = LOK;
+                CancelButton = LCancel;
+                ActiveControl = LOK;
             }
         }
 

@@ -3,28 +3,20 @@
 
 The module screens are the rows of kind "module-screen" in ../shared/analysis/jobs.tsv (class, base, key, name);
 the kind of frame follows the base class chain in src up to a module, bill or query frame base. Code = "MODULE." + key without the leading "TGEPS"/"T" and the trailing "Frame";
-main table = the TableName of tblBillList/tblData (or GetMainTableName's return, else the schema table named
-like the code: HT -> HT, JXJCD -> JX_JCD); detail tables = the other
-TableName values set in the class's files. Run from the worktree root: python3 stubs/Server/tools/make_modules.py
+main table = the TableName of tblBillList/tblData (or GetMainTableName's return, else see below); detail tables =
+the other tables of the module's model that the screen, its src bases and its detail frames name (srcmodel.py). Run from the worktree root: python3 stubs/Server/tools/make_modules.py
 """
 import os, re, glob, sys
+sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
+import srcmodel
 
 JOBS = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/jobs.tsv'
 from xml.sax.saxutils import quoteattr
 
 BASES = {'GEPSBillFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
          'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
-CLASS = re.compile(r'(?:public|internal)\s+(?:abstract\s+)?(?:partial\s+)?class\s+(\w+)\s*:\s*([\w.]+)')
-TABLE = re.compile(r'(\w+)\.TableName\s*=\s*"(\w+)"')
-MAIN = re.compile(r'GetMainTableName\(\)\s*\{\s*return\s+"(\w+)"')
-
-files = [f for f in glob.glob('src/**/*.cs', recursive=True) if '/Config/' not in f]
-text = {f: open(f, encoding='utf-8-sig').read() for f in files}
-base_of, files_of = {}, {}
-for f, t in text.items():
-    for name, base in CLASS.findall(t):
-        base_of.setdefault(name, base.split('.')[-1])
-        files_of.setdefault(name, set()).add(f)
+AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
+text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
 def summary(cls):
     """Chinese text of the class's XML summary, when it has one."""
@@ -45,8 +37,10 @@ def kind(cls):
             return BASES[cls]
     return None
 
-# Main table not set in the code: the schema table named like the code (HT -> HT, JXJCD -> JX_JCD).
+# Main table not set in the code: the schema table named like the code (HT -> HT, JXJCD -> JX_JCD), else the table
+# whose name the module's tables extend (CL_CGJSD_CLMX -> CL_CGJSD), else a new one named after the code (CLRK -> CL_RK).
 norm = {t.replace('_', '').upper(): t for t in re.findall(r'<Table Name="([^"]+)"', open('src/Config/Schema.xml', encoding='utf-8').read())}
+details_of = srcmodel.detail_frames()
 rows, codes = [], set()
 for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     c = line.split('\t')
@@ -65,20 +59,17 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
-    tables, main = [], None
-    for cf in sorted(files_of.get(cls, set())):
-        for comp, tab in TABLE.findall(text[cf]):
-            if comp in ('tblBillList', 'tblData', 'tblMain') and main is None:
-                main = tab
-            elif tab not in tables:
-                tables.append(tab)
-        m = MAIN.search(text[cf])
-        if m:
-            main = m.group(1)
+    main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
+    c = code[7:].upper()
     if main is None:
-        c = code[7:].upper()
         main = norm.get(c) or next((norm[n] for n in sorted(norm) if n.endswith(c) and len(n) - len(c) <= 3), None)
-    details = [t for t in tables if t != main and t.upper() != 'DJ']
+    if main is None:
+        parents = [t.rsplit('_', 1)[0] for t in tables if t.count('_') >= 2]
+        parents = [p for p in parents if p.replace('_', '').upper().endswith(c[-4:])]
+        main = max(set(parents), key=parents.count) if parents else None
+    if main is None and k == 'Bill':
+        main = c[:2] + '_' + code[9:] if c[:2] in AREAS else code[7:]
+    details = [t for t in tables if t.upper() != (main or '').upper() and t.upper() not in ('DJ', 'ORG')]
     parts = folder.split('/')
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
     rows.append((code, name, key, main or '', ';'.join(details), k, area, folder))

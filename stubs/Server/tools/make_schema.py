@@ -8,7 +8,9 @@ on each name (GetAsInteger -> int, GetAsFloat -> float or date for *RQ, GetAsBoo
 <key without ID>PID or PID. Tables whose rows only exist on the client (results, options of a screen) are kept too:
 the server accepts any table. Run from the worktree root: python3 stubs/Server/tools/make_schema.py
 """
-import re, glob, sys
+import os, re, glob, sys
+sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
+import srcmodel
 from collections import Counter, defaultdict
 from xml.sax.saxutils import quoteattr
 
@@ -69,6 +71,37 @@ for line in open(TABLES, encoding='utf-8').read().splitlines():
             fields.append(f)
     tables[c[0]] = fields
 
+# Module tables (Config/Modules.xml, written by make_modules.py): every table a module's screen or detail frames name;
+# each bill's main table gets DJID -> DJ and the fields its code reads on the bill record (tables.tsv #bill-main rows
+# of the screen and its detail frames); the tables of the bill's grid detail frames get BillID -> the main table.
+refs = {}
+bill_main = {}
+for line in open(TABLES, encoding='utf-8').read().splitlines():
+    c = line.split('\t')
+    if line.startswith('#bill-main:') and len(c) > 4:
+        bill_main[c[0][11:]] = c[4].split()
+cls_of = {c[3]: c[1] for c in srcmodel.jobs() if c[5] == 'module-screen'}
+details_of = srcmodel.detail_frames()
+if os.path.exists('src/Config/Modules.xml'):
+    for attrs in re.findall(r'<Module ([^>]*)/>', open('src/Config/Modules.xml', encoding='utf-8').read()):
+        m = dict(re.findall(r'(\w+)="([^"]*)"', attrs))
+        cls = cls_of.get(m['FrameKey'])
+        if not cls:
+            continue
+        main, names, subs, temps, bill_details = srcmodel.module_tables(cls, details_of)
+        main = m['MainTable']
+        for n in [main] + names:
+            if n and n.upper() not in (t.upper() for t in tables):
+                tables[n] = []
+        if main and m['Kind'] == 'Bill':
+            extra = ['DJID'] + [f for k in [cls] + details_of.get(cls, []) for f in bill_main.get(k, [])]
+            tables[main] += [f for f in extra if f.upper() not in (x.upper() for x in tables[main]) and f.upper() != 'ID']
+            for d in bill_details:
+                d = next((t for t in tables if t.upper() == d.upper()), d)
+                if d.upper() != main.upper() and 'BILLID' not in (x.upper() for x in tables[d]):
+                    tables[d].append('BillID')
+                refs[(d.upper(), 'BILLID')] = main
+
 schema = {}
 for name, fields in tables.items():
     key = key_of(name, fields)
@@ -99,7 +132,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             if f == parent:
                 ref = name
             elif f.upper() != key.upper():
-                ref = ROLES.get(f) or owner.get(f.upper())
+                ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             out.write('    <Field Name=%s Type="%s"%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else ''))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

@@ -80,6 +80,6 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
         bill = k == 'Bill'
         out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(code[7:] if bill else ''), quoteattr(code[7:]), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(code[7:] if bill else ""), quoteattr(code), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

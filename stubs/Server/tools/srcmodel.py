@@ -11,6 +11,7 @@ CLASS = re.compile(r'(?:(?:public|internal|abstract|sealed|static|partial)\s+)*c
 NEW = re.compile(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(')
 SET = re.compile(r'this\.(\w+)\.(TableName|Database|Model|PersistentValue|ModuleCode)\s*=\s*(?:this\.(\w+)|"([^"]*)")')
 TBN = re.compile(r'([\w.]+?)\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"')
+TNAME = re.compile(r'([\w.]+)\.TableName\s*=\s*"(\w+)"')
 MAIN = re.compile(r'GetMainTableName\(\)\s*\{\s*return\s+"(\w+)"')
 SYNC = re.compile(r'AttachSyncTableTrigger\(\s*"(\w+)"')
 MODULE_MODELS = {'smModule', 'BizModel', 'Model', 'base.BizModel', 'this.BizModel', 'this.smModule', 'base.smModule',
@@ -47,6 +48,8 @@ class Info:
                     self.model[comp] = ref
                 elif prop in ('PersistentValue', 'ModuleCode') and lit:
                     self.pv[comp] = lit
+            for comp, lit in TNAME.findall(t):
+                self.table.setdefault(re.sub(r'^(this|base)\.', '', comp), lit)
             self.calls += TBN.findall(t)
             m = MAIN.search(t)
             if m:

@@ -1,0 +1,195 @@
+#!/usr/bin/env python3
+"""Writes src/Config/Queries.xml: the named queries and sub-models the code loads (../shared/analysis/server_names.txt:
+named queries, module-relative names, .sml/.smi/.GSP files), each in its plainest form: the tables the calling code
+reads from it (TableByName/FindTable on the sub-model, designer tables in its database), each filtered by the
+parameters the callers give that are fields of the table (Field = @Param). Module-relative names get the codes of the
+modules whose screen or detail frame builds them (ModuleSubModelID("X") -> MODULE.CODE.X). Hand-written definitions
+in HAND win. Run from the worktree root, after make_modules.py and make_schema.py."""
+import os, re, sys
+from collections import defaultdict, OrderedDict
+from xml.sax.saxutils import quoteattr
+sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
+import srcmodel
+
+NAMES = '/work/shared/analysis/server_names.txt'
+# name -> [(table, source, filter, fields)]; read by the code as written in its callers.
+HAND = OrderedDict([
+    ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
+    ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
+                                       ('Org', None, None, 'OrgID;OrgPID;Code;Name;Type')]),
+    ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
+    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, None, None)]),
+    ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
+    ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
+    ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),
+    ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, None, None)]),
+    ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
+    ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
+    # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
+                           ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
+    ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
+    # Bills to delete / duplicates found: none (the server keeps no reference or uniqueness information).
+    ('Module.GetNonRefTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    ('Module.CBZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    ('Module.SRFTD.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    ('Module.SRYSHSTZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    ('MODULE.CheckHZDWUnique', [('HZDW', None, 'False', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
+    ('MODULE.CheckHZDWCPUnique', [('HZDW', None, 'False', None), ('HZDW_CP', None, 'False', None)]),
+    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, 'False', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
+    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
+    ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
+    ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
+    ('Module.XM.Sync', [('XM', None, 'XMID = @XMID', None)]),
+    ('MODULE.SGHTPS.SyncXM', [('XM', None, 'XMID = @XMID', None)]),
+    ('Module.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+])
+
+schema = {}
+sch = open('src/Config/Schema.xml', encoding='utf-8').read()
+for name, body in re.findall(r'<Table Name="([^"]+)"[^>]*>(.*?)</Table>', sch, re.S):
+    schema[name.upper()] = (name, {f.upper(): f for f in re.findall(r'Field Name="([^"]+)"', body)})
+modules = [dict(re.findall(r'(\w+)="([^"]*)"', a)) for a in re.findall(r'<Module ([^>]*)/>', open('src/Config/Modules.xml', encoding='utf-8').read())]
+code_of_key = {m['FrameKey']: m['Code'] for m in modules}
+jobs = srcmodel.jobs()
+codes_of = defaultdict(set)  # class -> module codes it serves
+for c in jobs:
+    if c[5] == 'module-screen' and c[3] in code_of_key:
+        for k in srcmodel.chain(c[1]):
+            codes_of[k].add(code_of_key[c[3]])
+for c in jobs:
+    if c[6] not in ('-', ''):
+        for p in c[6].split(','):
+            codes_of[c[1]] |= codes_of.get(p.strip(), set())
+class_of_file = defaultdict(set)
+for cls, fs in srcmodel.files_of.items():
+    for f in fs:
+        class_of_file[f].add(cls)
+
+PARAM = re.compile(r'Add\w*FilterParameter\(\s*(?:this\.|base\.)?(\w+)\s*,\s*"(\w+)"')
+DPARAM = re.compile(r'this\.(\w+)\.Parameters\.Add\((?:this\.)?(\w+)\)')
+PCODE = re.compile(r'(?:this\.)?(\w+)\.Code\s*=\s*"(\w+)"')
+
+
+def uses(section):
+    out, on = [], False
+    for line in open(NAMES, encoding='utf-8'):
+        if line.startswith('## '):
+            on = line[3:].startswith(section)
+            continue
+        c = line.rstrip('\n').split('\t')
+        if on and len(c) == 4:
+            out.append((c[1], [h.split(':')[0].rsplit('.', 1)[0] for h in c[2].split(',')], c[3].split()))
+    return out
+
+
+ALLTEXT = '\n'.join(srcmodel.text.values())
+def passed_tables(text, var):
+    """Tables read from the model var inside the methods it is passed to (one call deep): M(.., var[.ModelIntf], ..)
+    -> the definition of M -> TableByName/FindTable on that parameter."""
+    out = set()
+    for m in re.finditer(r'\b(\w+)\s*\(([^;{}]*?)\)', text):
+        args = [a.strip() for a in m.group(2).split(',')]
+        idx = [i for i, a in enumerate(args) if re.fullmatch(r'(this\.)?%s(\.ModelIntf)?' % re.escape(var), a)]
+        if not idx or m.group(1) in ('if', 'while', 'using', 'foreach', 'AddFilterParameter'):
+            continue
+        for d in re.finditer(r'\b%s\s*\(([^)]*)\)\s*\{' % re.escape(m.group(1)), ALLTEXT):
+            params = [p.split()[-1] for p in d.group(1).split(',') if p.strip()]
+            if idx[0] < len(params):
+                body = ALLTEXT[d.end():d.end() + 6000]
+                out |= set(re.findall(r'\b%s(?:\.ModelIntf)?(?:\.GetDatabases\(\d\))?\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"' % re.escape(params[idx[0]]), body))
+    return out
+
+
+def aliases(text, var):
+    """Locals that hold the model var returns from the method that builds it: X = M(...) where M returns var."""
+    out = []
+    for d in re.finditer(r'\b(\w+)\s*\([^)]*\)\s*\{', text):
+        body = text[d.end():d.end() + 3000]
+        end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)
+        if re.search(r'return\s+%s(?:\.ModelIntf)?\s*;' % re.escape(var), body[:end.start() if end else None]):
+            out += re.findall(r'(\w+)\s*=\s*(?:this\.)?%s\(' % d.group(1), text)
+    return out
+
+
+defs = OrderedDict()   # name -> {table: set(params)} ; params per caller, intersected later
+def add(name, var, files):
+    var = re.sub(r'^(this|base)\.', '', var)
+    tables, params = set(), None
+    for f in files:
+        for cls in class_of_file.get('src/' + f, ()):
+            inf = srcmodel.info(cls)
+            own = var in ('this', 'smModule', 'BizModel', '')
+            tables |= {t for c, t in inf.table.items() if inf.model_of_table(c) == (None if own else var)
+                       and not (own and inf.comp_type.get(c, '').endswith('TempTable'))}
+            tables |= {t for r, t in inf.calls if re.sub(r'^(this|base)\.', '', r).split('.')[0] == var
+                       or own and re.sub(r'^(this|base)\.', '', r) in srcmodel.MODULE_MODELS}
+            if not tables and var not in ('this', ''):
+                t = ''.join(srcmodel.text[x] for x in srcmodel.files_of[cls])
+                for v in [var] + aliases(t, var):
+                    tables |= passed_tables(t, v)
+                    tables |= set(re.findall(r'\b%s(?:\.ModelIntf)?\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"' % re.escape(v), t))
+            if not tables and var.startswith('sm') and 'tbl' + var[2:] in inf.table:
+                tables.add(inf.table['tbl' + var[2:]])
+            t = ''.join(srcmodel.text[x] for x in srcmodel.files_of[cls])
+            ps = {p for v, p in PARAM.findall(t) if v == var}
+            codes = dict(PCODE.findall(t))
+            ps |= {codes[p] for v, p in DPARAM.findall(t) if v == var and p in codes}
+            params = ps if params is None else params | ps
+    d = defs.setdefault(name, {})
+    for tab in tables:
+        if tab.upper() in schema:
+            d.setdefault(schema[tab.upper()][0], []).append(params or set())
+
+
+for name, vars_, files in uses('named_query'):
+    if '<' in name:
+        continue
+    for v in vars_:
+        add(name, v, files)
+for name, vars_, files in uses('submodel_relative'):
+    suffix = name.split('>.', 1)[1]
+    if '{' in suffix:
+        continue
+    for f in files:
+        for cls in class_of_file.get('src/' + f, ()):
+            for code in sorted(codes_of.get(cls, ())):
+                line = next((l for l in srcmodel.text['src/' + f].splitlines() if '"' + suffix + '"' in l or '.' + suffix + '"' in l), '')
+                m = re.search(r'(\w+)\.PersistentValue\s*=', line) or re.search(r'(\w+)\s*=\s*new\s+GEPSSubModel', line)
+                add(code + '.' + suffix, m.group(1) if m else '', [f])
+for name, vars_, files in uses('resource_file'):
+    name = name.split('\\')[-1]
+    if not re.search(r'\.(sml|smi|GSP)$', name):
+        continue
+    for v in vars_:
+        add(name, v, files)
+
+with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
+    out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
+              '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
+              '     are read as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+    # A module code loads the module's model, never a query of that name.
+    skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
+    names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
+    for name in names:
+        out.write('  <Query Name=%s>\n' % quoteattr(name))
+        if name in HAND:
+            rows = HAND[name]
+        else:
+            rows = []
+            for tab, callers in sorted(defs[name].items()):
+                fields = schema[tab.upper()][1]
+                common = set.intersection(*callers) if callers else set()
+                flt = ' and '.join('(%s = @%s)' % (fields[p.upper()], p) for p in sorted(common) if p.upper() in fields)
+                rows.append((tab, None, flt or None, None))
+        for tab, src, flt, fields in rows:
+            out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
+                                                       ' Filter=%s' % quoteattr(flt) if flt else '', ' Fields=%s' % quoteattr(fields) if fields else ''))
+        out.write('  </Query>\n')
+    out.write('</Queries>\n')
+print(len(names), 'queries')

@@ -55,14 +55,14 @@ namespace Braletor.GEPS.Tests
             int LID = LServer.FetchNewRecordID();
             Assert.True(LID >= 100000);
             ChangeList LChanges = new ChangeList();
-            LChanges.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", LID }, { "MC", "甲\t公司\n" }, { "NewField", 2.5 } });
+            LChanges.Table("HT").Inserts.Add(new ServerRow { { "HTID", LID }, { "MC", "甲\t公司\n" }, { "NewField", 2.5 } });
             LChanges.Table("Org").Updates.Add(new ServerRow { { "OrgID", 3 }, { "Name", "新项目" } });
             LChanges.Table("XM").Deletes.Add(1);
             LServer.Save(LChanges);
 
             LServer = Open();
             Assert.True(LServer.FetchNewRecordID() > LID);
-            ServerRow LRow = LServer.LoadTable("HZDW").Rows[0];
+            ServerRow LRow = LServer.LoadTable("HT").Rows[0];
             Assert.Equal("甲\t公司\n", LRow["MC"]);
             Assert.Equal(2.5, LRow["NewField"]);
             Assert.Equal("新项目", LServer.LoadTable("Org", r => (int)r["OrgID"] == 3).Rows[0]["Name"]);
@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Tests
             string LOrgFile = File.ReadAllText(Path.Combine(FData, "ORG.tsv"));
             ChangeList LChanges = new ChangeList();
             LChanges.Table("Org").Updates.Add(new ServerRow { { "OrgID", 1 }, { "Name", "changed" } });
-            LChanges.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 5 } });
+            LChanges.Table("HT").Inserts.Add(new ServerRow { { "HTID", 5 } });
             LChanges.Table("XM").Updates.Add(new ServerRow { { "XMID", 1 }, { "HTJE", "not a number" } });
             Assert.Throws<ServerException>(() => LServer.Save(LChanges));
 
@@ -85,7 +85,7 @@ namespace Braletor.GEPS.Tests
             Assert.Throws<ServerException>(() => LServer.Save(LChanges));
 
             Assert.Equal(LOrgFile, File.ReadAllText(Path.Combine(FData, "ORG.tsv")));
-            Assert.False(File.Exists(Path.Combine(FData, "HZDW.tsv")));
+            Assert.False(File.Exists(Path.Combine(FData, "HT.tsv")));
             Assert.Equal("集团公司", Open().LoadTable("Org", r => (int)r["OrgID"] == 1).Rows[0]["Name"]);
             Assert.Empty(Directory.GetFiles(FData, "*.tmp"));
         }

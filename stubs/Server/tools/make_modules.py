@@ -15,6 +15,8 @@ from xml.sax.saxutils import quoteattr
 
 BASES = {'GEPSBillFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
          'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
+# Dictionaries whose table is named neither in their code nor like their code.
+MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD'}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -61,6 +63,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
         name = code[7:]
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
+    main = main or MAIN_BY_CODE.get(c)
     if main is None:
         main = norm.get(c) or next((norm[n] for n in sorted(norm) if n.endswith(c) and len(n) - len(c) <= 3), None)
     if main is None:

@@ -30,6 +30,10 @@ FIXED = {
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
     'XM': ('XMID', None, 'XMID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
+# Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
+DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
+           'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
+           'ZY_HZDWLBZD': 'HZDWLBPID:int BM MC', 'ZY_HTFL': 'BM MC'}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -102,15 +106,19 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
+KEYS = {'HZDW_LB': 'LBID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 for name, fields in tables.items():
-    key = key_of(name, fields)
+    key = KEYS.get(name) or key_of(name, fields)
     schema[name] = [key, None, [(f, ftype(f)) for f in fields]]
 for name, (key, parent, spec) in FIXED.items():
     have = schema.get(name, [key, None, []])[2]
     fs = [tuple(x.split(':')) for x in spec.split()]
     names = {f.upper() for f, _ in fs}
     schema[name] = [key, parent, fs + [(f, t) for f, t in have if f.upper() not in names]]
+for name, spec in DISPLAY.items():
+    have = {f.upper() for f, _ in schema[name][2]}
+    schema[name][2] += [tuple((x + ':string').split(':')[:2]) for x in spec.split() if x.split(':')[0].upper() not in have]
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

@@ -123,6 +123,33 @@ namespace Braletor.GEPS.Tests
             Assert.True(GEPSServiceAgent.FetchNewRecordID() > LNew.ID);
         }
 
+        /// <summary>Config files: every module's model (bills: main table with DJID) and every named query loads from the seeded store.</summary>
+        [Fact]
+        public void EveryModuleModelAndNamedQueryLoads()
+        {
+            LocalServer LServer = Open();
+            GEPSServiceAgent.Connect(LServer);
+            Dictionary<string, object> LParams = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+                { { "OrgID", 3 }, { "XMID", 1 }, { "HZDWID", 51 }, { "HTFLID", 91 }, { "BillID", 1 } };
+            List<string> LNames = LServer.Modules.Rows.ConvertAll(r => (string)r.Get("Code"));
+            LNames.AddRange(LServer.Queries.Keys);
+            List<string> LFailed = new List<string>();
+            foreach (string LName in LNames)
+                try
+                {
+                    IGSPModel LModel = GSPEngine.Instance().CreateModel();
+                    GEPSServiceAgent.LoadModel(LModel, LName, LParams);
+                    ServerRow LModule = LServer.Modules.Rows.Find(r => (string)r.Get("Code") == LName);
+                    if (LModule != null && (string)LModule.Get("Kind") == "Bill" && LModel.TableByName((string)LModule.Get("MainTable")).TableSchema.FieldSchemas.Find("DJID") == null)
+                        LFailed.Add(LName + ": main table without DJID");
+                }
+                catch (Exception e)
+                {
+                    LFailed.Add(LName + ": " + e.Message);
+                }
+            Assert.Empty(LFailed);
+        }
+
         [Fact]
         public void SessionAndModuleContextCarrySeededOrgAndOptions()
         {

@@ -154,7 +154,7 @@ for name, vars_, files in uses('named_query'):
         add(name, v, files)
 for name, vars_, files in uses('submodel_relative'):
     suffix = name.split('>.', 1)[1]
-    if '{' in suffix:
+    if '{' in suffix or suffix in ('HTGridSetting', 'ReportSMLID'):  # config keys, not sub-models
         continue
     for f in files:
         for cls in class_of_file.get('src/' + f, ()):

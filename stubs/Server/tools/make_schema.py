@@ -33,7 +33,8 @@ FIXED = {
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
-           'ZY_HZDWLBZD': 'HZDWLBPID:int BM MC', 'ZY_HTFL': 'BM MC'}
+           'ZY_HZDWLBZD': 'HZDWLBPID:int BM MC', 'ZY_HTFL': 'BM MC',
+           'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -152,6 +154,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 OnAfterSave(AResponseArguments);
         }
 
+        /// <summary>Adds the frame's grids to the owner's report definition.</summary>
+        public void DefineReport(GEPSReportDefine AReport)
+        {
+            OnDefineReport(AReport);
+        }
+
+        /// <summary>The editor registered as AName for the owner's module, editing AModifyView.</summary>
+        public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
+        {
+            return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
+        }
+
         /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>
         public static List<GEPSDetailFrame> FramesOf(Control AOwner)
         {
@@ -243,6 +257,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         protected internal virtual void OnDone()
+        {
+        }
+
+        protected internal virtual void OnDefineReport(GEPSReportDefine AReport)
         {
         }
 

@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.CLRK;
+using Braletor.GEPS.Business.Modules.ZLDJPD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Detail frames: the rows follow the current bill and are saved with it; add/delete actions; a src detail
+    /// frame's own rule (ZLDJPD's outside-assessment rows from the chosen unit works' templates).</summary>
+    [Collection("Server")]
+    public class DetailsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-details-" + Guid.NewGuid().ToString("N"));
+
+        public DetailsTests()
+        {
+            // The material receipt bill (CL_RK) with its material rows (CL_RKMX) as the module's detail table.
+            string LConfig = Path.Combine(FRoot, "Config");
+            Directory.CreateDirectory(LConfig);
+            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
+                File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
+            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LSchema.Root.Elements("Table").Where(t => new[] { "CL_RK", "CL_RKMX", "ZY_DWGC_ZCZLMB", "ZLDJPD_WBPDMX" }.Contains((string)t.Attribute("Name"))).Remove();
+            LSchema.Root.Add(XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"),
+                XElement.Parse("<Table Name='CL_RKMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int' Ref='CL_RK'/><Field Name='CLMC' Type='string'/><Field Name='SL' Type='float'/></Table>"),
+                XElement.Parse("<Table Name='ZY_DWGC_ZCZLMB' Key='ID'><Field Name='ID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZLMBID' Type='int'/></Table>"),
+                XElement.Parse("<Table Name='ZLDJPD_WBPDMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZCMBID' Type='int'/></Table>"));
+            XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
+            if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
+                LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
+            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
+            XElement LModule = LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK");
+            LModule.SetAttributeValue("MainTable", "CL_RK");
+            LModule.SetAttributeValue("DetailTables", "CL_RKMX;ZY_DWGC_ZCZLMB;ZLDJPD_WBPDMX");
+            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The material receipt screen with a material page (ADetail) on its detail tabs.</summary>
+        private static GEPSCLRKFrame Open<T>(out T ADetail, string ATableName = null) where T : GEPSBillGridDetailFrame, new()
+        {
+            GEPSCLRKFrame LFrame = (GEPSCLRKFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLRK", new GEPSModuleContext(3));
+            ADetail = new T { Dock = DockStyle.Fill };
+            ADetail.tblBillDetail.TableName = ATableName;
+            LFrame.pcBillDetail.TabPages.Add("材料明细").Controls.Add(ADetail);
+            ADetail.Active();
+            return LFrame;
+        }
+
+        private static IGSPRecord AddRow(GEPSBillGridDetailFrame ADetail, string AName)
+        {
+            ADetail.acAdd.Update();
+            Assert.True(ADetail.acAdd.Enabled);
+            ADetail.acAdd.Execute();
+            IGSPRecord LRow = ADetail.dsBillDetail.CurrentRecord;
+            LRow.SetAsString("CLMC", AName);
+            return LRow;
+        }
+
+        [Fact]
+        public void RowsFollowTheCurrentBillAndAreSavedWithIt()
+        {
+            GEPSBillGridDetailFrame LDetail;
+            GEPSCLRKFrame LFrame = Open(out LDetail);
+            Assert.Equal("CL_RKMX", LDetail.tblBillDetail.TableName);
+            IGSPRecord LFirst = LFrame.NewBill();
+            AddRow(LDetail, "钢筋");
+            AddRow(LDetail, "水泥");
+            IGSPRecord LSecond = LFrame.NewBill();
+            Assert.Equal(0, LDetail.DetailView.RecordCount);
+            AddRow(LDetail, "砂");
+            Assert.Equal(LSecond.ID, LDetail.dsBillDetail.CurrentRecord.GetAsInteger("BillID"));
+            LFrame.dsBillList.CurrentRecord = LFirst;
+            Assert.Equal(new[] { "钢筋", "水泥" }, Enumerable.Range(0, LDetail.DetailView.RecordCount).Select(i => LDetail.DetailView.GetRecords(i).GetAsString("CLMC")).OrderBy(s => s == "水泥"));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open(out LDetail);
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LFirst.ID);
+            Assert.Equal(2, LDetail.DetailView.RecordCount);
+            Assert.Equal(3, LDetail.tblBillDetail.TableIntf.RecordCount);
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelectedRowAndNeedsModifyRight()
+        {
+            GEPSBillGridDetailFrame LDetail;
+            GEPSCLRKFrame LFrame = Open(out LDetail);
+            LFrame.NewBill();
+            AddRow(LDetail, "钢筋");
+            IGSPRecord LSecond = AddRow(LDetail, "水泥");
+            LDetail.acDelete.Update();
+            Assert.True(LDetail.acDelete.Enabled);
+            LDetail.acDelete.Execute();
+            Assert.Equal(1, LDetail.DetailView.RecordCount);
+            Assert.Equal("钢筋", LDetail.DetailView.GetRecords(0).GetAsString("CLMC"));
+            Assert.True(LFrame.Save(null));
+            LFrame.acFlowNext.Update();
+            LFrame.acFlowNext.Execute();
+            LDetail.acAdd.Update();
+            LDetail.acDelete.Update();
+            Assert.False(LDetail.acAdd.Enabled);
+            Assert.False(LDetail.acDelete.Enabled);
+        }
+
+        [Fact]
+        public void WBPDAddsOneRowPerTemplateOrOneBareRow()
+        {
+            GEPSZLDJPD_WBPDDetailFrame LDetail;
+            GEPSCLRKFrame LFrame = Open(out LDetail, "ZLDJPD_WBPDMX");
+            LFrame.NewBill();
+            IGSPTable LTemplates = LFrame.BizModel.TableByName("ZY_DWGC_ZCZLMB");
+            foreach (int[] LValues in new[] { new[] { 7, 1, 11, 21 }, new[] { 7, 2, 12, 22 } })
+                LTemplates.Append(LTemplates.NewRecord("DWGCID;MBFWID;ZCZLMBID;ZLMBID", LValues.Cast<object>().ToArray()));
+            IGSPRecordList LChosen = GSPEngine.Instance().CreateRecordList();
+            foreach (int LDWGCID in new[] { 7, 8 })
+                LChosen.Add(LTemplates.NewRecord("DWGCID", new object[] { LDWGCID }));
+            LDetail.DoHandleSelectedWBPD(LChosen, null);
+            IGSPTable LRows = LDetail.tblBillDetail.TableIntf;
+            Assert.Equal(3, LRows.RecordCount);
+            Assert.Equal(new[] { "7:1:11:21", "7:2:12:22", "8:0:0:0" }, Enumerable.Range(0, 3).Select(i => LRows[i])
+                .Select(r => string.Join(":", new[] { "DWGCID", "MBFWID", "ZCZLMBID", "ZCMBID" }.Select(f => r.GetAsInteger(f)))).OrderBy(t => t));
+        }
+    }
+}

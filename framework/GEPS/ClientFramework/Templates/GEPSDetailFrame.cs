@@ -21,6 +21,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private Control FOwner;
         private string FConfigPath;
         private bool FInitialized;
+        private GEPSFileService FFileService;
 
         /// <summary>The frame's actions and the commands they run on.</summary>
         public ActionList alModuleDetail;
@@ -73,6 +74,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         public bool Actived { get; private set; }
+
+        /// <summary>Files kept with the owner's records (attachments).</summary>
+        public GEPSFileService FileService
+        {
+            get { return FFileService ?? (FFileService = new GEPSFileService(MasterFrame.BizModel)); }
+        }
 
         /// <summary>Expression that decides whether the frame is shown (read by the owner).</summary>
         public string VisibleExpr { get; set; }

@@ -21,7 +21,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSDataSource dsModuleDetail;
         public GEPSGrid ggModuleDetail;
         public GEPSToolBar tbxDetailToolbar;
-        public GEPSToolBar tbxDetailPopupMenu;
+        public Braletor.C1Extension.C1ContextMenuPlus tbxDetailPopupMenu;
         public GSPInsertAction acAdd;
         public GEPSGridDeleteAction acDelete;
         public GSPGridExportExcelAction acExportExcel;
@@ -41,7 +41,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsModuleDetail.ViewProviders.Insert(0, vpiModuleDetail);
             ggModuleDetail = new GEPSGrid { Name = "ggModuleDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsModuleDetail };
             tbxDetailToolbar = new GEPSToolBar { Name = "tbxDetailToolbar", Dock = DockStyle.Top, CommandHolder = c1chModuleDetail };
-            tbxDetailPopupMenu = new GEPSToolBar { Name = "tbxDetailPopupMenu", Visible = false };
+            tbxDetailPopupMenu = new Braletor.C1Extension.C1ContextMenuPlus { Name = "tbxDetailPopupMenu" };
+            c1chModuleDetail.Commands.Add(tbxDetailPopupMenu);
+            c1chModuleDetail.SetC1ContextMenu(ggModuleDetail, tbxDetailPopupMenu);
             acAdd = new GSPInsertAction { Name = "acAdd", Owner = this, DataSource = dsModuleDetail, ViewProvider = vwModuleDetail, Text = "增加", ToolTipText = "增加", EnableExpr = "@dsModule.CanModify" };
             acDelete = new GEPSGridDeleteAction { Name = "acDelete", Owner = this, Grid = ggModuleDetail, DataSource = dsModuleDetail, Text = "删除", ToolTipText = "删除", EnableExpr = "@dsModule.CanModify and not IsNull(@dsModuleDetail)" };
             acExportExcel = new GSPGridExportExcelAction { Name = "acExportExcel", Owner = this, Grid = ggModuleDetail, Text = "导出Excel", ToolTipText = "导出Excel" };
@@ -53,7 +55,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
             Controls.Add(ggModuleDetail);
             Controls.Add(tbxDetailToolbar);
-            Controls.Add(tbxDetailPopupMenu);
             alModuleDetail.EndInit();
             ResumeLayout(false);
         }
@@ -61,11 +62,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Order in which the owner activates its detail pages.</summary>
         public int ActiveOrder { get; set; }
 
-        /// <summary>Text of the setting AName under the element APath of the module's settings (ADefault when missing).</summary>
-        public string GetConfigNodeText(string APath, string AName, string ADefault)
+        /// <summary>Text of the module setting AName (ADefault when missing; ARequired: missing raises).</summary>
+        public string GetConfigNodeText(string AName, bool ARequired, string ADefault)
         {
-            Braletor.Common.Xml.IXMLNode LNode = GetConfigNode(APath);
-            LNode = LNode == null ? null : LNode.FindSingleChildByName(AName) ?? LNode.Attributes[AName];
+            Braletor.Common.Xml.IXMLNode LNode = GetConfigNode(AName, ARequired);
             return LNode == null ? ADefault : LNode.Text;
         }
 

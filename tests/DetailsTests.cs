@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.AQZDFXKZ;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.ZLDJPD;
 using Braletor.GEPS.ClientFramework;
@@ -36,6 +37,9 @@ namespace Braletor.GEPS.Tests
                 XElement.Parse("<Table Name='CL_RKMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int' Ref='CL_RK'/><Field Name='CLMC' Type='string'/><Field Name='SL' Type='float'/></Table>"),
                 XElement.Parse("<Table Name='ZY_DWGC_ZCZLMB' Key='ID'><Field Name='ID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZLMBID' Type='int'/></Table>"),
                 XElement.Parse("<Table Name='ZLDJPD_WBPDMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZCMBID' Type='int'/></Table>"));
+            XElement LFiles = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "FileInfo");
+            if (!LFiles.Elements("Field").Any(f => (string)f.Attribute("Name") == "MC"))
+                LFiles.Add(XElement.Parse("<Field Name='MC' Type='string'/>"));
             XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
             if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
                 LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
@@ -145,6 +149,34 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LRows.RecordCount);
             Assert.Equal(new[] { "7:1:11:21", "7:2:12:22", "8:0:0:0" }, Enumerable.Range(0, 3).Select(i => LRows[i])
                 .Select(r => string.Join(":", new[] { "DWGCID", "MBFWID", "ZCZLMBID", "ZCMBID" }.Select(f => r.GetAsInteger(f)))).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void AttachmentIsKeptWithTheBillAndReadBack()
+        {
+            string LFile = Path.Combine(FRoot, "合同.txt");
+            File.WriteAllText(LFile, "第一版");
+            GEPSCLRKFrame LFrame = (GEPSCLRKFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLRK", new GEPSModuleContext(3));
+            GEPSAQZDFXKZDetailFrame LFJ = new GEPSAQZDFXKZDetailFrame { Dock = DockStyle.Fill };
+            LFrame.pcBillDetail.TabPages.Add("附件").Controls.Add(LFJ);
+            LFJ.Active();
+            int LDJID = LFrame.NewBill().GetAsInteger("DJID");
+            LFJ.AddAttachment(LFile);
+            File.WriteAllText(LFile, "改过");
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSCLRKFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLRK", new GEPSModuleContext(3));
+            LFJ = new GEPSAQZDFXKZDetailFrame { Dock = DockStyle.Fill };
+            LFrame.pcBillDetail.TabPages.Add("附件").Controls.Add(LFJ);
+            LFJ.Active();
+            Assert.Equal(LDJID, LFrame.CurrentBill.DJID);
+            Assert.Equal("合同", LFJ.dsBillDetail.CurrentRecord.GetAsString("MC"));
+            Assert.Equal("第一版", File.ReadAllText(LFJ.FileService.LoadFile(LFJ.CurrentFileRecord)));
+            LFJ.acClearFile.Update();
+            LFJ.acClearFile.Execute();
+            Assert.Null(LFJ.CurrentFileRecord);
+            Assert.Equal(1, LFJ.vwBillDetail.RecordCount);
         }
     }
 }

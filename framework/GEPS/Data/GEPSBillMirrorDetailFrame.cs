@@ -1,0 +1,216 @@
+using System.Collections.Generic;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Triggers;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+
+namespace Braletor.GEPS.Data
+{
+    /// <summary>Detail page that works on a mirror of the current bill's rows: smData (dbData) holds copies of the
+    /// bill model's rows of the current bill (or what its definition, PersistentValue, loads with its Parameters);
+    /// ReloadMirrorModel fills it again; the tables given to AttachSyncTableTrigger write their changes back into the
+    /// bill's model (matched by ID), so they are saved with the bill.</summary>
+    public class GEPSBillMirrorDetailFrame : GEPSModuleDetailFrame
+    {
+        private readonly List<IGSPTable> FSyncTables = new List<IGSPTable>();
+        private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
+        private readonly TGSPAfterDeleteRecordHandler FAfterDeleteHandler;
+        private readonly TGSPAfterUpdateFieldHandler FAfterUpdateHandler;
+        private bool FSyncing;
+
+        public GEPSSubModel smData;
+        public GSPDatabase dbData;
+
+        public GEPSBillMirrorDetailFrame()
+        {
+            FAfterInsertHandler = new TGSPAfterInsertRecordHandler(DoAfterInsertMirror);
+            FAfterDeleteHandler = new TGSPAfterDeleteRecordHandler(DoAfterDeleteMirror);
+            FAfterUpdateHandler = new TGSPAfterUpdateFieldHandler(DoAfterUpdateMirror);
+            smData = new GEPSSubModel { Name = "smData", Owner = this };
+            dbData = new GSPDatabase { Name = "dbData", Owner = this, Model = smData };
+        }
+
+        public GEPSBillFrame BillFrame
+        {
+            get { return base.Owner as GEPSBillFrame; }
+        }
+
+        public new GEPSBillFrame MasterFrame
+        {
+            get { return base.Owner as GEPSBillFrame; }
+        }
+
+        public IGEPSBill CurrentBill
+        {
+            get { return BillFrame == null ? null : BillFrame.CurrentBill; }
+        }
+
+        /// <summary>Definition (named query) of the mirror model; none: the mirror copies the bill model's tables.</summary>
+        public string PersistentValue
+        {
+            get { return smData.PersistentValue; }
+            set { smData.PersistentValue = value; }
+        }
+
+        /// <summary>Names of the tables the mirror copies from the bill's model when it has no definition.</summary>
+        protected virtual IEnumerable<string> MirrorTableNames()
+        {
+            List<string> LNames = new List<string>();
+            foreach (IGSPDatabase LDatabase in smData.ModelIntf.Databases)
+                foreach (IGSPTable LTable in LDatabase.Tables)
+                    LNames.Add(LTable.Name);
+            return LNames;
+        }
+
+        /// <summary>Fills the mirror again from the bill (OnBeforeReloadMirrorModel, load, OnAfterReloadMirrorModel).</summary>
+        public void ReloadMirrorModel()
+        {
+            OnBeforeReloadMirrorModel();
+            DetachSyncTables();
+            if (smData.SourceModel == null)
+                smData.SourceModel = BizModel;
+            if (!string.IsNullOrEmpty(smData.PersistentValue) && GEPSServiceAgent.Server.FindQuery(smData.PersistentValue) != null)
+                smData.Rebuild();
+            else
+                foreach (string LName in new List<string>(MirrorTableNames()))
+                    CopyFromBill(LName);
+            OnAfterReloadMirrorModel();
+            GSPDataEvents.Notify(smData);
+        }
+
+        /// <summary>Puts the current bill's rows of the bill model's table ATableName into the mirror table of that name.</summary>
+        protected void CopyFromBill(string ATableName)
+        {
+            IGSPTable LSource = BizModel == null ? null : BizModel.ModelIntf.FindTable(ATableName);
+            if (LSource == null)
+                return;
+            IGSPModel LModel = smData.ModelIntf;
+            IGSPTable LMirror = LModel.FindTable(ATableName) ?? GEPSServiceAgent.LoadTable(LModel, ATableName, "false", null);
+            LModel.BeginPauseCommand();
+            try
+            {
+                LMirror.Clear();
+                IGSPRecord LBill = CurrentBill == null ? null : CurrentBill.DataRecord;
+                string LFilter = LBill == null ? "false" : LSource.TableSchema.FieldSchemas.Find("BillID") != null ? "BillID = " + LBill.ID
+                    : LSource.TableSchema.FieldSchemas.Find("DJID") != null && LBill.FindField("DJID") != null ? "DJID = " + LBill.GetAsInteger("DJID") : "";
+                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecords(LSource.CreateRecordList(LFilter), LMirror, "*", true, null);
+                LMirror.Model.CommandLog.MakeSavePoint();
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
+        }
+
+        /// <summary>Changes to the mirror table ATableName (inserts, deletes, field values) go into the bill's model.</summary>
+        public void AttachSyncTableTrigger(string ATableName)
+        {
+            IGSPTable LMirror = smData.ModelIntf.FindTable(ATableName);
+            if (LMirror == null)
+            {
+                CopyFromBill(ATableName);
+                LMirror = smData.ModelIntf.FindTable(ATableName);
+            }
+            if (LMirror == null || FSyncTables.Contains(LMirror))
+                return;
+            FSyncTables.Add(LMirror);
+            LMirror.TableSchema.RecordEventContainer.AfterInsertEventList.Add(FAfterInsertHandler);
+            LMirror.TableSchema.RecordEventContainer.AfterDeleteEventList.Add(FAfterDeleteHandler);
+            TriggerInstaller.AttachAfterUpdateFieldTrigger(LMirror, FieldNames(LMirror), FAfterUpdateHandler);
+        }
+
+        private static string[] FieldNames(IGSPTable ATable)
+        {
+            List<string> LNames = new List<string>();
+            foreach (IGSPFieldSchema LField in ATable.TableSchema.FieldSchemas)
+                LNames.Add(LField.FieldName);
+            return LNames.ToArray();
+        }
+
+        private void DetachSyncTables()
+        {
+            foreach (IGSPTable LMirror in FSyncTables)
+            {
+                LMirror.TableSchema.RecordEventContainer.AfterInsertEventList.Remove(FAfterInsertHandler);
+                LMirror.TableSchema.RecordEventContainer.AfterDeleteEventList.Remove(FAfterDeleteHandler);
+                TriggerInstaller.DetachAfterUpdateFieldTrigger(LMirror, FieldNames(LMirror), FAfterUpdateHandler);
+            }
+            FSyncTables.Clear();
+        }
+
+        private IGSPTable SourceOf(IGSPRecord ARecord)
+        {
+            return BizModel == null ? null : BizModel.ModelIntf.FindTable(ARecord.Table.Name);
+        }
+
+        private void DoAfterInsertMirror(IGSPRecord ARecord)
+        {
+            IGSPTable LSource = SourceOf(ARecord);
+            if (!FSyncing && LSource != null && LSource.FindByID(ARecord.ID) == null)
+                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecord(ARecord, LSource, "*", true, null);
+        }
+
+        private void DoAfterDeleteMirror(IGSPRecord ARecord)
+        {
+            IGSPTable LSource = SourceOf(ARecord);
+            IGSPRecord LRecord = LSource == null || FSyncing ? null : LSource.FindByID(ARecord.ID);
+            if (LRecord != null)
+                LRecord.Delete();
+        }
+
+        private void DoAfterUpdateMirror(IGSPField AField, bool AIsExprUpdate)
+        {
+            IGSPTable LSource = AField.Record == null ? null : SourceOf(AField.Record);
+            IGSPRecord LRecord = LSource == null || FSyncing ? null : LSource.FindByID(AField.Record.ID);
+            if (LRecord == null || LRecord.FindField(AField.FieldName) == null)
+                return;
+            FSyncing = true;
+            try
+            {
+                LRecord.SetValue(AField.FieldName, AField.Value);
+            }
+            finally
+            {
+                FSyncing = false;
+            }
+        }
+
+        protected virtual void OnBeforeReloadMirrorModel()
+        {
+        }
+
+        protected virtual void OnAfterReloadMirrorModel()
+        {
+        }
+
+        protected virtual void OnNew()
+        {
+        }
+
+        protected internal override void OnLoadData()
+        {
+            base.OnLoadData();
+            ReloadMirrorModel();
+        }
+
+        protected internal override void OnBillChanged(IGSPRecord ARecord)
+        {
+            base.OnBillChanged(ARecord);
+            ReloadMirrorModel();
+        }
+
+        public override void OnCancel()
+        {
+            base.OnCancel();
+            ReloadMirrorModel();
+        }
+
+        protected internal override void OnDone()
+        {
+            DetachSyncTables();
+            base.OnDone();
+        }
+    }
+}

@@ -281,6 +281,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 AArgs.Record.SetAsInteger("BillID", CurrentBill.ID);
         }
 
+        /// <summary>Snapshot of the current bill's rows of this page (null: the page takes no part in bill snapshots).</summary>
+        public virtual Braletor.GEPS.Data.Model.BillSnapshot.BillDetailInfo GetModuleDetailSnapshot()
+        {
+            List<IGSPRecord> LRows = new List<IGSPRecord>();
+            for (int i = 0; DetailView != null && i < DetailView.RecordCount; i++)
+                LRows.Add(DetailView.GetRecords(i));
+            return new Braletor.GEPS.Data.Model.BillSnapshot.BillDetailInfo(tblBillDetail.TableName, LRows);
+        }
+
         /// <summary>Cells are filled down or right in the grid; AArgs.CanFill false refuses.</summary>
         public virtual void ggBillDetail_QueryFillChangedEvents(object ASender, GridQueryFillChangedArgs AArgs)
         {

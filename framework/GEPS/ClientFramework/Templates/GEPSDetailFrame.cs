@@ -16,7 +16,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// frame) with the life cycle the owner drives: Init (OnInit, OnLoadConfig, OnInitialize), Active (OnBeforeLoadData,
     /// OnLoadData, OnAfterLoadData), Rebuild, BillChanged, BeforeSave/AfterSave, Cancel, Deactive and Done
     /// (OnDetachTriggers, OnDone). The owner calls these for every frame of <see cref="FramesOf"/>.</summary>
-    public class GEPSDetailFrame : GSPUserControl
+    public class GEPSDetailFrame : GSPUserControl, Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost
     {
         private Control FOwner;
         private string FConfigPath;
@@ -74,6 +74,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         public bool Actived { get; private set; }
+
+        /// <summary>The model editors opened from this frame edit in (the owner's).</summary>
+        public GEPSSubModel EditModel
+        {
+            get { return MasterFrame == null ? null : MasterFrame.EditModel; }
+        }
 
         /// <summary>Files kept with the owner's records (attachments).</summary>
         public GEPSFileService FileService

@@ -97,6 +97,7 @@ namespace Braletor.GSP.WinForm
         public int IndexOf(IGSPRecord ARecord) { return Records.IndexOf(ARecord); }
         public IGSPRecord Locate(string AFieldNames, params object[] AValues) { return Records.Locate(AFieldNames, AValues); }
         public IGSPRecord LocateEx(string AFilter, int AStart = 0) { return Records.LocateEx(AFilter, AStart); }
+        public IGSPRecord LocateEx(string AFilter, ALocatePosition APosition) { return Records.LocateEx(AFilter, APosition); }
         public IGSPRecord FindByID(int AID) { return TableIntf.FindByID(AID); }
         public IGSPRecordList CreateRecordList() { return Records.CreateRecordList(); }
         public IGSPRecordList CreateRecordList(string AFilter, GSPFilterRecordEvent AFilterEvent = null) { return Records.CreateRecordList(AFilter, AFilterEvent); }

@@ -146,6 +146,22 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void UndoTakesBackANewBillWithItsDJRowAndRedoRestoresIt()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPTable LDJ = LFrame.BizModel.TableByName("DJ");
+            int LCount = LDJ.RecordCount;
+            LFrame.acUndo.Execute();
+            Assert.Equal(0, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal(LCount - 1, LDJ.RecordCount);
+            Assert.True(LFrame.CurrentBill.IsEmpty);
+            LFrame.acRedo.Execute();
+            Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
+            Assert.Equal(LCount, LDJ.RecordCount);
+        }
+
+        [Fact]
         public void BrowseBillLocatesByDJID()
         {
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");

@@ -144,8 +144,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Active();
             ggBillList.Active = true;
             grgBillInfo.Active = true;
+            int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
-            SetCurrentRecord(dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
+            AfterModelMoved(LID);
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()
@@ -498,8 +499,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Rebuild();
             IGSPTable LTable = tblBillList.TableIntf;
             IGSPRecord LRecord = LTable == null ? null : LTable.FindByID(ACurrentID);
+            if (LRecord == null || dsBillList.IndexOf(LRecord) < 0)
+                LRecord = dsBillList.CurrentRecord ?? (dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
             FCurrentBill = null;
-            SetCurrentRecord(LRecord != null && dsBillList.IndexOf(LRecord) >= 0 ? LRecord : dsBillList.CurrentRecord);
+            SetCurrentRecord(LRecord);
             GSPDataEvents.Notify(smModule);
         }
 

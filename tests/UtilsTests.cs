@@ -128,6 +128,22 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SyncTableAddsUpdatesAndRewrites()
+        {
+            GSPMemModel LSource = MakeModel(), LDest = MakeModel();
+            IGSPTable LFrom = LSource.TableByName("A"), LTo = LDest.TableByName("A");
+            LFrom.GetRecords(0).SetAsString("MC", "Iron");
+            LFrom.Append(LFrom.NewRecord("ID;MC", new object[] { 7, "Glass" }));
+            LTo.Append(LTo.NewRecord("ID;MC", new object[] { 9, "Old" }));
+            GEPSClientUtils.SyncTable(LFrom, LTo, TSyncType.Append, "*");
+            Assert.Equal(new object[] { 3, "Steel" }, new object[] { LTo.RecordCount, LTo.FindByID(1).GetAsString("MC") });
+            GEPSClientUtils.SyncTable(LFrom, LTo, TSyncType.Rewrite, "*");
+            Assert.Equal(new object[] { 2, "Iron", "Glass", null }, new object[] { LTo.RecordCount, LTo.FindByID(1).GetAsString("MC"), LTo.FindByID(7).GetAsString("MC"), LTo.FindByID(9) });
+            GEPSClientUtils.SyncModuleModel(null, LDest.TableByName("B"), LFrom.FindByID(7), "SL=3");
+            Assert.Equal(3.0, LDest.TableByName("B").FindByID(7).GetAsFloat("SL"));
+        }
+
+        [Fact]
         public void StringHelpersEdgeCases()
         {
             Assert.Equal("'O''Neil'", GrandStrUtils.QuotedStr("O'Neil"));
@@ -142,6 +158,39 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(0, GrandStrUtils.CompareValue(0.1 + 0.2, 0.3, 0));
             Assert.Equal("LX=1", GEPSUtils.MergeAndStr("", "LX=1"));
             Assert.Equal("(A) or (B)", GEPSUtils.MergeOrStr("A", "B"));
+        }
+
+        private class MessageControl : Control
+        {
+            public readonly List<int> Received = new List<int>();
+
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == 3057)
+                    Received.Add(m.WParam.ToInt32());
+                base.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void PostedMessageReachesTheWindowLater()
+        {
+            using (MessageControl LControl = new MessageControl())
+            {
+                LControl.CreateControl();
+                Assert.True(Win32.PostMessage(LControl.Handle, 3057, 5, 0));
+                Assert.Empty(LControl.Received);
+                for (int i = 0; i < 20 && LControl.Received.Count == 0; i++)
+                    Application.DoEvents();
+                Assert.Equal(new[] { 5 }, LControl.Received);
+            }
+        }
+
+        [Fact]
+        public void ResourceStringsComeFromTheProgramResources()
+        {
+            Assert.Contains("合同", Braletor.GEPS.Business.Resources.GetString("GEPSCLRK_CGCLBYXWHTRK"));
+            Assert.Null(Braletor.GEPS.Business.Resources.GetString("NoSuchKey"));
         }
 
         [Fact]

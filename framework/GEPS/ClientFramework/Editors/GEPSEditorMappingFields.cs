@@ -20,7 +20,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
             {
                 Clear();
                 if (!string.IsNullOrEmpty(value))
-                    AddRange(new GEPSMappingFields(null, value));
+                    AddRange(new GEPSMappingFields((Braletor.GSP.Core.IGSPTable)null, value));
             }
         }
 

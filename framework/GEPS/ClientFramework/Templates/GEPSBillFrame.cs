@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -504,6 +505,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FCurrentBill = null;
             SetCurrentRecord(LRecord);
             GSPDataEvents.Notify(smModule);
+        }
+
+        /// <summary>The editor AName of the module (from its settings or registration), editing AModifyView; null when none.</summary>
+        public GEPSEditor CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        /// <summary>Opens the field editor AName on the field AFieldName of ARecord (rows of AModifyView to pick from);
+        /// a confirmed pick is one undo step. False when there is no such editor or the user cancels.</summary>
+        public bool ActivateModifyFieldEditor(string AName, IGSPView AModifyView, IGSPRecord ARecord, string AFieldName)
+        {
+            using (GEPSEditor LEditor = CreateEditorObject(AName, AModifyView))
+            {
+                if (LEditor == null || ARecord == null)
+                    return false;
+                LEditor.EditRecord = ARecord;
+                LEditor.EditField = ARecord.FindField(AFieldName);
+                if (!LEditor.Activate())
+                    return false;
+                LogCommand();
+                return true;
+            }
         }
 
         /// <summary>Shows the bill tab.</summary>

@@ -325,6 +325,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void DoAfterInsertBill(IGSPRecord ARecord)
         {
+            FInserted = true;
+            dsBillList.Rebuild();
+            if (dsBillList.IndexOf(ARecord) >= 0)
+                dsBillList.CurrentRecord = ARecord;
             SetCurrentRecord(ARecord);
             OnAfterInsertBill(ARecord);
         }
@@ -612,11 +616,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
             acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
             acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
-            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = HasAuditRight() && BillSHBZ != GEPSBill.SHBZ_SPTG && IdleBill;
-            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = HasAuditRight() && BillSHBZ == GEPSBill.SHBZ_SPTG && IdleBill;
-            acReportNext.Updating += (s, e) => acReportNext.Enabled = CanReportNext() && IdleBill;
-            acReject.Updating += (s, e) => acReject.Enabled = CanReject() && IdleBill;
-            acDistribute.Updating += (s, e) => acDistribute.Enabled = CanDistribute() && IdleBill;
+            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = IdleBill && BillSHBZ != GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = IdleBill && BillSHBZ == GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acReportNext.Updating += (s, e) => acReportNext.Enabled = IdleBill && CanReportNext();
+            acReject.Updating += (s, e) => acReject.Enabled = IdleBill && CanReject();
+            acDistribute.Updating += (s, e) => acDistribute.Enabled = IdleBill && CanDistribute();
             acCancelDistribute.Updating += (s, e) => acCancelDistribute.Enabled = !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null
                 && CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed") && IdleBill;
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
@@ -695,11 +699,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected override void Dispose(bool ADisposing)
         {
-            if (ADisposing)
-            {
-                OnDetachTriggers();
-                components?.Dispose();
-            }
+            if (ADisposing && components != null)
+                components.Dispose();
             base.Dispose(ADisposing);
         }
     }

@@ -23,7 +23,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
         private readonly TGSPBeforeDeleteRecordHandler FBeforeDeleteHandler;
-        private readonly List<Control> FDetailFrames = new List<Control>();
+        private readonly List<GEPSDetailFrame> FDetailFrames = new List<GEPSDetailFrame>();
         private IGEPSBill FCurrentBill;
         private IGSPTable FTriggerTable;
         private IGSPRecord FInsertingDJ;
@@ -98,8 +98,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return FCurrentBill ?? (FCurrentBill = CreateBill(null)); }
         }
 
-        /// <summary>The detail frames on the pages of pcBillDetail.</summary>
-        public List<Control> DetailFrames
+        /// <summary>The detail frames of the bill (pages of pcBillDetail).</summary>
+        public List<GEPSDetailFrame> DetailFrames
         {
             get { return FDetailFrames; }
         }
@@ -132,6 +132,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInitialize();
             if (string.IsNullOrEmpty(tblBillList.TableName))
                 tblBillList.TableName = ModuleRecordString("MainTable");
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Init();
         }
 
         /// <summary>Loads the module model and shows the bills of the context's org.</summary>
@@ -238,12 +240,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             base.OnAfterLoadData();
             AttachBillTriggers();
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+            {
+                LFrame.Active();
+                LFrame.BillChanged(CurrentBill.DataRecord);
+            }
         }
 
         /// <summary>Detaches what OnAfterLoadData attached.</summary>
         protected override void OnDetachTriggers()
         {
             base.OnDetachTriggers();
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Deactive();
             if (FTriggerTable == null)
                 return;
             IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
@@ -351,8 +360,17 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        /// <summary>A new bill was inserted and is the current bill (before the step is closed): default data.</summary>
         protected virtual void OnNew()
         {
+        }
+
+        /// <summary>Last call before the frame closes: the detail frames are done too.</summary>
+        protected override void OnDone()
+        {
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Done();
+            base.OnDone();
         }
 
         /// <summary>After Cancel: the bill list and the current bill follow the restored data.</summary>
@@ -378,11 +396,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (DataStateModulePream == DataState.None || DataStateModulePream == DataState.dsBrowse)
                 DataStateModulePream = FInserted ? DataState.dsInsert : CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
             base.OnBeforeSave(AArguments, ref ACanSave);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                if (ACanSave)
+                    LFrame.BeforeSave(AArguments, ref ACanSave);
         }
 
         protected override void OnAfterSave(IGEPSArguments AResponseArguments)
         {
             base.OnAfterSave(AResponseArguments);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.AfterSave(AResponseArguments);
             DataStateModulePream = DataState.dsBrowse;
             FInserted = false;
         }
@@ -406,7 +429,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (ARecord != null && dsBillList.CurrentRecord != ARecord && dsBillList.IndexOf(ARecord) >= 0)
                 dsBillList.CurrentRecord = ARecord;
             OnBillChanged(ARecord);
-            NotifyDetailFrames(ARecord);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.BillChanged(ARecord);
             ShowBillState();
             UpdateModuleState();
         }
@@ -421,7 +445,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (!CanNewBill())
                 return null;
-            OnNew();
             IGSPTable LTable = tblBillList.TableIntf;
             IGSPRecord LRecord = LTable.NewRecord();
             int LCount = LTable.RecordCount;
@@ -431,12 +454,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 smModule.DiscardCommand();
                 return null;
             }
-            LogCommand();
-            dsBillList.Rebuild();
             SetCurrentRecord(LRecord);
-            dsBillList.CurrentRecord = LRecord;
+            OnNew();
+            LogCommand();
             ShowBillInfo();
-            OnDone();
             return LRecord;
         }
 
@@ -659,38 +680,48 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Detail frames
 
-        /// <summary>Collects the detail frames on the pages of pcBillDetail (the controls on the pages that are bill
-        /// details) and gives each its bill frame.</summary>
-        public virtual void DetectDetailFrames()
+        /// <summary>The attachment detail frame (CreateFJDetailFrame), on a page of its own; null without one.</summary>
+        public GEPSModuleDetailFrame FJDetailFrame { get; private set; }
+
+        /// <summary>The bill shows an attachment page (setting NeedFJ; off by default).</summary>
+        protected virtual bool NeedFJDetailFrame()
         {
-            FDetailFrames.Clear();
-            foreach (DevExpress.XtraTab.XtraTabPage LPage in pcBillDetail.TabPages)
-                foreach (Control LControl in LPage.Controls)
-                    if (LControl is IGEPSBillFrameDetail)
-                    {
-                        FDetailFrames.Add(LControl);
-                        ((IGEPSBillFrameDetail)LControl).SetBillFrame(this);
-                    }
+            return GetConfigBoolVal("NeedFJ", false);
         }
 
-        /// <summary>Tells the detail frames that the current bill changed.</summary>
-        private void NotifyDetailFrames(IGSPRecord ARecord)
+        /// <summary>The attachment detail frame (the one registered as GEPSDJFJDetailFrame; none when not registered).</summary>
+        protected virtual GEPSModuleDetailFrame CreateFJDetailFrame()
         {
-            foreach (Control LFrame in FDetailFrames)
-                ((IGEPSBillFrameDetail)LFrame).BillChanged(ARecord);
+            return GEPSRegisterGroup.CreateInstance("TGEPSDJFJDetailFrame") as GEPSModuleDetailFrame;
+        }
+
+        /// <summary>Collects the detail frames below the bill frame (the pages of pcBillDetail and any others); adds
+        /// the attachment page when the bill needs one.</summary>
+        public virtual void DetectDetailFrames()
+        {
+            if (FJDetailFrame == null && NeedFJDetailFrame())
+            {
+                FJDetailFrame = CreateFJDetailFrame();
+                if (FJDetailFrame != null)
+                {
+                    DevExpress.XtraTab.XtraTabPage LPage = new DevExpress.XtraTab.XtraTabPage { Text = "附件" };
+                    FJDetailFrame.Dock = DockStyle.Fill;
+                    LPage.Controls.Add(FJDetailFrame);
+                    pcBillDetail.TabPages.Add(LPage);
+                }
+            }
+            FDetailFrames.Clear();
+            FDetailFrames.AddRange(GEPSDetailFrame.FramesOf(this));
         }
 
         /// <summary>The detail frame on the page titled APageText.</summary>
-        public Control DetailFrameOfPage(string APageText)
+        public GEPSDetailFrame DetailFrameOfPage(string APageText)
         {
-            foreach (Control LFrame in FDetailFrames)
-                if (LFrame.Parent != null && LFrame.Parent.Text == APageText)
-                    return LFrame;
-            return null;
+            return FDetailFrames.Find(f => f.Parent != null && f.Parent.Text == APageText);
         }
 
         /// <summary>The first detail frame whose class is named AClassName (short or full name).</summary>
-        public Control DetailFrameOfClass(string AClassName)
+        public GEPSDetailFrame DetailFrameOfClass(string AClassName)
         {
             return FDetailFrames.Find(f => f.GetType().Name == AClassName || f.GetType().FullName == AClassName);
         }
@@ -703,13 +734,5 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 components.Dispose();
             base.Dispose(ADisposing);
         }
-    }
-
-    /// <summary>A detail frame of a bill frame (a page of pcBillDetail): it is given its bill frame and is told when
-    /// the current bill changes (null: no bill), so it shows the details of that bill.</summary>
-    public interface IGEPSBillFrameDetail
-    {
-        void SetBillFrame(GEPSBillFrame ABillFrame);
-        void BillChanged(IGSPRecord ABillRecord);
     }
 }

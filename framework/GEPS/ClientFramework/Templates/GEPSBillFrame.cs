@@ -42,6 +42,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acSwitch.Executing += (s, e) => wpWorkSpace.SelectedTab = wpWorkSpace.SelectedTab == tsBillList ? tsBillInfo : tsBillList;
             acNew.EnableExpr = "@dsModule.CanAdd";
             acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
+            acDelete.ConfirmMsg = "确定要删除当前单据吗？";
             dsBillList.RecordChanged += (s, e) => SetCurrentRecord(e.Record);
             dsBillList.RecordChanging += (s, e) =>
             {

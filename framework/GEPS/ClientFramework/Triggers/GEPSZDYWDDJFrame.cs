@@ -6,5 +6,10 @@ namespace Braletor.GEPS.ClientFramework.Triggers
     /// documents with attachments; the attachment page is always shown.</summary>
     public class GEPSZDYWDDJFrame : GEPSBillFrame
     {
+        /// <summary>Document bills always have their attachment page.</summary>
+        protected override bool NeedFJDetailFrame()
+        {
+            return true;
+        }
     }
 }

@@ -55,14 +55,14 @@ namespace Braletor.GEPS.Tests
             int LID = LServer.FetchNewRecordID();
             Assert.True(LID >= 100000);
             ChangeList LChanges = new ChangeList();
-            LChanges.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", LID }, { "MC", "甲\t公司\n" }, { "NewField", 2.5 } });
+            LChanges.Table("HT").Inserts.Add(new ServerRow { { "HTID", LID }, { "MC", "甲\t公司\n" }, { "NewField", 2.5 } });
             LChanges.Table("Org").Updates.Add(new ServerRow { { "OrgID", 3 }, { "Name", "新项目" } });
             LChanges.Table("XM").Deletes.Add(1);
             LServer.Save(LChanges);
 
             LServer = Open();
             Assert.True(LServer.FetchNewRecordID() > LID);
-            ServerRow LRow = LServer.LoadTable("HZDW").Rows[0];
+            ServerRow LRow = LServer.LoadTable("HT").Rows[0];
             Assert.Equal("甲\t公司\n", LRow["MC"]);
             Assert.Equal(2.5, LRow["NewField"]);
             Assert.Equal("新项目", LServer.LoadTable("Org", r => (int)r["OrgID"] == 3).Rows[0]["Name"]);
@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Tests
             string LOrgFile = File.ReadAllText(Path.Combine(FData, "ORG.tsv"));
             ChangeList LChanges = new ChangeList();
             LChanges.Table("Org").Updates.Add(new ServerRow { { "OrgID", 1 }, { "Name", "changed" } });
-            LChanges.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 5 } });
+            LChanges.Table("HT").Inserts.Add(new ServerRow { { "HTID", 5 } });
             LChanges.Table("XM").Updates.Add(new ServerRow { { "XMID", 1 }, { "HTJE", "not a number" } });
             Assert.Throws<ServerException>(() => LServer.Save(LChanges));
 
@@ -85,7 +85,7 @@ namespace Braletor.GEPS.Tests
             Assert.Throws<ServerException>(() => LServer.Save(LChanges));
 
             Assert.Equal(LOrgFile, File.ReadAllText(Path.Combine(FData, "ORG.tsv")));
-            Assert.False(File.Exists(Path.Combine(FData, "HZDW.tsv")));
+            Assert.False(File.Exists(Path.Combine(FData, "HT.tsv")));
             Assert.Equal("集团公司", Open().LoadTable("Org", r => (int)r["OrgID"] == 1).Rows[0]["Name"]);
             Assert.Empty(Directory.GetFiles(FData, "*.tmp"));
         }
@@ -121,6 +121,33 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("新项目", LOrgs.Locate("OrgID", 3).GetAsString("Name"));
             Assert.NotNull(LOrgs.Locate("OrgID", LNew.ID));
             Assert.True(GEPSServiceAgent.FetchNewRecordID() > LNew.ID);
+        }
+
+        /// <summary>Config files: every module's model (bills: main table with DJID) and every named query loads from the seeded store.</summary>
+        [Fact]
+        public void EveryModuleModelAndNamedQueryLoads()
+        {
+            LocalServer LServer = Open();
+            GEPSServiceAgent.Connect(LServer);
+            Dictionary<string, object> LParams = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+                { { "OrgID", 3 }, { "XMID", 1 }, { "HZDWID", 51 }, { "HTFLID", 91 }, { "BillID", 1 } };
+            List<string> LNames = LServer.Modules.Rows.ConvertAll(r => (string)r.Get("Code"));
+            LNames.AddRange(LServer.Queries.Keys);
+            List<string> LFailed = new List<string>();
+            foreach (string LName in LNames)
+                try
+                {
+                    IGSPModel LModel = GSPEngine.Instance().CreateModel();
+                    GEPSServiceAgent.LoadModel(LModel, LName, LParams);
+                    ServerRow LModule = LServer.Modules.Rows.Find(r => (string)r.Get("Code") == LName);
+                    if (LModule != null && (string)LModule.Get("Kind") == "Bill" && LModel.TableByName((string)LModule.Get("MainTable")).TableSchema.FieldSchemas.Find("DJID") == null)
+                        LFailed.Add(LName + ": main table without DJID");
+                }
+                catch (Exception e)
+                {
+                    LFailed.Add(LName + ": " + e.Message);
+                }
+            Assert.Empty(LFailed);
         }
 
         [Fact]

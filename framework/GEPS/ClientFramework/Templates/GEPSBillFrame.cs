@@ -343,8 +343,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnAfterInsertBill(ARecord);
         }
 
+        /// <summary>A bill record deleted by other code than Delete (not by undo or redo) goes through OnBeforeDelete too.</summary>
         private void DoBeforeDeleteBill(IGSPRecord ARecord, ref bool ACanDelete)
         {
+            if (smModule.ModelIntf.DoCommandMode != TGSPDoCommandMode.None)
+                return;
             IGSPRecordList LList = GSPEngine.Instance().CreateRecordList();
             LList.Add(ARecord);
             OnBeforeDelete(LList, ref ACanDelete);

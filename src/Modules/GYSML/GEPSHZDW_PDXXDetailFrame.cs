@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using Braletor.GEPS.Common;
-using Braletor.GEPS.DataAccess;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Controls;
 using Braletor.GEPS.ClientFramework.Templates;

@@ -139,6 +139,8 @@ namespace Braletor.GEPS.Business
         {
             base.OnLoadData();
             PopupSelectDetailFrame.Active();
+            if (pnlFilter.Controls.Count == 0 && pcQuery.TabPages.Count == 1)
+                spStrech.PanelVisibility = SplitPanelVisibility.Panel2;
         }
 
         protected virtual void OnFilter()

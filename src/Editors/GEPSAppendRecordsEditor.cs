@@ -1,4 +1,5 @@
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -8,8 +9,9 @@ namespace Braletor.GEPS.Business.Editors
     /// <summary>
     /// Editor that appends the picked records to the host's view (ModifyViewEditor): OnHandleSelectedRecords when set,
     /// else a new record per pick with the mapped fields (MappingFields; default: the fields both have);
-    /// ClearBeforeAppendRecords empties the view first.
+    /// ClearBeforeAppendRecords empties the view first. Registered so that an editor given only by settings can name it.
     /// </summary>
+    [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSAppendRecordsEditor", DisplayName = "追加记录编辑器")]
     public class GEPSAppendRecordsEditor : GEPSEditor
     {
         /// <summary>The frame as a select popup frame.</summary>
@@ -40,6 +42,7 @@ namespace Braletor.GEPS.Business.Editors
     }
 
     /// <summary>Append-records editor over a check-box grid popup (the picked records are the checked ones).</summary>
+    [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSModuleGridMultiCheckBoxEditor", DisplayName = "多选追加记录编辑器")]
     public class GEPSModuleGridMultiCheckBoxEditor : GEPSAppendRecordsEditor
     {
         public GEPSModuleGridMultiCheckBoxEditor()

@@ -71,6 +71,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
             tbxToolDock = new C1CommandDock { Name = "tbxToolDock", Dock = DockStyle.Top, Height = 28 };
             tbxToolDock.Controls.Add(tbxToolBar);
             ggData = new GEPSGrid { Name = "ggData", Owner = this, DataSource = dsData, Dock = DockStyle.Fill };
+            ggData.CellClick += ggData_CellClick;
             panel3 = new Panel { Name = "panel3", Dock = DockStyle.Fill };
             panel3.Controls.Add(ggData);
             btnOK = new Button { Name = "btnOK", Text = "确定", Anchor = AnchorStyles.Top | AnchorStyles.Right };
@@ -117,21 +118,39 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         protected override void OnLoadData()
         {
-            base.OnLoadData();
+            LoadModel();
             IGSPTable LTable = tblData.TableIntf;
-            if (LTable == null)
-                return;
-            if (LTable.TableSchema.FindFieldSchema(CheckFieldName) == null && LTable.TableSchema is GSPTableSchema)
-                ((GSPTableSchema)LTable.TableSchema).AddField(CheckFieldName, TGSPDataType.dtBoolean);
-            if (FHookedTable != LTable)
+            bool LAdded = false;
+            if (LTable != null)
             {
-                LTable.TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this, CheckFieldName, false);
-                FHookedTable = LTable;
+                if (LTable.TableSchema.FindFieldSchema(CheckFieldName) == null && LTable.TableSchema is GSPTableSchema)
+                {
+                    ((GSPTableSchema)LTable.TableSchema).AddField(CheckFieldName, TGSPDataType.dtBoolean).DisplayName = "选择";
+                    LAdded = true;
+                }
+                if (FHookedTable != LTable)
+                {
+                    LTable.TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this, CheckFieldName, false);
+                    FHookedTable = LTable;
+                }
             }
             tbxToolBar.Visible = CheckAllVisible() || !string.IsNullOrEmpty(FocusFieldName());
             c1CLSelectAll.Visible = c1CLDeSelectAll.Visible = CheckAllVisible();
             c1edtFocus.Visible = c1CLFocus.Visible = !string.IsNullOrEmpty(FocusFieldName());
-            ggData.ReBind(true, true);
+            ShowData();
+            if (LAdded)
+            {
+                ggData.GridSetting.Clear();
+                ggData.ReBind(true, true);
+            }
+        }
+
+        /// <summary>A click on a check box cell toggles it.</summary>
+        private void ggData_CellClick(object ASender, DataGridViewCellEventArgs AArgs)
+        {
+            IGSPField LField = AArgs.RowIndex < 0 || AArgs.ColumnIndex < 0 ? null : ggData.FieldOf(AArgs.ColumnIndex, AArgs.RowIndex);
+            if (LField != null && string.Equals(LField.FieldName, CheckFieldName, StringComparison.OrdinalIgnoreCase))
+                LField.AsBoolean = !LField.AsBoolean;
         }
 
         void IGSPAfterUpdateFieldEvent.OnAfterUpdateField(IGSPField AField, bool AIsExprUpdate)

@@ -97,19 +97,29 @@ namespace Braletor.GEPS.ClientFramework.Editors
         {
         }
 
-        /// <summary>Loads smModule (by ModuleCode or PersistentValue) unless dbModule shows another model (the host's),
-        /// then shows the data sources and grids.</summary>
+        /// <summary>LoadModel, then ShowData.</summary>
         protected virtual void OnLoadData()
         {
-            if (dbModule.Model == smModule)
-            {
-                if (string.IsNullOrEmpty(smModule.ModuleCode))
-                    smModule.ModuleCode = ModuleCode;
-                if (smModule.Actived)
-                    smModule.Rebuild();
-                else
-                    smModule.Active();
-            }
+            LoadModel();
+            ShowData();
+        }
+
+        /// <summary>Loads smModule (by ModuleCode or PersistentValue) unless dbModule shows another model (the host's).</summary>
+        protected void LoadModel()
+        {
+            if (dbModule.Model != smModule)
+                return;
+            if (string.IsNullOrEmpty(smModule.ModuleCode))
+                smModule.ModuleCode = ModuleCode;
+            if (smModule.Actived)
+                smModule.Rebuild();
+            else
+                smModule.Active();
+        }
+
+        /// <summary>Shows the data sources and grids of the frame.</summary>
+        protected void ShowData()
+        {
             foreach (GSPComponent LComponent in new List<GSPComponent>(GSPComponent.OwnedBy(this)))
                 if (LComponent is GSPDataSource)
                     LComponent.Active();

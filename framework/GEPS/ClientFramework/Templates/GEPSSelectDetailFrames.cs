@@ -215,6 +215,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public C1Command c1CommandMoveIn, c1CommandMoveInAll, c1CommandMoveOut, c1CommandMoveOutAll;
         public C1CommandLink c1tbiMoveIn, c1tbiMoveInAll, c1tbiMoveOut, c1tbiMoveOutAll;
         public C1ContextMenuPlus pmSelect, pmRemove;
+        private bool FSplitSet;
 
         public GEPSMultiSelectDetailFrame()
         {
@@ -251,6 +252,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             sccData.Panel2.Controls.Add(pnlButtons);
             Controls.Add(sccData);
             ggData.DoubleClick += (s, e) => OnMoveIn();
+            sccData.SizeChanged += (s, e) =>
+            {
+                if (!FSplitSet && sccData.Height > 200)
+                {
+                    FSplitSet = true;
+                    sccData.SplitterPosition = sccData.Height / 2;
+                }
+            };
             ggResultData.DoubleClick += (s, e) => MoveOut(false);
             ResumeLayout(false);
         }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Controls
 {
@@ -10,7 +11,7 @@ namespace Braletor.GEPS.Controls
     /// OnAfterActive; closing asks OnBeforeDeactive (may refuse); OnDispose runs when it goes away. The caller reads
     /// the result (DialogResult and the form's own fields).
     /// </summary>
-    public class GEPSSubForm : Form
+    public class GEPSSubForm : Form, IGSPComponent
     {
         private bool FInitialized;
 
@@ -19,6 +20,16 @@ namespace Braletor.GEPS.Controls
             StartPosition = FormStartPosition.CenterParent;
             ShowInTaskbar = false;
         }
+
+        /// <summary>A sub-form of AOwner (a frame) for module AModule.</summary>
+        public GEPSSubForm(IGSPComponent AOwner, IGEPSModule AModule) : this()
+        {
+            OwnerComponent = AOwner;
+            Module = AModule;
+        }
+
+        /// <summary>The frame that opened the form.</summary>
+        public IGSPComponent OwnerComponent { get; set; }
 
         public IGEPSModule Module { get; set; }
         public string ConfigPath { get; set; }

@@ -35,7 +35,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
     /// </summary>
     public class GEPSEditor : IDisposable
     {
-        private bool FInitialized;
+        private bool FInitialized, FInitDone;
         private GEPSEditorMappingFields FMappingFields;
         private Form FForm;
 
@@ -169,13 +169,12 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         #region Life cycle
 
-        /// <summary>Runs OnInit, OnLoadConfig and OnInitialize once.</summary>
+        /// <summary>Runs OnLoadConfig and OnInitialize once (CreateEditor does; callers then set the editor's fields).</summary>
         public void Init()
         {
             if (FInitialized)
                 return;
             FInitialized = true;
-            OnInit();
             OnLoadConfig();
             OnInitialize();
         }
@@ -216,10 +215,16 @@ namespace Braletor.GEPS.ClientFramework.Editors
             return GEPSEditorStyle.Frame;
         }
 
-        /// <summary>Creates the frame, loads it, shows it and on OK applies the choice (OnOK); true when confirmed.</summary>
+        /// <summary>OnInit (first time, after the caller set EditRecord, EditField...), then creates the frame, loads it,
+        /// shows it and on OK applies the choice (OnOK); true when confirmed.</summary>
         public bool Activate()
         {
             Init();
+            if (!FInitDone)
+            {
+                FInitDone = true;
+                OnInit();
+            }
             Clear();
             Frame = CreateFrame();
             if (EditorFrame != null)

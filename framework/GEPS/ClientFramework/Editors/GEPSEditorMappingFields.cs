@@ -24,6 +24,11 @@ namespace Braletor.GEPS.ClientFramework.Editors
             }
         }
 
+        public void Add(string ATargetFieldName, string ASourceExpr)
+        {
+            Add(ATargetFieldName, ASourceExpr, false, false, false);
+        }
+
         public void Add(string ATargetFieldName, string ASourceExpr, bool AIsKey, bool AIsOptional, bool AReserved)
         {
             Add(new GEPSMappingField { TargetFieldName = ATargetFieldName, SourceExpr = ASourceExpr, IsKey = AIsKey, IsOptional = AIsOptional });

@@ -52,9 +52,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>The popup frame that shows this frame.</summary>
         public Control Owner { get; set; }
+        /// <summary>The popup frame (same as Owner).</summary>
         public Control SelectPopupFrame
         {
             get { return Owner; }
+            set { Owner = value; }
         }
         /// <summary>The model the records come from (the popup's smModule).</summary>
         public GSPModelProvider BizModel

@@ -4,10 +4,13 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
+using C1.C1Excel;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
 
 namespace Braletor.GEPS.ClientFramework
 {
@@ -292,14 +295,19 @@ namespace Braletor.GEPS.ClientFramework
         }
 
         /// <summary>
-        /// Full name of config file AFileName of the config path AConfigPath ("MODULE.HT" is the folder
-        /// Config/Module/HT; "\" and "/" separate folders too). Names match without regard to case.
-        /// With AMustExist a missing file raises an error.
+        /// Full name of config file AFileName of the config path AConfigPath: the folder
+        /// Config/Module/&lt;AConfigPath&gt; ("MODULE.HT" is Config/Module/HT, as for grid settings; "\" and
+        /// "/" separate folders). Names match without regard to case. With AMustExist a missing file
+        /// raises an error.
         /// </summary>
         public static string GetConfigFile(string AConfigPath, string AFileName, bool AMustExist = false)
         {
-            List<string> LParts = new List<string>((AConfigPath ?? "").Split(new[] { '.', '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
-            LParts.AddRange((AFileName ?? "").Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
+            string LConfigPath = (AConfigPath ?? "").Replace('\\', '/').Trim('/');
+            if (LConfigPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
+                LConfigPath = LConfigPath.Substring(7);
+            if (!LConfigPath.StartsWith("Module/", StringComparison.OrdinalIgnoreCase))
+                LConfigPath = "Module/" + LConfigPath;
+            List<string> LParts = new List<string>((LConfigPath + "/" + AFileName).Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
             string LPath = GetConfigPath();
             foreach (string LPart in LParts)
                 LPath = MatchEntry(LPath, LPart);
@@ -395,9 +403,50 @@ namespace Braletor.GEPS.ClientFramework
                         GEPSUtils.SetObjectPropStrValue(LItem, LName, LNode.GetAttribute(LName));
             }
         }
+
+        /// <summary>Shows AGrid with the grid setting in ANode (the form of a .GSF file); nothing happens without a node.</summary>
+        public static void LoadGridSettingFromConfig(IXMLNode ANode, GSPDBGrid AGrid)
+        {
+            if (ANode != null && AGrid != null)
+                AGrid.LoadGridSettingFromXML(ANode);
+        }
+
+        /// <summary>
+        /// Adds to every table of ASetting a read-only rule (AReadonly false: a rule that makes cells
+        /// writable) named ARuleName for the cells matching AFieldCondition of the records matching
+        /// ARecordCondition (empty: all), at AIndex of the rules (-1: last).
+        /// </summary>
+        public static void AddReadOnlyRule(GSPDBCustomGridSetting ASetting, string ARuleName, string AFieldCondition, string ARecordCondition, bool AReadonly, int AIndex = 0)
+        {
+            if (ASetting == null)
+                return;
+            foreach (GSPDBTableSetting LTable in ASetting.TableSettings)
+            {
+                GSPDBReadonlyRule LRule = new GSPDBReadonlyRule
+                {
+                    RuleName = ARuleName, FieldCondition = AFieldCondition, RecordCondition = ARecordCondition, Readonly = AReadonly
+                };
+                LTable.Rules.Insert(AIndex < 0 || AIndex > LTable.Rules.Count ? LTable.Rules.Count : AIndex, LRule);
+            }
+        }
         #endregion
 
         #region Other
+        /// <summary>Loads the Excel file AFileName into ABook; a missing file, or one another program holds open, raises a GEPSException saying so.</summary>
+        public static void LoadExcelFile(C1XLBook ABook, string AFileName)
+        {
+            if (!File.Exists(AFileName))
+                throw new GEPSException(string.Format("文件[{0}]不存在", AFileName), -1);
+            try
+            {
+                ABook.Load(AFileName);
+            }
+            catch (IOException LError)
+            {
+                throw new GEPSException(string.Format("无法读取文件[{0}]，请先关闭打开它的程序。{1}", AFileName, LError.Message), -1);
+            }
+        }
+
         /// <summary>Shows the wait cursor until the matching EndWait (calls nest).</summary>
         public static void BeginWait()
         {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -36,7 +37,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FConfigLoaded;
         private bool FInitialized;
         private bool FClosed;
-        private readonly HashSet<C1Command> FHookedCommands = new HashSet<C1Command>();
+        private ViewMode FViewMode;
 
         public GEPSFrame()
         {
@@ -55,7 +56,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public IGEPSModuleContext ModuleContext { get; set; }
         /// <summary>The module's deploy record (session's module list).</summary>
         public IGSPRecord ModuleRecord { get; set; }
-        public ViewMode ViewMode { get; set; }
+        public ViewMode ViewMode
+        {
+            get { return FViewMode; }
+            set
+            {
+                FViewMode = value;
+                UpdateModuleState();
+            }
+        }
         /// <summary>The frame that opened this one (when embedded or popped up).</summary>
         public Control Owner { get; set; }
         public string Caption { get; set; }
@@ -103,14 +112,55 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return dbModule; }
         }
-        public GEPSSubModel EditModel
+        /// <summary>The model editors of this frame edit.</summary>
+        public virtual GSPModelProvider EditModel
         {
             get { return smModule; }
+        }
+        GEPSSubModel IGEPSEditorHost.EditModel
+        {
+            get { return EditModel as GEPSSubModel ?? smModule; }
         }
         /// <summary>Main table of the module (bill frames: the bill table).</summary>
         public virtual GSPTable MainTable
         {
             get { return null; }
+        }
+        /// <summary>The buttons of the frame's toolbar (tbModule).</summary>
+        public IGEPSToolbar Toolbar
+        {
+            get { return new ToolbarItems(tbModule); }
+        }
+
+        private class ToolbarItems : IGEPSToolbar
+        {
+            private readonly C1ToolBar FToolBar;
+
+            public ToolbarItems(C1ToolBar AToolBar)
+            {
+                FToolBar = AToolBar;
+            }
+
+            public int Count
+            {
+                get { return FToolBar.CommandLinks.Count; }
+            }
+
+            public C1CommandLink GetItem(int AIndex)
+            {
+                return FToolBar.CommandLinks[AIndex];
+            }
+        }
+
+        /// <summary>The frame's main grid (none by default).</summary>
+        public virtual Braletor.GEPS.Controls.GEPSGrid Grid
+        {
+            get { return null; }
+        }
+        /// <summary>Shows the bills ABillIDList (bill frames); false when the frame shows no bills.</summary>
+        public virtual bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
+        {
+            return false;
         }
         /// <summary>Triggers the frame attached to its model (GEPSTableTrigger and the like).</summary>
         public List<object> ModelTriggers { get; private set; }
@@ -123,8 +173,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get
             {
-                return ModuleContext == null || FrameworkAuthorization.CurrentSessionOrNull == null ? null
-                    : FrameworkAuthorization.CurrentSessionOrNull.GetOrgOption(ModuleContext.OrgID);
+                return ModuleContext == null ? null : FrameworkAuthorization.GetCurrentSession().GetOrgOption(ModuleContext.OrgID);
             }
         }
 
@@ -177,7 +226,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FStateFields.Clear();
             BuildModuleState();
             BuildStateTable(null);
-            HookCommands();
             if (tbModule.CommandLinks.Count == 0)
                 AddDefaultLinks();
         }
@@ -222,6 +270,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             UpdateModuleState();
             alModule.Active();
+        }
+
+        /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that
+        /// showed it had its turn to set parameters and call Active itself).</summary>
+        protected override void OnLoad(EventArgs AArgs)
+        {
+            base.OnLoad(AArgs);
+            if (FInitialized && !Actived && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (!Actived && !IsDisposed && !FClosed)
+                        Active();
+                }));
         }
 
         protected virtual void OnInit()
@@ -467,7 +528,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModify();
         }
 
-        public virtual bool CanSave()
+        protected virtual bool CanSave()
         {
             return CanModify() && HasDataChanged();
         }
@@ -692,58 +753,23 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Editors
 
-        /// <summary>Creates the part registered under AKey (editor, popup, detail frame), with AArgs for its constructor.</summary>
-        public object CreateEditor(string AKey, params object[] AArgs)
+        /// <summary>The editor AName (an editor code or registration key) of this module, editing AModifyView.</summary>
+        public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            object LPart = GEPSRegisterGroup.CreateInstance(AKey, AArgs);
-            if (LPart == null)
-                throw new GEPSModuleConfigException("No part registered as " + AKey);
-            return LPart;
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        public object CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return CreateEditor(AName, AModifyView);
         }
 
         #endregion
 
         #region Commands
 
-        /// <summary>Runs a command's action on click and shows the action's state on the command, for every command of c1CommandHolder1.</summary>
-        protected void HookCommands()
-        {
-            List<object> LCommands = new List<object>(c1CommandHolder1.Commands.ToArray());
-            LCommands.AddRange(new object[] { c1commandUndo, c1commandRedo, c1commandSave, c1commandCancel, c1commandRefresh, c1commandClose });
-            foreach (object LItem in LCommands)
-            {
-                C1Command LCommand = LItem as C1Command;
-                if (LCommand == null || !FHookedCommands.Add(LCommand))
-                    continue;
-                LCommand.Click += (s, e) =>
-                {
-                    GSP.WinForm.Actions.Action LAction = alModule.GetAction(s);
-                    if (LAction != null && LAction.Enabled)
-                        LAction.Execute();
-                };
-            }
-            ShowActionStates();
-        }
-
-        private void ShowActionStates()
-        {
-            foreach (C1Command LCommand in FHookedCommands)
-            {
-                GSP.WinForm.Actions.Action LAction = alModule.GetAction(LCommand);
-                if (LAction == null)
-                    continue;
-                LCommand.Enabled = LAction.Enabled;
-                LCommand.Visible = LAction.Visible;
-                LCommand.Checked = LAction.Checked;
-            }
-        }
-
-        private void alModule_Update(object ASender, ActionEventArgs AArgs)
-        {
-            ShowActionStates();
-        }
-
-        private void AddDefaultLinks()
+        /// <summary>Toolbar buttons of a frame whose designer put none on tbModule.</summary>
+        protected virtual void AddDefaultLinks()
         {
             tbModule.CommandLinks.AddRange(new C1CommandLink[] { tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
         }

@@ -157,7 +157,8 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Full path of the settings file, null when there is none.</summary>
+        /// <summary>Full path of the settings file Config/Module/&lt;ConfigPath&gt;/&lt;PersistentValue&gt; (names match
+        /// without regard to case; ConfigPath is the grid's or its owner's), null when there is none.</summary>
         protected string FindSettingFile()
         {
             if (string.IsNullOrEmpty(PersistentValue))
@@ -169,8 +170,24 @@ namespace Braletor.GSP.WinForm.Grids
                 if (LProperty != null && LProperty.PropertyType == typeof(string))
                     LPath = (string)LProperty.GetValue(LControl, null);
             }
-            string LFile = Path.Combine(Path.Combine(ConfigRoot, "Module"), Path.Combine(LPath ?? "", PersistentValue));
+            if (LPath != null && LPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
+                LPath = LPath.Substring(7);
+            string LFile = ConfigRoot;
+            foreach (string LPart in ("Module/" + (LPath ?? "") + "/" + PersistentValue).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries))
+                LFile = MatchEntry(LFile, LPart);
             return File.Exists(LFile) ? LFile : null;
+        }
+
+        /// <summary>AFolder/AName, spelled as the existing entry that matches without regard to case.</summary>
+        private static string MatchEntry(string AFolder, string AName)
+        {
+            string LPath = Path.Combine(AFolder, AName);
+            if (File.Exists(LPath) || Directory.Exists(LPath) || !Directory.Exists(AFolder))
+                return LPath;
+            foreach (string LEntry in Directory.GetFileSystemEntries(AFolder))
+                if (string.Equals(Path.GetFileName(LEntry), AName, StringComparison.OrdinalIgnoreCase))
+                    return LEntry;
+            return LPath;
         }
 
         /// <summary>Reads the settings file into the setting, or builds the default layout.</summary>
@@ -252,6 +269,9 @@ namespace Braletor.GSP.WinForm.Grids
                     return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
                 return LExpr.Trim('\'');
             }
+            string LName = LSetting.EditFieldName ?? "";
+            if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
+                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }
@@ -398,7 +418,13 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
-            e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            {
+                IGSPField LField = FieldOf(e.ColumnIndex, e.RowIndex);
+                e.Value = LField != null && !LField.IsNull && LField.AsBoolean;
+            }
+            else
+                e.Value = GetCellText(e.ColumnIndex, e.RowIndex);
             base.OnCellValueNeeded(e);
         }
 
@@ -406,7 +432,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             try
             {
-                SetCellText(e.ColumnIndex, e.RowIndex, e.Value == null ? null : e.Value.ToString());
+                SetCellText(e.ColumnIndex, e.RowIndex, e.Value is bool ? ((bool)e.Value ? "1" : "0") : e.Value == null ? null : e.Value.ToString());
             }
             catch (FormatException LException)
             {
@@ -417,6 +443,14 @@ namespace Braletor.GSP.WinForm.Grids
                 MessageBox.Show(LException.Message);
             }
             base.OnCellValuePushed(e);
+        }
+
+        /// <summary>A check box writes its field at once.</summary>
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+                EndEdit();
         }
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)

@@ -9,6 +9,7 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
 
 namespace Braletor.GEPS.ClientFramework.Templates
 {
@@ -22,12 +23,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
         private readonly TGSPBeforeDeleteRecordHandler FBeforeDeleteHandler;
         private readonly List<Control> FDetailFrames = new List<Control>();
-        private GSPModelProvider FStateModel;
-        private IGSPTable FStateTable;
         private IGEPSBill FCurrentBill;
         private IGSPTable FTriggerTable;
         private IGSPRecord FInsertingDJ;
-        private bool FSaving;
+        private bool FInserted;
 
         public GEPSBillFrame()
         {
@@ -37,60 +36,28 @@ namespace Braletor.GEPS.ClientFramework.Templates
             InitializeBillFrameComponent();
             acNew.Executing += (s, e) => NewBill();
             acDelete.Executing += (s, e) => Delete();
-            acSave.Executing += (s, e) => Save(new GEPSArguments());
-            acCancel.Executing += (s, e) => Cancel();
-            acUndo.Executing += (s, e) => Undo();
-            acRedo.Executing += (s, e) => Redo();
-            acRefresh.Executing += (s, e) => DoRefresh();
-            acClose.Executing += (s, e) => Close();
+            acUndo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
+            acRedo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
             acSwitch.Executing += (s, e) => wpWorkSpace.SelectedTab = wpWorkSpace.SelectedTab == tsBillList ? tsBillInfo : tsBillList;
             acNew.EnableExpr = "@dsModule.CanAdd";
             acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
-            acSave.EnableExpr = "@dsModule.DataChanged";
-            acCancel.EnableExpr = "@dsModule.DataChanged";
-            acUndo.EnableExpr = "@dsModule.CanUndo";
-            acRedo.EnableExpr = "@dsModule.CanRedo";
             dsBillList.RecordChanged += (s, e) => SetCurrentRecord(e.Record);
+            dsBillList.RecordChanging += (s, e) =>
+            {
+                bool LCanChange = e.AllowChange;
+                OnBillChanging(s, e.OldRecord, e.NewRecord, ref LCanChange);
+                e.AllowChange = LCanChange;
+            };
             ggBillList.DoubleClickEvents += (s, e) => ShowBillInfo();
+            HookBillStateActions();
         }
 
         #region Module
 
-        public string ModuleCode { get; set; }
-        public string ModuleName { get; set; }
-        public string ConfigPath { get; set; }
-        public IGEPSModuleContext ModuleContext { get; private set; }
-        /// <summary>The module's deploy record (Code, Name, MainTable, BizTypeCode, CanAudit...).</summary>
-        public IGSPRecord DeployRecord { get; private set; }
         public string ReadonlyExpr { get; set; }
 
-        public int ModuleDeployID
-        {
-            get { return DeployRecord == null ? 0 : DeployRecord.ID; }
-        }
-
-        /// <summary>The bill type (DJ.DJLX) of the module's bills.</summary>
-        public string BizType
-        {
-            get { return DeployString("BizTypeCode") ?? ModuleCode; }
-        }
-
-        private string DeployString(string AField)
-        {
-            return DeployRecord == null || DeployRecord.FindField(AField) == null || DeployRecord.GetIsNull(AField) ? null : DeployRecord.GetAsString(AField);
-        }
-
-        public GSPModelProvider BizModel
-        {
-            get { return smModule; }
-        }
-
-        public GSPDatabase BizDB
-        {
-            get { return dbModule; }
-        }
-
-        public GSPTable MainTable
+        /// <summary>The bill table (tblBillList).</summary>
+        public override GSPTable MainTable
         {
             get { return tblBillList; }
         }
@@ -115,16 +82,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return pcBillDetail; }
         }
 
-        /// <summary>The org option record of the context's org (OrgOption table of the session).</summary>
-        public IGSPRecord OrgOption
-        {
-            get
-            {
-                GEPSSession LSession = FrameworkAuthorization.GetCurrentSession();
-                return LSession == null || ModuleContext == null ? null : LSession.GetOrgOption(ModuleContext.OrgID);
-            }
-        }
-
         public int EntOrgID
         {
             get { return ModuleContext == null ? 0 : ModuleContext.OrgID; }
@@ -134,9 +91,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return ModuleContext == null ? 0 : ModuleContext.EntDeploy; }
         }
-
-        /// <summary>State of the module while saving: dsInsert for a new bill, dsEntry for an edited one, dsBrowse otherwise.</summary>
-        public DataState DataStateModulePream { get; set; } = DataState.dsBrowse;
 
         public IGEPSBill CurrentBill
         {
@@ -149,91 +103,145 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return FDetailFrames; }
         }
 
-        /// <summary>Opens the module: sets its code, context and deploy record, builds the frame and loads the bills.</summary>
-        public void OpenModule(string AModuleCode, IGEPSModuleContext AContext, IGSPRecord ADeployRecord)
+        private string ModuleRecordString(string AField)
         {
-            ModuleCode = AModuleCode;
-            ModuleContext = AContext;
-            DeployRecord = ADeployRecord;
-            ModuleName = DeployString("Name") ?? AModuleCode;
-            ConfigPath = ConfigPath ?? AModuleCode;
-            OnInit();
-            OnLoadConfig();
-            OnInitialize();
-            BuildModuleState();
-            OnBeforeLoadData();
-            OnLoadData();
-            OnAfterLoadData();
+            return ModuleRecord == null || ModuleRecord.FindField(AField) == null || ModuleRecord.GetIsNull(AField) ? null : ModuleRecord.GetAsString(AField);
         }
 
-        public void SetModuleContext(IGEPSModuleContext AContext)
+        /// <summary>The bill type (DJ.DJLX) of the module's bills.</summary>
+        private string BillType
         {
-            ModuleContext = AContext;
+            get { return string.IsNullOrEmpty(BizType) ? ModuleCode : BizType; }
         }
 
         #endregion
 
         #region Life cycle hooks
 
-        /// <summary>Finds the detail frames and sets up the bill list data source.</summary>
-        protected virtual void OnInit()
+        /// <summary>Finds the detail frames.</summary>
+        protected override void OnInit()
         {
+            base.OnInit();
             DetectDetailFrames();
-            smModule.ModuleCode = ModuleCode;
-            if (string.IsNullOrEmpty(smModule.PersistentValue))
-                smModule.PersistentValue = ModuleCode;
-        }
-
-        protected virtual void OnLoadConfig()
-        {
         }
 
         /// <summary>The bill list table is the module's main table unless the frame named one.</summary>
-        protected virtual void OnInitialize()
+        protected override void OnInitialize()
         {
+            base.OnInitialize();
             if (string.IsNullOrEmpty(tblBillList.TableName))
-                tblBillList.TableName = DeployString("MainTable");
-        }
-
-        /// <summary>Adds the module's own state fields (AddModuleStateField) to the standard ones.</summary>
-        protected virtual void BuildModuleState()
-        {
-        }
-
-        protected virtual void OnBeforeLoadData()
-        {
+                tblBillList.TableName = ModuleRecordString("MainTable");
         }
 
         /// <summary>Loads the module model and shows the bills of the context's org.</summary>
-        protected virtual void OnLoadData()
+        protected override void OnLoadData()
         {
-            smModule.Rebuild();
+            base.OnLoadData();
             OnLoadDataBeforeRecordChanged();
-            if (string.IsNullOrEmpty(vpiBillList.Filter) && ModuleContext != null && tblBillList.TableIntf != null
-                && tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") != null && smModule.FindTable("", "DJ") != null)
-                vpiBillList.Filter = string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+            if (string.IsNullOrEmpty(vpiBillList.Filter))
+                vpiBillList.Filter = GetCurrentViewFilter();
+            dsBillList.Deactive();
             dsBillList.Active();
             ggBillList.Active = true;
             grgBillInfo.Active = true;
-            alModule.Active();
-            dsBillList.First();
-            SetCurrentRecord(dsBillList.CurrentRecord);
+            FCurrentBill = null;
+            SetCurrentRecord(dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()
         {
         }
 
-        /// <summary>Attaches the bill triggers (new bill, delete bill) to the bill table.</summary>
-        protected virtual void OnAfterLoadData()
+        /// <summary>Filter of the bill list: the bills whose DJ row belongs to the context's org.</summary>
+        protected virtual string GetCurrentViewFilter()
         {
+            if (ModuleContext == null || tblBillList.TableIntf == null || tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") == null
+                || smModule.FindTable("", "DJ") == null)
+                return "";
+            return string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+        }
+
+        /// <summary>Turns a filter typed by the user into an expression (unchanged here).</summary>
+        protected virtual string GetExpression(string AFilter)
+        {
+            return AFilter;
+        }
+
+        /// <summary>The bill list shows an org tree to filter by (tbOrgFilter).</summary>
+        protected virtual bool NeedOrgTreeFilter()
+        {
+            return false;
+        }
+
+        /// <summary>A new bill's occurrence date FSRQ follows its compile date.</summary>
+        protected virtual bool NeedSyncFSRQWithBZRQ()
+        {
+            return true;
+        }
+
+        /// <summary>Bills of a contract must meet the contract's rules (none here).</summary>
+        protected virtual bool IsSatisfyRelevantHT()
+        {
+            return true;
+        }
+
+        /// <summary>Number of bills around the current one kept loaded (0: all).</summary>
+        protected virtual int GetBillOptimalDelta()
+        {
+            return 0;
+        }
+
+        protected virtual GSPDBCustomGrid GetMasterGrid()
+        {
+            return ggBillList;
+        }
+
+        public override GEPSGrid Grid
+        {
+            get { return ggBillList; }
+        }
+
+        /// <summary>The control that hosts the page navigator of the bill list.</summary>
+        protected override Control GetPageNavParent()
+        {
+            return tsBillList;
+        }
+
+        protected virtual void OnHandleBillListGridSetting(object ASender, EventArgs AArgs)
+        {
+        }
+
+        protected virtual void HookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void UnHookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void OnBeforeActive(CancelEventArgs AArgs)
+        {
+        }
+
+        protected virtual void DoBeforeSyncModuleModel(IGSPModel ASyncModel)
+        {
+        }
+
+        protected virtual void DoAfterSyncModuleModel()
+        {
+        }
+
+        /// <summary>Attaches the bill triggers (new bill, delete bill) to the bill table.</summary>
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
             AttachBillTriggers();
-            UpdateModuleState();
         }
 
         /// <summary>Detaches what OnAfterLoadData attached.</summary>
-        protected virtual void OnDetachTriggers()
+        protected override void OnDetachTriggers()
         {
+            base.OnDetachTriggers();
             if (FTriggerTable == null)
                 return;
             IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
@@ -245,7 +253,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void AttachBillTriggers()
         {
-            OnDetachTriggers();
             FTriggerTable = tblBillList.TableIntf;
             if (FTriggerTable == null)
                 return;
@@ -265,7 +272,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (LDJ == null)
                 return;
             IGSPRecord LRecord = LDJ.NewRecord();
-            LRecord.SetAsString("DJLX", BizType);
+            LRecord.SetAsString("DJLX", BillType);
             LRecord.SetAsString("ModuleCode", ModuleCode);
             LRecord.SetAsString("DJBH", NewBillNumber(LDJ));
             if (ModuleContext != null)
@@ -281,12 +288,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LDJ.Append(LRecord);
             FInsertingDJ = LRecord;
             ARecord.SetAsInteger("DJID", LRecord.ID);
+            if (NeedSyncFSRQWithBZRQ() && ARecord.FindField("FSRQ") != null && ARecord.GetIsNull("FSRQ"))
+                ARecord.SetAsFloat("FSRQ", LRecord.GetAsFloat("BZRQ"));
         }
 
         /// <summary>The next bill number of the module: BizType-yyyyMM-nnn.</summary>
         private string NewBillNumber(IGSPTable ADJ)
         {
-            string LPrefix = string.Format("{0}-{1:yyyyMM}-", BizType, DateTime.Today);
+            string LPrefix = string.Format("{0}-{1:yyyyMM}-", BillType, DateTime.Today);
             int LMax = 0;
             for (int i = 0; i < ADJ.RecordCount; i++)
             {
@@ -325,8 +334,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnBeforeDelete(LList, ref ACanDelete);
         }
 
-        protected virtual void OnBillChanging(IGSPRecord AOldRecord, IGSPRecord ANewRecord, ref bool ACanChange, bool AForce)
+        /// <summary>The current bill (or kind) is about to change from AOldRecord to ANewRecord; ACanChange false keeps it.</summary>
+        protected virtual void OnBillChanging(object ASender, IGSPRecord AOldRecord, IGSPRecord ANewRecord, ref bool ACanChange)
         {
+            ACanChange = true;
         }
 
         /// <summary>The current bill changed (ARecord is its main record, null for none); detail frames follow it.</summary>
@@ -338,12 +349,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        protected virtual void OnDone()
+        /// <summary>After Cancel: the bill list and the current bill follow the restored data.</summary>
+        protected override void OnCancel()
         {
-        }
-
-        protected virtual void OnCancel()
-        {
+            base.OnCancel();
+            AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
         }
 
         protected virtual void OnDelete(IGSPRecordList ASelectedRecords)
@@ -355,41 +365,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Before a save; ACanSave false refuses it (a refusal stands: overrides only clear it).</summary>
-        protected virtual void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        /// <summary>Before a save; ACanSave false refuses it (a refusal stands: overrides only clear it). The base
+        /// sets DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one) and runs DoBeforeSave.</summary>
+        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
+            if (DataStateModulePream == DataState.None || DataStateModulePream == DataState.dsBrowse)
+                DataStateModulePream = FInserted ? DataState.dsInsert : CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
+            base.OnBeforeSave(AArguments, ref ACanSave);
         }
 
-        protected virtual void DoBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        protected override void OnAfterSave(IGEPSArguments AResponseArguments)
         {
-        }
-
-        /// <summary>Sends the change list of the module model; returns the server's answer.</summary>
-        protected virtual IGEPSArguments OnSave(GEPSArguments AArguments)
-        {
-            return smModule.Save(DataStateModulePream, AArguments);
-        }
-
-        protected virtual void OnAfterSave(IGEPSArguments AResponseArguments)
-        {
-        }
-
-        protected virtual void OnIdleProcess()
-        {
-        }
-
-        /// <summary>Asks whether to save changed data before it is left; false when the user cancels.</summary>
-        protected virtual bool ConfirmSave()
-        {
-            if (!HasDataChanged())
-                return true;
-            DialogResult LResult = MessageBox.Show("数据已修改，是否保存？", ModuleName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-            if (LResult == DialogResult.Cancel)
-                return false;
-            if (LResult == DialogResult.Yes)
-                return Save(new GEPSArguments());
-            Cancel();
-            return true;
+            base.OnAfterSave(AResponseArguments);
+            DataStateModulePream = DataState.dsBrowse;
+            FInserted = false;
         }
 
         #endregion
@@ -411,6 +400,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (ARecord != null && dsBillList.CurrentRecord != ARecord && dsBillList.IndexOf(ARecord) >= 0)
                 dsBillList.CurrentRecord = ARecord;
             OnBillChanged(ARecord);
+            NotifyDetailFrames(ARecord);
+            ShowBillState();
             UpdateModuleState();
         }
 
@@ -443,14 +434,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LRecord;
         }
 
-        public virtual bool CanDelete()
+        public override bool CanDelete()
         {
-            return !CurrentBill.IsEmpty && CurrentBill.CanDelete && CanDeleteBill();
+            return CanModuleModify() && !CurrentBill.IsEmpty && CurrentBill.CanDelete && CanDeleteBill();
         }
 
         protected virtual bool CanDeleteBill()
         {
-            return CanModuleModify();
+            return true;
         }
 
         /// <summary>Deletes the selected bills with their DJ rows and saves.</summary>
@@ -490,7 +481,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Rebuild();
             FCurrentBill = null;
             SetCurrentRecord(dsBillList.CurrentRecord);
-            Save(new GEPSArguments());
+            Save(null);
         }
 
         /// <summary>The bills selected in the list (the current bill when none is).</summary>
@@ -502,83 +493,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LList;
         }
 
-        public bool CanSave()
-        {
-            return HasDataChanged();
-        }
-
-        /// <summary>Runs the save life cycle: OnBeforeSave (may refuse), DoBeforeSave, OnSave (sends the change list),
-        /// OnAfterSave. False when refused or failed; the changes then stay.</summary>
-        public bool Save(GEPSArguments AArguments)
-        {
-            if (FSaving || !HasDataChanged())
-                return !FSaving;
-            FSaving = true;
-            try
-            {
-                if (DataStateModulePream == DataState.dsBrowse)
-                    DataStateModulePream = CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
-                bool LCanSave = true;
-                OnBeforeSave(AArguments, ref LCanSave);
-                if (LCanSave)
-                    DoBeforeSave(AArguments, ref LCanSave);
-                if (!LCanSave)
-                    return false;
-                if (smModule.HasCommand())
-                    LogCommand();
-                IGEPSArguments LResponse;
-                try
-                {
-                    LResponse = OnSave(AArguments);
-                }
-                catch (GEPSException e)
-                {
-                    MsgBox.ErrorDlg(e.Message);
-                    return false;
-                }
-                catch (Braletor.GEPS.ServiceAgent.GEPSServerException e)
-                {
-                    MsgBox.ErrorDlg(e.Message);
-                    return false;
-                }
-                DataStateModulePream = DataState.dsBrowse;
-                OnAfterSave(LResponse);
-                return true;
-            }
-            finally
-            {
-                FSaving = false;
-                UpdateModuleState();
-            }
-        }
-
-        /// <summary>Drops the changes since the last save.</summary>
-        public void Cancel()
-        {
-            IGSPRecord LCurrent = CurrentBill.DataRecord;
-            int LID = LCurrent == null ? 0 : LCurrent.ID;
-            smModule.ModelIntf.CommandLog.UndoToSavePoint();
-            DataStateModulePream = DataState.dsBrowse;
-            OnCancel();
-            AfterModelMoved(LID);
-        }
-
-        public virtual void Undo()
-        {
-            int LID = CurrentBill.ID;
-            if (smModule.HasCommand())
-                LogCommand();
-            smModule.ModelIntf.CommandLog.Undo();
-            AfterModelMoved(LID);
-        }
-
-        public virtual void Redo()
-        {
-            int LID = CurrentBill.ID;
-            smModule.ModelIntf.CommandLog.Redo();
-            AfterModelMoved(LID);
-        }
-
         private void AfterModelMoved(int ACurrentID)
         {
             dsBillList.Rebuild();
@@ -587,53 +501,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FCurrentBill = null;
             SetCurrentRecord(LRecord != null && dsBillList.IndexOf(LRecord) >= 0 ? LRecord : dsBillList.CurrentRecord);
             GSPDataEvents.Notify(smModule);
-        }
-
-        /// <summary>Loads the bills again (asking to save changes first).</summary>
-        protected virtual void DoRefresh()
-        {
-            if (!ConfirmSave())
-                return;
-            int LID = CurrentBill.ID;
-            smModule.Rebuild();
-            AttachBillTriggers();
-            AfterModelMoved(LID);
-        }
-
-        public void Rebuild()
-        {
-            DoRefresh();
-        }
-
-        public void Close()
-        {
-            if (!ConfirmSave())
-                return;
-            OnDetachTriggers();
-            Form LForm = FindForm();
-            if (Parent != null)
-                Parent.Controls.Remove(this);
-            if (LForm != null && LForm.Controls.Count == 0)
-                LForm.Close();
-        }
-
-        public bool HasDataChanged()
-        {
-            return smModule.Actived && (smModule.HasCommand() || smModule.ModelIntf.CommandLog.IsDirty);
-        }
-
-        /// <summary>Closes the current step of changes (one undo step).</summary>
-        public void LogCommand()
-        {
-            smModule.LogCommand();
-            if (DataStateModulePream == DataState.dsBrowse)
-                DataStateModulePream = DataState.dsEntry;
-            UpdateModuleState();
-        }
-
-        public void DiscardCommand()
-        {
-            smModule.DiscardCommand();
         }
 
         /// <summary>Shows the bill tab.</summary>
@@ -652,7 +519,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Shows the bills of ABillIDList (DJIDs or main record IDs); the first becomes current.</summary>
-        public virtual bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
+        public override bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
         {
             IGSPTable LTable = tblBillList.TableIntf;
             if (LTable == null || ABillIDList == null || ABillIDList.Count == 0)
@@ -670,27 +537,33 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Module state and rights
 
-        /// <summary>The module may be edited (rights of the deploy record; all allowed here).</summary>
-        public virtual bool CanModuleModify()
+        /// <summary>The module may be edited: the frame's rights and no read-only rule (ReadonlyExpr) on the bill.</summary>
+        public override bool CanModuleModify()
         {
-            return string.IsNullOrEmpty(ReadonlyExpr) || !GSPExprEngine.EvaluateBool(ReadonlyExpr, new GSPScopeContext(this, CurrentBill.DataRecord, null));
+            return base.CanModify() && (string.IsNullOrEmpty(ReadonlyExpr)
+                || !GSPExprEngine.EvaluateBool(ReadonlyExpr, new GSPScopeContext(this, CurrentBill.DataRecord, null)));
         }
 
         /// <summary>The current bill may be edited.</summary>
-        public virtual bool CanModify()
+        public override bool CanModify()
         {
             return CanModuleModify() && CurrentBill.CanModify;
         }
 
-        protected virtual bool HasAuditRight()
+        public override bool CanAdd()
         {
-            return DeployRecord != null && DeployRecord.FindField("CanAudit") != null && DeployRecord.GetAsBoolean("CanAudit");
+            return CanNewBill();
         }
 
-        protected virtual bool CanReport() { return !CurrentBill.IsEmpty && BillSHBZ != GEPSBill.SHBZ_SPTG; }
+        protected virtual bool HasAuditRight()
+        {
+            return ModuleRecord != null && ModuleRecord.FindField("CanAudit") != null && ModuleRecord.GetAsBoolean("CanAudit");
+        }
+
+        protected virtual bool CanReport() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
         protected virtual bool CanReportNext() { return CanReport(); }
         protected virtual bool CanReportFlowMenu() { return CanReport(); }
-        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && HasAuditRight(); }
+        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
         protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty; }
 
         private int BillSHBZ
@@ -702,100 +575,78 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
-        /// <summary>Adds a field to the module state record (read as @dsModule.AName), its value parsed from ADefault.</summary>
-        public void AddModuleStateField(string AName, string ADefault, TGSPDataType ADataType)
+        /// <summary>The audit, report and distribute actions set the plain state fields of the bill's DJ row and save:
+        /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed.</summary>
+        private void HookBillStateActions()
         {
-            EnsureModuleState();
-            if (FStateTable.TableSchema.FieldSchemas.Find(AName) == null)
-            {
-                IGSPFieldSchema LField = FStateTable.TableSchema.FieldSchemas.Add();
-                LField.FieldName = AName;
-                LField.DataType = ADataType;
-            }
-            if (!string.IsNullOrEmpty(ADefault))
-                FStateTable[0].SetAsString(AName, ADefault);
+            acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); });
+            acFlowRollBack.Executing += (s, e) => SetBillState(r => r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP));
+            acReportNext.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJReported", true));
+            acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
+            acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
+            acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
+            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = HasAuditRight() && BillSHBZ != GEPSBill.SHBZ_SPTG && IdleBill;
+            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = HasAuditRight() && BillSHBZ == GEPSBill.SHBZ_SPTG && IdleBill;
+            acReportNext.Updating += (s, e) => acReportNext.Enabled = CanReportNext() && IdleBill;
+            acReject.Updating += (s, e) => acReject.Enabled = CanReject() && IdleBill;
+            acDistribute.Updating += (s, e) => acDistribute.Enabled = CanDistribute() && IdleBill;
+            acCancelDistribute.Updating += (s, e) => acCancelDistribute.Enabled = !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null
+                && CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed") && IdleBill;
+            foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
+                acDistributeFlowMenu, acDistribute, acCancelDistribute })
+                LAction.Visible = true;
         }
 
-        public void AddModuleStateField(string AName, TGSPDataType ADataType)
+        /// <summary>Shows the audit state of the current bill in lblBillState.</summary>
+        protected void ShowBillState()
         {
-            AddModuleStateField(AName, null, ADataType);
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            lblBillState.Text = LDJ == null ? "" : BillSHBZ == GEPSBill.SHBZ_SPTG ? "已审批" : BillSHBZ == GEPSBill.SHBZ_SPWTG ? "审批未通过"
+                : LDJ.GetAsBoolean("DJReported") ? "已上报" : "";
         }
 
-        public object GetModuleStateValue(string AName)
+        /// <summary>A saved bill with a DJ row.</summary>
+        private bool IdleBill
         {
-            EnsureModuleState();
-            return FStateTable[0].GetValue(AName);
+            get { return Actived && !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !HasDataChanged(); }
         }
 
-        public void SetModuleStateValue(string AName, object AValue)
+        /// <summary>Changes the current bill's DJ row by ASet and saves it.</summary>
+        protected bool SetBillState(Action<IGSPRecord> ASet)
         {
-            EnsureModuleState();
-            if (!Equals(FStateTable[0].GetValue(AName), AValue))
-            {
-                FStateTable[0].SetValue(AName, AValue);
-                GSPDataEvents.Notify(dsModule);
-            }
-        }
-
-        /// <summary>The module state table (one record) and its data source dsModule.</summary>
-        public IGSPTable ModuleState
-        {
-            get { EnsureModuleState(); return FStateTable; }
-        }
-
-        private void EnsureModuleState()
-        {
-            if (FStateTable != null)
-                return;
-            IGSPModel LModel = GSPEngine.Instance().CreateModel();
-            GSPTableSchema LSchema = new GSPTableSchema("ModuleState");
-            foreach (string LName in new[] { "CanModify", "CanAdd", "CanDelete", "CanModuleModify", "DataChanged", "CanUndo", "CanRedo", "CanAudit" })
-            {
-                IGSPFieldSchema LField = LSchema.FieldSchemas.Add();
-                LField.FieldName = LName;
-                LField.DataType = TGSPDataType.dtBoolean;
-            }
-            FStateTable = GSPEngine.Instance().CreateTempTable("ModuleState", LModel, LSchema);
-            FStateTable.Append(FStateTable.NewRecord());
-            FStateModel = new GSPModelProvider { Name = "smModuleState", Owner = this, ModelIntf = LModel };
-            GSPTable LTable = new GSPTable { Owner = this, Database = new GSPDatabase { Owner = this, Model = FStateModel }, TableName = "ModuleState" };
-            GSPViewProviderItem LItem = new GSPViewProviderItem { ViewProvider = LTable, Owner = dsModule.ViewProviders };
-            dsModule.ViewProviders.Insert(0, LItem);
-            dsModule.Active();
-            dsModule.CurrentRecord = FStateTable[0];
-        }
-
-        /// <summary>Sets the standard state fields from the rights, the current bill and the command log.</summary>
-        protected void UpdateModuleState()
-        {
-            EnsureModuleState();
-            IGSPRecord LState = FStateTable[0];
-            IGSPCommandLog LLog = smModule.Actived ? smModule.ModelIntf.CommandLog : null;
-            bool LModule = CanModuleModify();
-            LState.SetAsBoolean("CanModuleModify", LModule);
-            LState.SetAsBoolean("CanAdd", CanNewBill());
-            LState.SetAsBoolean("CanModify", CanModify());
-            LState.SetAsBoolean("CanDelete", LModule && !CurrentBill.IsEmpty && CurrentBill.CanDelete);
-            LState.SetAsBoolean("DataChanged", HasDataChanged());
-            LState.SetAsBoolean("CanUndo", LLog != null && (LLog.CanUndo || smModule.HasCommand()));
-            LState.SetAsBoolean("CanRedo", LLog != null && LLog.CanRedo);
-            LState.SetAsBoolean("CanAudit", HasAuditRight());
-            lblBillState.Text = CurrentBill.IsEmpty ? "" : BillSHBZ == GEPSBill.SHBZ_SPTG ? "已审批" : CurrentBill.CanModify ? "" : "只读";
-            GSPDataEvents.Notify(dsModule);
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            if (LDJ == null)
+                return false;
+            ASet(LDJ);
+            LogCommand();
+            bool LSaved = Save(null);
+            ShowBillState();
+            return LSaved;
         }
 
         #endregion
 
         #region Detail frames
 
-        /// <summary>Collects the detail frames on the pages of pcBillDetail (the first control of each page).</summary>
+        /// <summary>Collects the detail frames on the pages of pcBillDetail (the controls on the pages that are bill
+        /// details) and gives each its bill frame.</summary>
         public virtual void DetectDetailFrames()
         {
             FDetailFrames.Clear();
             foreach (DevExpress.XtraTab.XtraTabPage LPage in pcBillDetail.TabPages)
                 foreach (Control LControl in LPage.Controls)
-                    if (LControl is UserControl)
+                    if (LControl is IGEPSBillFrameDetail)
+                    {
                         FDetailFrames.Add(LControl);
+                        ((IGEPSBillFrameDetail)LControl).SetBillFrame(this);
+                    }
+        }
+
+        /// <summary>Tells the detail frames that the current bill changed.</summary>
+        private void NotifyDetailFrames(IGSPRecord ARecord)
+        {
+            foreach (Control LFrame in FDetailFrames)
+                ((IGEPSBillFrameDetail)LFrame).BillChanged(ARecord);
         }
 
         /// <summary>The detail frame on the page titled APageText.</summary>
@@ -807,10 +658,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return null;
         }
 
-        /// <summary>The first detail frame of type AType (or derived).</summary>
-        public Control DetailFrameOfClass(Type AType)
+        /// <summary>The first detail frame whose class is named AClassName (short or full name).</summary>
+        public Control DetailFrameOfClass(string AClassName)
         {
-            return FDetailFrames.Find(f => AType.IsInstanceOfType(f));
+            return FDetailFrames.Find(f => f.GetType().Name == AClassName || f.GetType().FullName == AClassName);
         }
 
         #endregion
@@ -824,5 +675,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             base.Dispose(ADisposing);
         }
+    }
+
+    /// <summary>A detail frame of a bill frame (a page of pcBillDetail): it is given its bill frame and is told when
+    /// the current bill changes (null: no bill), so it shows the details of that bill.</summary>
+    public interface IGEPSBillFrameDetail
+    {
+        void SetBillFrame(GEPSBillFrame ABillFrame);
+        void BillChanged(IGSPRecord ABillRecord);
     }
 }

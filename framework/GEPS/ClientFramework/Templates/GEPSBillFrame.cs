@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -144,8 +145,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Active();
             ggBillList.Active = true;
             grgBillInfo.Active = true;
+            int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
-            SetCurrentRecord(dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
+            AfterModelMoved(LID);
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()
@@ -323,6 +325,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void DoAfterInsertBill(IGSPRecord ARecord)
         {
+            FInserted = true;
+            dsBillList.Rebuild();
+            if (dsBillList.IndexOf(ARecord) >= 0)
+                dsBillList.CurrentRecord = ARecord;
             SetCurrentRecord(ARecord);
             OnAfterInsertBill(ARecord);
         }
@@ -498,9 +504,34 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Rebuild();
             IGSPTable LTable = tblBillList.TableIntf;
             IGSPRecord LRecord = LTable == null ? null : LTable.FindByID(ACurrentID);
+            if (LRecord == null || dsBillList.IndexOf(LRecord) < 0)
+                LRecord = dsBillList.CurrentRecord ?? (dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
             FCurrentBill = null;
-            SetCurrentRecord(LRecord != null && dsBillList.IndexOf(LRecord) >= 0 ? LRecord : dsBillList.CurrentRecord);
+            SetCurrentRecord(LRecord);
             GSPDataEvents.Notify(smModule);
+        }
+
+        /// <summary>The editor AName of the module (from its settings or registration), editing AModifyView; null when none.</summary>
+        public GEPSEditor CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        /// <summary>Opens the field editor AName on the field AFieldName of ARecord (rows of AModifyView to pick from);
+        /// a confirmed pick is one undo step. False when there is no such editor or the user cancels.</summary>
+        public bool ActivateModifyFieldEditor(string AName, IGSPView AModifyView, IGSPRecord ARecord, string AFieldName)
+        {
+            using (GEPSEditor LEditor = CreateEditorObject(AName, AModifyView))
+            {
+                if (LEditor == null || ARecord == null)
+                    return false;
+                LEditor.EditRecord = ARecord;
+                LEditor.EditField = ARecord.FindField(AFieldName);
+                if (!LEditor.Activate())
+                    return false;
+                LogCommand();
+                return true;
+            }
         }
 
         /// <summary>Shows the bill tab.</summary>
@@ -585,11 +616,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
             acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
             acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
-            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = HasAuditRight() && BillSHBZ != GEPSBill.SHBZ_SPTG && IdleBill;
-            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = HasAuditRight() && BillSHBZ == GEPSBill.SHBZ_SPTG && IdleBill;
-            acReportNext.Updating += (s, e) => acReportNext.Enabled = CanReportNext() && IdleBill;
-            acReject.Updating += (s, e) => acReject.Enabled = CanReject() && IdleBill;
-            acDistribute.Updating += (s, e) => acDistribute.Enabled = CanDistribute() && IdleBill;
+            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = IdleBill && BillSHBZ != GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = IdleBill && BillSHBZ == GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acReportNext.Updating += (s, e) => acReportNext.Enabled = IdleBill && CanReportNext();
+            acReject.Updating += (s, e) => acReject.Enabled = IdleBill && CanReject();
+            acDistribute.Updating += (s, e) => acDistribute.Enabled = IdleBill && CanDistribute();
             acCancelDistribute.Updating += (s, e) => acCancelDistribute.Enabled = !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null
                 && CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed") && IdleBill;
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
@@ -668,11 +699,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected override void Dispose(bool ADisposing)
         {
-            if (ADisposing)
-            {
-                OnDetachTriggers();
-                components?.Dispose();
-            }
+            if (ADisposing && components != null)
+                components.Dispose();
             base.Dispose(ADisposing);
         }
     }

@@ -1,0 +1,130 @@
+namespace Braletor.GEPS.ClientFramework.GEPSForm
+{
+    public partial class GEPSListMasterFrame
+    {
+        /// <summary>The layout subclasses reach into: list table and data source, list and record pages, detail
+        /// pages, new/delete/switch actions with their commands and links.</summary>
+        private void InitializeComponent()
+        {
+            this.tblList = new Braletor.GSP.WinForm.GSPTable();
+            this.vpiList = new Braletor.GSP.WinForm.GSPViewProviderItem();
+            this.dsList = new Braletor.GEPS.Data.GEPSDataSource();
+            this.spStrech = new DevExpress.XtraEditors.SplitContainerControl();
+            this.wpWorkSpace = new Braletor.GEPS.ClientFramework.GEPSForm.GEPSWorkSpace();
+            this.tsList = new DevExpress.XtraTab.XtraTabPage();
+            this.tsInfo = new DevExpress.XtraTab.XtraTabPage();
+            this.ggList = new Braletor.GEPS.Controls.GEPSGrid();
+            this.grgInfo = new Braletor.GEPS.Controls.GEPSRecordGrid();
+            this.pnlBillTitle = new System.Windows.Forms.Panel();
+            this.pcDetail = new Braletor.GEPS.Controls.GEPSTabControl();
+            this.acNew = new Braletor.GSP.WinForm.Actions.GSPInsertAction();
+            this.acDelete = new Braletor.GSP.WinForm.Actions.GSPAction();
+            this.acSwitch = new Braletor.GSP.WinForm.Actions.GSPAction();
+            this.c1CommandNew = new C1.Win.C1Command.C1Command();
+            this.c1CommandDelete = new C1.Win.C1Command.C1Command();
+            this.c1CommandSwitch = new C1.Win.C1Command.C1Command();
+            this.btnNew = new C1.Win.C1Command.C1CommandLink();
+            this.btnDelete = new C1.Win.C1Command.C1CommandLink();
+            this.btnSwitch = new C1.Win.C1Command.C1CommandLink();
+            this.spStrech.SuspendLayout();
+            this.SuspendLayout();
+            this.tblList.Name = "tblList";
+            this.tblList.Owner = this;
+            this.tblList.Database = this.dbModule;
+            this.vpiList.Name = "vpiList";
+            this.vpiList.ViewProvider = this.tblList;
+            this.vpiList.Filter = "";
+            this.dsList.Name = "dsList";
+            this.dsList.Owner = this;
+            this.dsList.ViewProviders.Insert(0, this.vpiList);
+            this.vpiList.Owner = this.dsList.ViewProviders;
+            this.dsList.RecordChanged += new Braletor.GSP.WinForm.RecordChangeEventHandler(this.dsList_RecordChanged);
+            this.acNew.Name = "acNew";
+            this.acNew.Owner = this;
+            this.acNew.DataSource = this.dsList;
+            this.acNew.Text = "新增";
+            this.acNew.EnableExpr = "@dsModule.CanAdd";
+            this.acNew.Executing += new System.EventHandler(this.acNew_Executing);
+            this.acDelete.Name = "acDelete";
+            this.acDelete.Owner = this;
+            this.acDelete.Text = "删除";
+            this.acDelete.EnableExpr = "@dsModule.CanDelete and (@dsList <> Null)";
+            this.acDelete.Executing += new System.EventHandler(this.acDelete_Executing);
+            this.acSwitch.Name = "acSwitch";
+            this.acSwitch.Owner = this;
+            this.acSwitch.Text = "切换";
+            this.acSwitch.Executing += new System.EventHandler(this.acSwitch_Executing);
+            this.c1CommandNew.Name = "c1CommandNew";
+            this.c1CommandNew.Text = "新增";
+            this.c1CommandDelete.Name = "c1CommandDelete";
+            this.c1CommandDelete.Text = "删除";
+            this.c1CommandSwitch.Name = "c1CommandSwitch";
+            this.c1CommandSwitch.Text = "切换";
+            this.alModule.SetAction(this.c1CommandNew, this.acNew);
+            this.alModule.SetAction(this.c1CommandDelete, this.acDelete);
+            this.alModule.SetAction(this.c1CommandSwitch, this.acSwitch);
+            this.c1CommandHolder1.Commands.Add(this.c1CommandSwitch);
+            this.c1CommandHolder1.Commands.Add(this.c1CommandNew);
+            this.c1CommandHolder1.Commands.Add(this.c1CommandDelete);
+            this.btnNew.Command = this.c1CommandNew;
+            this.btnDelete.Command = this.c1CommandDelete;
+            this.btnSwitch.Command = this.c1CommandSwitch;
+            this.ggList.Name = "ggList";
+            this.ggList.Owner = this;
+            this.ggList.DataSource = this.dsList;
+            this.ggList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tsList.Name = "tsList";
+            this.tsList.Text = "列表";
+            this.tsList.Controls.Add(this.ggList);
+            this.pnlBillTitle.Name = "pnlBillTitle";
+            this.pnlBillTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlBillTitle.Height = 35;
+            this.grgInfo.Name = "grgInfo";
+            this.grgInfo.Owner = this;
+            this.grgInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.grgInfo.DataSourceList.Add(new Braletor.GSP.WinForm.Grids.DataSourceItem { DataSource = this.dsList });
+            this.tsInfo.Name = "tsInfo";
+            this.tsInfo.Text = "信息";
+            this.tsInfo.Controls.Add(this.grgInfo);
+            this.tsInfo.Controls.Add(this.pnlBillTitle);
+            this.wpWorkSpace.Name = "wpWorkSpace";
+            this.wpWorkSpace.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.wpWorkSpace.TabPages.Add(this.tsList);
+            this.wpWorkSpace.TabPages.Add(this.tsInfo);
+            this.wpWorkSpace.SelectedTabPage = this.tsList;
+            this.pcDetail.Name = "pcDetail";
+            this.pcDetail.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.spStrech.Name = "spStrech";
+            this.spStrech.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.spStrech.Horizontal = false;
+            this.spStrech.Panel1.Controls.Add(this.wpWorkSpace);
+            this.spStrech.Panel2.Controls.Add(this.pcDetail);
+            this.Controls.Add(this.spStrech);
+            this.spStrech.BringToFront();
+            this.Name = "GEPSListMasterFrame";
+            this.spStrech.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        public Braletor.GSP.WinForm.GSPTable tblList;
+        public Braletor.GSP.WinForm.GSPViewProviderItem vpiList;
+        public Braletor.GEPS.Data.GEPSDataSource dsList;
+        public DevExpress.XtraEditors.SplitContainerControl spStrech;
+        public Braletor.GEPS.ClientFramework.GEPSForm.GEPSWorkSpace wpWorkSpace;
+        public DevExpress.XtraTab.XtraTabPage tsList;
+        public DevExpress.XtraTab.XtraTabPage tsInfo;
+        public Braletor.GEPS.Controls.GEPSGrid ggList;
+        public Braletor.GEPS.Controls.GEPSRecordGrid grgInfo;
+        public System.Windows.Forms.Panel pnlBillTitle;
+        public Braletor.GEPS.Controls.GEPSTabControl pcDetail;
+        public Braletor.GSP.WinForm.Actions.GSPInsertAction acNew;
+        public Braletor.GSP.WinForm.Actions.GSPAction acDelete;
+        public Braletor.GSP.WinForm.Actions.GSPAction acSwitch;
+        public C1.Win.C1Command.C1Command c1CommandNew;
+        public C1.Win.C1Command.C1Command c1CommandDelete;
+        public C1.Win.C1Command.C1Command c1CommandSwitch;
+        public C1.Win.C1Command.C1CommandLink btnNew;
+        public C1.Win.C1Command.C1CommandLink btnDelete;
+        public C1.Win.C1Command.C1CommandLink btnSwitch;
+    }
+}

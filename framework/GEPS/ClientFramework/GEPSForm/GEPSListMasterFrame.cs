@@ -1,0 +1,166 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Controls;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+
+namespace Braletor.GEPS.ClientFramework.GEPSForm
+{
+    /// <summary>Pages of a list frame: the list (tsList) and the current record (tsInfo); SelectedTab/SelectedIndex pick one.</summary>
+    public class GEPSWorkSpace : GEPSTabControl
+    {
+        [Browsable(false)]
+        public DevExpress.XtraTab.XtraTabPage SelectedTab
+        {
+            get { return SelectedTabPage; }
+            set { SelectedTabPage = value; }
+        }
+
+        [Browsable(false)]
+        public int SelectedIndex
+        {
+            get { return SelectedTabPageIndex; }
+            set { SelectedTabPageIndex = value; }
+        }
+    }
+
+    /// <summary>A module frame over a list of records (tblList, the main table of the module, in ggList on tsList) with
+    /// the current record's fields (grgInfo) and its detail pages (pcDetail) on tsInfo; new, delete and switch between
+    /// the two pages.</summary>
+    public partial class GEPSListMasterFrame : GEPSModuleFrame, IGSPBeforeInsertRecordEvent
+    {
+        public GEPSListMasterFrame()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>The list's data source.</summary>
+        public GSPDBDataSource DataSource
+        {
+            get { return dsList; }
+        }
+
+        /// <summary>Name of the list table: setting ListTable, else the module's main table.</summary>
+        public string LevelFilterTableName
+        {
+            get { return GetConfigStrVal("ListTable", GetMainTableName()); }
+        }
+
+        /// <summary>The list may not be changed.</summary>
+        public bool ReadOnly
+        {
+            get { return !CanModify() || GetExtraReadonly(); }
+        }
+
+        protected virtual bool GetExtraReadonly()
+        {
+            return !HasModifyRight();
+        }
+
+        protected virtual bool HasModifyRight()
+        {
+            return ModuleState == null || !Equals(GetModuleStateValue("HasModifyRight"), false);
+        }
+
+        /// <summary>Table the list rows belong to (master of the list table; "" when none).</summary>
+        protected virtual string GetParentTableName()
+        {
+            return "";
+        }
+
+        protected virtual string GetParentTableKeyName()
+        {
+            return "";
+        }
+
+        /// <summary>Runs after the list is loaded and shown.</summary>
+        protected virtual void OnAfterActive()
+        {
+        }
+
+        /// <summary>Asked before a list row is inserted (ACanInsert false refuses it).</summary>
+        protected virtual void OnBeforeInsertMaster(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+        }
+
+        void IGSPBeforeInsertRecordEvent.OnBeforeInsertRecord(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+            OnBeforeInsertMaster(AIndex, ARecord, ref ACanInsert);
+        }
+
+        /// <summary>Works out whether the record ARecord may be changed and shows it in the module state (CanModify).</summary>
+        public void CalcRight(IGSPRecord ARecord)
+        {
+            if (ModuleState == null)
+                return;
+            bool LCan = CanModify() && !GetExtraReadonly() && (ARecord == null || GEPSRightCalculator.Instance.CanOperate(ModuleCode,
+                GEPSOperateType.Modify, ARecord, GetParentTableKeyName(), ModuleContext, true, false));
+            SetModuleStateValue("CanModify", LCan);
+        }
+
+        protected override void OnInit()
+        {
+            base.OnInit();
+            tblList.TableName = LevelFilterTableName;
+        }
+
+        protected override void OnLoadData()
+        {
+            base.OnLoadData();
+            if (!string.IsNullOrEmpty(tblList.TableName) && smModule.ModelIntf.FindTable(tblList.TableName) == null)
+                ServiceAgent.GEPSServiceAgent.LoadTable(smModule.ModelIntf, tblList.TableName, null, smModule.EvaluateParameters());
+            dsList.Active();
+            ggList.Active = true;
+            grgInfo.Active = true;
+        }
+
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            if (tblList.TableIntf != null)
+                Triggers.TriggerInstaller.AttachBeforeInsertRecordTrigger(tblList.TableIntf, this, false, true);
+            CalcRight(dsList.CurrentRecord);
+            OnAfterActive();
+        }
+
+        protected override void OnDetachTriggers()
+        {
+            if (tblList.TableIntf != null)
+                Triggers.TriggerInstaller.DetachBeforeInsertRecordTrigger(tblList.TableIntf, this);
+            base.OnDetachTriggers();
+        }
+
+        /// <summary>After a new list row: show it on the record page.</summary>
+        protected void acNew_Executing(object ASender, EventArgs AArgs)
+        {
+            LogCommand();
+            wpWorkSpace.SelectedTab = tsInfo;
+        }
+
+        /// <summary>Deletes the selected rows (after asking) and saves.</summary>
+        protected virtual void acDelete_Executing(object ASender, EventArgs AArgs)
+        {
+            IGSPRecordList LRecords = ggList.GetSelectedRecords();
+            if (LRecords == null || LRecords.Count == 0 || MessageBox.Show("确实要删除选中的项吗?", ModuleName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            for (int i = LRecords.Count - 1; i >= 0; i--)
+                LRecords[i].Delete();
+            LogCommand();
+            Save(null);
+            if (dsList.RowNodes.Count == 0)
+                wpWorkSpace.SelectedIndex = 0;
+        }
+
+        private void acSwitch_Executing(object ASender, EventArgs AArgs)
+        {
+            wpWorkSpace.SelectedTab = wpWorkSpace.SelectedTab == tsList ? tsInfo : tsList;
+        }
+
+        private void dsList_RecordChanged(object ASender, RecordChangeEventArgs AArgs)
+        {
+            CalcRight(dsList.CurrentRecord);
+        }
+    }
+}

@@ -17,7 +17,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// <summary>A part of a query frame's (or popup's) filter area: its own filter tables on dbFilter (client-side,
     /// empty at first), whose values the host's queries read as @FrameName.dsX.Field. The host runs Init, Active and Done.</summary>
     [ToolboxItem(false)]
-    public partial class GEPSFilterDetailFrame : GSPUserControl
+    public partial class GEPSFilterDetailFrame : GSPUserControl, IGEPSEditorHost
     {
         private bool FInitialized;
 
@@ -59,9 +59,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return null;
         }
 
-        /// <summary>The model of the filter tables.</summary>
-        [Browsable(false)]
-        public GEPSSubModel FilterModel
+        /// <summary>Editors opened by the filter write into the filter tables.</summary>
+        GEPSSubModel IGEPSEditorHost.EditModel
         {
             get { return smFilter; }
         }

@@ -92,7 +92,8 @@ namespace Braletor.GEPS.Business
         /// and loads them again with the current filter values.</summary>
         public virtual void OnFilter()
         {
-            Validate();
+            foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
+                LFilter.EndEdit();
             foreach (Control LFrame in ResultFrames)
                 if (ShowByVisibleExpr(LFrame))
                     Call(LFrame, "Rebuild");

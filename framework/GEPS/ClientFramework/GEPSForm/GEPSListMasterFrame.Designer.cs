@@ -97,6 +97,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             this.spStrech.Name = "spStrech";
             this.spStrech.Dock = System.Windows.Forms.DockStyle.Fill;
             this.spStrech.Horizontal = false;
+            this.spStrech.SplitterPosition = 240;
             this.spStrech.Panel1.Controls.Add(this.wpWorkSpace);
             this.spStrech.Panel2.Controls.Add(this.pcDetail);
             this.Controls.Add(this.spStrech);

@@ -48,15 +48,18 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             get { return GetConfigStrVal("ListTable", GetMainTableName()); }
         }
 
-        /// <summary>The list may not be changed.</summary>
-        public bool ReadOnly
-        {
-            get { return !CanModify() || GetExtraReadonly(); }
-        }
+        /// <summary>The list is only shown (set by the code that opens the frame to browse a record).</summary>
+        public bool ReadOnly { get; set; }
 
+        /// <summary>Read-only beyond the module's rights (ReadOnly, or no modify right).</summary>
         protected virtual bool GetExtraReadonly()
         {
-            return !HasModifyRight();
+            return ReadOnly || !HasModifyRight();
+        }
+
+        public override bool CanModify()
+        {
+            return base.CanModify() && !GetExtraReadonly();
         }
 
         protected virtual bool HasModifyRight()
@@ -95,7 +98,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
         {
             if (ModuleState == null)
                 return;
-            bool LCan = CanModify() && !GetExtraReadonly() && (ARecord == null || GEPSRightCalculator.Instance.CanOperate(ModuleCode,
+            bool LCan = CanModify() && (ARecord == null || GEPSRightCalculator.Instance.CanOperate(ModuleCode,
                 GEPSOperateType.Modify, ARecord, GetParentTableKeyName(), ModuleContext, true, false));
             SetModuleStateValue("CanModify", LCan);
         }
@@ -111,6 +114,8 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             base.OnLoadData();
             if (!string.IsNullOrEmpty(tblList.TableName) && smModule.ModelIntf.FindTable(tblList.TableName) == null)
                 ServiceAgent.GEPSServiceAgent.LoadTable(smModule.ModelIntf, tblList.TableName, null, smModule.EvaluateParameters());
+            if (pcDetail.TabPages.Count == 0)
+                spStrech.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
             dsList.Active();
             ggList.Active = true;
             grgInfo.Active = true;

@@ -100,6 +100,24 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 LChild.Done();
         }
 
+        /// <summary>Writes the values being edited (grids, spin and text boxes) into the filter tables.</summary>
+        public virtual void EndEdit()
+        {
+            EndEdit(this);
+        }
+
+        private static void EndEdit(Control AControl)
+        {
+            foreach (Control LChild in AControl.Controls)
+            {
+                DataGridView LGrid = LChild as DataGridView;
+                if (LGrid == null)
+                    EndEdit(LChild);
+                else if (LGrid.IsCurrentCellInEditMode)
+                    LGrid.EndEdit();
+            }
+        }
+
         /// <summary>Filter frames placed inside AControl (not inside another filter frame).</summary>
         public static List<GEPSFilterDetailFrame> ChildFilters(Control AControl)
         {

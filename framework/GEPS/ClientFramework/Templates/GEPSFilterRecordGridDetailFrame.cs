@@ -86,12 +86,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return grgFilter; }
         }
 
-        /// <summary>Writes the value being edited into the filter record.</summary>
-        public void EndEdit()
-        {
-            grgFilter.EndEdit();
-            Validate();
-        }
 
         protected override void OnInitialize()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.Core;
@@ -24,28 +23,10 @@ namespace Braletor.GEPS.Business
             get { return GEPSFilterDetailFrame.ChildFilters(pnlFilter); }
         }
 
-        /// <summary>The result detail frames (the controls on pnlResult that can be rebuilt).</summary>
-        public List<Control> ResultFrames
+        /// <summary>The result detail frames (on pnlResult).</summary>
+        public List<GEPSDetailFrame> ResultFrames
         {
-            get
-            {
-                List<Control> LResult = new List<Control>();
-                CollectResultFrames(pnlResult, LResult);
-                return LResult;
-            }
-        }
-
-        private static void CollectResultFrames(Control AParent, List<Control> AResult)
-        {
-            foreach (Control LControl in AParent.Controls)
-            {
-                if (LControl is GEPSFilterDetailFrame)
-                    continue;
-                if (FindMethod(LControl, "Rebuild") != null)
-                    AResult.Add(LControl);
-                else
-                    CollectResultFrames(LControl, AResult);
-            }
+            get { return GEPSDetailFrame.FramesOf(pnlResult); }
         }
 
         /// <summary>Bills the query shows need auditing (module deploy flag CanAudit).</summary>
@@ -66,6 +47,8 @@ namespace Braletor.GEPS.Business
             base.OnInit();
             foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
                 LFilter.Init();
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
+                LFrame.Init();
         }
 
         /// <summary>Loads the module model, the filters, then the results for the filters' first values.</summary>
@@ -74,11 +57,9 @@ namespace Braletor.GEPS.Business
             base.OnLoadData();
             foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
                 LFilter.Active();
-            foreach (Control LFrame in ResultFrames)
-            {
-                ShowByVisibleExpr(LFrame);
-                Call(LFrame, "Active");
-            }
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
+                if (ShowByVisibleExpr(LFrame))
+                    LFrame.Active();
         }
 
         protected override void OnDetachTriggers()
@@ -86,6 +67,8 @@ namespace Braletor.GEPS.Business
             base.OnDetachTriggers();
             foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
                 LFilter.Done();
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
+                LFrame.Deactive();
         }
 
         /// <summary>Runs the query: takes the filters' pending edits, shows the result frames whose VisibleExpr holds
@@ -94,9 +77,9 @@ namespace Braletor.GEPS.Business
         {
             foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
                 LFilter.EndEdit();
-            foreach (Control LFrame in ResultFrames)
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
                 if (ShowByVisibleExpr(LFrame))
-                    Call(LFrame, "Rebuild");
+                    LFrame.Rebuild();
         }
 
         protected override void DoRefresh()
@@ -104,13 +87,12 @@ namespace Braletor.GEPS.Business
             OnFilter();
         }
 
-        private bool ShowByVisibleExpr(Control AFrame)
+        /// <summary>Shows the frame (and its tab page) while its VisibleExpr holds; true when shown.</summary>
+        private bool ShowByVisibleExpr(GEPSDetailFrame AFrame)
         {
-            PropertyInfo LProperty = AFrame.GetType().GetProperty("VisibleExpr");
-            string LExpr = LProperty == null ? null : LProperty.GetValue(AFrame, null) as string;
-            if (string.IsNullOrEmpty(LExpr))
+            if (string.IsNullOrEmpty(AFrame.VisibleExpr))
                 return true;
-            bool LVisible = GSPExprEngine.EvaluateBool(LExpr, new GSPScopeContext(this, null, null));
+            bool LVisible = GSPExprEngine.EvaluateBool(AFrame.VisibleExpr, new GSPScopeContext(this, null, null));
             AFrame.Visible = LVisible;
             XtraTabPageVisible(AFrame, LVisible);
             return LVisible;
@@ -121,26 +103,6 @@ namespace Braletor.GEPS.Business
             DevExpress.XtraTab.XtraTabPage LPage = AFrame.Parent as DevExpress.XtraTab.XtraTabPage;
             if (LPage != null)
                 LPage.PageVisible = AVisible;
-        }
-
-        private static MethodInfo FindMethod(Control AControl, string AName)
-        {
-            return AControl.GetType().GetMethod(AName, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
-        }
-
-        /// <summary>Calls the detail frame's public AName() (the detail frame bases are not known here by type).</summary>
-        private static void Call(Control AFrame, string AName)
-        {
-            MethodInfo LMethod = FindMethod(AFrame, AName);
-            try
-            {
-                if (LMethod != null)
-                    LMethod.Invoke(AFrame, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
         }
 
         private void acFilter_Executing(object ASender, EventArgs AArgs)

@@ -71,6 +71,13 @@ namespace Braletor.GEPS.Business
                 LFrame.Deactive();
         }
 
+        protected override void OnDone()
+        {
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
+                LFrame.Done();
+            base.OnDone();
+        }
+
         /// <summary>Runs the query: takes the filters' pending edits, shows the result frames whose VisibleExpr holds
         /// and loads them again with the current filter values.</summary>
         public virtual void OnFilter()

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;
+using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 
@@ -103,10 +105,17 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             SetModuleStateValue("CanModify", LCan);
         }
 
+        /// <summary>The detail frames on the pages of pcDetail.</summary>
+        public List<GEPSDetailFrame> DetailFrames
+        {
+            get { return GEPSDetailFrame.FramesOf(pcDetail); }
+        }
+
         protected override void OnInit()
         {
             base.OnInit();
             tblList.TableName = LevelFilterTableName;
+            DetailFrames.ForEach(f => f.Init());
         }
 
         protected override void OnLoadData()
@@ -119,6 +128,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             dsList.Active();
             ggList.Active = true;
             grgInfo.Active = true;
+            DetailFrames.ForEach(f => f.Active());
         }
 
         protected override void OnAfterLoadData()
@@ -134,7 +144,28 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
         {
             if (tblList.TableIntf != null)
                 Triggers.TriggerInstaller.DetachBeforeInsertRecordTrigger(tblList.TableIntf, this);
+            DetailFrames.ForEach(f => f.Deactive());
             base.OnDetachTriggers();
+        }
+
+        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+            base.OnBeforeSave(AArguments, ref ACanSave);
+            foreach (GEPSDetailFrame LFrame in DetailFrames)
+                if (ACanSave)
+                    LFrame.BeforeSave(AArguments, ref ACanSave);
+        }
+
+        protected override void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+            base.OnAfterSave(AResponseArguments);
+            DetailFrames.ForEach(f => f.AfterSave(AResponseArguments));
+        }
+
+        protected override void OnDone()
+        {
+            DetailFrames.ForEach(f => f.Done());
+            base.OnDone();
         }
 
         /// <summary>After a new list row: show it on the record page.</summary>

@@ -1,4 +1,3 @@
-using Braletor.C1.Win.C1List;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;

@@ -45,6 +45,7 @@ namespace Braletor.GEPS.Business
         protected override void OnInit()
         {
             base.OnInit();
+            tbFilter.Visible = tbFilter.CommandLinks.Count > 0;
             foreach (GEPSFilterDetailFrame LFilter in FilterFrames)
                 LFilter.Init();
             foreach (GEPSDetailFrame LFrame in ResultFrames)

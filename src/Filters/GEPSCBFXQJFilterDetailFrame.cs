@@ -9,6 +9,7 @@ using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
 
 namespace Braletor.GEPS.Business.Filters
 {
@@ -30,6 +31,10 @@ namespace Braletor.GEPS.Business.Filters
             LItem.Owner = dsFilter.ViewProviders;
             grgFilter = new GEPSRecordGrid { Name = "grgFilter", Owner = this, Dock = DockStyle.Fill };
             grgFilter.DataSourceList.Add(new DataSourceItem { DataSource = dsFilter });
+            GSPDBRecordSetting LSetting = new GSPDBRecordSetting();
+            foreach (string LField in new[] { "KSNF:开始年份", "KSYF:开始月份", "JSNF:结束年份", "JSYF:结束月份" })
+                LSetting.FieldSettings.Add(new GSPDBRecordFieldSetting { EditFieldName = LField.Split(':')[0], Caption = LField.Split(':')[1] });
+            grgFilter.GridSetting.RecordSettings.Add(LSetting);
             Controls.Add(grgFilter);
         }
 
@@ -41,10 +46,8 @@ namespace Braletor.GEPS.Business.Filters
             {
                 ServerTable LRows = new ServerTable("CBFXQJ") { Key = "ID" };
                 LRows.Fields.Add(new ServerField("ID", "int"));
-                LRows.Fields.Add(new ServerField("KSNF", "int") { Caption = "开始年份" });
-                LRows.Fields.Add(new ServerField("KSYF", "int") { Caption = "开始月份" });
-                LRows.Fields.Add(new ServerField("JSNF", "int") { Caption = "结束年份" });
-                LRows.Fields.Add(new ServerField("JSYF", "int") { Caption = "结束月份" });
+                foreach (string LName in new[] { "KSNF", "KSYF", "JSNF", "JSYF" })
+                    LRows.Fields.Add(new ServerField(LName, "int"));
                 IGSPTable LTable = GSPEngine.Instance().CreateTempTable("CBFXQJ", LModel, GEPSServiceAgent.CreateTableSchema("CBFXQJ", LRows));
                 LTable.Mode = TGSPMode.Normal;
                 DateTime LToday = GEPSServiceAgent.ServerDateTime;

@@ -163,6 +163,8 @@ namespace Braletor.GEPS.Data
         protected override void OnInit()
         {
             base.OnInit();
+            if (c1SideToolBar.CommandLinks.Count == 0)
+                c1CommandDock1.Visible = false;
             FilterFrame.Init();
             AddFilterButton();
         }

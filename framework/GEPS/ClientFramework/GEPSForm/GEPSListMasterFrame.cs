@@ -115,6 +115,8 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
         {
             base.OnInit();
             tblList.TableName = LevelFilterTableName;
+            if (tbModule.CommandLinks.Count == 0)
+                tbModule.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] { btnSwitch, btnNew, btnDelete, tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
             DetailFrames.ForEach(f => f.Init());
         }
 

@@ -8,6 +8,7 @@ using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
 using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
 using GSPTable = Braletor.GSP.WinForm.GSPTable;
 
@@ -123,6 +124,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             if (FilterModelProxy.ModelIntf != mdlFilter.ModelIntf)
                 FilterModelProxy.ModelIntf = mdlFilter.ModelIntf;
+            IGSPTable LFilter = mdlFilter.ModelIntf.FindTable(CBasicFilter);
+            if (grgFilter.GridSetting.RecordSettings.Count == 0 && LFilter != null)
+            {
+                // Without a settings file (which replaces this) the grid shows the filter's fields but not its key.
+                GSPDBRecordSetting LSetting = new GSPDBRecordSetting();
+                foreach (IGSPFieldSchema LField in LFilter.TableSchema.FieldSchemas)
+                    if (!string.Equals(LField.FieldName, LFilter.TableSchema.PrimaryKey, System.StringComparison.OrdinalIgnoreCase))
+                        LSetting.FieldSettings.Add(new GSPDBRecordFieldSetting { EditFieldName = LField.FieldName, Caption = string.IsNullOrEmpty(LField.DisplayName) ? LField.FieldName : LField.DisplayName });
+                grgFilter.GridSetting.RecordSettings.Add(LSetting);
+            }
         }
 
         /// <summary>The settings file AName of the filter (its ConfigPath folder, else the module's); null when none.</summary>

@@ -15,12 +15,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GSPTable tblBillDetail;
         public GSPView vwBillDetail;
         public GSPViewProviderItem vpiBillDetail;
-        public GSPDBDataSource dsBillDetail;
+        public Braletor.GEPS.Data.GEPSDataSource dsBillDetail;
         public GSPFieldValueItem gspFieldValueItem1;
 
         // Layout: toolbar over the grid, context menu on the grid.
-        public C1ToolBar tbxDetail;
-        public GSPDBGrid ggBillDetail;
+        public GEPSToolBar tbxDetail;
+        public GEPSGrid ggBillDetail;
         public C1ContextMenuPlus pmBillDetail;
 
         // Actions and their commands (in alModuleDetail and c1chModuleDetail).
@@ -35,7 +35,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             tblBillDetail = new GSPTable { Name = "tblBillDetail", Owner = this };
             vwBillDetail = new GSPView { Name = "vwBillDetail", Owner = this, Table = tblBillDetail, Filter = "BillID = @dsBillList.ID" };
-            dsBillDetail = new GSPDBDataSource { Name = "dsBillDetail", Owner = this };
+            dsBillDetail = new Braletor.GEPS.Data.GEPSDataSource { Name = "dsBillDetail", Owner = this };
             vpiBillDetail = new GSPViewProviderItem { Name = "vpiBillDetail", ViewProvider = vwBillDetail, Owner = dsBillDetail.ViewProviders };
             dsBillDetail.ViewProviders.Insert(0, vpiBillDetail);
             gspFieldValueItem1 = new GSPFieldValueItem { FieldName = "BillID", FieldVal = "@dsBillList.ID" };
@@ -44,8 +44,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1chModuleDetail.BeginInit();
             SuspendLayout();
 
-            ggBillDetail = new GSPDBGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail };
-            tbxDetail = new C1ToolBar { Name = "tbxDetail", Dock = DockStyle.Top, CommandHolder = c1chModuleDetail };
+            ggBillDetail = new GEPSGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail };
+            tbxDetail = new GEPSToolBar { Name = "tbxDetail", Dock = DockStyle.Top, CommandHolder = c1chModuleDetail };
             pmBillDetail = new C1ContextMenuPlus { Name = "pmBillDetail" };
 
             acAdd = new GSPInsertAction { Name = "acAdd", Owner = this, DataSource = dsBillDetail, ViewProvider = vwBillDetail, Text = "增加", ToolTipText = "增加", EnableExpr = "@dsModule.CanModify and not IsNull(@dsBillList)" };

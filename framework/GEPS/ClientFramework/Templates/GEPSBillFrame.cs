@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -144,8 +145,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Active();
             ggBillList.Active = true;
             grgBillInfo.Active = true;
+            int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
-            SetCurrentRecord(dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
+            AfterModelMoved(LID);
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()
@@ -498,9 +500,34 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Rebuild();
             IGSPTable LTable = tblBillList.TableIntf;
             IGSPRecord LRecord = LTable == null ? null : LTable.FindByID(ACurrentID);
+            if (LRecord == null || dsBillList.IndexOf(LRecord) < 0)
+                LRecord = dsBillList.CurrentRecord ?? (dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
             FCurrentBill = null;
-            SetCurrentRecord(LRecord != null && dsBillList.IndexOf(LRecord) >= 0 ? LRecord : dsBillList.CurrentRecord);
+            SetCurrentRecord(LRecord);
             GSPDataEvents.Notify(smModule);
+        }
+
+        /// <summary>The editor AName of the module (from its settings or registration), editing AModifyView; null when none.</summary>
+        public GEPSEditor CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        /// <summary>Opens the field editor AName on the field AFieldName of ARecord (rows of AModifyView to pick from);
+        /// a confirmed pick is one undo step. False when there is no such editor or the user cancels.</summary>
+        public bool ActivateModifyFieldEditor(string AName, IGSPView AModifyView, IGSPRecord ARecord, string AFieldName)
+        {
+            using (GEPSEditor LEditor = CreateEditorObject(AName, AModifyView))
+            {
+                if (LEditor == null || ARecord == null)
+                    return false;
+                LEditor.EditRecord = ARecord;
+                LEditor.EditField = ARecord.FindField(AFieldName);
+                if (!LEditor.Activate())
+                    return false;
+                LogCommand();
+                return true;
+            }
         }
 
         /// <summary>Shows the bill tab.</summary>

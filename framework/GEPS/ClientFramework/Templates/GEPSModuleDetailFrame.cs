@@ -20,7 +20,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame; }
         }
 
-        public IGEPSModule Module
+        /// <summary>The owner's module (the owning frame).</summary>
+        public GEPSFrame Module
         {
             get { return MasterFrame; }
         }

@@ -48,7 +48,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame; }
         }
 
-        public IGEPSModule Module
+        /// <summary>The owner's module (the owning frame).</summary>
+        public GEPSFrame Module
         {
             get { return MasterFrame; }
         }
@@ -279,6 +280,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (AArgs.Record != null && AArgs.Record.FindField("BillID") != null && CurrentBill != null && !CurrentBill.IsEmpty && AArgs.Record.GetIsNull("BillID"))
                 AArgs.Record.SetAsInteger("BillID", CurrentBill.ID);
+        }
+
+        /// <summary>Snapshot of the current bill's rows of this page (null: the page takes no part in bill snapshots).</summary>
+        public virtual Braletor.GEPS.Data.Model.BillSnapshot.BillDetailInfo GetModuleDetailSnapshot()
+        {
+            List<IGSPRecord> LRows = new List<IGSPRecord>();
+            for (int i = 0; DetailView != null && i < DetailView.RecordCount; i++)
+                LRows.Add(DetailView.GetRecords(i));
+            return new Braletor.GEPS.Data.Model.BillSnapshot.BillDetailInfo(tblBillDetail.TableName, LRows);
         }
 
         /// <summary>Cells are filled down or right in the grid; AArgs.CanFill false refuses.</summary>

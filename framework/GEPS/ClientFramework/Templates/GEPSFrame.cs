@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -111,15 +112,46 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return dbModule; }
         }
-        public GEPSSubModel EditModel
+        /// <summary>The model editors of this frame edit.</summary>
+        public virtual GSPModelProvider EditModel
         {
             get { return smModule; }
+        }
+        GEPSSubModel IGEPSEditorHost.EditModel
+        {
+            get { return EditModel as GEPSSubModel ?? smModule; }
         }
         /// <summary>Main table of the module (bill frames: the bill table).</summary>
         public virtual GSPTable MainTable
         {
             get { return null; }
         }
+        /// <summary>The buttons of the frame's toolbar (tbModule).</summary>
+        public IGEPSToolbar Toolbar
+        {
+            get { return new ToolbarItems(tbModule); }
+        }
+
+        private class ToolbarItems : IGEPSToolbar
+        {
+            private readonly C1ToolBar FToolBar;
+
+            public ToolbarItems(C1ToolBar AToolBar)
+            {
+                FToolBar = AToolBar;
+            }
+
+            public int Count
+            {
+                get { return FToolBar.CommandLinks.Count; }
+            }
+
+            public C1CommandLink GetItem(int AIndex)
+            {
+                return FToolBar.CommandLinks[AIndex];
+            }
+        }
+
         /// <summary>The frame's main grid (none by default).</summary>
         public virtual Braletor.GEPS.Controls.GEPSGrid Grid
         {
@@ -496,7 +528,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModify();
         }
 
-        public virtual bool CanSave()
+        protected virtual bool CanSave()
         {
             return CanModify() && HasDataChanged();
         }
@@ -721,13 +753,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Editors
 
-        /// <summary>Creates the part registered under AKey (editor, popup, detail frame), with AArgs for its constructor.</summary>
-        public object CreateEditor(string AKey, params object[] AArgs)
+        /// <summary>The editor AName (an editor code or registration key) of this module, editing AModifyView.</summary>
+        public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            object LPart = GEPSRegisterGroup.CreateInstance(AKey, AArgs);
-            if (LPart == null)
-                throw new GEPSModuleConfigException("No part registered as " + AKey);
-            return LPart;
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        public object CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return CreateEditor(AName, AModifyView);
         }
 
         #endregion

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.KBQK;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
@@ -57,11 +58,9 @@ namespace Braletor.GEPS.Tests
             FrameworkAuthorization.SignIn();
         }
 
-        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame, new()
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame
         {
-            T LFrame = new T();
-            LFrame.OpenModule(AModuleCode, new GEPSModuleContext(AOrgID), FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("Code", AModuleCode));
-            return LFrame;
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
         }
 
         [Fact]
@@ -75,7 +74,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LDJ.GetAsInteger("BZJGID"));
             LBill.SetAsString("XMMC", "一号标段");
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             Assert.False(LFrame.HasDataChanged());
 
             Restart();
@@ -97,16 +96,16 @@ namespace Braletor.GEPS.Tests
             Assert.True(LBill.GetAsBoolean("R_IsCGHTIDRequired"));
             LBill.SetAsInteger("GYLX", 1);
             LFrame.LogCommand();
-            Assert.False(LFrame.Save(new GEPSArguments()));
+            Assert.False(LFrame.Save(null));
             Assert.Equal("采购材料不允许无合同入库，请选择采购合同！", LMessage);
             Assert.True(LFrame.HasDataChanged());
             LBill.SetAsInteger("GYLX", 4);
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             LBill = LFrame.NewBill();
             LBill.SetAsInteger("CGHTID", 7);
             LFrame.LogCommand();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
         }
 
         [Fact]
@@ -115,7 +114,7 @@ namespace Braletor.GEPS.Tests
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
             int LDJID = LFrame.NewBill().GetAsInteger("DJID");
             LFrame.NewBill();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             LFrame.Delete();
             Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
             Assert.Equal(LDJID, LFrame.CurrentBill.DJID);
@@ -127,12 +126,48 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AuditedBillIsReadOnlyAndCanBeTakenBack()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            LFrame.NewBill();
+            Assert.True(LFrame.Save(null));
+            LFrame.acFlowNext.Update();
+            Assert.True(LFrame.acFlowNext.Enabled);
+            LFrame.acFlowNext.Execute();
+            Assert.False(LFrame.CanModify());
+            Assert.False(LFrame.CanDelete());
+
+            Restart();
+            LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            Assert.Equal(GEPSBill.SHBZ_SPTG, LFrame.CurrentBill.XTDJRecord.GetAsInteger("SHBZ"));
+            Assert.False(LFrame.CanModify());
+            LFrame.acFlowRollBack.Execute();
+            Assert.True(LFrame.CanModify());
+        }
+
+        [Fact]
+        public void UndoTakesBackANewBillWithItsDJRowAndRedoRestoresIt()
+        {
+            GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPTable LDJ = LFrame.BizModel.TableByName("DJ");
+            int LCount = LDJ.RecordCount;
+            LFrame.acUndo.Execute();
+            Assert.Equal(0, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal(LCount - 1, LDJ.RecordCount);
+            Assert.True(LFrame.CurrentBill.IsEmpty);
+            LFrame.acRedo.Execute();
+            Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
+            Assert.Equal(LCount, LDJ.RecordCount);
+        }
+
+        [Fact]
         public void BrowseBillLocatesByDJID()
         {
             GEPSKBQKFrame LFrame = Open<GEPSKBQKFrame>("MODULE.KBQK");
             IGSPRecord LFirst = LFrame.NewBill();
             LFrame.NewBill();
-            Assert.True(LFrame.Save(new GEPSArguments()));
+            Assert.True(LFrame.Save(null));
             Assert.True(LFrame.BrowseBill(new System.Collections.Generic.List<int> { LFirst.GetAsInteger("DJID") }, true, true));
             Assert.Same(LFirst, LFrame.CurrentBill.DataRecord);
             Assert.Same(LFrame.tsBillInfo, LFrame.wpWorkSpace.SelectedTab);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
+using Braletor.GSP.WinForm.Grids.Settings;
 
 namespace Braletor.GEPS.ClientFramework.Handlers
 {
@@ -17,6 +19,12 @@ namespace Braletor.GEPS.ClientFramework.Handlers
         void DoAfterLoadData();
         void DoAfterSave(IGEPSArguments AResponseArguments);
         void Done();
+    }
+
+    /// <summary>A module handler that also changes the labeled edits (.LEF) a frame builds for a grid setting.</summary>
+    public interface IGEPSLabeledEditHandler
+    {
+        void DoHandleLabeledEdit(GSPDBCustomGridSetting AGridSetting, GEPSLabeledEditList ALabeledEdits);
     }
 
     /// <summary>
@@ -64,6 +72,15 @@ namespace Braletor.GEPS.ClientFramework.Handlers
             if (AHandlers != null)
                 foreach (IGEPSModuleHandler LHandler in AHandlers)
                     LHandler.DoAfterSave(AResponseArguments);
+        }
+
+        /// <summary>Lets the handlers change ALabeledEdits before the frame shows them.</summary>
+        public static void HandleLabeledEdit(List<IGEPSModuleHandler> AHandlers, GSPDBCustomGridSetting AGridSetting, GEPSLabeledEditList ALabeledEdits)
+        {
+            if (AHandlers != null)
+                foreach (IGEPSModuleHandler LHandler in AHandlers)
+                    if (LHandler is IGEPSLabeledEditHandler)
+                        ((IGEPSLabeledEditHandler)LHandler).DoHandleLabeledEdit(AGridSetting, ALabeledEdits);
         }
 
         public static void Done(List<IGEPSModuleHandler> AHandlers)

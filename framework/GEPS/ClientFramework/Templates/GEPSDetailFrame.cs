@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -14,11 +16,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// frame) with the life cycle the owner drives: Init (OnInit, OnLoadConfig, OnInitialize), Active (OnBeforeLoadData,
     /// OnLoadData, OnAfterLoadData), Rebuild, BillChanged, BeforeSave/AfterSave, Cancel, Deactive and Done
     /// (OnDetachTriggers, OnDone). The owner calls these for every frame of <see cref="FramesOf"/>.</summary>
-    public class GEPSDetailFrame : GSPUserControl
+    public class GEPSDetailFrame : GSPUserControl, Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost
     {
         private Control FOwner;
         private string FConfigPath;
         private bool FInitialized;
+        private GEPSFileService FFileService;
 
         /// <summary>The frame's actions and the commands they run on.</summary>
         public ActionList alModuleDetail;
@@ -71,6 +74,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         public bool Actived { get; private set; }
+
+        /// <summary>The model editors opened from this frame edit in (the owner's).</summary>
+        public GEPSSubModel EditModel
+        {
+            get { return MasterFrame == null ? null : ((Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost)MasterFrame).EditModel; }
+        }
+
+        /// <summary>Files kept with the owner's records (attachments).</summary>
+        public GEPSFileService FileService
+        {
+            get { return FFileService ?? (FFileService = new GEPSFileService(MasterFrame.BizModel)); }
+        }
 
         /// <summary>Expression that decides whether the frame is shown (read by the owner).</summary>
         public string VisibleExpr { get; set; }
@@ -150,6 +165,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (Actived)
                 OnAfterSave(AResponseArguments);
+        }
+
+        /// <summary>Adds the frame's grids to the owner's report definition.</summary>
+        public void DefineReport(GEPSReportDefine AReport)
+        {
+            OnDefineReport(AReport);
+        }
+
+        /// <summary>The editor registered as AName for the owner's module, editing AModifyView.</summary>
+        public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
+        {
+            return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
         }
 
         /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>
@@ -243,6 +270,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         protected internal virtual void OnDone()
+        {
+        }
+
+        protected internal virtual void OnDefineReport(GEPSReportDefine AReport)
         {
         }
 

@@ -3,7 +3,12 @@ using System.IO;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GEPS.ClientFramework.Pagers;
+using Braletor.GEPS.Controls;
+using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Grids;
 using C1.C1Excel;
 using Xunit;
 using MsgBox = Braletor.GSP.WinForm.MsgBox;
@@ -204,6 +209,67 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("t", LCement.GetAsString("JLDW"));
             Assert.Equal("01", LCement.GetAsString("BCBM"));
             Assert.Equal(LCategories.Locate("BM", "02").ID, LCement.GetAsInteger("CLLBID"));
+        }
+
+        private sealed class TCostItemImport : GEPSFYXDBGridFromExcel
+        {
+            public readonly List<int> Rows = new List<int>();
+
+            public TCostItemImport(GSPDBGrid AGrid) : base(AGrid) { }
+
+            protected override void OnAfterImportRecordFromExcel(bool isFYX, int curExcelRow, IGSPRecord importRecord)
+            {
+                Assert.True(isFYX);
+                Rows.Add(curExcelRow);
+            }
+        }
+
+        [Fact]
+        public void CostItemImportKnowsTheSheetRowOfEachRecord()
+        {
+            string LRoot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(LRoot, "Module", "T"));
+            File.WriteAllText(Path.Combine(LRoot, "Module", "T", "fyx.gsf"), "<GridSetting><Col Width=\"80\"/><Col Width=\"80\"/><TitleRow><Cell Caption=\"编码\"/>"
+                + "<Cell Caption=\"名称\"/></TitleRow><Table Table=\"FYX\"><Field EditFieldName=\"BM\"/><Field EditFieldName=\"MC\"/></Table></GridSetting>");
+            GSPDBCustomGrid.ConfigRoot = LRoot;
+            try
+            {
+                GSPMemModel LModel = new GSPMemModel();
+                GSPTableSchema LSchema = new GSPTableSchema("FYX");
+                LSchema.AddField("ID", TGSPDataType.dtInteger);
+                LSchema.AddField("BM", TGSPDataType.dtString);
+                LSchema.AddField("MC", TGSPDataType.dtString);
+                IGSPTable LTable = LModel.AddTable(LSchema, "Business");
+                Form LOwner = new Form();
+                GEPSSubModel LSubModel = new GEPSSubModel { ModelIntf = LModel };
+                GSPDatabase LDatabase = new GSPDatabase { Name = "dbModule", Owner = LOwner, Model = LSubModel };
+                GEPSDataSource LData = new GEPSDataSource { Name = "dsData", Owner = LOwner };
+                LData.ViewProviders.Insert(0, new GSPViewProviderItem { ViewProvider = new Braletor.GSP.WinForm.GSPTable { Name = "tblData", Owner = LOwner, Database = LDatabase, TableName = "FYX" }, Filter = "" });
+                LSubModel.Active();
+                LData.Active();
+                GEPSGrid LGrid = new GEPSGrid { Owner = LOwner, ConfigPath = "T", PersistentValue = "fyx.gsf", DataSource = LData };
+                LOwner.Controls.Add(LGrid);
+                LOwner.Show();
+                LGrid.Active = true;
+                string LFileName = TempXls();
+                C1XLBook LBook = new C1XLBook();
+                string[][] LRows = { new[] { "编码", "名称" }, new[] { "01", "人工费" }, new string[0], new[] { "02", "材料费" } };
+                for (int r = 0; r < LRows.Length; r++)
+                    for (int c = 0; c < LRows[r].Length; c++)
+                        LBook.Sheets[0][r, c].Value = LRows[r][c];
+                LBook.Save(LFileName);
+                TCostItemImport LImport = new TCostItemImport(LGrid);
+                Assert.True(GEPSFYXDBGridFromExcel.Execute(LImport, true, false, null, null, null, LFileName));
+                Assert.Equal(new[] { 1, 3 }, LImport.Rows.ToArray());
+                Assert.Equal(1, LImport.GetTitleCol("名称"));
+                Assert.Equal("材料费", LTable.Locate("BM", "02").GetAsString("MC"));
+                LOwner.Close();
+            }
+            finally
+            {
+                GSPDBCustomGrid.ConfigRoot = null;
+                Directory.Delete(LRoot, true);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Pagers;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -224,33 +225,53 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        [Fact]
-        public void CostItemImportKnowsTheSheetRowOfEachRecord()
+        /// <summary>A form with grid "fyx.gsf" (titles 编码, 名称) over table FYX (BM, MC) holding ARows.</summary>
+        private sealed class TGridHost : System.IDisposable
         {
-            string LRoot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(LRoot, "Module", "T"));
-            File.WriteAllText(Path.Combine(LRoot, "Module", "T", "fyx.gsf"), "<GridSetting><Col Width=\"80\"/><Col Width=\"80\"/><TitleRow><Cell Caption=\"编码\"/>"
-                + "<Cell Caption=\"名称\"/></TitleRow><Table Table=\"FYX\"><Field EditFieldName=\"BM\"/><Field EditFieldName=\"MC\"/></Table></GridSetting>");
-            GSPDBCustomGrid.ConfigRoot = LRoot;
-            try
+            public readonly Form Owner = new Form();
+            public readonly GEPSGrid Grid;
+            public readonly IGSPTable Table;
+            private readonly string FRoot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+            public TGridHost(params string[] ARows)
             {
+                Directory.CreateDirectory(Path.Combine(FRoot, "Module", "T"));
+                File.WriteAllText(Path.Combine(FRoot, "Module", "T", "fyx.gsf"), "<GridSetting><Col Width=\"80\"/><Col Width=\"80\"/><TitleRow><Cell Caption=\"编码\"/>"
+                    + "<Cell Caption=\"名称\"/></TitleRow><Table Table=\"FYX\"><Field EditFieldName=\"BM\"/><Field EditFieldName=\"MC\"/></Table></GridSetting>");
+                GSPDBCustomGrid.ConfigRoot = FRoot;
                 GSPMemModel LModel = new GSPMemModel();
                 GSPTableSchema LSchema = new GSPTableSchema("FYX");
                 LSchema.AddField("ID", TGSPDataType.dtInteger);
                 LSchema.AddField("BM", TGSPDataType.dtString);
                 LSchema.AddField("MC", TGSPDataType.dtString);
-                IGSPTable LTable = LModel.AddTable(LSchema, "Business");
-                Form LOwner = new Form();
+                Table = LModel.AddTable(LSchema, "Business");
+                for (int i = 0; i < ARows.Length; i += 2)
+                    Table.Append(Table.NewRecord("BM;MC", new object[] { ARows[i], ARows[i + 1] }));
                 GEPSSubModel LSubModel = new GEPSSubModel { ModelIntf = LModel };
-                GSPDatabase LDatabase = new GSPDatabase { Name = "dbModule", Owner = LOwner, Model = LSubModel };
-                GEPSDataSource LData = new GEPSDataSource { Name = "dsData", Owner = LOwner };
-                LData.ViewProviders.Insert(0, new GSPViewProviderItem { ViewProvider = new Braletor.GSP.WinForm.GSPTable { Name = "tblData", Owner = LOwner, Database = LDatabase, TableName = "FYX" }, Filter = "" });
+                GSPDatabase LDatabase = new GSPDatabase { Name = "dbModule", Owner = Owner, Model = LSubModel };
+                GEPSDataSource LData = new GEPSDataSource { Name = "dsData", Owner = Owner };
+                LData.ViewProviders.Insert(0, new GSPViewProviderItem { ViewProvider = new Braletor.GSP.WinForm.GSPTable { Name = "tblData", Owner = Owner, Database = LDatabase, TableName = "FYX" }, Filter = "" });
                 LSubModel.Active();
                 LData.Active();
-                GEPSGrid LGrid = new GEPSGrid { Owner = LOwner, ConfigPath = "T", PersistentValue = "fyx.gsf", DataSource = LData };
-                LOwner.Controls.Add(LGrid);
-                LOwner.Show();
-                LGrid.Active = true;
+                Grid = new GEPSGrid { Owner = Owner, ConfigPath = "T", PersistentValue = "fyx.gsf", DataSource = LData };
+                Owner.Controls.Add(Grid);
+                Owner.Show();
+                Grid.Active = true;
+            }
+
+            public void Dispose()
+            {
+                Owner.Close();
+                GSPDBCustomGrid.ConfigRoot = null;
+                Directory.Delete(FRoot, true);
+            }
+        }
+
+        [Fact]
+        public void CostItemImportKnowsTheSheetRowOfEachRecord()
+        {
+            using (TGridHost LHost = new TGridHost())
+            {
                 string LFileName = TempXls();
                 C1XLBook LBook = new C1XLBook();
                 string[][] LRows = { new[] { "编码", "名称" }, new[] { "01", "人工费" }, new string[0], new[] { "02", "材料费" } };
@@ -258,17 +279,29 @@ namespace Braletor.GEPS.Tests
                     for (int c = 0; c < LRows[r].Length; c++)
                         LBook.Sheets[0][r, c].Value = LRows[r][c];
                 LBook.Save(LFileName);
-                TCostItemImport LImport = new TCostItemImport(LGrid);
+                TCostItemImport LImport = new TCostItemImport(LHost.Grid);
                 Assert.True(GEPSFYXDBGridFromExcel.Execute(LImport, true, false, null, null, null, LFileName));
                 Assert.Equal(new[] { 1, 3 }, LImport.Rows.ToArray());
                 Assert.Equal(1, LImport.GetTitleCol("名称"));
-                Assert.Equal("材料费", LTable.Locate("BM", "02").GetAsString("MC"));
-                LOwner.Close();
+                Assert.Equal("材料费", LHost.Table.Locate("BM", "02").GetAsString("MC"));
             }
-            finally
+        }
+
+        [Fact]
+        public void ReportWritesEachDefinedGridToASheet()
+        {
+            using (TGridHost LHost = new TGridHost("01", "人工费", "02", "材料费"))
             {
-                GSPDBCustomGrid.ConfigRoot = null;
-                Directory.Delete(LRoot, true);
+                GEPSReportDefine LReport = new GEPSReportDefine();
+                LReport.DefineGrid(LHost.Grid, "费用项");
+                LReport.DefineDetailGrid(LHost.Grid);
+                string LFileName = TempXls();
+                LReport.Export(LFileName);
+                C1XLBook LBook = new C1XLBook();
+                LBook.Load(LFileName);
+                Assert.Equal(1, LBook.Sheets.Count);
+                Assert.Equal("费用项", LBook.Sheets[0].Name);
+                Assert.Equal(new[] { "名称", "人工费", "材料费" }, new[] { LBook.Sheets[0][0, 1].Text, LBook.Sheets[0][1, 1].Text, LBook.Sheets[0][2, 1].Text });
             }
         }
     }

@@ -10,5 +10,6 @@ namespace Braletor.GEPS.ClientFramework.Core
         GSPModelProvider BizModel { get; }
         IGEPSModuleContext ModuleContext { get; }
         GSPTable MainTable { get; }
+        Braletor.GEPS.Common.IGEPSBill CurrentBill { get; }
     }
 }

@@ -20,6 +20,8 @@ namespace Braletor.GEPS.ClientFramework.Core
         IGSPTable ModuleState { get; }
         Braletor.GEPS.Controls.GEPSGrid Grid { get; }
         Braletor.GSP.WinForm.Actions.IGEPSToolbar Toolbar { get; }
+        /// <summary>The module's bill detail frames.</summary>
+        System.Collections.Generic.IList<Braletor.GEPS.ClientFramework.Templates.GEPSBillGridDetailFrame> ModuleDetails { get; }
         bool HasDataChanged();
         void LogCommand();
         bool Save(GEPSArguments AArguments = null);

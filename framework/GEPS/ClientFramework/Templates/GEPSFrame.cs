@@ -152,6 +152,28 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
+        /// <summary>The bill detail frames the frame shows (found among its controls).</summary>
+        public IList<GEPSBillGridDetailFrame> ModuleDetails
+        {
+            get
+            {
+                List<GEPSBillGridDetailFrame> LFrames = new List<GEPSBillGridDetailFrame>();
+                FindDetails(this, LFrames);
+                return LFrames;
+            }
+        }
+
+        private static void FindDetails(Control AParent, List<GEPSBillGridDetailFrame> AFrames)
+        {
+            foreach (Control LControl in AParent.Controls)
+            {
+                if (LControl is GEPSBillGridDetailFrame)
+                    AFrames.Add((GEPSBillGridDetailFrame)LControl);
+                else if (!(LControl is GEPSFrame))
+                    FindDetails(LControl, AFrames);
+            }
+        }
+
         /// <summary>The frame's main grid (none by default).</summary>
         public virtual Braletor.GEPS.Controls.GEPSGrid Grid
         {

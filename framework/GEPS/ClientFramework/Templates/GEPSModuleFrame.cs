@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -26,6 +27,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSModuleFrame()
         {
             TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
+            acReport.Executing += acReport_Executing;
         }
 
         public ActionList Actions
@@ -79,6 +81,38 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Sets a column filter of a grid (no column filters by default).</summary>
         public virtual void SetFilter(int ACol, string AFilter, Braletor.GEPS.Controls.GEPSGrid AGrid)
         {
+        }
+
+        private GEPSFileService FFileService;
+
+        /// <summary>The files kept with the module's records.</summary>
+        public GEPSFileService FileService
+        {
+            get { return FFileService ?? (FFileService = new GEPSFileService(smModule)); }
+        }
+
+        /// <summary>Names the grids the report shows (the frame's grid by default).</summary>
+        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        {
+            if (Grid != null)
+                AReportDefine.DefineGrid(Grid, ModuleName);
+        }
+
+        /// <summary>Writes the report (OnDefineReport's grids) to an Excel file the user names.</summary>
+        public void DoReport()
+        {
+            GEPSReportDefine LDefine = new GEPSReportDefine();
+            OnDefineReport(LDefine);
+            if (LDefine.Grids.Count == 0)
+                return;
+            using (SaveFileDialog LDialog = new SaveFileDialog { Filter = "Excel (*.xls)|*.xls", FileName = ModuleName + ".xls" })
+                if (LDialog.ShowDialog(this) == DialogResult.OK)
+                    LDefine.Export(LDialog.FileName);
+        }
+
+        private void acReport_Executing(object ASender, EventArgs AArgs)
+        {
+            DoReport();
         }
 
         #region Organisation filter

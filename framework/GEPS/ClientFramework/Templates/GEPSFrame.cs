@@ -31,12 +31,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         private readonly List<StateField> FStateFields = new List<StateField>();
+        private readonly Dictionary<string, object> FPendingState = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private IGSPTable FStateTable;
         private bool FUpdatingState;
         private IXMLNode FConfigNode;
         private bool FConfigLoaded;
         private bool FInitialized;
         private bool FClosed;
+        private bool FIdleHooked;
         private ViewMode FViewMode;
 
         public GEPSFrame()
@@ -238,8 +240,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (FInitialized)
                 return;
             FInitialized = true;
-            if (smModule.ModuleCode == null && string.IsNullOrEmpty(smModule.PersistentValue))
-                smModule.ModuleCode = ModuleCode;
             if (string.IsNullOrEmpty(smModule.PersistentValue) && string.IsNullOrEmpty(smModule.ModuleCode))
                 smModule.ModuleCode = ModuleCode;
             OnInit();
@@ -292,6 +292,22 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             UpdateModuleState();
             alModule.Active();
+            if (!FIdleHooked)
+            {
+                FIdleHooked = true;
+                Application.Idle += Application_Idle;
+            }
+        }
+
+        private void Application_Idle(object ASender, EventArgs AArgs)
+        {
+            if (IsDisposed || FClosed)
+            {
+                Application.Idle -= Application_Idle;
+                return;
+            }
+            if (Actived && Visible)
+                OnIdleProcess();
         }
 
         /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that
@@ -614,7 +630,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public void SetModuleStateValue(string AName, object AValue)
         {
-            IGSPRecord LRecord = FStateTable == null ? null : FStateTable[0];
+            if (FStateTable == null)
+            {
+                FPendingState[AName] = AValue;
+                return;
+            }
+            IGSPRecord LRecord = FStateTable[0];
             if (LRecord == null || LRecord.FindField(AName) == null)
                 throw new ArgumentException("No module state field " + AName);
             if (Equals(LRecord.GetIsNull(AName) ? null : LRecord.GetValue(AName), AValue))
@@ -642,12 +663,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (StateField LField in FStateFields)
             {
                 object LValue;
-                if (AValues == null || !AValues.TryGetValue(LField.Name, out LValue))
+                if ((AValues == null || !AValues.TryGetValue(LField.Name, out LValue)) && !FPendingState.TryGetValue(LField.Name, out LValue))
                     LValue = ParseStateValue(LField.Default, LField.DataType);
                 if (LValue != null)
                     LRecord.SetValue(LField.Name, LValue);
             }
             LTable.Append(LRecord);
+            FPendingState.Clear();
             FStateTable = LTable;
             dsModule.ViewProviders.Clear();
             dsModule.ViewProviders.Add(new GSPViewProviderItem { View = LTable.CreateView("") });

@@ -318,8 +318,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (FInitialized && !Actived && IsHandleCreated)
                 BeginInvoke(new MethodInvoker(() =>
                 {
-                    if (!Actived && !IsDisposed && !FClosed)
+                    if (Actived || IsDisposed || FClosed)
+                        return;
+                    try
+                    {
                         Active();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(this, e.Message, ModuleName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }));
         }
 

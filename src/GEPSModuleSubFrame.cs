@@ -17,6 +17,12 @@ namespace Braletor.GEPS.Business
             dsModule = new GEPSDataSource(components) { Name = "dsModule", Owner = this };
         }
 
+        /// <summary>The frame's model (smModule).</summary>
+        public GSPModelProvider BizModel
+        {
+            get { return smModule; }
+        }
+
         /// <summary>The component that opened the frame.</summary>
         public new GSPComponent Owner { get; set; }
 

@@ -183,12 +183,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             string LMain = GetMainTableName();
             if (!string.IsNullOrEmpty(LMain))
                 LNames.Add(LMain);
-            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(this))
-            {
-                GSPTable LTable = LComponent as GSPTable;
-                if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
-                    LNames.Add(LTable.TableName);
-            }
+            CollectTableNames(this, LNames);
             foreach (string LName in LNames)
                 if (LModel.FindTable(LName) == null && GEPSServiceAgent.Server.Schema.Find(LName) != null && !FExtraTables.Contains(LName))
                     FExtraTables.Add(LName);
@@ -203,6 +198,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 if (LSource != null && LSource.Actived)
                     LSource.Active();
             }
+        }
+
+        /// <summary>Names of the tables on dbModule that AOwner's components and its child controls' components name.</summary>
+        private void CollectTableNames(Control AOwner, List<string> ANames)
+        {
+            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(AOwner))
+            {
+                GSPTable LTable = LComponent as GSPTable;
+                if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
+                    ANames.Add(LTable.TableName);
+            }
+            foreach (Control LChild in AOwner.Controls)
+                if (!(LChild is GEPSFrame))
+                    CollectTableNames(LChild, ANames);
         }
 
         private string ReadDeploy(string AFieldName)

@@ -107,6 +107,20 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void UndoAndRedoStepThroughLoggedChanges()
+        {
+            FramesTestFrame LFrame = Open();
+            LFrame.dsXM.SetAsString("XMMC", "一");
+            LFrame.LogCommand();
+            LFrame.dsXM.SetAsString("XMMC", "二");
+            LFrame.LogCommand();
+            LFrame.c1commandUndo.PerformClick();
+            Assert.Equal("一", LFrame.dsXM.GetAsString("XMMC"));
+            LFrame.c1commandRedo.PerformClick();
+            Assert.Equal("二", LFrame.dsXM.GetAsString("XMMC"));
+        }
+
+        [Fact]
         public void ActionEnableFollowsCanModify()
         {
             FramesTestFrame LFrame = Open();

@@ -725,8 +725,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         void IGSPDataListener.DataChanged(object ASender)
         {
-            if (ASender != dsModule && Actived && !IsDisposed)
+            if (ASender == dsModule || !Actived || IsDisposed)
+                return;
+            try
+            {
                 UpdateModuleState();
+            }
+            catch (Exception e)
+            {
+                System.Diagnostics.Trace.WriteLine(ModuleCode + ": module state: " + e.Message);
+            }
         }
 
         #endregion

@@ -37,7 +37,16 @@ namespace Braletor.GEPS.ClientFramework.Helpers
             if (LRecord == null)
                 throw new GEPSModuleConfigException(string.Format("模块[{0}]未部署", AModuleCode));
             string LKey = LRecord.GetAsString("FrameKey");
-            GEPSFrame LFrame = GEPSRegisterGroup.CreateInstance(LKey) as GEPSFrame;
+            GEPSFrame LFrame;
+            try
+            {
+                LFrame = GEPSRegisterGroup.CreateInstance(LKey) as GEPSFrame;
+            }
+            catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
             if (LFrame == null)
                 throw new GEPSModuleConfigException(string.Format("模块[{0}]的界面[{1}]未注册", AModuleCode, LKey));
             LFrame.Owner = AOwner;

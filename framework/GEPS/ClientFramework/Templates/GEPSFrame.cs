@@ -652,7 +652,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 LRecord.SetIsNull(AName, true);
             else
                 LRecord.SetValue(AName, AValue);
+            OnModuleStateChanged(LRecord.FindField(AName));
             GSPDataEvents.Notify(dsModule);
+        }
+
+        /// <summary>A module state field got a new value through SetModuleStateValue.</summary>
+        protected virtual void OnModuleStateChanged(IGSPField AField)
+        {
         }
 
         private void BuildStateTable(Dictionary<string, object> AValues)

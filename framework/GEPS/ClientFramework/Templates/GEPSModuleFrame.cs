@@ -164,7 +164,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInit();
             FOrgTree.Nodes.Clear();
             InitFilterOrgNode();
-            tbOrgFilter.Visible = IsBuildOrgTree();
+            if (tbOrgFilter.CommandLinks.Count == 0 && tbOrgFilter.Controls.Count == 0)
+                tbOrgFilter.Visible = IsBuildOrgTree();
         }
 
         /// <summary>Loads the model, then the tables the frame's designer names that the module's model lacks.</summary>

@@ -36,6 +36,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OrgFilterIncludeChild = AField.AsBoolean;
         }
 
+        protected override void OnModuleStateChanged(IGSPField AField)
+        {
+            base.OnModuleStateChanged(AField);
+            if (string.Equals(AField.FieldName, "FilterIncludeChild", StringComparison.OrdinalIgnoreCase))
+                DoAfterFilterIncludeChild(AField, false);
+        }
+
         private void acInsert_BeforeInsert(object ASender, TGSPDataSourceBeforeOperateEventArgs AArgs)
         {
             OnBeforeInsert(AArgs.Record);

@@ -283,7 +283,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 OnBeforeLoadData();
                 OnLoadData();
                 Actived = true;
-                OnAfterLoadData();
+                try
+                {
+                    OnAfterLoadData();
+                }
+                catch
+                {
+                    Actived = false;
+                    throw;
+                }
                 Log.MakeSavePoint();
             }
             finally
@@ -306,8 +314,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 Application.Idle -= Application_Idle;
                 return;
             }
-            if (Actived && Visible)
-                OnIdleProcess();
+            if (!Actived || !Visible)
+                return;
+            OnIdleProcess();
+            ((IGSPDataListener)this).DataChanged(this);
         }
 
         /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that
@@ -502,7 +512,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             UpdateModuleState();
         }
 
-        public void Undo()
+        protected virtual void Undo()
         {
             if (smModule.ModelIntf.HasCommand())
                 smModule.LogCommand();
@@ -511,7 +521,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             UpdateModuleState();
         }
 
-        public void Redo()
+        protected virtual void Redo()
         {
             if (Log.CanRedo)
                 Log.Redo();
@@ -729,9 +739,30 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
+        /// <summary>True when ASender (a data source, model, action...) belongs to this frame or its child controls,
+        /// or works on this frame's model.</summary>
+        private bool IsOwnData(object ASender)
+        {
+            if (ASender == smModule || ASender == this)
+                return true;
+            GSPComponent LComponent = ASender as GSPComponent;
+            GSPDBDataSource LSource = ASender as GSPDBDataSource;
+            if (LSource != null && LSource.ModelProvider == smModule)
+                return true;
+            for (object LOwner = LComponent == null ? ASender : LComponent.Owner; LOwner != null; )
+            {
+                if (LOwner == this)
+                    return true;
+                if (LOwner is GEPSFrame)
+                    return false;
+                LOwner = LOwner is Control ? (object)((Control)LOwner).Parent : LOwner is GSPComponent ? ((GSPComponent)LOwner).Owner : null;
+            }
+            return false;
+        }
+
         void IGSPDataListener.DataChanged(object ASender)
         {
-            if (ASender == dsModule || !Actived || IsDisposed)
+            if (ASender == dsModule || !Actived || IsDisposed || !IsOwnData(ASender))
                 return;
             try
             {

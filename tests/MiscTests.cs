@@ -132,6 +132,7 @@ namespace Braletor.GEPS.Tests
             public IGSPTable ModuleState { get { return null; } }
             public GEPSGrid Grid { get { return null; } }
             public Braletor.GSP.WinForm.Actions.IGEPSToolbar Toolbar { get { return null; } }
+            public System.Collections.Generic.IList<Braletor.GEPS.ClientFramework.Templates.GEPSBillGridDetailFrame> ModuleDetails { get { return null; } }
             public bool HasDataChanged() { return false; }
             public void LogCommand() { }
             public bool Save(GEPSArguments AArguments = null) { return true; }

@@ -31,12 +31,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         private readonly List<StateField> FStateFields = new List<StateField>();
+        private readonly Dictionary<string, object> FPendingState = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private IGSPTable FStateTable;
         private bool FUpdatingState;
         private IXMLNode FConfigNode;
         private bool FConfigLoaded;
         private bool FInitialized;
         private bool FClosed;
+        private bool FIdleHooked;
         private ViewMode FViewMode;
 
         public GEPSFrame()
@@ -152,6 +154,28 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
+        /// <summary>The bill detail frames the frame shows (found among its controls).</summary>
+        public IList<GEPSBillGridDetailFrame> ModuleDetails
+        {
+            get
+            {
+                List<GEPSBillGridDetailFrame> LFrames = new List<GEPSBillGridDetailFrame>();
+                FindDetails(this, LFrames);
+                return LFrames;
+            }
+        }
+
+        private static void FindDetails(Control AParent, List<GEPSBillGridDetailFrame> AFrames)
+        {
+            foreach (Control LControl in AParent.Controls)
+            {
+                if (LControl is GEPSBillGridDetailFrame)
+                    AFrames.Add((GEPSBillGridDetailFrame)LControl);
+                else if (!(LControl is GEPSFrame))
+                    FindDetails(LControl, AFrames);
+            }
+        }
+
         /// <summary>The frame's main grid (none by default).</summary>
         public virtual Braletor.GEPS.Controls.GEPSGrid Grid
         {
@@ -216,8 +240,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (FInitialized)
                 return;
             FInitialized = true;
-            if (smModule.ModuleCode == null && string.IsNullOrEmpty(smModule.PersistentValue))
-                smModule.ModuleCode = ModuleCode;
             if (string.IsNullOrEmpty(smModule.PersistentValue) && string.IsNullOrEmpty(smModule.ModuleCode))
                 smModule.ModuleCode = ModuleCode;
             OnInit();
@@ -261,7 +283,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 OnBeforeLoadData();
                 OnLoadData();
                 Actived = true;
-                OnAfterLoadData();
+                try
+                {
+                    OnAfterLoadData();
+                }
+                catch
+                {
+                    Actived = false;
+                    throw;
+                }
                 Log.MakeSavePoint();
             }
             finally
@@ -270,6 +300,24 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             UpdateModuleState();
             alModule.Active();
+            if (!FIdleHooked)
+            {
+                FIdleHooked = true;
+                Application.Idle += Application_Idle;
+            }
+        }
+
+        private void Application_Idle(object ASender, EventArgs AArgs)
+        {
+            if (IsDisposed || FClosed)
+            {
+                Application.Idle -= Application_Idle;
+                return;
+            }
+            if (!Actived || !Visible)
+                return;
+            OnIdleProcess();
+            ((IGSPDataListener)this).DataChanged(this);
         }
 
         /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that
@@ -280,8 +328,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (FInitialized && !Actived && IsHandleCreated)
                 BeginInvoke(new MethodInvoker(() =>
                 {
-                    if (!Actived && !IsDisposed && !FClosed)
+                    if (Actived || IsDisposed || FClosed)
+                        return;
+                    try
+                    {
                         Active();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(this, e.Message, ModuleName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }));
         }
 
@@ -456,7 +512,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             UpdateModuleState();
         }
 
-        public void Undo()
+        protected virtual void Undo()
         {
             if (smModule.ModelIntf.HasCommand())
                 smModule.LogCommand();
@@ -465,7 +521,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             UpdateModuleState();
         }
 
-        public void Redo()
+        protected virtual void Redo()
         {
             if (Log.CanRedo)
                 Log.Redo();
@@ -592,7 +648,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public void SetModuleStateValue(string AName, object AValue)
         {
-            IGSPRecord LRecord = FStateTable == null ? null : FStateTable[0];
+            if (FStateTable == null)
+            {
+                FPendingState[AName] = AValue;
+                return;
+            }
+            IGSPRecord LRecord = FStateTable[0];
             if (LRecord == null || LRecord.FindField(AName) == null)
                 throw new ArgumentException("No module state field " + AName);
             if (Equals(LRecord.GetIsNull(AName) ? null : LRecord.GetValue(AName), AValue))
@@ -601,7 +662,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 LRecord.SetIsNull(AName, true);
             else
                 LRecord.SetValue(AName, AValue);
+            OnModuleStateChanged(LRecord.FindField(AName));
             GSPDataEvents.Notify(dsModule);
+        }
+
+        /// <summary>A module state field got a new value through SetModuleStateValue.</summary>
+        protected virtual void OnModuleStateChanged(IGSPField AField)
+        {
         }
 
         private void BuildStateTable(Dictionary<string, object> AValues)
@@ -620,12 +687,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (StateField LField in FStateFields)
             {
                 object LValue;
-                if (AValues == null || !AValues.TryGetValue(LField.Name, out LValue))
+                if ((AValues == null || !AValues.TryGetValue(LField.Name, out LValue)) && !FPendingState.TryGetValue(LField.Name, out LValue))
                     LValue = ParseStateValue(LField.Default, LField.DataType);
                 if (LValue != null)
                     LRecord.SetValue(LField.Name, LValue);
             }
             LTable.Append(LRecord);
+            FPendingState.Clear();
             FStateTable = LTable;
             dsModule.ViewProviders.Clear();
             dsModule.ViewProviders.Add(new GSPViewProviderItem { View = LTable.CreateView("") });
@@ -671,10 +739,39 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
+        /// <summary>True when ASender (a data source, model, action...) belongs to this frame or its child controls,
+        /// or works on this frame's model.</summary>
+        private bool IsOwnData(object ASender)
+        {
+            if (ASender == smModule || ASender == this)
+                return true;
+            GSPComponent LComponent = ASender as GSPComponent;
+            GSPDBDataSource LSource = ASender as GSPDBDataSource;
+            if (LSource != null && LSource.ModelProvider == smModule)
+                return true;
+            for (object LOwner = LComponent == null ? ASender : LComponent.Owner; LOwner != null; )
+            {
+                if (LOwner == this)
+                    return true;
+                if (LOwner is GEPSFrame)
+                    return false;
+                LOwner = LOwner is Control ? (object)((Control)LOwner).Parent : LOwner is GSPComponent ? ((GSPComponent)LOwner).Owner : null;
+            }
+            return false;
+        }
+
         void IGSPDataListener.DataChanged(object ASender)
         {
-            if (ASender != dsModule && Actived && !IsDisposed)
+            if (ASender == dsModule || !Actived || IsDisposed || !IsOwnData(ASender))
+                return;
+            try
+            {
                 UpdateModuleState();
+            }
+            catch (Exception e)
+            {
+                System.Diagnostics.Trace.WriteLine(ModuleCode + ": module state: " + e.Message);
+            }
         }
 
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -26,6 +27,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSModuleFrame()
         {
             TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
+            acReport.Executing += acReport_Executing;
         }
 
         public ActionList Actions
@@ -81,6 +83,38 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        private GEPSFileService FFileService;
+
+        /// <summary>The files kept with the module's records.</summary>
+        public GEPSFileService FileService
+        {
+            get { return FFileService ?? (FFileService = new GEPSFileService(smModule)); }
+        }
+
+        /// <summary>Names the grids the report shows (the frame's grid by default).</summary>
+        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        {
+            if (Grid != null)
+                AReportDefine.DefineGrid(Grid, ModuleName);
+        }
+
+        /// <summary>Writes the report (OnDefineReport's grids) to an Excel file the user names.</summary>
+        public void DoReport()
+        {
+            GEPSReportDefine LDefine = new GEPSReportDefine();
+            OnDefineReport(LDefine);
+            if (LDefine.Grids.Count == 0)
+                return;
+            using (SaveFileDialog LDialog = new SaveFileDialog { Filter = "Excel (*.xls)|*.xls", FileName = ModuleName + ".xls" })
+                if (LDialog.ShowDialog(this) == DialogResult.OK)
+                    LDefine.Export(LDialog.FileName);
+        }
+
+        private void acReport_Executing(object ASender, EventArgs AArgs)
+        {
+            DoReport();
+        }
+
         #region Organisation filter
 
         /// <summary>The filter shows the current organisation only (not its children).</summary>
@@ -130,7 +164,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInit();
             FOrgTree.Nodes.Clear();
             InitFilterOrgNode();
-            tbOrgFilter.Visible = IsBuildOrgTree();
+            if (tbOrgFilter.CommandLinks.Count == 0 && tbOrgFilter.Controls.Count == 0)
+                tbOrgFilter.Visible = IsBuildOrgTree();
         }
 
         /// <summary>Loads the model, then the tables the frame's designer names that the module's model lacks.</summary>
@@ -149,12 +184,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             string LMain = GetMainTableName();
             if (!string.IsNullOrEmpty(LMain))
                 LNames.Add(LMain);
-            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(this))
-            {
-                GSPTable LTable = LComponent as GSPTable;
-                if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
-                    LNames.Add(LTable.TableName);
-            }
+            CollectTableNames(this, LNames);
             foreach (string LName in LNames)
                 if (LModel.FindTable(LName) == null && GEPSServiceAgent.Server.Schema.Find(LName) != null && !FExtraTables.Contains(LName))
                     FExtraTables.Add(LName);
@@ -169,6 +199,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 if (LSource != null && LSource.Actived)
                     LSource.Active();
             }
+        }
+
+        /// <summary>Names of the tables on dbModule that AOwner's components and its child controls' components name.</summary>
+        private void CollectTableNames(Control AOwner, List<string> ANames)
+        {
+            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(AOwner))
+            {
+                GSPTable LTable = LComponent as GSPTable;
+                if (LTable != null && !(LTable is GSPView) && LTable.Database == dbModule && !string.IsNullOrEmpty(LTable.TableName))
+                    ANames.Add(LTable.TableName);
+            }
+            foreach (Control LChild in AOwner.Controls)
+                if (!(LChild is GEPSFrame))
+                    CollectTableNames(LChild, ANames);
         }
 
         private string ReadDeploy(string AFieldName)

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -57,13 +59,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Text of the tab page (the frame's caption).</summary>
         public string Caption
         {
-            get { return Parent is TabPage ? Parent.Text : Text; }
+            get { return IsPage(Parent) ? Parent.Text : Text; }
             set
             {
                 Text = value;
-                if (Parent is TabPage)
+                if (IsPage(Parent))
                     Parent.Text = value;
             }
+        }
+
+        private static bool IsPage(Control AControl)
+        {
+            return AControl is TabPage || AControl is DevExpress.XtraTab.XtraTabPage;
         }
 
         /// <summary>Settings folder: the owner's unless set.</summary>
@@ -177,6 +184,42 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
             return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
+        }
+
+        /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
+        /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
+        /// page); without such settings, a bill grid page per detail table of the module (deploy record's
+        /// DetailTables) when AOwner has no detail frame yet. Returns the frames created.</summary>
+        public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
+        {
+            List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
+            IXMLNode LPages = AOwner.GetConfigNode("DetailPages");
+            if (LPages != null)
+            {
+                foreach (IXMLNode LPage in LPages.Childs)
+                    if (string.Equals(LPage.Name, "DetailPage", System.StringComparison.OrdinalIgnoreCase))
+                        LResult.Add(AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
+                            LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null)));
+            }
+            else if (FramesOf(AOwner).Count == 0 && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
+                foreach (string LTable in AOwner.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                    LResult.Add(AddPage(AOwner, APages, new GEPSBillGridDetailFrame(), LTable.Trim(), LTable.Trim()));
+            LResult.RemoveAll(f => f == null);
+            return LResult;
+        }
+
+        private static GEPSDetailFrame AddPage(GEPSFrame AOwner, GEPSTabControl APages, GEPSDetailFrame AFrame, string ACaption, string ATableName)
+        {
+            if (AFrame == null)
+                return null;
+            AFrame.Owner = AOwner;
+            AFrame.Dock = DockStyle.Fill;
+            GEPSBillGridDetailFrame LGrid = AFrame as GEPSBillGridDetailFrame;
+            if (LGrid != null && !string.IsNullOrEmpty(ATableName))
+                LGrid.tblBillDetail.TableName = ATableName;
+            APages.TabPages.Add(ACaption).Controls.Add(AFrame);
+            AFrame.Caption = ACaption;
+            return AFrame;
         }
 
         /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>

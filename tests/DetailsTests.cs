@@ -69,9 +69,18 @@ namespace Braletor.GEPS.Tests
         private static GEPSCLRKFrame Open<T>(out T ADetail, string ATableName = null) where T : GEPSBillGridDetailFrame, new()
         {
             GEPSCLRKFrame LFrame = (GEPSCLRKFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLRK", new GEPSModuleContext(3));
-            ADetail = new T { Dock = DockStyle.Fill };
-            ADetail.tblBillDetail.TableName = ATableName;
-            LFrame.pcBillDetail.TabPages.Add("材料明细").Controls.Add(ADetail);
+            if (typeof(T) == typeof(GEPSBillGridDetailFrame))
+            {
+                // Without DetailPages settings the screen gets a grid page per detail table of the module.
+                ADetail = (T)GEPSDetailFrame.CreateDetailPages(LFrame, LFrame.pcBillDetail)[0];
+                Assert.Equal("CL_RKMX", ADetail.Caption);
+            }
+            else
+            {
+                ADetail = new T { Dock = DockStyle.Fill };
+                ADetail.tblBillDetail.TableName = ATableName;
+                LFrame.pcBillDetail.TabPages.Add("明细").Controls.Add(ADetail);
+            }
             ADetail.Active();
             return LFrame;
         }

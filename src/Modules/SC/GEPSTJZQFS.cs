@@ -1,6 +1,6 @@
 namespace Braletor.GEPS.Business.Modules.SC
 {
-    /// <summary>Statistics period kind: year, quarter, month.</summary>
+    /// <summary>Statistics period of production plans: year, quarter, month.</summary>
     public enum GEPSTJZQFS
     {
         zqN, zqJ, zqY

@@ -81,6 +81,7 @@ namespace Braletor.GEPS.Tests
                 ADetail.tblBillDetail.TableName = ATableName;
                 LFrame.pcBillDetail.TabPages.Add("明细").Controls.Add(ADetail);
             }
+            LFrame.DetectDetailFrames();
             ADetail.Active();
             return LFrame;
         }

@@ -20,7 +20,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly Dictionary<string, object> FFieldEditors = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private IGSPTable FTriggerTable;
-        private GEPSDataSource FBillList;
 
         public GEPSBillGridDetailFrame()
         {
@@ -169,7 +168,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Life cycle
 
-        /// <summary>The detail table lives in the owner's database; the page follows the owner's bill list.</summary>
+        /// <summary>The detail table lives in the owner's database (and is the module's detail table when none is named).</summary>
         protected internal override void OnInit()
         {
             base.OnInit();
@@ -177,9 +176,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 tblBillDetail.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))
                 tblBillDetail.TableName = DefaultTableName();
-            FBillList = BillFrame == null ? null : BillFrame.DataSourceBillList;
-            if (FBillList != null)
-                FBillList.RecordChanged += DoBillListRecordChanged;
         }
 
         /// <summary>The module's detail table at this frame's place among the owner's detail frames.</summary>
@@ -190,11 +186,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             string[] LTables = MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
             int LIndex = FramesOf(MasterFrame).FindAll(f => f is GEPSBillGridDetailFrame).IndexOf(this);
             return LIndex >= 0 && LIndex < LTables.Length ? LTables[LIndex].Trim() : null;
-        }
-
-        private void DoBillListRecordChanged(object ASender, RecordChangeEventArgs AArgs)
-        {
-            BillChanged(AArgs.Record);
         }
 
         protected internal override void OnLoadData()
@@ -221,14 +212,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(FBeforeInsertHandler);
             FTriggerTable = null;
             base.OnDetachTriggers();
-        }
-
-        protected internal override void OnDone()
-        {
-            if (FBillList != null)
-                FBillList.RecordChanged -= DoBillListRecordChanged;
-            FBillList = null;
-            base.OnDone();
         }
 
         /// <summary>Shows the new bill's rows.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
@@ -13,6 +14,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// <summary>Attachments of a bill: the rows of tblBillDetail (DJ_FJ: DJID, FileID, MC) of the current bill, each
     /// pointing at a file of the file service by FileID. Files are added from disk (one row each) or imported into the
     /// current row, viewed, edited, saved elsewhere, cleared and deleted; the rows are saved with the bill.</summary>
+    [GEPSTypeRegister(GEPSType.gtFile, Key = "TGEPSDJFJDetailFrame", DisplayName = "单据附件")]
     public partial class GEPSDJFJDetailFrame : GEPSModuleDetailFrame
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;

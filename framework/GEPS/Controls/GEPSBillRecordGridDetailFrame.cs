@@ -19,11 +19,6 @@ namespace Braletor.GEPS.Controls
             Controls.Add(tbxDetail);
         }
 
-        public IGEPSModuleContext ModuleContext
-        {
-            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
-        }
-
         protected internal override void OnLoadData()
         {
             base.OnLoadData();

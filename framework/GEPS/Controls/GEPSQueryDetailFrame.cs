@@ -23,11 +23,6 @@ namespace Braletor.GEPS.Controls
             get { return MasterFrame; }
         }
 
-        public IGEPSModuleContext ModuleContext
-        {
-            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
-        }
-
         /// <summary>Loads the query (first time or again).</summary>
         protected internal override void OnLoadData()
         {

@@ -53,21 +53,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame; }
         }
 
-        public IGEPSModuleContext ModuleContext
-        {
-            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
-        }
-
-        public GSPDatabase BizDB
-        {
-            get { return MasterFrame == null ? null : MasterFrame.BizDB; }
-        }
-
-        public GSPModelProvider BizModel
-        {
-            get { return MasterFrame == null ? null : MasterFrame.BizModel; }
-        }
-
         public IGEPSBill CurrentBill
         {
             get { return BillFrame == null ? null : BillFrame.CurrentBill; }

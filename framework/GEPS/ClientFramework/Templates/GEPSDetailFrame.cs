@@ -56,6 +56,22 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return Owner as GEPSFrame; }
         }
 
+        /// <summary>The owner's database, model and module context.</summary>
+        public GSPDatabase BizDB
+        {
+            get { return MasterFrame == null ? null : MasterFrame.BizDB; }
+        }
+
+        public GSPModelProvider BizModel
+        {
+            get { return MasterFrame == null ? null : MasterFrame.BizModel; }
+        }
+
+        public IGEPSModuleContext ModuleContext
+        {
+            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
+        }
+
         /// <summary>Text of the tab page (the frame's caption).</summary>
         public string Caption
         {

@@ -26,21 +26,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame; }
         }
 
-        public IGEPSModuleContext ModuleContext
-        {
-            get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
-        }
-
-        public GSPDatabase BizDB
-        {
-            get { return MasterFrame == null ? null : MasterFrame.BizDB; }
-        }
-
-        public GSPModelProvider BizModel
-        {
-            get { return MasterFrame == null ? null : MasterFrame.BizModel; }
-        }
-
         public bool CanModify
         {
             get { return MasterFrame != null && MasterFrame.CanModify(); }

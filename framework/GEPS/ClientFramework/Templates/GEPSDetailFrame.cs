@@ -205,7 +205,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
         /// page); without such settings, a bill grid page per detail table of the module (deploy record's
-        /// DetailTables) when AOwner has no detail frame yet. Returns the frames created.</summary>
+        /// DetailTables) when AOwner has no detail frame yet (other than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -217,7 +217,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                         LResult.Add(AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
                             LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null)));
             }
-            else if (FramesOf(AOwner).Count == 0 && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
+            else if (FramesOf(AOwner).TrueForAll(f => f is GEPSDJFJDetailFrame) && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
                 foreach (string LTable in AOwner.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
                     LResult.Add(AddPage(AOwner, APages, new GEPSBillGridDetailFrame(), LTable.Trim(), LTable.Trim()));
             LResult.RemoveAll(f => f == null);

@@ -6,7 +6,18 @@ using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Data
 {
-    /// <summary>Loads and saves the models of model providers through the service agent.</summary>
+    /// <summary>What the data components need from the server: load a model definition or named query with
+    /// parameters, save a change list. The client runtime sets it (GEPSDataAccess.Instance.Service).</summary>
+    public interface IGEPSDataService
+    {
+        /// <summary>Puts into AModel (cleared first) the tables of the definition AName of module AModuleCode.</summary>
+        void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel);
+
+        /// <summary>Saves the changes in one step; the answer holds what the server returns (may be null).</summary>
+        IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments);
+    }
+
+    /// <summary>Loads and saves the models of model providers through the data service.</summary>
     public class GEPSDataAccess : IGSPModelLoader
     {
         private static readonly GEPSDataAccess FInstance = new GEPSDataAccess();
@@ -16,52 +27,74 @@ namespace Braletor.GEPS.Data
             get { return FInstance; }
         }
 
-        /// <summary>Loads the provider's definition (PersistentValue, else ModuleCode) with its arguments and parameters.</summary>
+        public IGEPSDataService Service { get; set; }
+
+        private IGEPSDataService CheckedService
+        {
+            get
+            {
+                if (Service == null)
+                    GEPSServiceAgent.Server.ToString();
+                if (Service == null)
+                    throw new InvalidOperationException("No data service is set (GEPSDataAccess.Instance.Service).");
+                return Service;
+            }
+        }
+
+        /// <summary>Loads the provider's definition (PersistentValue, else ModuleCode); the server gets the arguments and
+        /// the parameter values (parameters win) as its parameters.</summary>
         public void Load(GSPModelProvider AProvider, IGSPModel AModel, IDictionary<string, object> AParams)
         {
-            Dictionary<string, object> LParams = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            foreach (string LName in AProvider.Arguments.Names)
-                LParams[LName] = AProvider.Arguments[LName];
-            foreach (KeyValuePair<string, object> LPair in AParams)
-                LParams[LPair.Key] = LPair.Value;
-            string LName2 = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
-            GEPSServiceAgent.LoadModel(AModel, QueryName(LName2, AProvider.ModuleCode, AProvider.ConfigPath), LParams);
+            Dictionary<string, object> LParams = Merge(AProvider.Arguments, AParams);
+            string LName = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
+            CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
         }
 
-        /// <summary>The server name of a definition: a module-relative file name ("X.sml", "X.smi", "X.GSP") is looked
-        /// up under the module code and the config path first.</summary>
-        public static string QueryName(string AName, string AModuleCode, string AConfigPath)
+        private static Dictionary<string, object> Merge(IGEPSArguments AArguments, IDictionary<string, object> AParams)
         {
-            string LExt = System.IO.Path.GetExtension(AName ?? "").ToUpperInvariant();
-            if (LExt != ".SML" && LExt != ".SMI" && LExt != ".GSP")
-                return AName;
-            string LFile = System.IO.Path.GetFileName(AName);
-            foreach (string LPrefix in new[] { AModuleCode, AConfigPath })
-                if (!string.IsNullOrEmpty(LPrefix) && GEPSServiceAgent.Server.FindQuery(LPrefix + "." + LFile) != null)
-                    return LPrefix + "." + LFile;
-            return LFile;
+            Dictionary<string, object> LResult = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            if (AArguments != null)
+                foreach (string LName in AArguments.Names)
+                    LResult[LName] = AArguments[LName];
+            if (AParams != null)
+                foreach (KeyValuePair<string, object> LPair in AParams)
+                    LResult[LPair.Key] = LPair.Value;
+            return LResult;
         }
 
-        /// <summary>A new model loaded from the definition AFileName of module AModuleCode with the arguments.</summary>
+        /// <summary>A new model loaded from the definition AFileName of module AModuleCode.</summary>
         public IGSPModel GetSubModel(string AModuleCode, string AFileName, IGEPSArguments AArguments, object ASubModelInfo,
             out IGEPSArguments AMessage, bool AFlag1, bool AFlag2)
         {
             IGSPModel LModel = GSPEngine.Instance().CreateModel();
-            Dictionary<string, object> LParams = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            if (AArguments != null)
-                foreach (string LName in AArguments.Names)
-                    LParams[LName] = AArguments[LName];
-            GEPSServiceAgent.LoadModel(LModel, QueryName(AFileName, AModuleCode, null), LParams);
+            LModel.BeginPauseCommand();
+            try
+            {
+                CheckedService.LoadModel(AModuleCode, AFileName, Merge(AArguments, null), AArguments ?? new GEPSArguments(), LModel);
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
             AMessage = null;
             return LModel;
         }
 
-        /// <summary>Sends the changes since the last save of AProvider's model in one step; they become the save point.</summary>
+        /// <summary>Like the other GetSubModel (callers pass the message by ref).</summary>
+        public IGSPModel GetSubModel(string AModuleCode, string AFileName, GEPSArguments AArguments, object ASubModelInfo,
+            ref IGEPSArguments AMessage, bool AFlag1, bool AFlag2)
+        {
+            return GetSubModel(AModuleCode, AFileName, (IGEPSArguments)AArguments, ASubModelInfo, out AMessage, AFlag1, AFlag2);
+        }
+
+        /// <summary>Sends the changes since the last save of AProvider's model; on success they become the save point.</summary>
         public IGEPSArguments Save(GSPModelProvider AProvider, DataState AState, IGEPSArguments AArguments)
         {
-            GEPSServiceAgent.Save(AProvider.ModelIntf);
+            IGSPCommandLog LLog = AProvider.ModelIntf.CommandLog;
+            IGEPSArguments LResult = CheckedService.Save(AProvider.ModuleCode, AProvider.PersistentValue, AState, LLog.GetChanges(), AArguments ?? new GEPSArguments());
+            LLog.MakeSavePoint();
             GSPDataEvents.Notify(AProvider);
-            return new GEPSArguments();
+            return LResult ?? new GEPSArguments();
         }
     }
 }

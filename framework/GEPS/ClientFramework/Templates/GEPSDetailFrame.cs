@@ -78,7 +78,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>The model editors opened from this frame edit in (the owner's).</summary>
         public GEPSSubModel EditModel
         {
-            get { return MasterFrame == null ? null : MasterFrame.EditModel; }
+            get { return MasterFrame == null ? null : ((Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost)MasterFrame).EditModel; }
         }
 
         /// <summary>Files kept with the owner's records (attachments).</summary>

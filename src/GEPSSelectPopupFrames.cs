@@ -40,6 +40,7 @@ namespace Braletor.GEPS.Business
         public Panel pnlQuery, pnlFilter, pnlSelectDetailFrame, panel1, panel2;
         public Button btnOk, btnCancel, btnFilter;
         protected GEPSSelectDetailFrame selectDetailFrame;
+        private GEPSFilterRecordGridDetailFrame FFilterFrame;
 
         public GEPSSelectPopupFrame()
         {
@@ -82,6 +83,37 @@ namespace Braletor.GEPS.Business
             LAction.Executing += AExecuting;
             alModule.Actions.Add(LAction);
             return LAction;
+        }
+
+        /// <summary>The filter of the query page (its BasicFilter record; settings Filter.GSP under ConfigPath), made on first use.</summary>
+        public GEPSFilterRecordGridDetailFrame FilterFrame
+        {
+            get
+            {
+                if (FFilterFrame == null)
+                {
+                    FFilterFrame = new GEPSFilterRecordGridDetailFrame { Name = "FilterFrame", Owner = this, Dock = DockStyle.Fill };
+                    pnlFilter.Controls.Add(FFilterFrame);
+                }
+                return FFilterFrame;
+            }
+        }
+
+        /// <summary>The filter record (parameters the query reads as @FilterFrame.dsFilter.X).</summary>
+        public IGSPRecord BasicFilterRecord
+        {
+            get
+            {
+                ActivateFilter();
+                return FilterFrame.FilterRecord;
+            }
+        }
+
+        private void ActivateFilter()
+        {
+            if (string.IsNullOrEmpty(FilterFrame.ConfigPath))
+                FilterFrame.ConfigPath = ConfigPath;
+            FilterFrame.Active();
         }
 
         /// <summary>The select detail frame.</summary>
@@ -137,6 +169,14 @@ namespace Braletor.GEPS.Business
 
         protected override void OnLoadData()
         {
+            foreach (GSPDBParam LParam in smModule.Parameters)
+                if (LParam.Value != null && LParam.Value.IndexOf("@FilterFrame.", StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    ActivateFilter();
+                    break;
+                }
+            if (FFilterFrame != null)
+                FFilterFrame.EndEdit();
             base.OnLoadData();
             PopupSelectDetailFrame.Active();
             if (pnlFilter.Controls.Count == 0 && pcQuery.TabPages.Count == 1)

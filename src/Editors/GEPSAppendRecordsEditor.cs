@@ -14,12 +14,6 @@ namespace Braletor.GEPS.Business.Editors
     [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSAppendRecordsEditor", DisplayName = "追加记录编辑器")]
     public class GEPSAppendRecordsEditor : GEPSEditor
     {
-        /// <summary>The frame as a select popup frame.</summary>
-        public new GEPSSelectPopupFrame Frame
-        {
-            get { return base.Frame as GEPSSelectPopupFrame; }
-        }
-
         /// <summary>Default frame: a select popup over the editor's module code (settings SelectDetailFrame, TableName).</summary>
         protected override GSPUserControl CreateFrame()
         {
@@ -56,7 +50,7 @@ namespace Braletor.GEPS.Business.Editors
         /// <summary>The frame as a check-box popup frame.</summary>
         public new GEPSModuleGridMultiCheckBoxPopupFrame EditorFrame
         {
-            get { return ((GEPSEditor)this).Frame as GEPSModuleGridMultiCheckBoxPopupFrame; }
+            get { return Frame as GEPSModuleGridMultiCheckBoxPopupFrame; }
         }
 
         /// <summary>The table of the offered records.</summary>

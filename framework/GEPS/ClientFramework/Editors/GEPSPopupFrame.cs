@@ -59,7 +59,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
         /// <summary>Module code of the frame's model (smModule loads by it).</summary>
         public string ModuleCode { get; set; }
         public string ConfigPath { get; set; }
-        public Control Owner { get; set; }
+        /// <summary>The component that opened the frame (frame, control or data component; may be null).</summary>
+        public object Owner { get; set; }
 
         #region Life cycle
 

@@ -10,16 +10,6 @@ using GSPTable = Braletor.GSP.WinForm.GSPTable;
 
 namespace Braletor.GEPS.ClientFramework
 {
-    /// <summary>Check-box popup frame without the select-all toolbar (single or few picks; the frame's subclass
-    /// decides how many rows stay checked).</summary>
-    public class GEPSModuleGridCheckBoxPopupFrame : GEPSModuleGridMultiCheckBoxPopupFrame
-    {
-        protected override bool CheckAllVisible()
-        {
-            return false;
-        }
-    }
-
     /// <summary>Popup frame with a grid of TblDataPopup: the picked record is the current row (OK, double click).</summary>
     public class GEPSModuleGridPopupFrame : GEPSPopupFrame
     {

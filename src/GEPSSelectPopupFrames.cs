@@ -225,6 +225,7 @@ namespace Braletor.GEPS.Business
         public Panel pnlKind;
         public Button btnEdit;
         public GSPAction acEdit;
+        public GEPSSearchControl gepsSearchControlKind;
 
         public GEPSSelectWithKindPopupFrame()
         {
@@ -246,6 +247,8 @@ namespace Braletor.GEPS.Business
             pnlKind = new Panel { Name = "pnlKind", Dock = DockStyle.Fill };
             pnlKind.Controls.Add(ggKind);
             pnlKind.Controls.Add(gtbKind);
+            gepsSearchControlKind = new GEPSSearchControl { Name = "gepsSearchControlKind", Dock = DockStyle.Top, Visible = false };
+            pnlKind.Controls.Add(gepsSearchControlKind);
             tsKind = new XtraTabPage { Name = "tsKind", Text = "类别" };
             tsKind.Controls.Add(pnlKind);
             pcQuery.TabPages.Insert(0, tsKind);
@@ -313,6 +316,29 @@ namespace Braletor.GEPS.Business
 
         protected virtual void OnAfterEdit()
         {
+        }
+    }
+
+    /// <summary>Select popup of the bill (DJ) select editors: several bills picked in a multi-select detail frame.</summary>
+    public class GEPSDJMultiSelectPopupFrame : GEPSSelectPopupFrame
+    {
+        public GEPSMultiSelectDetailFrame SelectDetailFrameMulti
+        {
+            get { return PopupSelectDetailFrame as GEPSMultiSelectDetailFrame; }
+        }
+
+        protected override GEPSSelectDetailFrame CreateSelectDetailFrame()
+        {
+            return new GEPSMultiSelectDetailFrame();
+        }
+    }
+
+    /// <summary>Select popup of modify-field editors picking several records (with a filter page).</summary>
+    public class GEPSMultiSelectPopupFrame : GEPSSelectPopupFrame
+    {
+        protected override GEPSSelectDetailFrame CreateSelectDetailFrame()
+        {
+            return new GEPSMultiSelectDetailFrame();
         }
     }
 

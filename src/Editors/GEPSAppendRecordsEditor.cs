@@ -118,3 +118,36 @@ namespace Braletor.GEPS.Business.Editors
     {
     }
 }
+
+namespace Braletor.GEPS.Business.Editors
+{
+    /// <summary>Material select popup (several materials, a filter page, the material dictionary editable through btnEdit).</summary>
+    public class GEPSSHCLSelectFrame : GEPSSelectWithKindPopupFrame
+    {
+        public GEPSSHCLSelectFrame()
+        {
+            pcQuery.TabPages.Remove(tsKind);
+            pcQuery.SelectedTabPage = tsQuery;
+            btnEdit.Visible = true;
+            btnEdit.Dock = System.Windows.Forms.DockStyle.Bottom;
+            pnlQuery.Controls.Add(btnEdit);
+        }
+
+        /// <summary>Material code to show first (the offered material of that code becomes current).</summary>
+        public string CLBM { get; set; }
+
+        public Braletor.GEPS.ClientFramework.Templates.GEPSMultiSelectDetailFrame SelectDetailFrameMulti
+        {
+            get { return PopupSelectDetailFrame as Braletor.GEPS.ClientFramework.Templates.GEPSMultiSelectDetailFrame; }
+        }
+
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            IGSPView LView = string.IsNullOrEmpty(CLBM) ? null : PopupSelectDetailFrame.DataView.ViewIntf;
+            IGSPRecord LRecord = LView == null || LView.Table.TableSchema.FindFieldSchema("CLBM") == null ? null : LView.Locate("CLBM", CLBM);
+            if (LRecord != null)
+                PopupSelectDetailFrame.DataDatasource.CurrentRecord = LRecord;
+        }
+    }
+}

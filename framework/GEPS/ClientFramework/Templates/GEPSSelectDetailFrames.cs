@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.C1Extension;
@@ -294,6 +295,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public bool AllowDuplicate { get; set; }
         /// <summary>Only the picked records are shown (the list of offered records is hidden).</summary>
         public bool QueryResultOnly { get; set; }
+        /// <summary>Mapping of moved-in records ("!F" items: key fields that find a record already picked, instead of the ID).</summary>
+        public string MoveInMappingFields { get; set; }
 
         protected override void OnLoadConfig()
         {
@@ -330,7 +333,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             ANewRecord = null;
             IGSPTable LResult = tblResultData.TableIntf;
-            if (LResult == null || !CanSelectRecord(ARecord) || (!AllowDuplicate && LResult.FindByID(ARecord.ID) != null))
+            if (LResult == null || !CanSelectRecord(ARecord) || (!AllowDuplicate && FindPicked(LResult, ARecord) != null))
                 return false;
             ANewRecord = LResult.NewRecord();
             for (int i = 0; i < ARecord.FieldCount; i++)
@@ -342,6 +345,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
             ANewRecord.ID = ARecord.ID;
             LResult.Append(ANewRecord);
             return true;
+        }
+
+        /// <summary>The picked record for ARecord: same key fields (MoveInMappingFields), else same ID.</summary>
+        private IGSPRecord FindPicked(IGSPTable AResult, IGSPRecord ARecord)
+        {
+            List<string> LKeys = new List<string>();
+            foreach (string LItem in (MoveInMappingFields ?? "").Split(';'))
+                if (LItem.Trim().StartsWith("!"))
+                    LKeys.Add(LItem.Trim().Substring(1).Split('=')[0].Trim());
+            if (LKeys.Count == 0)
+                return AResult.FindByID(ARecord.ID);
+            for (int i = 0; i < AResult.RecordCount; i++)
+                if (LKeys.TrueForAll(k => Equals(AResult[i].GetValue(k), ARecord.GetValue(k))))
+                    return AResult[i];
+            return null;
         }
 
         /// <summary>Moves the current offered record in.</summary>

@@ -14,12 +14,6 @@ namespace Braletor.GEPS.Business.Editors
     [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSAppendRecordsEditor", DisplayName = "追加记录编辑器")]
     public class GEPSAppendRecordsEditor : GEPSEditor
     {
-        /// <summary>The frame as a select popup frame.</summary>
-        public new GEPSSelectPopupFrame Frame
-        {
-            get { return base.Frame as GEPSSelectPopupFrame; }
-        }
-
         /// <summary>Default frame: a select popup over the editor's module code (settings SelectDetailFrame, TableName).</summary>
         protected override GSPUserControl CreateFrame()
         {
@@ -56,7 +50,7 @@ namespace Braletor.GEPS.Business.Editors
         /// <summary>The frame as a check-box popup frame.</summary>
         public new GEPSModuleGridMultiCheckBoxPopupFrame EditorFrame
         {
-            get { return ((GEPSEditor)this).Frame as GEPSModuleGridMultiCheckBoxPopupFrame; }
+            get { return Frame as GEPSModuleGridMultiCheckBoxPopupFrame; }
         }
 
         /// <summary>The table of the offered records.</summary>
@@ -122,5 +116,38 @@ namespace Braletor.GEPS.Business.Editors
     /// <summary>Append-records editor that picks bills (DJ records).</summary>
     public class GEPSDJMultiSelectEditor : GEPSAppendRecordsEditor
     {
+    }
+}
+
+namespace Braletor.GEPS.Business.Editors
+{
+    /// <summary>Material select popup (several materials, a filter page, the material dictionary editable through btnEdit).</summary>
+    public class GEPSSHCLSelectFrame : GEPSSelectWithKindPopupFrame
+    {
+        public GEPSSHCLSelectFrame()
+        {
+            pcQuery.TabPages.Remove(tsKind);
+            pcQuery.SelectedTabPage = tsQuery;
+            btnEdit.Visible = true;
+            btnEdit.Dock = System.Windows.Forms.DockStyle.Bottom;
+            pnlQuery.Controls.Add(btnEdit);
+        }
+
+        /// <summary>Material code to show first (the offered material of that code becomes current).</summary>
+        public string CLBM { get; set; }
+
+        public Braletor.GEPS.ClientFramework.Templates.GEPSMultiSelectDetailFrame SelectDetailFrameMulti
+        {
+            get { return PopupSelectDetailFrame as Braletor.GEPS.ClientFramework.Templates.GEPSMultiSelectDetailFrame; }
+        }
+
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            IGSPView LView = string.IsNullOrEmpty(CLBM) ? null : PopupSelectDetailFrame.DataView.ViewIntf;
+            IGSPRecord LRecord = LView == null || LView.Table.TableSchema.FindFieldSchema("CLBM") == null ? null : LView.Locate("CLBM", CLBM);
+            if (LRecord != null)
+                PopupSelectDetailFrame.DataDatasource.CurrentRecord = LRecord;
+        }
     }
 }

@@ -125,10 +125,10 @@ namespace Braletor.GEPS.Business.Editors.DW
             ADest.RootOrgID = ASource.RootOrgID;
         }
 
-        /// <summary>Table that lists what ASelectType offers.</summary>
+        /// <summary>Table that lists what ASelectType offers (projects for DWXMXM, else units).</summary>
         public static string TableOf(GEPSDWSelectType ASelectType)
         {
-            return ASelectType == GEPSDWSelectType.ZZJG ? "Org" : ASelectType == GEPSDWSelectType.DW ? "HZDW" : "XM";
+            return ASelectType == GEPSDWSelectType.DWXMXM ? "XM" : "HZDW";
         }
 
         /// <summary>The frame's model parameters: the settings as the query reads them.</summary>

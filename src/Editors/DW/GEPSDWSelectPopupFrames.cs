@@ -82,7 +82,7 @@ namespace Braletor.GEPS.Business.Editors.DW
             base.OnAfterLoadData();
             string LTable = GEPSDWSelect.TableOf(SelectTypes);
             if (!string.Equals(PopupSelectDetailFrame.DataTable.TableName, LTable, System.StringComparison.OrdinalIgnoreCase))
-                ChangeDetailFrameSetting(LTable, "", SelectTypes == GEPSDWSelectType.ZZJG ? ZZJGCanSelectExpr : "");
+                ChangeDetailFrameSetting(LTable, "", "");
         }
     }
 

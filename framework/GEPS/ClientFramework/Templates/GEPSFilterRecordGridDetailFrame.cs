@@ -136,15 +136,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
-        /// <summary>The settings file AName of the filter (its ConfigPath folder, else the module's); null when none.</summary>
+        /// <summary>The settings file AName of the filter (its ConfigPath folder, else the module's; with or without
+        /// the "MODULE." prefix); null when none.</summary>
         private string SettingFile(string AName)
         {
             foreach (string LFolder in new[] { ConfigPath, Module == null ? null : Module.ConfigPath })
                 if (!string.IsNullOrEmpty(LFolder))
                 {
-                    string LFile = Path.Combine(GEPSServiceAgent.Server.ConfigFolder, "Module", LFolder, AName);
-                    if (File.Exists(LFile))
-                        return LFile;
+                    string LShort = LFolder.StartsWith("MODULE.", System.StringComparison.OrdinalIgnoreCase) ? LFolder.Substring(7) : LFolder;
+                    foreach (string LPath in new[] { LFolder, LShort, "MODULE." + LShort })
+                    {
+                        string LFile = Path.Combine(GEPSServiceAgent.Server.ConfigFolder, "Module", LPath, AName);
+                        if (File.Exists(LFile))
+                            return LFile;
+                    }
                 }
             return null;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -70,6 +71,19 @@ namespace Braletor.GEPS.Business
                 LFilter.Done();
             foreach (GEPSDetailFrame LFrame in ResultFrames)
                 LFrame.Deactive();
+        }
+
+        /// <summary>The report of the query: its result frames' grids.</summary>
+        public void DefineReport(GEPSReportDefine AReportDefine)
+        {
+            OnDefineReport(AReportDefine);
+        }
+
+        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        {
+            foreach (GEPSDetailFrame LFrame in ResultFrames)
+                if (LFrame.Visible)
+                    LFrame.DefineReport(AReportDefine);
         }
 
         protected override void OnDone()

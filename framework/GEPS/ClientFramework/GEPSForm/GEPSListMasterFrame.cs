@@ -90,8 +90,11 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
         {
         }
 
+        /// <summary>A new list row (not a replayed one) is compiled by the module's organisation (BZJGID).</summary>
         void IGSPBeforeInsertRecordEvent.OnBeforeInsertRecord(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
         {
+            if (ModuleContext != null && ARecord.Table.Model.DoCommandMode == TGSPDoCommandMode.None && ARecord.FindField("BZJGID") != null && ARecord.GetIsNull("BZJGID"))
+                ARecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
             OnBeforeInsertMaster(AIndex, ARecord, ref ACanInsert);
         }
 

@@ -169,7 +169,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 ServerTable LRows = new ServerTable(LSource.Name) { Key = LSource.Key };
                 LRows.Fields.AddRange(LSource.Fields);
-                GSPEngine.Instance().CreateTempTable(LSource.Name, LModel, GEPSServiceAgent.CreateTableSchema(LSource.Name, LRows)).Mode = TGSPMode.Normal;
+                GSPEngine.Instance().CreateTempTable(LSource.Name, LModel, GEPSServiceAgent.CreateTableSchema("", LRows)).Mode = TGSPMode.Normal;
             }
             return LModel;
         }

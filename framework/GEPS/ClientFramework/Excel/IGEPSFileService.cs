@@ -2,11 +2,12 @@ using Braletor.GSP.Core;
 
 namespace Braletor.GEPS.ClientFramework.Excel
 {
-    /// <summary>Files kept with a module's records: adds a file (a new file record and its stored content) and gives a
-    /// stored file back as a local file.</summary>
+    /// <summary>Attached files of a module: a local file stored as a file record, a file record fetched to a local file.</summary>
     public interface IGEPSFileService
     {
+        /// <summary>Stores the local file AFileName; AFileRecord is its new file record. False when not stored.</summary>
         bool AddFile(string AFileName, out IGSPRecord AFileRecord);
+        /// <summary>The local file holding AFileRecord's content.</summary>
         string LoadFile(IGSPRecord AFileRecord, bool AReadOnly = true);
     }
 }

@@ -5,6 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Core;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GEPS.Business.Handlers;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Handlers;
@@ -140,6 +144,44 @@ namespace Braletor.GEPS.Tests
             public object Component { get { return this; } }
             public bool CanClose() { return true; }
             public void Close() { }
+        }
+    }
+
+    /// <summary>Rights lent on a deployed module go back as they were.</summary>
+    [Collection("Server")]
+    public class MiscRightsTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-misc-" + Guid.NewGuid().ToString("N"));
+
+        public MiscRightsTests()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData));
+            FrameworkAuthorization.SignIn();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        [Fact]
+        public void PatchedRightsAreRestoredOnce()
+        {
+            IGSPRecord LDeploy = FrameworkAuthorization.GetCurrentSession()._GetModuleDeployRecord("MODULE.SGHT", 0);
+            LDeploy.SetAsInteger("BrowseMode", 6);
+            IGSPRecord LPatch = GEPSModuleRightsPatch.Instance.PatchRights("MODULE.SGHT", 0, PatchRightsMode.VisibleOnly);
+            GEPSModuleRightsPatch.Instance.PatchRights("MODULE.SGHT", 0, PatchRightsMode.VisibleOnly);
+            Assert.Equal(LDeploy.GetAsString("Name"), LPatch.GetAsString("Name"));
+            Assert.False(LPatch.GetAsBoolean("Visible"));
+            Assert.Equal(GEPSModuleRightsPatch.CBrowseOnly, LDeploy.GetAsInteger("BrowseMode"));
+            GEPSModuleRightsPatch.Instance.RestoreRights("MODULE.SGHT", 0);
+            Assert.Equal(6, LDeploy.GetAsInteger("BrowseMode"));
+            LDeploy.SetAsInteger("BrowseMode", 7);
+            GEPSModuleRightsPatch.Instance.RestoreRights("MODULE.SGHT", 0);
+            Assert.Equal(7, LDeploy.GetAsInteger("BrowseMode"));
+            Assert.Null(GEPSModuleRightsPatch.Instance.PatchRights("MODULE.NONE", 0, PatchRightsMode.VisibleOnly));
         }
     }
 }

@@ -63,6 +63,7 @@ namespace Braletor.GEPS.ClientFramework.Templates.Module.Bill
                 LPatch = Patches.NewRecord("ID;Code;Name;EntDeploy;BrowseMode;Visible", new object[] { GSPEngine.NewTempID(),
                     AModuleCode, LDeploy.GetAsString("Name"), AEntDeploy, LDeploy.GetAsInteger("BrowseMode"),
                     LDeploy.FindField("FrameKey") == null || string.IsNullOrEmpty(LDeploy.GetAsString("FrameKey")) });
+                Patches.Append(LPatch);
             }
             LDeploy.SetAsInteger("BrowseMode", AMode == PatchRightsMode.VisibleOnly ? CBrowseOnly : 0);
             return LPatch;

@@ -52,9 +52,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>The popup frame that shows this frame.</summary>
         public Control Owner { get; set; }
+        /// <summary>The popup frame (same as Owner).</summary>
         public Control SelectPopupFrame
         {
             get { return Owner; }
+            set { Owner = value; }
         }
         /// <summary>The model the records come from (the popup's smModule).</summary>
         public GSPModelProvider BizModel
@@ -215,6 +217,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public C1Command c1CommandMoveIn, c1CommandMoveInAll, c1CommandMoveOut, c1CommandMoveOutAll;
         public C1CommandLink c1tbiMoveIn, c1tbiMoveInAll, c1tbiMoveOut, c1tbiMoveOutAll;
         public C1ContextMenuPlus pmSelect, pmRemove;
+        private bool FSplitSet;
 
         public GEPSMultiSelectDetailFrame()
         {
@@ -251,6 +254,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             sccData.Panel2.Controls.Add(pnlButtons);
             Controls.Add(sccData);
             ggData.DoubleClick += (s, e) => OnMoveIn();
+            sccData.SizeChanged += (s, e) =>
+            {
+                if (!FSplitSet && sccData.Height > 200)
+                {
+                    FSplitSet = true;
+                    sccData.SplitterPosition = sccData.Height / 2;
+                }
+            };
             ggResultData.DoubleClick += (s, e) => MoveOut(false);
             ResumeLayout(false);
         }

@@ -28,7 +28,7 @@ FIXED = {
            'SXBZ:bool JSBZ:bool JZBZ:bool SHBZ:int CBZJZBZ:bool JSDJZBZ:bool XFRQ:date DJReported:bool DJDistributed:bool LastAuditDate:date'),
     'SystemOption': ('SystemOptionID', None, 'SystemOptionID:int'),
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
-    'XM': ('XMID', None, 'XMID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
+    'XM': ('XMID', 'XMPID', 'XMID:int XMPID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
@@ -65,16 +65,17 @@ def key_of(table, fields):
             return upper[c.upper()]
     return cands[0]
 
-tables = {}
+tables, paths = {}, []  # paths: (FK field, 'f1,f2' read on the record it points to)
 for line in open(TABLES, encoding='utf-8').read().splitlines():
     c = line.split('\t')
     if line.startswith('#') or len(c) < 7 or not re.match(r'^[A-Za-z_]\w*$', c[0]):
         continue
     fields = []
-    for f in c[4].split() + [p.split('->')[1] for p in c[6].split() if '->' in p and False]:
+    for f in c[4].split() + c[5].split():
         if f.upper() not in (x.upper() for x in fields):
             fields.append(f)
     tables[c[0]] = fields
+    paths += [tuple(p.split('->')) for p in c[6].split() if '->' in p and '.' not in p.split('->')[0]]
 
 # Module tables (Config/Modules.xml, written by make_modules.py): every table a module's screen or detail frames name;
 # each bill's main table gets DJID -> DJ and the fields its code reads on the bill record (tables.tsv #bill-main rows
@@ -117,12 +118,18 @@ for name, (key, parent, spec) in FIXED.items():
     fs = [tuple(x.split(':')) for x in spec.split()]
     names = {f.upper() for f, _ in fs}
     schema[name] = [key, parent, fs + [(f, t) for f, t in have if f.upper() not in names]]
-for name, spec in DISPLAY.items():
-    have = {f.upper() for f, _ in schema[name][2]}
-    schema[name][2] += [tuple((x + ':string').split(':')[:2]) for x in spec.split() if x.split(':')[0].upper() not in have]
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)
+# Fields read through ~FK paths go to the table the FK field points to.
+for fk, names in paths:
+    target = ROLES.get(fk) or owner.get(fk.upper())
+    if target in schema:
+        have = {f.upper() for f, _ in schema[target][2]} | {schema[target][0].upper()}
+        schema[target][2] += [(f, ftype(f)) for f in names.split(',') if re.match(r'^\w+$', f) and f.upper() not in have and not have.add(f.upper())]
+for name, spec in DISPLAY.items():
+    have = {f.upper() for f, _ in schema[name][2]}
+    schema[name][2] += [tuple((x + ':string').split(':')[:2]) for x in spec.split() if x.split(':')[0].upper() not in have]
 
 with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Stored tables: key, tree parent, fields (int, float, string, bool, date), references. '

@@ -16,7 +16,14 @@ from xml.sax.saxutils import quoteattr
 BASES = {'GEPSBillFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
          'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
 # Dictionaries whose table is named neither in their code nor like their code.
-MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD'}
+MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB': 'HZDW', 'HZDWWITHXYHZF': 'HZDW'}
+# Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
+DEPLOYED_AS = {
+    'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
+                        ('MODULE.ZLJFJL', '质量奖罚记录')],
+    'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
+                            ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
+}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -75,7 +82,11 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     details = [t for t in tables if t.upper() != (main or '').upper() and t.upper() not in ('DJ', 'ORG')]
     parts = folder.split('/')
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
-    rows.append((code, name, key, main or '', ';'.join(details), k, area, folder))
+    row = (code, name, key, main or '', ';'.join(details), k, area, folder)
+    if key in DEPLOYED_AS:
+        rows += [(c, n) + row[2:] for c, n in DEPLOYED_AS[key]]
+    else:
+        rows.append(row)
 
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')

@@ -121,6 +121,12 @@ for name, (key, parent, spec) in FIXED.items():
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)
+# Options the code reads on the org's and the system's option records (OrgOption.GetAsBoolean("X"), ...).
+for t in src.values():
+    for recv, kind, f in re.findall(r'\b(AOrgOption|FOrgOption|OrgOption|dsOrgOption|GetOrgOption\([^)]*\)|SystemOption|dsSystemOption)(?:\.\w+)?\.GetAs(Boolean|Integer|String|Float)\("(\w+)"', t):
+        target = 'SystemOption' if 'System' in recv else 'OrgOption'
+        if f.upper() not in {x.upper() for x, _ in schema[target][2]}:
+            schema[target][2].append((f, {'Boolean': 'bool', 'Integer': 'int', 'String': 'string', 'Float': 'float'}[kind]))
 # Fields read through ~FK paths go to the table the FK field points to.
 for fk, names in paths:
     target = ROLES.get(fk) or owner.get(fk.upper())

@@ -100,7 +100,7 @@ if os.path.exists('src/Config/Modules.xml'):
             if n and n.upper() not in (t.upper() for t in tables):
                 tables[n] = []
         if main and m['Kind'] == 'Bill':
-            extra = ['DJID'] + [f for k in [cls] + details_of.get(cls, []) for f in bill_main.get(k, [])]
+            extra = ['DJID'] + [f for k in [cls] + details_of.get(cls, []) for f in bill_main.get(k, [])] + list(srcmodel.bill_fields(cls))
             tables[main] += [f for f in extra if f.upper() not in (x.upper() for x in tables[main]) and f.upper() != 'ID']
             for d in bill_details:
                 d = next((t for t in tables if t.upper() == d.upper()), d)
@@ -108,10 +108,10 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 for name, fields in tables.items():
-    key = KEYS.get(name) or key_of(name, fields)
+    key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"
     schema[name] = [key, None, [(f, ftype(f)) for f in fields]]
 for name, (key, parent, spec) in FIXED.items():
     have = schema.get(name, [key, None, []])[2]

@@ -135,3 +135,22 @@ def module_tables(cls, details):
             if tab not in tables:
                 tables.append(tab)
     return main, tables, subs, temps, bill_details
+
+
+ACCESS = {'Integer': 'int', 'Float': 'float', 'Boolean': 'bool', 'String': 'string'}
+
+
+def bill_fields(cls):
+    """Fields the bill screen reads/writes on its bill records, with the accessor's type: on CurrentBill.DataRecord,
+    dsBillList, and the IGSPRecord parameter of its *Bill* methods (OnBeforeInsertBill, OnAfterInsertBill...)."""
+    out = {}
+    for c in chain(cls):
+        t = ''.join(text[f] for f in sorted(files_of[c]))
+        for kind, f in re.findall(r'(?:CurrentBill\.DataRecord|dsBillList)\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', t):
+            out.setdefault(f, ACCESS[kind])
+        for m in re.finditer(r'\b\w*Bill\w*\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
+            body = t[m.end():m.end() + 4000]
+            end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)
+            for kind, f in re.findall(r'\b%s\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"' % m.group(1), body[:end.start() if end else None]):
+                out.setdefault(f, ACCESS[kind])
+    return out

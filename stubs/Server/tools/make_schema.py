@@ -86,6 +86,7 @@ for line in open(TABLES, encoding='utf-8').read().splitlines():
     c = line.split('\t')
     if line.startswith('#bill-main:') and len(c) > 4:
         bill_main[c[0][11:]] = c[4].split()
+        paths += [tuple(p.split('->')) for p in c[6].split() if '->' in p and '.' not in p.split('->')[0]]
 cls_of = {c[3]: c[1] for c in srcmodel.jobs() if c[5] == 'module-screen'}
 details_of = srcmodel.detail_frames()
 if os.path.exists('src/Config/Modules.xml'):
@@ -153,7 +154,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             ref = None
             if f == parent:
                 ref = name
-            elif f.upper() != key.upper():
+            elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             out.write('    <Field Name=%s Type="%s"%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else ''))
         for cn, cv in CONSTS.get(name, {}).items():

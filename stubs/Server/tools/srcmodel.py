@@ -91,10 +91,11 @@ def jobs():
 
 
 def detail_frames():
-    """Module screen class -> its detail frame classes (jobs.tsv parent_module_screen)."""
+    """Module screen class -> the parts that work on its model: detail frames, filters, strategies, handlers, triggers...
+    (jobs.tsv parent_module_screen; not editors and popups, which have models of their own)."""
     out = defaultdict(list)
     for c in jobs():
-        if c[5] in ('detail-frame', 'filter') and c[6] not in ('-', ''):
+        if c[5] not in ('module-screen', 'editor', 'popup') and c[6] not in ('-', ''):
             for p in c[6].split(','):
                 out[p.strip()].append(c[1])
     return out
@@ -148,7 +149,7 @@ def bill_fields(cls):
         t = ''.join(text[f] for f in sorted(files_of[c]))
         for kind, f in re.findall(r'(?:CurrentBill\.DataRecord|dsBillList)\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', t):
             out.setdefault(f, ACCESS[kind])
-        for m in re.finditer(r'\b\w*Bill\w*\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
+        for m in re.finditer(r'\b(?:\w*Bill\w*|On\w*Insert\w*)\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
             body = t[m.end():m.end() + 4000]
             end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)
             for kind, f in re.findall(r'\b%s\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"' % m.group(1), body[:end.start() if end else None]):

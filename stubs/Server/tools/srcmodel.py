@@ -149,7 +149,7 @@ def bill_fields(cls):
         t = ''.join(text[f] for f in sorted(files_of[c]))
         for kind, f in re.findall(r'(?:CurrentBill\.DataRecord|dsBillList)\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', t):
             out.setdefault(f, ACCESS[kind])
-        for m in re.finditer(r'\b(?:\w*Bill\w*|On\w*Insert\w*)\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
+        for m in re.finditer(r'\b(?:\w*Bill\w*|\w*Insert\w*)\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
             body = t[m.end():m.end() + 4000]
             end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)
             for kind, f in re.findall(r'\b%s\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"' % m.group(1), body[:end.start() if end else None]):

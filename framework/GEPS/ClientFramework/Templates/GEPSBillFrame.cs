@@ -1,0 +1,742 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.Controls;
+using Braletor.GEPS.Data;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
+
+namespace Braletor.GEPS.ClientFramework.Templates
+{
+    /// <summary>Base of the bill screens: the list tab shows the module's bills (main table of the module, filtered by
+    /// the context's org through the bill's DJ row), the bill tab its header and the detail frames. New, delete, save,
+    /// cancel, undo, redo, navigation, refresh and close run through the actions; the On* methods are the hooks of
+    /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save).</summary>
+    public partial class GEPSBillFrame : GEPSFrame, IGEPSBillModule
+    {
+        private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
+        private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
+        private readonly TGSPBeforeDeleteRecordHandler FBeforeDeleteHandler;
+        private readonly List<GEPSDetailFrame> FDetailFrames = new List<GEPSDetailFrame>();
+        private IGEPSBill FCurrentBill;
+        private IGSPTable FTriggerTable;
+        private IGSPRecord FInsertingDJ;
+        private bool FInserted;
+
+        public GEPSBillFrame()
+        {
+            FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsertBill);
+            FAfterInsertHandler = new TGSPAfterInsertRecordHandler(DoAfterInsertBill);
+            FBeforeDeleteHandler = new TGSPBeforeDeleteRecordHandler(DoBeforeDeleteBill);
+            InitializeBillFrameComponent();
+            acNew.Executing += (s, e) => NewBill();
+            acDelete.Executing += (s, e) => Delete();
+            acUndo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
+            acRedo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
+            acSwitch.Executing += (s, e) => wpWorkSpace.SelectedTab = wpWorkSpace.SelectedTab == tsBillList ? tsBillInfo : tsBillList;
+            acNew.EnableExpr = "@dsModule.CanAdd";
+            acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
+            acDelete.ConfirmMsg = "确定要删除当前单据吗？";
+            dsBillList.RecordChanged += (s, e) => SetCurrentRecord(e.Record);
+            dsBillList.RecordChanging += (s, e) =>
+            {
+                bool LCanChange = e.AllowChange;
+                OnBillChanging(s, e.OldRecord, e.NewRecord, ref LCanChange);
+                e.AllowChange = LCanChange;
+            };
+            ggBillList.DoubleClickEvents += (s, e) => ShowBillInfo();
+            HookBillStateActions();
+        }
+
+        #region Module
+
+        public string ReadonlyExpr { get; set; }
+
+        /// <summary>The bill table (tblBillList).</summary>
+        public override GSPTable MainTable
+        {
+            get { return tblBillList; }
+        }
+
+        public GSPTable BillList
+        {
+            get { return tblBillList; }
+        }
+
+        public GEPSDataSource DataSource
+        {
+            get { return dsBillList; }
+        }
+
+        public GEPSDataSource DataSourceBillList
+        {
+            get { return dsBillList; }
+        }
+
+        public GEPSTabControl PageControl
+        {
+            get { return pcBillDetail; }
+        }
+
+        public int EntOrgID
+        {
+            get { return ModuleContext == null ? 0 : ModuleContext.OrgID; }
+        }
+
+        public int EntDeploy
+        {
+            get { return ModuleContext == null ? 0 : ModuleContext.EntDeploy; }
+        }
+
+        public IGEPSBill CurrentBill
+        {
+            get { return FCurrentBill ?? (FCurrentBill = CreateBill(null)); }
+        }
+
+        /// <summary>The detail frames of the bill (pages of pcBillDetail).</summary>
+        public List<GEPSDetailFrame> DetailFrames
+        {
+            get { return FDetailFrames; }
+        }
+
+        private string ModuleRecordString(string AField)
+        {
+            return ModuleRecord == null || ModuleRecord.FindField(AField) == null || ModuleRecord.GetIsNull(AField) ? null : ModuleRecord.GetAsString(AField);
+        }
+
+        /// <summary>The bill type (DJ.DJLX) of the module's bills.</summary>
+        private string BillType
+        {
+            get { return string.IsNullOrEmpty(BizType) ? ModuleCode : BizType; }
+        }
+
+        #endregion
+
+        #region Life cycle hooks
+
+        /// <summary>Finds the detail frames.</summary>
+        protected override void OnInit()
+        {
+            base.OnInit();
+            DetectDetailFrames();
+        }
+
+        /// <summary>The bill list table is the module's main table unless the frame named one.</summary>
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            if (string.IsNullOrEmpty(tblBillList.TableName))
+                tblBillList.TableName = ModuleRecordString("MainTable");
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Init();
+        }
+
+        /// <summary>Loads the module model and shows the bills of the context's org.</summary>
+        protected override void OnLoadData()
+        {
+            base.OnLoadData();
+            OnLoadDataBeforeRecordChanged();
+            if (string.IsNullOrEmpty(vpiBillList.Filter))
+                vpiBillList.Filter = GetCurrentViewFilter();
+            dsBillList.Deactive();
+            dsBillList.Active();
+            ggBillList.Active = true;
+            grgBillInfo.Active = true;
+            int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
+            FCurrentBill = null;
+            AfterModelMoved(LID);
+        }
+
+        protected virtual void OnLoadDataBeforeRecordChanged()
+        {
+        }
+
+        /// <summary>Filter of the bill list: the bills whose DJ row belongs to the context's org.</summary>
+        protected virtual string GetCurrentViewFilter()
+        {
+            if (ModuleContext == null || tblBillList.TableIntf == null || tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") == null
+                || smModule.FindTable("", "DJ") == null)
+                return "";
+            return string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+        }
+
+        /// <summary>Turns a filter typed by the user into an expression (unchanged here).</summary>
+        protected virtual string GetExpression(string AFilter)
+        {
+            return AFilter;
+        }
+
+        /// <summary>The bill list shows an org tree to filter by (tbOrgFilter).</summary>
+        protected virtual bool NeedOrgTreeFilter()
+        {
+            return false;
+        }
+
+        /// <summary>A new bill's occurrence date FSRQ follows its compile date.</summary>
+        protected virtual bool NeedSyncFSRQWithBZRQ()
+        {
+            return true;
+        }
+
+        /// <summary>Bills of a contract must meet the contract's rules (none here).</summary>
+        protected virtual bool IsSatisfyRelevantHT()
+        {
+            return true;
+        }
+
+        /// <summary>Number of bills around the current one kept loaded (0: all).</summary>
+        protected virtual int GetBillOptimalDelta()
+        {
+            return 0;
+        }
+
+        protected virtual GSPDBCustomGrid GetMasterGrid()
+        {
+            return ggBillList;
+        }
+
+        public override GEPSGrid Grid
+        {
+            get { return ggBillList; }
+        }
+
+        /// <summary>The control that hosts the page navigator of the bill list.</summary>
+        protected override Control GetPageNavParent()
+        {
+            return tsBillList;
+        }
+
+        protected virtual void OnHandleBillListGridSetting(object ASender, EventArgs AArgs)
+        {
+        }
+
+        protected virtual void HookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void UnHookHandleGridRightEvent()
+        {
+        }
+
+        protected virtual void OnBeforeActive(CancelEventArgs AArgs)
+        {
+        }
+
+        protected virtual void DoBeforeSyncModuleModel(IGSPModel ASyncModel)
+        {
+        }
+
+        protected virtual void DoAfterSyncModuleModel()
+        {
+        }
+
+        /// <summary>Attaches the bill triggers (new bill, delete bill) to the bill table.</summary>
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            AttachBillTriggers();
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+            {
+                LFrame.Active();
+                LFrame.BillChanged(CurrentBill.DataRecord);
+            }
+        }
+
+        /// <summary>Detaches what OnAfterLoadData attached.</summary>
+        protected override void OnDetachTriggers()
+        {
+            base.OnDetachTriggers();
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Deactive();
+            if (FTriggerTable == null)
+                return;
+            IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
+            LEvents.BeforeInsertEventList.Remove(FBeforeInsertHandler);
+            LEvents.AfterInsertEventList.Remove(FAfterInsertHandler);
+            LEvents.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
+            FTriggerTable = null;
+        }
+
+        private void AttachBillTriggers()
+        {
+            FTriggerTable = tblBillList.TableIntf;
+            if (FTriggerTable == null)
+                return;
+            IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
+            LEvents.BeforeInsertEventList.Add(FBeforeInsertHandler);
+            LEvents.AfterInsertEventList.Add(FAfterInsertHandler);
+            LEvents.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+        }
+
+        /// <summary>Before a new bill record goes into the bill table: the base gives it its DJ row (type, number, org,
+        /// author, date, audit state not audited); an override may refuse (ACanInsert false) before or after the base.</summary>
+        protected virtual void OnBeforeInsertBill(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+            if (!ACanInsert || ARecord.FindField("DJID") == null || !ARecord.GetIsNull("DJID") && ARecord.GetAsInteger("DJID") != 0)
+                return;
+            IGSPTable LDJ = smModule.FindTable("", "DJ");
+            if (LDJ == null)
+                return;
+            IGSPRecord LRecord = LDJ.NewRecord();
+            LRecord.SetAsString("DJLX", BillType);
+            LRecord.SetAsString("ModuleCode", ModuleCode);
+            LRecord.SetAsString("DJBH", NewBillNumber(LDJ));
+            if (ModuleContext != null)
+            {
+                LRecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
+                LRecord.SetAsInteger("SSJGID", ModuleContext.OrgID);
+            }
+            GEPSSession LSession = FrameworkAuthorization.GetCurrentSession();
+            if (LSession != null)
+                LRecord.SetAsInteger("BZRID", LSession.UserID);
+            LRecord.SetAsFloat("BZRQ", DateTime.Today.ToOADate());
+            LRecord.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP);
+            LDJ.Append(LRecord);
+            FInsertingDJ = LRecord;
+            ARecord.SetAsInteger("DJID", LRecord.ID);
+            if (NeedSyncFSRQWithBZRQ() && ARecord.FindField("FSRQ") != null && ARecord.GetIsNull("FSRQ"))
+                ARecord.SetAsFloat("FSRQ", LRecord.GetAsFloat("BZRQ"));
+        }
+
+        /// <summary>The next bill number of the module: BizType-yyyyMM-nnn.</summary>
+        private string NewBillNumber(IGSPTable ADJ)
+        {
+            string LPrefix = string.Format("{0}-{1:yyyyMM}-", BillType, DateTime.Today);
+            int LMax = 0;
+            for (int i = 0; i < ADJ.RecordCount; i++)
+            {
+                string LNo = ADJ[i].GetAsString("DJBH");
+                int LValue;
+                if (LNo.StartsWith(LPrefix) && int.TryParse(LNo.Substring(LPrefix.Length), out LValue))
+                    LMax = Math.Max(LMax, LValue);
+            }
+            return LPrefix + (LMax + 1).ToString("000");
+        }
+
+        /// <summary>After a new bill record went into the bill table.</summary>
+        protected virtual void OnAfterInsertBill(IGSPRecord ARecord)
+        {
+        }
+
+        private void DoBeforeInsertBill(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+            FInsertingDJ = null;
+            OnBeforeInsertBill(AIndex, ARecord, ref ACanInsert);
+            if (!ACanInsert && FInsertingDJ != null)
+                FInsertingDJ.Table.Remove(FInsertingDJ);
+            FInsertingDJ = null;
+        }
+
+        private void DoAfterInsertBill(IGSPRecord ARecord)
+        {
+            FInserted = true;
+            dsBillList.Rebuild();
+            if (dsBillList.IndexOf(ARecord) >= 0)
+                dsBillList.CurrentRecord = ARecord;
+            SetCurrentRecord(ARecord);
+            OnAfterInsertBill(ARecord);
+        }
+
+        /// <summary>A bill record deleted by other code than Delete (not by undo or redo) goes through OnBeforeDelete too.</summary>
+        private void DoBeforeDeleteBill(IGSPRecord ARecord, ref bool ACanDelete)
+        {
+            if (smModule.ModelIntf.DoCommandMode != TGSPDoCommandMode.None)
+                return;
+            IGSPRecordList LList = GSPEngine.Instance().CreateRecordList();
+            LList.Add(ARecord);
+            OnBeforeDelete(LList, ref ACanDelete);
+        }
+
+        /// <summary>The current bill (or kind) is about to change from AOldRecord to ANewRecord; ACanChange false keeps it.</summary>
+        protected virtual void OnBillChanging(object ASender, IGSPRecord AOldRecord, IGSPRecord ANewRecord, ref bool ACanChange)
+        {
+            ACanChange = true;
+        }
+
+        /// <summary>The current bill changed (ARecord is its main record, null for none); detail frames follow it.</summary>
+        protected virtual void OnBillChanged(IGSPRecord ARecord)
+        {
+        }
+
+        /// <summary>A new bill was inserted and is the current bill (before the step is closed): default data.</summary>
+        protected virtual void OnNew()
+        {
+        }
+
+        /// <summary>Last call before the frame closes: the detail frames are done too.</summary>
+        protected override void OnDone()
+        {
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Done();
+            base.OnDone();
+        }
+
+        /// <summary>After Cancel: the bill list and the current bill follow the restored data.</summary>
+        protected override void OnCancel()
+        {
+            base.OnCancel();
+            AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
+        }
+
+        protected virtual void OnDelete(IGSPRecordList ASelectedRecords)
+        {
+        }
+
+        /// <summary>Before the records are deleted; ACanDelete false refuses.</summary>
+        protected virtual void OnBeforeDelete(IGSPRecordList ADeleteRecords, ref bool ACanDelete)
+        {
+        }
+
+        /// <summary>Before a save; ACanSave false refuses it (a refusal stands: overrides only clear it). The base
+        /// sets DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one) and runs DoBeforeSave.</summary>
+        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+            if (DataStateModulePream == DataState.None || DataStateModulePream == DataState.dsBrowse)
+                DataStateModulePream = FInserted ? DataState.dsInsert : CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
+            base.OnBeforeSave(AArguments, ref ACanSave);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                if (ACanSave)
+                    LFrame.BeforeSave(AArguments, ref ACanSave);
+        }
+
+        protected override void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+            base.OnAfterSave(AResponseArguments);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.AfterSave(AResponseArguments);
+            DataStateModulePream = DataState.dsBrowse;
+            FInserted = false;
+        }
+
+        #endregion
+
+        #region Bills
+
+        /// <summary>The bill object of a main record (null: no bill).</summary>
+        protected virtual IGEPSBill CreateBill(IGSPRecord ABillRecord)
+        {
+            return new GEPSBill(this, ABillRecord);
+        }
+
+        /// <summary>Makes ARecord the current bill and tells the frame and the detail frames.</summary>
+        private void SetCurrentRecord(IGSPRecord ARecord)
+        {
+            if (FCurrentBill != null && FCurrentBill.DataRecord == ARecord)
+                return;
+            FCurrentBill = CreateBill(ARecord);
+            if (ARecord != null && dsBillList.CurrentRecord != ARecord && dsBillList.IndexOf(ARecord) >= 0)
+                dsBillList.CurrentRecord = ARecord;
+            OnBillChanged(ARecord);
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.BillChanged(ARecord);
+            ShowBillState();
+            UpdateModuleState();
+        }
+
+        public virtual bool CanNewBill()
+        {
+            return CanModuleModify() && tblBillList.TableIntf != null;
+        }
+
+        /// <summary>Inserts a new bill (its ID from the server, its DJ row from OnBeforeInsertBill) and shows it.</summary>
+        public IGSPRecord NewBill()
+        {
+            if (!CanNewBill())
+                return null;
+            IGSPTable LTable = tblBillList.TableIntf;
+            IGSPRecord LRecord = LTable.NewRecord();
+            int LCount = LTable.RecordCount;
+            LTable.Append(LRecord);
+            if (LTable.RecordCount == LCount)
+            {
+                smModule.DiscardCommand();
+                return null;
+            }
+            SetCurrentRecord(LRecord);
+            OnNew();
+            LogCommand();
+            ShowBillInfo();
+            return LRecord;
+        }
+
+        public override bool CanDelete()
+        {
+            return CanModuleModify() && !CurrentBill.IsEmpty && CurrentBill.CanDelete && CanDeleteBill();
+        }
+
+        protected virtual bool CanDeleteBill()
+        {
+            return true;
+        }
+
+        /// <summary>Deletes the selected bills with their DJ rows and saves.</summary>
+        public void Delete()
+        {
+            if (!CanDelete())
+                return;
+            IGSPRecordList LRecords = GetSelectedRecords();
+            if (LRecords.Count == 0)
+                return;
+            bool LCanDelete = true;
+            OnBeforeDelete(LRecords, ref LCanDelete);
+            if (!LCanDelete)
+                return;
+            OnDelete(LRecords);
+            List<IGSPRecord> LDJ = new List<IGSPRecord>();
+            foreach (IGSPRecord LRecord in LRecords)
+            {
+                IGSPRecord LBillDJ = CreateBill(LRecord).XTDJRecord;
+                if (LBillDJ != null)
+                    LDJ.Add(LBillDJ);
+            }
+            FTriggerTable?.TableSchema.RecordEventContainer.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
+            try
+            {
+                foreach (IGSPRecord LRecord in LRecords)
+                    LRecord.Delete();
+                foreach (IGSPRecord LRecord in LDJ)
+                    LRecord.Delete();
+            }
+            finally
+            {
+                if (FTriggerTable != null)
+                    FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+            }
+            LogCommand();
+            dsBillList.Rebuild();
+            FCurrentBill = null;
+            SetCurrentRecord(dsBillList.CurrentRecord);
+            Save(null);
+        }
+
+        /// <summary>The bills selected in the list (the current bill when none is).</summary>
+        protected virtual IGSPRecordList GetSelectedRecords()
+        {
+            IGSPRecordList LList = ggBillList.GetSelectedRecords();
+            if (LList.Count == 0 && !CurrentBill.IsEmpty)
+                LList.Add(CurrentBill.DataRecord);
+            return LList;
+        }
+
+        private void AfterModelMoved(int ACurrentID)
+        {
+            dsBillList.Rebuild();
+            IGSPTable LTable = tblBillList.TableIntf;
+            IGSPRecord LRecord = LTable == null ? null : LTable.FindByID(ACurrentID);
+            if (LRecord == null || dsBillList.IndexOf(LRecord) < 0)
+                LRecord = dsBillList.CurrentRecord ?? (dsBillList.RowNodes.Count > 0 ? dsBillList.RowNodes[0].RecordIntf : null);
+            FCurrentBill = null;
+            SetCurrentRecord(LRecord);
+            GSPDataEvents.Notify(smModule);
+        }
+
+        /// <summary>The editor AName of the module (from its settings or registration), editing AModifyView; null when none.</summary>
+        public GEPSEditor CreateEditorObject(string AName, IGSPView AModifyView)
+        {
+            return GEPSEditor.CreateEditor(this, this, AName, AModifyView);
+        }
+
+        /// <summary>Opens the field editor AName on the field AFieldName of ARecord (rows of AModifyView to pick from);
+        /// a confirmed pick is one undo step. False when there is no such editor or the user cancels.</summary>
+        public bool ActivateModifyFieldEditor(string AName, IGSPView AModifyView, IGSPRecord ARecord, string AFieldName)
+        {
+            using (GEPSEditor LEditor = CreateEditorObject(AName, AModifyView))
+            {
+                if (LEditor == null || ARecord == null)
+                    return false;
+                LEditor.EditRecord = ARecord;
+                LEditor.EditField = ARecord.FindField(AFieldName);
+                if (!LEditor.Activate())
+                    return false;
+                LogCommand();
+                return true;
+            }
+        }
+
+        /// <summary>Shows the bill tab.</summary>
+        public void ShowBillInfo()
+        {
+            wpWorkSpace.SelectedTab = tsBillInfo;
+        }
+
+        /// <summary>Makes the bill ARecord current (in the list) and shows it.</summary>
+        public virtual void LocateBillRecord(IGSPRecord ARecord)
+        {
+            if (ARecord == null)
+                return;
+            dsBillList.CurrentRecord = ARecord;
+            SetCurrentRecord(ARecord);
+        }
+
+        /// <summary>Shows the bills of ABillIDList (DJIDs or main record IDs); the first becomes current.</summary>
+        public override bool BrowseBill(List<int> ABillIDList, bool ACanEdit, bool ASingleBill, string ABillContext = "", bool AForceToolbar = false)
+        {
+            IGSPTable LTable = tblBillList.TableIntf;
+            if (LTable == null || ABillIDList == null || ABillIDList.Count == 0)
+                return false;
+            bool LHasDJ = LTable.TableSchema.FieldSchemas.Find("DJID") != null;
+            IGSPRecord LRecord = (LHasDJ ? LTable.Locate("DJID", ABillIDList[0]) : null) ?? LTable.FindByID(ABillIDList[0]);
+            if (LRecord == null)
+                return false;
+            LocateBillRecord(LRecord);
+            ShowBillInfo();
+            return true;
+        }
+
+        #endregion
+
+        #region Module state and rights
+
+        /// <summary>The module may be edited: the frame's rights and no read-only rule (ReadonlyExpr) on the bill.</summary>
+        public override bool CanModuleModify()
+        {
+            return base.CanModify() && (string.IsNullOrEmpty(ReadonlyExpr)
+                || !GSPExprEngine.EvaluateBool(ReadonlyExpr, new GSPScopeContext(this, CurrentBill.DataRecord, null)));
+        }
+
+        /// <summary>The current bill may be edited.</summary>
+        public override bool CanModify()
+        {
+            return CanModuleModify() && CurrentBill.CanModify;
+        }
+
+        public override bool CanAdd()
+        {
+            return CanNewBill();
+        }
+
+        protected virtual bool HasAuditRight()
+        {
+            return ModuleRecord != null && ModuleRecord.FindField("CanAudit") != null && ModuleRecord.GetAsBoolean("CanAudit");
+        }
+
+        protected virtual bool CanReport() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
+        protected virtual bool CanReportNext() { return CanReport(); }
+        protected virtual bool CanReportFlowMenu() { return CanReport(); }
+        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
+        protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty; }
+
+        private int BillSHBZ
+        {
+            get
+            {
+                IGSPRecord LDJ = CurrentBill.XTDJRecord;
+                return LDJ == null || LDJ.GetIsNull("SHBZ") ? GEPSBill.SHBZ_WSP : LDJ.GetAsInteger("SHBZ");
+            }
+        }
+
+        /// <summary>The audit, report and distribute actions set the plain state fields of the bill's DJ row and save:
+        /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed.</summary>
+        private void HookBillStateActions()
+        {
+            acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); });
+            acFlowRollBack.Executing += (s, e) => SetBillState(r => r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP));
+            acReportNext.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJReported", true));
+            acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
+            acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
+            acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
+            acFlowNext.Updating += (s, e) => acFlowNext.Enabled = IdleBill && BillSHBZ != GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = IdleBill && BillSHBZ == GEPSBill.SHBZ_SPTG && HasAuditRight();
+            acReportNext.Updating += (s, e) => acReportNext.Enabled = IdleBill && CanReportNext();
+            acReject.Updating += (s, e) => acReject.Enabled = IdleBill && CanReject();
+            acDistribute.Updating += (s, e) => acDistribute.Enabled = IdleBill && CanDistribute();
+            acCancelDistribute.Updating += (s, e) => acCancelDistribute.Enabled = !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null
+                && CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed") && IdleBill;
+            foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
+                acDistributeFlowMenu, acDistribute, acCancelDistribute })
+                LAction.Visible = true;
+        }
+
+        /// <summary>Shows the audit state of the current bill in lblBillState.</summary>
+        protected void ShowBillState()
+        {
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            lblBillState.Text = LDJ == null ? "" : BillSHBZ == GEPSBill.SHBZ_SPTG ? "已审批" : BillSHBZ == GEPSBill.SHBZ_SPWTG ? "审批未通过"
+                : LDJ.GetAsBoolean("DJReported") ? "已上报" : "";
+        }
+
+        /// <summary>A saved bill with a DJ row.</summary>
+        private bool IdleBill
+        {
+            get { return Actived && !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !HasDataChanged(); }
+        }
+
+        /// <summary>Changes the current bill's DJ row by ASet and saves it.</summary>
+        protected bool SetBillState(Action<IGSPRecord> ASet)
+        {
+            IGSPRecord LDJ = CurrentBill.XTDJRecord;
+            if (LDJ == null)
+                return false;
+            ASet(LDJ);
+            LogCommand();
+            bool LSaved = Save(null);
+            ShowBillState();
+            return LSaved;
+        }
+
+        #endregion
+
+        #region Detail frames
+
+        /// <summary>The attachment detail frame (CreateFJDetailFrame), on a page of its own; null without one.</summary>
+        public GEPSModuleDetailFrame FJDetailFrame { get; private set; }
+
+        /// <summary>The bill shows an attachment page (setting NeedFJ; off by default).</summary>
+        protected virtual bool NeedFJDetailFrame()
+        {
+            return GetConfigBoolVal("NeedFJ", false);
+        }
+
+        /// <summary>The attachment detail frame (the one registered as GEPSDJFJDetailFrame; none when not registered).</summary>
+        protected virtual GEPSModuleDetailFrame CreateFJDetailFrame()
+        {
+            return GEPSRegisterGroup.CreateInstance("TGEPSDJFJDetailFrame") as GEPSModuleDetailFrame;
+        }
+
+        /// <summary>Collects the detail frames below the bill frame (the pages of pcBillDetail and any others); adds
+        /// the attachment page when the bill needs one.</summary>
+        public virtual void DetectDetailFrames()
+        {
+            if (FJDetailFrame == null && NeedFJDetailFrame())
+            {
+                FJDetailFrame = CreateFJDetailFrame();
+                if (FJDetailFrame != null)
+                {
+                    DevExpress.XtraTab.XtraTabPage LPage = new DevExpress.XtraTab.XtraTabPage { Text = "附件" };
+                    FJDetailFrame.Dock = DockStyle.Fill;
+                    LPage.Controls.Add(FJDetailFrame);
+                    pcBillDetail.TabPages.Add(LPage);
+                }
+            }
+            FDetailFrames.Clear();
+            FDetailFrames.AddRange(GEPSDetailFrame.FramesOf(this));
+        }
+
+        /// <summary>The detail frame on the page titled APageText.</summary>
+        public GEPSDetailFrame DetailFrameOfPage(string APageText)
+        {
+            return FDetailFrames.Find(f => f.Parent != null && f.Parent.Text == APageText);
+        }
+
+        /// <summary>The first detail frame whose class is named AClassName (short or full name).</summary>
+        public GEPSDetailFrame DetailFrameOfClass(string AClassName)
+        {
+            return FDetailFrames.Find(f => f.GetType().Name == AClassName || f.GetType().FullName == AClassName);
+        }
+
+        #endregion
+
+        protected override void Dispose(bool ADisposing)
+        {
+            if (ADisposing && components != null)
+                components.Dispose();
+            base.Dispose(ADisposing);
+        }
+    }
+}

@@ -106,7 +106,7 @@ namespace Braletor.GEPS.Business.Modules
     #region GSPDesign.Generated
     private void InitializeComponent()
     {
-      System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(GEPSCLCKPCMXDetailFrame));
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GEPSCLCKPCMXDetailFrame));
       this.tblZKMX = new Braletor.GSP.WinForm.GSPTable();
       this.vwZKMX = new Braletor.GSP.WinForm.GSPView();
       this.vpiZKMX = new Braletor.GSP.WinForm.GSPViewProviderItem();

@@ -75,13 +75,13 @@ namespace Braletor.GEPS.Business.Editors.CLZD
             base.OnInitialize();
             this.ConfigPath = "EDITOR.ZDCL";
             this.PopupSelectDetailFrame.DataTable.TableName = "CL_CLZD";
-            this.btnEdit.Text = this.resEditCLZD;
+            this.btnEdit.Text = resEditCLZD;
         }
 
         protected override void OnEdit()
         {
             base.OnEdit();
-            GEPSPopupModule form = new GEPSPopupModule("MODULE.CLZD".ToUpper(), this.Module.ModuleContext, this.resEditCLZD, false);
+            GEPSPopupModule form = new GEPSPopupModule("MODULE.CLZD".ToUpper(), this.Module.ModuleContext, resEditCLZD, false);
             form.OnShow += OnShowPopupModule;
             form.OnClose += OnClosePopupModule;
             form.Show();

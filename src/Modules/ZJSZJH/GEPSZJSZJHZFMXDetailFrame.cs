@@ -286,7 +286,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
             reportDefine.DefineGrid(ggQTFYMX);
         }
 
-        public override BillSnapshot.BillDetailInfo GetModuleDetailSnapshot()
+        public override Braletor.GEPS.Data.Model.BillSnapshot.BillDetailInfo GetModuleDetailSnapshot()
         {
             return null;
         }

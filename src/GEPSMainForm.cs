@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Business
 {
@@ -96,7 +97,7 @@ namespace Braletor.GEPS.Business
             }
             catch (Exception E)
             {
-                MessageBox.Show(this, E.Message, AModuleCode, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MsgBox.ErrorDlg(E.Message);
                 return null;
             }
             finally

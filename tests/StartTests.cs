@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules.AQMBSD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The start: the main window lists the module list and opens a module by its frame's registration key.</summary>
+    [Collection("Server")]
+    public class StartTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-start-" + Guid.NewGuid().ToString("N"));
+
+        public StartTests()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData));
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        [Fact]
+        public void MainWindowOpensAModuleFromTheModuleList()
+        {
+            using (GEPSMainForm LForm = new GEPSMainForm(FrameworkAuthorization.SignIn()))
+            {
+                LForm.Show();
+                Control LFrame = LForm.OpenModule("MODULE.AQMBSD");
+                Application.DoEvents();
+                Assert.IsType<GEPSAQMBSDFrame>(LFrame);
+                Assert.True(((GEPSAQMBSDFrame)LFrame).Actived);
+                Assert.Same(LFrame, LForm.OpenModule("module.aqmbsd"));
+                Assert.Equal(1, LForm.Workspace.TabPages.Count);
+                string LError = null;
+                MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => { LError = AText; return DialogResult.OK; };
+                try
+                {
+                    Assert.Null(LForm.OpenModule("MODULE.NOSUCHMODULE"));
+                }
+                finally
+                {
+                    MsgBox.Hook = null;
+                }
+                Assert.NotNull(LError);
+            }
+        }
+    }
+}

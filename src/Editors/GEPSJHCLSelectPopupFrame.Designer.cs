@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
-using Braletor.GEPS.ClientFramework.Controls.Classes;
+using Braletor.GSP.Core;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.ClientFramework.Security;
-using Braletor.GEPS.ClientFramework.Components;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Triggers;

@@ -10,7 +10,6 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.ConstTemplateForm;
 using Braletor.GSP.WinForm.Grids;
-using Braletor.GSP.WinForm.Reports;
 
 namespace Braletor.GEPS.Business.Modules.CLZLJSD
 {

@@ -42,7 +42,6 @@ using Braletor.GEPS.ClientFramework.Templates;
 
 using Braletor.GEPS.Business;
 
-using Braletor.GEPS.Business.Resources;
 
 using Braletor.GEPS.Business.Modules.YS;
 

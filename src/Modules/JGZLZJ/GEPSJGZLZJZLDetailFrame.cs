@@ -9,7 +9,6 @@ using Braletor.GEPS.Common;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids.Settings;
-using Braletor.GSP.WinForm.Reports;
 using Braletor.Common;
 using Braletor.Common.IO;
 

@@ -1,5 +1,4 @@
 using System;
-using Braletor.GSP.DataModel.Intf;//IGSPBizModel
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Controls;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
-using Braletor.GSP.WinForm.Reports;
 
 
 using Braletor.GEPS.Controls;

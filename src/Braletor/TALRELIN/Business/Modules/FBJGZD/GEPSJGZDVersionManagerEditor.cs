@@ -1,5 +1,5 @@
 using System.Data.Common;
-using Braletor.TALRELIN.Business.Common;
+using Braletor.GEPS.Business.Modules.FBJGZD;
 using Braletor.TALRELIN.Common;
 using Braletor.GSP.Core;
 using Braletor.TALRELIN.ClientFramework.Editors;

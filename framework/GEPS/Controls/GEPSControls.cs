@@ -154,6 +154,11 @@ namespace Braletor.GEPS.Controls
     {
         private readonly ToolStripDropDown FDropDown = new ToolStripDropDown();
 
+        public CheckComboBox(System.ComponentModel.IContainer AContainer) : this()
+        {
+            AContainer?.Add(this);
+        }
+
         public CheckComboBox()
         {
             CheckedListBox = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None };

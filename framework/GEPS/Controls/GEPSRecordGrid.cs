@@ -96,7 +96,8 @@ namespace Braletor.GEPS.Controls
                 return null;
             GSPDBRecordSetting LDefault = new GSPDBRecordSetting();
             foreach (IGSPFieldSchema LField in LSchema.FieldSchemas)
-                LDefault.FieldSettings.Add(new GSPDBRecordFieldSetting { Caption = string.IsNullOrEmpty(LField.DisplayName) ? LField.FieldName : LField.DisplayName, EditFieldName = LField.FieldName });
+                if (!string.Equals(LField.FieldName, LSchema.PrimaryKey, StringComparison.OrdinalIgnoreCase))
+                    LDefault.FieldSettings.Add(new GSPDBRecordFieldSetting { Caption = string.IsNullOrEmpty(LField.DisplayName) ? LField.FieldName : LField.DisplayName, EditFieldName = LField.FieldName });
             return LDefault;
         }
 

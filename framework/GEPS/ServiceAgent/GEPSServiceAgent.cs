@@ -28,6 +28,10 @@ namespace Braletor.GEPS.ServiceAgent
         public static void Connect(LocalServer AServer)
         {
             FServer = AServer;
+            if (AServer != null)
+                foreach (var LTable in AServer.Schema.Tables.Values)
+                    foreach (var LConst in LTable.Constants)
+                        GSPExprEngine.Constants[LTable.Name + "." + LConst.Key] = LConst.Value;
             GSPEngine.NewIDSource = AServer == null ? null : (Func<int>)(() => FServer.FetchNewRecordID());
             GEPSDataAccess.Instance.Service = AServer == null ? null : new GEPSDataService();
         }

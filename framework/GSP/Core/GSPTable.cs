@@ -143,7 +143,7 @@ namespace Braletor.GSP.Core
     }
 
     /// <summary>A table of records inside a model's database.</summary>
-    public class GSPMemTable : GSPMemRecordSet, IGSPTable
+    public class GSPMemTable : GSPMemRecordSet, IGSPTable, Braletor.GEPS.ClientFramework.Helpers.IGSPPropTable
     {
         private readonly List<GSPMemRecord> FRecords = new List<GSPMemRecord>();
         private Dictionary<int, GSPMemRecord> FByID;
@@ -158,6 +158,17 @@ namespace Braletor.GSP.Core
         }
 
         public override IGSPTable Table { get { return this; } }
+
+        /// <summary>Option tables keep one record: the first record's values.</summary>
+        public bool GetAsBoolean(string AFieldName) { return RecordCount > 0 && GetRecords(0).GetAsBoolean(AFieldName); }
+        public int GetAsInteger(string AFieldName) { return RecordCount > 0 ? GetRecords(0).GetAsInteger(AFieldName) : 0; }
+
+        public void SetAsInteger(string AFieldName, int AValue)
+        {
+            if (RecordCount == 0)
+                Append(NewRecord());
+            GetRecords(0).SetAsInteger(AFieldName, AValue);
+        }
         public GSPMemModel OwnerModel { get; internal set; }
         public GSPMemDatabase OwnerDatabase { get; internal set; }
         public string Name { get { return TableSchema.Name; } }

@@ -342,7 +342,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             IGSPRecord LRecord = FDataSource == null ? null : FDataSource.CurrentRecord;
             int LIndex = LRecord == null ? -1 : IndexOfRecord(LRecord);
-            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount)
+            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount || DisplayedRowCount(true) == 0)
                 return;
             if (CurrentCell == null || CurrentCell.RowIndex != LIndex)
             {

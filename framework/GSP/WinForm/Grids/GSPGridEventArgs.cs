@@ -17,10 +17,8 @@ namespace Braletor.GSP.WinForm.Grids
 
     /// <summary>Arguments of QueryEditHideEvents: the editor of cell (Col, Row) is closing with EditText; CanHide=false
     /// keeps it open, Handled=true means the handler wrote the value itself.</summary>
-    public class GridQueryEditHideEventArgs : EventArgs
+    public class GridQueryEditHideEventArgs : CellEventArgs
     {
-        public int Col { get; set; }
-        public int Row { get; set; }
         public IGSPField Field { get; set; }
         public IGSPRecord Record { get; set; }
         public string EditText { get; set; }
@@ -109,12 +107,12 @@ namespace Braletor.GSP.WinForm.Grids
     public delegate void GSPBeforeInsertExcelRecordEventHandler(object sender, GSPBeforeInsertExcelRecordEventArgs e);
     public delegate void GSPExecuteBeforeImportExcelRecordsEventHandler(object sender, GSPExecuteBeforeImportExcelRecordsEventArgs e);
 
-    /// <summary>A data source shown by a record grid.</summary>
+    /// <summary>A data source shown by a record grid; Owner is the collection or frame that holds it.</summary>
     public class DataSourceItem
     {
         public string Name { get; set; }
         public GSPDBDataSource DataSource { get; set; }
-        public DataSourceCollection Owner { get; set; }
+        public object Owner { get; set; }
     }
 
     /// <summary>The data sources of a record grid.</summary>

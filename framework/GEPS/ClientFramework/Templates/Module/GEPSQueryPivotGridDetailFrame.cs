@@ -33,6 +33,13 @@ namespace Braletor.GEPS.ClientFramework.Templates.Module
         protected internal override void OnLoadData()
         {
             base.OnLoadData();
+            if (string.IsNullOrEmpty(tblData.TableName) && smData.ModelIntf != null)
+                foreach (Braletor.GSP.Core.IGSPDatabase LDatabase in smData.ModelIntf.Databases)
+                    if (LDatabase.Tables.Count > 0)
+                    {
+                        tblData.TableName = LDatabase.Tables[0].Name;
+                        break;
+                    }
             dsData.Active();
             dsData.Rebuild();
             gdsData.DataSource = dsData;

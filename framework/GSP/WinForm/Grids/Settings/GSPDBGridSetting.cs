@@ -389,7 +389,10 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public GSPDBGridRule Insert(int AIndex, GSPGridRuleType AType)
         {
             GSPDBGridRule LRule = GSPDBGridRule.Create(AType);
-            Insert(AIndex, LRule);
+            if (AIndex < 0)
+                Add(LRule);
+            else
+                Insert(AIndex, LRule);
             return LRule;
         }
     }

@@ -212,5 +212,17 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LTable.RecordCount);
             Assert.False(LModel.CommandLog.CanRedo);
         }
+
+        [Fact]
+        public void PropTableReadsAndWritesItsOnlyRecord()
+        {
+            IGSPTable LTable = MakeModel().TableByName("HT_MX");
+            LTable.Clear();
+            var LProps = (Braletor.GEPS.ClientFramework.Helpers.IGSPPropTable)LTable;
+            Assert.Equal(0, LProps.GetAsInteger("CLID"));
+            LProps.SetAsInteger("CLID", 9);
+            Assert.Equal(1, LTable.RecordCount);
+            Assert.Equal(9, LProps.GetAsInteger("CLID"));
+        }
     }
 }

@@ -19,7 +19,6 @@ namespace Braletor.GSP.WinForm.Grids
     /// keeps it open, Handled=true means the handler wrote the value itself.</summary>
     public class GridQueryEditHideEventArgs : CellEventArgs
     {
-        public IGSPField Field { get; set; }
         public IGSPRecord Record { get; set; }
         public string EditText { get; set; }
         public bool CanHide { get; set; } = true;
@@ -59,11 +58,12 @@ namespace Braletor.GSP.WinForm.Grids
         public bool Handled { get; set; }
     }
 
-    /// <summary>A cell of the grid.</summary>
+    /// <summary>A cell of the grid and the field it edits.</summary>
     public class CellEventArgs : EventArgs
     {
         public int Col { get; set; }
         public int Row { get; set; }
+        public IGSPField Field { get; set; }
     }
 
     /// <summary>One cell value read from an Excel row for Field.</summary>

@@ -79,13 +79,6 @@ namespace Braletor.GEPS.Business
             OnDefineReport(AReportDefine);
         }
 
-        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
-        {
-            foreach (GEPSDetailFrame LFrame in ResultFrames)
-                if (LFrame.Visible)
-                    LFrame.DefineReport(AReportDefine);
-        }
-
         protected override void OnDone()
         {
             foreach (GEPSDetailFrame LFrame in ResultFrames)

@@ -6,5 +6,7 @@ namespace Braletor.GEPS.ClientFramework.Core
     public interface IGEPSEditorHost
     {
         GEPSSubModel EditModel { get; }
+        /// <summary>The host itself (the frame whose variables editors' texts read).</summary>
+        object Component { get; }
     }
 }

@@ -75,10 +75,7 @@ namespace Braletor.GEPS.ClientFramework.Helpers
         /// <summary>A module in a popup window (shown by Show()).</summary>
         public static IGEPSPopupModule CreatePopupModule(string AModuleCode, IGEPSModuleContext AModuleContext, string ACaption, bool AModal = true)
         {
-            GEPSFrame LFrame = (GEPSFrame)CreateModuleByModuleCode(null, AModuleCode, AModuleContext, false);
-            if (LFrame.ModuleState != null)
-                LFrame.SetModuleStateValue("IsPopupModule", true);
-            return new GEPSPopupModule(LFrame, ACaption, AModal);
+            return new GEPSPopupModule(AModuleCode, AModuleContext, ACaption, AModal);
         }
 
         /// <summary>Shows a module in a popup window.</summary>
@@ -192,6 +189,14 @@ namespace Braletor.GEPS.ClientFramework.Helpers
             FModal = AModal;
         }
 
+        /// <summary>The module AModuleCode (created and set up, marked IsPopupModule) in a window.</summary>
+        public GEPSPopupModule(string AModuleCode, IGEPSModuleContext AModuleContext, string ACaption, bool AModal)
+            : this((GEPSFrame)GEPSModuleUtils.CreateModuleByModuleCode(null, AModuleCode, AModuleContext, false), ACaption, AModal)
+        {
+            if (FFrame.ModuleState != null)
+                FFrame.SetModuleStateValue("IsPopupModule", true);
+        }
+
         public Control Module
         {
             get { return FFrame; }
@@ -218,11 +223,11 @@ namespace Braletor.GEPS.ClientFramework.Helpers
             LForm.FormClosing += (s, e) => e.Cancel = !FFrame.CanClose();
             LForm.FormClosed += (s, e) =>
             {
-                OnClose?.Invoke(this, EventArgs.Empty);
+                OnClose?.Invoke(FFrame, EventArgs.Empty);
                 LForm.Dispose();
             };
             FFrame.Active();
-            OnShow?.Invoke(this, EventArgs.Empty);
+            OnShow?.Invoke(FFrame, EventArgs.Empty);
             if (FModal)
                 LForm.ShowDialog(Form.ActiveForm);
             else

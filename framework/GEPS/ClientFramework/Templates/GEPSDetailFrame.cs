@@ -104,6 +104,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame == null ? null : ((Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost)MasterFrame).EditModel; }
         }
 
+        object Braletor.GEPS.ClientFramework.Core.IGEPSEditorHost.Component
+        {
+            get { return this; }
+        }
+
         /// <summary>Files kept with the owner's records (attachments).</summary>
         public GEPSFileService FileService
         {

@@ -60,6 +60,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Editors opened by the filter write into the filter tables.</summary>
+        object IGEPSEditorHost.Component
+        {
+            get { return this; }
+        }
         GEPSSubModel IGEPSEditorHost.EditModel
         {
             get { return smFilter; }

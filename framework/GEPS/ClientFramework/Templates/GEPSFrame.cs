@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Handlers;
+using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -38,6 +40,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FConfigLoaded;
         private bool FInitialized;
         private bool FClosed;
+        private List<IGEPSModuleHandler> FHandlers;
         private bool FIdleHooked;
         private ViewMode FViewMode;
 
@@ -47,6 +50,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
             ModelTriggers = new List<object>();
             ViewMode = ViewMode.Normal;
             GSPDataEvents.Listen(this);
+            acReport.Executing += acReport_Executing;
+        }
+
+        /// <summary>Names the grids the report shows (none by default; the detail frames add theirs after).</summary>
+        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        {
+        }
+
+        private void acReport_Executing(object ASender, EventArgs AArgs)
+        {
+            GEPSReportDefine LDefine = new GEPSReportDefine();
+            OnDefineReport(LDefine);
+            foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
+                LFrame.DefineReport(LDefine);
+            LDefine.Execute();
         }
 
         #region Module
@@ -119,6 +137,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             get { return smModule; }
         }
+        object IGEPSEditorHost.Component
+        {
+            get { return this; }
+        }
         GEPSSubModel IGEPSEditorHost.EditModel
         {
             get { return EditModel as GEPSSubModel ?? smModule; }
@@ -131,27 +153,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>The buttons of the frame's toolbar (tbModule).</summary>
         public IGEPSToolbar Toolbar
         {
-            get { return new ToolbarItems(tbModule); }
-        }
-
-        private class ToolbarItems : IGEPSToolbar
-        {
-            private readonly C1ToolBar FToolBar;
-
-            public ToolbarItems(C1ToolBar AToolBar)
-            {
-                FToolBar = AToolBar;
-            }
-
-            public int Count
-            {
-                get { return FToolBar.CommandLinks.Count; }
-            }
-
-            public C1CommandLink GetItem(int AIndex)
-            {
-                return FToolBar.CommandLinks[AIndex];
-            }
+            get { return new GEPSToolbarExtend(tbModule); }
         }
 
         /// <summary>The bill detail frames the frame shows (found among its controls).</summary>
@@ -245,6 +247,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnInit();
             OnLoadConfig();
             OnInitialize();
+            FHandlers = GEPSModuleHandlers.Create(this);
             FStateFields.Clear();
             BuildModuleState();
             BuildStateTable(null);
@@ -286,6 +289,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 try
                 {
                     OnAfterLoadData();
+                    GEPSModuleHandlers.AfterLoadData(FHandlers);
                 }
                 catch
                 {
@@ -492,6 +496,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             Log.MakeSavePoint();
             OnAfterSave(LResult);
+            GEPSModuleHandlers.AfterSave(FHandlers, LResult);
             UpdateModuleState();
             return true;
         }
@@ -547,6 +552,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (Actived)
                 OnDetachTriggers();
             OnDone();
+            GEPSModuleHandlers.Done(FHandlers);
             alModule.Deactive();
             Form LForm = Parent as Form;
             if (LForm != null && LForm.Controls.Count == 1)

@@ -27,7 +27,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSModuleFrame()
         {
             TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
-            acReport.Executing += acReport_Executing;
         }
 
         public ActionList Actions
@@ -92,27 +91,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Names the grids the report shows (the frame's grid by default).</summary>
-        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        protected override void OnDefineReport(GEPSReportDefine AReportDefine)
         {
             if (Grid != null)
                 AReportDefine.DefineGrid(Grid, ModuleName);
-        }
-
-        /// <summary>Writes the report (OnDefineReport's grids) to an Excel file the user names.</summary>
-        public void DoReport()
-        {
-            GEPSReportDefine LDefine = new GEPSReportDefine();
-            OnDefineReport(LDefine);
-            if (LDefine.Grids.Count == 0)
-                return;
-            using (SaveFileDialog LDialog = new SaveFileDialog { Filter = "Excel (*.xls)|*.xls", FileName = ModuleName + ".xls" })
-                if (LDialog.ShowDialog(this) == DialogResult.OK)
-                    LDefine.Export(LDialog.FileName);
-        }
-
-        private void acReport_Executing(object ASender, EventArgs AArgs)
-        {
-            DoReport();
         }
 
         #region Organisation filter

@@ -62,7 +62,7 @@ namespace Braletor.GEPS.Business.Modules.YS.TJ.Common
             return true;
         }
 
-        protected virtual void OnDefineReport(GEPSReportDefine AReportDefine)
+        protected override void OnDefineReport(GEPSReportDefine AReportDefine)
         {
             OnDefineYSReport(AReportDefine);
         }

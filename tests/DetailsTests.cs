@@ -72,7 +72,7 @@ namespace Braletor.GEPS.Tests
             if (typeof(T) == typeof(GEPSBillGridDetailFrame))
             {
                 // Without DetailPages settings the screen gets a grid page per detail table of the module.
-                ADetail = (T)GEPSDetailFrame.CreateDetailPages(LFrame, LFrame.pcBillDetail)[0];
+                ADetail = (T)GEPSDetailFrame.FramesOf(LFrame)[0];
                 Assert.Equal("CL_RKMX", ADetail.Caption);
             }
             else

@@ -9,7 +9,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     public class GEPSBill : IGEPSBill
     {
         /// <summary>Audit states of DJ.SHBZ: not audited, approved, rejected.</summary>
-        public const int SHBZ_WSP = 0, SHBZ_SPTG = 1, SHBZ_SPWTG = 2;
+        public const int SHBZ_WSP = GEPSModelTypes.SHBZ_WSP, SHBZ_SPTG = GEPSModelTypes.SHBZ_SPTG, SHBZ_SPWTG = GEPSModelTypes.SHBZ_SPWTG;
 
         public GEPSBill(IGEPSBillModule ABillModule, IGSPRecord ABillRecord)
         {

@@ -699,10 +699,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return GEPSRegisterGroup.CreateInstance("TGEPSDJFJDetailFrame") as GEPSModuleDetailFrame;
         }
 
+        private bool FDetailPagesCreated;
+
         /// <summary>Collects the detail frames below the bill frame (the pages of pcBillDetail and any others); adds
         /// the attachment page when the bill needs one.</summary>
         public virtual void DetectDetailFrames()
         {
+            if (!FDetailPagesCreated)
+                GEPSDetailFrame.CreateDetailPages(this, pcBillDetail);
+            FDetailPagesCreated = true;
             if (FJDetailFrame == null && NeedFJDetailFrame())
             {
                 FJDetailFrame = CreateFJDetailFrame();

@@ -37,6 +37,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             set { base.Owner = value; }
         }
 
+        /// <summary>The buttons of the detail's toolbar (tbxDetail).</summary>
+        public Braletor.GSP.WinForm.Actions.IGEPSToolbar Toolbar
+        {
+            get { return new Braletor.GSP.WinForm.Actions.GEPSToolbarExtend(tbxDetail); }
+        }
+
         public GEPSBillFrame BillFrame
         {
             get { return base.Owner as GEPSBillFrame; }

@@ -62,7 +62,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame == null ? null : MasterFrame.BizDB; }
         }
 
-        public GSPModelProvider BizModel
+        public virtual GSPModelProvider BizModel
         {
             get { return MasterFrame == null ? null : MasterFrame.BizModel; }
         }
@@ -210,7 +210,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
         /// page); without such settings, a bill grid page per detail table of the module (deploy record's
-        /// DetailTables) when AOwner has no detail frame yet (other than its attachment page). Returns the frames created.</summary>
+        /// DetailTables that have a BillID field) when AOwner has no detail frame yet (other than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -224,7 +224,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             else if (FramesOf(AOwner).TrueForAll(f => f is GEPSDJFJDetailFrame) && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
                 foreach (string LTable in AOwner.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
-                    LResult.Add(AddPage(AOwner, APages, new GEPSBillGridDetailFrame(), LTable.Trim(), LTable.Trim()));
+                    if (Braletor.GEPS.ServiceAgent.GEPSServiceAgent.CreateTableSchema(LTable.Trim()).FindFieldSchema("BillID") != null)
+                        LResult.Add(AddPage(AOwner, APages, new GEPSBillGridDetailFrame(), LTable.Trim(), LTable.Trim()));
             LResult.RemoveAll(f => f == null);
             return LResult;
         }

@@ -41,6 +41,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FInitialized;
         private bool FClosed;
         private List<IGEPSModuleHandler> FHandlers;
+        private int FModuleDeployID;
         private bool FIdleHooked;
         private ViewMode FViewMode;
 
@@ -102,7 +103,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
         public int ModuleDeployID
         {
-            get { return ModuleID; }
+            get { return FModuleDeployID != 0 ? FModuleDeployID : ModuleID; }
+            set { FModuleDeployID = value; }
         }
         public string BizType
         {

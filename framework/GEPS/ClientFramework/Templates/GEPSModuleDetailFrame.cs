@@ -9,12 +9,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// database; the life cycle of <see cref="GEPSDetailFrame"/>.</summary>
     public class GEPSModuleDetailFrame : GEPSDetailFrame
     {
-        public new GEPSFrame Owner
-        {
-            get { return base.Owner as GEPSFrame; }
-            set { base.Owner = value; }
-        }
-
         public GEPSFrame ModuleFrame
         {
             get { return MasterFrame; }

@@ -26,8 +26,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSGridDeleteAction acDelete;
         public GSPGridExportExcelAction acExportExcel;
         public GSPGridImportExcelAction acImportExcel;
-        public C1Command c1CommandAdd, c1CommandDelete, c1CommandExportExcel, c1CommandImportExcel;
-        public C1CommandLink c1CommandLinkAdd, c1CommandLinkDelete, c1CommandLinkExportExcel, c1CommandLinkImportExcel;
+        public GSPAction acSummary;
+        public C1Command c1CommandAdd, c1CommandDelete, c1CommandExportExcel, c1CommandImportExcel, c1CommandSummary;
+        public C1CommandLink c1CommandLinkAdd, c1CommandLinkDelete, c1CommandLinkExportExcel, c1CommandLinkImportExcel, c1CommandLinkSummary;
 
         public GEPSModuleGridDetailFrame()
         {
@@ -52,11 +53,36 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1CommandDelete = NewCommand(alModuleDetail, c1chModuleDetail, acDelete, out c1CommandLinkDelete);
             c1CommandExportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acExportExcel, out c1CommandLinkExportExcel);
             c1CommandImportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acImportExcel, out c1CommandLinkImportExcel);
+            acSummary = new GSPAction { Name = "acSummary", Owner = this, Text = "查看汇总", ToolTipText = "查看汇总" };
+            acSummary.Executing += (s, e) => ShowSummary();
+            c1CommandSummary = NewCommand(alModuleDetail, c1chModuleDetail, acSummary, out c1CommandLinkSummary);
             tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
+            tbxDetailPopupMenu.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkExportExcel, c1CommandLinkSummary });
             Controls.Add(ggModuleDetail);
             Controls.Add(tbxDetailToolbar);
             alModuleDetail.EndInit();
             ResumeLayout(false);
+        }
+
+        /// <summary>Shows the totals of the grid's number columns over its rows.</summary>
+        private void ShowSummary()
+        {
+            System.Text.StringBuilder LText = new System.Text.StringBuilder();
+            for (int c = 0; c < ggModuleDetail.ColumnCount; c++)
+            {
+                IGSPField LField = ggModuleDetail.RowCount == 0 ? null : ggModuleDetail.FieldOf(c, 0);
+                if (!ggModuleDetail.Columns[c].Visible || LField == null || (LField.DataType != TGSPDataType.dtInteger && LField.DataType != TGSPDataType.dtFloat))
+                    continue;
+                double LSum = 0;
+                for (int r = 0; r < ggModuleDetail.RowCount; r++)
+                {
+                    IGSPField LCell = ggModuleDetail.FieldOf(c, r);
+                    if (LCell != null && !LCell.IsNull)
+                        LSum += LCell.AsFloat;
+                }
+                LText.AppendLine(ggModuleDetail.Columns[c].HeaderText + ": " + LSum);
+            }
+            MsgBox.PromptDlg(LText.Length == 0 ? "没有可汇总的数值列" : LText.ToString());
         }
 
         /// <summary>Order in which the owner activates its detail pages.</summary>

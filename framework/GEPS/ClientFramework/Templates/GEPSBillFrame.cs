@@ -178,6 +178,17 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return false;
         }
 
+        /// <summary>Sets up the audit view of the bill (a bill opened to be audited); subclasses hide what an auditor doesn't use.</summary>
+        protected virtual void OnInitAuditView()
+        {
+        }
+
+        /// <summary>Whether the quantities are assigned for review after validation (first stage: by the contract amount).</summary>
+        protected virtual bool AssignedAfterValid()
+        {
+            return true;
+        }
+
         /// <summary>A new bill's occurrence date FSRQ follows its compile date.</summary>
         protected virtual bool NeedSyncFSRQWithBZRQ()
         {

@@ -54,6 +54,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSFrame MasterFrame
         {
             get { return Owner as GEPSFrame; }
+            set { Owner = value; }
         }
 
         /// <summary>The owner's database, model and module context.</summary>

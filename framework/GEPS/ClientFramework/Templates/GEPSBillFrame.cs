@@ -58,6 +58,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public string ReadonlyExpr { get; set; }
 
+        /// <summary>How the bill frame was opened (normal, or to browse a bill).</summary>
+        public GEPSBillShowType ShowType { get; set; }
+
         /// <summary>The bill table (tblBillList).</summary>
         public override GSPTable MainTable
         {

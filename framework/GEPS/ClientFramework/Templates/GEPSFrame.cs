@@ -86,6 +86,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 UpdateModuleState();
             }
         }
+        /// <summary>The bill table DJ of the module's model (a bill's audit, report and posting state).</summary>
+        public IGSPTable XTDJTable
+        {
+            get { return BizDB == null ? null : BizDB.TableByName("DJ"); }
+        }
+
         /// <summary>The frame that opened this one (when embedded or popped up).</summary>
         public Control Owner { get; set; }
         public string Caption { get; set; }

@@ -322,7 +322,7 @@ namespace Braletor.GEPS.Business.Modules
             GEPSFrame module = this.Module as GEPSFrame;
             // The check runs only when the owning module is an active GEPSFrame. Otherwise canSave
             // keeps the value the base class gave it.
-            if (module != null && module.Active)
+            if (module != null && module.Actived)
             {
                 GEPSSubModel lvModel = new GEPSSubModel();
                 lvModel.PersistentValue = "Module.SHJSD.XP";

@@ -143,7 +143,7 @@ namespace Braletor.GEPS.Business.Modules.JGZLZJ
         }
         public void DoHandleGCZLSelectedRecord(IGSPRecordList srcRecords, object AParam)
         {
-            IGSPTable tableSchema = tblBillDetail.TableSchema;
+            IGSPTable tableSchema = tblBillDetail.TableIntf;
             // Copies are numbered after the largest _SeqNo already in this folder, so the first
             // copy gets max+1.
             int num = tblBillDetail.EvalExpr($"JG_ZLZJ_ZL._SeqNo[ZLZJMLID={CurMLRecord.ID}].MAX").AsInteger;

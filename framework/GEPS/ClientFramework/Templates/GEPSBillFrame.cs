@@ -230,6 +230,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        /// <summary>Fields (separated by ';') that stay editable on an audited bill (module setting IgnoreAuditEditFields).</summary>
+        protected string FIgnoreAuditEditFields
+        {
+            get { return GetConfigStrVal("IgnoreAuditEditFields", ""); }
+        }
+
+        /// <summary>Table the bills' rights are read from (the bill table DJ) and its key field in the main table.</summary>
+        protected virtual string GetParentTableName()
+        {
+            return "DJ";
+        }
+
+        protected virtual string GetParentTableKeyName()
+        {
+            return "DJID";
+        }
+
+        /// <summary>Shows the organisation filter toolbar when the bill list filters by organisation.</summary>
+        protected void BuildFilterOrgTree()
+        {
+            tbOrgFilter.Visible = NeedOrgTreeFilter();
+        }
+
         protected virtual void HookHandleGridRightEvent()
         {
         }

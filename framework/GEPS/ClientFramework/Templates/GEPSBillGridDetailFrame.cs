@@ -31,11 +31,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Owner and data
 
-        public new GEPSBillFrame Owner
-        {
-            get { return base.Owner as GEPSBillFrame; }
-            set { base.Owner = value; }
-        }
 
         /// <summary>The buttons of the detail's toolbar (tbxDetail).</summary>
         public Braletor.GSP.WinForm.Actions.IGEPSToolbar Toolbar
@@ -45,7 +40,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public GEPSBillFrame BillFrame
         {
-            get { return base.Owner as GEPSBillFrame; }
+            get { return MasterFrame as GEPSBillFrame; }
         }
 
         public GEPSFrame ModuleFrame

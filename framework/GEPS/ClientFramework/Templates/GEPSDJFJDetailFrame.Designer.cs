@@ -40,7 +40,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GSPGridImportExcelAction acImportExcel;
         public GSPMoveUpAction acMoveUp;
         public GSPMoveDownAction acMoveDown;
-        public GSPAction acAddEmpty, acAddFromDisk, acAddByTemplate, acImportFJ, acImportPhoto, acClearFile, acEdit, acView, acSaveAs;
+        public GSPInsertAction acAddByTemplate;
+        public GSPAction acAddEmpty, acAddFromDisk, acImportFJ, acImportPhoto, acClearFile, acEdit, acView, acSaveAs;
         public GSPAction acCompare, acCompareWithFile, acCompareWithHistory, acCompareWithLastVersion, acCompareWithTemplate, acFreeCompare, acArchive, acTJZSK;
         public C1CommandMenu c1CommandAddEmpty, c1CommandAddTemplate, c1commandCompare;
         public C1Command c1CommandAddFromDisk, c1CommandImportFJ, c1ImportPhoto, c1CommandClearFile, c1CommandEdit, c1CommandView, c1CommandSaveAs;
@@ -80,7 +81,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acAdd.FieldValues.Add(gspFieldValueItem2);
             acAddEmpty = NewAction(new GSPAction(), "acAddEmpty", "增加", "@dsModule.CanModify and not IsNull(@dsBillList)");
             acAddFromDisk = NewAction(new GSPAction(), "acAddFromDisk", "从磁盘增加", "@dsModule.CanModify and not IsNull(@dsBillList)");
-            acAddByTemplate = NewAction(new GSPAction(), "acAddByTemplate", "从模板增加", "false");
+            acAddByTemplate = NewAction(new GSPInsertAction { DataSource = dsBillDetail, ViewProvider = vwBillDetail }, "acAddByTemplate", "从模板增加", "false");
             acImportFJ = NewAction(new GSPAction(), "acImportFJ", "导入附件", "@dsModule.CanModify and not IsNull(@dsBillDetail)");
             acImportPhoto = NewAction(new GSPAction(), "acImportPhoto", "导入照片", "false");
             acClearFile = NewAction(new GSPAction(), "acClearFile", "清除附件", "@dsModule.CanModify and not IsNull(@dsBillDetail.FileID)");

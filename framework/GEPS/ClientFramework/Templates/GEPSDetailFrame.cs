@@ -50,10 +50,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             set { FOwner = value; }
         }
 
-        /// <summary>The owning frame.</summary>
+        /// <summary>The owning frame (a detail frame held by another detail frame has that one's).</summary>
         public GEPSFrame MasterFrame
         {
-            get { return Owner as GEPSFrame; }
+            get { return Owner is GEPSDetailFrame ? ((GEPSDetailFrame)Owner).MasterFrame : Owner as GEPSFrame; }
             set { Owner = value; }
         }
 

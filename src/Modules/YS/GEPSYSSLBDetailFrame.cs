@@ -58,6 +58,21 @@ namespace Braletor.GEPS.Business.Modules.YS
             return LAction;
         }
 
+        /// <summary>The budgets (YS) are read into the bill's model when its module doesn't load them.</summary>
+        protected override void OnBeforeLoadData()
+        {
+            base.OnBeforeLoadData();
+            if (BizModel != null && BizModel.ModelIntf.FindTable("YS") == null)
+                Braletor.GEPS.ServiceAgent.GEPSServiceAgent.LoadTable(BizModel.ModelIntf, "YS", null, null);
+        }
+
+        /// <summary>The type of the budgets added is the module setting YSLX when there is one.</summary>
+        protected override void OnLoadConfig()
+        {
+            base.OnLoadConfig();
+            YSLX = GetConfigEnumVal("YSLX", YSLX);
+        }
+
         /// <summary>Type (YS.LX) of the budgets added.</summary>
         public int YSLX { get; set; }
 

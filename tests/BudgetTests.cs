@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.Business.Modules.GCJS;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -20,7 +24,20 @@ namespace Braletor.GEPS.Tests
 
         public BudgetTests()
         {
-            CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), Path.Combine(FRoot, "Config"));
+            string LConfig = Path.Combine(FRoot, "Config");
+            CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig);
+            // The budget (YS) as a bill and its cost items; two cost account types, the second estimated by named materials.
+            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LSchema.Root.Elements("Table").Where(t => new[] { "YSFYX", "CB_CBKMLXZD", "CBLXCSFSOption" }.Contains((string)t.Attribute("Name"))).Remove();
+            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "YS").Add(XElement.Parse("<Field Name='DJID' Type='int' Ref='DJ'/>"));
+            LSchema.Root.Add(XElement.Parse("<Table Name='YSFYX' Key='YSFYXID'><Field Name='YSFYXID' Type='int'/><Field Name='BillID' Type='int' Ref='YS'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='PID' Type='int' Ref='YSFYX'/><Field Name='_SeqNo' Type='int'/><Field Name='MC' Type='string'/><Field Name='JE' Type='float'/></Table>"),
+                XElement.Parse("<Table Name='CB_CBKMLXZD' Key='CBKMLXID'><Field Name='CBKMLXID' Type='int'/><Field Name='MC' Type='string'/></Table>"),
+                XElement.Parse("<Table Name='CBLXCSFSOption' Key='CBLXCSFSOptionID'><Field Name='CBLXCSFSOptionID' Type='int'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='CSFS' Type='int'/></Table>"));
+            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
+            LSeed.Root.Add(XElement.Parse("<CB_CBKMLXZD CBKMLXID='1' MC='人工费'/>"), XElement.Parse("<CB_CBKMLXZD CBKMLXID='2' MC='材料费'/>"),
+                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
+            LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
 
@@ -77,6 +94,39 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
             Assert.Equal(1, LPage.vwBillDetail.RecordCount);
             Assert.Equal(LYSID, LPage.vwBillDetail[0].GetAsInteger("YSID"));
+        }
+    
+        [Fact]
+        public void BudgetWithItsCostItemsIsThereAfterReopening()
+        {
+            GEPSYSBZFrame LFrame = (GEPSYSBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            GEPSCSMXDetailFrameEx LPage = (GEPSCSMXDetailFrameEx)LFrame.DetailFrameOfClass("GEPSCSMXDetailFrameEx");
+            IGSPRecord LBudget = LFrame.NewBill();
+            LPage.Active();
+            // Type 1 (no method set: unit price and quantity page), a category with one item under it.
+            Assert.Same(LPage.ggCSFYX, LPage.CurGrid);
+            LPage.acAddFL.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "土方");
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "挖土");
+            LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", 1200);
+            // Type 2 is estimated by named materials: its own page, where the first type's rows don't show.
+            LPage.dsCBKMLX.CurrentRecord = LPage.tblCBKMLX.TableIntf.FindByID(2);
+            Assert.Same(LPage.ggDJSLCLZDFS, LPage.CurGrid);
+            Assert.Equal(0, LPage.vwDJSLCLZDFS.RecordCount);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSYSBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            LPage = (GEPSCSMXDetailFrameEx)LFrame.DetailFrameOfClass("GEPSCSMXDetailFrameEx");
+            LPage.Active();
+            Assert.Equal(LBudget.ID, LFrame.CurrentBill.ID);
+            Assert.Equal(1, LPage.dsCBKMLX.CurrentRecord.ID);
+            Assert.Equal(2, LPage.vwBillDetail.RecordCount);
+            IGSPRecord LItem = LPage.vwBillDetail.ViewIntf.CreateRecordList("MC = '挖土'", null)[0];
+            Assert.Equal("土方", LItem.GetMasterRecord("~PID").GetAsString("MC"));
+            Assert.Equal(1200, LItem.GetAsFloat("JE"));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
@@ -9,6 +10,7 @@ namespace Braletor.GEPS.Business.Modules.YS
 {
     /// <summary>Base of the budget compilation bills (预算编制): the current budget (CurrentYS) is the bill itself when
     /// the bill table is YS, else the budget its YSID points to; DeleteYS removes a budget bill of a module.</summary>
+    [GEPSTypeRegister("TGEPSYSBZFrame", "预算编制", GEPSType.BillTemplate)]
     public class GEPSYSBZFrame : GEPSBillFrame
     {
         /// <summary>The statistics of the budget are computed again after a save (module handlers read it).</summary>

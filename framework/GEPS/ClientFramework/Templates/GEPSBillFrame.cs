@@ -18,7 +18,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// the context's org through the bill's DJ row), the bill tab its header and the detail frames. New, delete, save,
     /// cancel, undo, redo, navigation, refresh and close run through the actions; the On* methods are the hooks of
     /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save).</summary>
-    public partial class GEPSBillFrame : GEPSFrame, IGEPSBillModule
+    public partial class GEPSBillFrame : GEPSModuleFrame, IGEPSBillModule
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
@@ -665,6 +665,37 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
                 acDistributeFlowMenu, acDistribute, acCancelDistribute })
                 LAction.Visible = true;
+        }
+
+        /// <summary>Audit state (SHBZ of the DJ row) of the current bill.</summary>
+        public int FlowStatus
+        {
+            get { return CurrentBill.IsEmpty ? GEPSBill.SHBZ_WSP : BillSHBZ; }
+        }
+
+        /// <summary>The current bill is reported or distributed (its DJ row says so).</summary>
+        public bool HasBillReportedOrDistributed
+        {
+            get
+            {
+                IGSPRecord LDJ = CurrentBill.IsEmpty ? null : CurrentBill.XTDJRecord;
+                return LDJ != null && (LDJ.GetAsBoolean("DJReported") || LDJ.GetAsBoolean("DJDistributed"));
+            }
+        }
+
+        /// <summary>Writes again, into each attachment row, whether it stays editable on the audited bill.</summary>
+        public void CalculateAuditorFullEditAttachRight()
+        {
+            GEPSDJFJDetailFrame LFrame = FJDetailFrame as GEPSDJFJDetailFrame;
+            if (LFrame != null && !CurrentBill.IsEmpty)
+                LFrame.CalculateFullEditAttachRight();
+        }
+
+        /// <summary>A sub-form given as owner of a bill detail frame stands for the bill frame that opened it (null
+        /// when no bill frame did).</summary>
+        public static implicit operator GEPSBillFrame(GEPSSubForm AForm)
+        {
+            return AForm == null ? null : AForm.OwnerComponent as GEPSBillFrame;
         }
 
         /// <summary>Shows the audit state of the current bill in lblBillState.</summary>

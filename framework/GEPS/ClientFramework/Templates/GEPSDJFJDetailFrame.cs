@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Triggers;
@@ -131,6 +132,33 @@ namespace Braletor.GEPS.ClientFramework.Templates
             string LPath = Path.Combine(Path.GetTempPath(), "GEPS") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(LPath);
             return LPath;
+        }
+
+        /// <summary>Writes into each attachment row's HasFullEditAttachRight (where the table has that field) whether the
+        /// row stays editable on the audited bill (HasEditAttachmentRightInAudit).</summary>
+        public void CalculateFullEditAttachRight()
+        {
+            IGSPTable LTable = tblBillDetail.TableIntf;
+            if (LTable == null || LTable.TableSchema.FieldSchemas.Find("HasFullEditAttachRight") == null)
+                return;
+            IGSPRecordList LRows = GetFJRecords();
+            for (int i = 0; i < LRows.Count; i++)
+                if (LRows[i].GetAsBoolean("HasFullEditAttachRight") != HasEditAttachmentRightInAudit(LRows[i]))
+                    LRows[i].SetAsBoolean("HasFullEditAttachRight", !LRows[i].GetAsBoolean("HasFullEditAttachRight"));
+        }
+
+        /// <summary>Compares the file AFileID (e.g. the template the row came from) with the current row's file and
+        /// says whether their contents are the same.</summary>
+        protected void CompareWithCurFile(int AFileID)
+        {
+            string LOther = FileService.LoadFile(FileService.FileTable.FindByID(AFileID));
+            string LCurrent = FileService.LoadFile(CurrentFileRecord);
+            if (LOther == null || LCurrent == null)
+                MsgBox.PromptDlg("找不到要比较的文件。");
+            else if (File.ReadAllBytes(LOther).SequenceEqual(File.ReadAllBytes(LCurrent)))
+                MsgBox.PromptDlg("附件与范本内容相同。");
+            else
+                MsgBox.PromptDlg("附件与范本内容不同。");
         }
 
         /// <summary>Sets the enable expression of every attachment-changing action to AExpr.</summary>

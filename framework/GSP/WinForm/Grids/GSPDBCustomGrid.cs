@@ -66,7 +66,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         /// <summary>The frame or form the grid belongs to: expressions read its @variables, and its ConfigPath
         /// locates the settings file when the grid has none.</summary>
-        public Control Owner { get; set; }
+        public object Owner { get; set; }
         public string ConfigPath { get; set; }
         public PersistentStyle PersistentStyle { get; set; }
         /// <summary>Name of the settings file (.GSF/.RGF) in Config/Module/&lt;ConfigPath&gt;/.</summary>
@@ -164,7 +164,7 @@ namespace Braletor.GSP.WinForm.Grids
             if (string.IsNullOrEmpty(PersistentValue))
                 return null;
             string LPath = ConfigPath;
-            for (Control LControl = Owner ?? Parent; string.IsNullOrEmpty(LPath) && LControl != null; LControl = LControl.Parent)
+            for (Control LControl = Owner as Control ?? Parent; string.IsNullOrEmpty(LPath) && LControl != null; LControl = LControl.Parent)
             {
                 PropertyInfo LProperty = LControl.GetType().GetProperty("ConfigPath", BindingFlags.Instance | BindingFlags.Public);
                 if (LProperty != null && LProperty.PropertyType == typeof(string))

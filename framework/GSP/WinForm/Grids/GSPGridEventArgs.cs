@@ -108,11 +108,9 @@ namespace Braletor.GSP.WinForm.Grids
     public delegate void GSPExecuteBeforeImportExcelRecordsEventHandler(object sender, GSPExecuteBeforeImportExcelRecordsEventArgs e);
 
     /// <summary>A data source shown by a record grid; Owner is the collection or frame that holds it.</summary>
-    public class DataSourceItem
+    public class DataSourceItem : GSPComponent
     {
-        public string Name { get; set; }
         public GSPDBDataSource DataSource { get; set; }
-        public object Owner { get; set; }
     }
 
     /// <summary>The data sources of a record grid.</summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CLRK;
+using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.KBQK;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -32,7 +33,10 @@ namespace Braletor.GEPS.Tests
                 File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
             XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
             LSchema.Root.Add(XElement.Parse("<Table Name='KBQK' Key='KBQKID'><Field Name='KBQKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='XMMC' Type='string'/></Table>"),
-                XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"));
+                XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"),
+                XElement.Parse("<Table Name='CL_CGHT' Key='CGHTID'><Field Name='CGHTID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='HTID' Type='int' Ref='HT'/><Field Name='PID' Type='int' Ref='CL_CGHT'/><Field Name='JE' Type='float'/></Table>"));
+            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "HT_ZFFS").Add(XElement.Parse("<Field Name='ZFBL' Type='float'/>"),
+                XElement.Parse("<Field Name='JE' Type='float'/>"), XElement.Parse("<Field Name='ZFTJ' Type='string'/>"));
             XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
             if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
                 LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
@@ -40,6 +44,7 @@ namespace Braletor.GEPS.Tests
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK").SetAttributeValue("MainTable", "KBQK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK").SetAttributeValue("MainTable", "CL_RK");
+            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.HT").SetAttributeValue("MainTable", "CL_CGHT");
             LModules.Save(Path.Combine(LConfig, "Modules.xml"));
             Restart();
         }
@@ -172,6 +177,38 @@ namespace Braletor.GEPS.Tests
             Assert.Same(LFirst, LFrame.CurrentBill.DataRecord);
             Assert.Same(LFrame.tsBillInfo, LFrame.wpWorkSpace.SelectedTab);
             Assert.False(LFrame.BrowseBill(new System.Collections.Generic.List<int> { -5 }, true, true));
+        }
+    
+        [Fact]
+        public void ContractWithPaymentTermsAndAttachmentIsThereAfterRestart()
+        {
+            string LModuleConfig = Path.Combine(FRoot, "Config", "Module", "MODULE.HT");
+            Directory.CreateDirectory(LModuleConfig);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.HT", "Module.xml"), Path.Combine(LModuleConfig, "Module.xml"));
+            string LFile = Path.Combine(FRoot, "合同正文.txt");
+            File.WriteAllText(LFile, "合同正文");
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.HT");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.GetMasterRecord("~HTID").SetAsString("MC", "钢材采购合同");
+            LBill.SetAsFloat("JE", 1000);
+            GEPSHT_ZFFSDetailFrame LTerms = LFrame.gepshT_ZFFSDetailFrame1;
+            foreach (double LRatio in new[] { 30.0, 70.0 })
+            {
+                LTerms.acAdd.Execute();
+                LTerms.dsBillDetail.CurrentRecord.SetAsFloat("ZFBL", LRatio);
+            }
+            ((GEPSDJFJDetailFrame)LFrame.FJDetailFrame).AddAttachment(LFile);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSHTFrame>("MODULE.HT");
+            IGSPRecord LHT = LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID");
+            Assert.Equal("钢材采购合同", LHT.GetAsString("MC"));
+            Assert.Equal(1000, LHT.GetAsFloat("HTJE"));
+            IGSPRecordList LRows = LFrame.BizModel.TableByName("HT_ZFFS").CreateRecordList("HTID = " + LHT.ID);
+            Assert.Equal(new[] { 300.0, 700.0 }, Enumerable.Range(0, LRows.Count).Select(i => LRows[i].GetAsFloat("JE")).OrderBy(j => j));
+            Assert.Equal(1, LFrame.BizModel.TableByName("HT_FJ").CreateRecordList("HTID = " + LHT.ID).Count);
         }
     }
 }

@@ -144,6 +144,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected override void OnLoadData()
         {
             base.OnLoadData();
+            AddPageInfo();
             OnLoadDataBeforeRecordChanged();
             if (string.IsNullOrEmpty(vpiBillList.Filter))
                 vpiBillList.Filter = GetCurrentViewFilter();
@@ -154,6 +155,25 @@ namespace Braletor.GEPS.ClientFramework.Templates
             int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
             AfterModelMoved(LID);
+        }
+
+        /// <summary>The bill list comes in one page: the module's page info (_PageInfo, where its model has it) gets its
+        /// one row, with no children on earlier pages.</summary>
+        private void AddPageInfo()
+        {
+            IGSPModel LModel = smModule.ModelIntf;
+            IGSPTable LPageInfo = LModel.FindTable("_PageInfo");
+            if (LPageInfo == null || LPageInfo.RecordCount > 0)
+                return;
+            LModel.BeginPauseCommand();
+            try
+            {
+                LPageInfo.Append(LPageInfo.NewRecord("PreviousPageChildrenCount", new object[] { 0 }));
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()

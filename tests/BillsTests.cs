@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CLRK;
+using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.KBQK;
 using Braletor.GEPS.ClientFramework;
@@ -40,12 +41,24 @@ namespace Braletor.GEPS.Tests
             XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
             if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
                 LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
+            XElement LTypes = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "System_ZJZFLXOption");
+            LTypes.SetAttributeValue("Key", "ZJZFLXID");
+            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "QT_FKSQD").Elements("Field")
+                .First(f => (string)f.Attribute("Name") == "ZJZFLXID").SetAttributeValue("Ref", "System_ZJZFLXOption");
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
+            LSeed.Root.Add(XElement.Parse("<System_ZJZFLXOption ZJZFLXID='1' ZFLXSX='1' />"));
+            LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK").SetAttributeValue("MainTable", "KBQK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK").SetAttributeValue("MainTable", "CL_RK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.HT").SetAttributeValue("MainTable", "CL_CGHT");
             LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            foreach (string LCode in new[] { "MODULE.HT", "MODULE.FKSQD" })
+            {
+                Directory.CreateDirectory(Path.Combine(LConfig, "Module", LCode));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", LCode, "Module.xml"), Path.Combine(LConfig, "Module", LCode, "Module.xml"));
+            }
             Restart();
         }
 
@@ -182,9 +195,6 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ContractWithPaymentTermsAndAttachmentIsThereAfterRestart()
         {
-            string LModuleConfig = Path.Combine(FRoot, "Config", "Module", "MODULE.HT");
-            Directory.CreateDirectory(LModuleConfig);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.HT", "Module.xml"), Path.Combine(LModuleConfig, "Module.xml"));
             string LFile = Path.Combine(FRoot, "合同正文.txt");
             File.WriteAllText(LFile, "合同正文");
             GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.HT");
@@ -209,6 +219,32 @@ namespace Braletor.GEPS.Tests
             IGSPRecordList LRows = LFrame.BizModel.TableByName("HT_ZFFS").CreateRecordList("HTID = " + LHT.ID);
             Assert.Equal(new[] { 300.0, 700.0 }, Enumerable.Range(0, LRows.Count).Select(i => LRows[i].GetAsFloat("JE")).OrderBy(j => j));
             Assert.Equal(1, LFrame.BizModel.TableByName("HT_FJ").CreateRecordList("HTID = " + LHT.ID).Count);
+        }
+    
+        [Fact]
+        public void PaymentRequestForAContractIsSavedAndOverpaymentIsRefused()
+        {
+            GEPSHTFrame LContracts = Open<GEPSHTFrame>("MODULE.HT");
+            int LHTID = LContracts.NewBill().GetAsInteger("HTID");
+            Assert.True(LContracts.Save(null));
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("LJPFJEBNCLJJSJE", true);
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return System.Windows.Forms.DialogResult.OK; };
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("HTID", LHTID);
+            LBill.SetAsFloat("FKJE", 100);
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(null));
+            Assert.StartsWith("累计批复金额加累计抵扣金额100.00不能超", LMessage);
+            LBill.SetAsBoolean("SYFK", true);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            Assert.Equal(LHTID, LFrame.CurrentBill.DataRecord.GetAsInteger("HTID"));
+            Assert.Equal(100, LFrame.CurrentBill.DataRecord.GetAsFloat("FKJE"));
         }
     }
 }

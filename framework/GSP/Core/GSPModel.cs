@@ -329,10 +329,13 @@ namespace Braletor.GSP.Core
             return LIndex >= 0 && LIndex < FDatabases.Count ? FDatabases[LIndex] : null;
         }
 
+        /// <summary>The table AName of database ADatabaseName; a name no database of the model has (e.g. "Business" where
+        /// the server loaded everything into the default database) looks in all of them.</summary>
         public IGSPTable FindTable(string ADatabaseName, string AName)
         {
+            bool LNamed = !string.IsNullOrEmpty(ADatabaseName) && FDatabases.Exists(LD => string.Equals(LD.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase));
             foreach (GSPMemDatabase LDatabase in FDatabases)
-                if (string.IsNullOrEmpty(ADatabaseName) || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
+                if (!LNamed || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
                 {
                     IGSPTable LTable = LDatabase.FindTable(AName);
                     if (LTable != null)

@@ -180,6 +180,25 @@ namespace Braletor.GEPS.ClientFramework
             return string.IsNullOrEmpty(CanCheckExprCheck) || ARecord.EvalExpr(CanCheckExprCheck).AsBoolean;
         }
 
+        /// <summary>True when a checked ARecord is one of the picked records (default: every record).</summary>
+        protected new virtual bool CanSelect(IGSPRecord ARecord)
+        {
+            return true;
+        }
+
+        /// <summary>Evaluator of the number of checked records (checked and CanCheckExprCheck) in tblData.</summary>
+        protected virtual IGSPExprEvaluator GetCheckedCountEvaluator()
+        {
+            string LFilter = string.IsNullOrEmpty(CanCheckExprCheck) ? CheckFieldName : CheckFieldName + " and (" + CanCheckExprCheck + ")";
+            return tblData.TableIntf.RegisterExpr(string.Format("{0}.{1}[{2}].Count", tblData.TableName, tblData.TableIntf.TableSchema.PrimaryKey, LFilter));
+        }
+
+        /// <summary>Number of checked records (GetCheckedCountEvaluator).</summary>
+        public int CheckedCount
+        {
+            get { return tblData.TableIntf == null ? 0 : GetCheckedCountEvaluator().Evaluate(null).AsInteger; }
+        }
+
         protected virtual bool CheckAllVisible()
         {
             return false;
@@ -257,7 +276,7 @@ namespace Braletor.GEPS.ClientFramework
             IGSPTable LTable = tblData.TableIntf;
             if (LTable != null && LTable.TableSchema.FindFieldSchema(CheckFieldName) != null)
                 for (int i = 0; i < LTable.RecordCount; i++)
-                    if (LTable[i].GetAsBoolean(CheckFieldName))
+                    if (LTable[i].GetAsBoolean(CheckFieldName) && CanSelect(LTable[i]))
                         LList.Add(LTable[i]);
             return LList;
         }

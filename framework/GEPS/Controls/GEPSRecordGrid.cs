@@ -124,6 +124,12 @@ namespace Braletor.GEPS.Controls
             return ACol == 1 && ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value : null;
         }
 
+        /// <summary>Field setting of a cell (column 1: the value cell of row ARow); an empty setting elsewhere.</summary>
+        public GSPDBFieldSetting GetFieldSetting(int ACol, int ARow)
+        {
+            return FieldSettingAt(ACol, ARow) ?? new GSPDBFieldSetting();
+        }
+
         protected override GSPDBGridRules RulesAt(int ARow)
         {
             return ARow >= 0 && ARow < FRowRules.Count ? FRowRules[ARow] : null;

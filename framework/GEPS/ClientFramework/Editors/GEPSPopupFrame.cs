@@ -159,6 +159,12 @@ namespace Braletor.GEPS.ClientFramework.Editors
             base.Dispose(disposing);
         }
 
+        /// <summary>A parameter of smModule: ACode takes AValue (a literal or an @ expression) as AType.</summary>
+        protected GSPDBParam CreateParam(string ACode, string AValue, GEPDataType AType = GEPDataType.Integer)
+        {
+            return new GSPDBParam(components) { Code = ACode, Value = AValue, GEPDataType = AType };
+        }
+
         #endregion
 
         #region Selection

@@ -46,6 +46,15 @@ namespace Braletor.GEPS.Business.Editors.SelectCycle
             LCancel.Click += (s, e) => Cancel();
             LOK.Click += (s, e) => Ok();
             LButtons.Controls.AddRange(new Control[] { LCancel, LOK });
+            LFrame.ParentChanged += (s, e) =>
+            {
+                Form LForm = LFrame.Parent as Form;
+                if (LForm != null)
+                {
+                    LForm.AcceptButton = LOK;
+                    LForm.CancelButton = LCancel;
+                }
+            };
             LFrame.Controls.Add(LFields);
             LFrame.Controls.Add(LButtons);
             return LFrame;

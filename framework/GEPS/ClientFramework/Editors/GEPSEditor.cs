@@ -31,7 +31,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
     /// <summary>
     /// An editor: created by its host (a frame) for the view or record it edits, it shows its popup frame
     /// (CreateFrame) in a modal window and on OK hands the picked records to OnHandleSelectedRecords or writes
-    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;).
+    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;);
+    /// HandleSelectedRecords names the host's method that takes the picked records.
     /// </summary>
     public class GEPSEditor : IDisposable
     {
@@ -194,6 +195,18 @@ namespace Braletor.GEPS.ClientFramework.Editors
             int LWidth = GetConfigIntVal("Width", 0), LHeight = GetConfigIntVal("Height", 0);
             if (LWidth > 0 && LHeight > 0)
                 FormSize = new Size(LWidth, LHeight);
+            string LHandler = GetConfigStrVal("HandleSelectedRecords", "");
+            if (LHandler.Length > 0 && OnHandleSelectedRecords == null)
+                OnHandleSelectedRecords = HandlerOf(EditorHost, LHandler) ?? HandlerOf(Module, LHandler);
+        }
+
+        /// <summary>The method AName(IGSPRecordList, object) of AOwner as a handler; null when it has none.</summary>
+        private static GEPSHandleSelectedRecordsProc HandlerOf(object AOwner, string AName)
+        {
+            System.Reflection.MethodInfo LMethod = AOwner == null ? null : AOwner.GetType().GetMethod(AName,
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(IGSPRecordList), typeof(object) }, null);
+            return LMethod == null ? null : (GEPSHandleSelectedRecordsProc)Delegate.CreateDelegate(typeof(GEPSHandleSelectedRecordsProc), AOwner, LMethod);
         }
 
         protected virtual void OnInitialize()

@@ -310,10 +310,11 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 OnHandleSelectedRecords(EditorFrame.GetSelectedRecords(), GetHandleSelectedRecordsParam());
         }
 
-        /// <summary>Second argument of OnHandleSelectedRecords (default: the editor).</summary>
+        /// <summary>Second argument of OnHandleSelectedRecords (default: the model of the popup frame the records come
+        /// from, else the editor).</summary>
         public virtual object GetHandleSelectedRecordsParam()
         {
-            return this;
+            return EditorFrame != null && EditorFrame.dbModule.Model != null ? (object)EditorFrame.dbModule.Model.ModelIntf : this;
         }
 
         /// <summary>Drops the frame of an earlier activation.</summary>

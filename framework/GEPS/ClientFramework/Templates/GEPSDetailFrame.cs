@@ -202,10 +202,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnDefineReport(AReport);
         }
 
-        /// <summary>The editor registered as AName for the owner's module, editing AModifyView.</summary>
+        /// <summary>The editor registered as AName for the owner's module, editing AModifyView; this frame hosts it (its
+        /// handlers take the picked records).</summary>
         public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
+            return GEPSEditor.CreateEditor(MasterFrame, this, AName, AModifyView);
         }
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the

@@ -84,4 +84,10 @@ namespace Braletor.GSP.Core
     {
         First = 0
     }
+
+    /// <summary>Which database of a model GetDatabases gives for a scope: asGlobalNear, the nearest one (the first).</summary>
+    public enum AssignmentScope
+    {
+        asGlobalNear = 0
+    }
 }

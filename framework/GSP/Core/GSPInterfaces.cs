@@ -121,8 +121,8 @@ namespace Braletor.GSP.Core
         IGEPData EvalExpr(string AExpr);
     }
 
-    /// <summary>A table of records in a model.</summary>
-    public interface IGSPTable : IGSPRecordSet
+    /// <summary>A table of records in a model; as a view it shows all its records.</summary>
+    public interface IGSPTable : IGSPView
     {
         string Name { get; }
         string FullName { get; }

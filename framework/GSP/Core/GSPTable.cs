@@ -185,6 +185,15 @@ namespace Braletor.GSP.Core
 
         public override IList<GSPMemRecord> RecordArray() { return FRecords; }
 
+        /// <summary>A table seen as a view has no filter (a filtered view is made by CreateView).</summary>
+        string IGSPView.Filter
+        {
+            get { return ""; }
+            set { if (!string.IsNullOrEmpty(value)) throw new NotSupportedException("Table " + Name + " takes no filter; use CreateView"); }
+        }
+
+        void IGSPView.Rebuild() { }
+
         internal void Touch(bool AKeyChanged)
         {
             Version++;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Excel;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -11,7 +12,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// <summary>Files kept with a module's records: each file is a record of the file table (FileInfo: ID, MC = file
     /// name) in the module's model, its content a copy in the server's data folder (Files/ID). Attachment rows point
     /// at the file record by FileID; the record is saved with the module, the content is stored when it is added.</summary>
-    public class GEPSFileService
+    public class GEPSFileService : IGEPSFileService
     {
         /// <summary>Name of the file table.</summary>
         public const string FileTableName = "FileInfo";
@@ -21,6 +22,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSFileService(GSPModelProvider AModel)
         {
             FModel = AModel;
+        }
+
+        /// <summary>The files of module AModuleID for user AUserID, kept in AModel.</summary>
+        public GEPSFileService(int AModuleID, int AUserID, GSPModelProvider AModel) : this(AModel)
+        {
         }
 
         /// <summary>The file table of the model (loaded from the server when the model lacks it).</summary>

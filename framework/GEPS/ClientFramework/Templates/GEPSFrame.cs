@@ -607,6 +607,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Module state
 
+        /// <summary>Brings the rights the calculator holds for module AModuleCode up to date before they are asked; the
+        /// stand-in sign-in keeps no per-module right records (every operation is allowed), so there is nothing to reload.</summary>
+        protected void UpdateModuleRightRecord(string AModuleCode)
+        {
+        }
+
         /// <summary>Declares the module state fields (override: call base, then AddModuleStateField).</summary>
         protected virtual void BuildModuleState()
         {

@@ -56,6 +56,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return "ID";
         }
 
+        /// <summary>After a record went into the module's master table: a record with an editing organisation (BZJGID)
+        /// that has none gets the module's organisation, so it counts as created by it.</summary>
+        protected virtual void DoAfterMasterTableInsert(IGSPRecord ARecord)
+        {
+            if (ModuleContext != null && ARecord.FindField("BZJGID") != null && ARecord.GetIsNull("BZJGID"))
+                ARecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
+        }
+
         /// <summary>Model a report or export reads.</summary>
         public IGSPModel GetReportDataSource()
         {

@@ -199,10 +199,18 @@ namespace Braletor.GSP.WinForm.Actions
         public event TGSPDataSourceBeforeDeleteEventHandler BeforeDelete;
         public event TGSPDataSourceAfterDeleteEventHandler AfterDelete;
 
+        /// <summary>Expression on the current record that must hold for it to be deleted (empty: any record).</summary>
+        public string CheckExpr { get; set; }
+
+        protected override bool CanExecuteTarget()
+        {
+            return Current != null && Evaluate(CheckExpr);
+        }
+
         public override void ExecuteTarget(object ATarget)
         {
             IGSPRecord LRecord = Current;
-            if (LRecord == null)
+            if (LRecord == null || !Evaluate(CheckExpr))
                 return;
             BeforeDelete?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));
             int LIndex = DataSource.IndexOf(LRecord);

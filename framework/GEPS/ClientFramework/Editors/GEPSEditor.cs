@@ -31,7 +31,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
     /// <summary>
     /// An editor: created by its host (a frame) for the view or record it edits, it shows its popup frame
     /// (CreateFrame) in a modal window and on OK hands the picked records to OnHandleSelectedRecords or writes
-    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;).
+    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;);
+    /// HandleSelectedRecords names the host's method that takes the picked records.
     /// </summary>
     public class GEPSEditor : IDisposable
     {
@@ -194,6 +195,18 @@ namespace Braletor.GEPS.ClientFramework.Editors
             int LWidth = GetConfigIntVal("Width", 0), LHeight = GetConfigIntVal("Height", 0);
             if (LWidth > 0 && LHeight > 0)
                 FormSize = new Size(LWidth, LHeight);
+            string LHandler = GetConfigStrVal("HandleSelectedRecords", "");
+            if (LHandler.Length > 0 && OnHandleSelectedRecords == null)
+                OnHandleSelectedRecords = HandlerOf(EditorHost, LHandler) ?? HandlerOf(Module, LHandler);
+        }
+
+        /// <summary>The method AName(IGSPRecordList, object) of AOwner as a handler; null when it has none.</summary>
+        private static GEPSHandleSelectedRecordsProc HandlerOf(object AOwner, string AName)
+        {
+            System.Reflection.MethodInfo LMethod = AOwner == null ? null : AOwner.GetType().GetMethod(AName,
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(IGSPRecordList), typeof(object) }, null);
+            return LMethod == null ? null : (GEPSHandleSelectedRecordsProc)Delegate.CreateDelegate(typeof(GEPSHandleSelectedRecordsProc), AOwner, LMethod);
         }
 
         protected virtual void OnInitialize()
@@ -297,10 +310,11 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 OnHandleSelectedRecords(EditorFrame.GetSelectedRecords(), GetHandleSelectedRecordsParam());
         }
 
-        /// <summary>Second argument of OnHandleSelectedRecords (default: the editor).</summary>
+        /// <summary>Second argument of OnHandleSelectedRecords (default: the model of the popup frame the records come
+        /// from, else the editor).</summary>
         public virtual object GetHandleSelectedRecordsParam()
         {
-            return this;
+            return EditorFrame != null && EditorFrame.dbModule.Model != null ? (object)EditorFrame.dbModule.Model.ModelIntf : this;
         }
 
         /// <summary>Drops the frame of an earlier activation.</summary>

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.Business.Modules.SGHTPS;
 using Braletor.GEPS.Business.Modules.KBQK;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -45,14 +46,19 @@ namespace Braletor.GEPS.Tests
             LTypes.SetAttributeValue("Key", "ZJZFLXID");
             LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "QT_FKSQD").Elements("Field")
                 .First(f => (string)f.Attribute("Name") == "ZJZFLXID").SetAttributeValue("Ref", "System_ZJZFLXOption");
+            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "GEPSSGHTPS").Add(XElement.Parse("<Field Name='XMID' Type='int' Ref='XM'/>"),
+                XElement.Parse("<Field Name='GCLBID' Type='int' Ref='ZY_GCLB'/>"));
+            LSchema.Root.Add(XElement.Parse("<Table Name='ZY_GCLB' Key='GCLBID'><Field Name='GCLBID' Type='int'/><Field Name='MC' Type='string'/></Table>"));
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
-            LSeed.Root.Add(XElement.Parse("<System_ZJZFLXOption ZJZFLXID='1' ZFLXSX='1' />"));
+            LSeed.Root.Add(XElement.Parse("<System_ZJZFLXOption ZJZFLXID='1' ZFLXSX='1' />"), XElement.Parse("<ZY_GCLB GCLBID='1' MC='铁路' />"),
+                XElement.Parse("<ZY_GCLB GCLBID='2' MC='房建' />"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK").SetAttributeValue("MainTable", "KBQK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK").SetAttributeValue("MainTable", "CL_RK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.HT").SetAttributeValue("MainTable", "CL_CGHT");
+            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.GEPSSGHTPS").SetAttributeValue("DetailTables", "HZDW;ZY_GCLB");
             LModules.Save(Path.Combine(LConfig, "Modules.xml"));
             foreach (string LCode in new[] { "MODULE.HT", "MODULE.FKSQD" })
             {
@@ -245,6 +251,13 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
             Assert.Equal(LHTID, LFrame.CurrentBill.DataRecord.GetAsInteger("HTID"));
             Assert.Equal(100, LFrame.CurrentBill.DataRecord.GetAsFloat("FKJE"));
+        }
+    
+        [Fact]
+        public void NewContractReviewTakesTheBuildingWorksCategory()
+        {
+            GEPSSGHTPSFrame LFrame = Open<GEPSSGHTPSFrame>("MODULE.GEPSSGHTPS", 1);
+            Assert.Equal(2, LFrame.NewBill().GetAsInteger("GCLBID"));
         }
     }
 }

@@ -82,11 +82,6 @@ namespace Braletor.GEPS.Business
             return MasterFrame.ModuleSubModelID(AName);
         }
 
-        /// <summary>An editor the page opened was closed (AEditorCode: its code).</summary>
-        public virtual void AfterCloseEditor(GEPSCloseEditorType ACloseType, string AEditorCode)
-        {
-        }
-
         protected override System.Collections.Generic.IEnumerable<string> MirrorTableNames()
         {
             System.Collections.Generic.List<string> LNames = new System.Collections.Generic.List<string>(base.MirrorTableNames());

@@ -15,16 +15,6 @@ using GSPTable = Braletor.GSP.WinForm.GSPTable;
 
 namespace Braletor.GEPS.Business
 {
-    /// <summary>How an editor was closed (handed to the host's AfterCloseEditor).</summary>
-    public enum GEPSCloseEditorType
-    {
-        Accepted,
-        Cancel,
-        Modal,
-        Save,
-        Sucess
-    }
-
     /// <summary>
     /// Select popup: a query page (pcQuery/tsQuery: filter panel and filter button) beside the select detail frame
     /// (CreateSelectDetailFrame, shown in pnlSelectDetailFrame over smModule), OK and Cancel. The picked records are

@@ -44,6 +44,18 @@ namespace Braletor.GEPS.Common
         /// <summary>Projects (table XM).</summary>
         public IGSPTable EntTable { get; private set; }
         public IGSPTable OrgOptionTable { get; private set; }
+        /// <summary>The project (XM record) of the user's organisation: that of the nearest project node at or above it;
+        /// null when none.</summary>
+        public IGSPRecord dsXM
+        {
+            get
+            {
+                IGSPRecord LOrg = OrgTable.Locate("OrgID", OrgID);
+                while (LOrg != null && LOrg.GetAsInteger("Type") != EntDeploy.Project)
+                    LOrg = LOrg.GetIsNull("OrgPID") ? null : OrgTable.Locate("OrgID", LOrg.GetAsInteger("OrgPID"));
+                return LOrg == null ? null : EntTable.Locate("OrgID", LOrg.GetAsInteger("OrgID"));
+            }
+        }
         /// <summary>The one SystemOption record.</summary>
         public IGSPRecord SystemOption { get; private set; }
         public IGSPRecord dsSystemOption

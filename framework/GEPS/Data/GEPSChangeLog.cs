@@ -10,12 +10,28 @@ namespace Braletor.GEPS.Data
         New, Update, Delete
     }
 
+    /// <summary>A logged field value (Value null when the field was null).</summary>
+    public class GEPSFieldValue
+    {
+        public GEPSFieldValue(object AValue)
+        {
+            Value = AValue;
+        }
+
+        public object Value { get; private set; }
+
+        public bool IsNull
+        {
+            get { return Value == null; }
+        }
+    }
+
     /// <summary>Old and new value of a changed field.</summary>
     public class GEPSFieldChangeLog
     {
         public string FieldName { get; set; }
-        public object OldValue { get; set; }
-        public object NewValue { get; set; }
+        public GEPSFieldValue OldValue { get; set; }
+        public GEPSFieldValue NewValue { get; set; }
     }
 
     /// <summary>A changed record and its changed fields.</summary>
@@ -67,7 +83,7 @@ namespace Braletor.GEPS.Data
                     GEPSRecordChangeLog LRecordLog = new GEPSRecordChangeLog { RecordID = LRecord.RecordID,
                         ChangeType = LRecord.ChangeType == GSPChangeType.Insert ? GEPSRecordChangeType.New : LRecord.ChangeType == GSPChangeType.Delete ? GEPSRecordChangeType.Delete : GEPSRecordChangeType.Update };
                     foreach (GSPFieldChange LField in LRecord.Fields)
-                        LRecordLog.Add(new GEPSFieldChangeLog { FieldName = LField.FieldName, OldValue = LField.OldValue, NewValue = LField.NewValue });
+                        LRecordLog.Add(new GEPSFieldChangeLog { FieldName = LField.FieldName, OldValue = new GEPSFieldValue(LField.OldValue), NewValue = new GEPSFieldValue(LField.NewValue) });
                     LTableLog.Add(LRecordLog);
                 }
                 LResult.Add(LTableLog);

@@ -165,7 +165,7 @@ namespace Braletor.GSP.Core
     public interface IGSPModel
     {
         string Name { get; set; }
-        int Tag { get; set; }
+        object Tag { get; set; }
         TGSPMode Mode { get; set; }
         TGSPDoCommandMode DoCommandMode { get; }
         IGSPCommandLog CommandLog { get; }

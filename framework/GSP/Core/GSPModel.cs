@@ -275,7 +275,7 @@ namespace Braletor.GSP.Core
 
         private GSPMemCommandLog Log_;
         public string Name { get; set; }
-        public int Tag { get; set; }
+        public object Tag { get; set; }
         public TGSPMode Mode { get; set; }
         /// <summary>Why data is changing; undo/redo set it while they replay, the save may set cmSave.</summary>
         public TGSPDoCommandMode DoCommandMode { get; set; }

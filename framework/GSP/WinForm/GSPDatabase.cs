@@ -41,6 +41,19 @@ namespace Braletor.GSP.WinForm
             return (string.IsNullOrEmpty(DatabaseName) ? null : LModel.FindTable(DatabaseName, ATableName)) ?? LModel.FindTable(ATableName);
         }
 
+        /// <summary>The engine database of that name in the model (the model's first when it has none of that name).</summary>
+        public IGSPDatabase Database
+        {
+            get
+            {
+                IGSPModel LModel = Model.ModelIntf;
+                foreach (IGSPDatabase LDatabase in LModel.Databases)
+                    if (string.Equals(LDatabase.Name, DatabaseName, System.StringComparison.OrdinalIgnoreCase))
+                        return LDatabase;
+                return LModel.Databases.Count > 0 ? LModel.Databases[0] : null;
+            }
+        }
+
         public IGEPData EvalExpr(string AExpr)
         {
             return Model.ModelIntf.EvalExpr(AExpr);

@@ -28,6 +28,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private IGSPTable FTriggerTable;
         private IGSPRecord FInsertingDJ;
         private bool FInserted;
+        private GEPSFileService FFileService;
 
         public GEPSBillFrame()
         {
@@ -100,6 +101,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public IGEPSBill CurrentBill
         {
             get { return FCurrentBill ?? (FCurrentBill = CreateBill(null)); }
+        }
+
+        /// <summary>Files kept with the module's records (attachments).</summary>
+        public GEPSFileService FileService
+        {
+            get { return FFileService ?? (FFileService = new GEPSFileService(BizModel)); }
         }
 
         /// <summary>The detail frames of the bill (pages of pcBillDetail).</summary>

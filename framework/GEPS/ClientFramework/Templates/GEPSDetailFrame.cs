@@ -208,6 +208,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
         }
 
+        /// <summary>An editor opened from this frame (its host) was closed: ACloseType how, AEditorCode its code.</summary>
+        public virtual void AfterCloseEditor(GEPSCloseEditorType ACloseType, string AEditorCode)
+        {
+        }
+
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
         /// page); without such settings, a bill grid page per detail table of the module (deploy record's

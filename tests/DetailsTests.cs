@@ -4,9 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.AQZDFXKZ;
+using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.ZLDJPD;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -18,7 +20,8 @@ using Xunit;
 namespace Braletor.GEPS.Tests
 {
     /// <summary>Detail frames: the rows follow the current bill and are saved with it; add/delete actions; a src detail
-    /// frame's own rule (ZLDJPD's outside-assessment rows from the chosen unit works' templates).</summary>
+    /// frame's own rule (ZLDJPD's outside-assessment rows from the chosen unit works' templates); the cost bill's
+    /// allocation page (its balance rule, rows saved with the bill) and editors telling it how they closed.</summary>
     [Collection("Server")]
     public class DetailsTests : IDisposable
     {
@@ -187,6 +190,118 @@ namespace Braletor.GEPS.Tests
             LFJ.acClearFile.Execute();
             Assert.Null(LFJ.CurrentFileRecord);
             Assert.Equal(1, LFJ.vwBillDetail.RecordCount);
+        }
+    
+
+        /// <summary>The cost bill screen (MODULE.CBZ) with its settings (detail pages) from the build's config; the cost
+        /// lines (CB_CBZ_DTMX) and their allocation rows (CB_CBZ_MX) with the fields the screen uses.</summary>
+        private GEPSCBZFrame OpenCBZ()
+        {
+            string LConfig = Path.Combine(FRoot, "Config"), LFolder = Path.Combine(LConfig, "Module", "MODULE.CBZ");
+            if (!Directory.Exists(LFolder))
+            {
+                Directory.CreateDirectory(LFolder);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.CBZ", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
+                XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+                LSchema.Root.Elements("Table").Where(t => new[] { "CB_CBZ_DTMX", "CB_CBZ_MX" }.Contains((string)t.Attribute("Name"))).Remove();
+                LSchema.Root.Add(XElement.Parse("<Table Name='CB_CBZ_DTMX' Key='CBZDTMXID'><Field Name='CBZDTMXID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='CBZID' Type='int'/><Field Name='CBKMID' Type='int'/><Field Name='JE' Type='float'/><Field Name='BZSL' Type='float'/><Field Name='JLDW' Type='string'/></Table>"),
+                    XElement.Parse("<Table Name='CB_CBZ_MX' Key='CBZMXID'><Field Name='CBZMXID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='CBZID' Type='int'/><Field Name='CBZDTMXID' Type='int' Ref='CB_CBZ_DTMX'/><Field Name='CBKMID' Type='int'/><Field Name='HSDXID' Type='int'/><Field Name='JE' Type='float'/><Field Name='BL' Type='float'/><Field Name='BZSL' Type='float'/><Field Name='JLDW' Type='string'/></Table>"));
+                LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+                XDocument LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+                LQueries.Root.Add(XElement.Parse("<Query Name='MODULE.CBZ.InitNewData'><Table Name='RelatedBills' Source='DJ' Filter='false'/></Query>"));
+                LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
+                Restart();
+                FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsInteger("CBZZQ", 25);
+            }
+            return (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3));
+        }
+
+        /// <summary>A new cost bill for 2026/11 (as the ledger's automatic creation makes it) and its allocation page.</summary>
+        private static GEPSCBZ_FTDetailFrame NewCostBill(GEPSCBZFrame AFrame)
+        {
+            AFrame.IsAutoNewTZ = true;
+            Assert.True(AFrame.AutoNewTZ(2026, 11).Success);
+            return GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single();
+        }
+
+        [Fact]
+        public void CostBillAllocationMustBalanceAndIsSavedWithTheBill()
+        {
+            GEPSCBZFrame LFrame = OpenCBZ();
+            GEPSCBZ_FTDetailFrame LFT = NewCostBill(LFrame);
+            int LBillID = LFrame.CurrentBill.ID;
+            Assert.Equal(new DateTime(2026, 11, 25).ToOADate(), LFrame.CurrentBill.DataRecord.GetAsFloat("JSRQ"));
+            IGSPTable LLines = LFT.smData.TableByName("CB_CBZ_DTMX", ""), LRows = LFT.smData.TableByName("CB_CBZ_MX", "");
+            IGSPRecord LLine = LLines.NewRecord("BillID;CBZID;CBKMID;BZSL;JE", new object[] { LBillID, LBillID, 1, 10.0, 1000.0 });
+            LLines.Append(LLine);
+            foreach (double LJE in new[] { 600.0, 300.0 })
+            {
+                IGSPRecord LRow = LRows.NewRecord("BillID;CBZID;CBZDTMXID;CBKMID;HSDXID", new object[] { LBillID, LBillID, LLine.ID, 1, 5 });
+                LRows.Append(LRow);
+                LRow.SetAsFloat("JE", LJE);
+            }
+            LFT.LogCommand();
+            // 600 + 300 of a 1000 line: the page refuses the save.
+            string LMessage = null;
+            Braletor.GSP.WinForm.MsgBox.Hook = (c, t, b, i) => { LMessage = t; return DialogResult.OK; };
+            try
+            {
+                Assert.False(LFrame.Save(null));
+                Assert.Equal("待分摊值和已分摊值不等，不能保存", LMessage);
+                LRows[1].SetAsFloat("JE", 400);
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                Braletor.GSP.WinForm.MsgBox.Hook = null;
+            }
+
+            Restart();
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsInteger("CBZZQ", 25);
+            LFrame = OpenCBZ();
+            LFT = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCBZ_FTDetailFrame>().Single();
+            LFT.Active();
+            Assert.Equal(LBillID, LFrame.CurrentBill.ID);
+            LRows = LFT.smData.TableByName("CB_CBZ_MX", "");
+            Assert.Equal(new[] { "400:40:4", "600:60:6" }, Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i])
+                .Where(r => r.GetAsInteger("CBZDTMXID") == LLine.ID).Select(r => r.GetAsFloat("JE") + ":" + r.GetAsFloat("BL") + ":" + r.GetAsFloat("BZSL")).OrderBy(t => t));
+        }
+
+        /// <summary>An editor whose window is an empty page.</summary>
+        private sealed class PageEditor : GEPSEditor
+        {
+            protected override Braletor.GSP.WinForm.GSPUserControl CreateFrame()
+            {
+                return new Braletor.GSP.WinForm.GSPUserControl();
+            }
+        }
+
+        [Fact]
+        public void ClosingAnEditorTellsItsDetailFrameHowItClosed()
+        {
+            GEPSCBZ_FTDetailFrame LFT = NewCostBill(OpenCBZ());
+            IGSPTable LObjects = LFT.smData.TableByName("CB_KFTHSDX", "");
+            LObjects.Append(LObjects.NewRecord());
+            bool LOk = false;
+            EventHandler LShown = (s, e) => { if (LOk) ((GEPSEditor)s).Ok(); else ((GEPSEditor)s).Cancel(); };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                using (PageEditor LEditor = GEPSEditor.CreateEditor<PageEditor>(LFT.MasterFrame, LFT, "edtrSelect"))
+                {
+                    // The page reloads its mirror (dropping the row it holds alone) only on a "Modal" close.
+                    LEditor.ConfigNode.SetAttribute("CloseType", "Modal");
+                    Assert.False(LEditor.Activate());
+                    Assert.Equal(1, LObjects.RecordCount);
+                    LOk = true;
+                    Assert.True(LEditor.Activate());
+                    Assert.Equal(0, LFT.smData.TableByName("CB_KFTHSDX", "").RecordCount);
+                }
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
         }
     }
 }

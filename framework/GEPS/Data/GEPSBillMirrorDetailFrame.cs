@@ -95,7 +95,7 @@ namespace Braletor.GEPS.Data
                 IGSPRecord LBill = CurrentBill == null ? null : CurrentBill.DataRecord;
                 string LFilter = LBill == null ? "false" : LSource.TableSchema.FieldSchemas.Find("BillID") != null ? "BillID = " + LBill.ID
                     : LSource.TableSchema.FieldSchemas.Find("DJID") != null && LBill.FindField("DJID") != null ? "DJID = " + LBill.GetAsInteger("DJID") : "";
-                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecords(LSource.CreateRecordList(LFilter), LMirror, "*", true, null);
+                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecords(LSource.CreateRecordList(LFilter), LMirror, "*", true, SameID);
                 LMirror.Model.CommandLog.MakeSavePoint();
             }
             finally
@@ -140,6 +140,14 @@ namespace Braletor.GEPS.Data
             FSyncTables.Clear();
         }
 
+        /// <summary>The copy of a row keeps its ID, so that the bill's row and its mirror find each other.</summary>
+        private static IGSPRecord SameID(IGSPTable ATable, IGSPRecord ASource)
+        {
+            IGSPRecord LRecord = ATable.NewRecord();
+            LRecord.ID = ASource.ID;
+            return LRecord;
+        }
+
         private IGSPTable SourceOf(IGSPRecord ARecord)
         {
             return BizModel == null ? null : BizModel.ModelIntf.FindTable(ARecord.Table.Name);
@@ -149,7 +157,7 @@ namespace Braletor.GEPS.Data
         {
             IGSPTable LSource = SourceOf(ARecord);
             if (!FSyncing && LSource != null && LSource.FindByID(ARecord.ID) == null)
-                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecord(ARecord, LSource, "*", true, null);
+                Braletor.GEPS.ClientFramework.GEPSClientUtils.CopyRecord(ARecord, LSource, "*", true, SameID);
         }
 
         private void DoAfterDeleteMirror(IGSPRecord ARecord)

@@ -216,7 +216,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
         }
 
         /// <summary>OnInit (first time, after the caller set EditRecord, EditField...), then creates the frame, loads it,
-        /// shows it and on OK applies the choice (OnOK); true when confirmed.</summary>
+        /// shows it and on OK applies the choice (OnOK); then tells a host detail frame (AfterCloseEditor: Cancel, or on OK
+        /// the setting CloseType (Accepted when none), and the editor's name in the settings); true when confirmed.</summary>
         public bool Activate()
         {
             Init();
@@ -237,6 +238,12 @@ namespace Braletor.GEPS.ClientFramework.Editors
             bool LResult = OnShowEditorForm(GetEditorStyle());
             if (LResult)
                 OnOK();
+            GEPSDetailFrame LHostFrame = EditorHost as GEPSDetailFrame;
+            GEPSCloseEditorType LCloseType;
+            if (!LResult || !Enum.TryParse(GetConfigStrVal("CloseType", ""), true, out LCloseType))
+                LCloseType = LResult ? GEPSCloseEditorType.Accepted : GEPSCloseEditorType.Cancel;
+            if (LHostFrame != null)
+                LHostFrame.AfterCloseEditor(LCloseType, ConfigNode != null && ConfigNode.Name != "Editor" ? ConfigNode.Name : EditorCode);
             return LResult;
         }
 

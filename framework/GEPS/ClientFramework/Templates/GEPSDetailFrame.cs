@@ -202,10 +202,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnDefineReport(AReport);
         }
 
-        /// <summary>The editor registered as AName for the owner's module, editing AModifyView.</summary>
+        /// <summary>The editor registered as AName for the owner's module, editing AModifyView; this frame is its host
+        /// (told by AfterCloseEditor when it closes).</summary>
         public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            return GEPSEditor.CreateEditor(MasterFrame, MasterFrame, AName, AModifyView);
+            return GEPSEditor.CreateEditor(MasterFrame, this, AName, AModifyView);
         }
 
         /// <summary>An editor opened from this frame (its host) was closed: ACloseType how, AEditorCode its code.</summary>

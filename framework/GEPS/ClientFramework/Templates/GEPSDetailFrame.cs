@@ -50,10 +50,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             set { FOwner = value; }
         }
 
-        /// <summary>The owning frame (a detail frame held by another detail frame has that one's).</summary>
+        /// <summary>The owning frame.</summary>
         public GEPSFrame MasterFrame
         {
-            get { return Owner is GEPSDetailFrame ? ((GEPSDetailFrame)Owner).MasterFrame : Owner as GEPSFrame; }
+            get { return Owner as GEPSFrame; }
             set { Owner = value; }
         }
 
@@ -202,11 +202,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnDefineReport(AReport);
         }
 
-        /// <summary>The editor registered as AName for the owner's module, editing AModifyView; this frame hosts it (its
-        /// handlers take the picked records).</summary>
+        /// <summary>The editor registered as AName for the owner's module, editing AModifyView; this frame is its host
+        /// (told by AfterCloseEditor when it closes).</summary>
         public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
             return GEPSEditor.CreateEditor(MasterFrame, this, AName, AModifyView);
+        }
+
+        /// <summary>An editor opened from this frame (its host) was closed: ACloseType how, AEditorCode its code.</summary>
+        public virtual void AfterCloseEditor(GEPSCloseEditorType ACloseType, string AEditorCode)
+        {
         }
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the

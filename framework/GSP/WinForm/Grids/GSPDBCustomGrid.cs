@@ -101,9 +101,16 @@ namespace Braletor.GSP.WinForm.Grids
             set
             {
                 FActive = value;
+                if (value && !IsInDesign)
+                    ActivateData();
                 if (value && !IsInDesign && IsReady())
                     ReBind(true, true);
             }
+        }
+
+        /// <summary>Loads the data the grid shows when it is made active (its data source, with its models).</summary>
+        protected virtual void ActivateData()
+        {
         }
 
         public bool Actived { get; protected set; }

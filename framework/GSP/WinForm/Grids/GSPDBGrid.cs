@@ -435,6 +435,12 @@ namespace Braletor.GSP.WinForm.Grids
             return FDataSource != null && FDataSource.Actived;
         }
 
+        protected override void ActivateData()
+        {
+            if (FDataSource != null && !FDataSource.Actived)
+                FDataSource.Active();
+        }
+
         /// <summary>Whether the tree row (grid coordinates) shows its children.</summary>
         public bool GetRowExpanded(int ARow)
         {

@@ -23,10 +23,10 @@ namespace Braletor.GSP.Core
     {
         dtUnknown = 0,
         dtInteger = 1, dtInt = 1, Integer = 1, Int32 = 1, gdtInt = 1, IntegerField = 1,
-        dtFloat = 2, dtDouble = 2, fdtFloat = 2, BLFld = 2,
+        dtFloat = 2, dtDouble = 2, fdtFloat = 2,
         dtString = 3, String = 3, dtMemo = 3, gdtChar = 3,
         dtDateTime = 4, Date = 4,
-        dtBoolean = 5, Boolean = 5,
+        dtBoolean = 5, Boolean = 5, BLFld = 5,
         dtIntegerList = 6,
         dtStringList = 7,
         dtBinary = 8

@@ -157,6 +157,12 @@ namespace Braletor.GSP.WinForm
             Owner = AOwner;
         }
 
+        /// <summary>Full name of the table (its table's, else TableName).</summary>
+        public string FullName
+        {
+            get { return TableIntf == null ? TableName : TableIntf.FullName; }
+        }
+
         /// <summary>All records of the table.</summary>
         public override IGSPView ViewIntf
         {

@@ -18,7 +18,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// the context's org through the bill's DJ row), the bill tab its header and the detail frames. New, delete, save,
     /// cancel, undo, redo, navigation, refresh and close run through the actions; the On* methods are the hooks of
     /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save).</summary>
-    public partial class GEPSBillFrame : GEPSFrame, IGEPSBillModule
+    public partial class GEPSBillFrame : GEPSModuleFrame, IGEPSBillModule
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;
@@ -92,9 +92,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return ModuleContext == null ? 0 : ModuleContext.OrgID; }
         }
 
-        public int EntDeploy
+        /// <summary>The main record of the current bill.</summary>
+        public IGSPRecord GetMasterRecord()
         {
-            get { return ModuleContext == null ? 0 : ModuleContext.EntDeploy; }
+            return CurrentBill.DataRecord;
         }
 
         public IGEPSBill CurrentBill
@@ -144,6 +145,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected override void OnLoadData()
         {
             base.OnLoadData();
+            AddPageInfo();
             OnLoadDataBeforeRecordChanged();
             if (string.IsNullOrEmpty(vpiBillList.Filter))
                 vpiBillList.Filter = GetCurrentViewFilter();
@@ -154,6 +156,25 @@ namespace Braletor.GEPS.ClientFramework.Templates
             int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
             AfterModelMoved(LID);
+        }
+
+        /// <summary>The bill list comes in one page: the module's page info (_PageInfo, where its model has it) gets its
+        /// one row, with no children on earlier pages.</summary>
+        private void AddPageInfo()
+        {
+            IGSPModel LModel = smModule.ModelIntf;
+            IGSPTable LPageInfo = LModel.FindTable("_PageInfo");
+            if (LPageInfo == null || LPageInfo.RecordCount > 0)
+                return;
+            LModel.BeginPauseCommand();
+            try
+            {
+                LPageInfo.Append(LPageInfo.NewRecord("PreviousPageChildrenCount", new object[] { 0 }));
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
         }
 
         protected virtual void OnLoadDataBeforeRecordChanged()
@@ -228,6 +249,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected virtual void OnHandleBillListGridSetting(object ASender, EventArgs AArgs)
         {
+        }
+
+        /// <summary>Fields (separated by ';') that stay editable on an audited bill (module setting IgnoreAuditEditFields).</summary>
+        protected string FIgnoreAuditEditFields
+        {
+            get { return GetConfigStrVal("IgnoreAuditEditFields", ""); }
+        }
+
+        /// <summary>Table the bills' rights are read from (the bill table DJ) and its key field in the main table.</summary>
+        protected virtual string GetParentTableName()
+        {
+            return "DJ";
+        }
+
+        protected virtual string GetParentTableKeyName()
+        {
+            return "DJID";
+        }
+
+        /// <summary>Shows the organisation filter toolbar when the bill list filters by organisation.</summary>
+        protected void BuildFilterOrgTree()
+        {
+            tbOrgFilter.Visible = NeedOrgTreeFilter();
         }
 
         protected virtual void HookHandleGridRightEvent()
@@ -665,6 +709,37 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
                 acDistributeFlowMenu, acDistribute, acCancelDistribute })
                 LAction.Visible = true;
+        }
+
+        /// <summary>Audit state (SHBZ of the DJ row) of the current bill.</summary>
+        public int FlowStatus
+        {
+            get { return CurrentBill.IsEmpty ? GEPSBill.SHBZ_WSP : BillSHBZ; }
+        }
+
+        /// <summary>The current bill is reported or distributed (its DJ row says so).</summary>
+        public bool HasBillReportedOrDistributed
+        {
+            get
+            {
+                IGSPRecord LDJ = CurrentBill.IsEmpty ? null : CurrentBill.XTDJRecord;
+                return LDJ != null && (LDJ.GetAsBoolean("DJReported") || LDJ.GetAsBoolean("DJDistributed"));
+            }
+        }
+
+        /// <summary>Writes again, into each attachment row, whether it stays editable on the audited bill.</summary>
+        public void CalculateAuditorFullEditAttachRight()
+        {
+            GEPSDJFJDetailFrame LFrame = FJDetailFrame as GEPSDJFJDetailFrame;
+            if (LFrame != null && !CurrentBill.IsEmpty)
+                LFrame.CalculateFullEditAttachRight();
+        }
+
+        /// <summary>A sub-form given as owner of a bill detail frame stands for the bill frame that opened it (null
+        /// when no bill frame did).</summary>
+        public static implicit operator GEPSBillFrame(GEPSSubForm AForm)
+        {
+            return AForm == null ? null : AForm.OwnerComponent as GEPSBillFrame;
         }
 
         /// <summary>Shows the audit state of the current bill in lblBillState.</summary>

@@ -39,8 +39,31 @@ namespace Braletor.GSP.WinForm
         }
         public string ForeignKeyFieldName { get; set; }
         public string MasterPrimaryKeyFieldName { get; set; }
-        public string PrimaryKeyFieldName { get; set; }
-        public string ParentKeyFieldName { get; set; }
+        /// <summary>Key of the tree's records (default, for a top item: the key of the provider's table when it has a parent field).</summary>
+        public string PrimaryKeyFieldName
+        {
+            get { return string.IsNullOrEmpty(FPrimaryKey) && TableTree != null ? TableTree.PrimaryKey : FPrimaryKey; }
+            set { FPrimaryKey = value; }
+        }
+
+        /// <summary>Tree parent field (default, for a top item: the parent field of the provider's table).</summary>
+        public string ParentKeyFieldName
+        {
+            get { return string.IsNullOrEmpty(FParentKey) && TableTree != null ? TableTree.ParentKey : FParentKey; }
+            set { FParentKey = value; }
+        }
+
+        private string FPrimaryKey, FParentKey;
+
+        /// <summary>Schema of the provider's table when this top item takes its tree from it (neither key set, table has a parent field).</summary>
+        private IGSPTableSchema TableTree
+        {
+            get
+            {
+                IGSPTableSchema LSchema = ViewProvider == null || MasterIndex >= 0 || !string.IsNullOrEmpty(FPrimaryKey) || !string.IsNullOrEmpty(FParentKey) ? null : ViewProvider.TableSchema;
+                return LSchema != null && !string.IsNullOrEmpty(LSchema.ParentKey) ? LSchema : null;
+            }
+        }
         public int MasterIndex { get; set; }
         public bool IsDefault { get; set; }
         public bool IsTreeWithMasterView { get; set; }

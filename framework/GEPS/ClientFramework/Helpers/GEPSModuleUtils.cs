@@ -51,7 +51,15 @@ namespace Braletor.GEPS.ClientFramework.Helpers
                 throw new GEPSModuleConfigException(string.Format("模块[{0}]的界面[{1}]未注册", AModuleCode, LKey));
             LFrame.Owner = AOwner;
             LFrame.SetModule(LRecord.GetAsString("Code"), GetConfigPath(LRecord), AModuleContext, LRecord);
-            LFrame.Init();
+            try
+            {
+                LFrame.Init();
+            }
+            catch
+            {
+                LFrame.Dispose();
+                throw;
+            }
             return LFrame;
         }
 

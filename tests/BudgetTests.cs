@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.Business.Modules.GCJS;
+using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
@@ -26,19 +27,30 @@ namespace Braletor.GEPS.Tests
         {
             string LConfig = Path.Combine(FRoot, "Config");
             CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig);
-            // The budget (YS) as a bill and its cost items; two cost account types, the second estimated by named materials.
+            // The budget (YS) as a bill and its cost items; two cost account types, the second estimated by named materials;
+            // the branch as a partner unit (a new contract's party B).
             XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
             LSchema.Root.Elements("Table").Where(t => new[] { "YSFYX", "CB_CBKMLXZD", "CBLXCSFSOption" }.Contains((string)t.Attribute("Name"))).Remove();
-            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "YS").Add(XElement.Parse("<Field Name='DJID' Type='int' Ref='DJ'/>"));
+            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "YS").Add(XElement.Parse("<Field Name='DJID' Type='int' Ref='DJ'/>"), XElement.Parse("<Field Name='BillID' Type='int'/>"));
             LSchema.Root.Add(XElement.Parse("<Table Name='YSFYX' Key='YSFYXID'><Field Name='YSFYXID' Type='int'/><Field Name='BillID' Type='int' Ref='YS'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='PID' Type='int' Ref='YSFYX'/><Field Name='_SeqNo' Type='int'/><Field Name='MC' Type='string'/><Field Name='JE' Type='float'/></Table>"),
                 XElement.Parse("<Table Name='CB_CBKMLXZD' Key='CBKMLXID'><Field Name='CBKMLXID' Type='int'/><Field Name='MC' Type='string'/></Table>"),
                 XElement.Parse("<Table Name='CBLXCSFSOption' Key='CBLXCSFSOptionID'><Field Name='CBLXCSFSOptionID' Type='int'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='CSFS' Type='int'/></Table>"));
+            AddFields(LSchema, "HT", "YFID", "JFID");
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
             LSeed.Root.Add(XElement.Parse("<CB_CBKMLXZD CBKMLXID='1' MC='人工费'/>"), XElement.Parse("<CB_CBKMLXZD CBKMLXID='2' MC='材料费'/>"),
-                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
+                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"),
+                XElement.Parse("<HZDW HZDWID='90' BM='O002' MC='第一分公司' LX='1' BZJGID='1' GLJGID='2'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
+        }
+
+        private static void AddFields(XDocument ASchema, string ATable, params string[] AFields)
+        {
+            XElement LTable = ASchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == ATable);
+            foreach (string LField in AFields)
+                if (!LTable.Elements("Field").Any(f => (string)f.Attribute("Name") == LField))
+                    LTable.Add(new XElement("Field", new XAttribute("Name", LField), new XAttribute("Type", "int")));
         }
 
         private static void CopyDir(string ASource, string ATarget)
@@ -127,6 +139,38 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LItem = LPage.vwBillDetail.ViewIntf.CreateRecordList("MC = '挖土'", null)[0];
             Assert.Equal("土方", LItem.GetMasterRecord("~PID").GetAsString("MC"));
             Assert.Equal(1200, LItem.GetAsFloat("JE"));
+        }
+    
+        [Fact]
+        public void ContractBudgetsAreAddedByTypeAndTheListShowsBidAndCheckedBudgetsOnly()
+        {
+            GEPSSGHTFrame LFrame = (GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(2));
+            GEPSSGHTYSSLBDetailFrame LPage = (GEPSSGHTYSSLBDetailFrame)LFrame.DetailFrameOfClass("GEPSSGHTYSSLBDetailFrame");
+            IGSPRecord LBill = LFrame.NewBill();
+            LPage.Active();
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return System.Windows.Forms.DialogResult.OK; };
+            LPage.acAddYS.Execute();
+            Assert.Equal("请先选择项目名称后再增加预算！", LMessage);
+            Assert.Equal(0, LPage.vwBillDetail.RecordCount);
+            LBill.SetAsInteger("SGXMID", 3);
+            LPage.acAddYS.Execute();
+            LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddHLYS").Execute();
+            LPage.acAddYS.Execute();
+            // A settlement budget of the contract is kept but not listed here.
+            IGSPRecord LJSYS = LPage.tblBillDetail.TableIntf.NewRecord();
+            LJSYS.SetAsInteger("BillID", LBill.ID);
+            LJSYS.SetAsInteger("LX", GEPSModelTypes.YS_LX_JSYS);
+            LPage.tblBillDetail.TableIntf.Append(LJSYS);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(2));
+            LPage = (GEPSSGHTYSSLBDetailFrame)LFrame.DetailFrameOfClass("GEPSSGHTYSSLBDetailFrame");
+            LPage.Active();
+            Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
+            Assert.Equal(new[] { 1, 1, 2 }, Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i].GetAsInteger("LX")).OrderBy(x => x));
         }
     }
 }

@@ -122,11 +122,11 @@ namespace Braletor.GEPS.Business.Modules.YS
                 DoAddYS();
         }
 
-        /// <summary>Creates a budget of type YSLX for the current bill in the bill's model (table YS) and links it
-        /// through SyncYSModel.</summary>
+        /// <summary>Creates a budget of type YSLX for the current bill in the bill's model (table YS), links it through
+        /// SyncYSModel and stores it: a budget is kept for a stored bill, so the bill is saved first.</summary>
         protected void DoAddYS()
         {
-            if (CurrentBill == null || CurrentBill.IsEmpty)
+            if (CurrentBill == null || CurrentBill.IsEmpty || BillFrame.HasDataChanged() && !BillFrame.Save(null))
                 return;
             IGSPTable LTable = RowsAreYS ? tblBillDetail.TableIntf : BizDB.TableByName("YS");
             IGSPRecord LYS = LTable.NewRecord();
@@ -140,6 +140,8 @@ namespace Braletor.GEPS.Business.Modules.YS
             SyncYSModel(LYS, BizModel.ModelIntf);
             if (RowsAreYS)
                 dsBillDetail.CurrentRecord = LYS;
+            if (BillFrame.HasDataChanged() && !BillFrame.Save(null))
+                return;
             if (sghtdjCallBackHandler != null)
                 sghtdjCallBackHandler();
         }

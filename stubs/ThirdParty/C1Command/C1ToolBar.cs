@@ -30,6 +30,7 @@ namespace C1.Win.C1Command
 
         public C1ToolBar()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Border = new C1ToolBarBorder();
             CommandLinks = new C1CommandLinks();
             CommandLinks.Changed += OnLinksChanged;

@@ -61,6 +61,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LCommand;
         }
 
+        /// <summary>The new-bill action: running its target (as code that creates bills does) makes a new bill.</summary>
+        private class TNewBillAction : GSPInsertAction
+        {
+            public override void ExecuteTarget(object ATarget)
+            {
+                ((GEPSBillFrame)Owner).NewBill();
+            }
+        }
+
         private T NewAction<T>(string AName) where T : Action, new()
         {
             return new T { Name = AName, Owner = this };
@@ -78,7 +87,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
             alModule.BeginInit();
             c1CommandHolder1.BeginInit();
-            acNew = NewAction<GSPInsertAction>("acNew");
+            acNew = NewAction<TNewBillAction>("acNew");
             acNew.DataSource = dsBillList;
             acNew.AutoExecuteTarget = false;
             acDelete = NewAction<GSPAction>("acDelete");

@@ -110,7 +110,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public int ModuleDeployID
         {
             get { return FModuleDeployID != 0 ? FModuleDeployID : ModuleID; }
-            set { FModuleDeployID = value; }
+            set
+            {
+                FModuleDeployID = value;
+                // A frame made in code by its deploy ID reads the module's deploy record (main table, settings folder).
+                if (ModuleRecord == null && FrameworkAuthorization.CurrentSessionOrNull != null)
+                    ModuleRecord = FrameworkAuthorization.CurrentSessionOrNull.ModuleDeployTable.FindByID(value);
+                if (ModuleRecord != null && ConfigPath == null)
+                    ConfigPath = ModuleRecord.GetAsString("ConfigPath");
+            }
         }
         public string BizType
         {

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.Business.Modules.GCJS;
+using Braletor.GEPS.Business.Modules.GCZLJL;
 using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -42,6 +43,10 @@ namespace Braletor.GEPS.Tests
                 XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"),
                 XElement.Parse("<HZDW HZDWID='90' BM='O002' MC='第一分公司' LX='1' BZJGID='1' GLJGID='2'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
+            // The default archive category of a unit works: the one its earlier process document records have.
+            XDocument LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+            LQueries.Root.Add(XElement.Parse("<Query Name='Module.GetDefaultDWGC'><Table Name='Result' Source='GCZLJL' Filter='(DWGCID = @DWGCID) and (BZJGID = @BZJGID)'/></Query>"));
+            LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
             Restart();
         }
 
@@ -171,6 +176,20 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
             Assert.Equal(new[] { 1, 1, 2 }, Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i].GetAsInteger("LX")).OrderBy(x => x));
+        }
+    
+        [Fact]
+        public void NewProcessDocumentRecordCreatesTheCompletionVolumesOfItsUnitWorks()
+        {
+            GEPSGCZLJLFrame LFrame = (GEPSGCZLJLFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCZLJL", new GEPSModuleContext(2));
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("DWGCID", 7);
+            LBill.SetAsInteger("DBGFID", 1);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            // One volume per archive kind (builder, supervisor, owner, city archive).
+            Assert.Equal(new int?[] { 1, 2, 3, 4 }, GEPSServiceAgent.Server.LoadTable("JG_ZLZJ").Rows.Where(r => (int?)r.Get("DWGCID") == 7 && r.Get("ZLLX") != null)
+                .Select(r => (int?)r.Get("ZLLX")).OrderBy(x => x));
         }
     }
 }

@@ -43,6 +43,10 @@ namespace Braletor.GEPS.Tests
                 XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"),
                 XElement.Parse("<HZDW HZDWID='90' BM='O002' MC='第一分公司' LX='1' BZJGID='1' GLJGID='2'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
+            // The budget bill module (its deploy record waits for YS.DJID in the program's schema).
+            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
+            LModules.Root.Add(XElement.Parse("<Module ID='154' Code='MODULE.SRYS' Name='收入预算' FrameKey='TGEPSYSBZFrame' MainTable='YS' DetailTables='YSFYX' Kind='Bill' BizTypeCode='SRYS' ConfigFile='' ConfigPath='MODULE.SRYS' CanAudit='1' BrowseMode='0' Area='YS' Folder='Modules/YS/BZ'/>"));
+            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
             // The default archive category of a unit works: the one its earlier process document records have.
             XDocument LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
             LQueries.Root.Add(XElement.Parse("<Query Name='Module.GetDefaultDWGC'><Table Name='Result' Source='GCZLJL' Filter='(DWGCID = @DWGCID) and (BZJGID = @BZJGID)'/></Query>"));

@@ -105,6 +105,8 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(1, LPage.vwBillDetail.RecordCount);
             IGSPRecord LRow = LPage.vwBillDetail[0];
             Assert.Equal(GEPSModelTypes.YS_LX_JSYS, LRow.GetMasterRecord("~YSID").GetAsInteger("LX"));
+            // The budget is a bill of the budget module, which opens it for editing.
+            Assert.Equal("SRYS", LRow.GetMasterRecord("~YSID").GetMasterRecord("~DJID").GetAsString("DJLX"));
             int LYSID = LRow.GetAsInteger("YSID");
             Assert.True(LFrame.Save(null));
 

@@ -136,6 +136,19 @@ namespace Braletor.GEPS.Business.Modules.YS
             if (RowsAreYS && LYS.FindField("BillID") != null)
                 LYS.SetAsInteger("BillID", CurrentBill.ID);
             LTable.Append(LYS);
+            // Under a deployed budget module the budget gets its bill (DJ row), by which that module opens it.
+            IGSPRecord LModule = GEPSModuleUtils.FindModuleRecord(YSModuleCode);
+            IGSPTable LDJ = BizModel.ModelIntf.FindTable("DJ");
+            if (LModule != null && LDJ != null && LYS.FindField("DJID") != null)
+            {
+                IGSPRecord LBill = LDJ.NewRecord();
+                LBill.SetAsString("DJLX", LModule.GetAsString("BizTypeCode"));
+                LBill.SetAsString("ModuleCode", YSModuleCode);
+                LBill.SetAsInteger("BZJGID", ModuleContext.OrgID);
+                LBill.SetAsFloat("BZRQ", DateTime.Today.ToOADate());
+                LDJ.Append(LBill);
+                LYS.SetAsInteger("DJID", LBill.ID);
+            }
             LogCommand();
             SyncYSModel(LYS, BizModel.ModelIntf);
             if (RowsAreYS)
@@ -181,22 +194,21 @@ namespace Braletor.GEPS.Business.Modules.YS
             LogCommand();
         }
 
-        /// <summary>Opens the budget module on the current budget (saving the bill first when it has changes).</summary>
+        /// <summary>Opens the current budget's bill in the budget module YSModuleCode (saving the bill first when it
+        /// has changes); the callback runs when it closes.</summary>
         private void OpenYS(bool AReadOnly)
         {
             int LYSID = GetCurrentYSID();
-            if (LYSID < 0)
+            IGSPRecord LYS = LYSID < 0 ? null : BizDB.TableByName("YS").FindByID(LYSID);
+            if (LYS == null || !AReadOnly && BillFrame.HasDataChanged() && !BillFrame.Save(null))
                 return;
-            if (!AReadOnly && BillFrame.HasDataChanged() && !BillFrame.Save(null))
-                return;
-            if (GEPSModuleUtils.FindModuleRecord(YSModuleCode) == null)
+            if (LYS.FindField("DJID") == null || LYS.GetIsNull("DJID") || GEPSModuleUtils.FindModuleRecord(YSModuleCode) == null)
             {
-                MsgBox.PromptDlg("没有预算模块" + YSModuleCode);
+                MsgBox.PromptDlg("预算没有可打开的预算单据（" + YSModuleCode + "）");
                 return;
             }
-            GEPSModuleUtils.OpenModule(null, YSModuleCode, GetEditYSModuleContext());
-            if (sghtdjCallBackHandler != null)
-                sghtdjCallBackHandler();
+            GEPSModuleUtils.BrowseBill(YSModuleCode, new[] { LYS.GetAsInteger("DJID") }, GetEditYSModuleContext(), null, YSModuleCode, true, AReadOnly,
+                AAfterClosed: (s, e) => { if (sghtdjCallBackHandler != null) sghtdjCallBackHandler(); });
         }
     }
 }

@@ -45,6 +45,9 @@ namespace Braletor.GEPS.Business.Modules.YS
             c1XZGW = new C1Command { Name = "c1XZGW" };
             c1SCGW = new C1Command { Name = "c1SCGW" };
             splitter1 = new Splitter { Name = "splitter1", Dock = DockStyle.Top, Height = 3 };
+            // The page's add adds a budget.
+            acAdd.AutoExecuteTarget = false;
+            acAdd.Executing += (s, e) => OnAdd();
             tbxDetail.CommandLinks.Clear();
             tbxDetail.CommandLinks.AddRange(new C1CommandLink[] { c1xzysLink, c1scysLink, c1bjysLink, c1ckysLink });
             alModuleDetail.EndInit();

@@ -1,9 +1,17 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Editors;
+using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Xunit;
@@ -11,6 +19,7 @@ using Xunit;
 namespace Braletor.GEPS.Tests
 {
     /// <summary>Editors (framework/GEPS/ClientFramework/Editors, src/Editors): picking records in the editor's window.</summary>
+    [Collection("Server")]
     public class EditorsTests : IDisposable
     {
         private int FLastID = 100;
@@ -27,6 +36,33 @@ namespace Braletor.GEPS.Tests
         public void Dispose()
         {
             GEPSEditor.FormShown -= FShown;
+            if (FRoot == null)
+                return;
+            GEPSServiceAgent.Connect(null);
+            Directory.Delete(FRoot, true);
+        }
+
+        private string FRoot;
+
+        /// <summary>The program's config (module settings included) with two seeded concrete tickets (CL_SHXP and
+        /// their DJ rows), over a fresh data folder.</summary>
+        private void StartServer()
+        {
+            FRoot = Path.Combine(Path.GetTempPath(), "geps-editors-" + Guid.NewGuid().ToString("N"));
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig = Path.Combine(FRoot, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(LConfig, LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
+            for (int i = 1; i <= 2; i++)
+                LSeed.Root.Add(XElement.Parse(string.Format("<DJ DJID='90000{0}' DJLX='SHXP' DJBH='XP-{0}' BZJGID='3' SSJGID='3' SHBZ='0' />", i)),
+                    XElement.Parse(string.Format("<CL_SHXP SHXPID='80000{0}' DJID='90000{0}' DJ='3{0}0' FJFDJ='0' SL='1{0}' />", i)));
+            LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
+            GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
         }
 
         /// <summary>A model with table AName (ID and the given string fields; AMaster: field RYID pointing to RY).</summary>
@@ -184,6 +220,69 @@ namespace Braletor.GEPS.Tests
             Assert.Null(LRY.FindByID(1));
             Assert.Equal(2, LRY.CreateRecordList("XM = 'Li B'", null).Count);
             Assert.Equal(2, LHost.TableByName("RY_ZS").CreateRecordList("ZW = 'foreman'", null).Count);
+        }
+    
+
+        /// <summary>The concrete settlement's ticket page: its select command opens edtrSelectSHXP of the module's
+        /// settings; OK hands the two picked tickets to the page's DoHandleSelectBills, which adds a row for each.</summary>
+        private GEPSDetailFrame PickTickets(bool AOk, out GEPSBillFrame AFrame)
+        {
+            StartServer();
+            AFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SHJSD", new GEPSModuleContext(3));
+            GEPSDetailFrame LPage = GEPSDetailFrame.FramesOf(AFrame).First(f => f.GetType().Name == "GEPSSHJSD_SHXPMXFrame");
+            Assert.NotNull(AFrame.NewBill());
+            FOnShown = e =>
+            {
+                GEPSMultiSelectDetailFrame LList = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)e.Frame).PopupSelectDetailFrame;
+                IGSPRecordList LSource = LList.GetSourceRecords();
+                Assert.Equal(2, LSource.Count);
+                IGSPRecord LNew = null;
+                LList.MoveInRecord(LSource[0], ref LNew);
+                LList.MoveInRecord(LSource[1], ref LNew);
+                if (AOk)
+                    e.Ok();
+                else
+                    e.Cancel();
+            };
+            GSP.WinForm.Actions.Action LSelect = LPage.alModuleDetail.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectBill");
+            LSelect.Execute();
+            return LPage;
+        }
+
+        [Fact]
+        public void BillPageSelectEditorOfSettingsAddsPickedTicketsThroughItsHandler()
+        {
+            GEPSBillFrame LFrame;
+            PickTickets(true, out LFrame);
+            IGSPTable LRows = LFrame.BizModel.TableByName("CL_SHJSD_SHXPMX");
+            Assert.Equal(new[] { 800001, 800002 }, Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsInteger("SHXPID")).OrderBy(i => i));
+            Assert.Equal(320.0, LRows.Locate("SHXPID", 800002).GetAsFloat("HTDJ"));
+            Assert.True(LFrame.BizModel.TableByName("DJ").FindByID(900001).GetAsBoolean("JSBZ"));
+        }
+
+        [Fact]
+        public void CancelledBillPageSelectEditorAddsNothing()
+        {
+            GEPSBillFrame LFrame;
+            PickTickets(false, out LFrame);
+            Assert.Equal(0, LFrame.BizModel.TableByName("CL_SHJSD_SHXPMX").RecordCount);
+        }
+
+        /// <summary>A period bill's new bill asks for its period in edtrSelectCycle of the module's settings.</summary>
+        [Fact]
+        public void NewPeriodBillTakesYearAndMonthFromCycleEditorOfSettings()
+        {
+            StartServer();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMSWSGTJ", new GEPSModuleContext(3));
+            FOnShown = e => e.Cancel();
+            Assert.Null(LFrame.NewBill());
+            FOnShown = e =>
+            {
+                e.Frame.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<System.Windows.Forms.NumericUpDown>()).Last().Value = 3;
+                e.Ok();
+            };
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.Equal(DateTime.Today.Year + "/3", LBill.GetAsInteger("NF") + "/" + LBill.GetAsInteger("YF"));
         }
     }
 }

@@ -14,10 +14,14 @@ namespace Braletor.GEPS.Business.Editors
     [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSAppendRecordsEditor", DisplayName = "追加记录编辑器")]
     public class GEPSAppendRecordsEditor : GEPSEditor
     {
-        /// <summary>Default frame: a select popup over the editor's module code (settings SelectDetailFrame, TableName).</summary>
+        /// <summary>Default frame: the popup registered under the setting PopupFrame, else a select popup over the editor's
+        /// module code (settings ModuleCode, SelectDetailFrame, TableName).</summary>
         protected override GSPUserControl CreateFrame()
         {
-            return new GEPSSelectPopupFrame { Editor = this };
+            string LKey = GetConfigStrVal("PopupFrame", "");
+            GEPSPopupFrame LFrame = (LKey.Length > 0 ? GEPSRegisterGroup.CreateInstance(LKey) as GEPSPopupFrame : null) ?? new GEPSSelectPopupFrame();
+            LFrame.Editor = this;
+            return LFrame;
         }
 
         protected override void OnSaveData()

@@ -64,15 +64,16 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         #region Life cycle
 
-        /// <summary>Set-up once (OnInit, OnLoadConfig, OnInitialize), then the data (OnLoadData, OnAfterLoadData).</summary>
+        /// <summary>Set-up once (OnLoadConfig, OnInitialize, then OnInit, which reads the settings and the filter they
+        /// name), then the data (OnLoadData, OnAfterLoadData).</summary>
         public void Active()
         {
             if (!FInitialized)
             {
                 FInitialized = true;
-                OnInit();
                 OnLoadConfig();
                 OnInitialize();
+                OnInit();
             }
             OnLoadData();
             OnAfterLoadData();

@@ -35,7 +35,9 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public GSPDBTitleRows TitleRows { get; private set; }
         /// <summary>Extra properties of the grid (Code = Value), such as AllowPasteMultiLines.</summary>
         public GSPDBExtPropDefs ExtPropDefs { get; private set; }
-        public string PersistentValue { get; set; }
+        /// <summary>Name of the settings file ("" when the grid has none).</summary>
+        public string PersistentValue { get { return FPersistentValue ?? ""; } set { FPersistentValue = value; } }
+        private string FPersistentValue;
         public bool AllowSort { get; set; }
         public bool CellFilling { get; set; }
         public bool ShowAsTree { get; set; }

@@ -245,6 +245,7 @@ namespace Braletor.GEPS.Tests
                     e.Cancel();
             };
             GSP.WinForm.Actions.Action LSelect = LPage.alModuleDetail.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectBill");
+            Assert.True(LSelect.Visible, "select visible");
             LSelect.Execute();
             return LPage;
         }

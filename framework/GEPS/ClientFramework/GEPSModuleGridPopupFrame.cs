@@ -50,6 +50,16 @@ namespace Braletor.GEPS.ClientFramework
             ResumeLayout(false);
         }
 
+        /// <summary>Settings ModuleCode (what smModule loads) and TableName (the rows offered), where the frame has none.</summary>
+        protected override void OnLoadConfig()
+        {
+            base.OnLoadConfig();
+            if (string.IsNullOrEmpty(ModuleCode))
+                ModuleCode = GetConfigStrVal("ModuleCode", "");
+            if (string.IsNullOrEmpty(TblDataPopup.TableName))
+                TblDataPopup.TableName = GetConfigStrVal("TableName", "");
+        }
+
         public override IGSPRecordList GetSelectedRecords()
         {
             IGSPRecordList LList = GSPEngine.Instance().CreateRecordList();

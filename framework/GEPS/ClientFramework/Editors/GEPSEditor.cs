@@ -200,6 +200,21 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 OnHandleSelectedRecords = HandlerOf(EditorHost, LHandler) ?? HandlerOf(Module, LHandler);
         }
 
+        /// <summary>What the host's (else the module's) parameterless method named by the setting ASetting returns; null
+        /// without such a setting or method.</summary>
+        protected object HostMethodValue(string ASetting)
+        {
+            string LName = GetConfigStrVal(ASetting, "");
+            foreach (object LOwner in new object[] { EditorHost, Module })
+            {
+                System.Reflection.MethodInfo LMethod = LName.Length == 0 || LOwner == null ? null : LOwner.GetType().GetMethod(LName,
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (LMethod != null)
+                    return LMethod.Invoke(LOwner, null);
+            }
+            return null;
+        }
+
         /// <summary>The method AName(IGSPRecordList, object) of AOwner as a handler; null when it has none.</summary>
         private static GEPSHandleSelectedRecordsProc HandlerOf(object AOwner, string AName)
         {

@@ -254,7 +254,7 @@ namespace Braletor.GEPS.Tests
         public void BillPageSelectEditorOfSettingsAddsPickedTicketsThroughItsHandler()
         {
             GEPSBillFrame LFrame;
-            PickTickets(true, out LFrame);
+            Assert.Equal(2, ((GEPSBillGridDetailFrame)PickTickets(true, out LFrame)).DetailView.RecordCount);
             IGSPTable LRows = LFrame.BizModel.TableByName("CL_SHJSD_SHXPMX");
             Assert.Equal(new[] { 800001, 800002 }, Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsInteger("SHXPID")).OrderBy(i => i));
             Assert.Equal(320.0, LRows.Locate("SHXPID", 800002).GetAsFloat("HTDJ"));

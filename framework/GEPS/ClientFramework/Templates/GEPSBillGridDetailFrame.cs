@@ -23,7 +23,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public GEPSBillGridDetailFrame()
         {
-            FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsertRecord);
+            FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsert);
             InitializeGridDetailComponent();
             ggBillDetail.QueryFillChangedEvents += ggBillDetail_QueryFillChangedEvents;
             ggBillDetail.DoubleClickEvents += DoGridDoubleClick;
@@ -216,6 +216,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Before a row goes into the detail table (any bill's); ACanInsert false refuses it.</summary>
         protected virtual void DoBeforeInsertRecord(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
         {
+        }
+
+        /// <summary>A row put into the detail table without a bill (e.g. by an editor's handler) gets the current bill's
+        /// ID in BillID, so the page shows it; then DoBeforeInsertRecord.</summary>
+        private void DoBeforeInsert(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+            if (ARecord.FindField("BillID") != null && ARecord.GetIsNull("BillID") && CurrentBill != null && !CurrentBill.IsEmpty)
+                ARecord.SetAsInteger("BillID", CurrentBill.ID);
+            DoBeforeInsertRecord(AIndex, ARecord, ref ACanInsert);
         }
 
         /// <summary>Adds a row to the current bill (acAdd).</summary>

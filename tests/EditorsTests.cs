@@ -59,7 +59,8 @@ namespace Braletor.GEPS.Tests
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
             for (int i = 1; i <= 2; i++)
                 LSeed.Root.Add(XElement.Parse(string.Format("<DJ DJID='90000{0}' DJLX='SHXP' DJBH='XP-{0}' BZJGID='3' SSJGID='3' SHBZ='0' />", i)),
-                    XElement.Parse(string.Format("<CL_SHXP SHXPID='80000{0}' DJID='90000{0}' DJ='3{0}0' FJFDJ='0' SL='1{0}' />", i)));
+                    XElement.Parse(string.Format("<CL_SHXP SHXPID='80000{0}' DJID='90000{0}' DJ='3{0}0' FJFDJ='0' SL='1{0}' />", i)),
+                    XElement.Parse(string.Format("<JX_TZ TZID='60000{0}' ZCBH='ZC-{0}' />", i)));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
@@ -267,6 +268,25 @@ namespace Braletor.GEPS.Tests
             GEPSBillFrame LFrame;
             PickTickets(false, out LFrame);
             Assert.Equal(0, LFrame.BizModel.TableByName("CL_SHJSD_SHXPMX").RecordCount);
+        }
+
+        /// <summary>The repair order's "select available machine" opens edtrXZKYJX of the module's settings (the plain
+        /// field editor over the ledger JX_TZ): the chosen machine's TZID goes into the bill.</summary>
+        [Fact]
+        public void FieldEditorOfSettingsWritesChosenMachineIntoBill()
+        {
+            StartServer();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXWXD", new GEPSModuleContext(3));
+            IGSPRecord LBill = LFrame.NewBill();
+            FOnShown = e =>
+            {
+                Braletor.GEPS.ClientFramework.GEPSModuleGridPopupFrame LPopup = (Braletor.GEPS.ClientFramework.GEPSModuleGridPopupFrame)e.Frame;
+                Assert.Equal(2, LPopup.GetSourceRecords().Count);
+                LPopup.dsDataPopup.CurrentRecord = LPopup.GetSourceRecords()[1];
+                e.Ok();
+            };
+            LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "Select").Execute();
+            Assert.Equal(600002, LBill.GetAsInteger("TZID"));
         }
 
         /// <summary>A period bill's new bill asks for its period in edtrSelectCycle of the module's settings.</summary>

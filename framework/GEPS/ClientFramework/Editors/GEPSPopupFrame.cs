@@ -73,6 +73,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 FInitialized = true;
                 OnLoadConfig();
                 OnInitialize();
+                if (LoadSettingsModel())
+                    ShowData();
                 OnInit();
             }
             OnLoadData();
@@ -117,6 +119,32 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 smModule.Rebuild();
             else
                 smModule.Active();
+        }
+
+        /// <summary>A model of the frame's own (not smModule) whose PersistentValue names a settings file (X.GSP in the
+        /// folder of its or the frame's ConfigPath; tables as in Schema.xml) gets those tables with one empty record
+        /// each, a parameter form the frame's OnInit fills; true when it was loaded.</summary>
+        private bool LoadSettingsModel()
+        {
+            GSPModelProvider LModel = dbModule.Model;
+            string LName = LModel == null || LModel == smModule || LModel.Owner != this ? null : LModel.PersistentValue;
+            if (string.IsNullOrEmpty(LName) || !LName.EndsWith(".GSP", StringComparison.OrdinalIgnoreCase))
+                return false;
+            string LFile = System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", LModel.ConfigPath ?? ConfigPath ?? "", LName);
+            if (!System.IO.File.Exists(LFile))
+                return false;
+            IGSPModel LResult = GSPEngine.Instance().CreateModel();
+            LResult.AllowLogCommand = false;
+            foreach (Server.ServerTableSchema LSource in Server.ServerSchema.Load(LFile).Tables.Values)
+            {
+                Server.ServerTable LRows = new Server.ServerTable(LSource.Name) { Key = LSource.Key };
+                LRows.Fields.AddRange(LSource.Fields);
+                IGSPTable LTable = GSPEngine.Instance().CreateTempTable(LSource.Name, LResult, ServiceAgent.GEPSServiceAgent.CreateTableSchema("", LRows));
+                LTable.Mode = TGSPMode.Normal;
+                LTable.Append(LTable.NewRecord());
+            }
+            LModel.ModelIntf = LResult;
+            return true;
         }
 
         /// <summary>Shows the data sources and grids of the frame.</summary>

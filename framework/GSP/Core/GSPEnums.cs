@@ -36,12 +36,14 @@ namespace Braletor.GSP.Core
     public enum TGSPDoCommandMode
     {
         None = 0, dcmNone = 0, dcNone = 0, Normal = 0, dcmNormal = 0, DEFAULT_MODE = 0, dcmReal = 0, dcmLocal = 0,
-        dcmNormalQuery = 0, gsmCommand = 0, EditMode = 0, cmNew = 0, dmNew = 0, Add = 0, dcmAdd = 0, Insert = 0,
+        dcmNormalQuery = 0, EditMode = 0, cmNew = 0, dmNew = 0, Add = 0, dcmAdd = 0, Insert = 0,
         gdmAppend = 0, Iterate = 0, dmInterface = 0, gdcmSync = 0,
         dcmUndo = 1,
         dcmRedo = 2,
         cmSave = 3,
-        dcReadOnly = 4
+        dcReadOnly = 4,
+        /// <summary>Data changed by a command run from code, not by the user.</summary>
+        gsmCommand = 5
     }
 
     /// <summary>State of a model or table.</summary>

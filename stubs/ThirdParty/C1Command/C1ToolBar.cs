@@ -130,6 +130,7 @@ namespace C1.Win.C1Command
                 return;
             }
             UpdateItem(ALink);
+            FStrip.PerformLayout();
             FitSize();
         }
 

@@ -134,6 +134,82 @@ for fk, names in paths:
     if target in schema:
         have = {f.upper() for f, _ in schema[target][2]} | {schema[target][0].upper()}
         schema[target][2] += [(f, ftype(f)) for f in names.split(',') if re.match(r'^\w+$', f) and f.upper() not in have and not have.add(f.upper())]
+
+# Fields the screens bind, per class with its src base classes (data sources resolved through their view providers,
+# views and tables): data-aware controls (DataSource + FieldName), "@dsX.F" in expressions and FieldValues, dsX.GetAs/
+# SetAs("F"), view and view-provider filters and key field names, insert actions' field value items.
+def table_of(comp, tab, view, vpi, ds):
+    for _ in range(4):
+        if comp in tab:
+            return tab[comp]
+        comp = view.get(comp) or vpi.get(comp) or ds.get(comp)
+        if comp is None:
+            return None
+    return None
+
+WORDS = {'AND', 'OR', 'NOT', 'NULL', 'IS', 'IN', 'LIKE', 'TRUE', 'FALSE', 'ISNULL'}
+def bound_fields():
+    out = []  # (table, field)
+    for cls in srcmodel.files_of:
+        t = ''.join(srcmodel.text[f] for c in srcmodel.chain(cls) for f in sorted(srcmodel.files_of[c]))
+        tab = {c: n for c, n in re.findall(r'(?:this\.)?(\w+)\.TableName\s*=\s*"(\w+)"', t)}
+        view = dict(re.findall(r'this\.(\w+)\.Table\s*=\s*this\.(\w+);', t))
+        vpi = dict(re.findall(r'this\.(\w+)\.ViewProvider\s*=\s*this\.(\w+);', t))
+        ds = {}
+        for p, d in re.findall(r'this\.(\w+)\.Owner\s*=\s*this\.(\w+)\.ViewProviders;', t):
+            ds.setdefault(d, p)
+        for d, p in re.findall(r'this\.(\w+)\.ViewProviders\.(?:Add|Insert)\((?:\d+,\s*)?this\.(\w+)\)', t):
+            ds.setdefault(d, p)
+        src_of = dict(re.findall(r'this\.(\w+)\.DataSource\s*=\s*this\.(\w+);', t))
+        def add(comp, f):
+            n = table_of(comp, tab, view, vpi, ds)
+            if n and re.match(r'^[A-Za-z_]\w*$', f) and f.upper() not in WORDS | {'ID'}:
+                out.append((n, f))
+        for c, f in re.findall(r'this\.(\w+)\.FieldName\s*=\s*"(\w+)"', t):
+            if c in src_of:
+                add(src_of[c], f)
+        for item, f in re.findall(r'this\.(\w+)\.FieldName\s*=\s*"(\w+)"', t):
+            a = re.search(r'this\.(\w+)\.FieldValues\.Add(?:Range)?\([^;]*\bthis\.%s\b' % item, t)
+            if a and a.group(1) in src_of:
+                add(src_of[a.group(1)], f)
+        for d, f in re.findall(r'@(\w+)\.(\w+)\b(?!\s*\()', t):
+            add(d, f)
+        for d, f in re.findall(r'\b(?:this\.)?(ds\w+)\.(?:[GS]etAs\w+|FieldByName|FindField)\(\s*"(\w+)"', t):
+            add(d, f)
+        for c, f in re.findall(r'this\.(\w+)\.(?:PrimaryKeyFieldName|ParentKeyFieldName|ForeignKeyFieldName)\s*=\s*"(\w+)"', t):
+            add(vpi.get(c, c), f)
+        for c, e in re.findall(r'this\.(\w+)\.Filter\s*=\s*"([^"]*)"', t):
+            for f in re.findall(r'(?<![@?.~\w])([A-Za-z_]\w*)\s*(?:=|<>|>=|<=|<|>|\b[Ii][Nn]\b|\b[Ll][Ii][Kk][Ee]\b|\b[Ii][Ss]\b)', e):
+                add(vpi.get(c, c), f)
+    return out
+
+# Excel table infos (src/Modules/ExcelOpUtils_R): the field of each column, by the column ranges the importers and
+# exporters give each table; master columns read the person through ~RYID paths.
+EXCEL = {'CZYGRMCImportFields': [(0, 12, 'FB_ZYGR'), (13, 19, 'RY_ZS')],
+         'CZYGRGLImportFields': [(0, 12, 'FB_ZYGR'), (13, 19, 'RY_ZS'), (20, 22, 'RY_JCCJL')],
+         'CGZRYMCImportFields': [(0, 13, 'FB_ZYRY'), (14, 20, 'RY_ZS'), (21, 23, 'RY_JCCJL')],
+         'CCLImportFields': [(0, 99, 'CL_CLZD')], 'CCLLBImportFields': [(0, 99, 'CL_CLLBZD')], '_CCLLBImportFields': [(0, 99, 'CL_CLLBZD')],
+         'CJXImportFields': [(0, 99, 'JX_JXZD')], 'CJXLBImportFields': [(0, 99, 'JX_JXLBZD')], '_CJXLBImportFields': [(0, 99, 'JX_JXLBZD')]}
+def excel_fields():
+    out = []
+    consts = open('src/Modules/ExcelOpUtils_R/ExcelZDConsts.cs', encoding='utf-8-sig').read()
+    for name, ranges in EXCEL.items():
+        m = re.search(r'\b%s\s*=\s*\{([^}]*)\}' % name, consts)
+        items = re.findall(r'"([^"]*)"', m.group(1)) if m else []
+        for lo, hi, table in ranges:
+            for path in items[lo:hi + 1]:
+                parts, at = [p.lstrip('~') for p in path.split('.')] if path else [], table
+                for f in parts:
+                    if at is None or not re.match(r'^\w+$', f):
+                        break
+                    out.append((at, f))
+                    at = ROLES.get(f) or owner.get(f.upper())
+    return out
+
+for name, f in bound_fields() + excel_fields():
+    name = next((n for n in schema if n.upper() == name.upper()), None)
+    if name and f.upper() not in {x.upper() for x, _ in schema[name][2]} | {schema[name][0].upper()}:
+        schema[name][2].append((f, ftype(f)))
 for name, spec in DISPLAY.items():
     have = {f.upper() for f, _ in schema[name][2]}
     schema[name][2] += [tuple((x + ':string').split(':')[:2]) for x in spec.split() if x.split(':')[0].upper() not in have]

@@ -4,6 +4,7 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
@@ -58,6 +59,7 @@ namespace Braletor.GEPS.Tests
         public void Dispose()
         {
             GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
             if (Directory.Exists(FData))
                 Directory.Delete(FData, true);
         }
@@ -128,6 +130,56 @@ namespace Braletor.GEPS.Tests
             LFrame.ViewMode = ViewMode.Read;
             Assert.Equal(false, LFrame.GetModuleStateValue("CanModify"));
             Assert.False(LFrame.acEdit.Enabled);
+        }
+        private static GEPSModuleGridFrame OpenGrid(string AModuleCode)
+        {
+            return (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+        }
+
+        private static string FindMC(GEPSModuleGridFrame AFrame, string AMC, string AField = "MC")
+        {
+            IGSPRecord LRecord = AFrame.tblData.TableIntf.LocateEx(string.Format("MC = '{0}'", AMC), 0);
+            return LRecord == null ? null : LRecord.GetAsString(AField);
+        }
+
+        [Fact]
+        public void YtzdGridAddsTwoSavesAndRefusesAnEmptyName()
+        {
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return System.Windows.Forms.DialogResult.OK; };
+            GEPSModuleGridFrame LFrame = OpenGrid("MODULE.YTZD");
+            LFrame.c1CommandInsert.PerformClick();
+            LFrame.dsData.SetAsString("BM", "01");
+            LFrame.dsData.SetAsString("MC", "基础");
+            LFrame.c1CommandInsert.PerformClick();
+            LFrame.dsData.SetAsString("BM", "02");
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(null));
+            Assert.Equal("必填字段MC不能为空", LMessage);
+            LFrame.dsData.SetAsString("MC", "主体");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = OpenGrid("MODULE.YTZD");
+            Assert.Equal("01", FindMC(LFrame, "基础", "BM"));
+            Assert.Equal("02", FindMC(LFrame, "主体", "BM"));
+        }
+
+        [Fact]
+        public void GyslbzdTreeAddsAChildAndFindsItAfterReopen()
+        {
+            GEPSModuleGridFrame LFrame = OpenGrid("MODULE.GYSLBZD");
+            LFrame.c1CommandInsert.PerformClick();
+            LFrame.dsData.SetAsString("BM", "01");
+            LFrame.dsData.SetAsString("MC", "钢材供应商");
+            int LParentID = LFrame.dsData.GetAsInteger("HZDWLBID");
+            ((GEPSModuleTreeGridFrame)LFrame).c1CommandGridInsertChild.PerformClick();
+            LFrame.dsData.SetAsString("BM", "0101");
+            LFrame.dsData.SetAsString("MC", "螺纹钢供应商");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = OpenGrid("MODULE.GYSLBZD");
+            Assert.Equal(LParentID.ToString(), FindMC(LFrame, "螺纹钢供应商", "HZDWLBPID"));
+            Assert.Equal("1", FindMC(LFrame, "螺纹钢供应商", "LX"));
         }
     }
 }

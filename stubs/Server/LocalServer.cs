@@ -157,6 +157,7 @@ namespace Braletor.GEPS.Server
                             throw new ServerException(string.Format("{0}: no record {1} to update", LTable.Name, LUpdate.Get(LTable.Key)));
                         foreach (KeyValuePair<string, object> LPair in LUpdate)
                             LTable.SetValue(LTable.Rows[LIndex], LPair.Key, LPair.Value);
+                        CheckRequired(LTable, LTable.Rows[LIndex]);
                     }
                     foreach (ServerRow LInsert in LChange.Inserts)
                     {
@@ -165,6 +166,7 @@ namespace Braletor.GEPS.Server
                         ServerRow LRow = new ServerRow();
                         foreach (KeyValuePair<string, object> LPair in LInsert)
                             LTable.SetValue(LRow, LPair.Key, LPair.Value);
+                        CheckRequired(LTable, LRow);
                         LTable.Rows.Add(LRow);
                     }
                 }
@@ -189,6 +191,16 @@ namespace Braletor.GEPS.Server
                     FTables[LTable.Name] = LTable;
                 }
             }
+        }
+
+        /// <summary>Refuses a row whose required field (schema attribute Required) is empty.</summary>
+        private void CheckRequired(ServerTable ATable, ServerRow ARow)
+        {
+            ServerTableSchema LSchema = Schema.Find(ATable.Name);
+            if (LSchema != null)
+                foreach (ServerField LField in LSchema.Fields)
+                    if (LField.Required && string.IsNullOrEmpty(System.Convert.ToString(ARow.Get(LField.Name))))
+                        throw new ServerException(string.Format("必填字段{0}不能为空", LField.Caption ?? LField.Name));
         }
 
         private static int KeyOf(ServerTable ATable, ServerRow ARow)

@@ -14,6 +14,8 @@ namespace Braletor.GEPS.Server
         public string Source;
         /// <summary>Filter in the client's expression language; parameters are read as @Name. Empty: every row.</summary>
         public string Filter;
+        /// <summary>Parameter whose value is a further filter expression (the caller's own condition); empty: none.</summary>
+        public string FilterParam;
         /// <summary>Fields returned (empty: all).</summary>
         public List<string> Fields = new List<string>();
     }
@@ -37,6 +39,7 @@ namespace Braletor.GEPS.Server
                     LTable.Name = (string)LTableNode.Attribute("Name");
                     LTable.Source = (string)LTableNode.Attribute("Source") ?? LTable.Name;
                     LTable.Filter = (string)LTableNode.Attribute("Filter");
+                    LTable.FilterParam = (string)LTableNode.Attribute("FilterParam");
                     foreach (string LField in ((string)LTableNode.Attribute("Fields") ?? "").Split(';'))
                         if (LField.Trim().Length > 0)
                             LTable.Fields.Add(LField.Trim());

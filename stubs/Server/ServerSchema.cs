@@ -15,6 +15,8 @@ namespace Braletor.GEPS.Server
         /// <summary>Table a foreign key field points to (null when none).</summary>
         public string Ref;
         public int Precision;
+        /// <summary>A saved row must give this field a value.</summary>
+        public bool Required;
 
         public ServerField(string AName, string AType)
         {
@@ -50,7 +52,7 @@ namespace Braletor.GEPS.Server
             return AName != null && Tables.TryGetValue(AName, out LTable) ? LTable : null;
         }
 
-        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision/&gt;&lt;Const Name Value/&gt;...</summary>
+        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required/&gt;&lt;Const Name Value/&gt;...</summary>
         public static ServerSchema Load(string AFileName)
         {
             ServerSchema LSchema = new ServerSchema();
@@ -67,6 +69,7 @@ namespace Braletor.GEPS.Server
                     LField.Ref = (string)LFieldNode.Attribute("Ref");
                     LField.Caption = (string)LFieldNode.Attribute("Caption");
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
+                    LField.Required = (string)LFieldNode.Attribute("Required") == "1";
                     LTable.Fields.Add(LField);
                 }
                 foreach (XElement LConst in LNode.Elements("Const"))

@@ -110,11 +110,17 @@ namespace Braletor.GEPS.ServiceAgent
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
                     ((GSPMemTable)LTable).LoadRecord(LRow);
-                if (!string.IsNullOrEmpty(AQuery.Filter))
+                object LParamFilter = null;
+                if (!string.IsNullOrEmpty(AQuery.FilterParam) && AParams != null)
+                    AParams.TryGetValue(AQuery.FilterParam, out LParamFilter);
+                string LFilter = AQuery.Filter;
+                if (!string.IsNullOrEmpty(LParamFilter as string))
+                    LFilter = string.IsNullOrEmpty(LFilter) ? (string)LParamFilter : "(" + LFilter + ") and (" + LParamFilter + ")";
+                if (!string.IsNullOrEmpty(LFilter))
                 {
                     List<IGSPRecord> LRejected = new List<IGSPRecord>();
                     for (int i = 0; i < LTable.RecordCount; i++)
-                        if (!GSPExprEngine.EvaluateBool(AQuery.Filter, new GEPSParamExprContext(LTable[i], AModel, AParams)))
+                        if (!GSPExprEngine.EvaluateBool(LFilter, new GEPSParamExprContext(LTable[i], AModel, AParams)))
                             LRejected.Add(LTable[i]);
                     LRejected.ForEach(r => LTable.Remove(r));
                 }
@@ -231,6 +237,7 @@ namespace Braletor.GEPS.ServiceAgent
                 GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LField.Type), LDefined.Ref);
                 LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
                 LFieldSchema.Precision = LDefined.Precision;
+                LFieldSchema.Required = LDefined.Required;
             }
             return LSchema;
         }

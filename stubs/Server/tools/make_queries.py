@@ -29,14 +29,15 @@ HAND = OrderedDict([
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
-    # Bills to delete / duplicates found: none (the server keeps no reference or uniqueness information).
+    # Bills to delete: none (the server keeps no reference information). Duplicates: the caller's condition
+    # (parameter CheckUniqueFilter, an expression over HZDW) picks them.
     ('Module.GetNonRefTZDs', [('Result', 'DJ', 'False', 'DJID')]),
     ('Module.CBZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
     ('Module.SRFTD.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
     ('Module.SRYSHSTZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('MODULE.CheckHZDWUnique', [('HZDW', None, 'False', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
-    ('MODULE.CheckHZDWCPUnique', [('HZDW', None, 'False', None), ('HZDW_CP', None, 'False', None)]),
-    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, 'False', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
+    ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
+    ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
+    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
     ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
     ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
     ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
@@ -172,7 +173,7 @@ for name, vars_, files in uses('resource_file'):
 with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
               '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
-              '     are read as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+              '     are read as @Name), FilterParam (a parameter whose value is a further filter), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
     # A module code loads the module's model, never a query of that name.
     skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
     names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
@@ -188,8 +189,10 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
                 flt = ' and '.join('(%s = @%s)' % (fields[p.upper()], p) for p in sorted(common) if p.upper() in fields)
                 rows.append((tab, None, flt or None, None))
         for tab, src, flt, fields in rows:
+            param = flt[1:] if flt and re.match(r'^@\w+$', flt) else None  # the parameter's value is the filter
             out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
-                                                       ' Filter=%s' % quoteattr(flt) if flt else '', ' Fields=%s' % quoteattr(fields) if fields else ''))
+                                                       ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else '',
+                                                       ' Fields=%s' % quoteattr(fields) if fields else ''))
         out.write('  </Query>\n')
     out.write('</Queries>\n')
 print(len(names), 'queries')

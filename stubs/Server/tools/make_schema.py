@@ -16,7 +16,8 @@ from xml.sax.saxutils import quoteattr
 
 TABLES = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/tables.tsv'
 ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgID': 'Org', 'FBJGID': 'Org',
-         'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW'}
+         'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW',
+         'HZDWPJID': 'HZDW_PJ'}  # GEPSGYSPJFrame sets HZDWPJID to the ID of its new HZDW_PJ record
 # Tables the session and the bill machinery need, with their fields (name:type).
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
@@ -33,8 +34,10 @@ FIXED = {
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
-           'ZY_HZDWLBZD': 'HZDWLBPID:int BM MC', 'ZY_HTFL': 'BM MC',
+           'ZY_HZDWLBZD': 'HZDWLBPID:int BM MC', 'ZY_HTFL': 'BM MC', 'ZY_YTZD': 'BM MC',
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
+# Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
+REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -128,7 +131,9 @@ for t in src.values():
         target = 'SystemOption' if 'System' in recv else 'OrgOption'
         if f.upper() not in {x.upper() for x, _ in schema[target][2]}:
             schema[target][2].append((f, {'Boolean': 'bool', 'Integer': 'int', 'String': 'string', 'Float': 'float'}[kind]))
-# Fields read through ~FK paths go to the table the FK field points to.
+# Fields read through ~FK paths go to the table the FK field points to (also record.GetMasterRecord("~FK").GetAsX("F")).
+for t in src.values():
+    paths += re.findall(r'GetMasterRecord\("~(\w+)"\)\.(?:[GS]etAs\w+|GetIsNull|FindField)\("(\w+)"', t)
 for fk, names in paths:
     target = ROLES.get(fk) or owner.get(fk.upper())
     if target in schema:
@@ -147,6 +152,10 @@ def table_of(comp, tab, view, vpi, ds):
             return None
     return None
 
+# The wiring of the framework's base frames (dsData -> vpiData -> tblData ...), which src frames inherit.
+FW = ''.join(open(f, encoding='utf-8-sig').read() for f in glob.glob('framework/**/*.cs', recursive=True))
+FW_VPI = dict(re.findall(r'this\.(\w+)\.ViewProvider\s*=\s*this\.(\w+);', FW))
+FW_DS = {d: p for d, p in reversed(re.findall(r'this\.(\w+)\.ViewProviders\.(?:Add|Insert)\((?:\d+,\s*)?this\.(\w+)\)', FW))}
 WORDS = {'AND', 'OR', 'NOT', 'NULL', 'IS', 'IN', 'LIKE', 'TRUE', 'FALSE', 'ISNULL'}
 def bound_fields():
     out = []  # (table, field)
@@ -154,8 +163,8 @@ def bound_fields():
         t = ''.join(srcmodel.text[f] for c in srcmodel.chain(cls) for f in sorted(srcmodel.files_of[c]))
         tab = {c: n for c, n in re.findall(r'(?:this\.)?(\w+)\.TableName\s*=\s*"(\w+)"', t)}
         view = dict(re.findall(r'this\.(\w+)\.Table\s*=\s*this\.(\w+);', t))
-        vpi = dict(re.findall(r'this\.(\w+)\.ViewProvider\s*=\s*this\.(\w+);', t))
-        ds = {}
+        vpi = dict(FW_VPI, **dict(re.findall(r'this\.(\w+)\.ViewProvider\s*=\s*this\.(\w+);', t)))
+        ds = dict(FW_DS)
         for p, d in re.findall(r'this\.(\w+)\.Owner\s*=\s*this\.(\w+)\.ViewProviders;', t):
             ds.setdefault(d, p)
         for d, p in re.findall(r'this\.(\w+)\.ViewProviders\.(?:Add|Insert)\((?:\d+,\s*)?this\.(\w+)\)', t):
@@ -178,9 +187,13 @@ def bound_fields():
             add(d, f)
         for c, f in re.findall(r'this\.(\w+)\.(?:PrimaryKeyFieldName|ParentKeyFieldName|ForeignKeyFieldName)\s*=\s*"(\w+)"', t):
             add(vpi.get(c, c), f)
+        for c, f in re.findall(r'SetInsertRecordOrderNo\((?:this\.)?(\w+)(?:\.View)?\s*,[^,]*,[^,]*,\s*"(\w*)"\)', t):
+            add(vpi.get(c, c), f or '_SeqNo')  # the order field ("" = the default order field)
         for c, e in re.findall(r'this\.(\w+)\.Filter\s*=\s*"([^"]*)"', t):
             for f in re.findall(r'(?<![@?.~\w])([A-Za-z_]\w*)\s*(?:=|<>|>=|<=|<|>|\b[Ii][Nn]\b|\b[Ll][Ii][Kk][Ee]\b|\b[Ii][Ss]\b)', e):
                 add(vpi.get(c, c), f)
+    for t in srcmodel.text.values():  # model.TableByName("T").GetRecords(0).GetAsInteger("F")
+        out += re.findall(r'TableByName\("(\w+)"\)(?:\.\w+\([^()]*\))*\.(?:[GS]etAs\w+|GetIsNull|FindField)\("(\w+)"', t)
     return out
 
 # Excel table infos (src/Modules/ExcelOpUtils_R): the field of each column, by the column ranges the importers and
@@ -219,7 +232,8 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
               'Written by stubs/Server/tools/make_schema.py; fields not listed are accepted on save. -->\n<Schema>\n')
     for name in sorted(schema, key=str.upper):
         key, parent, fields = schema[name]
-        fields = [(key, 'int')] + [(f, t) for f, t in fields if f.upper() != key.upper()]
+        seen = {key.upper()}
+        fields = [(key, 'int')] + [(f, t) for f, t in fields if f.upper() not in seen and not seen.add(f.upper())]
         if parent is None:
             for p in (key[:-2] + 'PID', 'PID'):
                 if any(f.upper() == p.upper() for f, _ in fields):
@@ -232,7 +246,8 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
                 ref = name
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
-            out.write('    <Field Name=%s Type="%s"%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else ''))
+            req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))
         out.write('  </Table>\n')

@@ -10,7 +10,7 @@ JOBS = '/work/shared/analysis/jobs.tsv'
 CLASS = re.compile(r'(?:(?:public|internal|abstract|sealed|static|partial)\s+)*class\s+(\w+)\s*(?::\s*([\w.]+))?')
 NEW = re.compile(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(')
 SET = re.compile(r'this\.(\w+)\.(TableName|Database|Model|PersistentValue|ModuleCode)\s*=\s*(?:this\.(\w+)|"([^"]*)")')
-TBN = re.compile(r'([\w.]+?)\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"')
+TBN = re.compile(r'([\w.]+?)\)?\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"')
 TNAME = re.compile(r'([\w.]+)\.TableName\s*=\s*"(\w+)"')
 MAIN = re.compile(r'GetMainTableName\(\)\s*\{\s*return\s+"(\w+)"')
 SYNC = re.compile(r'AttachSyncTableTrigger\(\s*"(\w+)"')

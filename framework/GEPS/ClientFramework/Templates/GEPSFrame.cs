@@ -499,7 +499,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             catch (GEPSServerException e)
             {
-                MessageBox.Show(e.Message, ModuleName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MsgBox.ErrorDlg(e.Message);
                 return false;
             }
             Log.MakeSavePoint();

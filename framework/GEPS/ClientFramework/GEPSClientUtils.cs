@@ -170,6 +170,8 @@ namespace Braletor.GEPS.ClientFramework
             {
                 foreach (IGSPRecord LRecord in Records(ASource))
                 {
+                    if (LRecord.Table == ADest)
+                        continue; // a record being inserted into ADest itself: nothing to copy (and no second insert)
                     SyncRecord(LRecord, ADest, LMapping, true, true);
                     if (ASyncMasters)
                         SyncMasters(LRecord, LModel, LMapping);

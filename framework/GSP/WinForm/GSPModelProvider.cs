@@ -102,7 +102,12 @@ namespace Braletor.GSP.WinForm
         public GSPDBStreamCommandLog CommandLog
         {
             get { return FCommandLog ?? (FCommandLog = new GSPDBStreamCommandLog(this)); }
-            set { FCommandLog = value; }
+            set
+            {
+                FCommandLog = value;
+                if (value != null && value.TargetModel == null)
+                    value.TargetModel = this; // a log given to a model logs that model
+            }
         }
 
         /// <summary>Loads the model unless it is loaded already.</summary>

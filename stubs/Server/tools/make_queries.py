@@ -165,7 +165,7 @@ for name, vars_, files in uses('submodel_relative'):
                 add(code + '.' + suffix, m.group(1) if m else '', [f])
 for name, vars_, files in uses('resource_file'):
     name = name.split('\\')[-1]
-    if not re.search(r'\.(sml|smi|GSP)$', name):
+    if not re.search(r'\.(sml|smi|GSP)$', name, re.I):
         continue
     for v in vars_:
         add(name, v, files)

@@ -157,6 +157,22 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LoadMissingTables();
         }
 
+        /// <summary>Loads the detail frames the screen holds on its pages (their views follow the module's data).</summary>
+        protected override void OnAfterLoadData()
+        {
+            base.OnAfterLoadData();
+            foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
+                LFrame.Active();
+        }
+
+        /// <summary>Detaches what OnAfterLoadData attached, with the detail frames' triggers.</summary>
+        protected override void OnDetachTriggers()
+        {
+            base.OnDetachTriggers();
+            foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
+                LFrame.Deactive();
+        }
+
         /// <summary>Loads (again) the tables of the frame's main table name and designer tables that the module's model
         /// lacked on the first load, then lets the data sources show them.</summary>
         private void LoadMissingTables()

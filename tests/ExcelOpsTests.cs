@@ -2,11 +2,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
+using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Pagers;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.Controls;
+using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
@@ -302,6 +308,49 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(1, LBook.Sheets.Count);
                 Assert.Equal("费用项", LBook.Sheets[0].Name);
                 Assert.Equal(new[] { "名称", "人工费", "材料费" }, new[] { LBook.Sheets[0][0, 1].Text, LBook.Sheets[0][1, 1].Text, LBook.Sheets[0][2, 1].Text });
+            }
+        }
+        private static void Run(GEPSFrame AFrame, string AAction)
+        {
+            foreach (Braletor.GSP.WinForm.Actions.Action LAction in AFrame.alModule.Actions)
+                if (LAction.Name == AAction)
+                    LAction.Execute();
+        }
+
+        [Fact]
+        public void RosterModuleImportsAndExportsFromItsCommands()
+        {
+            string LData = Path.Combine(Path.GetTempPath(), "geps-excel-" + Path.GetRandomFileName());
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Config"), LData));
+            FrameworkAuthorization.SignIn();
+            int[] LOrder = new int[20];
+            for (int i = 0; i < 20; i++)
+                LOrder[i] = i;
+            string LIn = WriteSheet(LOrder, new[] { "王五", "男", "110101198001011111", "45", "河北", "", "", "", "工程部", "", "", "", "", "Z001", "电工证" },
+                new[] { "", "", "", "", "", "", "", "", "", "", "", "", "", "Z002", "焊工证" }), LOut = TempXls();
+            ExcelOpUtils.FileHook = AImport => AImport ? LIn : LOut;
+            MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => DialogResult.OK;
+            try
+            {
+                GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBZYGRMC", new GEPSModuleContext(3));
+                Run(LFrame, "acImportExcel");
+                Assert.True(LFrame.Save(null));
+                LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBZYGRMC", new GEPSModuleContext(3));
+                IGSPRecord LPerson = LFrame.smModule.ModelIntf.TableByName("RY").Locate("SFZH", "110101198001011111");
+                Assert.Equal("工程部", LPerson.GetAsString("BM"));
+                Assert.NotNull(LFrame.smModule.ModelIntf.TableByName("FB_ZYGR").Locate("RYID", LPerson.ID));
+                Assert.Equal(2, LFrame.smModule.ModelIntf.TableByName("RY_ZS").CreateRecordList("RYID = " + LPerson.ID).Count);
+                Run(LFrame, "acExportExcel");
+                C1XLBook LBook = new C1XLBook();
+                LBook.Load(LOut);
+                Assert.Equal(new[] { "王五", "电工证", "焊工证" }, new[] { LBook.Sheets[0][1, 0].Text, LBook.Sheets[0][1, 14].Text, LBook.Sheets[0][2, 14].Text });
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+                MsgBox.Hook = null;
+                GEPSServiceAgent.Connect(null);
+                Directory.Delete(LData, true);
             }
         }
     }

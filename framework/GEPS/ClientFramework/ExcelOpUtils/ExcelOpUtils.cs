@@ -11,9 +11,14 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
     {
         private const string CFilter = "Excel文件(*.xls)|*.xls|所有文件(*.*)|*.*";
 
+        /// <summary>When set, answers the file questions instead of the dialogs (tests; argument: true for an import).</summary>
+        public static Func<bool, string> FileHook;
+
         /// <summary>Asks for an .xls file to import; false when cancelled.</summary>
         public static bool SelectImportExcelFile(out string AFileName)
         {
+            if (FileHook != null)
+                return (AFileName = FileHook(true) ?? "").Length > 0;
             using (OpenFileDialog LDialog = new OpenFileDialog { Filter = CFilter, Title = "选择要导入的Excel文件" })
             {
                 AFileName = LDialog.ShowDialog(MsgBox.GetFrontEndWindow()) == DialogResult.OK ? LDialog.FileName : "";
@@ -24,6 +29,8 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
         /// <summary>Asks for the .xls file to export to; false when cancelled.</summary>
         public static bool SelectExportExcelFile(out string AFileName)
         {
+            if (FileHook != null)
+                return (AFileName = FileHook(false) ?? "").Length > 0;
             using (SaveFileDialog LDialog = new SaveFileDialog { Filter = CFilter, DefaultExt = "xls", Title = "导出到Excel文件" })
             {
                 AFileName = LDialog.ShowDialog(MsgBox.GetFrontEndWindow()) == DialogResult.OK ? LDialog.FileName : "";

@@ -124,8 +124,13 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                     }
                     foreach (IGSPRecord LRecord in LNew)
                     {
+                        List<IGSPField> LLinks = new List<IGSPField>(LRecord.GetFields()).FindAll(f => !f.IsNull && GSPExcelHelper.MasterTable(f) != null
+                            && LNew.Exists(n => n.ID == f.AsInteger && n.Table == GSPExcelHelper.MasterTable(f)));
+                        List<int> LOld = LLinks.ConvertAll(f => f.AsInteger);
                         LRecord.Table.Append(LRecord);
                         LImported.Add(LRecord);
+                        for (int i = 0; i < LLinks.Count; i++)
+                            MergeReplacedLink(LRecord, LLinks[i].FieldName, LOld[i], LNew, LImported);
                     }
                 }
                 if (!ConfirmErrors(LCount, LRowErrors, LErrors.ToString(), LFirst))
@@ -145,6 +150,25 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 FModel.EndLockObservers();
             }
             MsgBox.PromptDlg(string.Format("导入Excel完成，共导入[{0}]条记录", LImported.Count));
+        }
+
+        /// <summary>When the screen's insert trigger gave the new record ARecord a record of its own in place of the linked
+        /// record made by the import (AOldID, e.g. a person for a new roster row), the imported values go to that record,
+        /// the imported one is dropped and the row's later records point at the screen's one.</summary>
+        private static void MergeReplacedLink(IGSPRecord ARecord, string AField, int AOldID, List<IGSPRecord> ANew, IGSPRecordList AImported)
+        {
+            IGSPRecord LMine = ARecord.GetIsNull(AField) || ARecord.GetAsInteger(AField) == AOldID ? null : ARecord.GetMasterRecord("~" + AField);
+            IGSPRecord LOld = LMine == null ? null : ANew.Find(r => r.ID == AOldID && r.Table == LMine.Table);
+            if (LOld == null)
+                return;
+            foreach (IGSPField LField in LOld.GetFields())
+                if (!LField.IsNull && LField.FieldName != LOld.Table.TableSchema.PrimaryKey && LMine.FindField(LField.FieldName) != null)
+                    LMine.FindField(LField.FieldName).AsVariant = LField.AsVariant;
+            LOld.Table.Remove(LOld);
+            AImported.Remove(LOld);
+            foreach (IGSPRecord LLater in ANew)
+                if (LLater != ARecord && LLater.FindField(AField) != null && !LLater.GetIsNull(AField) && LLater.GetAsInteger(AField) == AOldID)
+                    LLater.SetAsInteger(AField, LMine.ID);
         }
 
         /// <summary>The master record of row ARow: the records "~FK." fields point at are found or made first.

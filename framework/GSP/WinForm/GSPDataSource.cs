@@ -195,6 +195,8 @@ namespace Braletor.GSP.WinForm
             FRows = null;
             if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
+            else if (FCurrent == null && RowNodes.Count > 0)
+                CurrentRecord = RowNodes[0].RecordIntf; // rows came (an import, a load): the first is current
         }
 
         void IGSPDataListener.DataChanged(object ASender)

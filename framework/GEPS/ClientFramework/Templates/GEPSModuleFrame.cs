@@ -162,7 +162,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             base.OnAfterLoadData();
             foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
-                LFrame.Active();
+                if (string.IsNullOrEmpty(LFrame.VisibleExpr)) // frames shown by an expression: their screen loads them
+                    LFrame.Active();
         }
 
         /// <summary>Detaches what OnAfterLoadData attached, with the detail frames' triggers.</summary>

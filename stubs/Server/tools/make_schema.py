@@ -192,6 +192,9 @@ def bound_fields():
         for c, e in re.findall(r'this\.(\w+)\.Filter\s*=\s*"([^"]*)"', t):
             for f in re.findall(r'(?<![@?.~\w])([A-Za-z_]\w*)\s*(?:=|<>|>=|<=|<|>|\b[Ii][Nn]\b|\b[Ll][Ii][Kk][Ee]\b|\b[Ii][Ss]\b)', e):
                 add(vpi.get(c, c), f)
+    for t in srcmodel.text.values():  # the filter record frame's record: table BasicFilter (GEPSFilterRecordGridDetailFrame)
+        out += [('BasicFilter', f) for f in re.findall(r'@FilterFrame\.dsFilter\.(\w+)', t)]
+        out += [('BasicFilter', f) for f in re.findall(r'FilterFrame\.(?:FilterRecord|dsFilter)\.(?:[GS]etAs\w+|GetIsNull|FindField)\("(\w+)"', t)]
     for t in srcmodel.text.values():  # model.TableByName("T").GetRecords(0).GetAsInteger("F")
         out += re.findall(r'TableByName\("(\w+)"\)(?:\.\w+\([^()]*\))*\.(?:[GS]etAs\w+|GetIsNull|FindField)\("(\w+)"', t)
     return out

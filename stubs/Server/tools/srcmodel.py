@@ -98,6 +98,13 @@ def detail_frames():
         if c[5] not in ('module-screen', 'editor', 'popup') and c[6] not in ('-', ''):
             for p in c[6].split(','):
                 out[p.strip()].append(c[1])
+    # Module handlers work on the model of the module their Match names ("MODULE.X": the screen TGEPSXFrame).
+    key_cls = {c[3].upper(): c[1] for c in jobs()}
+    for t in text.values():
+        for h in re.findall(r'class\s+(\w+)\s*:\s*GEPSModuleHandler\b', t):
+            for code in re.findall(r'"MODULE\.(\w+)"', t):
+                if ('TGEPS%sFRAME' % code.upper()) in key_cls:
+                    out[key_cls['TGEPS%sFRAME' % code.upper()]].append(h)
     return out
 
 

@@ -128,7 +128,7 @@ namespace Braletor.GSP.WinForm.Grids
                 if (AReloadSetting || !Actived)
                 {
                     LoadSetting();
-                    CustomGridSetting.PersistentValue = PersistentValue;
+                    CustomGridSetting.PersistentValue = PersistentValue ?? ""; // handlers compare it with setting names
                     CustomGridSetting.DoAfterActive();
                 }
                 Actived = true;

@@ -201,8 +201,8 @@ namespace Braletor.GEPS.ServiceAgent
         private static IGSPTable CreateTable(IGSPModel AModel, string ASource, ServerTable ARows)
         {
             GSPTableSchema LSchema = CreateTableSchema(ASource, ARows);
-            if (AModel is GSPMemModel)
-                return ((GSPMemModel)AModel).AddTable(LSchema);
+            if (AModel is GSPMemModel) // a model's first database is its business database (TableByName(X, "Business"))
+                return ((GSPMemModel)AModel).AddTable(LSchema, AModel.GetDatabases(0) == null ? "Business" : "");
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable(ARows.Name, AModel, LSchema);
             LTable.Mode = TGSPMode.Normal;
             return LTable;

@@ -156,6 +156,10 @@ def bill_fields(cls):
         t = ''.join(text[f] for f in sorted(files_of[c]))
         for kind, f in re.findall(r'(?:CurrentBill\.DataRecord|dsBillList)\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', t):
             out.setdefault(f, ACCESS[kind])
+        for b in re.findall(r'new\s+(\w+Bill)\s*\(', t):  # the screen's own bill class (a GEPSBill over its record)
+            if base_of.get(b) == 'GEPSBill':
+                for kind, f in re.findall(r'DataRecord\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', ''.join(text[x] for x in sorted(files_of[b]))):
+                    out.setdefault(f, ACCESS[kind])
         for m in re.finditer(r'\b(?:\w*Bill\w*|\w*Insert\w*)\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
             body = t[m.end():m.end() + 4000]
             end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)

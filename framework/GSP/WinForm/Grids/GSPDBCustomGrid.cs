@@ -135,7 +135,7 @@ namespace Braletor.GSP.WinForm.Grids
                 if (AReloadSetting || !Actived)
                 {
                     LoadSetting();
-                    CustomGridSetting.PersistentValue = PersistentValue;
+                    CustomGridSetting.PersistentValue = PersistentValue ?? ""; // handlers compare it with setting names
                     CustomGridSetting.DoAfterActive();
                 }
                 Actived = true;

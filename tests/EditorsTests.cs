@@ -10,6 +10,7 @@ using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -295,14 +296,20 @@ namespace Braletor.GEPS.Tests
         {
             StartServer();
             GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMSWSGTJ", new GEPSModuleContext(3));
-            FOnShown = e => e.Cancel();
-            Assert.Null(LFrame.NewBill());
-            FOnShown = e =>
+            int LMonth = 0;
+            EventHandler LAnswer = (s, e) =>
             {
-                e.Frame.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<System.Windows.Forms.NumericUpDown>()).Last().Value = 3;
-                e.Ok();
+                foreach (GEPSSelectCycleForm LForm in System.Windows.Forms.Application.OpenForms.OfType<GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Month = LMonth;
+                    LForm.DialogResult = LMonth == 0 ? System.Windows.Forms.DialogResult.Cancel : System.Windows.Forms.DialogResult.OK;
+                }
             };
+            System.Windows.Forms.Application.Idle += LAnswer;
+            Assert.Null(LFrame.NewBill());
+            LMonth = 3;
             IGSPRecord LBill = LFrame.NewBill();
+            System.Windows.Forms.Application.Idle -= LAnswer;
             Assert.Equal(DateTime.Today.Year + "/3", LBill.GetAsInteger("NF") + "/" + LBill.GetAsInteger("YF"));
         }
     }

@@ -102,6 +102,17 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void DuplicateCheckFindsTheRowsOfTheCallersCondition()
+        {
+            GEPSServiceAgent.Connect(Open());
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            GEPSServiceAgent.LoadModel(LModel, "MODULE.CheckHZDWUnique", new Dictionary<string, object> { { "CheckUniqueFilter", "(MC='乙建材公司') and LX=1 and HZDWID<>51" } });
+            IGSPTable LFound = LModel.TableByName("HZDW");
+            Assert.Equal(1, LFound.RecordCount);
+            Assert.Equal(52, LFound[0].ID);
+        }
+
+        [Fact]
         public void ModelChangesSavedWithNewIDsLoadBackAfterRestart()
         {
             GEPSServiceAgent.Connect(Open());

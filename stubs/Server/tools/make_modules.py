@@ -13,13 +13,13 @@ import srcmodel
 JOBS = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/jobs.tsv'
 from xml.sax.saxutils import quoteattr
 
-BASES = {'GEPSBillFrame': 'Bill', 'GEPSZDYWDDJFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
+BASES = {'GEPSBillFrame': 'Bill', 'GEPSZDYWDDJFrame': 'Bill', 'GEPSZDYFLWDDJFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
          'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
 # Dictionaries whose table is named neither in their code nor like their code.
 MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB': 'HZDW', 'HZDWWITHXYHZF': 'HZDW',
                 # custom document bills (GEPSZDYWDDJFrame) that name no table: the documents table of their siblings
                 # (GEPSJXDAGLFrame, GEPSFBWDGLFrame set tblBillList.TableName = "ZDYDJ")
-                'JXZHJC': 'ZDYDJ', 'JXZHJCZG': 'ZDYDJ',
+                'JXZHJC': 'ZDYDJ', 'JXZHJCZG': 'ZDYDJ', 'JXZXJC': 'ZDYDJ', 'JXZXJCZG': 'ZDYDJ',
                 # the receipt bill template: the master of the receipt detail table src names (CL_RKD_MX)
                 'CLRK': 'CL_RKD'}
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

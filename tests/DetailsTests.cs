@@ -303,5 +303,41 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor.FormShown -= LShown;
             }
         }
-    }
+    
+        [Fact]
+        public void PageActionOpensItsConfiguredEditorAndThePickedRowsLandInTheDetail()
+        {
+            // The cost page's 选择成本科目 (acSelect) has no handler of its own: MODULE.CBZ's settings give it edtrSelect.
+            GEPSCBZ_FTDetailFrame LFT = NewCostBill(OpenCBZ());
+            Braletor.GSP.WinForm.Actions.Action LSelect = LFT.alModuleDetail.Actions.First(a => a.Name == "acSelect");
+            bool LOk = false;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                foreach (int LID in new[] { 61, 63 })
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
+                    LPick.acMoveIn.Execute();
+                }
+                if (LOk) LEditor.Ok(); else LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LSelect.Execute();
+                Assert.Equal(0, LFT.GetModifyView().RecordCount);
+                LOk = true;
+                LSelect.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            IGSPView LLines = LFT.GetModifyView();
+            Assert.Equal(new[] { 61, 63 }, Enumerable.Range(0, LLines.RecordCount).Select(i => LLines[i].GetAsInteger("CBKMID")).OrderBy(i => i));
+            IGSPTable LMirror = LFT.smData.TableByName("CB_CBZ_DTMX", "");
+            Assert.Equal(2, LMirror.RecordCount);
+        }
+}
 }

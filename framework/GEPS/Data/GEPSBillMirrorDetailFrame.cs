@@ -8,8 +8,9 @@ using Braletor.GSP.WinForm;
 
 namespace Braletor.GEPS.Data
 {
-    /// <summary>Detail page that works on a mirror of the current bill's rows: smData (dbData) holds copies of the
-    /// bill model's rows of the current bill (or what its definition, PersistentValue, loads with its Parameters);
+    /// <summary>Detail page that works on a mirror of the current bill's rows: smData (dbData) holds what its definition
+    /// (PersistentValue) loads with its Parameters, and copies of the bill model's rows of the current bill for the tables
+    /// the bill's model has;
     /// ReloadMirrorModel fills it again; the tables given to AttachSyncTableTrigger write their changes back into the
     /// bill's model (matched by ID), so they are saved with the bill.</summary>
     public class GEPSBillMirrorDetailFrame : GEPSModuleDetailFrame
@@ -73,9 +74,9 @@ namespace Braletor.GEPS.Data
                 smData.SourceModel = BizModel;
             if (!string.IsNullOrEmpty(smData.PersistentValue) && GEPSServiceAgent.Server.FindQuery(smData.PersistentValue) != null)
                 smData.Rebuild();
-            else
-                foreach (string LName in new List<string>(MirrorTableNames()))
-                    CopyFromBill(LName);
+            // The tables the bill's model has hold the bill's rows as they stand (saved or not).
+            foreach (string LName in new List<string>(MirrorTableNames()))
+                CopyFromBill(LName);
             OnAfterReloadMirrorModel();
             GSPDataEvents.Notify(smData);
         }

@@ -128,6 +128,59 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnInit();
             OnLoadConfig();
             OnInitialize();
+            LinkActionEditors();
+        }
+
+        /// <summary>Each action acX of the frame without its own Executing handler opens the editor edtrX of the
+        /// settings (the frame's own element, GetDefaultConfigNodePath, first; then the module's Editors) for the
+        /// frame's GetModifyView() when it has one; the editor tells the frame how it closed (AfterCloseEditor).</summary>
+        private void LinkActionEditors()
+        {
+            foreach (Action LAction in alModuleDetail.Actions)
+            {
+                string LName = LAction.Name ?? "";
+                if (!LName.StartsWith("ac") || LAction.HasExecutingHandler)
+                    continue;
+                IXMLNode LNode = EditorConfigNode("edtr" + LName.Substring(2));
+                if (LNode != null)
+                    LAction.Executing += (ASender, AArgs) => OpenEditor(LNode);
+            }
+        }
+
+        private IXMLNode EditorConfigNode(string AName)
+        {
+            IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
+            IXMLNode LEditors = LOwn == null ? null : LOwn.FindSingleChildByName("Editors");
+            IXMLNode LNode = LEditors == null ? null : LEditors.FindSingleChildByName(AName);
+            LEditors = LNode == null ? GetConfigNode("Editors") : null;
+            return LNode ?? (LEditors == null ? null : LEditors.FindSingleChildByName(AName));
+        }
+
+        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (none when it has no such method);
+        /// rows it adds there without a BillID belong to the owner's current bill.</summary>
+        private void OpenEditor(IXMLNode ANode)
+        {
+            System.Reflection.MethodInfo LMethod = GetType().GetMethod("GetModifyView", System.Type.EmptyTypes);
+            IGSPView LView = LMethod == null ? null : LMethod.Invoke(this, null) as IGSPView;
+            GEPSBillFrame LBillFrame = MasterFrame as GEPSBillFrame;
+            TGSPBeforeInsertRecordHandler LFill = new TGSPBeforeInsertRecordHandler((int AIndex, IGSPRecord ARecord, ref bool ACanInsert) =>
+            {
+                if (ARecord.FindField("BillID") != null && ARecord.GetIsNull("BillID") && LBillFrame != null && LBillFrame.CurrentBill != null)
+                    ARecord.SetAsInteger("BillID", LBillFrame.CurrentBill.ID);
+            });
+            IGSPTable LTable = LView == null ? null : LView.Table;
+            if (LTable != null)
+                LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(LFill);
+            try
+            {
+                using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
+                    LEditor.Activate();
+            }
+            finally
+            {
+                if (LTable != null)
+                    LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(LFill);
+            }
         }
 
         /// <summary>Loads the frame's data the first time (after Init).</summary>

@@ -53,6 +53,12 @@ namespace Braletor.GSP.WinForm.Actions
         public event EventHandler Executing;
         public event EventHandler Updating;
 
+        /// <summary>True when something handles Executing.</summary>
+        public bool HasExecutingHandler
+        {
+            get { return Executing != null; }
+        }
+
         public string Text { get; set; }
         public string ToolTipText { get; set; }
         public Image Image { get; set; }

@@ -6,12 +6,14 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.AQZDFXKZ;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.CLRK;
+using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.ZLDJPD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -338,6 +340,64 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 61, 63 }, Enumerable.Range(0, LLines.RecordCount).Select(i => LLines[i].GetAsInteger("CBKMID")).OrderBy(i => i));
             IGSPTable LMirror = LFT.smData.TableByName("CB_CBZ_DTMX", "");
             Assert.Equal(2, LMirror.RecordCount);
+        }
+
+        /// <summary>The actual-cost adjustment screen (MODULE.SJHSTZ, settings from the build's config) with what it lacks
+        /// here: the options row of its ledger page, the period's closing day, and the month's cost rows (CBMX) that its
+        /// new-bill query hands it.</summary>
+        private GEPSSJCBHSTZFrame OpenSJHSTZ()
+        {
+            string LConfig = Path.Combine(FRoot, "Config"), LFolder = Path.Combine(LConfig, "Module", "MODULE.SJHSTZ");
+            if (!Directory.Exists(LFolder))
+            {
+                Directory.CreateDirectory(LFolder);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.SJHSTZ", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
+                XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml")), LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml")), LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+                LSchema.Root.Add(XElement.Parse("<Table Name='CBMX' Key='CBMXID'><Field Name='CBMXID' Type='int'/><Field Name='NF' Type='int'/><Field Name='YF' Type='int'/><Field Name='CBKMID' Type='int'/><Field Name='HSDXID' Type='int'/><Field Name='JE' Type='float'/></Table>"));
+                LSeed.Root.Add(XElement.Parse("<Options OptionsID='1' DisplayAllZero='0'/>"));
+                LSeed.Root.Element("SystemOption").SetAttributeValue("CBZZQ", 25);
+                foreach (string LRow in new[] { "1' YF='11' CBKMID='61' JE='1200", "2' YF='11' CBKMID='63' JE='800", "3' YF='10' CBKMID='62' JE='99" })
+                    LSeed.Root.Add(XElement.Parse("<CBMX CBMXID='" + LRow + "' NF='2026' HSDXID='5'/>"));
+                LQueries.Root.Add(XElement.Parse("<Query Name='MODULE.SJHSTZ.InitNewData'><Table Name='CBMX' Filter='(NF = @NF) and (YF = @YF)'/><Table Name='RelatedBills' Source='DJ' Filter='false'/></Query>"));
+                LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+                LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
+                LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
+                GEPSServiceAgent.Connect(null);
+                Directory.Delete(Path.Combine(FRoot, "Data"), true);
+                Restart();
+            }
+            return (GEPSSJCBHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SJHSTZ", new GEPSModuleContext(3));
+        }
+
+        [Fact]
+        public void AdjustmentBillKeepsTheMonthsCostRowsAfterReopening()
+        {
+            GEPSSJCBHSTZFrame LFrame = OpenSJHSTZ();
+            // New asks for the period (edtrSelectCycle of the settings): 2026/11.
+            EventHandler LIdle = (s, e) =>
+            {
+                GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                if (LForm != null) { LForm.Year = 2026; LForm.Month = 11; LForm.DialogResult = DialogResult.OK; }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            int LBillID = LFrame.CurrentBill.ID;
+            Assert.Equal(11, LFrame.CurrentBill.DataRecord.GetAsInteger("YF"));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = OpenSJHSTZ();
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            IGSPRecordList LRows = LFrame.BizModel.TableByName("CB_HSTZ_MX", "").CreateRecordList("BillID = " + LBillID);
+            Assert.Equal(new[] { "61:1200", "63:800" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            Assert.True(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single().Actived);
         }
 }
 }

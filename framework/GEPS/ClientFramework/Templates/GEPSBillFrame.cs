@@ -26,6 +26,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private readonly List<GEPSDetailFrame> FDetailFrames = new List<GEPSDetailFrame>();
         private IGEPSBill FCurrentBill;
         private IGSPTable FTriggerTable;
+        private readonly List<IGSPTable> FDetailTriggerTables = new List<IGSPTable>();
+        private TGSPBeforeInsertRecordHandler FBeforeInsertDetailHandler;
         private IGSPRecord FInsertingDJ;
         private bool FInserted;
         private GEPSFileService FFileService;
@@ -188,13 +190,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Filter of the bill list: the bills whose DJ row belongs to the context's org.</summary>
+        /// <summary>Filter of the bill list: the bills of the module's type (DJ.DJLX) whose DJ row belongs to the context's org.</summary>
         protected virtual string GetCurrentViewFilter()
         {
             if (ModuleContext == null || tblBillList.TableIntf == null || tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") == null
                 || smModule.FindTable("", "DJ") == null)
                 return "";
-            return string.Format("(~DJID.BZJGID = {0}) or IsNull(DJID)", ModuleContext.OrgID);
+            return string.Format("((~DJID.BZJGID = {0}) and (~DJID.DJLX = '{1}')) or IsNull(DJID)", ModuleContext.OrgID, BillType);
         }
 
         /// <summary>Turns a filter typed by the user into an expression (unchanged here).</summary>
@@ -326,6 +328,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LEvents.AfterInsertEventList.Remove(FAfterInsertHandler);
             LEvents.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
             FTriggerTable = null;
+            foreach (IGSPTable LTable in FDetailTriggerTables)
+                LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(FBeforeInsertDetailHandler);
+            FDetailTriggerTables.Clear();
         }
 
         private void AttachBillTriggers()
@@ -337,6 +342,30 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LEvents.BeforeInsertEventList.Add(FBeforeInsertHandler);
             LEvents.AfterInsertEventList.Add(FAfterInsertHandler);
             LEvents.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+            AttachDetailTriggers();
+        }
+
+        /// <summary>Rows going into a detail table of the module (DetailTables of its deploy record) without a BillID
+        /// belong to the current bill.</summary>
+        private void AttachDetailTriggers()
+        {
+            if (FBeforeInsertDetailHandler == null)
+                FBeforeInsertDetailHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsertDetail);
+            string LNames = ModuleRecord != null && ModuleRecord.FindField("DetailTables") != null ? ModuleRecord.GetAsString("DetailTables") : "";
+            foreach (string LName in LNames.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                IGSPTable LTable = BizModel.ModelIntf.FindTable(LName.Trim());
+                if (LTable == null || LTable == FTriggerTable || LTable.TableSchema.FindFieldSchema("BillID") == null || FDetailTriggerTables.Contains(LTable))
+                    continue;
+                LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertDetailHandler);
+                FDetailTriggerTables.Add(LTable);
+            }
+        }
+
+        private void DoBeforeInsertDetail(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
+        {
+            if (ARecord.GetIsNull("BillID") && FCurrentBill != null && !FCurrentBill.IsEmpty)
+                ARecord.SetAsInteger("BillID", FCurrentBill.ID);
         }
 
         /// <summary>Before a new bill record goes into the bill table: the base gives it its DJ row (type, number, org,

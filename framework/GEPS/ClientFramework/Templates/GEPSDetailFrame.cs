@@ -150,37 +150,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private IXMLNode EditorConfigNode(string AName)
         {
             IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
-            IXMLNode LEditors = LOwn == null ? null : LOwn.FindSingleChildByName("Editors");
-            IXMLNode LNode = LEditors == null ? null : LEditors.FindSingleChildByName(AName);
-            LEditors = LNode == null ? GetConfigNode("Editors") : null;
-            return LNode ?? (LEditors == null ? null : LEditors.FindSingleChildByName(AName));
+            foreach (IXMLNode LEditors in new[] { LOwn == null ? null : LOwn.FindSingleChildByName("Editors"), GetConfigNode("Editors") })
+                if (LEditors != null && LEditors.FindSingleChildByName(AName) != null)
+                    return LEditors.FindSingleChildByName(AName);
+            return null;
         }
 
-        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (none when it has no such method);
-        /// rows it adds there without a BillID belong to the owner's current bill.</summary>
+        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (none when it has no such method).</summary>
         private void OpenEditor(IXMLNode ANode)
         {
             System.Reflection.MethodInfo LMethod = GetType().GetMethod("GetModifyView", System.Type.EmptyTypes);
             IGSPView LView = LMethod == null ? null : LMethod.Invoke(this, null) as IGSPView;
-            GEPSBillFrame LBillFrame = MasterFrame as GEPSBillFrame;
-            TGSPBeforeInsertRecordHandler LFill = new TGSPBeforeInsertRecordHandler((int AIndex, IGSPRecord ARecord, ref bool ACanInsert) =>
-            {
-                if (ARecord.FindField("BillID") != null && ARecord.GetIsNull("BillID") && LBillFrame != null && LBillFrame.CurrentBill != null)
-                    ARecord.SetAsInteger("BillID", LBillFrame.CurrentBill.ID);
-            });
-            IGSPTable LTable = LView == null ? null : LView.Table;
-            if (LTable != null)
-                LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(LFill);
-            try
-            {
-                using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
-                    LEditor.Activate();
-            }
-            finally
-            {
-                if (LTable != null)
-                    LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(LFill);
-            }
+            using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
+                LEditor.Activate();
         }
 
         /// <summary>Loads the frame's data the first time (after Init).</summary>

@@ -128,6 +128,41 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnInit();
             OnLoadConfig();
             OnInitialize();
+            LinkActionEditors();
+        }
+
+        /// <summary>Each action acX of the frame without its own Executing handler opens the editor edtrX of the
+        /// settings (the frame's own element, GetDefaultConfigNodePath, first; then the module's Editors) for the
+        /// frame's GetModifyView() when it has one; the editor tells the frame how it closed (AfterCloseEditor).</summary>
+        private void LinkActionEditors()
+        {
+            foreach (Action LAction in alModuleDetail.Actions)
+            {
+                string LName = LAction.Name ?? "";
+                if (!LName.StartsWith("ac") || LAction.HasExecutingHandler)
+                    continue;
+                IXMLNode LNode = EditorConfigNode("edtr" + LName.Substring(2));
+                if (LNode != null)
+                    LAction.Executing += (ASender, AArgs) => OpenEditor(LNode);
+            }
+        }
+
+        private IXMLNode EditorConfigNode(string AName)
+        {
+            IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
+            foreach (IXMLNode LEditors in new[] { LOwn == null ? null : LOwn.FindSingleChildByName("Editors"), GetConfigNode("Editors") })
+                if (LEditors != null && LEditors.FindSingleChildByName(AName) != null)
+                    return LEditors.FindSingleChildByName(AName);
+            return null;
+        }
+
+        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (none when it has no such method).</summary>
+        private void OpenEditor(IXMLNode ANode)
+        {
+            System.Reflection.MethodInfo LMethod = GetType().GetMethod("GetModifyView", System.Type.EmptyTypes);
+            IGSPView LView = LMethod == null ? null : LMethod.Invoke(this, null) as IGSPView;
+            using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
+                LEditor.Activate();
         }
 
         /// <summary>Loads the frame's data the first time (after Init).</summary>

@@ -24,6 +24,12 @@ namespace Braletor.GEPS.Business
         {
         }
 
+        /// <summary>A new bill was inserted and is the current one: the page follows it.</summary>
+        public virtual void New()
+        {
+            OnBillChanged(CurrentBill == null ? null : CurrentBill.DataRecord);
+        }
+
         protected override void OnInit()
         {
             base.OnInit();

@@ -96,4 +96,14 @@ namespace Braletor.Common
             return LResult.ToArray();
         }
     }
+
+    /// <summary>String extension methods the business code calls on text.</summary>
+    public static class GrandStrExtensions
+    {
+        /// <summary>Compares text as GrandStrUtils.SameText does.</summary>
+        public static bool SameText(this string A, string B, bool AIgnoreCase = true)
+        {
+            return GrandStrUtils.SameText(A, B, AIgnoreCase);
+        }
+    }
 }

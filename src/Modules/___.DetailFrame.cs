@@ -148,7 +148,7 @@ namespace Braletor.GEPS.Business.Modules
 
             GEPSAssignDefaultCBKMTrigger AssignDefaultCBKMTrigger = new GEPSAssignDefaultCBKMTrigger(BillFrame.MainTable.TableIntf, "", "");
             AssignDefaultCBKMTrigger.AddDetailTable(BizDB.TableByName("CL_CKD_MX"), "~BillID",
-                "~CLID", sFilter);
+                "~CLID", sFilter, true);
             ModelTriggers.Add(AssignDefaultCBKMTrigger);
         }
  

@@ -44,6 +44,25 @@ namespace Braletor.GEPS.Controls
     /// <summary>Dock area that holds the frames' toolbars.</summary>
     public class GEPSToolbarDock : C1CommandDock
     {
+        private Panel FContentPanel;
+
+        /// <summary>The panel under the toolbars that holds a frame's work space; asking for it makes the dock fill
+        /// its parent, on top of the other children.</summary>
+        public Panel ContentPanel
+        {
+            get
+            {
+                if (FContentPanel == null)
+                {
+                    FContentPanel = new Panel { Name = "ContentPanel", Dock = DockStyle.Fill };
+                    Controls.Add(FContentPanel);
+                    FContentPanel.BringToFront();
+                    Dock = DockStyle.Fill;
+                    BringToFront();
+                }
+                return FContentPanel;
+            }
+        }
     }
 
     /// <summary>Tab control of the frames (the DevExpress tab control).</summary>

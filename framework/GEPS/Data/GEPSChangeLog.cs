@@ -14,8 +14,24 @@ namespace Braletor.GEPS.Data
     public class GEPSFieldChangeLog
     {
         public string FieldName { get; set; }
-        public object OldValue { get; set; }
-        public object NewValue { get; set; }
+        public GEPSFieldValue OldValue { get; set; }
+        public GEPSFieldValue NewValue { get; set; }
+    }
+
+    /// <summary>A logged field value: the Value, or IsNull.</summary>
+    public class GEPSFieldValue
+    {
+        public GEPSFieldValue(object AValue)
+        {
+            Value = AValue;
+        }
+
+        public object Value { get; private set; }
+
+        public bool IsNull
+        {
+            get { return Value == null || Value is System.DBNull; }
+        }
     }
 
     /// <summary>A changed record and its changed fields.</summary>
@@ -67,7 +83,7 @@ namespace Braletor.GEPS.Data
                     GEPSRecordChangeLog LRecordLog = new GEPSRecordChangeLog { RecordID = LRecord.RecordID,
                         ChangeType = LRecord.ChangeType == GSPChangeType.Insert ? GEPSRecordChangeType.New : LRecord.ChangeType == GSPChangeType.Delete ? GEPSRecordChangeType.Delete : GEPSRecordChangeType.Update };
                     foreach (GSPFieldChange LField in LRecord.Fields)
-                        LRecordLog.Add(new GEPSFieldChangeLog { FieldName = LField.FieldName, OldValue = LField.OldValue, NewValue = LField.NewValue });
+                        LRecordLog.Add(new GEPSFieldChangeLog { FieldName = LField.FieldName, OldValue = new GEPSFieldValue(LField.OldValue), NewValue = new GEPSFieldValue(LField.NewValue) });
                     LTableLog.Add(LRecordLog);
                 }
                 LResult.Add(LTableLog);

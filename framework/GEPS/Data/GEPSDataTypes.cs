@@ -36,10 +36,10 @@ namespace Braletor.GEPS.Data
     /// <summary>Record access by filter kind.</summary>
     public static class GEPSTableExtensions
     {
-        /// <summary>The records of the table (the table has no current record to leave out).</summary>
-        public static IGSPRecordList GetRecords(this IGSPTable ATable, GEPSRecordFilterType AFilter)
+        /// <summary>The table's first record, taken without moving to it (null when the table is empty).</summary>
+        public static IGSPRecord GetRecords(this IGSPTable ATable, GEPSRecordFilterType AFilter)
         {
-            return ATable.CreateRecordList();
+            return ATable.RecordCount > 0 ? ATable.GetRecords(0) : null;
         }
     }
 

@@ -329,10 +329,12 @@ namespace Braletor.GEPS.Business.Modules.JD
         {
             Guid guid = typeof(IGEPSNativeGanttFactory).GUID;
             object factory = null;
+            try {
             if (DllGetClassObject(ref guid, ref guid, out factory) != 0)
             {
                 throw new ApplicationException("Error DllGetClassObject for IGEPSNativeGanttFactory");
             }
+            } catch (DllNotFoundException) { factory = new GEPSNativeGanttFactory(); }
             IGEPSNativeGantt gantt = this.CreateGantt((factory as IGEPSNativeGanttFactory), tsGantt, false);
             gantts.Add(gantt);
 
@@ -485,7 +487,7 @@ namespace Braletor.GEPS.Business.Modules.JD
             if (gantt != null)
             {
                 gantt.CallBack = null;
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(gantt);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(gantt)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(gantt);
             }
         }
 

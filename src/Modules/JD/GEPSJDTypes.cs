@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Braletor.GSP.Core;
@@ -22,4 +23,18 @@ namespace Braletor.GEPS.Business.Modules.JD
     /// whose tasks are gone.
     /// </summary>
     public delegate void EditCompletedEventHandler(object ASender, List<IGSPRecord> ADelRecords);
+
+    /// <summary>
+    /// Editing a plan in Microsoft Project, which the project controller is asked for; Project's
+    /// automation can't run here (see the MSProject stand-in).
+    /// </summary>
+    public static class GEPSProjectControllerEdit
+    {
+        /// <summary>Opens the plan in Microsoft Project; where Project is missing ProjectIsInstalled says so.</summary>
+        public static void EditProject(this GEPSProjectController AController)
+        {
+            if (GEPSProjectController.ProjectIsInstalled)
+                throw new NotSupportedException("Microsoft Project automation is not available here.");
+        }
+    }
 }

@@ -18,7 +18,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// the context's org through the bill's DJ row), the bill tab its header and the detail frames. New, delete, save,
     /// cancel, undo, redo, navigation, refresh and close run through the actions; the On* methods are the hooks of
     /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save).</summary>
-    public partial class GEPSBillFrame : GEPSFrame, IGEPSBillModule
+    public partial class GEPSBillFrame : GEPSModuleFrame, IGEPSBillModule
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly TGSPAfterInsertRecordHandler FAfterInsertHandler;

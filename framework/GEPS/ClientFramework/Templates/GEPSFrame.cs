@@ -93,7 +93,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>The frame that opened this one (when embedded or popped up).</summary>
-        public Control Owner { get; set; }
+        public object Owner { get; set; }
         public string Caption { get; set; }
         public IGEPSModule Module
         {

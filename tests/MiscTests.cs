@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Core;
+using Braletor.GEPS.Business.Modules.JD;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
 using Braletor.GEPS.Server;
@@ -183,6 +186,101 @@ namespace Braletor.GEPS.Tests
             GEPSModuleRightsPatch.Instance.RestoreRights("MODULE.SGHT", 0);
             Assert.Equal(7, LDeploy.GetAsInteger("BrowseMode"));
             Assert.Null(GEPSModuleRightsPatch.Instance.PatchRights("MODULE.NONE", 0, PatchRightsMode.VisibleOnly));
+        }
+    }
+
+    /// <summary>Screens brought in with the misc part, worked through their module: the schedule page (JD) with its Gantt.</summary>
+    [Collection("Server")]
+    public class MiscScreensTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-miscscreens-" + Guid.NewGuid().ToString("N"));
+
+        public MiscScreensTests()
+        {
+            // A schedule bill (JD_JH) with its task tree (JD_RW) on the schedule page, hosted by a plain bill screen.
+            string LConfig = Path.Combine(FRoot, "Config");
+            Directory.CreateDirectory(Path.Combine(LConfig, "Module", "MODULE.KBQK"));
+            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
+                File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
+            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LSchema.Root.Elements("Table").Where(t => (string)t.Attribute("Name") == "JD_RW").Remove();
+            LSchema.Root.Add(XElement.Parse("<Table Name='JD_JH' Key='ID'><Field Name='ID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='FileID' Type='int'/><Field Name='EditMode' Type='int'/><Field Name='BZJGID' Type='int'/></Table>"),
+                XElement.Parse("<Table Name='JD_RW' Key='RWID' Parent='PID'><Field Name='RWID' Type='int'/><Field Name='PID' Type='int' Ref='JD_RW'/><Field Name='BillID' Type='int' Ref='JD_JH'/>"
+                    + "<Field Name='MC' Type='string'/><Field Name='DGH' Type='string'/><Field Name='XSWBS' Type='string'/><Field Name='JHKS' Type='date'/><Field Name='JHJS' Type='date'/>"
+                    + "<Field Name='SJKS' Type='date'/><Field Name='SJJS' Type='date'/><Field Name='JZKS' Type='date'/><Field Name='JZJS' Type='date'/><Field Name='BSH' Type='int'/>"
+                    + "<Field Name='ProjectUniqueID' Type='int'/><Field Name='GJLJ' Type='bool'/><Field Name='BZJGID' Type='int'/><Field Name='_SeqNo' Type='int'/><Field Name='Deleted' Type='bool'/><Field Name='Level' Type='int'/></Table>"));
+            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
+            XElement LModule = LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK");
+            LModule.SetAttributeValue("MainTable", "JD_JH");
+            LModule.SetAttributeValue("DetailTables", "JD_RW;OrgOption");
+            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            File.WriteAllText(Path.Combine(LConfig, "Module", "MODULE.KBQK", "Module.xml"),
+                "<Module><DetailPages><DetailPage ClassName='TGEPSJDDetailFrame' Caption='进度计划' TableName='JD_RW'/></DetailPages></Module>");
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame OpenSchedule(out GEPSJDDetailFrame ADetail)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.KBQK", new GEPSModuleContext(3));
+            ADetail = Assert.IsType<GEPSJDDetailFrame>(Assert.Single(LFrame.DetailFrames));
+            ADetail.Active();
+            Application.DoEvents();
+            return LFrame;
+        }
+
+        /// <summary>The task names the Gantt shows, in outline order.</summary>
+        private static string[] GanttTasks(Control AFrame)
+        {
+            GEPSNativeGantt LGantt = Assert.IsType<GEPSNativeGantt>(AllControls(AFrame).Single(c => c is GEPSNativeGantt));
+            return LGantt.Items.Cast<ListViewItem>().Select(i => i.Text.Trim()).ToArray();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control AParent)
+        {
+            foreach (Control LChild in AParent.Controls)
+            {
+                yield return LChild;
+                foreach (Control LGrand in AllControls(LChild))
+                    yield return LGrand;
+            }
+        }
+
+        [Fact]
+        public void ScheduleTasksShowInTheGanttAndAreSavedAndReadBack()
+        {
+            GEPSJDDetailFrame LDetail;
+            GEPSBillFrame LFrame = OpenSchedule(out LDetail);
+            int LBillID = LFrame.NewBill().ID;
+            LDetail.acAdd.Update();
+            Assert.True(LDetail.acAdd.Enabled);
+            LDetail.acAdd.Execute();
+            LDetail.dsBillDetail.CurrentRecord.SetAsString("MC", "基础施工");
+            LDetail.dsBillDetail.CurrentRecord.SetAsFloat("JHJS", new DateTime(2026, 3, 1).ToOADate());
+            Assert.Equal(new[] { "基础施工" }, GanttTasks(LDetail));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = OpenSchedule(out LDetail);
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            Application.DoEvents();
+            IGSPRecord LTask = LDetail.dsBillDetail.CurrentRecord;
+            Assert.Equal("基础施工", LTask.GetAsString("MC"));
+            Assert.Equal(new DateTime(2026, 3, 1, 17, 0, 0), DateTime.FromOADate(LTask.GetAsFloat("JHJS")));
+            Assert.Equal(new[] { "基础施工" }, GanttTasks(LDetail));
         }
     }
 }

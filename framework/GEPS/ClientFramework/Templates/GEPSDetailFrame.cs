@@ -32,6 +32,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSDetailFrame()
         {
             alModuleDetail = new ActionList { Name = "alModuleDetail", Owner = this, ContainerControl = this };
+            alModuleDetail.Deactive(); // the actions follow the data once the frame has loaded it
             c1chModuleDetail = new C1CommandHolder { Owner = this };
         }
 
@@ -157,6 +158,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnLoadData();
             Actived = true;
             OnAfterLoadData();
+            alModuleDetail.Active();
         }
 
         /// <summary>Detaches the triggers and marks the data unloaded.</summary>

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Core;
+using Braletor.GEPS.Business.Modules.GFMLSZ;
 using Braletor.GEPS.Business.Modules.JD;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
@@ -199,9 +200,14 @@ namespace Braletor.GEPS.Tests
         {
             // A schedule bill (JD_JH) with its task tree (JD_RW) on the schedule page, hosted by a plain bill screen.
             string LConfig = Path.Combine(FRoot, "Config");
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(LConfig, LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
             Directory.CreateDirectory(Path.Combine(LConfig, "Module", "MODULE.KBQK"));
-            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
-                File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
             XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
             LSchema.Root.Elements("Table").Where(t => (string)t.Attribute("Name") == "JD_RW").Remove();
             LSchema.Root.Add(XElement.Parse("<Table Name='JD_JH' Key='ID'><Field Name='ID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='FileID' Type='int'/><Field Name='EditMode' Type='int'/><Field Name='BZJGID' Type='int'/></Table>"),
@@ -209,6 +215,18 @@ namespace Braletor.GEPS.Tests
                     + "<Field Name='MC' Type='string'/><Field Name='DGH' Type='string'/><Field Name='XSWBS' Type='string'/><Field Name='JHKS' Type='date'/><Field Name='JHJS' Type='date'/>"
                     + "<Field Name='SJKS' Type='date'/><Field Name='SJJS' Type='date'/><Field Name='JZKS' Type='date'/><Field Name='JZJS' Type='date'/><Field Name='BSH' Type='int'/>"
                     + "<Field Name='ProjectUniqueID' Type='int'/><Field Name='GJLJ' Type='bool'/><Field Name='BZJGID' Type='int'/><Field Name='_SeqNo' Type='int'/><Field Name='Deleted' Type='bool'/><Field Name='Level' Type='int'/></Table>"));
+            // The form catalogue's styles (JG_DBGF_ZJML, key ZJMLID as the title rows' filter reads it) and title rows (_MX)
+            // with the fields its style page names.
+            XElement LStyles = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "JG_DBGF_ZJML");
+            LStyles.SetAttributeValue("Key", "ZJMLID");
+            LStyles.Elements("Field").First(f => (string)f.Attribute("Name") == "DBGFZJMLID").SetAttributeValue("Name", "ZJMLID");
+            foreach (string LField in new[] { "JG_DBGF_ZJML_MX:BTMC:string", "JG_DBGF_ZJML_MX:BTZDM:string", "JG_DBGF_ZJML_MX:_SeqNo:int", "JG_DBGF_ZJML:_BeRefed:bool", "JG_DBGF_ZJML:_SeqNo:int" })
+            {
+                string[] LParts = LField.Split(':');
+                XElement LTable = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == LParts[0]);
+                if (!LTable.Elements("Field").Any(f => (string)f.Attribute("Name") == LParts[1]))
+                    LTable.Add(new XElement("Field", new XAttribute("Name", LParts[1]), new XAttribute("Type", LParts[2])));
+            }
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             XElement LModule = LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK");
@@ -240,6 +258,20 @@ namespace Braletor.GEPS.Tests
             ADetail.Active();
             Application.DoEvents();
             return LFrame;
+        }
+
+        /// <summary>The action of AFrame whose command reads AText, updated and found enabled, as a user clicks it.</summary>
+        private static void Click(Control AFrame, string AText)
+        {
+            Braletor.GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(AFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText);
+            LAction.Update();
+            Assert.True(LAction.Enabled, AText);
+            LAction.Execute();
+        }
+
+        private static GSPDataSource DataSource(Control AFrame, string AName)
+        {
+            return GSPComponent.OwnedBy(AFrame).OfType<GSPDataSource>().Single(d => d.Name == AName);
         }
 
         /// <summary>The task names the Gantt shows, in outline order.</summary>
@@ -281,6 +313,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("基础施工", LTask.GetAsString("MC"));
             Assert.Equal(new DateTime(2026, 3, 1, 17, 0, 0), DateTime.FromOADate(LTask.GetAsFloat("JHJS")));
             Assert.Equal(new[] { "基础施工" }, GanttTasks(LDetail));
+        }
+
+        [Fact]
+        public void FormCatalogueStyleGetsItsGridLayoutOnSave()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));
+            GEPSDBGFML_BDMLYSDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSDBGFML_BDMLYSDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            Click(LPage, "新增样式");
+            IGSPRecord LStyle = DataSource(LPage, "dsZJML").CurrentRecord;
+            LStyle.SetAsString("MC", "施工日志");
+            Click(LPage, "新增标题");
+            DataSource(LPage, "dsZJMLMX").CurrentRecord.SetAsString("BTMC", "记录人");
+            Assert.True(LFrame.Save(null));
+            Assert.Contains("记录人", LStyle.GetAsString("JMPZ"));
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            LPage = LFrame.DetailFrames.OfType<GEPSDBGFML_BDMLYSDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(new[] { "文件编号", "文件名称", "记录人" }, DataSource(LPage, "dsZJMLMX").RowNodes.Select(n => n.RecordIntf.GetAsString("BTMC")));
         }
     }
 }

@@ -10,15 +10,7 @@ namespace Braletor.GEPS.Data
         New, Update, Delete
     }
 
-    /// <summary>Old and new value of a changed field.</summary>
-    public class GEPSFieldChangeLog
-    {
-        public string FieldName { get; set; }
-        public GEPSFieldValue OldValue { get; set; }
-        public GEPSFieldValue NewValue { get; set; }
-    }
-
-    /// <summary>A logged field value: the Value, or IsNull.</summary>
+    /// <summary>A logged field value (Value null when the field was null).</summary>
     public class GEPSFieldValue
     {
         public GEPSFieldValue(object AValue)
@@ -30,8 +22,16 @@ namespace Braletor.GEPS.Data
 
         public bool IsNull
         {
-            get { return Value == null || Value is System.DBNull; }
+            get { return Value == null; }
         }
+    }
+
+    /// <summary>Old and new value of a changed field.</summary>
+    public class GEPSFieldChangeLog
+    {
+        public string FieldName { get; set; }
+        public GEPSFieldValue OldValue { get; set; }
+        public GEPSFieldValue NewValue { get; set; }
     }
 
     /// <summary>A changed record and its changed fields.</summary>

@@ -193,7 +193,7 @@ namespace Braletor.GSP.WinForm
         private void Refresh()
         {
             FRows = null;
-            if (FCurrent != null && IndexOf(FCurrent) < 0)
+            if (FCurrent == null ? FActived && RowNodes.Count > 0 : IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
         }
 

@@ -44,24 +44,16 @@ namespace Braletor.GEPS.Controls
     /// <summary>Dock area that holds the frames' toolbars.</summary>
     public class GEPSToolbarDock : C1CommandDock
     {
-        private Panel FContentPanel;
+        /// <summary>The panel under the toolbars that holds the frame's work space (set by the frame).</summary>
+        public Control ContentPanel { get; set; }
 
-        /// <summary>The panel under the toolbars that holds a frame's work space; asking for it makes the dock fill
-        /// its parent, on top of the other children.</summary>
-        public Panel ContentPanel
+        /// <summary>While the work space lies outside the dock, a height meant for toolbars and work space together
+        /// leaves the dock as high as its toolbars.</summary>
+        protected override void SetBoundsCore(int AX, int AY, int AWidth, int AHeight, BoundsSpecified ASpecified)
         {
-            get
-            {
-                if (FContentPanel == null)
-                {
-                    FContentPanel = new Panel { Name = "ContentPanel", Dock = DockStyle.Fill };
-                    Controls.Add(FContentPanel);
-                    FContentPanel.BringToFront();
-                    Dock = DockStyle.Fill;
-                    BringToFront();
-                }
-                return FContentPanel;
-            }
+            if (ContentPanel != null && !Contains(ContentPanel))
+                AHeight = Height;
+            base.SetBoundsCore(AX, AY, AWidth, AHeight, ASpecified);
         }
     }
 

@@ -139,6 +139,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             pcBillDetail = new GEPSTabControl { Name = "pcBillDetail", Dock = DockStyle.Fill };
             spStrech = new SplitContainerControl { Name = "spStrech", Dock = DockStyle.Fill, Horizontal = false, SplitterPosition = 220 };
             spStrech.Panel1.Controls.Add(wpWorkSpace);
+            dkModule.ContentPanel = spStrech.Panel1;
             spStrech.Panel2.Controls.Add(pcBillDetail);
 
             SuspendLayout();

@@ -121,8 +121,8 @@ namespace Braletor.GSP.Core
         IGEPData EvalExpr(string AExpr);
     }
 
-    /// <summary>A table of records in a model.</summary>
-    public interface IGSPTable : IGSPRecordSet
+    /// <summary>A table of records in a model; as a view it shows all its records.</summary>
+    public interface IGSPTable : IGSPView
     {
         string Name { get; }
         string FullName { get; }
@@ -165,7 +165,7 @@ namespace Braletor.GSP.Core
     public interface IGSPModel
     {
         string Name { get; set; }
-        int Tag { get; set; }
+        object Tag { get; set; }
         TGSPMode Mode { get; set; }
         TGSPDoCommandMode DoCommandMode { get; }
         IGSPCommandLog CommandLog { get; }

@@ -275,7 +275,7 @@ namespace Braletor.GSP.Core
 
         private GSPMemCommandLog Log_;
         public string Name { get; set; }
-        public int Tag { get; set; }
+        public object Tag { get; set; }
         public TGSPMode Mode { get; set; }
         /// <summary>Why data is changing; undo/redo set it while they replay, the save may set cmSave.</summary>
         public TGSPDoCommandMode DoCommandMode { get; set; }
@@ -329,10 +329,13 @@ namespace Braletor.GSP.Core
             return LIndex >= 0 && LIndex < FDatabases.Count ? FDatabases[LIndex] : null;
         }
 
+        /// <summary>The table AName of database ADatabaseName; a name no database of the model has (e.g. "Business" where
+        /// the server loaded everything into the default database) looks in all of them.</summary>
         public IGSPTable FindTable(string ADatabaseName, string AName)
         {
+            bool LNamed = !string.IsNullOrEmpty(ADatabaseName) && FDatabases.Exists(LD => string.Equals(LD.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase));
             foreach (GSPMemDatabase LDatabase in FDatabases)
-                if (string.IsNullOrEmpty(ADatabaseName) || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
+                if (!LNamed || string.Equals(LDatabase.Name, ADatabaseName, StringComparison.OrdinalIgnoreCase))
                 {
                     IGSPTable LTable = LDatabase.FindTable(AName);
                     if (LTable != null)

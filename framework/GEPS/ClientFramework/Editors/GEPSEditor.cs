@@ -31,7 +31,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
     /// <summary>
     /// An editor: created by its host (a frame) for the view or record it edits, it shows its popup frame
     /// (CreateFrame) in a modal window and on OK hands the picked records to OnHandleSelectedRecords or writes
-    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;).
+    /// them into the host (OnSaveData). Settings come from its config node (&lt;Editor Code="..." .../&gt;);
+    /// HandleSelectedRecords names the host's method that takes the picked records.
     /// </summary>
     public class GEPSEditor : IDisposable
     {
@@ -194,6 +195,18 @@ namespace Braletor.GEPS.ClientFramework.Editors
             int LWidth = GetConfigIntVal("Width", 0), LHeight = GetConfigIntVal("Height", 0);
             if (LWidth > 0 && LHeight > 0)
                 FormSize = new Size(LWidth, LHeight);
+            string LHandler = GetConfigStrVal("HandleSelectedRecords", "");
+            if (LHandler.Length > 0 && OnHandleSelectedRecords == null)
+                OnHandleSelectedRecords = HandlerOf(EditorHost, LHandler) ?? HandlerOf(Module, LHandler);
+        }
+
+        /// <summary>The method AName(IGSPRecordList, object) of AOwner as a handler; null when it has none.</summary>
+        private static GEPSHandleSelectedRecordsProc HandlerOf(object AOwner, string AName)
+        {
+            System.Reflection.MethodInfo LMethod = AOwner == null ? null : AOwner.GetType().GetMethod(AName,
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(IGSPRecordList), typeof(object) }, null);
+            return LMethod == null ? null : (GEPSHandleSelectedRecordsProc)Delegate.CreateDelegate(typeof(GEPSHandleSelectedRecordsProc), AOwner, LMethod);
         }
 
         protected virtual void OnInitialize()
@@ -216,7 +229,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
         }
 
         /// <summary>OnInit (first time, after the caller set EditRecord, EditField...), then creates the frame, loads it,
-        /// shows it and on OK applies the choice (OnOK); true when confirmed.</summary>
+        /// shows it and on OK applies the choice (OnOK); then tells a host detail frame (AfterCloseEditor: Cancel, or on OK
+        /// the setting CloseType (Accepted when none), and the editor's name in the settings); true when confirmed.</summary>
         public bool Activate()
         {
             Init();
@@ -237,6 +251,12 @@ namespace Braletor.GEPS.ClientFramework.Editors
             bool LResult = OnShowEditorForm(GetEditorStyle());
             if (LResult)
                 OnOK();
+            GEPSDetailFrame LHostFrame = EditorHost as GEPSDetailFrame;
+            GEPSCloseEditorType LCloseType;
+            if (!LResult || !Enum.TryParse(GetConfigStrVal("CloseType", ""), true, out LCloseType))
+                LCloseType = LResult ? GEPSCloseEditorType.Accepted : GEPSCloseEditorType.Cancel;
+            if (LHostFrame != null)
+                LHostFrame.AfterCloseEditor(LCloseType, ConfigNode != null && ConfigNode.Name != "Editor" ? ConfigNode.Name : EditorCode);
             return LResult;
         }
 
@@ -297,10 +317,11 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 OnHandleSelectedRecords(EditorFrame.GetSelectedRecords(), GetHandleSelectedRecordsParam());
         }
 
-        /// <summary>Second argument of OnHandleSelectedRecords (default: the editor).</summary>
+        /// <summary>Second argument of OnHandleSelectedRecords (default: the model of the popup frame the records come
+        /// from, else the editor).</summary>
         public virtual object GetHandleSelectedRecordsParam()
         {
-            return this;
+            return EditorFrame != null && EditorFrame.dbModule.Model != null ? (object)EditorFrame.dbModule.Model.ModelIntf : this;
         }
 
         /// <summary>Drops the frame of an earlier activation.</summary>

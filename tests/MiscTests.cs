@@ -198,7 +198,8 @@ namespace Braletor.GEPS.Tests
 
         public MiscScreensTests()
         {
-            // A schedule bill (JD_JH) with its task tree (JD_RW) on the schedule page, hosted by a plain bill screen.
+            // The schedule plan (MODULE.JDJH, its settings as shipped): a bill (JD_JH) with its task tree (JD_RW) on the
+            // schedule page, hosted by a plain bill screen.
             string LConfig = Path.Combine(FRoot, "Config");
             string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
             foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
@@ -207,7 +208,6 @@ namespace Braletor.GEPS.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
                 File.Copy(LFile, LTarget);
             }
-            Directory.CreateDirectory(Path.Combine(LConfig, "Module", "MODULE.KBQK"));
             XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
             LSchema.Root.Elements("Table").Where(t => (string)t.Attribute("Name") == "JD_RW").Remove();
             LSchema.Root.Add(XElement.Parse("<Table Name='JD_JH' Key='ID'><Field Name='ID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='FileID' Type='int'/><Field Name='EditMode' Type='int'/><Field Name='BZJGID' Type='int'/></Table>"),
@@ -229,12 +229,12 @@ namespace Braletor.GEPS.Tests
             }
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
-            XElement LModule = LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK");
-            LModule.SetAttributeValue("MainTable", "JD_JH");
-            LModule.SetAttributeValue("DetailTables", "JD_RW;OrgOption");
+            XElement LModule = new XElement(LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK"));
+            LModule.SetAttributeValue("ID", LModules.Root.Elements().Max(m => (int)m.Attribute("ID")) + 1);
+            foreach (string LSetting in new[] { "Code=MODULE.JDJH", "ConfigPath=MODULE.JDJH", "BizTypeCode=JDJH", "MainTable=JD_JH", "DetailTables=JD_RW;OrgOption" })
+                LModule.SetAttributeValue(LSetting.Split('=')[0], LSetting.Split('=')[1]);
+            LModules.Root.Add(LModule);
             LModules.Save(Path.Combine(LConfig, "Modules.xml"));
-            File.WriteAllText(Path.Combine(LConfig, "Module", "MODULE.KBQK", "Module.xml"),
-                "<Module><DetailPages><DetailPage ClassName='TGEPSJDDetailFrame' Caption='进度计划' TableName='JD_RW'/></DetailPages></Module>");
             Restart();
         }
 
@@ -253,7 +253,7 @@ namespace Braletor.GEPS.Tests
 
         private static GEPSBillFrame OpenSchedule(out GEPSJDDetailFrame ADetail)
         {
-            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.KBQK", new GEPSModuleContext(3));
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JDJH", new GEPSModuleContext(3));
             ADetail = Assert.IsType<GEPSJDDetailFrame>(Assert.Single(LFrame.DetailFrames));
             ADetail.Active();
             Application.DoEvents();

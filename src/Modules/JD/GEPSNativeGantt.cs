@@ -3,6 +3,7 @@
 // (no chart, no native code), which GEPSNativeGanttFactory returns.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Braletor.GEPS.Business.Modules.JD
@@ -127,6 +128,20 @@ namespace Braletor.GEPS.Business.Modules.JD
         }
 
         public IGEPSNativeGanttCallBack CallBack { get; set; }
+
+        private bool FParentRemade;
+
+        /// <summary>The frame reads its tab page's window before the page sits in a shown form; under Mono such a
+        /// page shows none of its children until its window is made again, which is done once, when first shown.</summary>
+        protected override void OnVisibleChanged(EventArgs AArgs)
+        {
+            base.OnVisibleChanged(AArgs);
+            Form LForm = FindForm();
+            if (FParentRemade || !Visible || Parent == null || LForm == null || !LForm.Visible)
+                return;
+            FParentRemade = true;
+            typeof(Control).GetMethod("RecreateHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Parent, null);
+        }
 
         public IntPtr ParentWindow
         {

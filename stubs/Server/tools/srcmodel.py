@@ -10,7 +10,7 @@ JOBS = '/work/shared/analysis/jobs.tsv'
 CLASS = re.compile(r'(?:(?:public|internal|abstract|sealed|static|partial)\s+)*class\s+(\w+)\s*(?::\s*([\w.]+))?')
 NEW = re.compile(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(')
 SET = re.compile(r'this\.(\w+)\.(TableName|Database|Model|PersistentValue|ModuleCode)\s*=\s*(?:this\.(\w+)|"([^"]*)")')
-TBN = re.compile(r'([\w.]+?)\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"')
+TBN = re.compile(r'([\w.]+?)\)?\s*\.\s*(?:TableByName\(\s*|FindTable\(\s*(?:"[^"]*"\s*,\s*)?)"(\w+)"')
 TNAME = re.compile(r'([\w.]+)\.TableName\s*=\s*"(\w+)"')
 MAIN = re.compile(r'GetMainTableName\(\)\s*\{\s*return\s+"(\w+)"')
 SYNC = re.compile(r'AttachSyncTableTrigger\(\s*"(\w+)"')
@@ -98,6 +98,13 @@ def detail_frames():
         if c[5] not in ('module-screen', 'editor', 'popup') and c[6] not in ('-', ''):
             for p in c[6].split(','):
                 out[p.strip()].append(c[1])
+    # Module handlers work on the model of the module their Match names ("MODULE.X": the screen TGEPSXFrame).
+    key_cls = {c[3].upper(): c[1] for c in jobs()}
+    for t in text.values():
+        for h in re.findall(r'class\s+(\w+)\s*:\s*GEPSModuleHandler\b', t):
+            for code in re.findall(r'"MODULE\.(\w+)"', t):
+                if ('TGEPS%sFRAME' % code.upper()) in key_cls:
+                    out[key_cls['TGEPS%sFRAME' % code.upper()]].append(h)
     return out
 
 
@@ -149,6 +156,10 @@ def bill_fields(cls):
         t = ''.join(text[f] for f in sorted(files_of[c]))
         for kind, f in re.findall(r'(?:CurrentBill\.DataRecord|dsBillList)\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', t):
             out.setdefault(f, ACCESS[kind])
+        for b in re.findall(r'new\s+(\w+Bill)\s*\(', t):  # the screen's own bill class (a GEPSBill over its record)
+            if base_of.get(b) == 'GEPSBill':
+                for kind, f in re.findall(r'DataRecord\.[GS]etAs(Integer|Float|Boolean|String)\("(\w+)"', ''.join(text[x] for x in sorted(files_of[b]))):
+                    out.setdefault(f, ACCESS[kind])
         for m in re.finditer(r'\b(?:\w*Bill\w*|\w*Insert\w*)\s*\([^)]*IGSPRecord\s+(\w+)[^)]*\)\s*\{', t):
             body = t[m.end():m.end() + 4000]
             end = re.search(r'\n\s{0,8}(?:private|protected|public|internal)\s', body)

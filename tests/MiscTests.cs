@@ -5,6 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Core;
+using Braletor.GEPS.Business.Modules.GFMLSZ;
+using Braletor.GEPS.Business.Modules.JD;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
 using Braletor.GEPS.Server;
@@ -183,6 +187,155 @@ namespace Braletor.GEPS.Tests
             GEPSModuleRightsPatch.Instance.RestoreRights("MODULE.SGHT", 0);
             Assert.Equal(7, LDeploy.GetAsInteger("BrowseMode"));
             Assert.Null(GEPSModuleRightsPatch.Instance.PatchRights("MODULE.NONE", 0, PatchRightsMode.VisibleOnly));
+        }
+    }
+
+    /// <summary>Screens brought in with the misc part, worked through their module: the schedule page (JD) with its Gantt.</summary>
+    [Collection("Server")]
+    public class MiscScreensTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-miscscreens-" + Guid.NewGuid().ToString("N"));
+
+        public MiscScreensTests()
+        {
+            // The schedule plan (MODULE.JDJH, its settings as shipped): a bill (JD_JH) with its task tree (JD_RW) on the
+            // schedule page, hosted by a plain bill screen.
+            string LConfig = Path.Combine(FRoot, "Config");
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(LConfig, LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LSchema.Root.Elements("Table").Where(t => (string)t.Attribute("Name") == "JD_RW").Remove();
+            LSchema.Root.Add(XElement.Parse("<Table Name='JD_JH' Key='ID'><Field Name='ID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='FileID' Type='int'/><Field Name='EditMode' Type='int'/><Field Name='BZJGID' Type='int'/></Table>"),
+                XElement.Parse("<Table Name='JD_RW' Key='RWID' Parent='PID'><Field Name='RWID' Type='int'/><Field Name='PID' Type='int' Ref='JD_RW'/><Field Name='BillID' Type='int' Ref='JD_JH'/>"
+                    + "<Field Name='MC' Type='string'/><Field Name='DGH' Type='string'/><Field Name='XSWBS' Type='string'/><Field Name='JHKS' Type='date'/><Field Name='JHJS' Type='date'/>"
+                    + "<Field Name='SJKS' Type='date'/><Field Name='SJJS' Type='date'/><Field Name='JZKS' Type='date'/><Field Name='JZJS' Type='date'/><Field Name='BSH' Type='int'/>"
+                    + "<Field Name='ProjectUniqueID' Type='int'/><Field Name='GJLJ' Type='bool'/><Field Name='BZJGID' Type='int'/><Field Name='_SeqNo' Type='int'/><Field Name='Deleted' Type='bool'/><Field Name='Level' Type='int'/></Table>"));
+            // The form catalogue's styles (JG_DBGF_ZJML, key ZJMLID as the title rows' filter reads it) and title rows (_MX)
+            // with the fields its style page names.
+            XElement LStyles = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "JG_DBGF_ZJML");
+            LStyles.SetAttributeValue("Key", "ZJMLID");
+            LStyles.Elements("Field").First(f => (string)f.Attribute("Name") == "DBGFZJMLID").SetAttributeValue("Name", "ZJMLID");
+            foreach (string LField in new[] { "JG_DBGF_ZJML_MX:BTMC:string", "JG_DBGF_ZJML_MX:BTZDM:string", "JG_DBGF_ZJML_MX:_SeqNo:int", "JG_DBGF_ZJML:_BeRefed:bool", "JG_DBGF_ZJML:_SeqNo:int" })
+            {
+                string[] LParts = LField.Split(':');
+                XElement LTable = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == LParts[0]);
+                if (!LTable.Elements("Field").Any(f => (string)f.Attribute("Name") == LParts[1]))
+                    LTable.Add(new XElement("Field", new XAttribute("Name", LParts[1]), new XAttribute("Type", LParts[2])));
+            }
+            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
+            XElement LModule = new XElement(LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK"));
+            LModule.SetAttributeValue("ID", LModules.Root.Elements().Max(m => (int)m.Attribute("ID")) + 1);
+            foreach (string LSetting in new[] { "Code=MODULE.JDJH", "ConfigPath=MODULE.JDJH", "BizTypeCode=JDJH", "MainTable=JD_JH", "DetailTables=JD_RW;OrgOption" })
+                LModule.SetAttributeValue(LSetting.Split('=')[0], LSetting.Split('=')[1]);
+            LModules.Root.Add(LModule);
+            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame OpenSchedule(out GEPSJDDetailFrame ADetail)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JDJH", new GEPSModuleContext(3));
+            ADetail = Assert.IsType<GEPSJDDetailFrame>(Assert.Single(LFrame.DetailFrames));
+            ADetail.Active();
+            Application.DoEvents();
+            return LFrame;
+        }
+
+        /// <summary>The action of AFrame whose command reads AText, updated and found enabled, as a user clicks it.</summary>
+        private static void Click(Control AFrame, string AText)
+        {
+            Braletor.GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(AFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText);
+            LAction.Update();
+            Assert.True(LAction.Enabled, AText);
+            LAction.Execute();
+        }
+
+        private static GSPDataSource DataSource(Control AFrame, string AName)
+        {
+            return GSPComponent.OwnedBy(AFrame).OfType<GSPDataSource>().Single(d => d.Name == AName);
+        }
+
+        /// <summary>The task names the Gantt shows, in outline order.</summary>
+        private static string[] GanttTasks(Control AFrame)
+        {
+            GEPSNativeGantt LGantt = Assert.IsType<GEPSNativeGantt>(AllControls(AFrame).Single(c => c is GEPSNativeGantt));
+            return LGantt.Items.Cast<ListViewItem>().Select(i => i.Text.Trim()).ToArray();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control AParent)
+        {
+            foreach (Control LChild in AParent.Controls)
+            {
+                yield return LChild;
+                foreach (Control LGrand in AllControls(LChild))
+                    yield return LGrand;
+            }
+        }
+
+        [Fact]
+        public void ScheduleTasksShowInTheGanttAndAreSavedAndReadBack()
+        {
+            GEPSJDDetailFrame LDetail;
+            GEPSBillFrame LFrame = OpenSchedule(out LDetail);
+            int LBillID = LFrame.NewBill().ID;
+            LDetail.acAdd.Update();
+            Assert.True(LDetail.acAdd.Enabled);
+            LDetail.acAdd.Execute();
+            LDetail.dsBillDetail.CurrentRecord.SetAsString("MC", "基础施工");
+            LDetail.dsBillDetail.CurrentRecord.SetAsFloat("JHJS", new DateTime(2026, 3, 1).ToOADate());
+            Assert.Equal(new[] { "基础施工" }, GanttTasks(LDetail));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = OpenSchedule(out LDetail);
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            Application.DoEvents();
+            IGSPRecord LTask = LDetail.dsBillDetail.CurrentRecord;
+            Assert.Equal("基础施工", LTask.GetAsString("MC"));
+            Assert.Equal(new DateTime(2026, 3, 1, 17, 0, 0), DateTime.FromOADate(LTask.GetAsFloat("JHJS")));
+            Assert.Equal(new[] { "基础施工" }, GanttTasks(LDetail));
+        }
+
+        [Fact]
+        public void FormCatalogueStyleGetsItsGridLayoutOnSave()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));
+            GEPSDBGFML_BDMLYSDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSDBGFML_BDMLYSDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            Click(LPage, "新增样式");
+            IGSPRecord LStyle = DataSource(LPage, "dsZJML").CurrentRecord;
+            LStyle.SetAsString("MC", "施工日志");
+            Click(LPage, "新增标题");
+            DataSource(LPage, "dsZJMLMX").CurrentRecord.SetAsString("BTMC", "记录人");
+            Assert.True(LFrame.Save(null));
+            Assert.Contains("记录人", LStyle.GetAsString("JMPZ"));
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            LPage = LFrame.DetailFrames.OfType<GEPSDBGFML_BDMLYSDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(new[] { "文件编号", "文件名称", "记录人" }, DataSource(LPage, "dsZJMLMX").RowNodes.Select(n => n.RecordIntf.GetAsString("BTMC")));
         }
     }
 }

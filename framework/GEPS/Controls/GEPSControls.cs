@@ -44,6 +44,17 @@ namespace Braletor.GEPS.Controls
     /// <summary>Dock area that holds the frames' toolbars.</summary>
     public class GEPSToolbarDock : C1CommandDock
     {
+        /// <summary>The panel under the toolbars that holds the frame's work space (set by the frame).</summary>
+        public Control ContentPanel { get; set; }
+
+        /// <summary>While the work space lies outside the dock, a height meant for toolbars and work space together
+        /// leaves the dock as high as its toolbars.</summary>
+        protected override void SetBoundsCore(int AX, int AY, int AWidth, int AHeight, BoundsSpecified ASpecified)
+        {
+            if (ContentPanel != null && !Contains(ContentPanel))
+                AHeight = Height;
+            base.SetBoundsCore(AX, AY, AWidth, AHeight, ASpecified);
+        }
     }
 
     /// <summary>Tab control of the frames (the DevExpress tab control).</summary>

@@ -193,7 +193,7 @@ namespace Braletor.GSP.WinForm
         private void Refresh()
         {
             FRows = null;
-            if (FCurrent == null ? FActived && RowNodes.Count > 0 : IndexOf(FCurrent) < 0)
+            if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
             else if (FCurrent == null && RowNodes.Count > 0)
                 CurrentRecord = RowNodes[0].RecordIntf; // rows came (an import, a load): the first is current

@@ -17,7 +17,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// <summary>Base of the bill screens: the list tab shows the module's bills (main table of the module, filtered by
     /// the context's org through the bill's DJ row), the bill tab its header and the detail frames. New, delete, save,
     /// cancel, undo, redo, navigation, refresh and close run through the actions; the On* methods are the hooks of
-    /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save).</summary>
+    /// the bill life cycle (a new bill gets its ID and its DJ row; OnBeforeSave may refuse a save). Registered for the
+    /// bills that have no screen of their own: their detail pages come from the module's settings (DetailPages).</summary>
+    [GEPSTypeRegister("TGEPSBillFrame", "单据", GEPSType.BillTemplate)]
     public partial class GEPSBillFrame : GEPSModuleFrame, IGEPSBillModule
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;

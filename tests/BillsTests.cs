@@ -35,32 +35,13 @@ namespace Braletor.GEPS.Tests
                 File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
             XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
             LSchema.Root.Add(XElement.Parse("<Table Name='KBQK' Key='KBQKID'><Field Name='KBQKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='XMMC' Type='string'/></Table>"),
-                XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"),
-                XElement.Parse("<Table Name='CL_CGHT' Key='CGHTID'><Field Name='CGHTID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='HTID' Type='int' Ref='HT'/><Field Name='PID' Type='int' Ref='CL_CGHT'/><Field Name='JE' Type='float'/></Table>"));
-            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "HT_ZFFS").Add(XElement.Parse("<Field Name='ZFBL' Type='float'/>"),
-                XElement.Parse("<Field Name='JE' Type='float'/>"), XElement.Parse("<Field Name='ZFTJ' Type='string'/>"));
-            XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
-            if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
-                LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
-            XElement LTypes = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "System_ZJZFLXOption");
-            LTypes.SetAttributeValue("Key", "ZJZFLXID");
-            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "QT_FKSQD").Elements("Field")
-                .First(f => (string)f.Attribute("Name") == "ZJZFLXID").SetAttributeValue("Ref", "System_ZJZFLXOption");
-            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "GEPSSGHTPS").Add(XElement.Parse("<Field Name='XMID' Type='int' Ref='XM'/>"),
-                XElement.Parse("<Field Name='GCLBID' Type='int' Ref='ZY_GCLB'/>"));
-            LSchema.Root.Add(XElement.Parse("<Table Name='ZY_GCLB' Key='GCLBID'><Field Name='GCLBID' Type='int'/><Field Name='MC' Type='string'/></Table>"));
+                XElement.Parse("<Table Name='CL_RK' Key='CL_RKID'><Field Name='CL_RKID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='CGHTID' Type='int'/><Field Name='GYLX' Type='int'/><Field Name='R_IsCGHTIDRequired' Type='bool'/></Table>"));
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
-            XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
-            LSeed.Root.Add(XElement.Parse("<System_ZJZFLXOption ZJZFLXID='1' ZFLXSX='1' />"), XElement.Parse("<ZY_GCLB GCLBID='1' MC='铁路' />"),
-                XElement.Parse("<ZY_GCLB GCLBID='2' MC='房建' />"));
-            LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK").SetAttributeValue("MainTable", "KBQK");
             LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK").SetAttributeValue("MainTable", "CL_RK");
-            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.HT").SetAttributeValue("MainTable", "CL_CGHT");
-            LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.GEPSSGHTPS").SetAttributeValue("DetailTables", "HZDW;ZY_GCLB");
             LModules.Save(Path.Combine(LConfig, "Modules.xml"));
-            foreach (string LCode in new[] { "MODULE.HT", "MODULE.FKSQD" })
+            foreach (string LCode in new[] { "MODULE.CLCGHT", "MODULE.HT", "MODULE.FKSQD" })
             {
                 Directory.CreateDirectory(Path.Combine(LConfig, "Module", LCode));
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", LCode, "Module.xml"), Path.Combine(LConfig, "Module", LCode, "Module.xml"));
@@ -203,7 +184,7 @@ namespace Braletor.GEPS.Tests
         {
             string LFile = Path.Combine(FRoot, "合同正文.txt");
             File.WriteAllText(LFile, "合同正文");
-            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.HT");
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT");
             IGSPRecord LBill = LFrame.NewBill();
             LBill.GetMasterRecord("~HTID").SetAsString("MC", "钢材采购合同");
             LBill.SetAsFloat("JE", 1000);
@@ -218,7 +199,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
 
             Restart();
-            LFrame = Open<GEPSHTFrame>("MODULE.HT");
+            LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT");
             IGSPRecord LHT = LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID");
             Assert.Equal("钢材采购合同", LHT.GetAsString("MC"));
             Assert.Equal(1000, LHT.GetAsFloat("HTJE"));
@@ -230,7 +211,7 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PaymentRequestForAContractIsSavedAndOverpaymentIsRefused()
         {
-            GEPSHTFrame LContracts = Open<GEPSHTFrame>("MODULE.HT");
+            GEPSHTFrame LContracts = Open<GEPSHTFrame>("MODULE.CLCGHT");
             int LHTID = LContracts.NewBill().GetAsInteger("HTID");
             Assert.True(LContracts.Save(null));
             FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("LJPFJEBNCLJJSJE", true);

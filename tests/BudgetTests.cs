@@ -28,38 +28,12 @@ namespace Braletor.GEPS.Tests
         {
             string LConfig = Path.Combine(FRoot, "Config");
             CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig);
-            // The budget (YS) as a bill and its cost items; two cost account types, the second estimated by named materials;
-            // the branch as a partner unit (a new contract's party B).
-            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
-            LSchema.Root.Elements("Table").Where(t => new[] { "YSFYX", "CB_CBKMLXZD", "CBLXCSFSOption" }.Contains((string)t.Attribute("Name"))).Remove();
-            LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "YS").Add(XElement.Parse("<Field Name='DJID' Type='int' Ref='DJ'/>"), XElement.Parse("<Field Name='BillID' Type='int'/>"));
-            LSchema.Root.Add(XElement.Parse("<Table Name='YSFYX' Key='YSFYXID'><Field Name='YSFYXID' Type='int'/><Field Name='BillID' Type='int' Ref='YS'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='PID' Type='int' Ref='YSFYX'/><Field Name='_SeqNo' Type='int'/><Field Name='MC' Type='string'/><Field Name='JE' Type='float'/></Table>"),
-                XElement.Parse("<Table Name='CB_CBKMLXZD' Key='CBKMLXID'><Field Name='CBKMLXID' Type='int'/><Field Name='MC' Type='string'/></Table>"),
-                XElement.Parse("<Table Name='CBLXCSFSOption' Key='CBLXCSFSOptionID'><Field Name='CBLXCSFSOptionID' Type='int'/><Field Name='CBKMLXID' Type='int' Ref='CB_CBKMLXZD'/><Field Name='CSFS' Type='int'/></Table>"));
-            AddFields(LSchema, "HT", "YFID", "JFID");
-            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+            // Two cost account types, the second estimated by named materials.
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
             LSeed.Root.Add(XElement.Parse("<CB_CBKMLXZD CBKMLXID='1' MC='人工费'/>"), XElement.Parse("<CB_CBKMLXZD CBKMLXID='2' MC='材料费'/>"),
-                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"),
-                XElement.Parse("<HZDW HZDWID='90' BM='O002' MC='第一分公司' LX='1' BZJGID='1' GLJGID='2'/>"));
+                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
-            // The budget bill module (its deploy record waits for YS.DJID in the program's schema).
-            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
-            LModules.Root.Add(XElement.Parse("<Module ID='154' Code='MODULE.SRYS' Name='收入预算' FrameKey='TGEPSYSBZFrame' MainTable='YS' DetailTables='YSFYX' Kind='Bill' BizTypeCode='SRYS' ConfigFile='' ConfigPath='MODULE.SRYS' CanAudit='1' BrowseMode='0' Area='YS' Folder='Modules/YS/BZ'/>"));
-            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
-            // The default archive category of a unit works: the one its earlier process document records have.
-            XDocument LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
-            LQueries.Root.Add(XElement.Parse("<Query Name='Module.GetDefaultDWGC'><Table Name='Result' Source='GCZLJL' Filter='(DWGCID = @DWGCID) and (BZJGID = @BZJGID)'/></Query>"));
-            LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
             Restart();
-        }
-
-        private static void AddFields(XDocument ASchema, string ATable, params string[] AFields)
-        {
-            XElement LTable = ASchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == ATable);
-            foreach (string LField in AFields)
-                if (!LTable.Elements("Field").Any(f => (string)f.Attribute("Name") == LField))
-                    LTable.Add(new XElement("Field", new XAttribute("Name", LField), new XAttribute("Type", "int")));
         }
 
         private static void CopyDir(string ASource, string ATarget)

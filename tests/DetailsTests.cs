@@ -42,12 +42,6 @@ namespace Braletor.GEPS.Tests
                 XElement.Parse("<Table Name='CL_RKMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int' Ref='CL_RK'/><Field Name='CLMC' Type='string'/><Field Name='SL' Type='float'/></Table>"),
                 XElement.Parse("<Table Name='ZY_DWGC_ZCZLMB' Key='ID'><Field Name='ID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZLMBID' Type='int'/></Table>"),
                 XElement.Parse("<Table Name='ZLDJPD_WBPDMX' Key='ID'><Field Name='ID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='DWGCID' Type='int'/><Field Name='MBFWID' Type='int'/><Field Name='ZCZLMBID' Type='int'/><Field Name='ZCMBID' Type='int'/></Table>"));
-            XElement LFiles = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "FileInfo");
-            if (!LFiles.Elements("Field").Any(f => (string)f.Attribute("Name") == "MC"))
-                LFiles.Add(XElement.Parse("<Field Name='MC' Type='string'/>"));
-            XElement LOption = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "OrgOption");
-            if (!LOption.Elements("Field").Any(f => (string)f.Attribute("Name") == "SYCGCLBYXWHTRK"))
-                LOption.Add(XElement.Parse("<Field Name='SYCGCLBYXWHTRK' Type='bool'/>"));
             LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
             XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
             XElement LModule = LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.CLRK");
@@ -195,8 +189,7 @@ namespace Braletor.GEPS.Tests
         }
     
 
-        /// <summary>The cost bill screen (MODULE.CBZ) with its settings (detail pages) from the build's config; the cost
-        /// lines (CB_CBZ_DTMX) and their allocation rows (CB_CBZ_MX) with the fields the screen uses.</summary>
+        /// <summary>The cost bill screen (MODULE.CBZ) with its settings (detail pages) from the build's config.</summary>
         private GEPSCBZFrame OpenCBZ()
         {
             string LConfig = Path.Combine(FRoot, "Config"), LFolder = Path.Combine(LConfig, "Module", "MODULE.CBZ");
@@ -204,16 +197,7 @@ namespace Braletor.GEPS.Tests
             {
                 Directory.CreateDirectory(LFolder);
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.CBZ", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
-                XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
-                LSchema.Root.Elements("Table").Where(t => new[] { "CB_CBZ_DTMX", "CB_CBZ_MX" }.Contains((string)t.Attribute("Name"))).Remove();
-                LSchema.Root.Add(XElement.Parse("<Table Name='CB_CBZ_DTMX' Key='CBZDTMXID'><Field Name='CBZDTMXID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='CBZID' Type='int'/><Field Name='CBKMID' Type='int'/><Field Name='JE' Type='float'/><Field Name='BZSL' Type='float'/><Field Name='JLDW' Type='string'/></Table>"),
-                    XElement.Parse("<Table Name='CB_CBZ_MX' Key='CBZMXID'><Field Name='CBZMXID' Type='int'/><Field Name='BillID' Type='int'/><Field Name='CBZID' Type='int'/><Field Name='CBZDTMXID' Type='int' Ref='CB_CBZ_DTMX'/><Field Name='CBKMID' Type='int'/><Field Name='HSDXID' Type='int'/><Field Name='JE' Type='float'/><Field Name='BL' Type='float'/><Field Name='BZSL' Type='float'/><Field Name='JLDW' Type='string'/></Table>"));
-                LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
-                XDocument LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
-                LQueries.Root.Add(XElement.Parse("<Query Name='MODULE.CBZ.InitNewData'><Table Name='RelatedBills' Source='DJ' Filter='false'/></Query>"));
-                LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
                 Restart();
-                FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsInteger("CBZZQ", 25);
             }
             return (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3));
         }
@@ -283,6 +267,7 @@ namespace Braletor.GEPS.Tests
         {
             GEPSCBZ_FTDetailFrame LFT = NewCostBill(OpenCBZ());
             IGSPTable LObjects = LFT.smData.TableByName("CB_KFTHSDX", "");
+            int LCount = LObjects.RecordCount;
             LObjects.Append(LObjects.NewRecord());
             bool LOk = false;
             EventHandler LShown = (s, e) => { if (LOk) ((GEPSEditor)s).Ok(); else ((GEPSEditor)s).Cancel(); };
@@ -294,10 +279,10 @@ namespace Braletor.GEPS.Tests
                     // The page reloads its mirror (dropping the row it holds alone) only on a "Modal" close.
                     LEditor.ConfigNode.SetAttribute("CloseType", "Modal");
                     Assert.False(LEditor.Activate());
-                    Assert.Equal(1, LObjects.RecordCount);
+                    Assert.Equal(LCount + 1, LObjects.RecordCount);
                     LOk = true;
                     Assert.True(LEditor.Activate());
-                    Assert.Equal(0, LFT.smData.TableByName("CB_KFTHSDX", "").RecordCount);
+                    Assert.Equal(LCount, LFT.smData.TableByName("CB_KFTHSDX", "").RecordCount);
                 }
             }
             finally
@@ -342,9 +327,8 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(2, LMirror.RecordCount);
         }
 
-        /// <summary>The actual-cost adjustment screen (MODULE.SJHSTZ, settings from the build's config) with what it lacks
-        /// here: the options row of its ledger page, the period's closing day, and the month's cost rows (CBMX) that its
-        /// new-bill query hands it.</summary>
+        /// <summary>The actual-cost adjustment screen (MODULE.SJHSTZ, settings from the build's config) with two cost bills
+        /// (2026/11 and 2026/10) whose cost rows its new-bill query hands it for their month.</summary>
         private GEPSSJCBHSTZFrame OpenSJHSTZ()
         {
             string LConfig = Path.Combine(FRoot, "Config"), LFolder = Path.Combine(LConfig, "Module", "MODULE.SJHSTZ");
@@ -352,16 +336,11 @@ namespace Braletor.GEPS.Tests
             {
                 Directory.CreateDirectory(LFolder);
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.SJHSTZ", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
-                XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml")), LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml")), LQueries = XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
-                LSchema.Root.Add(XElement.Parse("<Table Name='CBMX' Key='CBMXID'><Field Name='CBMXID' Type='int'/><Field Name='NF' Type='int'/><Field Name='YF' Type='int'/><Field Name='CBKMID' Type='int'/><Field Name='HSDXID' Type='int'/><Field Name='JE' Type='float'/></Table>"));
-                LSeed.Root.Add(XElement.Parse("<Options OptionsID='1' DisplayAllZero='0'/>"));
-                LSeed.Root.Element("SystemOption").SetAttributeValue("CBZZQ", 25);
-                foreach (string LRow in new[] { "1' YF='11' CBKMID='61' JE='1200", "2' YF='11' CBKMID='63' JE='800", "3' YF='10' CBKMID='62' JE='99" })
-                    LSeed.Root.Add(XElement.Parse("<CBMX CBMXID='" + LRow + "' NF='2026' HSDXID='5'/>"));
-                LQueries.Root.Add(XElement.Parse("<Query Name='MODULE.SJHSTZ.InitNewData'><Table Name='CBMX' Filter='(NF = @NF) and (YF = @YF)'/><Table Name='RelatedBills' Source='DJ' Filter='false'/></Query>"));
-                LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
+                XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
+                LSeed.Root.Add(XElement.Parse("<CB_CBZ CBZID='1' NF='2026' YF='11'/>"), XElement.Parse("<CB_CBZ CBZID='2' NF='2026' YF='10'/>"));
+                foreach (string LRow in new[] { "1' BillID='1' CBKMID='61' JE='1200", "2' BillID='1' CBKMID='63' JE='800", "3' BillID='2' CBKMID='62' JE='99" })
+                    LSeed.Root.Add(XElement.Parse("<CB_CBZ_MX CBZMXID='" + LRow + "' HSDXID='5'/>"));
                 LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
-                LQueries.Save(Path.Combine(LConfig, "Queries.xml"));
                 GEPSServiceAgent.Connect(null);
                 Directory.Delete(Path.Combine(FRoot, "Data"), true);
                 Restart();

@@ -168,7 +168,7 @@ namespace Braletor.GEPS.Tests
             GEPSSession LSession = FrameworkAuthorization.SignIn();
             Assert.Equal(1, LSession.OrgID);
             Assert.Same(LSession, FrameworkAuthorization.GetCurrentSession());
-            Assert.NotNull(LSession.ModuleDeployTable.Locate("Code", "MODULE.HT"));
+            Assert.NotNull(LSession.ModuleDeployTable.Locate("Code", "MODULE.CLCGHT"));
             Assert.Equal(3, LSession.GetOrgOption(3).GetAsInteger("OrgID"));
             GEPSModuleContext LContext = new GEPSModuleContext(3);
             Assert.True(LContext.EntProject);

@@ -21,14 +21,22 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # (GEPSJXDAGLFrame, GEPSFBWDGLFrame set tblBillList.TableName = "ZDYDJ")
                 'JXZHJC': 'ZDYDJ', 'JXZHJCZG': 'ZDYDJ', 'JXZXJC': 'ZDYDJ', 'JXZXJCZG': 'ZDYDJ',
                 # the receipt bill template: the master of the receipt detail table src names (CL_RKD_MX)
-                'CLRK': 'CL_RKD'}
+                'CLRK': 'CL_RKD',
+                # the contract screen keeps its contract (HT) in tblHT; the bill is the material purchase contract
+                'CLCGHT': 'CL_CGHT'}
+# Tables a module's model needs that its code names only through other modules' or dictionaries' records.
+MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
+                'CLZD': 'CL_CLLBZD'}  # the material categories the dictionary's tree shows
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
                         ('MODULE.ZLJFJL', '质量奖罚记录')],
+    'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
+# Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
+MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -85,14 +93,16 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     if main is None and k == 'Bill':
         main = c[:2] + '_' + code[9:] if c[:2] in AREAS else code[7:]
     details = [t for t in tables if t.upper() != (main or '').upper() and t.upper() not in ('DJ', 'ORG')]
+    details += [t for t in MORE_DETAILS.get(c, '').split() if t not in details]
     parts = folder.split('/')
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
     row = (code, name, key, main or '', ';'.join(details), k, area, folder)
     if key in DEPLOYED_AS:
-        rows += [(c, n) + row[2:] for c, n in DEPLOYED_AS[key]]
+        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3])) + row[4:] for c, n in DEPLOYED_AS[key]]
     else:
         rows.append(row)
 
+rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):

@@ -12,6 +12,10 @@ sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import srcmodel
 
 NAMES = '/work/shared/analysis/server_names.txt'
+FKSQD_TOTALS = 'HTID;HTJE;LJJSJE;LJFKJE;BGHHTJE;LJLYJE;LJDKJE;LJPFJE;LJYFKJE;LJHKYFKJE;LJDKPF'
+HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
+            ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
+            ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -49,6 +53,27 @@ HAND = OrderedDict([
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # The contract's figures for a payment request (HT_GYSType 1: the contracts HTIDs); the totals of settlements and
+    # payments are not kept by the store (their fields come back empty).
+    ('MODULE.FKSQD.JSJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
+    ('MODULE.FKSQD.LJJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
+    # A new cost bill: no business bills carried (the store keeps no costs of business bills), the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]),
+    # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
+    ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
+    ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
+    ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
+                                ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
+    # The ledger pages' cost items with amounts: kept by no one here (empty; the options' DisplayAllZero shows all).
+    ('Mirror.smi', [('CBKMZD_IsNotZero', None, None, None)]),
+    # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
+    ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
+    ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
+    # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
+    # organisations, the whole tree).
+    ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
+                       ('Org', None, None, None), ('DJ', None, 'False', None)]),
 ])
 
 schema = {}

@@ -31,6 +31,42 @@ FIXED = {
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
     'XM': ('XMID', 'XMPID', 'XMID:int XMPID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
+# Keys, tables and fields the jobs need that the rules here miss (found by trying the modules): table -> fields
+# (name, name:type or name:type:ref; the type defaults to the rule's; a listed type wins over the rule's; -name drops it).
+EXTRA = {
+    # the material purchase contract (MODULE.CLCGHT's bill over HT): its amount is JE (with a BGJE field the payment terms
+    # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
+    'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',
+    'HT': 'BGJE:float YFID:int:HZDW JFID:int',
+    'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
+    'HT_FJ': 'HasFullEditAttachRight:bool',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption',
+    # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
+    'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
+    'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
+    'ZY_GCLB': 'MC',
+    'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
+    'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
+    'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
+    'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
+    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID',
+    'JX_JXZD': 'CBKMID',
+    'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
+    'CB_FYXM': 'BM MC',
+    # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
+    'HZDW_CP': 'BM MC HZDWLBID FSRQ:date PJDJ PJZT:int FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH '
+               'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',
+    'HZDW': 'HZDWCPID:int:HZDW_CP FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH YHZH YYZZH YYZZNJ WTDL '
+            'WTDLLXDH LXR LXDH LXRZW PDDJ PDZT:int YB DZ CZ WZ EMail BZ',
+    'GYSCPWithLB': 'YJRML:bool',
+    'YS': 'DJID:int:DJ BillID:int',
+    'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
+    'CB_CBKMLXZD': 'MC',
+    'CBLXCSFSOption': 'CSFS:int',
+    'ZQ': 'NF:int YF:int',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
+    'CL_SHXP': 'JE:float',
+}
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -112,7 +148,7 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 for name, fields in tables.items():
     key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"
@@ -122,6 +158,21 @@ for name, (key, parent, spec) in FIXED.items():
     fs = [tuple(x.split(':')) for x in spec.split()]
     names = {f.upper() for f, _ in fs}
     schema[name] = [key, parent, fs + [(f, t) for f, t in have if f.upper() not in names]]
+for name, spec in EXTRA.items():
+    name = next((n for n in schema if n.upper() == name.upper()), name)
+    key, _, have = schema.setdefault(name, [key_of(name, [x.split(':')[0] for x in spec.split()]), None, []])
+    for x in spec.split():
+        f, t, r = (x.split(':') + [None, None])[:3]
+        if f.startswith('-'):
+            have[:] = [(n, ty) for n, ty in have if n.upper() != f[1:].upper()]
+            continue
+        i = next((i for i, (n, _) in enumerate(have) if n.upper() == f.upper()), None)
+        if i is None:
+            have.append((f, t or ftype(f)))
+        elif t:
+            have[i] = (have[i][0], t)
+        if r:
+            refs[(name.upper(), f.upper())] = r
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

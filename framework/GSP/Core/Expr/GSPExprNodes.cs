@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Braletor.GSP.Core
 {
@@ -219,7 +220,10 @@ namespace Braletor.GSP.Core
                     LFound = Set.Any(AEnv, LValue);
                 else
                     foreach (GSPExprNode LItem in Items)
-                        if (GSPExprValues.Equal(LValue, LItem.Eval(AEnv))) { LFound = true; break; }
+                    {
+                        object LItemValue = LItem.Eval(AEnv); // a list parameter's value (IEnumerable) stands for its items
+                        if (LItemValue is System.Collections.IEnumerable && !(LItemValue is string) ? ((System.Collections.IEnumerable)LItemValue).Cast<object>().Any(v => GSPExprValues.Equal(LValue, v)) : GSPExprValues.Equal(LValue, LItemValue)) { LFound = true; break; }
+                    }
             }
             return LFound != Negate;
         }

@@ -28,10 +28,9 @@ namespace Braletor.GEPS.Tests
         {
             string LConfig = Path.Combine(FRoot, "Config");
             CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig);
-            // Two cost account types, the second estimated by named materials.
+            // The second cost account type (材料费) is estimated by named materials.
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
-            LSeed.Root.Add(XElement.Parse("<CB_CBKMLXZD CBKMLXID='1' MC='人工费'/>"), XElement.Parse("<CB_CBKMLXZD CBKMLXID='2' MC='材料费'/>"),
-                XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
+            LSeed.Root.Add(XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }

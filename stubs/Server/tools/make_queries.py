@@ -16,6 +16,7 @@ FKSQD_TOTALS = 'HTID;HTJE;LJJSJE;LJFKJE;BGHHTJE;LJLYJE;LJDKJE;LJPFJE;LJYFKJE;LJH
 HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
+CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -65,6 +66,10 @@ HAND = OrderedDict([
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
+    # The bills of the month whose cost items are not all linked (GEPSCheckCBKMGJForm): none (the store keeps no cost
+    # lines of business bills).
+    ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
+    ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The ledger pages' cost items with amounts: kept by no one here (empty; the options' DisplayAllZero shows all).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.

@@ -198,43 +198,8 @@ namespace Braletor.GEPS.Tests
 
         public MiscScreensTests()
         {
-            // The schedule plan (MODULE.JDJH, its settings as shipped): a bill (JD_JH) with its task tree (JD_RW) on the
-            // schedule page, hosted by a plain bill screen.
-            string LConfig = Path.Combine(FRoot, "Config");
-            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
-            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
-            {
-                string LTarget = Path.Combine(LConfig, LFile.Substring(LSource.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
-                File.Copy(LFile, LTarget);
-            }
-            XDocument LSchema = XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
-            LSchema.Root.Elements("Table").Where(t => (string)t.Attribute("Name") == "JD_RW").Remove();
-            LSchema.Root.Add(XElement.Parse("<Table Name='JD_JH' Key='ID'><Field Name='ID' Type='int'/><Field Name='DJID' Type='int' Ref='DJ'/><Field Name='FileID' Type='int'/><Field Name='EditMode' Type='int'/><Field Name='BZJGID' Type='int'/></Table>"),
-                XElement.Parse("<Table Name='JD_RW' Key='RWID' Parent='PID'><Field Name='RWID' Type='int'/><Field Name='PID' Type='int' Ref='JD_RW'/><Field Name='BillID' Type='int' Ref='JD_JH'/>"
-                    + "<Field Name='MC' Type='string'/><Field Name='DGH' Type='string'/><Field Name='XSWBS' Type='string'/><Field Name='JHKS' Type='date'/><Field Name='JHJS' Type='date'/>"
-                    + "<Field Name='SJKS' Type='date'/><Field Name='SJJS' Type='date'/><Field Name='JZKS' Type='date'/><Field Name='JZJS' Type='date'/><Field Name='BSH' Type='int'/>"
-                    + "<Field Name='ProjectUniqueID' Type='int'/><Field Name='GJLJ' Type='bool'/><Field Name='BZJGID' Type='int'/><Field Name='_SeqNo' Type='int'/><Field Name='Deleted' Type='bool'/><Field Name='Level' Type='int'/></Table>"));
-            // The form catalogue's styles (JG_DBGF_ZJML, key ZJMLID as the title rows' filter reads it) and title rows (_MX)
-            // with the fields its style page names.
-            XElement LStyles = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == "JG_DBGF_ZJML");
-            LStyles.SetAttributeValue("Key", "ZJMLID");
-            LStyles.Elements("Field").First(f => (string)f.Attribute("Name") == "DBGFZJMLID").SetAttributeValue("Name", "ZJMLID");
-            foreach (string LField in new[] { "JG_DBGF_ZJML_MX:BTMC:string", "JG_DBGF_ZJML_MX:BTZDM:string", "JG_DBGF_ZJML_MX:_SeqNo:int", "JG_DBGF_ZJML:_BeRefed:bool", "JG_DBGF_ZJML:_SeqNo:int" })
-            {
-                string[] LParts = LField.Split(':');
-                XElement LTable = LSchema.Root.Elements("Table").First(t => (string)t.Attribute("Name") == LParts[0]);
-                if (!LTable.Elements("Field").Any(f => (string)f.Attribute("Name") == LParts[1]))
-                    LTable.Add(new XElement("Field", new XAttribute("Name", LParts[1]), new XAttribute("Type", LParts[2])));
-            }
-            LSchema.Save(Path.Combine(LConfig, "Schema.xml"));
-            XDocument LModules = XDocument.Load(Path.Combine(LConfig, "Modules.xml"));
-            XElement LModule = new XElement(LModules.Root.Elements().First(m => (string)m.Attribute("Code") == "MODULE.KBQK"));
-            LModule.SetAttributeValue("ID", LModules.Root.Elements().Max(m => (int)m.Attribute("ID")) + 1);
-            foreach (string LSetting in new[] { "Code=MODULE.JDJH", "ConfigPath=MODULE.JDJH", "BizTypeCode=JDJH", "MainTable=JD_JH", "DetailTables=JD_RW;OrgOption" })
-                LModule.SetAttributeValue(LSetting.Split('=')[0], LSetting.Split('=')[1]);
-            LModules.Root.Add(LModule);
-            LModules.Save(Path.Combine(LConfig, "Modules.xml"));
+            // The shipped config: the schedule plan (MODULE.JDJH) is a bill (JD_JH) with its task tree (JD_RW) on the
+            // schedule page, hosted by the plain bill screen; the form catalogue's styles and title rows (JG_DBGF_ZJML(_MX)).
             Restart();
         }
 
@@ -247,7 +212,7 @@ namespace Braletor.GEPS.Tests
 
         private void Restart()
         {
-            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
         }
 

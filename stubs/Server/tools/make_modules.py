@@ -93,6 +93,18 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     else:
         rows.append(row)
 
+# Bills whose screen is the plain bill frame (TGEPSBillFrame): their pages are src detail frames that no module screen
+# hosts, listed in src/Config/Module/<code>/Module.xml; main and detail tables are the tables those pages bind.
+HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
+          ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
+          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
+          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
+for code, name, main, details, folder in HOSTED:
+    if code.upper() not in codes:
+        codes.add(code.upper())
+        rows.append((code, name, 'TGEPSBillFrame', main, details, 'Bill', folder.split('/')[-1], folder))
+
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):

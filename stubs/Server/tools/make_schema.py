@@ -122,6 +122,40 @@ for name, (key, parent, spec) in FIXED.items():
     fs = [tuple(x.split(':')) for x in spec.split()]
     names = {f.upper() for f, _ in fs}
     schema[name] = [key, parent, fs + [(f, t) for f, t in have if f.upper() not in names]]
+# Tables of the bills the plain bill frame hosts (make_modules.py HOSTED) and of pages that need more than the rules
+# give: name -> (key or None to keep, tree parent or None, fields name:type (a type here wins), fields to drop,
+# BillID's master). The fields are the ones the pages (src detail frames) bind, read and write.
+HOSTED = {
+    'JD_JH': ('ID', None, 'ID:int DJID:int FileID:int EditMode:int BZJGID:int', '', None),
+    'JD_RW': ('RWID', 'PID', 'PID:int BillID:int MC:string DGH:string XSWBS:string JHKS:date JHJS:date SJKS:date SJJS:date JZKS:date '
+              'JZJS:date BSH:int ProjectUniqueID:int GJLJ:bool BZJGID:int _SeqNo:int Deleted:bool Level:int', '', 'JD_JH'),
+    'JG_DBGF_ZJML': ('ZJMLID', None, '_BeRefed:bool _SeqNo:int', 'DBGFZJMLID', None),
+    'JG_DBGF_ZJML_MX': (None, None, 'BTMC:string BTZDM:string _SeqNo:int', '', None),
+    'SR_GCKSQ': (None, None, 'SQRQ:date YFJE:float', '', None),
+    'CB_CLTXD': ('CLTXDID', None, 'DJID:int TXRQ:date', '', None),
+    'CB_CLTXD_MX': (None, None, 'BillID:int PCMXID:int BZ:string', '', 'CB_CLTXD'),
+    'CB_CLTXD_PCMX': (None, None, 'CBCLTXDMXID:int ZCMXID:int TXYZ:float DTJE:float', '', None),
+    'CL_JCTZD': ('JCTZDID', None, 'DJID:int', '', None),
+    'CL_JCTZD_DJMX': (None, None, 'BillID:int DJBZ:string', '', 'CL_JCTZD'),
+    'CL_JCTZD_CLMX': (None, None, 'BillID:int JCTZDDJMXID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_JCTZD'),
+    'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
+    'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
+    'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),
+    'CL_LBHZ': (None, None, 'CLBM:string CLMC:string JLDW:string GGXH:string BQCGSL:float DJ:float JE:float DHRQ:date', '', None),
+    'tmpCL_LBHZ': (None, None, 'BWSL:float', '', None),
+    'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
+    'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
+    'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+}
+for name, (key, parent, spec, drop, master) in HOSTED.items():
+    old = schema.get(name, [key, None, []])
+    fs = [tuple(x.split(':')) for x in spec.split()]
+    names = {f.upper() for f, _ in fs} | {d.upper() for d in drop.split()}
+    schema[name] = [key or old[0], parent or old[1], fs + [(f, t) for f, t in old[2] if f.upper() not in names]]
+    if master:
+        refs[(name.upper(), 'BILLID')] = master
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

@@ -281,6 +281,31 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AmortisationAdjustmentLinksAmountAndRatioAndKeepsItsLines()
+        {
+            // MODULE.CLTXD: the plain bill screen hosting the adjustment page; its amount and ratio follow each other.
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLTXD", new GEPSModuleContext(3));
+            Braletor.GEPS.Business.Modules.CLTXD.GEPSCLTXDDetailFrame LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLTXD.GEPSCLTXDDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            IGSPRecord LLine = LPage.tblBillDetail.TableIntf.NewRecord();
+            LLine.SetAsFloat("DTJE", 1200);
+            LPage.tblBillDetail.TableIntf.Append(LLine);
+            LLine.SetAsFloat("TXBL", 25);
+            Assert.Equal(300, LLine.GetAsFloat("TXJE"));
+            LLine.SetAsFloat("TXJE", 600);
+            Assert.Equal(50, LLine.GetAsFloat("TXBL"));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLTXD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLTXD.GEPSCLTXDDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(600, Assert.Single(LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf)).GetAsFloat("TXJE"));
+        }
+
+        [Fact]
         public void FormCatalogueStyleGetsItsGridLayoutOnSave()
         {
             GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));

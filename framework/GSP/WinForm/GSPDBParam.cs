@@ -66,7 +66,7 @@ namespace Braletor.GSP.WinForm
                 case 'S':
                     List<string> LItems = new List<string>();
                     if (LText != null)
-                        LItems.AddRange(LText.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
+                        LItems.AddRange(LText.Trim().Trim('[', ']').Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
                     else
                         foreach (object LItem in (IEnumerable)AValue)
                             LItems.Add(System.Convert.ToString(LItem, LInv));

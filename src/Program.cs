@@ -16,6 +16,7 @@ namespace Braletor.GEPS.Business
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (ASender, AE) => Braletor.GSP.WinForm.MsgBox.ErrorDlg(AE.Exception.Message);
             string LUserCode = ArgValue(AArgs, "-user");
             GEPSSession LSession = FrameworkAuthorization.SignIn(LUserCode);
             GEPSMainForm LMainForm = new GEPSMainForm(LSession);

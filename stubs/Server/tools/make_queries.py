@@ -79,6 +79,13 @@ HAND = OrderedDict([
     # organisations, the whole tree).
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
                        ('Org', None, None, None), ('DJ', None, 'False', None)]),
+    # GCKSQ copies the first SumJE row onto a new application: the accumulated amounts are sums, which a query here
+    # can't give, so SumJE is the one system option row and carries no amount (the copy changes nothing).
+    ('MODULE.GCKSQ.SumData', [('SumJE', 'SystemOption', None, 'SystemOptionID')]),
+    ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
+    ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
+    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
+                                            "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])
 
 schema = {}

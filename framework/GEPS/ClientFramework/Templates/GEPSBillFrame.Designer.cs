@@ -82,7 +82,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             tblBillList = new GSPTable { Name = "tblBillList", Owner = this, Database = dbModule };
             tblXTDJ = new GSPTable { Name = "tblXTDJ", Owner = this, Database = dbModule, TableName = "DJ" };
             dsBillList = new GEPSDataSource { Name = "dsBillList", Owner = this };
-            vpiBillList = new GSPViewProviderItem { Name = "vpiBillList", ViewProvider = tblBillList, Owner = dsBillList.ViewProviders };
+            vpiBillList = new GSPViewProviderItem { Name = "vpiBillList", ViewProvider = tblBillList, Filter = "", Owner = dsBillList.ViewProviders };
             dsBillList.ViewProviders.Insert(0, vpiBillList);
 
             alModule.BeginInit();

@@ -133,21 +133,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Life cycle hooks
 
-        /// <summary>Finds the detail frames.</summary>
+        /// <summary>Sets up the detail frames, once the bill frame itself is set up.</summary>
         protected override void OnInit()
         {
             base.OnInit();
-            DetectDetailFrames();
+            foreach (GEPSDetailFrame LFrame in FDetailFrames)
+                LFrame.Init();
         }
 
-        /// <summary>The bill list table is the module's main table unless the frame named one.</summary>
+        /// <summary>The bill list table is the module's main table unless the frame named one; finds the detail frames.</summary>
         protected override void OnInitialize()
         {
             base.OnInitialize();
             if (string.IsNullOrEmpty(tblBillList.TableName))
                 tblBillList.TableName = ModuleRecordString("MainTable");
-            foreach (GEPSDetailFrame LFrame in FDetailFrames)
-                LFrame.Init();
+            DetectDetailFrames();
         }
 
         /// <summary>Loads the module model and shows the bills of the context's org.</summary>

@@ -252,7 +252,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Life cycle
 
-        /// <summary>Runs the set-up once: OnInit, OnLoadConfig, OnInitialize, BuildModuleState.</summary>
+        /// <summary>Runs the set-up once: OnInitialize (parts and names), OnLoadConfig, OnInit (reads both), BuildModuleState.</summary>
         public void Init()
         {
             if (FInitialized)
@@ -260,9 +260,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FInitialized = true;
             if (string.IsNullOrEmpty(smModule.PersistentValue) && string.IsNullOrEmpty(smModule.ModuleCode))
                 smModule.ModuleCode = ModuleCode;
-            OnInit();
-            OnLoadConfig();
             OnInitialize();
+            OnLoadConfig();
+            OnInit();
             FHandlers = GEPSModuleHandlers.Create(this);
             FStateFields.Clear();
             BuildModuleState();

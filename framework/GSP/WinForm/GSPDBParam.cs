@@ -24,7 +24,7 @@ namespace Braletor.GSP.WinForm
         public GEPDataType GEPDataType { get; set; }
 
         /// <summary>The value typed for the server: int, double (dates as OLE automation dates), bool, string, int[]
-        /// or string[]; null for Null* literals and empty values.</summary>
+        /// or string[] ("True"/"False" as 1/0 for integers, lists as "1,3" or "[1,3,]"); null for Null* literals and empty values.</summary>
         public object Evaluate(object AScope)
         {
             string LText = Value == null ? null : Value.Trim();
@@ -50,6 +50,9 @@ namespace Braletor.GSP.WinForm
             switch (AKind)
             {
                 case 'i':
+                    bool LBool;
+                    if (LText != null && bool.TryParse(LText, out LBool))
+                        return LBool ? 1 : 0;
                     return System.Convert.ToInt32(LText != null ? double.Parse(LText, LInv) : System.Convert.ToDouble(AValue, LInv));
                 case 'f':
                     return LText != null ? double.Parse(LText, LInv) : System.Convert.ToDouble(AValue, LInv);
@@ -66,7 +69,7 @@ namespace Braletor.GSP.WinForm
                 case 'S':
                     List<string> LItems = new List<string>();
                     if (LText != null)
-                        LItems.AddRange(LText.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
+                        LItems.AddRange(LText.Trim('[', ']').Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
                     else
                         foreach (object LItem in (IEnumerable)AValue)
                             LItems.Add(System.Convert.ToString(LItem, LInv));

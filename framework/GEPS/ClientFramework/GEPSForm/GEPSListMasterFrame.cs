@@ -44,7 +44,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             get { return dsList; }
         }
 
-        /// <summary>Name of the list table: setting ListTable, else the module's main table.</summary>
+        /// <summary>Name of the list table: setting ListTable, else the module's main table (when empty, the frame's own stays).</summary>
         public string LevelFilterTableName
         {
             get { return GetConfigStrVal("ListTable", GetMainTableName()); }
@@ -117,7 +117,8 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
         protected override void OnInit()
         {
             base.OnInit();
-            tblList.TableName = LevelFilterTableName;
+            if (!string.IsNullOrEmpty(LevelFilterTableName))
+                tblList.TableName = LevelFilterTableName;
             if (tbModule.CommandLinks.Count == 0)
                 tbModule.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] { btnSwitch, btnNew, btnDelete, tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
             DetailFrames.ForEach(f => f.Init());

@@ -145,7 +145,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Creates the filter tables of dbFilter (from the schema, empty unless seeded).</summary>
+        /// <summary>Creates the filter tables of dbFilter (from the schema; one filter record unless seeded).</summary>
         protected virtual void OnLoadData()
         {
             smFilter.Active();
@@ -156,7 +156,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Puts the tables of the GSPTables of AOwner on ADatabase into its model when missing.</summary>
+        /// <summary>Puts the tables of the GSPTables of AOwner on ADatabase into its model when missing, each with its filter record.</summary>
         internal static void CreateFilterTables(object AOwner, GSPDatabase ADatabase)
         {
             IGSPModel LModel = ADatabase.Model.ModelIntf;
@@ -165,7 +165,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 GSPTable LTable = LComponent as GSPTable;
                 if (LTable != null && !(LTable is GSPView) && LTable.Database == ADatabase && !string.IsNullOrEmpty(LTable.TableName)
                     && LModel.FindTable(LTable.TableName) == null && GEPSServiceAgent.Server.Schema.Find(LTable.TableName) != null)
-                    GEPSServiceAgent.LoadTable(LModel, LTable.TableName, null, null);
+                {
+                    IGSPTable LFilter = GEPSServiceAgent.LoadTable(LModel, LTable.TableName, null, null);
+                    if (LFilter.RecordCount == 0)
+                        LFilter.Append(LFilter.NewRecord());
+                }
             }
         }
     }

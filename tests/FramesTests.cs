@@ -39,6 +39,26 @@ namespace Braletor.GEPS.Tests
             base.OnLoadData();
             dsXM.Active();
         }
+
+        public string Steps = "";
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            Steps += "OnInitialize ";
+        }
+
+        protected override void OnLoadConfig()
+        {
+            base.OnLoadConfig();
+            Steps += "OnLoadConfig ";
+        }
+
+        protected override void OnInit()
+        {
+            base.OnInit();
+            Steps += "OnInit";
+        }
     }
 
     /// <summary>Module frames: the open path, save and reopen, cancel, actions following the module state.</summary>
@@ -69,6 +89,20 @@ namespace Braletor.GEPS.Tests
             FramesTestFrame LFrame = (FramesTestFrame)GEPSModuleUtils.CreateModuleByModuleCode(null, "module.framestest", new GEPSModuleContext(3), false);
             LFrame.Active();
             return LFrame;
+        }
+
+        [Fact]
+        public void SetUpRunsOnInitializeThenOnLoadConfigThenOnInit()
+        {
+            // src's OnInit overrides use what their OnInitialize made and what OnLoadConfig read
+            Assert.Equal("OnInitialize OnLoadConfig OnInit", Open().Steps);
+        }
+
+        [Fact]
+        public void ParamsTakeBooleanTextAsIntegerAndBracketedLists()
+        {
+            Assert.Equal(1, new GSPDBParam { Value = "True", GEPDataType = GEPDataType.ftInteger }.Evaluate(null));
+            Assert.Equal(new[] { 1, 3 }, new GSPDBParam { Value = "[1,3,]", GEPDataType = GEPDataType.TGEPSIntegerArray }.Evaluate(null));
         }
 
         [Fact]

@@ -47,7 +47,45 @@ namespace Braletor.GEPS.Data
         {
             Dictionary<string, object> LParams = Merge(AProvider.Arguments, AParams);
             string LName = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
+            string LFile = SettingsFile(AProvider, LName);
+            if (LFile != null)
+            {
+                LoadSettingsFile(LFile, AModel);
+                return;
+            }
             CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
+        }
+
+        /// <summary>A definition named "X.GSP" that is a settings file in the module folder (ConfigPath of the model, else of
+        /// its frame); null when it is not.</summary>
+        private static string SettingsFile(GSPModelProvider AProvider, string AName)
+        {
+            if (string.IsNullOrEmpty(AName) || !AName.EndsWith(".GSP", StringComparison.OrdinalIgnoreCase))
+                return null;
+            ClientFramework.Templates.GEPSDetailFrame LDetail = AProvider.Owner as ClientFramework.Templates.GEPSDetailFrame;
+            ClientFramework.Templates.GEPSFrame LFrame = AProvider.Owner as ClientFramework.Templates.GEPSFrame;
+            foreach (string LPath in new[] { AProvider.ConfigPath, LDetail == null ? null : LDetail.ConfigPath, LFrame == null ? null : LFrame.ConfigPath })
+            {
+                string LFile = string.IsNullOrEmpty(LPath) ? null : System.IO.Path.Combine(GEPSServiceAgent.Server.ConfigFolder, "Module", LPath, AName);
+                if (LFile != null && System.IO.File.Exists(LFile))
+                    return LFile;
+            }
+            return null;
+        }
+
+        /// <summary>Puts the tables of a settings file (Schema.xml form) into AModel, one empty record each (options, filters).</summary>
+        private static void LoadSettingsFile(string AFile, IGSPModel AModel)
+        {
+            foreach (Server.ServerTableSchema LSource in Server.ServerSchema.Load(AFile).Tables.Values)
+            {
+                if (AModel.FindTable(LSource.Name) != null)
+                    continue;
+                Server.ServerTable LRows = new Server.ServerTable(LSource.Name) { Key = LSource.Key };
+                LRows.Fields.AddRange(LSource.Fields);
+                IGSPTable LTable = GSPEngine.Instance().CreateTempTable(LSource.Name, AModel, GEPSServiceAgent.CreateTableSchema("", LRows));
+                LTable.Mode = TGSPMode.Normal;
+                LTable.Append(LTable.NewRecord());
+            }
         }
 
         private static Dictionary<string, object> Merge(IGEPSArguments AArguments, IDictionary<string, object> AParams)

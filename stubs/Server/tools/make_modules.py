@@ -69,7 +69,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     if len(c) < 6 or c[5] != 'module-screen':
         continue
     folder, cls, key, name = c[0], c[1], c[3], c[4].split(',')[0].strip()
-    if key in ('', '-'):
+    if key in ('', '-') or name.endswith('基类'):  # base frames of other screens are no modules
         continue
     k = kind(cls) or 'Module'
     if name in ('-', '', '单据'):

@@ -34,6 +34,8 @@ FIXED = {
 # Keys, tables and fields the jobs need that the rules here miss (found by trying the modules): table -> fields
 # (name, name:type or name:type:ref; the type defaults to the rule's; a listed type wins over the rule's; -name drops it).
 EXTRA = {
+    # the fund plan's summary flag (GEPSZJSZJHFrame.OnBeforeInsertBill)
+    'ZJ_SZJH': 'HZBZ:bool',
     # the material purchase contract (MODULE.CLCGHT's bill over HT): its amount is JE (with a BGJE field the payment terms
     # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
     'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',

@@ -111,7 +111,8 @@ namespace Braletor.GEPS.Server
             LTable.Name = AQueryTable.Name;
             if (AQueryTable.Fields.Count > 0)
             {
-                LTable.Fields = AQueryTable.Fields.ConvertAll(f => LTable.FindField(f) ?? new ServerField(f, "string"));
+                ServerTableSchema LNamed = Schema.Find(AQueryTable.Name); // a field the source lacks is typed as the table named so
+                LTable.Fields = AQueryTable.Fields.ConvertAll(f => LTable.FindField(f) ?? (LNamed != null ? LNamed.FindField(f) : null) ?? new ServerField(f, "string"));
                 foreach (ServerRow LRow in LTable.Rows)
                     foreach (string LName in new List<string>(LRow.Keys))
                         if (LTable.FindField(LName) == null)

@@ -18,6 +18,8 @@ namespace Braletor.GEPS.Server
         public string FilterParam;
         /// <summary>Fields returned (empty: all).</summary>
         public List<string> Fields = new List<string>();
+        /// <summary>Rows the client shows and changes but never saves (Temp="1").</summary>
+        public bool Temp;
     }
 
     /// <summary>A named query: its result tables.</summary>
@@ -40,6 +42,7 @@ namespace Braletor.GEPS.Server
                     LTable.Source = (string)LTableNode.Attribute("Source") ?? LTable.Name;
                     LTable.Filter = (string)LTableNode.Attribute("Filter");
                     LTable.FilterParam = (string)LTableNode.Attribute("FilterParam");
+                    LTable.Temp = (string)LTableNode.Attribute("Temp") == "1";
                     foreach (string LField in ((string)LTableNode.Attribute("Fields") ?? "").Split(';'))
                         if (LField.Trim().Length > 0)
                             LTable.Fields.Add(LField.Trim());

@@ -17,6 +17,8 @@ namespace Braletor.GEPS.Server
         public int Precision;
         /// <summary>A saved row must give this field a value.</summary>
         public bool Required;
+        /// <summary>An expression over the row that computes the field (null when stored).</summary>
+        public string Expr;
 
         public ServerField(string AName, string AType)
         {
@@ -70,6 +72,7 @@ namespace Braletor.GEPS.Server
                     LField.Caption = (string)LFieldNode.Attribute("Caption");
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";
+                    LField.Expr = (string)LFieldNode.Attribute("Expr");
                     LTable.Fields.Add(LField);
                 }
                 foreach (XElement LConst in LNode.Elements("Const"))

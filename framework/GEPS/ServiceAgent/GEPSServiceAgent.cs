@@ -107,6 +107,8 @@ namespace Braletor.GEPS.ServiceAgent
             try
             {
                 IGSPTable LTable = AModel.FindTable(ARows.Name) ?? CreateTable(AModel, AQuery.Source ?? ARows.Name, ARows);
+                if (AQuery.Temp && LTable is GSPMemTable)
+                    ((GSPMemTable)LTable).TableKind = TGSPTableKind.dtkTemp;
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
                     ((GSPMemTable)LTable).LoadRecord(LRow);
@@ -238,6 +240,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
+                LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
             }
             return LSchema;
         }

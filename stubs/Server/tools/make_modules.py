@@ -27,6 +27,8 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'CLZD': 'CL_CLLBZD'}  # the material categories the dictionary's tree shows
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
+    MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

@@ -87,6 +87,14 @@ HAND = OrderedDict([
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])
+# The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
+# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
+TEMP = {('OrgShow', 'Org')}  # shown and changed, never saved
+ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
+    HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()
+                            + (['SC_YDSCJH', 'SC_YDSCJH_MX'] if _x == 'YDSCTJ' else [])
+                            + 'XM_DWGC XM ZY_SXZD CurState DJ Org'.split()] + [ORGSHOW]
 
 schema = {}
 sch = open('src/Config/Schema.xml', encoding='utf-8').read()
@@ -227,9 +235,10 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
                 rows.append((tab, None, flt or None, None))
         for tab, src, flt, fields in rows:
             param = flt[1:] if flt and re.match(r'^@\w+$', flt) else None  # the parameter's value is the filter
-            out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
+            out.write('    <Table Name=%s%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
                                                        ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else '',
-                                                       ' Fields=%s' % quoteattr(fields) if fields else ''))
+                                                       ' Fields=%s' % quoteattr(fields) if fields else '',
+                                                       ' Temp="1"' if (tab, src) in TEMP else ''))
         out.write('  </Query>\n')
     out.write('</Queries>\n')
 print(len(names), 'queries')

@@ -69,6 +69,37 @@ EXTRA = {
     'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
     'CL_SHXP': 'JE:float',
 }
+# The production plans and statistics (GEPSSCTJZQStrategy and its subclasses): per bill <X> its period field, the
+# detail's own fields, the organisation rows' amounts (GetJGMXJEFields) and the output rows' amounts (GetHZCZMXJEFields).
+# A detail row belongs to its bill by BillID (the strategy's master key); project and organisation follow its unit work.
+SC = {'YDSCJH': ('YF', 'SYMJHBW SYMGCZT:int SYMBWGCID:int:ZY_SXZD BYMJHBW BYMGCZT:int BYMBWGCID:int:ZY_SXZD SRJE:float', 'JE', 'JE'),
+      'JDSCJH': ('JD', 'SJMJHBW SJMGCZT:int SJMBWGCID:int:ZY_SXZD JHBW1 GCZT1:int JHBW2 GCZT2:int BJMJHBW BJMGCZT:int '
+                 'BJMBWGCID:int:ZY_SXZD SRJE1:float SRJE2:float SRJE3:float', 'JE1 JE2 JE3', 'JE1 JE2 JE3'),
+      'NDSCJH': (None, 'SNMJHBW SNMGCZT:int SNMBWGCID:int:ZY_SXZD JHJGSJ:date JHBW1 GCZT1:int JHBW2 GCZT2:int JHBW3 GCZT3:int '
+                 'JHBW4 GCZT4:int BNMBWGCID:int:ZY_SXZD SRJE1:float SRJE2:float SRJE3:float SRJE4:float', 'JE1 JE2 JE3 JE4', 'JE1 JE2 JE3 JE4'),
+      'YDSCTJ': ('YF', 'FBWCCZ:float BYSJDD BYMGCZT:int BYMBWGCID:int:ZY_SXZD WCCD GCZTRQ:date SRZXWCCZ:float SRBQTZ:float',
+                 'ZXWCCZ BQTZ', 'ZXWCCZ BQTZ')}
+# Fields computed from others (Expr, an expression over the row).
+FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.OrgID[OrgPID = ?OrgID].Exist'}}
+for x, (zq, mx, jg, cz) in SC.items():
+    m = 'SC_' + x
+    f = lambda t: ' '.join(a + ':float' for a in t.split())
+    EXTRA[m] = 'NF:int BZJGID:int:Org FZR' + (' %s:int' % zq if zq else '')
+    EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
+                        % (m, x, mx, f(cz)))
+    EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
+    EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
+    FORMULA[m] = {'BZJGID': '~DJID.BZJGID'}
+    FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
+EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
+FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'
+EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum (GEPSJTNDSCJHStrategy)
+FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
+EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
+FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
+EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
+KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -152,6 +183,7 @@ if os.path.exists('src/Config/Modules.xml'):
 
 KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
+KEYS.update(KEYS_MORE)
 for name, fields in tables.items():
     key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"
     schema[name] = [key, None, [(f, ftype(f)) for f in fields]]
@@ -337,7 +369,9 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
-            out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
+            expr = FORMULA.get(name, {}).get(f)
+            out.write('    <Field Name=%s Type="%s"%s%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req,
+                                                       ' Expr=%s' % quoteattr(expr) if expr else ''))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))
         out.write('  </Table>\n')

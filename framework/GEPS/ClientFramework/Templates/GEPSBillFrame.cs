@@ -139,6 +139,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected override void OnInit()
         {
             base.OnInit();
+            DetectDetailFrames(); // with the frames a subclass placed in its OnInitialize
             foreach (GEPSDetailFrame LFrame in FDetailFrames)
                 LFrame.Init();
         }

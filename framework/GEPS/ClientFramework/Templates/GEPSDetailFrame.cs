@@ -288,7 +288,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return AFrame;
         }
 
-        /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>
+        /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it; inside a hosting detail
+        /// frame those that belong to a module frame), outermost first.</summary>
         public static List<GEPSDetailFrame> FramesOf(Control AOwner)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -297,8 +298,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 GEPSDetailFrame LFrame = LControl as GEPSDetailFrame;
                 if (LFrame != null)
                     LResult.Add(LFrame);
-                else if (!(LControl is GEPSFrame))
-                    LResult.AddRange(FramesOf(LControl));
+                if (!(LControl is GEPSFrame))
+                    LResult.AddRange(LFrame == null ? FramesOf(LControl) : FramesOf(LControl).FindAll(f => f.MasterFrame != null));
             }
             return LResult;
         }

@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.SC.JHTJ;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Cost, budgets and plans: the production plans and statistics, the cost-subject links and the ledgers.</summary>
+    [Collection("Server")]
+    public class CostPlansTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-costplans-" + Guid.NewGuid().ToString("N"));
+
+        public CostPlansTests()
+        {
+            // The program's config with a department in the seeded project, two unit works of the project and plans
+            // gathering every project.
+            string LConfig = Path.Combine(FRoot, "Config");
+            Directory.CreateDirectory(LConfig);
+            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
+                File.Copy(LFile, Path.Combine(LConfig, Path.GetFileName(LFile)));
+            foreach (string LDir in Directory.GetDirectories(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module")))
+            {
+                string LTarget = Path.Combine(LConfig, "Module", Path.GetFileName(LDir));
+                Directory.CreateDirectory(LTarget);
+                foreach (string LFile in Directory.GetFiles(LDir))
+                    File.Copy(LFile, Path.Combine(LTarget, Path.GetFileName(LFile)));
+            }
+            XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
+            LSeed.Root.Element("SystemOption").SetAttributeValue("JHTJHZFS", "2");
+            LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
+            LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
+            LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The group's annual plan: New (year asked) takes every unit work with its area and gives each
+        /// organisation up the tree the sum of the areas below it; quarter amounts typed on the unit works are summed
+        /// into the organisations (GEPSSCTJZQStrategy); an amount typed on an organisation goes in ten-thousands to its
+        /// row and its parent's (GEPSJTNDSCJHStrategy); all is there after a restart.</summary>
+        [Fact]
+        public void AnnualPlanSumsUnitWorksIntoOrganisations()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDSCJHFrame LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (GEPSSelectYearForm LForm in Application.OpenForms.OfType<GEPSSelectYearForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LAnswer;
+            }
+            int LBillID = LFrame.CurrentBill.ID;
+            Assert.Equal(2027, LFrame.CurrentBill.DataRecord.GetAsInteger("NF"));
+            IGSPTable LMX = LFrame.BizModel.TableByName("SC_NDSCJH_MX", ""), LJG = LFrame.BizModel.TableByName("SC_NDSCJH_JGMX", "");
+            Func<string> LJGRows = () => string.Join(" ", LJG.CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>()
+                .OrderBy(r => r.GetAsInteger("JGID")).Select(r => r.GetAsInteger("JGID") + ":" + r.GetAsFloat("JZMJ") + ":" + r.GetAsFloat("JE1")));
+            Assert.Equal(new[] { "1:100", "2:250" }, LMX.CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("JZMJ")).OrderBy(t => t));
+            Assert.Equal("1:350:0 2:350:0 3:350:0", LJGRows());
+
+            LMX.Locate("BillID;DWGCID", new object[] { LBillID, 1 }).SetAsFloat("SRJE1", 30);
+            LMX.Locate("BillID;DWGCID", new object[] { LBillID, 2 }).SetAsFloat("SRJE1", 20);
+            Assert.Equal("1:350:50 2:350:50 3:350:50", LJGRows());
+            LFrame.BizModel.TableByName("OrgShow", "").Locate("OrgID", 3).SetAsFloat("JE1", 1.5);
+            Assert.Equal("1:350:50 2:350:15000 3:350:15000", LJGRows());
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
+            LJG = LFrame.BizModel.TableByName("SC_NDSCJH_JGMX", "");
+            Assert.Equal("1:350:50 2:350:15000 3:350:15000", LJGRows());
+            LFrame.Dispose();
+        }
+    }
+}

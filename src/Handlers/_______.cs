@@ -354,9 +354,11 @@ namespace Braletor.GEPS.Business.Handlers
         {
             AddMatchMap("MODULE.CLZRZCD", "Detail.GSF");
             AddMatchMap("MODULE.CLCKD", "CLMX.GSF");
+            AddMatchMap("MODULE.CLCKD", "CLMX_GS.GSF");
             AddMatchMap("MODULE.CLTKD", "TKMX.GSF");
             AddMatchMap("MODULE.CLZRZCDCBKMGJ", "Detail.GSF");
             AddMatchMap("MODULE.CLCKDCBKMGJ", "CLMX.GSF");
+            AddMatchMap("MODULE.CLCKDCBKMGJ", "CLMX_GS.GSF");
             AddMatchMap("MODULE.CLTKDCBKMGJ", "TKMX.GSF");
         }
 

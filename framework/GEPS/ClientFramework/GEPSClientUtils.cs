@@ -298,15 +298,13 @@ namespace Braletor.GEPS.ClientFramework
 
         /// <summary>
         /// Full name of config file AFileName of the config path AConfigPath: the folder
-        /// Config/Module/&lt;AConfigPath&gt; ("MODULE.HT" is Config/Module/HT, as for grid settings; "\" and
+        /// Config/Module/&lt;AConfigPath&gt; (the module's folder, as for grid settings and Module.xml; "\" and
         /// "/" separate folders). Names match without regard to case. With AMustExist a missing file
         /// raises an error.
         /// </summary>
         public static string GetConfigFile(string AConfigPath, string AFileName, bool AMustExist = false)
         {
             string LConfigPath = (AConfigPath ?? "").Replace('\\', '/').Trim('/');
-            if (LConfigPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
-                LConfigPath = LConfigPath.Substring(7);
             if (!LConfigPath.StartsWith("Module/", StringComparison.OrdinalIgnoreCase))
                 LConfigPath = "Module/" + LConfigPath;
             List<string> LParts = new List<string>((LConfigPath + "/" + AFileName).Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));

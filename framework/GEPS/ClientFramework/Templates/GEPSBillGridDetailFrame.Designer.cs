@@ -52,8 +52,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acAdd.FieldValues.Add(gspFieldValueItem1);
             acDelete = new GEPSGridDeleteAction { Name = "acDelete", Owner = this, Grid = ggBillDetail, DataSource = dsBillDetail, Text = "删除", ToolTipText = "删除", EnableExpr = "@dsModule.CanModify and not IsNull(@dsBillDetail)" };
             acExportExcel = new GSPGridExportExcelAction { Name = "acExportExcel", Owner = this, Grid = ggBillDetail, Text = "导出Excel", ToolTipText = "导出Excel" };
-            acImportExcel = new GSPGridImportExcelAction { Name = "acImportExcel", Owner = this, Grid = ggBillDetail, Text = "导入Excel", ToolTipText = "导入Excel", EnableExpr = "@dsModule.CanModify and not IsNull(@dsBillList)" };
+            acImportExcel = new GSPGridImportExcelAction { Name = "acImportExcel", Owner = this, Grid = ggBillDetail, Text = "导入Excel", ToolTipText = "导入Excel", EnableExpr = "@dsModule.CanModify and not IsNull(@dsBillList)", AutoExecuteTarget = false };
             acImportExcel.ExecuteInsertRecord += acImportExcel_ExecuteInsertRecord;
+            acImportExcel.Executing += (ASender, AArgs) => OnImportExcel();
 
             c1CommandAdd = NewCommand(alModuleDetail, c1chModuleDetail, acAdd, out c1CommandLinkAdd);
             c1CommandDelete = NewCommand(alModuleDetail, c1chModuleDetail, acDelete, out c1CommandLinkDelete);

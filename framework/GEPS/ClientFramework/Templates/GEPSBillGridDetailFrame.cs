@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
@@ -244,8 +245,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        /// <summary>Imports an Excel sheet into the page (acImportExcel): through the helper registered as
+        /// ExcelImportHelperName when the page names one, else the grid's plain import.</summary>
         protected virtual void OnImportExcel()
         {
+            GEPSExcelImportHelper LHelper = GEPSRegisterGroup.CreateInstance(ExcelImportHelperName) as GEPSExcelImportHelper;
+            string LFileName;
+            if (LHelper == null)
+                acImportExcel.ExecuteTarget(acImportExcel);
+            else if (ExcelOpUtils.ExcelOpUtils.SelectImportExcelFile(out LFileName))
+            {
+                LHelper.Execute(ggBillDetail, BizModel as GEPSSubModel, CurrentBill, LFileName);
+                dsBillDetail.Rebuild();
+            }
         }
 
         /// <summary>Before the owner deletes the bills ARecords.</summary>

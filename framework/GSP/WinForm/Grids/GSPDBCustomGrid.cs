@@ -177,8 +177,6 @@ namespace Braletor.GSP.WinForm.Grids
                 if (LProperty != null && LProperty.PropertyType == typeof(string))
                     LPath = (string)LProperty.GetValue(LControl, null);
             }
-            if (LPath != null && LPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
-                LPath = LPath.Substring(7);
             string LFile = ConfigRoot;
             foreach (string LPart in ("Module/" + (LPath ?? "") + "/" + PersistentValue).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries))
                 LFile = MatchEntry(LFile, LPart);
@@ -352,12 +350,12 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Whether the rule applies to the cell: RecordCondition on the record, FieldCondition with FieldName
-        /// and ColNo standing for the cell's field name and column.</summary>
+        /// (or EditFieldName) and ColNo standing for the cell's field name and column.</summary>
         protected bool RuleMatches(GSPDBGridRule ARule, IGSPRecord ARecord, string AFieldName, int AColNo)
         {
             if (!string.IsNullOrEmpty(ARule.FieldCondition))
             {
-                string LCondition = Regex.Replace(ARule.FieldCondition, @"\bFieldName\b", "'" + (AFieldName ?? "") + "'", RegexOptions.IgnoreCase);
+                string LCondition = Regex.Replace(ARule.FieldCondition, @"\b(Edit)?FieldName\b", "'" + (AFieldName ?? "") + "'", RegexOptions.IgnoreCase);
                 LCondition = Regex.Replace(LCondition, @"\bColNo\b", AColNo.ToString(CultureInfo.InvariantCulture), RegexOptions.IgnoreCase);
                 if (!EvaluateBool(LCondition, ARecord))
                     return false;

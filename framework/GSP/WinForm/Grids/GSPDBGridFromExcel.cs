@@ -93,7 +93,7 @@ namespace Braletor.GSP.WinForm.Grids
                 {
                     string LText = LSheet[r, i].Text;
                     GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[Grid.GetColSetting(LCols[i]).Index];
-                    IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName);
+                    IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName) ?? MasterField(LView, LSetting.EditFieldName);
                     if (LField == null || string.IsNullOrEmpty(LText))
                         continue;
                     LEmpty = false;
@@ -122,6 +122,16 @@ namespace Braletor.GSP.WinForm.Grids
                     LCount++;
                 }
             return LCount;
+        }
+
+        /// <summary>For a column "~FK.F": F of a new record of the key's master table, so the cell's value reaches the
+        /// events under F's name (null for other columns).</summary>
+        private IGSPField MasterField(IGSPView AView, string AFieldName)
+        {
+            TGSPFieldInfo LInfo = new TGSPFieldInfo();
+            DoImport_AnalyzeFieldInfo(AView.Table.TableSchema, AFieldName, ref LInfo);
+            IGSPTable LMaster = string.IsNullOrEmpty(LInfo.MasterTableName) ? null : AView.Table.Database.Model.FindTable(LInfo.MasterTableName);
+            return LMaster == null ? null : LMaster.NewRecord().FindField(LInfo.MasterFieldName);
         }
 
         /// <summary>Raises UpdateFieldValueEvents; true when a handler wrote the value.</summary>

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using C1.C1Excel;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The detail pages' Excel import through their named helpers, the cost-subject read-only handlers over
+    /// the pages' grid settings, the triggers and the report command, each reached from the module as the main window
+    /// opens it.</summary>
+    [Collection("Server")]
+    public class ImportsHandlersTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-imports-" + Guid.NewGuid().ToString("N"));
+
+        public ImportsHandlersTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            ExcelOpUtils.FileHook = null;
+            MsgBox.Hook = null;
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static T Page<T>(GEPSFrame AFrame) where T : GEPSDetailFrame
+        {
+            return GEPSDetailFrame.FramesOf(AFrame).OfType<T>().First();
+        }
+
+        /// <summary>An .xls file whose first row is ATitles, then ARows.</summary>
+        private string WriteSheet(string[] ATitles, params string[][] ARows)
+        {
+            C1XLBook LBook = new C1XLBook();
+            for (int c = 0; c < ATitles.Length; c++)
+                LBook.Sheets[0][0, c].Value = ATitles[c];
+            for (int r = 0; r < ARows.Length; r++)
+                for (int c = 0; c < ARows[r].Length; c++)
+                    LBook.Sheets[0][r + 1, c].Value = ARows[r][c];
+            string LFileName = Path.Combine(FRoot, Guid.NewGuid().ToString("N") + ".xls");
+            LBook.Save(LFileName);
+            return LFileName;
+        }
+
+        [Fact]
+        public void MaterialPageImportsItsSheetThroughTheNamedHelper()
+        {
+            string[] LTitles = { "材料名称", "规格型号", "材料编码", "单位", "出库数量" };
+            ExcelOpUtils.FileHook = AImport => WriteSheet(LTitles, new[] { "螺纹钢", "HRB400 Φ20", "", "", "5" }, new[] { "圆钢", "HPB300 Φ8", "", "", "3" });
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            Assert.Equal("TGEPSCLExcelImportHelper", LPage.ExcelImportHelperName);
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.CLCKD");
+            IGSPRecordList LRows = LFrame.BizModel.TableByName("CL_CKD_MX").CreateRecordList("BillID = " + LBillID);
+            Assert.Equal(new[] { "21:5", "22:3" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("CKSL")).OrderBy(s => s).ToArray());
+
+            // A material the dictionary does not know is refused with its sheet row.
+            ExcelOpUtils.FileHook = AImport => WriteSheet(LTitles, new[] { "不锈钢", "304", "", "", "1" });
+            LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            GSPException LError = Assert.Throws<GSPException>(() => LPage.acImportExcel.Execute());
+            Assert.Contains("第2行", LError.Message);
+            Assert.Contains("不锈钢", LError.Message);
+        }
+    }
+}

@@ -16,6 +16,9 @@ namespace Braletor.GEPS.Server
         public string Filter;
         /// <summary>Parameter whose value is a further filter expression (the caller's own condition); empty: none.</summary>
         public string FilterParam;
+        /// <summary>A select of the client-side SQL over the stored tables it names (parameters read as @Name) that
+        /// computes the rows instead of Source and Filter; empty: none.</summary>
+        public string Sql;
         /// <summary>Fields returned (empty: all).</summary>
         public List<string> Fields = new List<string>();
     }
@@ -40,6 +43,7 @@ namespace Braletor.GEPS.Server
                     LTable.Source = (string)LTableNode.Attribute("Source") ?? LTable.Name;
                     LTable.Filter = (string)LTableNode.Attribute("Filter");
                     LTable.FilterParam = (string)LTableNode.Attribute("FilterParam");
+                    LTable.Sql = (string)LTableNode.Attribute("Sql");
                     foreach (string LField in ((string)LTableNode.Attribute("Fields") ?? "").Split(';'))
                         if (LField.Trim().Length > 0)
                             LTable.Fields.Add(LField.Trim());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GSP.Core;
@@ -96,7 +97,47 @@ namespace Braletor.GEPS.ServiceAgent
         private static void LoadQuery(IGSPModel AModel, QueryDefinition AQuery, IDictionary<string, object> AParams)
         {
             foreach (QueryTable LTable in AQuery.Tables)
-                Fill(AModel, LTable, Server.RunQuery(LTable, null), AParams);
+                Fill(AModel, LTable, string.IsNullOrEmpty(LTable.Sql) ? Server.RunQuery(LTable, null) : RunSql(LTable, AParams), AParams);
+        }
+
+        /// <summary>The rows a query table's Sql computes: the stored tables the statement names, and those its ~FK fields
+        /// lead to, are loaded into a scratch model, where the select runs with the parameters as @Name.</summary>
+        private static ServerTable RunSql(QueryTable AQuery, IDictionary<string, object> AParams)
+        {
+            GSPMemModel LModel = new GSPMemModel();
+            List<string> LNames = new List<string>();
+            foreach (Match LMatch in Regex.Matches(AQuery.Sql, @"\b\w+\b"))
+                if (Server.Schema.Find(LMatch.Value) != null && !LNames.Exists(n => string.Equals(n, Server.Schema.Find(LMatch.Value).Name, StringComparison.OrdinalIgnoreCase)))
+                    LNames.Add(Server.Schema.Find(LMatch.Value).Name);
+            for (int i = 0; i < LNames.Count; i++)
+                foreach (Match LMatch in Regex.Matches(AQuery.Sql, @"~(\w+)"))
+                {
+                    ServerField LField = Server.Schema.Find(LNames[i]).FindField(LMatch.Groups[1].Value);
+                    if (LField != null && LField.Ref != null && Server.Schema.Find(LField.Ref) != null && !LNames.Exists(n => string.Equals(n, LField.Ref, StringComparison.OrdinalIgnoreCase)))
+                        LNames.Add(Server.Schema.Find(LField.Ref).Name);
+                }
+            foreach (string LName in LNames)
+                LoadTable(LModel, LName, null, null);
+            IGSPTable LResult = GSPExprEngine.ExecuteSQL(LModel, AQuery.Sql, new GEPSParamExprContext(null, LModel, AParams));
+            ServerTable LRows = new ServerTable(AQuery.Name);
+            ServerTableSchema LSchema = Server.Schema.Find(AQuery.Source ?? AQuery.Name);
+            LRows.Key = LSchema != null ? LSchema.Key : "ID";
+            LRows.Fields.Add(new ServerField(LRows.Key, "int"));
+            foreach (IGSPFieldSchema LField in LResult.TableSchema.FieldSchemas)
+                if (LRows.FindField(LField.FieldName) == null)
+                    LRows.Fields.Add(new ServerField(LField.FieldName, LField.DataType == TGSPDataType.dtInteger ? "int" : LField.DataType == TGSPDataType.dtFloat ? "float"
+                        : LField.DataType == TGSPDataType.dtBoolean ? "bool" : LField.DataType == TGSPDataType.dtDateTime ? "date" : "string"));
+            if (LSchema != null) // the result table's other fields, empty
+                LRows.Fields.AddRange(LSchema.Fields.FindAll(f => LRows.FindField(f.Name) == null));
+            for (int i = 0; i < LResult.RecordCount; i++)
+            {
+                ServerRow LRow = new ServerRow { { LRows.Key, LResult[i].ID } };
+                foreach (ServerField LField in LRows.Fields)
+                    if (LResult.TableSchema.FindFieldSchema(LField.Name) != null && LResult[i].GetValue(LField.Name) != null)
+                        LRows.SetValue(LRow, LField.Name, ToServer(LResult[i].GetValue(LField.Name)));
+                LRows.Rows.Add(LRow);
+            }
+            return LRows;
         }
 
         /// <summary>Puts the rows into the model's table (without logging them as changes), then drops the records the filter rejects.</summary>

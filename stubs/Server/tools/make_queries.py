@@ -12,10 +12,31 @@ sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import srcmodel
 
 NAMES = '/work/shared/analysis/server_names.txt'
-FKSQD_TOTALS = 'HTID;HTJE;LJJSJE;LJFKJE;BGHHTJE;LJLYJE;LJDKJE;LJPFJE;LJYFKJE;LJHKYFKJE;LJDKPF'
 HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
+# Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the subcontract settlements (FB_JS) up to it.
+FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
+def fk_sums(key):
+    return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
+        ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
+        ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
+JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
+FKSQD_CALC = [('CalcResult', None,
+               'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
+               'FB_JS.JE[(~FBHTID.HTID = ?HTID) and %s].Sum as LJJSJE, %s from HT '
+               'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
+               'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
+               'FB_JS.JE[(~FBHTID.~HTID.YFID = ?HZDWID) and %s].Sum as LJJSJE, %s from HZDW '
+               'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
+               % (JS_UPTO, fk_sums('HTID = ?HTID'), JS_UPTO, fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+# The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
+FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
+FKSQD_BYJE = [('Result', None,
+               'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
+               'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
+               'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
@@ -54,10 +75,10 @@ HAND = OrderedDict([
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
-    # The contract's figures for a payment request (HT_GYSType 1: the contracts HTIDs); the totals of settlements and
-    # payments are not kept by the store (their fields come back empty).
-    ('MODULE.FKSQD.JSJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
-    ('MODULE.FKSQD.LJJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
+    # The contract's (HT_GYSType 1: HTIDs) or payee's (0: GYSIDs) figures for a payment request.
+    ('MODULE.FKSQD.JSJE', FKSQD_CALC),
+    ('MODULE.FKSQD.LJJE', FKSQD_CALC),
+    ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
     # A new cost bill: no business bills carried (the store keeps no costs of business bills), the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
@@ -210,7 +231,8 @@ for name, vars_, files in uses('resource_file'):
 with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
               '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
-              '     are read as @Name), FilterParam (a parameter whose value is a further filter), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+              '     are read as @Name), FilterParam (a parameter whose value is a further filter), Sql (a select over the stored tables\n'
+              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
     # A module code loads the module's model, never a query of that name.
     skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
     names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
@@ -227,8 +249,11 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
                 rows.append((tab, None, flt or None, None))
         for tab, src, flt, fields in rows:
             param = flt[1:] if flt and re.match(r'^@\w+$', flt) else None  # the parameter's value is the filter
+            sql = flt if flt and flt.lower().startswith('select ') else None  # a select computes the rows
+            flt = None if sql else flt
             out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
-                                                       ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else '',
+                                                       ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else
+                                                       ' Sql=%s' % quoteattr(sql) if sql else '',
                                                        ' Fields=%s' % quoteattr(fields) if fields else ''))
         out.write('  </Query>\n')
     out.write('</Queries>\n')

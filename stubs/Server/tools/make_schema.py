@@ -42,7 +42,10 @@ EXTRA = {
     'HT': 'BGJE:float YFID:int:HZDW JFID:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
-    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool',
+    # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
+    'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',

@@ -60,6 +60,8 @@ namespace Braletor.GSP.Core
                 case "asinteger":
                 case "asstring":
                 case "trim":
+                case "year":
+                case "month":
                     CheckArgs(ACall, 1, 1); break;
                 case "fround": CheckArgs(ACall, 1, 2); break;
                 case "round": CheckArgs(ACall, 1, 1); break;
@@ -141,6 +143,15 @@ namespace Braletor.GSP.Core
                     }
                 case "today":
                     return DateTime.Today.ToOADate();
+                case "year":
+                case "month":
+                    {
+                        // the year or month of a date (an OLE automation date)
+                        object LValue = LArgs[0].Eval(AEnv);
+                        if (LValue == null) return null;
+                        DateTime LDate = DateTime.FromOADate(GSPExprValues.ToDouble(LValue));
+                        return ACall.Name == "year" ? LDate.Year : LDate.Month;
+                    }
                 default:
                     {
                         // scalar min/max of several arguments
@@ -159,6 +170,8 @@ namespace Braletor.GSP.Core
                 case "pos":
                 case "asinteger":
                 case "round":
+                case "year":
+                case "month":
                     return TGSPExprType.Integer;
                 case "asfloat":
                 case "fround":

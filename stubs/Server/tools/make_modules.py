@@ -23,7 +23,10 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the receipt bill template: the master of the receipt detail table src names (CL_RKD_MX)
                 'CLRK': 'CL_RKD',
                 # the contract screen keeps its contract (HT) in tblHT; the bill is the material purchase contract
-                'CLCGHT': 'CL_CGHT'}
+                'CLCGHT': 'CL_CGHT',
+                # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
+                # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
+                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT'}
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'CLZD': 'CL_CLLBZD'}  # the material categories the dictionary's tree shows
@@ -31,7 +34,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
                         ('MODULE.ZLJFJL', '质量奖罚记录')],
-    'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同')],
+    'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
+                     ('MODULE.ZYFBHT', '专业分包合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }

@@ -40,6 +40,10 @@ EXTRA = {
     # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
     'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',
     'HT': 'BGJE:float YFID:int:HZDW JFID:int',
+    # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
+    'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
+    'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
+    'SR_SGHT': 'HJJE:float',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption',
@@ -150,7 +154,7 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 for name, fields in tables.items():
     key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"

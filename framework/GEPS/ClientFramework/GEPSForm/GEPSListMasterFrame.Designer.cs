@@ -42,6 +42,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             this.acNew.Name = "acNew";
             this.acNew.Owner = this;
             this.acNew.DataSource = this.dsList;
+            this.acNew.AutoExecuteTarget = false;
             this.acNew.Text = "新增";
             this.acNew.EnableExpr = "@dsModule.CanAdd";
             this.acNew.Executing += new System.EventHandler(this.acNew_Executing);

@@ -174,9 +174,10 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             base.OnDone();
         }
 
-        /// <summary>After a new list row: show it on the record page.</summary>
+        /// <summary>Inserts a new list row (acNew's work) and shows it on the record page.</summary>
         protected void acNew_Executing(object ASender, EventArgs AArgs)
         {
+            acNew.ExecuteTarget(this);
             LogCommand();
             wpWorkSpace.SelectedTab = tsInfo;
         }

@@ -371,7 +371,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Before a new bill record goes into the bill table: the base gives it its DJ row (type, number, org,
-        /// author, date, audit state not audited); an override may refuse (ACanInsert false) before or after the base.</summary>
+        /// author, date, audit state not audited) and its own BZJGID the org; an override may refuse (ACanInsert false)
+        /// before or after the base.</summary>
         protected virtual void OnBeforeInsertBill(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
         {
             if (!ACanInsert || ARecord.FindField("DJID") == null || !ARecord.GetIsNull("DJID") && ARecord.GetAsInteger("DJID") != 0)
@@ -387,6 +388,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 LRecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
                 LRecord.SetAsInteger("SSJGID", ModuleContext.OrgID);
+                if (ARecord.FindField("BZJGID") != null && ARecord.GetIsNull("BZJGID"))
+                    ARecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
             }
             GEPSSession LSession = FrameworkAuthorization.GetCurrentSession();
             if (LSession != null)
@@ -490,7 +493,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Before a save; ACanSave false refuses it (a refusal stands: overrides only clear it). The base
-        /// sets DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one) and runs DoBeforeSave.</summary>
+        /// sets DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one) and asks the pages.</summary>
         protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
             if (DataStateModulePream == DataState.None || DataStateModulePream == DataState.dsBrowse)
@@ -540,13 +543,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModuleModify() && tblBillList.TableIntf != null;
         }
 
-        /// <summary>Inserts a new bill (its ID from the server, its DJ row from OnBeforeInsertBill) and shows it.</summary>
+        /// <summary>Inserts a new bill (its ID from the server, its DJ row from OnBeforeInsertBill; acNew's BeforeInsert and
+        /// AfterInsert are raised around it) and shows it.</summary>
         public IGSPRecord NewBill()
         {
             if (!CanNewBill())
                 return null;
             IGSPTable LTable = tblBillList.TableIntf;
             IGSPRecord LRecord = LTable.NewRecord();
+            acNew.DoBeforeInsert(LRecord);
             int LCount = LTable.RecordCount;
             LTable.Append(LRecord);
             if (LTable.RecordCount == LCount)
@@ -556,6 +561,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             SetCurrentRecord(LRecord);
             OnNew();
+            acNew.DoAfterInsert(LRecord);
             LogCommand();
             ShowBillInfo();
             return LRecord;

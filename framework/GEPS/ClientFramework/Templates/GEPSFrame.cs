@@ -469,13 +469,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return smModule.Actived && (smModule.ModelIntf.CommandLog.IsDirty || smModule.ModelIntf.HasCommand());
         }
 
+        /// <summary>The first step of a save: runs OnBeforeSave; overrides call the base first.</summary>
         protected virtual void DoBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
+            OnBeforeSave(AArguments, ref ACanSave);
         }
 
         protected virtual void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
-            DoBeforeSave(AArguments, ref ACanSave);
         }
 
         /// <summary>Sends the changes of smModule to the server; returns the server's answer.</summary>
@@ -488,7 +489,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Saves the module's changes: OnBeforeSave (may refuse), OnSave, OnAfterSave; false when refused or failed.</summary>
+        /// <summary>Saves the module's changes: DoBeforeSave (may refuse), OnSave, OnAfterSave; false when refused or failed.</summary>
         public bool Save(GEPSArguments AArguments = null)
         {
             if (!Actived)
@@ -497,7 +498,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 smModule.LogCommand();
             GEPSArguments LArguments = AArguments ?? new GEPSArguments();
             bool LCanSave = true;
-            OnBeforeSave(LArguments, ref LCanSave);
+            DoBeforeSave(LArguments, ref LCanSave);
             if (!LCanSave)
                 return false;
             IGEPSArguments LResult;

@@ -175,13 +175,25 @@ namespace Braletor.GSP.WinForm.Actions
             GSPScopeContext LContext = new GSPScopeContext(Owner, LCurrent, null);
             foreach (GSPFieldValueItem LValue in FieldValues)
                 LRecord.SetValue(LValue.FieldName, GSPExprEngine.Evaluate(LValue.FieldVal, LContext));
-            BeforeInsert?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(LRecord));
+            DoBeforeInsert(LRecord);
             if (LRecord.FindField(OrderField) != null)
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
             Done();
             DataSource.CurrentRecord = LRecord;
-            AfterInsert?.Invoke(this, new TGSPDataSourceAfterOperateEventArgs(LRecord));
+            DoAfterInsert(LRecord);
+        }
+
+        /// <summary>Raises BeforeInsert for a new record not yet in its view.</summary>
+        internal void DoBeforeInsert(IGSPRecord ARecord)
+        {
+            BeforeInsert?.Invoke(this, new TGSPDataSourceBeforeOperateEventArgs(ARecord));
+        }
+
+        /// <summary>Raises AfterInsert for a record just inserted.</summary>
+        internal void DoAfterInsert(IGSPRecord ARecord)
+        {
+            AfterInsert?.Invoke(this, new TGSPDataSourceAfterOperateEventArgs(ARecord));
         }
     }
 

@@ -6,9 +6,11 @@ using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 using C1.C1Excel;
 using Xunit;
 using MsgBox = Braletor.GSP.WinForm.MsgBox;
@@ -98,6 +100,54 @@ namespace Braletor.GEPS.Tests
             GSPException LError = Assert.Throws<GSPException>(() => LPage.acImportExcel.Execute());
             Assert.Contains("第2行", LError.Message);
             Assert.Contains("不锈钢", LError.Message);
+        }
+
+        /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
+        /// in the first data row.</summary>
+        private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)
+        {
+            if (AGrid is GEPSRecordGrid)
+            {
+                for (int r = 0; r < AGrid.RowCount; r++)
+                    if (AGrid.GetCellText(0, r) == ATitle)
+                        return AGrid.CanEditCell(1, r);
+                throw new ArgumentException(ATitle);
+            }
+            for (int c = 0; c < AGrid.ColumnCount; c++)
+                if (AGrid.Columns[c].HeaderText == ATitle)
+                    return AGrid.CanEditCell(c, 0);
+            throw new ArgumentException(ATitle);
+        }
+
+        [Fact]
+        public void CostSubjectHandlersMakeTheColumnEditableUntilTheBillIsPosted()
+        {
+            // CLCKD's material page (GEPSCLCKCBKMGJReadOnlyRuleHandler over CLMX.GSF, CLMX_GS.GSF at company level).
+            foreach (int LOrgID in new[] { 3, 1 })
+            {
+                GEPSBillFrame LFrame = Open("MODULE.CLCKD", LOrgID);
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LFrame.NewBill();
+                LPage.acAdd.Update();
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LPage.Grid.ReBind(false, true);
+                Assert.True(CanEdit(LPage.Grid, "成本科目"));
+                Assert.Equal("成本科目", LPage.Grid.Columns[LPage.Grid.ColumnCount - 1].HeaderText);
+                LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+                Assert.False(CanEdit(LPage.Grid, "成本科目"));
+            }
+            // The bill info of SHXP (GEPSCBKMGJReadOnlyRuleHandler) and LWFBJFD (GEPSFBCBKMGJReadOnlyRuleHandler) over BillInfo.LEF.
+            foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD" })
+            {
+                MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.OK;
+                GEPSBillFrame LFrame = Open(LModule);
+                LFrame.NewBill();
+                LFrame.grgBillInfo.ReBind(false, true);
+                Assert.True(CanEdit(LFrame.grgBillInfo, "成本科目"));
+                LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+                Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
+            }
         }
     }
 }

@@ -74,7 +74,9 @@ EXTRA = {
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
     'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
-    'CL_SHXP': 'JE:float',
+    'CL_SHXP': 'JE:float CBKMID',
+    # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
+    'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',

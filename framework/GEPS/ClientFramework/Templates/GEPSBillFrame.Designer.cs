@@ -133,7 +133,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             lblBillState = new Label { Name = "lblBillState", AutoSize = true, ForeColor = Color.Red, Location = new Point(8, 6) };
             pnlBillTitle = new Panel { Name = "pnlBillTitle", Dock = DockStyle.Top, Height = 28 };
             pnlBillTitle.Controls.Add(lblBillState);
-            grgBillInfo = new GEPSRecordGrid { Name = "grgBillInfo", Owner = this, Dock = DockStyle.Fill, EnableExpr = "@dsModule.CanModify" };
+            grgBillInfo = new GEPSRecordGrid { Name = "grgBillInfo", Owner = this, Dock = DockStyle.Fill, EnableExpr = "@dsModule.CanModify", PersistentValue = "BillInfo.LEF" };
             grgBillInfo.DataSourceList.Add(new DataSourceItem { Name = "dsBillList", DataSource = dsBillList });
             pnlBillHeader = new Panel { Name = "pnlBillHeader", Dock = DockStyle.Fill };
             pnlBillHeader.Controls.Add(grgBillInfo);

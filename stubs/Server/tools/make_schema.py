@@ -60,7 +60,14 @@ EXTRA = {
                'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',
     'HZDW': 'HZDWCPID:int:HZDW_CP FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH YHZH YYZZH YYZZNJ WTDL '
             'WTDLLXDH LXR LXDH LXRZW PDDJ PDZT:int YB DZ CZ WZ EMail BZ',
-    'GYSCPWithLB': 'YJRML:bool',
+    # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
+    'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
+    # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
+    'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
     'CB_CBKMLXZD': 'MC',

@@ -731,8 +731,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed.</summary>
         private void HookBillStateActions()
         {
-            acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); });
-            acFlowRollBack.Executing += (s, e) => SetBillState(r => r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP));
+            acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); SetSXBZ(r, true); });
+            acFlowRollBack.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP); SetSXBZ(r, false); });
             acReportNext.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJReported", true));
             acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
             acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
@@ -747,6 +747,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
                 acDistributeFlowMenu, acDistribute, acCancelDistribute })
                 LAction.Visible = true;
+        }
+
+        /// <summary>An approved bill is in force: SXBZ of its DJ row, and of its own record where that has the field.</summary>
+        private void SetSXBZ(IGSPRecord ADJ, bool AValue)
+        {
+            ADJ.SetAsBoolean("SXBZ", AValue);
+            if (CurrentBill.DataRecord.FindField("SXBZ") != null)
+                CurrentBill.DataRecord.SetAsBoolean("SXBZ", AValue);
         }
 
         /// <summary>Audit state (SHBZ of the DJ row) of the current bill.</summary>

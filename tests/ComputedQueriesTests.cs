@@ -1,11 +1,15 @@
 using System;
 using System.IO;
+using System.Reflection;
+using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.Business.Modules.HTPJ;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -97,6 +101,66 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJJSJE"));
             LFrame.Dispose();
+        }
+
+        [Fact]
+        public void WorksPaymentApplicationCarriesTheContractsEarlierApplications()
+        {
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900001 } }, new ServerRow { { "SGHTID", 900002 } });
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            using (GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ"))
+            {
+                foreach (object[] LApplication in new[] { new object[] { 900001, LDay - 9, 300.0, 200.0 }, new object[] { 900001, LDay + 9, 50.0, 0.0 },
+                    new object[] { 900002, LDay - 9, 70.0, 70.0 } })
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("SGHTID", (int)LApplication[0]);
+                    LBill.SetAsFloat("SQRQ", (double)LApplication[1]);
+                    LBill.SetAsFloat("SQJE", (double)LApplication[2]);
+                    LBill.SetAsFloat("YFJE", (double)LApplication[3]);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+                IGSPRecord LNew = LFrame.NewBill();
+                LNew.SetAsInteger("SGHTID", 900001);
+                LNew.SetAsFloat("SQRQ", LDay);
+                IGSPModel LSum = (IGSPModel)typeof(GEPSGCKSQFrame).GetMethod("GetSumJEModel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { LNew });
+                Assert.Equal(1, LSum.TableByName("SumJE").RecordCount);
+                Assert.Equal(300, LSum.TableByName("SumJE")[0].GetAsFloat("LJSQJE"));
+                Assert.Equal(200, LSum.TableByName("SumJE")[0].GetAsFloat("LJYFJE"));
+            }
+        }
+
+        [Fact]
+        public void ContractEvaluationAndLabourSlipTakeSettledAndPaidAmounts()
+        {
+            int LHT = NewContract(80000);
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT } });
+            Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 30000.0 } });
+            Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900003 }, { "HTID", LHT }, { "SQRQ", LDay - 4 }, { "FKJE", 20000.0 }, { "DKJE", 100.0 }, { "YZF", true } },
+                new ServerRow { { "FKSQDID", 900004 }, { "HTID", LHT }, { "SQRQ", LDay - 3 }, { "FKJE", 5000.0 }, { "YZF", false } });
+            using (GEPSHTPJFrame LFrame = Open<GEPSHTPJFrame>("MODULE.HTPJ"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("PJRQ", LDay);
+                LBill.SetAsInteger("HTID", LHT);
+                Assert.Equal(30000, LBill.GetAsFloat("JSJE"));
+                Assert.Equal(20000, LBill.GetAsFloat("ZFJE"));
+                LBill.SetAsFloat("PJRQ", LDay - 10);
+                Assert.Equal(0, LBill.GetAsFloat("JSJE"));
+            }
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LWFFFD"))
+            {
+                GEPSSubModel LJEMX = (GEPSSubModel)LFrame.GetType().GetField("smJEMX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                GEPSDBUtils.AddIntegerFilterParameter(LJEMX, "FBHTID", 900001, true);
+                GEPSDBUtils.AddDateTimeFilterParameter(LJEMX, "FFRQ", DateTime.FromOADate(LDay), true);
+                LJEMX.Active();
+                IGSPRecord LTotals = LJEMX.TableByName("FB_HT", "").GetRecords(0);
+                Assert.Equal(30000, LTotals.GetAsFloat("YJLWFZE"));
+                Assert.Equal(20000, LTotals.GetAsFloat("YZFLWFZE"));
+                Assert.Equal(100, LTotals.GetAsFloat("LJKKZE"));
+            }
         }
     }
 }

@@ -100,9 +100,22 @@ HAND = OrderedDict([
     # organisations, the whole tree).
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
                        ('Org', None, None, None), ('DJ', None, 'False', None)]),
-    # GCKSQ copies the first SumJE row onto a new application: the accumulated amounts are sums, which a query here
-    # can't give, so SumJE is the one system option row and carries no amount (the copy changes nothing).
-    ('MODULE.GCKSQ.SumData', [('SumJE', 'SystemOption', None, 'SystemOptionID')]),
+    # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
+    # applications up to SQRQ (one row, from the one system option row, also without a contract).
+    ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
+                               'SR_GCKSQ.YFJE[(SGHTID = @SGHTID) and %s].Sum as LJYFJE from SystemOption'
+                               % ((FK_UPTO.split(' and ', 1)[1],) * 2), None)]),
+    # A contract's evaluation: its settled amount (subcontract settlements) and paid amount (paid payment requests)
+    # up to the evaluation date.
+    ('MODULE.HTPJ.JSZF', [('JSZF', None, 'select HTID, FB_JS.JE[(~FBHTID.HTID = ?HTID) and ((@PJRQ is null) or (JSRQ <= @PJRQ))].Sum as JSJE, '
+                           'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@PJRQ is null) or (IsNull(FKRQ, SQRQ) <= @PJRQ))].Sum as ZFJE '
+                           'from HT where HTID in [@HTIDs]', None)]),
+    # A labour payment slip: the subcontract's labour amount due (its settlements), paid and deducted (its contract's
+    # paid payment requests) up to the slip's date.
+    ('MODULE.LWFFFD.JEMX', [('FB_HT', None, 'select FBHTID, HTID, FB_JS.JE[(FBHTID = ?FBHTID) and ((@FFRQ is null) or (JSRQ <= @FFRQ))].Sum as YJLWFZE, '
+                             'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as YZFLWFZE, '
+                             'QT_FKSQD.DKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as LJKKZE '
+                             'from FB_HT where FBHTID = @FBHTID', None)]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
     ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "

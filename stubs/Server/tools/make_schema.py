@@ -50,6 +50,8 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
+    'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',

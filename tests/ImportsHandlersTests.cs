@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Server;
@@ -137,6 +139,14 @@ namespace Braletor.GEPS.Tests
                 LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
                 Assert.False(CanEdit(LPage.Grid, "成本科目"));
             }
+            // ZYJXZJD's depreciation rows (GEPSCBKMGJReadOnlyRuleHandler over Detail.GSF).
+            GEPSBillFrame LZJD = NewZYJXZJD();
+            GEPSBillGridDetailFrame LRows = Page<GEPSBillGridDetailFrame>(LZJD);
+            LRows.acAdd.Update();
+            LRows.acAdd.Execute();
+            Assert.True(CanEdit(LRows.Grid, "成本科目"));
+            LZJD.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+            Assert.False(CanEdit(LRows.Grid, "成本科目"));
             // The bill info of SHXP (GEPSCBKMGJReadOnlyRuleHandler) and LWFBJFD (GEPSFBCBKMGJReadOnlyRuleHandler) over BillInfo.LEF.
             foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD" })
             {
@@ -148,6 +158,53 @@ namespace Braletor.GEPS.Tests
                 LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
                 Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
             }
+        }
+
+        /// <summary>A new machine depreciation bill (its date dialog answered with OK).</summary>
+        private static GEPSBillFrame NewZYJXZJD()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.ZYJXZJD");
+            EventHandler LShown = (s, e) => ((GEPSEditor)s).Ok();
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LFrame;
+        }
+
+        [Fact]
+        public void TriggersOfTheModuleSettingsAreInstalled()
+        {
+            // TGEPSJXZJDefaultValueTrigger on ZYJXZJD's rows: the net value is the original value less the depreciation.
+            GEPSBillFrame LFrame = NewZYJXZJD();
+            GEPSBillGridDetailFrame LRows = Page<GEPSBillGridDetailFrame>(LFrame);
+            LRows.acAdd.Update();
+            LRows.acAdd.Execute();
+            IGSPRecord LRow = LRows.dsBillDetail.CurrentRecord;
+            LRow.SetAsFloat("YZ", 10000);
+            LRow.SetAsFloat("YTZJ", 2500);
+            Assert.Equal(7500, LRow.GetAsFloat("JZ"));
+            LFrame.Rebuild();
+            Assert.Single(LFrame.ModelTriggers.OfType<GEPSJXZJDefaultValueTrigger>());
+
+            // TGEPSCLLBClearDataTrigger on CLKFPDD: a new category (confirmed) drops the material rows outside it.
+            int LAnswers = 0;
+            MsgBox.Hook = (c, t, b, i) => { LAnswers++; return System.Windows.Forms.DialogResult.Yes; };
+            LFrame = Open("MODULE.CLKFPDD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("CLLBID", 11);
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            foreach (int LCLID in new[] { 21, 23 })
+                LFrame.BizModel.TableByName("CL_PDD_MX").Append(LFrame.BizModel.TableByName("CL_PDD_MX").NewRecord("BillID;CLID", new object[] { LBill.ID, LCLID }));
+            LPage.DetailView.Rebuild();
+            LBill.SetAsInteger("CLLBID", 12);
+            Assert.Equal(1, LAnswers);
+            Assert.Equal(new[] { 23 }, LFrame.BizModel.TableByName("CL_PDD_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).ToArray());
         }
     }
 }

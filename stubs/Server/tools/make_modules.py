@@ -31,7 +31,9 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
-                'ZLDJPD': 'ZL_DJPD_WBPDMX'}  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
+                'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
+                'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
+                'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

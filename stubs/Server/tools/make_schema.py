@@ -86,6 +86,10 @@ EXTRA = {
     'CL_SHXP': 'JE:float CBKMID',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
+    # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
+    'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
+    # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',

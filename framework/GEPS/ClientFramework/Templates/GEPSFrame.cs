@@ -305,6 +305,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 try
                 {
                     OnAfterLoadData();
+                    Triggers.GEPSTriggers.InstallConfigTriggers(this);
                     GEPSModuleHandlers.AfterLoadData(FHandlers);
                 }
                 catch

@@ -41,6 +41,33 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             }
         }
 
+        /// <summary>
+        /// Installs the triggers of AFrame's settings (Triggers/Trigger: Class, the trigger's registration key; Table, the
+        /// table of the frame's model it listens to; its own settings as child elements): each is created for the
+        /// table, reads its settings, is attached and joins the frame's ModelTriggers. Those installed before (by an
+        /// earlier load) are detached first.
+        /// </summary>
+        public static void InstallConfigTriggers(Templates.GEPSFrame AFrame)
+        {
+            foreach (GEPSTableTrigger LOld in AFrame.ModelTriggers.FindAll(t => t is GEPSTableTrigger && ((GEPSTableTrigger)t).Frame == AFrame))
+            {
+                LOld.DetachTriggers();
+                AFrame.ModelTriggers.Remove(LOld);
+            }
+            IXMLNode LTriggers = AFrame.GetConfigNode("Triggers");
+            if (LTriggers == null)
+                return;
+            foreach (IXMLNode LNode in LTriggers.Childs)
+            {
+                GEPSTableTrigger LTrigger = (GEPSTableTrigger)Core.GEPSRegisterGroup.CreateInstance(LNode.GetAttribute("Class", ""),
+                    AFrame.BizModel.TableByName(LNode.GetAttribute("Table", "")));
+                LTrigger.Frame = AFrame;
+                LTrigger.LoadFromConfigXML(LNode, AFrame is Templates.GEPSBillFrame ? ((Templates.GEPSBillFrame)AFrame).pcBillDetail : null);
+                LTrigger.AttachTriggers();
+                AFrame.ModelTriggers.Add(LTrigger);
+            }
+        }
+
         private static void AddViews(Control AFrame, List<IGSPView> AViews)
         {
             for (Type LType = AFrame.GetType(); LType != null && LType != typeof(Control); LType = LType.BaseType)

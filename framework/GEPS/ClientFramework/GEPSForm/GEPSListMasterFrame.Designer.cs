@@ -74,6 +74,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             this.ggList.Owner = this;
             this.ggList.DataSource = this.dsList;
             this.ggList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ggList.PersistentValue = "List.GSF";
             this.tsList.Name = "tsList";
             this.tsList.Text = "列表";
             this.tsList.Controls.Add(this.ggList);
@@ -83,6 +84,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             this.grgInfo.Name = "grgInfo";
             this.grgInfo.Owner = this;
             this.grgInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.grgInfo.PersistentValue = "List.GSF";
             this.grgInfo.DataSourceList.Add(new Braletor.GSP.WinForm.Grids.DataSourceItem { DataSource = this.dsList });
             this.tsInfo.Name = "tsInfo";
             this.tsInfo.Text = "信息";

@@ -30,7 +30,7 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
 
     /// <summary>A module frame over a list of records (tblList, the main table of the module, in ggList on tsList) with
     /// the current record's fields (grgInfo) and its detail pages (pcDetail) on tsInfo; new, delete and switch between
-    /// the two pages.</summary>
+    /// the two pages. Both grids take the module's settings file List.GSF where it has one.</summary>
     public partial class GEPSListMasterFrame : GEPSModuleFrame, IGSPBeforeInsertRecordEvent
     {
         public GEPSListMasterFrame()

@@ -248,14 +248,21 @@ namespace Braletor.GSP.WinForm.Grids
             return CurrentCell == null ? null : FieldOf(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
         }
 
-        /// <summary>Field edited in the cell (DataGridView indexes).</summary>
+        /// <summary>Field edited in the cell (DataGridView indexes); a ~FK.Field path edits the field of the record FK points to.</summary>
         public IGSPField FieldOf(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
             if (LRecord == null || LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName))
                 return null;
-            return LRecord.FindField(LSetting.EditFieldName);
+            string LName = LSetting.EditFieldName;
+            int LDot = LName.LastIndexOf('.');
+            if (LName.StartsWith("~") && LDot > 0)
+            {
+                LRecord = LRecord.GetMasterRecord(LName.Substring(0, LDot));
+                LName = LName.Substring(LDot + 1);
+            }
+            return LRecord == null ? null : LRecord.FindField(LName);
         }
 
         /// <summary>Text shown in the cell.</summary>

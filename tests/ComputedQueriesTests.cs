@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
-using Braletor.GEPS.Business.Modules.GCKSQ;
+using System.Windows.Forms;
+using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTPJ;
 using Braletor.GEPS.ClientFramework;
@@ -160,6 +164,39 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(30000, LTotals.GetAsFloat("YJLWFZE"));
                 Assert.Equal(20000, LTotals.GetAsFloat("YZFLWFZE"));
                 Assert.Equal(100, LTotals.GetAsFloat("LJKKZE"));
+            }
+        }
+
+        [Fact]
+        public void LedgersGeneralPageShowsTheSubjectsWithAmounts()
+        {
+            // A cost bill of 2026/11 with amounts on 材料费's child subject and on 机械使用费; none on 人工费.
+            string LSeedFile = Path.Combine(FRoot, "Config", "Seed.xml");
+            XDocument LSeed = XDocument.Load(LSeedFile);
+            LSeed.Root.Add(XElement.Parse("<CB_CBKMZD CBKMID='611' CBKMPID='61' BM='0101' MC='钢材'/>"), XElement.Parse("<CB_CBZ CBZID='1' NF='2026' YF='11'/>"),
+                XElement.Parse("<CB_CBZ_MX CBZMXID='2' BillID='1' CBKMID='611' JE='1200' HSDXID='5'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='3' BillID='1' CBKMID='63' JE='800' HSDXID='5'/>"));
+            LSeed.Save(LSeedFile);
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data2")));
+            using (GEPSSJCBHSTZFrame LFrame = (GEPSSJCBHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SJHSTZ", new GEPSModuleContext(3)))
+            {
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LForm != null) { LForm.Year = 2026; LForm.Month = 11; LForm.DialogResult = DialogResult.OK; }
+                };
+                Application.Idle += LIdle;
+                try
+                {
+                    LFrame.NewBill();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+                Assert.True(LFrame.Save(null));
+                GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
+                LGeneral.ReloadMirrorModel();
+                Assert.Equal(new[] { 61, 63, 611 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
             }
         }
     }

@@ -9,7 +9,7 @@ using Braletor.GSP.WinForm;
 namespace Braletor.GEPS.Data
 {
     /// <summary>Detail page that works on a mirror of the current bill's rows: smData (dbData) holds what its definition
-    /// (PersistentValue) loads with its Parameters, and copies of the bill model's rows of the current bill for the tables
+    /// (PersistentValue) loads with its Parameters (and CurrentBillID, the current bill's ID), and copies of the bill model's rows of the current bill for the tables
     /// the bill's model has;
     /// ReloadMirrorModel fills it again; the tables given to AttachSyncTableTrigger write their changes back into the
     /// bill's model (matched by ID), so they are saved with the bill.</summary>
@@ -73,7 +73,14 @@ namespace Braletor.GEPS.Data
             if (smData.SourceModel == null)
                 smData.SourceModel = BizModel;
             if (!string.IsNullOrEmpty(smData.PersistentValue) && GEPSServiceAgent.Server.FindQuery(smData.PersistentValue) != null)
+            {
+                // the definition reads the bill it mirrors as @CurrentBillID
+                GSPDBParam LParam = smData.Parameters.Find("CurrentBillID");
+                if (LParam == null)
+                    smData.Parameters.Add(LParam = new GSPDBParam { Code = "CurrentBillID", GEPDataType = GEPDataType.Integer });
+                LParam.Value = CurrentBill == null || CurrentBill.DataRecord == null ? null : CurrentBill.DataRecord.ID.ToString();
                 smData.Rebuild();
+            }
             // The tables the bill's model has hold the bill's rows as they stand (saved or not).
             foreach (string LName in new List<string>(MirrorTableNames()))
                 CopyFromBill(LName);

@@ -37,6 +37,7 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
@@ -91,8 +92,9 @@ HAND = OrderedDict([
     # lines of business bills).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
-    # The ledger pages' cost items with amounts: kept by no one here (empty; the options' DisplayAllZero shows all).
-    ('Mirror.smi', [('CBKMZD_IsNotZero', None, None, None)]),
+    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
+    ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
+                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),

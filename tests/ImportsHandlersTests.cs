@@ -206,5 +206,23 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(1, LAnswers);
             Assert.Equal(new[] { 23 }, LFrame.BizModel.TableByName("CL_PDD_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).ToArray());
         }
+
+        [Fact]
+        public void ReportCommandOnTheToolbarExportsTheDefinedGrids()
+        {
+            string LFileName = Path.Combine(FRoot, "report.xls");
+            ExcelOpUtils.FileHook = AImport => LFileName;
+            string LShown = null;
+            MsgBox.Hook = (c, t, b, i) => { LShown = t; return System.Windows.Forms.DialogResult.OK; };
+            GEPSFrame LFrame = Open("MODULE.DBJC");
+            System.Windows.Forms.ToolStripSplitButton LReport = ((System.Windows.Forms.ToolStrip)LFrame.tbModule.Controls[0]).Items
+                .OfType<System.Windows.Forms.ToolStripSplitButton>().Single(i => i.Text == "报表");
+            Assert.True(LReport.Available);
+            LReport.PerformButtonClick();
+            Assert.Equal("导出到Excel文件完成", LShown);
+            C1XLBook LBook = new C1XLBook();
+            LBook.Load(LFileName);
+            Assert.Equal("安全达标联合检查/ggJCX/ggJCXMX", string.Join("/", Enumerable.Range(0, LBook.Sheets.Count).Select(i => LBook.Sheets[i].Name)));
+        }
     }
 }

@@ -176,7 +176,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             this.acBatchReject.Owner = this;
             this.acBatchReportNext.Name = "acBatchReportNext";
             this.acBatchReportNext.Owner = this;
-            this.acReport.Visible = false;
             this.acDesign.Visible = false;
             this.acFlowMenu.Visible = false;
             this.acFlowStart.Visible = false;
@@ -219,6 +218,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             this.c1commandClose.Text = "关闭";
             this.c1commandReport.Name = "c1commandReport";
             this.c1commandReport.Text = "报表";
+            this.c1commandReport.DropDown = true;
             this.c1commandDesign.Name = "c1commandDesign";
             this.c1commandDesign.Text = "设计";
             this.c1commandFlowMenu.Name = "c1commandFlowMenu";

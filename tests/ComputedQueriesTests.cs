@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.HSTZ;
@@ -197,6 +198,38 @@ namespace Braletor.GEPS.Tests
                 GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
                 LGeneral.ReloadMirrorModel();
                 Assert.Equal(new[] { 61, 63, 611 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void NewCostBillTakesTheMonthsBillsAndTheirCostLines()
+        {
+            Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(10, 5) } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 2.0 }, { "JE", 300.0 } },
+                new ServerRow { { "SHXPID", 900004 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "JE", 200.0 } },
+                new ServerRow { { "SHXPID", 900005 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } },
+                new ServerRow { { "SHXPID", 900006 }, { "DJID", 900002 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "JE", 999.0 } });
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                int LBillID = LFrame.CurrentBill.ID;
+                IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal(new[] { "61:5:3:500" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
+                IGSPRecordList LDTMX = LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal(new[] { "63:80" }, LDTMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
+                Assert.Equal(new[] { 900001 }, LFrame.BizModel.TableByName("DJJZMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")));
+                Assert.True(LFrame.Save(null));
+
+                // The apportioning page: its row for the line keeps the line's CBZDTMXID; an amount typed there goes to the line.
+                GEPSCBZ_FTDetailFrame LFT = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCBZ_FTDetailFrame>().Single();
+                LFT.ReloadMirrorModel();
+                IGSPTable LRows = LFT.smData.TableByName("CB_CBKMZD", "");
+                Assert.Equal(1, LRows.RecordCount);
+                Assert.Equal(LDTMX[0].ID, LRows[0].GetAsInteger("CBZDTMXID"));
+                LRows[0].SetAsFloat("JE", 90);
+                Assert.Equal(90, LFT.smData.TableByName("CB_CBZ_DTMX", "").FindByID(LDTMX[0].ID).GetAsFloat("JE"));
             }
         }
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -81,9 +82,12 @@ namespace Braletor.GEPS.Data
                 LParam.Value = CurrentBill == null || CurrentBill.DataRecord == null ? null : CurrentBill.DataRecord.ID.ToString();
                 smData.Rebuild();
             }
-            // The tables the bill's model has hold the bill's rows as they stand (saved or not).
+            // The tables the bill's model has hold the bill's rows as they stand (saved or not); the definition's computed
+            // tables keep what it computed.
+            QueryDefinition LQuery = string.IsNullOrEmpty(smData.PersistentValue) ? null : GEPSServiceAgent.Server.FindQuery(smData.PersistentValue);
             foreach (string LName in new List<string>(MirrorTableNames()))
-                CopyFromBill(LName);
+                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
+                    CopyFromBill(LName);
             OnAfterReloadMirrorModel();
             GSPDataEvents.Notify(smData);
         }

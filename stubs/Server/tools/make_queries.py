@@ -37,6 +37,8 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
+    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
@@ -80,8 +82,17 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
-    # A new cost bill: no business bills carried (the store keeps no costs of business bills), the cost items.
-    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]),
+    # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
+    # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
+    # one as DTMX (to apportion); and the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
+                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_month(''), None),
+                                ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_month('~DJID.'), None),
+                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
+                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_month('~DJID.'), cb_month('~JCDID.~DJID.')), None),
+                                ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
@@ -92,6 +103,11 @@ HAND = OrderedDict([
     # lines of business bills).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
+    # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
+    # lines, their apportioned parts and the accounting objects.
+    ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
+                      ('CB_KFTHSDX', None, None, None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),

@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTPJ;
@@ -230,6 +231,36 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(LDTMX[0].ID, LRows[0].GetAsInteger("CBZDTMXID"));
                 LRows[0].SetAsFloat("JE", 90);
                 Assert.Equal(90, LFT.smData.TableByName("CB_CBZ_DTMX", "").FindByID(LDTMX[0].ID).GetAsFloat("JE"));
+            }
+        }
+
+        [Fact]
+        public void CostAnalysisSumsTheLedgersOfThePeriodByProjectAndSubject()
+        {
+            Store("CB_CBKMZD", new ServerRow { { "CBKMID", 611 }, { "CBKMPID", 61 }, { "MC", "钢材" } });
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "YSHSTZ" }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 900003 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } });
+            Store("CB_HSTZ", new ServerRow { { "CBHSTZID", 900011 }, { "DJID", 900001 }, { "NF", 2026 }, { "YF", 11 } },
+                new ServerRow { { "CBHSTZID", 900012 }, { "DJID", 900002 }, { "NF", 2026 }, { "YF", 10 } }, new ServerRow { { "CBHSTZID", 900013 }, { "DJID", 900003 }, { "NF", 2026 }, { "YF", 8 } });
+            Store("CB_HSTZ_MX", new ServerRow { { "HSTZMXID", 900021 }, { "BillID", 900011 }, { "CBKMID", 611 }, { "JE", 1200.0 } },
+                new ServerRow { { "HSTZMXID", 900022 }, { "BillID", 900011 }, { "CBKMID", 63 }, { "JE", 800.0 } },
+                new ServerRow { { "HSTZMXID", 900023 }, { "BillID", 900012 }, { "CBKMID", 61 }, { "JE", 1500.0 } },
+                new ServerRow { { "HSTZMXID", 900024 }, { "BillID", 900013 }, { "CBKMID", 61 }, { "JE", 5.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(3)))
+            {
+                // The project page's query with the filter pages' values: 2026/9 to 2026/11, the demonstration project.
+                GEPSGSCBZBFX_XMDBDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSGSCBZBFX_XMDBDetailFrame>().Single();
+                foreach (var LParam in new[] { Tuple.Create("KSNF", "2026"), Tuple.Create("KSYF", "9"), Tuple.Create("JSNF", "2026"), Tuple.Create("JSYF", "11"),
+                    Tuple.Create("SelectXMIDs", "1"), Tuple.Create("OrgID", "1") })
+                    LPage.smData.Parameters.Find(LParam.Item1).Value = LParam.Item2;
+                LPage.smData.Rebuild();
+                IGSPTable LRows = LPage.smData.TableByName("CBMX", "");
+                Assert.Equal(3, LRows.RecordCount);
+                IGSPRecord[] LAll = LRows.CreateRecordList("").Cast<IGSPRecord>().ToArray();
+                Assert.Equal(2000, LAll.Sum(r => r.GetAsFloat("SJCB")));
+                Assert.Equal(1500, LAll.Sum(r => r.GetAsFloat("JHCB")));
+                Assert.Equal(new[] { "机械使用费/", "材料费/", "材料费/钢材" }, LAll.Select(r => r.GetAsString("KM1") + "/" + r.GetAsString("KM2")).OrderBy(t => t, StringComparer.Ordinal));
+                Assert.All(LAll, r => Assert.Equal("示范项目", r.GetAsString("XMMC")));
             }
         }
     }

@@ -39,6 +39,13 @@ FKSQD_BYJE = [('Result', None,
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
 def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
+    return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
+            '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
+            'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID)) and %s' % (
+                name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
+                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
+                    ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
@@ -108,6 +115,10 @@ HAND = OrderedDict([
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
                       ('CB_KFTHSDX', None, None, None)]),
+    # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
+    # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
+    ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
+    ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),

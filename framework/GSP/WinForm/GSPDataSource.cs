@@ -193,7 +193,11 @@ namespace Braletor.GSP.WinForm
         private void Refresh()
         {
             FRows = null;
-            if (FCurrent != null && IndexOf(FCurrent) < 0)
+            GSPRowNode LReloaded = FCurrent == null || IndexOf(FCurrent) >= 0 ? null
+                : RowNodes.Find(n => n.RecordIntf.ID == FCurrent.ID && n.RecordIntf.Table.Name == FCurrent.Table.Name);
+            if (LReloaded != null)
+                FCurrent = LReloaded.RecordIntf; // the current row loaded again: it stays current
+            else if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
             else if (FCurrent == null && RowNodes.Count > 0)
                 CurrentRecord = RowNodes[0].RecordIntf; // rows came (an import, a load): the first is current

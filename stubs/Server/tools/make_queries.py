@@ -84,6 +84,10 @@ HAND = OrderedDict([
     ('MODULE.GCKSQ.SumData', [('SumJE', 'SystemOption', None, 'SystemOptionID')]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
     ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
+    # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query
+    # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
+    ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
+                                             '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])

@@ -111,6 +111,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return MasterFrame.ModuleSubModelID(AName);
         }
 
+        /// <summary>Action editors add to the current bill's rows.</summary>
+        protected override IGSPView DefaultModifyView()
+        {
+            return DetailView;
+        }
+
         #endregion
 
         #region Field editors

@@ -157,13 +157,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return null;
         }
 
-        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (none when it has no such method).</summary>
+        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (DefaultModifyView when it has no such method).</summary>
         private void OpenEditor(IXMLNode ANode)
         {
             System.Reflection.MethodInfo LMethod = GetType().GetMethod("GetModifyView", System.Type.EmptyTypes);
-            IGSPView LView = LMethod == null ? null : LMethod.Invoke(this, null) as IGSPView;
+            IGSPView LView = LMethod == null ? DefaultModifyView() : LMethod.Invoke(this, null) as IGSPView;
             using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
                 LEditor.Activate();
+        }
+
+        /// <summary>The view the frame's action editors add to when the frame has no GetModifyView (none here).</summary>
+        protected virtual IGSPView DefaultModifyView()
+        {
+            return null;
         }
 
         /// <summary>Loads the frame's data the first time (after Init).</summary>

@@ -40,9 +40,18 @@ EXTRA = {
     # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
     'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',
     'HT': 'BGJE:float YFID:int:HZDW JFID:int',
+    # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
+    'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
+    'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
+    'SR_SGHT': 'HJJE:float',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
-    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool',
+    # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
+    'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
+    'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -60,14 +69,27 @@ EXTRA = {
                'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',
     'HZDW': 'HZDWCPID:int:HZDW_CP FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH YHZH YYZZH YYZZNJ WTDL '
             'WTDLLXDH LXR LXDH LXRZW PDDJ PDZT:int YB DZ CZ WZ EMail BZ',
-    'GYSCPWithLB': 'YJRML:bool',
+    # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
+    'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
+    # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
+    'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
     'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
-    'CL_SHXP': 'JE:float',
+    'CL_SHXP': 'JE:float CBKMID',
+    # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
+    'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
+    # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
+    'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
+    # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
@@ -150,7 +172,7 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 for name, fields in tables.items():
     key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"

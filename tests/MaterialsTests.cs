@@ -83,7 +83,7 @@ namespace Braletor.GEPS.Tests
                 Braletor.GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText);
                 LAction.Update();
                 Assert.True(LAction.Enabled, AText);
-                try { LAction.Execute(); } catch (GSPException e) when (e.Message.Contains("FilterFrame")) { } // TEMP issue 21
+                LAction.Execute();
             }
             finally
             {

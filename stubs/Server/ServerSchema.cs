@@ -17,6 +17,8 @@ namespace Braletor.GEPS.Server
         public int Precision;
         /// <summary>A saved row must give this field a value.</summary>
         public bool Required;
+        /// <summary>Formula over the other fields of the row (the client computes the field from it; null when none).</summary>
+        public string Expr;
 
         public ServerField(string AName, string AType)
         {
@@ -52,7 +54,7 @@ namespace Braletor.GEPS.Server
             return AName != null && Tables.TryGetValue(AName, out LTable) ? LTable : null;
         }
 
-        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required/&gt;&lt;Const Name Value/&gt;...</summary>
+        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr/&gt;&lt;Const Name Value/&gt;...</summary>
         public static ServerSchema Load(string AFileName)
         {
             ServerSchema LSchema = new ServerSchema();
@@ -70,6 +72,7 @@ namespace Braletor.GEPS.Server
                     LField.Caption = (string)LFieldNode.Attribute("Caption");
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";
+                    LField.Expr = (string)LFieldNode.Attribute("Expr");
                     LTable.Fields.Add(LField);
                 }
                 foreach (XElement LConst in LNode.Elements("Const"))

@@ -264,7 +264,7 @@ namespace Braletor.GEPS.ServiceAgent
             return CreateTableSchema(ATableName, LTable);
         }
 
-        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision and
+        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision, formulas and
         /// references come from the server schema of ASource.</summary>
         public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
         {
@@ -279,6 +279,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
+                LFieldSchema.Expression = LDefined.Expr;
             }
             return LSchema;
         }

@@ -98,6 +98,8 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -359,6 +361,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

@@ -10,7 +10,7 @@ using System.Xml.Linq;
 namespace Braletor.GEPS.Server
 {
     /// <summary>The local server. Settings (Config/Server.xml attributes): DataFolder, UserCode, FirstID.</summary>
-    public class LocalServer
+    public partial class LocalServer
     {
         private const string SequenceFile = "_Sequence.txt";
         private readonly object FLock = new object();
@@ -170,6 +170,7 @@ namespace Braletor.GEPS.Server
                         LTable.Rows.Add(LRow);
                     }
                 }
+                Post(AChanges, LChanged);
                 List<string> LTemps = new List<string>();
                 try
                 {

@@ -66,7 +66,10 @@ EXTRA = {
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
+    'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org XYBZ:bool',
+    'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     'CL_SHXP': 'JE:float',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).

@@ -1,0 +1,49 @@
+// Stands in for the application server's postings on save: the rows a saved bill makes in other tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Braletor.GEPS.Server
+{
+    public partial class LocalServer
+    {
+        /// <summary>Machine ledger status codes (GEPSModelTypes.JX_TZ_XZ: idle) and the idle bit of ZTHZ.</summary>
+        private const int LedgerIdle = 2, LedgerIdleBit = 32;
+
+        /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
+        /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill).</summary>
+        private void Post(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            ServerTable LSZD = AChanged.Find(t => string.Equals(t.Name, "JX_SZD", StringComparison.OrdinalIgnoreCase));
+            if (LSZD == null)
+                return;
+            ServerTable LTZ = null;
+            foreach (TableChange LChange in AChanges.Tables)
+                if (string.Equals(LChange.TableName, LSZD.Name, StringComparison.OrdinalIgnoreCase))
+                    foreach (ServerRow LSet in LChange.Updates.Concat(LChange.Inserts))
+                    {
+                        if (!true.Equals(ServerSchema.Convert(LSet.Get("SZBZ"), "bool")))
+                            continue;
+                        ServerRow LBill = LSZD.Rows[LSZD.IndexOf(KeyOf(LSZD, LSet))];
+                        if (LTZ == null && (LTZ = AChanged.Find(t => string.Equals(t.Name, "JX_TZ", StringComparison.OrdinalIgnoreCase))) == null)
+                            AChanged.Add(LTZ = GetTable("JX_TZ").Clone());
+                        if (LTZ.Rows.Exists(r => Equals(r.Get("SZDID"), LBill.Get(LSZD.Key))))
+                            continue;
+                        ServerRow LRow = new ServerRow();
+                        LTZ.SetValue(LRow, LTZ.Key, FetchNewRecordID());
+                        LTZ.SetValue(LRow, "SZDID", LBill.Get(LSZD.Key));
+                        foreach (string LField in new[] { "JXID", "ZCBH", "YSDID" })
+                            LTZ.SetValue(LRow, LField, LBill.Get(LField));
+                        LTZ.SetValue(LRow, "BZJGID", LBill.Get("CQJGID"));
+                        ServerTable LYSDs = GetTable("JX_YSD");
+                        ServerRow LYSD = LYSDs.Rows.Find(r => LBill.Get("YSDID") != null && Equals(r.Get(LYSDs.Key), LBill.Get("YSDID")));
+                        LTZ.SetValue(LRow, "HZDWID", LYSD != null ? LYSD.Get("GYSID") : null);
+                        LTZ.SetValue(LRow, "DQZCZK", true);
+                        LTZ.SetValue(LRow, "XYBZ", true);
+                        LTZ.SetValue(LRow, "SYZT", LedgerIdle);
+                        LTZ.SetValue(LRow, "ZTHZ", LedgerIdleBit);
+                        LTZ.Rows.Add(LRow);
+                    }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.JSZCTZ;
+using Braletor.GEPS.Business.Modules.JXSZD;
+using Braletor.GEPS.Business.Modules.JXYSD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Machinery: machines accepted (JXYSD), entered (JXSZD) and put on the ledger (JX_TZ), which the ledger
+    /// screen and the machine pickers offer; the settlement and inspection pages.</summary>
+    [Collection("Server")]
+    public class MachineryTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-machinery-" + Guid.NewGuid().ToString("N"));
+
+        public MachineryTests()
+        {
+            CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), Path.Combine(FRoot, "Config"));
+            Restart();
+        }
+
+        private static void CopyDir(string ASource, string ATarget)
+        {
+            Directory.CreateDirectory(ATarget);
+            foreach (string LFile in Directory.GetFiles(ASource))
+                File.Copy(LFile, Path.Combine(ATarget, Path.GetFileName(LFile)));
+            foreach (string LDir in Directory.GetDirectories(ASource))
+                CopyDir(LDir, Path.Combine(ATarget, Path.GetFileName(LDir)));
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : Control
+        {
+            return (T)(Control)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        /// <summary>Accepts machine AJXID from supplier AGYSID, enters it with asset number AZCBH and puts it on the
+        /// ledger (加入台帐, answered Yes); returns the confirm text.</summary>
+        private static string PutOnLedger(int AJXID, int AGYSID, string AZCBH)
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            IGSPRecord LYSD;
+            using (GEPSJXYSDFrame LYSDFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                LYSD = LYSDFrame.NewBill();
+                LYSD.SetAsInteger("GYSID", AGYSID);
+                LYSD.SetAsInteger("JXID", AJXID);
+                LYSDFrame.LogCommand();
+                Assert.True(LYSDFrame.Save(null));
+            }
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            {
+                IGSPRecordList LPicked = GSPEngine.Instance().CreateRecordList();
+                LPicked.Add(LYSD);
+                LFrame.DoHandleNewFromYSD(LPicked, null);
+                IGSPRecord LBill = LFrame.CurrentBill.DataRecord;
+                LBill.SetAsString("ZCBH", AZCBH);
+                LBill.SetAsInteger("CQJGID", 3);
+                LBill.SetAsBoolean("SXBZ", true);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                string LText = null;
+                MsgBox.Hook = (c, t, b, i) => { LText = t; return DialogResult.Yes; };
+                LFrame.acJRZCTZExecute(null, EventArgs.Empty);
+                Assert.True(LBill.GetAsBoolean("SZBZ"));
+                return LText;
+            }
+        }
+
+        [Fact]
+        public void MachinePutOnTheLedgerIsInTheLedgerScreenAfterRestart()
+        {
+            Assert.Equal("您确定将固定资产编号为[ZC-001]的机械，加入到[示范项目]的固定资产台帐中么？", PutOnLedger(11, 21, "ZC-001"));
+            PutOnLedger(12, 22, "ZC-002");
+
+            Restart();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                IGSPTable LTZ = LFrame.BizModel.TableByName("JX_TZ");
+                Assert.Equal(2, LTZ.RecordCount);
+                IGSPRecord LRow = LTZ.CreateRecordList("ZCBH = 'ZC-002'")[0];
+                Assert.Equal(12, LRow.GetAsInteger("JXID"));
+                Assert.Equal(22, LRow.GetAsInteger("HZDWID"));
+                Assert.Equal(3, LRow.GetAsInteger("BZJGID"));
+                Assert.True(LRow.GetAsBoolean("DQZCZK"));
+                Assert.Equal(GEPSModelTypes.JX_TZ_XZ, LRow.GetAsInteger("SYZT"));
+            }
+        }
+    }
+}

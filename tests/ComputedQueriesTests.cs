@@ -1,0 +1,236 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.CBZ;
+using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.HSTZ;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.Business.Modules.HTPJ;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Named queries that compute (a Sql select over the stored rows): running totals and summaries the screens
+    /// read, checked against rows the test makes.</summary>
+    [Collection("Server")]
+    public class ComputedQueriesTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-computed-" + Guid.NewGuid().ToString("N"));
+
+        public ComputedQueriesTests()
+        {
+            string LConfig = Path.Combine(FRoot, "Config");
+            foreach (string LFile in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(LConfig, LFile.Substring(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSBillFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        /// <summary>Stores rows as a screen's save would (tables no screen of this test makes).</summary>
+        private static void Store(string ATable, params ServerRow[] ARows)
+        {
+            ChangeList LChanges = new ChangeList();
+            LChanges.Table(ATable).Inserts.AddRange(ARows);
+            GEPSServiceAgent.Server.Save(LChanges);
+        }
+
+        private static int NewContract(double AJE)
+        {
+            using (GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("JE", AJE);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                return LBill.GetAsInteger("HTID");
+            }
+        }
+
+        [Fact]
+        public void PaymentRequestTotalsTheContractsEarlierRequestsAndSettlements()
+        {
+            int LHT1 = NewContract(100000), LHT2 = NewContract(50000);
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT1 } });
+            Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 60000.0 } },
+                new ServerRow { { "JSID", 900003 }, { "FBHTID", 900001 }, { "JSRQ", LDay + 5 }, { "JE", 7000.0 } });
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("SQRQ", LDay - 1);
+            LBill.SetAsInteger("HTID", LHT1);
+            LBill.SetAsFloat("FKJE", 40000);
+            LBill.SetAsFloat("DKJE", 500);
+            LBill.SetAsBoolean("YZF", true);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            LBill = LFrame.NewBill();
+            LBill.SetAsFloat("SQRQ", LDay);
+            LBill.SetAsInteger("HTID", LHT1);
+            Assert.Equal(100000, LBill.GetAsFloat("HTJE"));
+            Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
+            Assert.Equal(40000, LBill.GetAsFloat("LJFKJE"));
+            Assert.Equal(500, LBill.GetAsFloat("LJDKPF"));
+            Assert.Equal(60000, LBill.GetAsFloat("LJJSJE"));
+            LBill.SetAsInteger("HTID", LHT2);
+            Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
+            Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
+            Assert.Equal(0, LBill.GetAsFloat("LJJSJE"));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void WorksPaymentApplicationCarriesTheContractsEarlierApplications()
+        {
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900001 } }, new ServerRow { { "SGHTID", 900002 } });
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            using (GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ"))
+            {
+                foreach (object[] LApplication in new[] { new object[] { 900001, LDay - 9, 300.0, 200.0 }, new object[] { 900001, LDay + 9, 50.0, 0.0 },
+                    new object[] { 900002, LDay - 9, 70.0, 70.0 } })
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("SGHTID", (int)LApplication[0]);
+                    LBill.SetAsFloat("SQRQ", (double)LApplication[1]);
+                    LBill.SetAsFloat("SQJE", (double)LApplication[2]);
+                    LBill.SetAsFloat("YFJE", (double)LApplication[3]);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+                IGSPRecord LNew = LFrame.NewBill();
+                LNew.SetAsInteger("SGHTID", 900001);
+                LNew.SetAsFloat("SQRQ", LDay);
+                IGSPModel LSum = (IGSPModel)typeof(GEPSGCKSQFrame).GetMethod("GetSumJEModel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { LNew });
+                Assert.Equal(1, LSum.TableByName("SumJE").RecordCount);
+                Assert.Equal(300, LSum.TableByName("SumJE")[0].GetAsFloat("LJSQJE"));
+                Assert.Equal(200, LSum.TableByName("SumJE")[0].GetAsFloat("LJYFJE"));
+            }
+        }
+
+        [Fact]
+        public void ContractEvaluationAndLabourSlipTakeSettledAndPaidAmounts()
+        {
+            int LHT = NewContract(80000);
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT } });
+            Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 30000.0 } });
+            Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900003 }, { "HTID", LHT }, { "SQRQ", LDay - 4 }, { "FKJE", 20000.0 }, { "DKJE", 100.0 }, { "YZF", true } },
+                new ServerRow { { "FKSQDID", 900004 }, { "HTID", LHT }, { "SQRQ", LDay - 3 }, { "FKJE", 5000.0 }, { "YZF", false } });
+            using (GEPSHTPJFrame LFrame = Open<GEPSHTPJFrame>("MODULE.HTPJ"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("PJRQ", LDay);
+                LBill.SetAsInteger("HTID", LHT);
+                Assert.Equal(30000, LBill.GetAsFloat("JSJE"));
+                Assert.Equal(20000, LBill.GetAsFloat("ZFJE"));
+                LBill.SetAsFloat("PJRQ", LDay - 10);
+                Assert.Equal(0, LBill.GetAsFloat("JSJE"));
+            }
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LWFFFD"))
+            {
+                GEPSSubModel LJEMX = (GEPSSubModel)LFrame.GetType().GetField("smJEMX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                GEPSDBUtils.AddIntegerFilterParameter(LJEMX, "FBHTID", 900001, true);
+                GEPSDBUtils.AddDateTimeFilterParameter(LJEMX, "FFRQ", DateTime.FromOADate(LDay), true);
+                LJEMX.Active();
+                IGSPRecord LTotals = LJEMX.TableByName("FB_HT", "").GetRecords(0);
+                Assert.Equal(30000, LTotals.GetAsFloat("YJLWFZE"));
+                Assert.Equal(20000, LTotals.GetAsFloat("YZFLWFZE"));
+                Assert.Equal(100, LTotals.GetAsFloat("LJKKZE"));
+            }
+        }
+
+        [Fact]
+        public void LedgersGeneralPageShowsTheSubjectsWithAmounts()
+        {
+            // A cost bill of 2026/11 with amounts on 材料费's child subject and on 机械使用费; none on 人工费.
+            string LSeedFile = Path.Combine(FRoot, "Config", "Seed.xml");
+            XDocument LSeed = XDocument.Load(LSeedFile);
+            LSeed.Root.Add(XElement.Parse("<CB_CBKMZD CBKMID='611' CBKMPID='61' BM='0101' MC='钢材'/>"), XElement.Parse("<CB_CBZ CBZID='1' NF='2026' YF='11'/>"),
+                XElement.Parse("<CB_CBZ_MX CBZMXID='2' BillID='1' CBKMID='611' JE='1200' HSDXID='5'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='3' BillID='1' CBKMID='63' JE='800' HSDXID='5'/>"));
+            LSeed.Save(LSeedFile);
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data2")));
+            using (GEPSSJCBHSTZFrame LFrame = (GEPSSJCBHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SJHSTZ", new GEPSModuleContext(3)))
+            {
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LForm != null) { LForm.Year = 2026; LForm.Month = 11; LForm.DialogResult = DialogResult.OK; }
+                };
+                Application.Idle += LIdle;
+                try
+                {
+                    LFrame.NewBill();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+                Assert.True(LFrame.Save(null));
+                GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
+                LGeneral.ReloadMirrorModel();
+                Assert.Equal(new[] { 61, 63, 611 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void NewCostBillTakesTheMonthsBillsAndTheirCostLines()
+        {
+            Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(10, 5) } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 2.0 }, { "JE", 300.0 } },
+                new ServerRow { { "SHXPID", 900004 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "JE", 200.0 } },
+                new ServerRow { { "SHXPID", 900005 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } },
+                new ServerRow { { "SHXPID", 900006 }, { "DJID", 900002 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "JE", 999.0 } });
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                int LBillID = LFrame.CurrentBill.ID;
+                IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal(new[] { "61:5:3:500" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
+                IGSPRecordList LDTMX = LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal(new[] { "63:80" }, LDTMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
+                Assert.Equal(new[] { 900001 }, LFrame.BizModel.TableByName("DJJZMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")));
+                Assert.True(LFrame.Save(null));
+
+                // The apportioning page: its row for the line keeps the line's CBZDTMXID; an amount typed there goes to the line.
+                GEPSCBZ_FTDetailFrame LFT = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCBZ_FTDetailFrame>().Single();
+                LFT.ReloadMirrorModel();
+                IGSPTable LRows = LFT.smData.TableByName("CB_CBKMZD", "");
+                Assert.Equal(1, LRows.RecordCount);
+                Assert.Equal(LDTMX[0].ID, LRows[0].GetAsInteger("CBZDTMXID"));
+                LRows[0].SetAsFloat("JE", 90);
+                Assert.Equal(90, LFT.smData.TableByName("CB_CBZ_DTMX", "").FindByID(LDTMX[0].ID).GetAsFloat("JE"));
+            }
+        }
+    }
+}

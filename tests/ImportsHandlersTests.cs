@@ -1,0 +1,210 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Triggers;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
+using C1.C1Excel;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The detail pages' Excel import through their named helpers, the cost-subject read-only handlers over
+    /// the pages' grid settings, the triggers and the report command, each reached from the module as the main window
+    /// opens it.</summary>
+    [Collection("Server")]
+    public class ImportsHandlersTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-imports-" + Guid.NewGuid().ToString("N"));
+
+        public ImportsHandlersTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            ExcelOpUtils.FileHook = null;
+            MsgBox.Hook = null;
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static T Page<T>(GEPSFrame AFrame) where T : GEPSDetailFrame
+        {
+            return GEPSDetailFrame.FramesOf(AFrame).OfType<T>().First();
+        }
+
+        /// <summary>An .xls file whose first row is ATitles, then ARows.</summary>
+        private string WriteSheet(string[] ATitles, params string[][] ARows)
+        {
+            C1XLBook LBook = new C1XLBook();
+            for (int c = 0; c < ATitles.Length; c++)
+                LBook.Sheets[0][0, c].Value = ATitles[c];
+            for (int r = 0; r < ARows.Length; r++)
+                for (int c = 0; c < ARows[r].Length; c++)
+                    LBook.Sheets[0][r + 1, c].Value = ARows[r][c];
+            string LFileName = Path.Combine(FRoot, Guid.NewGuid().ToString("N") + ".xls");
+            LBook.Save(LFileName);
+            return LFileName;
+        }
+
+        [Fact]
+        public void MaterialPageImportsItsSheetThroughTheNamedHelper()
+        {
+            string[] LTitles = { "材料名称", "规格型号", "材料编码", "单位", "出库数量" };
+            ExcelOpUtils.FileHook = AImport => WriteSheet(LTitles, new[] { "螺纹钢", "HRB400 Φ20", "", "", "5" }, new[] { "圆钢", "HPB300 Φ8", "", "", "3" });
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            Assert.Equal("TGEPSCLExcelImportHelper", LPage.ExcelImportHelperName);
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.CLCKD");
+            IGSPRecordList LRows = LFrame.BizModel.TableByName("CL_CKD_MX").CreateRecordList("BillID = " + LBillID);
+            Assert.Equal(new[] { "21:5", "22:3" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("CKSL")).OrderBy(s => s).ToArray());
+
+            // A material the dictionary does not know is refused with its sheet row.
+            ExcelOpUtils.FileHook = AImport => WriteSheet(LTitles, new[] { "不锈钢", "304", "", "", "1" });
+            LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            GSPException LError = Assert.Throws<GSPException>(() => LPage.acImportExcel.Execute());
+            Assert.Contains("第2行", LError.Message);
+            Assert.Contains("不锈钢", LError.Message);
+        }
+
+        /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
+        /// in the first data row.</summary>
+        private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)
+        {
+            if (AGrid is GEPSRecordGrid)
+            {
+                for (int r = 0; r < AGrid.RowCount; r++)
+                    if (AGrid.GetCellText(0, r) == ATitle)
+                        return AGrid.CanEditCell(1, r);
+                throw new ArgumentException(ATitle);
+            }
+            for (int c = 0; c < AGrid.ColumnCount; c++)
+                if (AGrid.Columns[c].HeaderText == ATitle)
+                    return AGrid.CanEditCell(c, 0);
+            throw new ArgumentException(ATitle);
+        }
+
+        [Fact]
+        public void CostSubjectHandlersMakeTheColumnEditableUntilTheBillIsPosted()
+        {
+            // CLCKD's material page (GEPSCLCKCBKMGJReadOnlyRuleHandler over CLMX.GSF, CLMX_GS.GSF at company level).
+            foreach (int LOrgID in new[] { 3, 1 })
+            {
+                GEPSBillFrame LFrame = Open("MODULE.CLCKD", LOrgID);
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LFrame.NewBill();
+                LPage.acAdd.Update();
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LPage.Grid.ReBind(false, true);
+                Assert.True(CanEdit(LPage.Grid, "成本科目"));
+                Assert.Equal("成本科目", LPage.Grid.Columns[LPage.Grid.ColumnCount - 1].HeaderText);
+                LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+                Assert.False(CanEdit(LPage.Grid, "成本科目"));
+            }
+            // ZYJXZJD's depreciation rows (GEPSCBKMGJReadOnlyRuleHandler over Detail.GSF).
+            GEPSBillFrame LZJD = NewZYJXZJD();
+            GEPSBillGridDetailFrame LRows = Page<GEPSBillGridDetailFrame>(LZJD);
+            LRows.acAdd.Update();
+            LRows.acAdd.Execute();
+            Assert.True(CanEdit(LRows.Grid, "成本科目"));
+            LZJD.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+            Assert.False(CanEdit(LRows.Grid, "成本科目"));
+            // The bill info of SHXP (GEPSCBKMGJReadOnlyRuleHandler) and LWFBJFD (GEPSFBCBKMGJReadOnlyRuleHandler) over BillInfo.LEF.
+            foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD" })
+            {
+                MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.OK;
+                GEPSBillFrame LFrame = Open(LModule);
+                LFrame.NewBill();
+                LFrame.grgBillInfo.ReBind(false, true);
+                Assert.True(CanEdit(LFrame.grgBillInfo, "成本科目"));
+                LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
+                Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
+            }
+        }
+
+        /// <summary>A new machine depreciation bill (its date dialog answered with OK).</summary>
+        private static GEPSBillFrame NewZYJXZJD()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.ZYJXZJD");
+            EventHandler LShown = (s, e) => ((GEPSEditor)s).Ok();
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LFrame;
+        }
+
+        [Fact]
+        public void TriggersOfTheModuleSettingsAreInstalled()
+        {
+            // TGEPSJXZJDefaultValueTrigger on ZYJXZJD's rows: the net value is the original value less the depreciation.
+            GEPSBillFrame LFrame = NewZYJXZJD();
+            GEPSBillGridDetailFrame LRows = Page<GEPSBillGridDetailFrame>(LFrame);
+            LRows.acAdd.Update();
+            LRows.acAdd.Execute();
+            IGSPRecord LRow = LRows.dsBillDetail.CurrentRecord;
+            LRow.SetAsFloat("YZ", 10000);
+            LRow.SetAsFloat("YTZJ", 2500);
+            Assert.Equal(7500, LRow.GetAsFloat("JZ"));
+            LFrame.Rebuild();
+            Assert.Single(LFrame.ModelTriggers.OfType<GEPSJXZJDefaultValueTrigger>());
+
+            // TGEPSCLLBClearDataTrigger on CLKFPDD: a new category (confirmed) drops the material rows outside it.
+            int LAnswers = 0;
+            MsgBox.Hook = (c, t, b, i) => { LAnswers++; return System.Windows.Forms.DialogResult.Yes; };
+            LFrame = Open("MODULE.CLKFPDD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("CLLBID", 11);
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            foreach (int LCLID in new[] { 21, 23 })
+                LFrame.BizModel.TableByName("CL_PDD_MX").Append(LFrame.BizModel.TableByName("CL_PDD_MX").NewRecord("BillID;CLID", new object[] { LBill.ID, LCLID }));
+            LPage.DetailView.Rebuild();
+            LBill.SetAsInteger("CLLBID", 12);
+            Assert.Equal(1, LAnswers);
+            Assert.Equal(new[] { 23 }, LFrame.BizModel.TableByName("CL_PDD_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).ToArray());
+        }
+    }
+}

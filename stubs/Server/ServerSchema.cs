@@ -17,7 +17,7 @@ namespace Braletor.GEPS.Server
         public int Precision;
         /// <summary>A saved row must give this field a value.</summary>
         public bool Required;
-        /// <summary>An expression over the row that computes the field (null when stored).</summary>
+        /// <summary>Formula over the other fields of the row (the client computes the field from it; null when none).</summary>
         public string Expr;
 
         public ServerField(string AName, string AType)
@@ -54,7 +54,7 @@ namespace Braletor.GEPS.Server
             return AName != null && Tables.TryGetValue(AName, out LTable) ? LTable : null;
         }
 
-        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required/&gt;&lt;Const Name Value/&gt;...</summary>
+        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr/&gt;&lt;Const Name Value/&gt;...</summary>
         public static ServerSchema Load(string AFileName)
         {
             ServerSchema LSchema = new ServerSchema();

@@ -177,8 +177,6 @@ namespace Braletor.GSP.WinForm.Grids
                 if (LProperty != null && LProperty.PropertyType == typeof(string))
                     LPath = (string)LProperty.GetValue(LControl, null);
             }
-            if (LPath != null && LPath.StartsWith("MODULE.", StringComparison.OrdinalIgnoreCase))
-                LPath = LPath.Substring(7);
             string LFile = ConfigRoot;
             foreach (string LPart in ("Module/" + (LPath ?? "") + "/" + PersistentValue).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries))
                 LFile = MatchEntry(LFile, LPart);
@@ -250,14 +248,21 @@ namespace Braletor.GSP.WinForm.Grids
             return CurrentCell == null ? null : FieldOf(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
         }
 
-        /// <summary>Field edited in the cell (DataGridView indexes).</summary>
+        /// <summary>Field edited in the cell (DataGridView indexes); a ~FK.Field path edits the field of the record FK points to.</summary>
         public IGSPField FieldOf(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
             if (LRecord == null || LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName))
                 return null;
-            return LRecord.FindField(LSetting.EditFieldName);
+            string LName = LSetting.EditFieldName;
+            int LDot = LName.LastIndexOf('.');
+            if (LName.StartsWith("~") && LDot > 0)
+            {
+                LRecord = LRecord.GetMasterRecord(LName.Substring(0, LDot));
+                LName = LName.Substring(LDot + 1);
+            }
+            return LRecord == null ? null : LRecord.FindField(LName);
         }
 
         /// <summary>Text shown in the cell.</summary>
@@ -352,12 +357,12 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Whether the rule applies to the cell: RecordCondition on the record, FieldCondition with FieldName
-        /// and ColNo standing for the cell's field name and column.</summary>
+        /// (or EditFieldName) and ColNo standing for the cell's field name and column.</summary>
         protected bool RuleMatches(GSPDBGridRule ARule, IGSPRecord ARecord, string AFieldName, int AColNo)
         {
             if (!string.IsNullOrEmpty(ARule.FieldCondition))
             {
-                string LCondition = Regex.Replace(ARule.FieldCondition, @"\bFieldName\b", "'" + (AFieldName ?? "") + "'", RegexOptions.IgnoreCase);
+                string LCondition = Regex.Replace(ARule.FieldCondition, @"\b(Edit)?FieldName\b", "'" + (AFieldName ?? "") + "'", RegexOptions.IgnoreCase);
                 LCondition = Regex.Replace(LCondition, @"\bColNo\b", AColNo.ToString(CultureInfo.InvariantCulture), RegexOptions.IgnoreCase);
                 if (!EvaluateBool(LCondition, ARecord))
                     return false;

@@ -60,6 +60,8 @@ namespace Braletor.GEPS.Business
             for (int i = 0; i < LModules.RecordCount; i++)
             {
                 IGSPRecord LModule = LModules.GetRecords(i);
+                if (LModule.GetAsString("Kind") == "Editor")
+                    continue;
                 string LArea = LModule.GetAsString("Area");
                 TreeNode LAreaNode;
                 if (!LAreas.TryGetValue(LArea, out LAreaNode))

@@ -82,7 +82,7 @@ namespace Braletor.GEPS.Business
             {
                 if (FFilterFrame == null)
                 {
-                    FFilterFrame = new GEPSFilterRecordGridDetailFrame { Name = "FilterFrame", Owner = this, Dock = DockStyle.Fill };
+                    FFilterFrame = new GEPSFilterRecordGridDetailFrame { ConfigPath = ConfigPath, Name = "FilterFrame", Owner = this, Dock = DockStyle.Fill };
                     pnlFilter.Controls.Add(FFilterFrame);
                 }
                 return FFilterFrame;

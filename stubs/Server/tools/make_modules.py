@@ -121,6 +121,12 @@ for code, name, main, details, folder in HOSTED:
         codes.add(code.upper())
         rows.append((code, name, 'TGEPSBillFrame', main, details, 'Bill', folder.split('/')[-1], folder))
 
+# Editor codes the code asks the registry for (GEPSEditor.CreateEditor with Code="EDITOR.X"): code, name, editor key,
+# the table it offers; kind Editor (not listed in the main window).
+EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
+for code, name, key, main in EDITORS:
+    rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
+
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):

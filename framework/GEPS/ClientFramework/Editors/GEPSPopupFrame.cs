@@ -237,9 +237,13 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         #region Config
 
+        /// <summary>A setting of the editor, else of the popup's own settings (Config/Module/ConfigPath/Module.xml).</summary>
         public IXMLNode GetConfigNode(string AName)
         {
-            return FEditor == null ? null : FEditor.GetConfigNode(AName);
+            IXMLNode LNode = FEditor == null ? null : FEditor.GetConfigNode(AName);
+            string LFile = string.IsNullOrEmpty(ConfigPath) ? null
+                : System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", ConfigPath, "Module.xml");
+            return LNode ?? (LFile != null && System.IO.File.Exists(LFile) ? XMLUtils.LoadFromFile(LFile).DocumentElement.FindSingleChildByName(AName) : null);
         }
 
         public IXMLNode GetConfigNode(string AName, bool ARequired)

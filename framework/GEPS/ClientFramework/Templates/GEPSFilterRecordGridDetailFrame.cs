@@ -56,9 +56,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return FilterModelProxy; }
         }
 
+        /// <summary>The filter's tables (loaded first, so they are there before the frame is shown).</summary>
         public GSPDatabase FilterDB
         {
-            get { return dbBasicFilter; }
+            get
+            {
+                LoadFilterModel();
+                return dbBasicFilter;
+            }
         }
 
         public GSPTable TblBasicFilter

@@ -165,7 +165,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return true;
         }
 
-        #region Config (the popup's editor)
+        #region Config (the popup's: its editor's, else its own)
 
         private GEPSEditor Editor
         {
@@ -174,7 +174,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public IXMLNode GetConfigNode(string AName, bool ARequired = false)
         {
-            IXMLNode LNode = Editor == null ? null : Editor.GetConfigNode(AName);
+            IXMLNode LNode = Owner is GEPSPopupFrame ? ((GEPSPopupFrame)Owner).GetConfigNode(AName) : null;
             if (LNode == null && ARequired)
                 throw new GEPSModuleConfigException("Missing editor setting " + AName);
             return LNode;
@@ -182,7 +182,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         public string GetConfigStrVal(string AName, string ADefault = "")
         {
-            return Editor == null ? ADefault : Editor.GetConfigStrVal(AName, ADefault);
+            IXMLNode LNode = GetConfigNode(AName);
+            return LNode == null ? ADefault : LNode.AsString;
         }
 
         public bool GetConfigBoolVal(string AName, bool ADefault = false)

@@ -279,12 +279,13 @@ namespace Braletor.GSP.Core
             return string.IsNullOrEmpty(AParentField) ? (OwnerTable.TableSchema.ParentKey != "" ? OwnerTable.TableSchema.ParentKey : "PID") : AParentField;
         }
 
+        /// <summary>Depth of the record in its tree: 1 for a root, 2 for its children ...; 0 when the table has no parent field.</summary>
         public int Level(string AParentField = "")
         {
             string LField = ParentField(AParentField);
             if (Schemas.IndexOf(LField) < 0)
                 return 0;
-            int LLevel = 0;
+            int LLevel = 1;
             IGSPRecord LRecord = this;
             while ((LRecord = LRecord.GetIsNull(LField) ? null : OwnerTable.FindByID(LRecord.GetAsInteger(LField))) != null && LLevel < 1000)
                 LLevel++;

@@ -19,10 +19,11 @@ namespace Braletor.GSP.Core
                 return null;
             switch (AType)
             {
-                case TGSPDataType.dtInteger: return ToInt(AValue);
+                // a value already of the stored type is kept as the same object (code compares AsVariant by reference)
+                case TGSPDataType.dtInteger: return AValue is int ? AValue : ToInt(AValue);
                 case TGSPDataType.dtFloat:
-                case TGSPDataType.dtDateTime: return ToFloat(AValue);
-                case TGSPDataType.dtBoolean: return ToBool(AValue);
+                case TGSPDataType.dtDateTime: return AValue is double ? AValue : ToFloat(AValue);
+                case TGSPDataType.dtBoolean: return AValue is bool ? AValue : ToBool(AValue);
                 case TGSPDataType.dtString: return ToStr(AValue);
                 default: return AValue is DateTime LDate ? LDate.ToOADate() : AValue;
             }

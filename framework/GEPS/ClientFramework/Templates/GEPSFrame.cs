@@ -597,9 +597,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModify();
         }
 
+        /// <summary>A record may be added: the module's rights and view state (what this class's CanModify checks), not the
+        /// current record's rules that a subclass's CanModify adds (the first record has none to ask).</summary>
         public virtual bool CanAdd()
         {
-            return CanModify();
+            return ViewMode != ViewMode.Read && ViewMode != ViewMode.BrowseMode && ViewMode != ViewMode.Query;
         }
 
         public virtual bool CanDelete()

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.Business.Modules.HTFB;
+using Braletor.GEPS.Business.Modules.HTFL;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Contracts, subcontracts, settlements and payments: each screen through its src class, opened the way the
+    /// main window opens it.</summary>
+    [Collection("Server")]
+    public class ContractsTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-contracts-" + Guid.NewGuid().ToString("N"));
+
+        private string FMessages = "";
+
+        public ContractsTests()
+        {
+            MsgBox.Hook = (c, t, b, i) => { FMessages += t + "\n"; return System.Windows.Forms.DialogResult.OK; };
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode, int AOrgID = 1) where T : GEPSFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static IGSPRecord NewContract(GEPSHTFrame AFrame, double AJE)
+        {
+            IGSPRecord LBill = AFrame.NewBill();
+            LBill.SetAsFloat("JE", AJE);
+            AFrame.LogCommand();
+            Assert.True(AFrame.Save(null));
+            return LBill;
+        }
+
+        [Fact]
+        public void SubcontractsAreMadeOnTheContractScreen()
+        {
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            IGSPRecord LBill = NewContract(LFrame, 40000);
+            Assert.Equal(40000, LBill.GetAsFloat("HJJE"));
+            NewContract(LFrame, 25000);
+            LFrame.Close();
+            LFrame = Open<GEPSHTFrame>("MODULE.ZYFBHT");
+            NewContract(LFrame, 9000);
+            LFrame.Close();
+
+            Restart();
+            LFrame = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            Assert.Equal(2, LFrame.dsBillList.RowNodes.Count);
+            IGSPRecord LHT = LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID");
+            Assert.Equal("LWFBHT", LHT.GetAsString("DJLX"));
+            Assert.Equal(LFrame.CurrentBill.DataRecord.GetAsFloat("JE"), LHT.GetAsFloat("HTJE"));
+            LFrame.Close();
+            LFrame = Open<GEPSHTFrame>("MODULE.ZYFBHT");
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            Assert.Equal("ZYFBHT", LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID").GetAsString("DJLX"));
+            Assert.Equal(9000, LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID").GetAsFloat("HTJE"));
+            LFrame.Close();
+        }
+
+        [Fact]
+        public void FirstTemplateAndRootCategoryChildCanBeAdded()
+        {
+            GEPSHTFBFrame LHTFB = Open<GEPSHTFBFrame>("MODULE.HTFB");
+            Assert.False(LHTFB.CanModify());
+            Assert.True(LHTFB.CanAdd());
+            LHTFB.Close();
+            GEPSHTFLFrame LHTFL = Open<GEPSHTFLFrame>("MODULE.HTFL");
+            Assert.Equal(1, LHTFL.dsData.CurrentRecord.Level("HTFLPID"));
+            LHTFL.alModule.UpdateActions();
+            Assert.True(LHTFL.acInsertChild.Enabled);
+            Assert.False(LHTFL.acInsert.Enabled);
+            LHTFL.Close();
+        }
+
+        [Fact]
+        public void RequestFollowsThePaidAmountWhileTheyMatch()
+        {
+            GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("YFJE", 100);
+            Assert.Equal(100, LBill.GetAsFloat("SQJE"));
+            LBill.SetAsFloat("YFJE", 250);
+            Assert.Equal(250, LBill.GetAsFloat("SQJE"));
+            LBill.SetAsFloat("SQJE", 300);
+            LBill.SetAsFloat("YFJE", 400);
+            Assert.Equal(300, LBill.GetAsFloat("SQJE"));
+            LFrame.Cancel();
+            LFrame.Close();
+        }
+    }
+}

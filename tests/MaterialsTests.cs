@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
+using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -119,6 +120,24 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             LPage = Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame);
             Assert.Equal(55500, Rows(LPage).Sum(r => r.GetAsFloat("JE")));
+        }
+    
+        [Fact]
+        public void StockCountPicksDictionaryMaterialsForItsOrg()
+        {
+            // MODULE.CLKFPDD: the count's material page (GEPSBillCLDetailFrame) takes the picked materials, each for the count's org.
+            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
+            GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            Pick(LPage, "选择字典材料", 21, 22);
+            Assert.Equal(new[] { 3, 3 }, Rows(LPage).Select(r => r.GetAsInteger("FBJGID")));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.CLKFPDD");
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
+            Assert.Equal(new[] { 21, 22 }, Rows(LPage).Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
         }
     }
 }

@@ -76,6 +76,7 @@ HAND = OrderedDict([
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     # The contract's (HT_GYSType 1: HTIDs) or payee's (0: GYSIDs) figures for a payment request.

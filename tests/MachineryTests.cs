@@ -4,7 +4,12 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.JSZCTZ;
 using Braletor.GEPS.Business.Modules.JXSZD;
 using Braletor.GEPS.Business.Modules.JXYSD;
+using System.Linq;
+using Braletor.GEPS.Business.Modules.JXDXSQ;
+using Braletor.GEPS.Business.Modules.JXRTJB;
+using Braletor.GEPS.Business.Modules.JXSGBG;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -39,6 +44,7 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            GEPSEditor.FormShown -= PickLedgerRow;
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
@@ -107,6 +113,64 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LRow.GetAsBoolean("DQZCZK"));
                 Assert.Equal(GEPSModelTypes.JX_TZ_XZ, LRow.GetAsInteger("SYZT"));
             }
+        }
+    
+        private string FPickZCBH;
+        private int FOffered;
+
+        /// <summary>In a picker's window: notes how many ledger rows it offers, picks the one of asset number FPickZCBH, OK.</summary>
+        private void PickLedgerRow(object ASender, EventArgs AArgs)
+        {
+            GEPSEditor LEditor = (GEPSEditor)ASender;
+            GEPSModuleGridPopupFrame LFrame = (GEPSModuleGridPopupFrame)LEditor.EditorFrame;
+            IGSPRecordList LRows = LFrame.GetSourceRecords();
+            FOffered = LRows.Count;
+            for (int i = 0; i < LRows.Count; i++)
+                if (LRows[i].GetAsString("ZCBH") == FPickZCBH)
+                    LFrame.dsDataPopup.CurrentRecord = LRows[i];
+            LEditor.Ok();
+        }
+
+        /// <summary>Runs the frame's action AAction, picking the ledger machine of asset number AZCBH.</summary>
+        private void RunPicker(GEPSBillFrame AFrame, string AAction, string AZCBH)
+        {
+            FPickZCBH = AZCBH;
+            FOffered = 0;
+            AFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == AAction).Execute();
+            Assert.Equal(2, FOffered);
+        }
+
+        [Fact]
+        public void LedgerPickersOfferTheLedgerMachinesAndStoreThePickedOne()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LTZID;
+            using (GEPSJXDXSQFrame LFrame = Open<GEPSJXDXSQFrame>("MODULE.JXDXSQ"))
+            {
+                RunPicker(LFrame, "acAddFromZYJX", "ZC-002");
+                LTZID = LFrame.CurrentBill.DataRecord.GetAsInteger("TZID");
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSJXSGBGFrame LFrame = Open<GEPSJXSGBGFrame>("MODULE.JXSGBG"))
+            {
+                RunPicker(LFrame, "acAddFromZCJX", "ZC-001");
+                Assert.Equal(11, LFrame.CurrentBill.DataRecord.GetAsInteger("JXID"));
+            }
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                LFrame.NewBill();
+                RunPicker(LFrame, "acSelectZYZYJX", "ZC-002");
+                Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
+            }
+
+            Restart();
+            using (GEPSJXDXSQFrame LFrame = Open<GEPSJXDXSQFrame>("MODULE.JXDXSQ"))
+                Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
         }
     }
 }

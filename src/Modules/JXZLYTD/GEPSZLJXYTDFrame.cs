@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Business.Modules.JXZLYTD
         
         protected override void OnDetachTriggers()
         {
-            TriggerInstaller.AttachAfterUpdateFieldTrigger(tblBillList, new string[] { "ZLHTID", "YTRQ" }, _afterUpdateYTRQOrHTIDHandler);
+            TriggerInstaller.DetachAfterUpdateFieldTrigger(tblBillList, new string[] { "ZLHTID", "YTRQ" }, _afterUpdateYTRQOrHTIDHandler);
             base.OnDetachTriggers();
         }
 

@@ -33,6 +33,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
+                'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {

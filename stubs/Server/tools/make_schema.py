@@ -60,8 +60,8 @@ EXTRA = {
     'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
     'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
-    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID',
-    'JX_JXZD': 'CBKMID',
+    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
+    'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
     'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
     'CB_FYXM': 'BM MC',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
@@ -86,6 +86,12 @@ EXTRA = {
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org XYBZ:bool',
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
+    # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
+    # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
+    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
+    'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
+    'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     'CL_SHXP': 'JE:float CBKMID',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',

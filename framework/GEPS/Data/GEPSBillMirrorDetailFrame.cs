@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -9,7 +10,7 @@ using Braletor.GSP.WinForm;
 namespace Braletor.GEPS.Data
 {
     /// <summary>Detail page that works on a mirror of the current bill's rows: smData (dbData) holds what its definition
-    /// (PersistentValue) loads with its Parameters, and copies of the bill model's rows of the current bill for the tables
+    /// (PersistentValue) loads with its Parameters (and CurrentBillID, the current bill's ID), and copies of the bill model's rows of the current bill for the tables
     /// the bill's model has;
     /// ReloadMirrorModel fills it again; the tables given to AttachSyncTableTrigger write their changes back into the
     /// bill's model (matched by ID), so they are saved with the bill.</summary>
@@ -73,10 +74,20 @@ namespace Braletor.GEPS.Data
             if (smData.SourceModel == null)
                 smData.SourceModel = BizModel;
             if (!string.IsNullOrEmpty(smData.PersistentValue) && GEPSServiceAgent.Server.FindQuery(smData.PersistentValue) != null)
+            {
+                // the definition reads the bill it mirrors as @CurrentBillID
+                GSPDBParam LParam = smData.Parameters.Find("CurrentBillID");
+                if (LParam == null)
+                    smData.Parameters.Add(LParam = new GSPDBParam { Code = "CurrentBillID", GEPDataType = GEPDataType.Integer });
+                LParam.Value = CurrentBill == null || CurrentBill.DataRecord == null ? null : CurrentBill.DataRecord.ID.ToString();
                 smData.Rebuild();
-            // The tables the bill's model has hold the bill's rows as they stand (saved or not).
+            }
+            // The tables the bill's model has hold the bill's rows as they stand (saved or not); the definition's computed
+            // tables keep what it computed.
+            QueryDefinition LQuery = string.IsNullOrEmpty(smData.PersistentValue) ? null : GEPSServiceAgent.Server.FindQuery(smData.PersistentValue);
             foreach (string LName in new List<string>(MirrorTableNames()))
-                CopyFromBill(LName);
+                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
+                    CopyFromBill(LName);
             OnAfterReloadMirrorModel();
             GSPDataEvents.Notify(smData);
         }

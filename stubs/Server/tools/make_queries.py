@@ -37,6 +37,15 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
+    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
+    return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
+            '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
+            'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID)) and %s' % (
+                name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
+                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
+                    ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
@@ -74,14 +83,24 @@ HAND = OrderedDict([
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     # The contract's (HT_GYSType 1: HTIDs) or payee's (0: GYSIDs) figures for a payment request.
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
-    # A new cost bill: no business bills carried (the store keeps no costs of business bills), the cost items.
-    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]),
+    # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
+    # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
+    # one as DTMX (to apportion); and the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
+                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_month(''), None),
+                                ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_month('~DJID.'), None),
+                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
+                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_month('~DJID.'), cb_month('~JCDID.~DJID.')), None),
+                                ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
@@ -92,6 +111,15 @@ HAND = OrderedDict([
     # lines of business bills).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
+    # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
+    # lines, their apportioned parts and the accounting objects.
+    ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
+                      ('CB_KFTHSDX', None, None, None)]),
+    # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
+    # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
+    ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
+    ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
@@ -120,6 +148,10 @@ HAND = OrderedDict([
                              'from FB_HT where FBHTID = @FBHTID', None)]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
     ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
+    # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query
+    # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
+    ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
+                                             '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])

@@ -52,6 +52,7 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -60,8 +61,8 @@ EXTRA = {
     'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
     'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
-    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID',
-    'JX_JXZD': 'CBKMID',
+    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
+    'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
     'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
     'CB_FYXM': 'BM MC',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
@@ -82,10 +83,23 @@ EXTRA = {
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
+    'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org XYBZ:bool',
+    'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
+    # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
+    # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
+    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
+    'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
+    'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     'CL_SHXP': 'JE:float CBKMID',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
+    # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
+    'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
+    # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
@@ -94,6 +108,8 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -355,6 +371,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

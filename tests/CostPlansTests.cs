@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -108,6 +109,60 @@ namespace Braletor.GEPS.Tests
             LJG = LFrame.BizModel.TableByName("SC_NDSCJH_JGMX", "");
             Assert.Equal("1:350:50 2:350:15000 3:350:15000", LJGRows());
             LFrame.Dispose();
+        }
+
+        /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>
+        private static void WithPeriod(int AYear, int AMonth, Action AAction)
+        {
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (GEPSSelectYearForm LForm in Application.OpenForms.OfType<GEPSSelectYearForm>().ToList())
+                {
+                    LForm.Year = AYear;
+                    if (LForm is GEPSSelectCycleForm)
+                        ((GEPSSelectCycleForm)LForm).Month = AMonth;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            try
+            {
+                AAction();
+            }
+            finally
+            {
+                Application.Idle -= LAnswer;
+            }
+        }
+
+        /// <summary>The amortised ledger: New asks for the period (its settings' edtrSelectCycle) and starts the month's
+        /// ledger as the cost ledger does. The ledger by bill category lists the ledger modules and shows the first;
+        /// 统一新增 asks for the period (its ZQ row) and makes the month's ledger in each category that has none.</summary>
+        [Fact]
+        public void AmortisedLedgerAndLedgerByCategory()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSTXCBZFrame LTX = (GEPSTXCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.TXCBZ", new GEPSModuleContext(3));
+            WithPeriod(2026, 10, () => LTX.NewBill());
+            Assert.Equal("2026/10", LTX.CurrentBill.DataRecord.GetAsInteger("NF") + "/" + LTX.CurrentBill.DataRecord.GetAsInteger("YF"));
+            Assert.True(LTX.Save(null), LMessages);
+            LTX.Dispose();
+
+            GEPSCBZWithLBFrame LFrame = (GEPSCBZWithLBFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3));
+            IGSPTable LList = LFrame.BizModel.TableByName("ModuleList", "");
+            Assert.Equal(new[] { "MODULE.CBZ", "MODULE.TXCBZ" }, LList.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")).OrderBy(c => c));
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            Assert.Single(LAll(LFrame).OfType<GEPSCBZFrame>());
+            Braletor.GSP.WinForm.Actions.Action LAddAll = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddAll");
+            WithPeriod(2026, 11, () => LAddAll.Execute());
+            LFrame.Dispose();
+            Assert.Equal("", LMessages);
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
+            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
     }
 }

@@ -219,6 +219,8 @@ namespace Braletor.GEPS.Server
             ServerTable LTable;
             if (FTables.TryGetValue(AName, out LTable))
                 return LTable;
+            if (string.Equals(AName, "ModuleDeploy", StringComparison.OrdinalIgnoreCase))
+                return Modules;
             ServerTableSchema LSchema = Schema.Find(AName);
             string LKey = LSchema != null ? LSchema.Key : "ID";
             if (File.Exists(FileOf(AName)))

@@ -157,7 +157,13 @@ HAND = OrderedDict([
 ])
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
-TEMP = {('OrgShow', 'Org')}  # shown and changed, never saved
+HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
+# The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
+# row the period editor fills (ZQ).
+HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
+                                                 "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
+                            ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
     HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()

@@ -11,10 +11,13 @@ using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTPJ;
+using Braletor.GEPS.Business.Modules.XQHTETBFX;
+using Braletor.GEPS.Business.Modules.ZYGRFBQK;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -261,6 +264,66 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(1500, LAll.Sum(r => r.GetAsFloat("JHCB")));
                 Assert.Equal(new[] { "机械使用费/", "材料费/", "材料费/钢材" }, LAll.Select(r => r.GetAsString("KM1") + "/" + r.GetAsString("KM2")).OrderBy(t => t, StringComparer.Ordinal));
                 Assert.All(LAll, r => Assert.Equal("示范项目", r.GetAsString("XMMC")));
+            }
+        }
+
+        /// <summary>The result of a query module's page (its smData) for the filter values AParams.</summary>
+        private static IGSPTable Result(GEPSModuleFrame AFrame, string AFrameField, string ATable, params object[] AParams)
+        {
+            GEPSQueryDetailFrame LPage = (GEPSQueryDetailFrame)AFrame.GetType().GetField(AFrameField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AFrame);
+            for (int i = 0; i < AParams.Length; i += 2)
+                GEPSDBUtils.AddFilterParameter(LPage.smData, (string)AParams[i], AParams[i + 1], LPage.smData.Parameters.Find((string)AParams[i]).GEPDataType);
+            LPage.smData.Rebuild();
+            return LPage.smData.TableByName(ATable, "");
+        }
+
+        [Fact]
+        public void QueryModulesShowContractsPlansAndWorkersFromTheirRows()
+        {
+            Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();
+            Store("HZDW", new ServerRow { { "HZDWID", 900009 }, { "MC", "乙劳务公司" } });
+            Store("HT", new ServerRow { { "HTID", 900001 }, { "MC", "劳务分包合同" }, { "HTJE", 1000.0 }, { "BZJGID", 3 }, { "YFID", 900009 } },
+                new ServerRow { { "HTID", 900002 }, { "HTPID", 900001 }, { "HTJE", 200.0 } });
+            Store("FB_HT", new ServerRow { { "FBHTID", 900003 }, { "HTID", 900001 } });
+            Store("FB_JS", new ServerRow { { "JSID", 900004 }, { "FBHTID", 900003 }, { "JE", 600.0 } });
+            Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900005 }, { "HTID", 900001 }, { "FKJE", 250.0 }, { "YZF", true } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSJSZFQKCX", new GEPSModuleContext(3)))
+            {
+                IGSPRecord LRow = LFrame.BizModel.TableByName("JSZF", "").GetRecords(0);
+                Assert.Equal(new[] { 1200.0, 600, 250, 350 }, new[] { "BGHHTJE", "JSJE", "ZFJE", "WZFJE" }.Select(f => LRow.GetAsFloat(f)));
+                Assert.Equal(1, LFrame.BizModel.TableByName("JSZF", "").RecordCount);
+            }
+
+            Store("SC_YDSCJH", new ServerRow { { "YDSCJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900011 }, { "BillID", 900010 }, { "OrgID", 3 }, { "JE", 100.0 } });
+            Store("SC_YDSCTJ", new ServerRow { { "YDSCTJID", 900012 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("SC_YDSCTJ_MX", new ServerRow { { "YDSCTJMXID", 900013 }, { "BillID", 900012 }, { "OrgID", 3 }, { "JE", 80.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSCZJHSJDBFX", new GEPSModuleContext(3)))
+            {
+                IGSPRecord LRow = LFrame.BizModel.TableByName("QueryResult", "").GetRecords(0);
+                Assert.Equal(new[] { 100.0, 80, 80 }, new[] { "JHCZ", "SJCZ", "WCBL" }.Select(f => LRow.GetAsFloat(f)));
+            }
+
+            Store("DJ", new ServerRow { { "DJID", 900021 }, { "BZRQ", LDay(2026, 5, 10) }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900023 }, { "BZRQ", LDay(2025, 2, 1) }, { "BZJGID", 3 } });
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900020 }, { "DJID", 900021 }, { "JE", 50000.0 } }, new ServerRow { { "SGHTID", 900022 }, { "DJID", 900023 }, { "JE", 30000.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XQHTETBFX", new GEPSModuleContext(3)))
+            {
+                IGSPRecord[] LRows = Result(LFrame, "DetailFrame", "QueryResult", "NF", 2026, "JGID", 1).CreateRecordList("").Cast<IGSPRecord>().ToArray();
+                Assert.Equal(5, LRows.Sum(r => r.GetAsFloat("CurrentYear")));
+                Assert.Equal(3, LRows.Sum(r => r.GetAsFloat("LastYear")));
+                Assert.Equal(new[] { "第一季度", "第二季度" }, LRows.Select(r => r.GetAsString("DisplayJD")).OrderBy(t => t, StringComparer.Ordinal));
+            }
+
+            Store("RY_GZ", new ServerRow { { "GZID", 900031 }, { "MC", "木工" } });
+            Store("RY", new ServerRow { { "RYID", 900030 }, { "GZID", 900031 } }, new ServerRow { { "RYID", 900034 }, { "GZID", 900031 } });
+            Store("FB_ZYRY", new ServerRow { { "ZYRYID", 900032 }, { "FBHTID", 900003 }, { "RYID", 900030 } }, new ServerRow { { "ZYRYID", 900035 }, { "FBHTID", 900003 }, { "RYID", 900034 } });
+            Store("RY_JCCJL", new ServerRow { { "JCCJLID", 900033 }, { "RYID", 900030 }, { "JCRQ", LDay(2026, 5, 1) } },
+                new ServerRow { { "JCCJLID", 900036 }, { "RYID", 900034 }, { "JCRQ", LDay(2026, 5, 1) }, { "CCRQ", LDay(2026, 5, 5) } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYGRFBQK", new GEPSModuleContext(3)))
+            {
+                IGSPTable LRows = Result(LFrame, "DetailFrame", "QueryResult", "CXRQ", LDay(2026, 5, 10), "SelectOrgID", 1);
+                Assert.Equal(1, LRows.RecordCount);
+                Assert.Equal("木工:1:乙劳务公司:示范项目", string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[0].GetAsString(f))));
             }
         }
     }

@@ -46,6 +46,8 @@ def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its roo
                 name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
                 ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
                     ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
+HT_JS, HT_ZF = 'FB_JS.JE[~FBHTID.HTID = ?HTID].Sum', 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'
+HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
@@ -119,6 +121,30 @@ HAND = OrderedDict([
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
     ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
+    # Query modules whose result page loads the module's own model (named by the module code): the subcontract workers
+    # on site on CXRQ (an entry record without a later exit) by trade, unit and project, under SelectOrgID / SelectXMID;
+    ('MODULE.ZYGRFBQK', [('QueryResult', None, 'select @CXRQ as DD, ~RYID.~GZID.MC as GZ, Count(ZYRYID) as RS, ~FBHTID.~HTID.~YFID.MC as DWMC, '
+                          '~FBHTID.~HTID.~BZJGID.Name as XMMC from FB_ZYRY where ((@CXRQ is null) or RY_JCCJL.JCCJLID[(RYID = ?RYID) and '
+                          '(JCRQ <= @CXRQ) and ((CCRQ is null) or (CCRQ >= @CXRQ))].Exist) and ((@SelectOrgID is null) or (~FBHTID.~HTID.BZJGID = '
+                          '@SelectOrgID) or IsChildRecord(~FBHTID.~HTID.~BZJGID.OrgPID, @SelectOrgID)) and ((@SelectXMID is null) or '
+                          '(~FBHTID.~HTID.~BZJGID.XMID = @SelectXMID)) group by GZ, DWMC, XMMC', None)]),
+    # the construction contracts signed (their bill date) in NF and the year before, in quarter JD (all when empty), under
+    # JGID: amounts in 10,000 by signing unit and quarter;
+    ('MODULE.XQHTETBFX', [('QueryResult', None, 'select ~DJID.~BZJGID.Name as QYDW, IIF(Year(~DJID.BZRQ) = @NF - 1, JE / 10000, 0) as LastYear, '
+                           'IIF(Year(~DJID.BZRQ) = @NF, JE / 10000, 0) as CurrentYear, IIF(Month(~DJID.BZRQ) <= 3, \'第一季度\', Month(~DJID.BZRQ) <= 6, '
+                           '\'第二季度\', Month(~DJID.BZRQ) <= 9, \'第三季度\', \'第四季度\') as DisplayJD from SR_SGHT where (Year(~DJID.BZRQ) >= @NF - 1) '
+                           'and (Year(~DJID.BZRQ) <= @NF) and ((@JD is null) or (AsInteger((Month(~DJID.BZRQ) + 1) / 3) = @JD)) and ((@JGID is null) '
+                           'or (~DJID.BZJGID = @JGID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @JGID))', None)]),
+    # the contracts (not their changes) with their amount after changes, settled and paid amounts;
+    ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
+    # the same per contract with what is left to pay;
+    ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
+                              'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
+    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
+                                'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
+                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
+                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),

@@ -52,7 +52,9 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
+    'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',

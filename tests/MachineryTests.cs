@@ -8,6 +8,7 @@ using System.Linq;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
+using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -171,6 +172,59 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
             using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
                 Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
+        }
+    
+        [Fact]
+        public void LeaseSettlementSummarySumsTheBillsLeaseRowsByMachineAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LID = LFrame.NewBill().ID;
+                IGSPTable LZLMX = LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX");
+                foreach (double LJE in new[] { 100.0, 250.0, 30.0 })
+                {
+                    IGSPRecord LRow = LZLMX.NewRecord();
+                    LRow.SetAsInteger("ZLJSDID", LID);
+                    LRow.SetAsInteger("JCDMXID", LJE > 200 ? 2 : 1);
+                    LRow.SetAsInteger("JXID", 11);
+                    LRow.SetAsFloat("JE", LJE);
+                    LZLMX.Append(LRow);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                Assert.Equal(LID, LFrame.CurrentBill.ID);
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                IGSPTable LHZ = ((Braletor.GSP.WinForm.GSPTempTable)LPage.GetType().GetField("tblHZSQL", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage)).TableIntf;
+                Assert.Equal(2, LHZ.RecordCount);
+                Assert.Equal(new[] { 130.0, 250.0 }, Enumerable.Range(0, 2).Select(i => LHZ[i].GetAsFloat("ZLF")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
+        public void DayCountPageShowsTheBillsOwnRowAfterRestart()
+        {
+            int LID;
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                LID = LFrame.NewBill().ID;
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
+                LPage.Active();
+                Assert.Equal(1, LPage.vwBillDetail.RecordCount);
+                Assert.Equal(LID, LPage.vwBillDetail[0].ID);
+            }
         }
     }
 }

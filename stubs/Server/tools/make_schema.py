@@ -91,6 +91,21 @@ EXTRA = {
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
     'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
+    # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
+    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_QTFYMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_CZJSD_ZLMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_TZMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     'CL_SHXP': 'JE:float CBKMID',

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -61,10 +63,16 @@ namespace Braletor.GEPS.Tests
         /// <summary>Answers the forms a new bill shows (year or period dialogs) with OK.</summary>
         private static T WithDialogsOk<T>(Func<T> AAction)
         {
+            return WithDialogs(DialogResult.OK, AAction);
+        }
+
+        /// <summary>Answers the modal forms shown while AAction runs with AResult.</summary>
+        private static T WithDialogs<T>(DialogResult AResult, Func<T> AAction)
+        {
             EventHandler LIdle = (s, e) =>
             {
                 foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    LForm.DialogResult = DialogResult.OK;
+                    LForm.DialogResult = AResult;
             };
             Application.Idle += LIdle;
             try
@@ -144,6 +152,62 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("甲钢铁贸易公司", LHZDW.FindByID(51).GetAsString("MC"));
             Assert.NotNull(LHZDW.Locate("MC", "丁材料公司"));
             LList.Dispose();
+        }
+
+        /// <summary>Item 10: rows added with 增加 get the page table's own bill key, so the category summary of the
+        /// purchase plan (it filters on CGJHID) sums them.</summary>
+        [Fact]
+        public void AddedRowsGetTheBillKeyAndTheSummaryShowsThem()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CLCGJH");
+            using (Form LForm = new Form())
+            {
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                IGSPRecord LBill = LFrame.NewBill();
+                GEPSBillGridDetailFrame LRows = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                foreach (int LCLID in new[] { 21, 23 })
+                {
+                    LRows.acAdd.Execute();
+                    LRows.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LCLID);
+                    LRows.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", 2);
+                    Assert.Equal(LBill.ID, LRows.dsBillDetail.CurrentRecord.GetAsInteger("CGJHID"));
+                }
+                LFrame.pcBillDetail.SelectedTabPageIndex = 1;
+                Assert.True(LFrame.Save());
+                GEPSCLCGJH_CLLBHZDetailFrame LSum = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCLCGJH_CLLBHZDetailFrame>().Single();
+                Assert.Equal(2, LSum.tblBillDetail.TableIntf.RecordCount);
+                LForm.Controls.Remove(LFrame);
+            }
+            LFrame.Dispose();
+        }
+
+        /// <summary>Item 11: after the material picker of 定位材料 closes, its components no longer follow data changes,
+        /// so the next action of the dictionary runs. Run in a message loop, as the program runs it.</summary>
+        [Fact]
+        public void ClosedPickerStopsFollowingData()
+        {
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLZD");
+            Exception LError = null;
+            using (Form LHost = new Form())
+            {
+                LHost.Shown += (s, e) =>
+                {
+                    try
+                    {
+                        WithDialogs(DialogResult.Cancel, LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acFocus").Execute);
+                        LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acInsert").Execute();
+                    }
+                    catch (Exception x)
+                    {
+                        LError = x;
+                    }
+                    LHost.Close();
+                };
+                Application.Run(LHost);
+            }
+            LFrame.Dispose();
+            Assert.Null(LError);
         }
     }
 }

@@ -58,6 +58,9 @@ namespace Braletor.GSP.WinForm
             get { return false; }
         }
 
+        /// <summary>The component was disposed (it follows no data changes any more).</summary>
+        internal bool Disposed { get; private set; }
+
         protected virtual void OwnerChanged()
         {
         }
@@ -71,7 +74,10 @@ namespace Braletor.GSP.WinForm
         protected override void Dispose(bool ADisposing)
         {
             if (ADisposing)
+            {
                 Owner = null;
+                Disposed = true;
+            }
             base.Dispose(ADisposing);
         }
     }

@@ -182,7 +182,7 @@ namespace Braletor.GSP.WinForm
             CurrentRecord = null;
         }
 
-        /// <summary>Builds the rows again and keeps the current record valid.</summary>
+        /// <summary>Builds the rows again and keeps the current record valid (a reloaded row stays current).</summary>
         public void Rebuild()
         {
             foreach (GSPViewProviderItem LItem in ViewProviders)
@@ -193,6 +193,9 @@ namespace Braletor.GSP.WinForm
         private void Refresh()
         {
             FRows = null;
+            if (FCurrent != null && IndexOf(FCurrent) < 0)
+                FCurrent = RowNodes.Find(r => r.RecordIntf.ID == FCurrent.ID && r.RecordIntf.Table.Name == FCurrent.Table.Name)?.RecordIntf
+                    ?? FCurrent;
             if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
             else if (FCurrent == null && RowNodes.Count > 0)

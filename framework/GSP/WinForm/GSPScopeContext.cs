@@ -184,7 +184,7 @@ namespace Braletor.GSP.WinForm
         [ThreadStatic]
         private static int FDepth;
 
-        /// <summary>Calls AListener on every change until it is collected.</summary>
+        /// <summary>Calls AListener on every change until it is collected or disposed.</summary>
         public static void Listen(IGSPDataListener AListener)
         {
             lock (FListeners)
@@ -241,7 +241,7 @@ namespace Braletor.GSP.WinForm
             List<IGSPDataListener> LListeners = new List<IGSPDataListener>();
             lock (FListeners)
             {
-                FListeners.RemoveAll(p => !p.Key.IsAlive);
+                FListeners.RemoveAll(p => !p.Key.IsAlive || p.Key.Target is GSPComponent && ((GSPComponent)p.Key.Target).Disposed);
                 foreach (KeyValuePair<WeakReference, int> LPair in FListeners)
                 {
                     IGSPDataListener LListener = LPair.Key.Target as IGSPDataListener;

@@ -348,7 +348,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Rows going into a detail table of the module (DetailTables of its deploy record) without a BillID
-        /// belong to the current bill.</summary>
+        /// or a bill key (the bill table's key field) belong to the current bill.</summary>
         private void AttachDetailTriggers()
         {
             if (FBeforeInsertDetailHandler == null)
@@ -357,7 +357,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (string LName in LNames.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 IGSPTable LTable = BizModel.ModelIntf.FindTable(LName.Trim());
-                if (LTable == null || LTable == FTriggerTable || LTable.TableSchema.FindFieldSchema("BillID") == null || FDetailTriggerTables.Contains(LTable))
+                if (LTable == null || LTable == FTriggerTable || LTable.TableSchema.FindFieldSchema("BillID") == null
+                    && LTable.TableSchema.FindFieldSchema(FTriggerTable.TableSchema.PrimaryKey) == null || FDetailTriggerTables.Contains(LTable))
                     continue;
                 LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertDetailHandler);
                 FDetailTriggerTables.Add(LTable);
@@ -366,8 +367,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void DoBeforeInsertDetail(int AIndex, IGSPRecord ARecord, ref bool ACanInsert)
         {
-            if (ARecord.GetIsNull("BillID") && FCurrentBill != null && !FCurrentBill.IsEmpty)
-                ARecord.SetAsInteger("BillID", FCurrentBill.ID);
+            if (FCurrentBill == null || FCurrentBill.IsEmpty)
+                return;
+            foreach (string LField in new[] { "BillID", FTriggerTable.TableSchema.PrimaryKey })
+                if (ARecord.FindField(LField) != null && ARecord.GetIsNull(LField))
+                    ARecord.SetAsInteger(LField, FCurrentBill.ID);
         }
 
         /// <summary>Before a new bill record goes into the bill table: the base gives it its DJ row (type, number, org,

@@ -182,7 +182,7 @@ namespace Braletor.GSP.WinForm
             CurrentRecord = null;
         }
 
-        /// <summary>Builds the rows again and keeps the current record valid (a reloaded row stays current).</summary>
+        /// <summary>Builds the rows again and keeps the current record valid.</summary>
         public void Rebuild()
         {
             foreach (GSPViewProviderItem LItem in ViewProviders)
@@ -193,10 +193,11 @@ namespace Braletor.GSP.WinForm
         private void Refresh()
         {
             FRows = null;
-            if (FCurrent != null && IndexOf(FCurrent) < 0)
-                FCurrent = RowNodes.Find(r => r.RecordIntf.ID == FCurrent.ID && r.RecordIntf.Table.Name == FCurrent.Table.Name)?.RecordIntf
-                    ?? FCurrent;
-            if (FCurrent != null && IndexOf(FCurrent) < 0)
+            GSPRowNode LReloaded = FCurrent == null || IndexOf(FCurrent) >= 0 ? null
+                : RowNodes.Find(n => n.RecordIntf.ID == FCurrent.ID && n.RecordIntf.Table.Name == FCurrent.Table.Name);
+            if (LReloaded != null)
+                FCurrent = LReloaded.RecordIntf; // the current row loaded again: it stays current
+            else if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
             else if (FCurrent == null && RowNodes.Count > 0)
                 CurrentRecord = RowNodes[0].RecordIntf; // rows came (an import, a load): the first is current

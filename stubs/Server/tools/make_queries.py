@@ -12,10 +12,41 @@ sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import srcmodel
 
 NAMES = '/work/shared/analysis/server_names.txt'
-FKSQD_TOTALS = 'HTID;HTJE;LJJSJE;LJFKJE;BGHHTJE;LJLYJE;LJDKJE;LJPFJE;LJYFKJE;LJHKYFKJE;LJDKPF'
 HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
+# Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the subcontract settlements (FB_JS) up to it.
+FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
+def fk_sums(key):
+    return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
+        ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
+        ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
+JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
+FKSQD_CALC = [('CalcResult', None,
+               'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
+               'FB_JS.JE[(~FBHTID.HTID = ?HTID) and %s].Sum as LJJSJE, %s from HT '
+               'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
+               'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
+               'FB_JS.JE[(~FBHTID.~HTID.YFID = ?HZDWID) and %s].Sum as LJJSJE, %s from HZDW '
+               'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
+               % (JS_UPTO, fk_sums('HTID = ?HTID'), JS_UPTO, fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+# The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
+FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
+FKSQD_BYJE = [('Result', None,
+               'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
+               'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
+               'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
+    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
+    return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
+            '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
+            'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID)) and %s' % (
+                name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
+                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
+                    ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
+MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
@@ -52,14 +83,24 @@ HAND = OrderedDict([
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
-    # The contract's figures for a payment request (HT_GYSType 1: the contracts HTIDs); the totals of settlements and
-    # payments are not kept by the store (their fields come back empty).
-    ('MODULE.FKSQD.JSJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
-    ('MODULE.FKSQD.LJJE', [('CalcResult', 'HT', '(@HT_GYSType = 1) and (HTID in (@HTIDs))', FKSQD_TOTALS)]),
-    # A new cost bill: no business bills carried (the store keeps no costs of business bills), the cost items.
-    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]),
+    # The contract's (HT_GYSType 1: HTIDs) or payee's (0: GYSIDs) figures for a payment request.
+    ('MODULE.FKSQD.JSJE', FKSQD_CALC),
+    ('MODULE.FKSQD.LJJE', FKSQD_CALC),
+    ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
+    # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
+    # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
+    # one as DTMX (to apportion); and the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
+                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_month(''), None),
+                                ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_month('~DJID.'), None),
+                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                 '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
+                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_month('~DJID.'), cb_month('~JCDID.~DJID.')), None),
+                                ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
@@ -70,8 +111,18 @@ HAND = OrderedDict([
     # lines of business bills).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
-    # The ledger pages' cost items with amounts: kept by no one here (empty; the options' DisplayAllZero shows all).
-    ('Mirror.smi', [('CBKMZD_IsNotZero', None, None, None)]),
+    # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
+    # lines, their apportioned parts and the accounting objects.
+    ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
+                      ('CB_KFTHSDX', None, None, None)]),
+    # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
+    # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
+    ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
+    ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
+    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
+    ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
+                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
@@ -79,14 +130,39 @@ HAND = OrderedDict([
     # organisations, the whole tree).
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
                        ('Org', None, None, None), ('DJ', None, 'False', None)]),
-    # GCKSQ copies the first SumJE row onto a new application: the accumulated amounts are sums, which a query here
-    # can't give, so SumJE is the one system option row and carries no amount (the copy changes nothing).
-    ('MODULE.GCKSQ.SumData', [('SumJE', 'SystemOption', None, 'SystemOptionID')]),
+    # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
+    # applications up to SQRQ (one row, from the one system option row, also without a contract).
+    ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
+                               'SR_GCKSQ.YFJE[(SGHTID = @SGHTID) and %s].Sum as LJYFJE from SystemOption'
+                               % ((FK_UPTO.split(' and ', 1)[1],) * 2), None)]),
+    # A contract's evaluation: its settled amount (subcontract settlements) and paid amount (paid payment requests)
+    # up to the evaluation date.
+    ('MODULE.HTPJ.JSZF', [('JSZF', None, 'select HTID, FB_JS.JE[(~FBHTID.HTID = ?HTID) and ((@PJRQ is null) or (JSRQ <= @PJRQ))].Sum as JSJE, '
+                           'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@PJRQ is null) or (IsNull(FKRQ, SQRQ) <= @PJRQ))].Sum as ZFJE '
+                           'from HT where HTID in [@HTIDs]', None)]),
+    # A labour payment slip: the subcontract's labour amount due (its settlements), paid and deducted (its contract's
+    # paid payment requests) up to the slip's date.
+    ('MODULE.LWFFFD.JEMX', [('FB_HT', None, 'select FBHTID, HTID, FB_JS.JE[(FBHTID = ?FBHTID) and ((@FFRQ is null) or (JSRQ <= @FFRQ))].Sum as YJLWFZE, '
+                             'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as YZFLWFZE, '
+                             'QT_FKSQD.DKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as LJKKZE '
+                             'from FB_HT where FBHTID = @FBHTID', None)]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
     ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
+    # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query
+    # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
+    ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
+                                             '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])
+# The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
+# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
+TEMP = {('OrgShow', 'Org')}  # shown and changed, never saved
+ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
+    HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()
+                            + (['SC_YDSCJH', 'SC_YDSCJH_MX'] if _x == 'YDSCTJ' else [])
+                            + 'XM_DWGC XM ZY_SXZD CurState DJ Org'.split()] + [ORGSHOW]
 
 schema = {}
 sch = open('src/Config/Schema.xml', encoding='utf-8').read()
@@ -210,7 +286,8 @@ for name, vars_, files in uses('resource_file'):
 with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
               '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
-              '     are read as @Name), FilterParam (a parameter whose value is a further filter), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+              '     are read as @Name), FilterParam (a parameter whose value is a further filter), Sql (a select over the stored tables\n'
+              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
     # A module code loads the module's model, never a query of that name.
     skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
     names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
@@ -227,9 +304,13 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
                 rows.append((tab, None, flt or None, None))
         for tab, src, flt, fields in rows:
             param = flt[1:] if flt and re.match(r'^@\w+$', flt) else None  # the parameter's value is the filter
-            out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
-                                                       ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else '',
-                                                       ' Fields=%s' % quoteattr(fields) if fields else ''))
+            sql = flt if flt and flt.lower().startswith('select ') else None  # a select computes the rows
+            flt = None if sql else flt
+            out.write('    <Table Name=%s%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
+                                                       ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else
+                                                       ' Sql=%s' % quoteattr(sql) if sql else '',
+                                                       ' Fields=%s' % quoteattr(fields) if fields else '',
+                                                       ' Temp="1"' if (tab, src) in TEMP else ''))
         out.write('  </Query>\n')
     out.write('</Queries>\n')
 print(len(names), 'queries')

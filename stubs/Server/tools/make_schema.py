@@ -40,9 +40,19 @@ EXTRA = {
     # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
     'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',
     'HT': 'BGJE:float YFID:int:HZDW JFID:int',
+    # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
+    'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
+    'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
+    'SR_SGHT': 'HJJE:float',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
-    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool',
+    # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
+    'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
+    'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -51,8 +61,8 @@ EXTRA = {
     'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
     'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
-    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID',
-    'JX_JXZD': 'CBKMID',
+    'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
+    'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
     'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
     'CB_FYXM': 'BM MC',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
@@ -60,15 +70,68 @@ EXTRA = {
                'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',
     'HZDW': 'HZDWCPID:int:HZDW_CP FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH YHZH YYZZH YYZZNJ WTDL '
             'WTDLLXDH LXR LXDH LXRZW PDDJ PDZT:int YB DZ CZ WZ EMail BZ',
-    'GYSCPWithLB': 'YJRML:bool',
+    # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
+    'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
+    # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
+    'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID', 'JX_TZ': 'JXID',
-    'CL_SHXP': 'JE:float',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
+    'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org XYBZ:bool',
+    'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
+    # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
+    # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
+    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
+    'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
+    'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
+    'CL_SHXP': 'JE:float CBKMID',
+    # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
+    'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
+    # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
+    'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
+    # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
 }
+# The production plans and statistics (GEPSSCTJZQStrategy and its subclasses): per bill <X> its period field, the
+# detail's own fields, the organisation rows' amounts (GetJGMXJEFields) and the output rows' amounts (GetHZCZMXJEFields).
+# A detail row belongs to its bill by BillID (the strategy's master key); project and organisation follow its unit work.
+SC = {'YDSCJH': ('YF', 'SYMJHBW SYMGCZT:int SYMBWGCID:int:ZY_SXZD BYMJHBW BYMGCZT:int BYMBWGCID:int:ZY_SXZD SRJE:float', 'JE', 'JE'),
+      'JDSCJH': ('JD', 'SJMJHBW SJMGCZT:int SJMBWGCID:int:ZY_SXZD JHBW1 GCZT1:int JHBW2 GCZT2:int BJMJHBW BJMGCZT:int '
+                 'BJMBWGCID:int:ZY_SXZD SRJE1:float SRJE2:float SRJE3:float', 'JE1 JE2 JE3', 'JE1 JE2 JE3'),
+      'NDSCJH': (None, 'SNMJHBW SNMGCZT:int SNMBWGCID:int:ZY_SXZD JHJGSJ:date JHBW1 GCZT1:int JHBW2 GCZT2:int JHBW3 GCZT3:int '
+                 'JHBW4 GCZT4:int BNMBWGCID:int:ZY_SXZD SRJE1:float SRJE2:float SRJE3:float SRJE4:float', 'JE1 JE2 JE3 JE4', 'JE1 JE2 JE3 JE4'),
+      'YDSCTJ': ('YF', 'FBWCCZ:float BYSJDD BYMGCZT:int BYMBWGCID:int:ZY_SXZD WCCD GCZTRQ:date SRZXWCCZ:float SRBQTZ:float',
+                 'ZXWCCZ BQTZ', 'ZXWCCZ BQTZ')}
+# Fields computed from others (Expr, an expression over the row).
+FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.OrgID[OrgPID = ?OrgID].Exist'}}
+for x, (zq, mx, jg, cz) in SC.items():
+    m = 'SC_' + x
+    f = lambda t: ' '.join(a + ':float' for a in t.split())
+    EXTRA[m] = 'NF:int BZJGID:int:Org FZR' + (' %s:int' % zq if zq else '')
+    EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
+                        % (m, x, mx, f(cz)))
+    EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
+    EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
+    FORMULA[m] = {'BZJGID': '~DJID.BZJGID'}
+    FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
+EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
+FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'
+EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum (GEPSJTNDSCJHStrategy)
+FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
+EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
+FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
+EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
+KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -76,6 +139,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}}
+FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -150,8 +216,9 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
+KEYS.update(KEYS_MORE)
 for name, fields in tables.items():
     key = KEYS.get(name) or ('ID' if 'ID' in (f.upper() for f in fields) else key_of(name, fields))  # the code reads the key as "ID"
     schema[name] = [key, None, [(f, ftype(f)) for f in fields]]
@@ -337,6 +404,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

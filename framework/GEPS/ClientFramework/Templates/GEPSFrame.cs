@@ -305,6 +305,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 try
                 {
                     OnAfterLoadData();
+                    Triggers.GEPSTriggers.InstallConfigTriggers(this);
                     GEPSModuleHandlers.AfterLoadData(FHandlers);
                 }
                 catch
@@ -597,9 +598,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return CanModify();
         }
 
+        /// <summary>A record may be added: the module's rights and view state (what this class's CanModify checks), not the
+        /// current record's rules that a subclass's CanModify adds (the first record has none to ask).</summary>
         public virtual bool CanAdd()
         {
-            return CanModify();
+            return ViewMode != ViewMode.Read && ViewMode != ViewMode.BrowseMode && ViewMode != ViewMode.Query;
         }
 
         public virtual bool CanDelete()

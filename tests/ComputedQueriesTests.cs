@@ -22,6 +22,7 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -324,6 +325,37 @@ namespace Braletor.GEPS.Tests
                 IGSPTable LRows = Result(LFrame, "DetailFrame", "QueryResult", "CXRQ", LDay(2026, 5, 10), "SelectOrgID", 1);
                 Assert.Equal(1, LRows.RecordCount);
                 Assert.Equal("木工:1:乙劳务公司:示范项目", string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[0].GetAsString(f))));
+            }
+        }
+
+        [Fact]
+        public void NewCostBillListsTheMonthsBillsWithUnlinkedCostLines()
+        {
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900002 }, { "DJID", 900001 }, { "JE", 300.0 } });
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                int[] LListed = null;
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LCycle = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LCycle != null) { LCycle.Year = 2026; LCycle.Month = 11; LCycle.DialogResult = DialogResult.OK; }
+                    GEPSCheckCBKMGJForm LForm = Application.OpenForms.OfType<GEPSCheckCBKMGJForm>().FirstOrDefault();
+                    if (LForm == null || LListed != null)
+                        return;
+                    LListed = ((GSPTable)typeof(GEPSCheckCBKMGJForm).GetField("tblData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm)).TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")).ToArray();
+                    LForm.DialogResult = DialogResult.Cancel;
+                };
+                Application.Idle += LIdle;
+                try
+                {
+                    Assert.Null(LFrame.NewBill());
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+                Assert.Equal(new[] { 900001 }, LListed);
             }
         }
     }

@@ -37,8 +37,6 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
-def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
-    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
 def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
             '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
@@ -49,7 +47,13 @@ def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its roo
 HT_JS, HT_ZF = 'FB_JS.JE[~FBHTID.HTID = ?HTID].Sum', 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'
 HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
-CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
+def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
+    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
+               '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
+               '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
+JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
+           'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -67,12 +71,12 @@ HAND = OrderedDict([
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
-    # Bills to delete: none (the server keeps no reference information). Duplicates: the caller's condition
-    # (parameter CheckUniqueFilter, an expression over HZDW) picks them.
-    ('Module.GetNonRefTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.CBZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.SRFTD.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.SRYSHSTZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    # Adjustment notices to delete: the org's notices of ModuleCode that no ledger carries (DJJZMX); a ledger's (DJID)
+    # notices, or those made with it (NewTZDIDs). Duplicates: the caller's condition (parameter CheckUniqueFilter, an
+    # expression over HZDW) picks them.
+    ('Module.GetNonRefTZDs', [('Result', 'DJ', 'select DJID from DJ where (ModuleCode = @ModuleCode) and (BZJGID = @BZJGID) and '
+                               'not DJJZMX.DJJZMXID[DJID = ?DJID].Exist', None)]),
+    ('Module.CBZ.GetJZTZDs', JZTZDS), ('Module.SRFTD.GetJZTZDs', JZTZDS), ('Module.SRYSHSTZ.GetJZTZDs', JZTZDS),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
@@ -109,8 +113,7 @@ HAND = OrderedDict([
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
-    # The bills of the month whose cost items are not all linked (GEPSCheckCBKMGJForm): none (the store keeps no cost
-    # lines of business bills).
+    # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the

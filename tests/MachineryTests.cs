@@ -9,6 +9,8 @@ using Braletor.GEPS.Business.Modules.JXDXSQ;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.Business.Modules.JXZYCBKMGJ;
+using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -224,6 +226,46 @@ namespace Braletor.GEPS.Tests
                 LPage.Active();
                 Assert.Equal(1, LPage.vwBillDetail.RecordCount);
                 Assert.Equal(LID, LPage.vwBillDetail[0].ID);
+            }
+        }
+    
+        [Fact]
+        public void CostSubjectOfACategoryGoesToItsMachinesAndTheOrgsLinksAreSaved()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                IGSPRecord LLB = LFrame.BizModel.TableByName("JX_JXLBZD").FindByID(71);
+                LLB.SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.True(LLB.GetAsBoolean("IsSelf"));
+                Assert.Equal(63, LFrame.BizModel.TableByName("JX_JXZD").FindByID(73).GetAsInteger("CBKMID"));
+                LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).SetAsInteger("CBKMID", 61);
+                LFrame.LogCommand();
+                Assert.True(LFrame.HasDataChanged());
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+                Assert.False(LFrame.HasDataChanged());
+            }
+
+            Restart();
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                IGSPRecord LLink = LFrame.BizModel.TableByName("JX_JXKMGJ").CreateRecordList("JXID = 72")[0];
+                Assert.Equal(61, LLink.GetAsInteger("CBKMID"));
+                Assert.Equal(3, LLink.GetAsInteger("BZJGID"));
+                Assert.Equal(63, LFrame.BizModel.TableByName("JX_LBKMGJ").CreateRecordList("JXLBID = 71")[0].GetAsInteger("CBKMID"));
+            }
+        }
+
+        [Fact]
+        public void MachineDictionaryClaimsAMachineForTheOrg()
+        {
+            using (GEPSJXZDFrame LFrame = Open<GEPSJXZDFrame>("MODULE.JXZD", 2))
+            {
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSetSJLY").Execute();
+                IGSPRecordList LClaimed = LFrame.BizModel.TableByName("JX_JXZD").CreateRecordList("DataOrgSrcType = 4");
+                Assert.Equal(1, LClaimed.Count);
+                Assert.Equal(2, LClaimed[0].GetAsInteger("BZJGID"));
             }
         }
     }

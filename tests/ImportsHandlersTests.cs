@@ -147,6 +147,15 @@ namespace Braletor.GEPS.Tests
             Assert.True(CanEdit(LRows.Grid, "成本科目"));
             LZJD.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
             Assert.False(CanEdit(LRows.Grid, "成本科目"));
+            // QTSRJZD's expense rows (GEPSQTSRJZDCBKMGJReadOnlyRuleHandler over Fymx.GSF): read-only once posted (JZBZ).
+            GEPSBillFrame LQT = Open("MODULE.QTSRJZD");
+            LQT.NewBill();
+            LRows = Page<GEPSBillGridDetailFrame>(LQT);
+            LRows.acAdd.Update();
+            LRows.acAdd.Execute();
+            Assert.True(CanEdit(LRows.Grid, "成本科目"));
+            LQT.CurrentBill.XTDJRecord.SetAsBoolean("JZBZ", true);
+            Assert.False(CanEdit(LRows.Grid, "成本科目"));
             // The bill info of SHXP (GEPSCBKMGJReadOnlyRuleHandler) and LWFBJFD (GEPSFBCBKMGJReadOnlyRuleHandler) over BillInfo.LEF.
             foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD" })
             {

@@ -45,6 +45,9 @@ DEPLOYED_AS = {
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
+# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
+MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
+                 ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -117,6 +120,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

@@ -94,6 +94,8 @@ EXTRA = {
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
+    'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',

@@ -16,6 +16,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
     /// owner's database), showing the current bill's rows (vwBillDetail: BillID = @dsBillList.ID); acAdd appends a row
     /// for the current bill, acDelete deletes the selected rows, the Excel actions export and import. The rows are saved
     /// with the bill.</summary>
+    [GEPSTypeRegister(GEPSType.gtDetailFrame, Key = "TGEPSBillGridDetailFrame", DisplayName = "单据细表")]
     public partial class GEPSBillGridDetailFrame : GEPSDetailFrame
     {
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;

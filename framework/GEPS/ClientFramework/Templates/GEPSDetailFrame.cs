@@ -259,8 +259,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
-        /// page); without such settings, a bill grid page per detail table of the module (deploy record's
-        /// DetailTables that have a BillID field) when AOwner has no detail frame yet (other than its attachment page). Returns the frames created.</summary>
+        /// page, PersistentValue: its grid's settings file); without such settings, a bill grid page per detail table of
+        /// the module (deploy record's DetailTables that have a BillID field) when AOwner has no detail frame yet (other
+        /// than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -269,8 +270,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 foreach (IXMLNode LPage in LPages.Childs)
                     if (string.Equals(LPage.Name, "DetailPage", System.StringComparison.OrdinalIgnoreCase))
-                        LResult.Add(AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
-                            LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null)));
+                    {
+                        GEPSDetailFrame LFrame = AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
+                            LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null));
+                        if (LFrame is GEPSBillGridDetailFrame && LPage.GetAttribute("PersistentValue", null) != null)
+                            ((GEPSBillGridDetailFrame)LFrame).ggBillDetail.PersistentValue = LPage.GetAttribute("PersistentValue", null);
+                        LResult.Add(LFrame);
+                    }
             }
             else if (FramesOf(AOwner).TrueForAll(f => f is GEPSDJFJDetailFrame) && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
                 foreach (string LTable in AOwner.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))

@@ -33,7 +33,10 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
+                'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
+    MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
@@ -126,6 +129,12 @@ for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:
         codes.add(code.upper())
         rows.append((code, name, 'TGEPSBillFrame', main, details, 'Bill', folder.split('/')[-1], folder))
+
+# Editor codes the code asks the registry for (GEPSEditor.CreateEditor with Code="EDITOR.X"): code, name, editor key,
+# the table it offers; kind Editor (not listed in the main window).
+EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
+for code, name, key, main in EDITORS:
+    rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')

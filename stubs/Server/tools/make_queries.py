@@ -83,6 +83,7 @@ HAND = OrderedDict([
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
+    ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.JXLBZD.ExcelExport', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     # The contract's (HT_GYSType 1: HTIDs) or payee's (0: GYSIDs) figures for a payment request.
@@ -154,6 +155,14 @@ HAND = OrderedDict([
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])
+# The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
+# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
+TEMP = {('OrgShow', 'Org')}  # shown and changed, never saved
+ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
+    HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()
+                            + (['SC_YDSCJH', 'SC_YDSCJH_MX'] if _x == 'YDSCTJ' else [])
+                            + 'XM_DWGC XM ZY_SXZD CurState DJ Org'.split()] + [ORGSHOW]
 
 schema = {}
 sch = open('src/Config/Schema.xml', encoding='utf-8').read()
@@ -297,10 +306,11 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
             param = flt[1:] if flt and re.match(r'^@\w+$', flt) else None  # the parameter's value is the filter
             sql = flt if flt and flt.lower().startswith('select ') else None  # a select computes the rows
             flt = None if sql else flt
-            out.write('    <Table Name=%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
+            out.write('    <Table Name=%s%s%s%s%s />\n' % (quoteattr(tab), ' Source=%s' % quoteattr(src) if src else '',
                                                        ' FilterParam=%s' % quoteattr(param) if param else ' Filter=%s' % quoteattr(flt) if flt else
                                                        ' Sql=%s' % quoteattr(sql) if sql else '',
-                                                       ' Fields=%s' % quoteattr(fields) if fields else ''))
+                                                       ' Fields=%s' % quoteattr(fields) if fields else '',
+                                                       ' Temp="1"' if (tab, src) in TEMP else ''))
         out.write('  </Query>\n')
     out.write('</Queries>\n')
 print(len(names), 'queries')

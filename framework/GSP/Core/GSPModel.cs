@@ -422,7 +422,8 @@ namespace Braletor.GSP.Core
         }
 
         public void LogCommand() { Log_.Close(); }
-        public bool HasCommand() { return Log_.IsDirty; }
+        /// <summary>Changes not yet closed into a command (LogCommand/FetchCommand close them).</summary>
+        public bool HasCommand() { return Log_.FOpen.Count > 0; }
         public void FetchCommand() { Log_.Close(); }
         public void DiscardCommand() { Log_.Discard(); }
         public void BeginPauseCommand() { FPauseCommand++; }

@@ -77,6 +77,8 @@ EXTRA = {
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
+    # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
+    'RY_GZD_JJMX': 'RYID:int:RY',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
+using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -138,6 +139,43 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
             Assert.Equal(new[] { 21, 22 }, Rows(LPage).Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+        }
+    
+        [Fact]
+        public void ConcreteSettlementSumsItsTicketsByMaterialAndPrice()
+        {
+            // MODULE.SHXP: two concrete tickets on the contract line of 普通硅酸盐水泥 (the contract's line made with the tickets).
+            GEPSBillFrame LTickets = Open("MODULE.SHXP");
+            IGSPTable LLines = LTickets.BizModel.TableByName("CL_SHHT_MX", "");
+            IGSPRecord LLine = LLines.NewRecord();
+            LLine.SetAsInteger("CLID", 23);
+            LLines.Append(LLine);
+            int[] LIDs = new int[2];
+            foreach (var LTicket in new[] { new { SL = 8.0, DJ = 300.0, I = 0 }, new { SL = 12.0, DJ = 320.0, I = 1 } })
+            {
+                IGSPRecord LBill = LTickets.NewBill();
+                LBill.SetAsInteger("SHHTMXID", LLine.ID);
+                LBill.SetAsFloat("SL", LTicket.SL);
+                LBill.SetAsFloat("DJ", LTicket.DJ);
+                LIDs[LTicket.I] = LBill.ID;
+                LTickets.LogCommand();
+                Assert.True(LTickets.Save(null));
+            }
+
+            // MODULE.SHJSD: 选择单据 picks both; the material rows hold each price's quantity.
+            GEPSBillFrame LFrame = Open("MODULE.SHJSD");
+            GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            Pick(LPage, "选择单据", LIDs);
+            Assert.Equal(new[] { 8.0, 12.0 }, Rows(LPage).Select(r => r.GetAsFloat("SL")).OrderBy(d => d));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.SHJSD");
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            IGSPRecordList LMaterials = LFrame.BizModel.TableByName("CL_SHJSD_CLMX", "").CreateRecordList(string.Format("SHJSDID = {0}", LBillID), null);
+            Assert.Equal(new[] { "23 300 8 8", "23 320 12 12" }, LMaterials.Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
+                r.GetAsFloat("HTDJ"), r.GetAsFloat("TJSL"), r.GetAsFloat("JSSL"))).OrderBy(x => x));
         }
     }
 }

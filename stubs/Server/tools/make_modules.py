@@ -34,7 +34,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
-                'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

@@ -152,6 +152,7 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])

@@ -93,7 +93,11 @@ EXTRA = {
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
-    'CL_SHXP': 'JE:float CBKMID',
+    # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
+    # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
+    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
+    'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -109,7 +113,7 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}}
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'}}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}

@@ -33,8 +33,14 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
+                # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
+                'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
+                'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
-                'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
+    MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

@@ -37,8 +37,6 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
-def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
-    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
 def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
             '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
@@ -46,8 +44,16 @@ def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its roo
                 name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
                 ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
                     ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
+HT_JS, HT_ZF = 'FB_JS.JE[~FBHTID.HTID = ?HTID].Sum', 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'
+HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
-CHECK_KMGJ = [('QueryResult', 'DJ', 'False', None), ('CB_CBKMZD', None, None, None)]
+def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
+    return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
+               '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
+               '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
+JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
+           'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -65,12 +71,12 @@ HAND = OrderedDict([
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
-    # Bills to delete: none (the server keeps no reference information). Duplicates: the caller's condition
-    # (parameter CheckUniqueFilter, an expression over HZDW) picks them.
-    ('Module.GetNonRefTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.CBZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.SRFTD.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
-    ('Module.SRYSHSTZ.GetJZTZDs', [('Result', 'DJ', 'False', 'DJID')]),
+    # Adjustment notices to delete: the org's notices of ModuleCode that no ledger carries (DJJZMX); a ledger's (DJID)
+    # notices, or those made with it (NewTZDIDs). Duplicates: the caller's condition (parameter CheckUniqueFilter, an
+    # expression over HZDW) picks them.
+    ('Module.GetNonRefTZDs', [('Result', 'DJ', 'select DJID from DJ where (ModuleCode = @ModuleCode) and (BZJGID = @BZJGID) and '
+                               'not DJJZMX.DJJZMXID[DJID = ?DJID].Exist', None)]),
+    ('Module.CBZ.GetJZTZDs', JZTZDS), ('Module.SRFTD.GetJZTZDs', JZTZDS), ('Module.SRYSHSTZ.GetJZTZDs', JZTZDS),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
@@ -107,8 +113,7 @@ HAND = OrderedDict([
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
-    # The bills of the month whose cost items are not all linked (GEPSCheckCBKMGJForm): none (the store keeps no cost
-    # lines of business bills).
+    # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
@@ -120,6 +125,30 @@ HAND = OrderedDict([
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
     ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
+    # Query modules whose result page loads the module's own model (named by the module code): the subcontract workers
+    # on site on CXRQ (an entry record without a later exit) by trade, unit and project, under SelectOrgID / SelectXMID;
+    ('MODULE.ZYGRFBQK', [('QueryResult', None, 'select @CXRQ as DD, ~RYID.~GZID.MC as GZ, Count(ZYRYID) as RS, ~FBHTID.~HTID.~YFID.MC as DWMC, '
+                          '~FBHTID.~HTID.~BZJGID.Name as XMMC from FB_ZYRY where ((@CXRQ is null) or RY_JCCJL.JCCJLID[(RYID = ?RYID) and '
+                          '(JCRQ <= @CXRQ) and ((CCRQ is null) or (CCRQ >= @CXRQ))].Exist) and ((@SelectOrgID is null) or (~FBHTID.~HTID.BZJGID = '
+                          '@SelectOrgID) or IsChildRecord(~FBHTID.~HTID.~BZJGID.OrgPID, @SelectOrgID)) and ((@SelectXMID is null) or '
+                          '(~FBHTID.~HTID.~BZJGID.XMID = @SelectXMID)) group by GZ, DWMC, XMMC', None)]),
+    # the construction contracts signed (their bill date) in NF and the year before, in quarter JD (all when empty), under
+    # JGID: amounts in 10,000 by signing unit and quarter;
+    ('MODULE.XQHTETBFX', [('QueryResult', None, 'select ~DJID.~BZJGID.Name as QYDW, IIF(Year(~DJID.BZRQ) = @NF - 1, JE / 10000, 0) as LastYear, '
+                           'IIF(Year(~DJID.BZRQ) = @NF, JE / 10000, 0) as CurrentYear, IIF(Month(~DJID.BZRQ) <= 3, \'第一季度\', Month(~DJID.BZRQ) <= 6, '
+                           '\'第二季度\', Month(~DJID.BZRQ) <= 9, \'第三季度\', \'第四季度\') as DisplayJD from SR_SGHT where (Year(~DJID.BZRQ) >= @NF - 1) '
+                           'and (Year(~DJID.BZRQ) <= @NF) and ((@JD is null) or (AsInteger((Month(~DJID.BZRQ) + 1) / 3) = @JD)) and ((@JGID is null) '
+                           'or (~DJID.BZJGID = @JGID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @JGID))', None)]),
+    # the contracts (not their changes) with their amount after changes, settled and paid amounts;
+    ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
+    # the same per contract with what is left to pay;
+    ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
+                              'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
+    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
+                                'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
+                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
+                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
@@ -152,6 +181,7 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])

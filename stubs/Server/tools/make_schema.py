@@ -52,7 +52,9 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
+    'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -77,6 +79,8 @@ EXTRA = {
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
+    # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
+    'RY_GZD_JJMX': 'RYID:int:RY',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
@@ -91,15 +95,36 @@ EXTRA = {
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
     'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
+    # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
+    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_ZLJSD_QTFYMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    'JX_CZJSD_ZLMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_TZMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
-    'CL_SHXP': 'JE:float CBKMID',
+    # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
+    # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
+    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
+    'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
+    'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }
 # The production plans and statistics (GEPSSCTJZQStrategy and its subclasses): per bill <X> its period field, the
 # detail's own fields, the organisation rows' amounts (GetJGMXJEFields) and the output rows' amounts (GetHZCZMXJEFields).
@@ -140,7 +165,7 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}}
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
+using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Modules.YS.BZ.CS;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
@@ -163,6 +166,42 @@ namespace Braletor.GEPS.Tests
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
             Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
+        }
+
+        /// <summary>The income budget's 选择材料类别 (EDITOR.CLLB.CHECKANDSYNC) offers the material categories; those
+        /// ticked become budget lines of the page.</summary>
+        [Fact]
+        public void BudgetPicksMaterialCategories()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            GEPSCSMXDetailFrameEx LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCSMXDetailFrameEx>().Single();
+            int LOffered = -1;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridCheckBoxPopupFrame LPopup = (GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame;
+                IGSPTable LRows = LPopup.tblData.TableIntf;
+                LOffered = LRows.RecordCount;
+                for (int i = 0; i < LRows.RecordCount; i++)
+                    LRows[i].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectCLLB").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(3, LOffered);
+            Assert.Equal("", LMessages);
+            Assert.Equal(new[] { "11:钢材", "12:水泥" }, LFrame.BizModel.TableByName("YSFYX", "").CreateRecordList("CLLBID in [11, 12]").Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CLLBID") + ":" + r.GetAsString("MC")).OrderBy(t => t));
+            LFrame.Dispose();
         }
     }
 }

@@ -115,6 +115,8 @@ namespace Braletor.GEPS.ClientFramework
             CheckFieldName = GetConfigStrVal("CheckFieldName", CheckFieldName);
             AutoCheckDetail = GetConfigBoolVal("AutoCheckDetail", AutoCheckDetail);
             CanCheckExprCheck = GetConfigStrVal("CanCheckExpr", CanCheckExprCheck);
+            if (string.IsNullOrEmpty(tblData.TableName))
+                tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
         }
 
         protected override void OnLoadData()

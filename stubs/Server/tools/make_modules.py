@@ -51,7 +51,8 @@ DEPLOYED_AS = {
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
-MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
+# The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
+MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]

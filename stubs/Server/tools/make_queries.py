@@ -181,12 +181,12 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
+    ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
 ])
-# The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
-# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).
@@ -194,6 +194,8 @@ HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Cod
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
+# The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
+# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
     HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()

@@ -55,7 +55,7 @@ namespace Braletor.GEPS.Common
         public const int CB_CLTXD_MX_LX_CK = 1;
 
         // SR_SGHT.LX: main contract, supplementary agreement, framework contract
-        public const int SR_SGHT_LX_SGHT = 1, SR_SGHT_LX_BCXY = 2, SR_SGHT_LX_FLHT = 3;
+        public const int SR_SGHT_LX_SGHT = 1, SR_SGHT_LX_FLHT = 2, SR_SGHT_LX_BCXY = 3;
         // YS.LX (budget kinds)
         public const int YS_LX_ZBYS = 1, YS_LX_HLYS = 2, YS_LX_JSYS = 3;
         // JFD.LX (workload bill kinds)

@@ -14,7 +14,7 @@ JOBS = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/jobs.tsv'
 from xml.sax.saxutils import quoteattr
 
 BASES = {'GEPSBillFrame': 'Bill', 'GEPSZDYWDDJFrame': 'Bill', 'GEPSZDYFLWDDJFrame': 'Bill', 'GEPSModuleFrame': 'Module', 'GEPSModuleGridFrame': 'Grid', 'GEPSQueryFrame': 'Query',
-         'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Query'}
+         'GEPSModuleTreeGridFrame': 'TreeGrid', 'GEPSWebModuleFrame': 'Web', 'GEPSYSTJFrame': 'Bill'}
 # Dictionaries whose table is named neither in their code nor like their code.
 MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB': 'HZDW', 'HZDWWITHXYHZF': 'HZDW',
                 # custom document bills (GEPSZDYWDDJFrame) that name no table: the documents table of their siblings
@@ -26,9 +26,17 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CLCGHT': 'CL_CGHT',
                 # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
-                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT'}
+                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT',
+                # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
+                'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS'}
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
+                'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
+                'SGHT': 'HT_FY GEPSSGHTPS',  # the fee items HTJE sums; the review 参考施工合同评审 links
+                # the statistics bills' pages (Module.xml DetailPages): bill rows, material accounting, other fees
+                'LWFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX', 'ZYFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX',
+                'LWFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX', 'ZYFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX',
+                'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)

@@ -43,10 +43,15 @@ EXTRA = {
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
-    'SR_SGHT': 'HJJE:float',
+    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
+    'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
+    'FB_JGZD': 'LB:int',  # the subcontract price category of an entry (setting FBLB)
+    'FB_LWFFFD': 'FFRQ:date',
+    'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
+    'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
-    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
@@ -54,7 +59,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
-    'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
+    'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Report;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -109,10 +110,13 @@ namespace Braletor.GEPS.Business.Modules.YS.TJ.Common
             return LRecord;
         }
 
-        /// <summary>The contracts a statistics bill can be made for (HT rows whose bill type is GetHTDJLX).</summary>
+        /// <summary>The contracts a statistics bill can be made for: the bills of type GetHTDJLX (rows of the main table of the
+        /// contract module of that type, whose ID the new bill takes as HTMasterID; HT rows when no module has it).</summary>
         public IGSPRecordList GetContracts()
         {
-            IGSPTable LHT = BizModel.ModelIntf.FindTable("HT") ?? GEPSServiceAgent.LoadTable(BizModel.ModelIntf, "HT", null, null);
+            IGSPRecord LModule = string.IsNullOrEmpty(GetHTDJLX()) ? null : FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("BizTypeCode", GetHTDJLX());
+            string LName = LModule == null || LModule.GetIsNull("MainTable") ? "HT" : LModule.GetAsString("MainTable");
+            IGSPTable LHT = BizModel.ModelIntf.FindTable(LName) ?? GEPSServiceAgent.LoadTable(BizModel.ModelIntf, LName, null, null);
             string LFilter = string.IsNullOrEmpty(GetHTDJLX()) ? "" : "~DJID.DJLX = '" + GetHTDJLX().Replace("'", "''") + "'";
             if (!string.IsNullOrEmpty(GetHTJSBZ()) && LHT.TableSchema.FieldSchemas.Find("JSBZ") != null)
                 LFilter = GEPSUtils.MergeAndStr(LFilter, "JSBZ = " + GetHTJSBZ());

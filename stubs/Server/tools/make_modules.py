@@ -41,8 +41,14 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
+                # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
+                'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
+                'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
-                'CLKFPDD': 'CL_CLLBZD CL_CLZD'}  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
+                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
+for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
+    MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
@@ -54,6 +60,9 @@ DEPLOYED_AS = {
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
+# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
+MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
+                 ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -126,6 +135,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

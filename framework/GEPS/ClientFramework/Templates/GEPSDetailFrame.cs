@@ -259,8 +259,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
-        /// page); without such settings, a bill grid page per detail table of the module (deploy record's
-        /// DetailTables that have a BillID field) when AOwner has no detail frame yet (other than its attachment page). Returns the frames created.</summary>
+        /// page, PersistentValue: its grid's settings file); without such settings, a bill grid page per detail table of
+        /// the module (deploy record's DetailTables that have a BillID field) when AOwner has no detail frame yet (other
+        /// than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -269,8 +270,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 foreach (IXMLNode LPage in LPages.Childs)
                     if (string.Equals(LPage.Name, "DetailPage", System.StringComparison.OrdinalIgnoreCase))
-                        LResult.Add(AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
-                            LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null)));
+                    {
+                        GEPSDetailFrame LFrame = AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
+                            LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null));
+                        if (LFrame is GEPSBillGridDetailFrame && LPage.GetAttribute("PersistentValue", null) != null)
+                            ((GEPSBillGridDetailFrame)LFrame).ggBillDetail.PersistentValue = LPage.GetAttribute("PersistentValue", null);
+                        LResult.Add(LFrame);
+                    }
             }
             else if (FramesOf(AOwner).TrueForAll(f => f is GEPSDJFJDetailFrame) && AOwner.ModuleRecord != null && AOwner.ModuleRecord.FindField("DetailTables") != null)
                 foreach (string LTable in AOwner.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
@@ -294,7 +300,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return AFrame;
         }
 
-        /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it), outermost first.</summary>
+        /// <summary>The detail frames that AOwner holds (on its tab pages or anywhere below it; inside a hosting detail
+        /// frame those that belong to a module frame), outermost first.</summary>
         public static List<GEPSDetailFrame> FramesOf(Control AOwner)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -303,8 +310,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 GEPSDetailFrame LFrame = LControl as GEPSDetailFrame;
                 if (LFrame != null)
                     LResult.Add(LFrame);
-                else if (!(LControl is GEPSFrame))
-                    LResult.AddRange(FramesOf(LControl));
+                if (!(LControl is GEPSFrame))
+                    LResult.AddRange(LFrame == null ? FramesOf(LControl) : FramesOf(LControl).FindAll(f => f.MasterFrame != null));
             }
             return LResult;
         }

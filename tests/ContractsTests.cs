@@ -4,6 +4,7 @@ using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTFB;
 using Braletor.GEPS.Business.Modules.HTFL;
+using Braletor.GEPS.Business.Modules.YS.TJ.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
@@ -114,6 +115,41 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(300, LBill.GetAsFloat("SQJE"));
             LFrame.Cancel();
             LFrame.Close();
+        }
+
+        [Fact]
+        public void StatisticsBillsAreMadeOnTheirOwnSubcontracts()
+        {
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            IGSPRecord LContract = NewContract(LHT, 40000);
+            LHT.Close();
+            LHT = Open<GEPSHTFrame>("MODULE.ZYFBHT");
+            NewContract(LHT, 9000);
+            LHT.Close();
+
+            GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ");
+            IGSPRecordList LContracts = LFrame.GetContracts();
+            Assert.Equal(1, LContracts.Count);
+            Assert.Equal(LContract.ID, LContracts[0].ID);
+            IGSPRecord LParam = LFrame.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LContract.ID);
+            Assert.Equal(LContract.ID, LFrame.NewYSTJBill(LParam).GetAsInteger("FBHTID"));
+            Assert.Contains(LFrame.DetailFrames, f => f.Caption == "材料核算单据");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Close();
+            LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBJS");
+            LParam.SetAsFloat("TJRQ", new DateTime(2026, 11, 30).ToOADate());
+            Assert.NotNull(LFrame.NewYSTJBill(LParam));
+            Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LFrame.TJZQ);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Close();
+
+            Restart();
+            Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
+            Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
+            Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBJS").dsBillList.RowNodes.Count);
         }
     }
 }

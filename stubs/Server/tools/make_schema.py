@@ -162,6 +162,13 @@ FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+# The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
+# taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
+for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
+    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float' % _t
+    EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
+    EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
+EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS'
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CLJGCJD;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -176,6 +177,27 @@ namespace Braletor.GEPS.Tests
             IGSPRecordList LMaterials = LFrame.BizModel.TableByName("CL_SHJSD_CLMX", "").CreateRecordList(string.Format("SHJSDID = {0}", LBillID), null);
             Assert.Equal(new[] { "23 300 8 8", "23 320 12 12" }, LMaterials.Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
                 r.GetAsFloat("HTDJ"), r.GetAsFloat("TJSL"), r.GetAsFloat("JSSL"))).OrderBy(x => x));
+        }
+    
+        [Fact]
+        public void PriceCollectionRowsFindTheirSupplierByName()
+        {
+            // MODULE.CLJGCJD: typing a supplier's name in a row links the supplier (GYSID), kept after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLJGCJD");
+            GEPSCLJGCJDDetailFrame LPage = Page<GEPSCLJGCJDDetailFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            foreach (string LName in new[] { "乙建材公司", "甲钢铁贸易公司" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("GYSMC", LName);
+            }
+            Assert.Equal(new[] { 52, 51 }, Rows(LPage).Select(r => r.GetAsInteger("GYSID")));
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.CLJGCJD");
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            Assert.Equal(new[] { 51, 52 }, Rows(Page<GEPSCLJGCJDDetailFrame>(LFrame)).Select(r => r.GetAsInteger("GYSID")).OrderBy(i => i));
         }
     }
 }

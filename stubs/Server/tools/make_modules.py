@@ -26,7 +26,8 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CLCGHT': 'CL_CGHT',
                 # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
-                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT'}
+                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT',
+                'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
@@ -38,7 +39,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
+                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
+                'CLDBJSD': 'CL_DWHSZD'}  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

@@ -115,6 +115,10 @@ EXTRA = {
     'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
+    # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
+    # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
+    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -208,6 +209,89 @@ namespace Braletor.GEPS.Tests
             }
             LFrame.Dispose();
             Assert.Null(LError);
+        }
+
+        /// <summary>Item 9: the new machine-depreciation bill takes the date entered in its own dialog (no popup frame).</summary>
+        [Fact]
+        public void NewDepreciationBillTakesTheDialogsDate()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZYJXZJD");
+            DateTime LDate = new DateTime(2026, 11, 30);
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSPopupFrame LDialog = ((GEPSEditor)s).EditorFrame;
+                LDialog.GetSourceRecords()[0].SetAsFloat("ZJRQ", LDate.ToOADate());
+                GSP.WinForm.Actions.Action LOK = LDialog.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acOK");
+                LOK.Update();
+                if (LOK.Enabled)
+                    ((Button)LDialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                else
+                    ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Assert.Equal(LDate, DateTime.FromOADate(LFrame.NewBill().GetAsFloat("ZJRQ")));
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            LFrame.Dispose();
+        }
+
+        /// <summary>Item 5: the material supplier directory's Excel import (all titles matched: no dialog) adds the rows.</summary>
+        [Fact]
+        public void SupplierDirectoryImportsExcelRows()
+        {
+            string[] LTitles = { "供应商编码", "供应商名称", "营业执照号", "经营范围", "法定代表人", "法人联系电话", "注册资金(万元)", "企业性质", "资质等级",
+                "成立日期", "开户银行", "银行账号", "联系人", "联系人电话", "委托代理人", "委托代理人电话", "地址", "邮编", "评价等级", "政府备案编号", "备注" };
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            for (int c = 0; c < LTitles.Length; c++)
+                LBook.Sheets[0][0, c].Value = LTitles[c];
+            foreach (string[] LRow in new[] { new[] { "G101", "戊钢材公司", "91110000001" }, new[] { "G102", "己钢材公司", "91110000002" } })
+                for (int c = 0; c < LRow.Length; c++)
+                    LBook.Sheets[0][Array.IndexOf(new[] { "G101", "G102" }, LRow[0]) + 1, c].Value = LRow[c];
+            string LFile = Path.Combine(FRoot, "gys.xls");
+            LBook.Save(LFile);
+            ExcelOpUtils.FileHook = AImport => LFile;
+            try
+            {
+                GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acExcelImport").Execute();
+                Assert.True(LFrame.Save());
+                Assert.NotNull(LFrame.BizModel.ModelIntf.TableByName("HZDW").Locate("MC", "己钢材公司"));
+                LFrame.Dispose();
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+            }
+        }
+
+
+        /// <summary>Item 13: the bill toolbar's 导出Excel writes the bill list's rows to an .xls.</summary>
+        [Fact]
+        public void BillListExportsToExcel()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.AQTR");
+            LFrame.NewBill();
+            LFrame.NewBill();
+            Assert.True(LFrame.Save());
+            string LFile = Path.Combine(FRoot, "bills.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            try
+            {
+                LFrame.acExportExcel.Execute();
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+            }
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            LBook.Load(LFile);
+            Assert.Equal(3, LBook.Sheets[0].Rows.Count);
+            LFrame.Dispose();
         }
     }
 }

@@ -45,6 +45,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acUndo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
             acRedo.Executing += (s, e) => AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
             acSwitch.Executing += (s, e) => wpWorkSpace.SelectedTab = wpWorkSpace.SelectedTab == tsBillList ? tsBillInfo : tsBillList;
+            acExportExcel.Executing += (s, e) =>
+            {
+                string LFileName;
+                if (ExcelOpUtils.ExcelOpUtils.SelectExportExcelFile(out LFileName))
+                    ggBillList.ExportToExcel(LFileName);
+            };
             acNew.EnableExpr = "@dsModule.CanAdd";
             acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
             acDelete.ConfirmMsg = "确定要删除当前单据吗？";

@@ -88,10 +88,16 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT1 } });
             Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 60000.0 } },
                 new ServerRow { { "JSID", 900003 }, { "FBHTID", 900001 }, { "JSRQ", LDay + 5 }, { "JE", 7000.0 } });
+            // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
+            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
+            MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.Yes;
             GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
             IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
             LBill.SetAsFloat("SQRQ", LDay - 1);
             LBill.SetAsInteger("HTID", LHT1);
+            LBill.SetAsInteger("SKDWID", 51);
             LBill.SetAsFloat("FKJE", 40000);
             LBill.SetAsFloat("DKJE", 500);
             LBill.SetAsBoolean("YZF", true);
@@ -99,8 +105,12 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
 
             LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
             LBill.SetAsFloat("SQRQ", LDay);
             LBill.SetAsInteger("HTID", LHT1);
+            LBill.SetAsInteger("SKDWID", 51);
+            Assert.Equal(30000, LBill.GetAsFloat("BYJHJE"));
+            Assert.Equal(40000, LBill.GetAsFloat("BYPFJE_BHBZ"));
             Assert.Equal(100000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJFKJE"));
@@ -110,6 +120,12 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJJSJE"));
+            // Without a contract: the payee's requests of the type.
+            LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
+            LBill.SetAsFloat("SQRQ", LDay);
+            LBill.SetAsInteger("SKDWID", 51);
+            Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             LFrame.Dispose();
         }
 

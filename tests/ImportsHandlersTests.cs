@@ -201,6 +201,14 @@ namespace Braletor.GEPS.Tests
             LFrame.Rebuild();
             Assert.Single(LFrame.ModelTriggers.OfType<GEPSJXZJDefaultValueTrigger>());
 
+            // TGEPSYZJFYZTJFSSyncTrigger on JXZLHT: month rent billing switched off clears its counting method.
+            LFrame = Open("MODULE.JXZLHT");
+            IGSPRecord LContract = LFrame.NewBill();
+            LContract.SetAsBoolean("YZJF", true);
+            LContract.SetAsInteger("YZTJFS", 2);
+            LContract.SetAsBoolean("YZJF", false);
+            Assert.True(LContract.GetIsNull("YZTJFS"));
+
             // TGEPSCLLBClearDataTrigger on CLKFPDD: a new category (confirmed) drops the material rows outside it.
             int LAnswers = 0;
             MsgBox.Hook = (c, t, b, i) => { LAnswers++; return System.Windows.Forms.DialogResult.Yes; };

@@ -128,6 +128,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
+          ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

@@ -96,7 +96,8 @@ EXTRA = {
     'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
-    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool',
+    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
+               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -123,6 +124,8 @@ EXTRA = {
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
+    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }

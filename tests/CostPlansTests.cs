@@ -6,6 +6,8 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Filters;
+using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework;
@@ -45,6 +47,7 @@ namespace Braletor.GEPS.Tests
             LSeed.Root.Element("SystemOption").SetAttributeValue("JHTJHZFS", "2");
             LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
             LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
+            LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -202,6 +205,44 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "11:钢材", "12:水泥" }, LFrame.BizModel.TableByName("YSFYX", "").CreateRecordList("CLLBID in [11, 12]").Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("CLLBID") + ":" + r.GetAsString("MC")).OrderBy(t => t));
             LFrame.Dispose();
+        }
+
+        /// <summary>The company cost analysis: its project filter (EDITOR.DW.MULTI) offers the projects and its contract
+        /// filter (EDITOR.HT.MULTI) the construction contracts; the project analysis opens without error.</summary>
+        [Fact]
+        public void CostAnalysisFiltersPickProjectsAndContracts()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSGSCBZBFXFrame LFrame = (GEPSGSCBZBFXFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(1));
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            string LOffered = "";
+            Control[] LFilters = { LAll(LFrame).OfType<GEPSXMFilterDetailFrame>().First(), LAll(LFrame).OfType<GEPSHTFilterDetailFrame>().First() };
+            EventHandler LShown = (s, e) =>
+            {
+                Business.GEPSSelectPopupFrame LPopup = (Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame;
+                GSP.WinForm.GSPView LRows = LPopup.PopupSelectDetailFrame.DataView;
+                LOffered += string.Join(",", Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsString(LRows[i].FindField("MC") != null ? "MC" : "Name")).OrderBy(t => t)) + ";";
+                LPopup.PopupSelectDetailFrame.dsData.CurrentRecord = LRows[0];
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                foreach (Control LFilter in LFilters)
+                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFilter).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectHT").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("", LMessages);
+            Assert.Equal("示范项目;一号楼施工合同;", LOffered);
+            LFrame.Dispose();
+            // The project cost analysis reads its filter's IncludeZXM and the picked contracts (@...dsHT.SelectHTs.HTID[]).
+            ((Control)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3))).Dispose();
+            Assert.Equal("", LMessages);
         }
     }
 }

@@ -183,6 +183,10 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
+    # (the popup keeps the wanted kinds), the projects and the partners.
+    ('EDITOR.HT.MULTI', [('HT', None, None, None)]),
+    ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),

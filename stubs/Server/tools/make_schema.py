@@ -168,6 +168,11 @@ EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
+EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
+EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
+FORMULA['XM'] = {'Name': 'XMMC'}
+EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
+EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).

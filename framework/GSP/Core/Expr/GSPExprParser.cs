@@ -210,6 +210,24 @@ namespace Braletor.GSP.Core
                         Next();
                         string[] LParts = LToken.Text.Split('.');
                         int LFirst = Array.FindIndex(LParts, s => s.StartsWith("~"));
+                        if (LFirst < 0 && Peek.Is("["))
+                        {
+                            // @ds.Table.Field[cond][.Agg]: the data source reads the whole aggregate (over its model)
+                            GSPExprToken LLast;
+                            int LDepth = 0;
+                            do
+                            {
+                                LLast = Next();
+                                LDepth += LLast.Is("[") ? 1 : LLast.Is("]") ? -1 : 0;
+                            }
+                            while (LDepth > 0 && LLast.Kind != TGSPExprTokenKind.End);
+                            if (Peek.Is(".") && FAggs.Contains(PeekAt(1).Text))
+                            {
+                                Next();
+                                LLast = Next();
+                            }
+                            return new GSPExprVariable { Name = FText.Substring(LToken.Pos + 1, LLast.Pos + LLast.Text.Length - LToken.Pos - 1), Rest = new string[0] };
+                        }
                         if (LFirst < 0) return new GSPExprVariable { Name = LToken.Text, Rest = new string[0] };
                         if (LFirst == 0) throw new GSPExprException("Data source name expected after '@'", FText, LToken.Pos);
                         string[] LRest = new string[LParts.Length - LFirst];

@@ -199,5 +199,27 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             Assert.Equal(new[] { 51, 52 }, Rows(Page<GEPSCLJGCJDDetailFrame>(LFrame)).Select(r => r.GetAsInteger("GYSID")).OrderBy(i => i));
         }
+    
+        [Fact]
+        public void ConcreteSurchargeCostSubjectIsMappedForTheOrg()
+        {
+            // MODULE.SPHNTFJFZD: a surcharge's cost subject is kept per org (SHFJFZDCBKMGJ) and marks the row as the org's own.
+            GEPSModuleGridFrame LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            foreach (var LFee in new[] { new { MC = "泵送费", KM = 61 }, new { MC = "超时费", KM = 63 } })
+            {
+                LFrame.c1CommandInsert.PerformClick();
+                LFrame.dsData.SetAsString("MC", LFee.MC);
+                LFrame.dsData.SetAsInteger("CBKMID", LFee.KM);
+                Assert.True(LFrame.dsData.GetAsBoolean("IsSelf"));
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            IGSPTable LMapping = LFrame.BizModel.TableByName("SHFJFZDCBKMGJ", "");
+            Assert.Equal(new[] { "泵送费 61 3", "超时费 63 3" }, Enumerable.Range(0, LMapping.RecordCount).Select(i => LMapping.GetRecords(i))
+                .Select(r => string.Format("{0} {1} {2}", r.EvalExpr("~SHFJFID.MC").AsString, r.GetAsInteger("CBKMID"), r.GetAsInteger("BZJGID"))).OrderBy(x => x));
+        }
     }
 }

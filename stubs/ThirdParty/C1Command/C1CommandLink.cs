@@ -98,7 +98,8 @@ namespace C1.Win.C1Command
         }
     }
 
-    /// <summary>Ordered links of a toolbar or menu; every change is reported to the owner.</summary>
+    /// <summary>Ordered links of a toolbar or menu (a link stands once: added again, it moves to its new place); every
+    /// change is reported to the owner.</summary>
     public class C1CommandLinks : Collection<C1CommandLink>
     {
         /// <summary>Raised when links are added, removed or moved (AItem = null) or a link changes.</summary>
@@ -128,6 +129,14 @@ namespace C1.Win.C1Command
 
         protected override void InsertItem(int index, C1CommandLink item)
         {
+            int LOld = IndexOf(item);
+            if (LOld >= 0)
+            {
+                Items.RemoveAt(LOld);
+                item.Changed -= OnLinkChanged;
+                if (LOld < index)
+                    index--;
+            }
             base.InsertItem(index, item);
             item.Changed += OnLinkChanged;
             Changed?.Invoke(null);

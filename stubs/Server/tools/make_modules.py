@@ -124,6 +124,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
+          ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

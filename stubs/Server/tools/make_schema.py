@@ -291,6 +291,11 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
+    'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
+    'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),
+    'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
+    'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])

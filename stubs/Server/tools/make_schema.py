@@ -123,6 +123,8 @@ EXTRA = {
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
+    'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }
 # The production plans and statistics (GEPSSCTJZQStrategy and its subclasses): per bill <X> its period field, the
 # detail's own fields, the organisation rows' amounts (GetJGMXJEFields) and the output rows' amounts (GetHZCZMXJEFields).

@@ -61,7 +61,8 @@ DEPLOYED_AS = {
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
-MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
+# The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
+MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
@@ -137,6 +138,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
+          ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]

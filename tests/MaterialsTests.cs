@@ -221,5 +221,42 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "泵送费 61 3", "超时费 63 3" }, Enumerable.Range(0, LMapping.RecordCount).Select(i => LMapping.GetRecords(i))
                 .Select(r => string.Format("{0} {1} {2}", r.EvalExpr("~SHFJFID.MC").AsString, r.GetAsInteger("CBKMID"), r.GetAsInteger("BZJGID"))).OrderBy(x => x));
         }
+    
+        [Fact]
+        public void PurchaseSettlementShowsItsPagesAndIsOfferedToThePriceAdjustment()
+        {
+            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved.
+            GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            Assert.Equal(new[] { "PurchaseSettlementBillDetailFrame", "GEPSCLCGJSD_CLMXFrame", "GEPSCLCGJSD_PCMXFrame" },
+                LSettlements.DetailFrames.Select(f => f.GetType().Name));
+            IGSPRecord LSettlement = LSettlements.NewBill();
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+            LSettlements.LogCommand();
+            Assert.True(LSettlements.Save(null));
+
+            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement.
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLJGTCD");
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                IGSPRecordList LRows = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords();
+                LOffered = string.Join(",", LRows.Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd")));
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LNew = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewJSD");
+                LNew.Update();
+                LNew.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
+        }
     }
 }

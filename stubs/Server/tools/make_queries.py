@@ -183,6 +183,12 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
+    # bill number and dates.
+    ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
+                              'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
+                              '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
+                              '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),

@@ -129,6 +129,7 @@ EXTRA = {
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
+    'CL_CGJSD': 'JSRQ:date',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

@@ -117,8 +117,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 tblData.TableName = GetConfigStrVal("TableName", "");
         }
 
+        /// <summary>Shows the records (of the model's first table when no table is named).</summary>
         protected virtual void OnLoadData()
         {
+            GSPMemModel LModel = BizModel == null ? null : BizModel.ModelIntf as GSPMemModel;
+            if (string.IsNullOrEmpty(tblData.TableName) && LModel != null && LModel.Databases.Count > 0 && ((GSPMemDatabase)LModel.Databases[0]).Tables.Count > 0)
+                tblData.TableName = ((GSPMemDatabase)LModel.Databases[0]).Tables[0].Name;
             vwData.Rebuild();
             dsData.Active();
             ggData.Active = true;

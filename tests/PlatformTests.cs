@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.AQJCGF;
 using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -291,6 +292,27 @@ namespace Braletor.GEPS.Tests
             C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
             LBook.Load(LFile);
             Assert.Equal(3, LBook.Sheets[0].Rows.Count);
+            LFrame.Dispose();
+        }
+
+
+        /// <summary>Item 14: 新增规范 asks nothing when nothing was changed (the insert is not seen as a change before
+        /// the move to the new standard), on a new data folder and after a save.</summary>
+        [Fact]
+        public void NewStandardAsksNoSaveQuestion()
+        {
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.AQJCGF");
+            int LAsked = 0;
+            MsgBox.Hook = (c, t, b, i) => { LAsked++; return DialogResult.Cancel; };
+            GSP.WinForm.Actions.Action LAdd = LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddJCGF");
+            LAdd.Execute();
+            Assert.Equal(0, LAsked);
+            IGSPRecord LFirst = ((GEPSAQJCGFFrame)LFrame).StandardDataSource.CurrentRecord;
+            Assert.NotNull(LFirst);
+            Assert.True(LFrame.Save());
+            LAdd.Execute();
+            Assert.Equal(0, LAsked);
+            Assert.NotSame(LFirst, ((GEPSAQJCGFFrame)LFrame).StandardDataSource.CurrentRecord);
             LFrame.Dispose();
         }
     }

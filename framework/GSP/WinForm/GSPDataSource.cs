@@ -200,7 +200,7 @@ namespace Braletor.GSP.WinForm
             else if (FCurrent != null && IndexOf(FCurrent) < 0)
                 CurrentRecord = RowNodes.Count > 0 ? RowNodes[0].RecordIntf : null;
             else if (FCurrent == null && RowNodes.Count > 0)
-                CurrentRecord = RowNodes[0].RecordIntf; // rows came (an import, a load): the first is current
+                MoveTo(RowNodes[0].RecordIntf); // rows came (an import, a load): the first is current, no record is left
         }
 
         void IGSPDataListener.DataChanged(object ASender)
@@ -228,16 +228,26 @@ namespace Braletor.GSP.WinForm
             }
             set
             {
-                if (value == FCurrent)
-                    return;
-                RecordChangingEventArgs LArgs = new RecordChangingEventArgs(FCurrent, value);
-                RecordChanging?.Invoke(this, LArgs);
-                if (!LArgs.AllowChange)
-                    return;
-                FCurrent = value;
-                RecordChanged?.Invoke(this, new RecordChangeEventArgs(value));
-                GSPDataEvents.Notify(this);
+                if (value != FCurrent && AllowChange(value))
+                    MoveTo(value);
             }
+        }
+
+        /// <summary>Raises RecordChanging for a move from the current record to ARecord; true when it is allowed.</summary>
+        internal bool AllowChange(IGSPRecord ARecord)
+        {
+            RecordChangingEventArgs LArgs = new RecordChangingEventArgs(FCurrent, ARecord);
+            RecordChanging?.Invoke(this, LArgs);
+            return LArgs.AllowChange;
+        }
+
+        /// <summary>Makes ARecord current (the move was allowed) and raises RecordChanged.</summary>
+        internal void MoveTo(IGSPRecord ARecord)
+        {
+            FRows = null;
+            FCurrent = ARecord;
+            RecordChanged?.Invoke(this, new RecordChangeEventArgs(ARecord));
+            GSPDataEvents.Notify(this);
         }
 
         /// <summary>Row index of the record, -1 when not shown.</summary>

@@ -176,11 +176,15 @@ namespace Braletor.GSP.WinForm.Actions
             foreach (GSPFieldValueItem LValue in FieldValues)
                 LRecord.SetValue(LValue.FieldName, GSPExprEngine.Evaluate(LValue.FieldVal, LContext));
             DoBeforeInsert(LRecord);
+            // The move to the new record is asked for before the insert, while nothing has changed yet.
+            if (!DataSource.AllowChange(LRecord))
+                return;
             if (LRecord.FindField(OrderField) != null)
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
+            if (DataSource.CurrentRecord != LRecord)
+                DataSource.MoveTo(LRecord);
             Done();
-            DataSource.CurrentRecord = LRecord;
             DoAfterInsert(LRecord);
         }
 

@@ -28,7 +28,8 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
                 'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT',
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
-                'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS'}
+                'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
+                'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
@@ -46,7 +47,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
+                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
+                'CLDBJSD': 'CL_DWHSZD'}  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -59,7 +61,8 @@ DEPLOYED_AS = {
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
-MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS')]  # the budget bill (预算编制)
+# The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
+MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
@@ -135,6 +138,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
+          ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]

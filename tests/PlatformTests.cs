@@ -315,5 +315,25 @@ namespace Braletor.GEPS.Tests
             Assert.NotSame(LFirst, ((GEPSAQJCGFFrame)LFrame).StandardDataSource.CurrentRecord);
             LFrame.Dispose();
         }
+
+
+        /// <summary>Item 6: the supplier categories' own grid export, imported into a new data folder, saves as new
+        /// records (the key column is not written).</summary>
+        [Fact]
+        public void CategoriesExportImportsIntoANewDataFolder()
+        {
+            GEPSModuleGridFrame LFrame = Open<GEPSModuleGridFrame>("MODULE.GYSLBZD");
+            string LFile = Path.Combine(FRoot, "lb.xls");
+            LFrame.ggData.ExportToExcel(LFile);
+            int LCount = LFrame.tblData.TableIntf.RecordCount;
+            LFrame.Dispose();
+            GEPSServiceAgent.Connect(null);
+            Directory.Delete(Path.Combine(FRoot, "Data"), true);
+            Restart();
+            LFrame = Open<GEPSModuleGridFrame>("MODULE.GYSLBZD");
+            Assert.Equal(LCount, new GSP.WinForm.Grids.GSPDBGridFromExcel(LFrame.ggData) { IncludeTitle = true }.Import(LFile));
+            Assert.True(LFrame.Save());
+            LFrame.Dispose();
+        }
     }
 }

@@ -94,8 +94,8 @@ namespace Braletor.GSP.WinForm.Grids
                     string LText = LSheet[r, i].Text;
                     GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[Grid.GetColSetting(LCols[i]).Index];
                     IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName) ?? MasterField(LView, LSetting.EditFieldName);
-                    if (LField == null || string.IsNullOrEmpty(LText))
-                        continue;
+                    if (LField == null || string.IsNullOrEmpty(LText) || LSetting.EditFieldName == LView.Table.TableSchema.PrimaryKey)
+                        continue; // a new record keeps its own ID
                     LEmpty = false;
                     if (!OnUpdateFieldValue(LField, LSetting, LText))
                         GSPDBCustomGrid.WriteField(LField, LText);

@@ -102,6 +102,15 @@ namespace Braletor.GEPS.Tests
             GSPException LError = Assert.Throws<GSPException>(() => LPage.acImportExcel.Execute());
             Assert.Contains("第2行", LError.Message);
             Assert.Contains("不锈钢", LError.Message);
+
+            // ZYJXZJD's rows name TGEPSJXExcelImportHelper in their own settings: machines matched to the dictionary.
+            ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械设备名称", "规格型号", "原值", "已提折旧" }, new[] { "汽车起重机", "25t", "300000", "60000" });
+            GEPSBillFrame LZJD = NewZYJXZJD();
+            LPage = Page<GEPSBillGridDetailFrame>(LZJD);
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            IGSPRecord LMachine = LPage.DetailView.GetRecords(0);
+            Assert.Equal(new object[] { 73, 300000.0, 60000.0 }, new object[] { LMachine.GetAsInteger("JXID"), LMachine.GetAsFloat("YZ"), LMachine.GetAsFloat("YTZJ") });
         }
 
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited

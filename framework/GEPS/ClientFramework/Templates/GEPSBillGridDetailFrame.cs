@@ -182,6 +182,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LIndex >= 0 && LIndex < LTables.Length ? LTables[LIndex].Trim() : null;
         }
 
+        /// <summary>The page's own element of the module's settings may name its Excel import helper (ExcelImportHelper).</summary>
+        protected internal override void OnLoadConfig()
+        {
+            base.OnLoadConfig();
+            Braletor.Common.Xml.IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
+            if (LOwn != null && LOwn.GetAttribute("ExcelImportHelper") != null)
+                ExcelImportHelperName = LOwn.GetAttribute("ExcelImportHelper");
+        }
+
         protected internal override void OnLoadData()
         {
             base.OnLoadData();

@@ -1,20 +1,23 @@
-using System;
 using System.IO;
-using System.Windows.Forms;
-using Braletor.GEPS.Business.Modules.JSZCTZ;
-using Braletor.GEPS.Business.Modules.JXSZD;
-using Braletor.GEPS.Business.Modules.JXYSD;
 using System.Linq;
+using System.Windows.Forms;
+using System;
+using Braletor.GEPS.Business.Modules.JSZCTZ;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
+using Braletor.GEPS.Business.Modules.JXSZD;
+using Braletor.GEPS.Business.Modules.JXYSD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.Business.Modules.JXZXJC;
 using Braletor.GEPS.Business.Modules.JXZYCBKMGJ;
+using Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection;
 using Braletor.GEPS.Business.Modules.ZD;
-using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -125,12 +128,19 @@ namespace Braletor.GEPS.Tests
         private void PickLedgerRow(object ASender, EventArgs AArgs)
         {
             GEPSEditor LEditor = (GEPSEditor)ASender;
-            GEPSModuleGridPopupFrame LFrame = (GEPSModuleGridPopupFrame)LEditor.EditorFrame;
-            IGSPRecordList LRows = LFrame.GetSourceRecords();
+            IGSPRecordList LRows = LEditor.EditorFrame.GetSourceRecords();
             FOffered = LRows.Count;
             for (int i = 0; i < LRows.Count; i++)
-                if (LRows[i].GetAsString("ZCBH") == FPickZCBH)
-                    LFrame.dsDataPopup.CurrentRecord = LRows[i];
+                if (LRows[i].FindField("ZCBH") != null && LRows[i].GetAsString("ZCBH") == FPickZCBH)
+                {
+                    if (LEditor.EditorFrame is GEPSModuleGridPopupFrame)
+                        ((GEPSModuleGridPopupFrame)LEditor.EditorFrame).dsDataPopup.CurrentRecord = LRows[i];
+                    else
+                    {
+                        IGSPRecord LMoved = null;
+                        ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LRows[i], ref LMoved);
+                    }
+                }
             LEditor.Ok();
         }
 
@@ -266,6 +276,55 @@ namespace Braletor.GEPS.Tests
                 IGSPRecordList LClaimed = LFrame.BizModel.TableByName("JX_JXZD").CreateRecordList("DataOrgSrcType = 4");
                 Assert.Equal(1, LClaimed.Count);
                 Assert.Equal(2, LClaimed[0].GetAsInteger("BZJGID"));
+            }
+        }
+    
+        [Fact]
+        public void SpecialInspectionIsKeptUnderASiteLedgerMachineAndOfferedToItsRectification()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LTZID;
+            using (GEPSJXZXJCFrame LFrame = Open<GEPSJXZXJCFrame>("MODULE.JXZXJC"))
+            {
+                RunPicker(LFrame, "acSelectTZJX", "ZC-001");
+                IGSPRecord LMachine = LFrame.tblKind.TableIntf[0];
+                Assert.Equal(11, LMachine.GetAsInteger("JXID"));
+                Assert.Equal(3, LMachine.GetAsInteger("JCJXBZJGID"));
+                LTZID = LMachine.GetAsInteger("TZID");
+                LFrame.dsKind.CurrentRecord = LMachine;
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(3, LFrame.CurrentBill.XTDJRecord.GetAsInteger("SSJGID"));
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+                LPage.Active();
+                Braletor.GSP.WinForm.Actions.Action LAdd = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddEmpty");
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                LAdd.Execute();
+                LBill.SetAsString("JCXM", "制动器");
+                Assert.NotNull(LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXZXJCFrame LFrame = Open<GEPSJXZXJCFrame>("MODULE.JXZXJC"))
+            {
+                Assert.Equal(LTZID, LFrame.tblKind.TableIntf[0].GetAsInteger("TZID"));
+                Assert.Equal("制动器", LFrame.CurrentBill.DataRecord.GetAsString("JCXM"));
+            }
+            using (MechanicalEquipmentInspectionFrame LFrame = Open<MechanicalEquipmentInspectionFrame>("MODULE.JXZXJCZG"))
+            {
+                FPickZCBH = null;
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
+                LPage.Active();
+                Braletor.GSP.WinForm.Actions.Action LSelect = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect");
+                LSelect.Update();
+                Assert.True(LSelect.Enabled);
+                LSelect.Execute();
+                Assert.Equal(1, FOffered);
             }
         }
     }

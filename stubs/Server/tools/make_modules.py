@@ -36,6 +36,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
                 'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
+                'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX'}  # the tickets' contract lines (their material)
@@ -137,6 +138,8 @@ for code, name, main, details, folder in HOSTED:
 # Editor codes the code asks the registry for (GEPSEditor.CreateEditor with Code="EDITOR.X"): code, name, editor key,
 # the table it offers; kind Editor (not listed in the main window).
 EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
+# the inspections a rectification picks its items from (MechanicalEquipmentInspectionDetailFrame: AQJCID)
+EDITORS += [('EDITOR.JXZHJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ'), ('EDITOR.JXZXJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ')]
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 

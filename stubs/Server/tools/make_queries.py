@@ -181,6 +181,9 @@ HAND = OrderedDict([
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
 ])
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

@@ -93,7 +93,10 @@ EXTRA = {
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
-    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    'ZDYDJ': 'TZID:int:JX_TZ AQJCJXID:int:JX_AQJCJX',
+    # the machines a special inspection (JXZXJC) is kept under: picked off the ledger (edtrSelectXCTZJX)
+    'JX_AQJCJX': 'TZID:int:JX_TZ JXID JCJXBZJGID:int:Org',
+    'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool',
@@ -110,6 +113,11 @@ EXTRA = {
     'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_SBZLJSDTB': 'ZLHTID:int:JX_ZLHT',
+    'JX_ZLJSDTB_ZLMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's

@@ -237,12 +237,14 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         #region Config
 
-        /// <summary>A setting of the editor, else of the popup's own settings (Config/Module/ConfigPath/Module.xml).</summary>
+        /// <summary>A setting of the editor, else of the popup's own settings (Config/Module/ConfigPath/Module.xml; without a
+        /// ConfigPath, those of its editor's code).</summary>
         public IXMLNode GetConfigNode(string AName)
         {
             IXMLNode LNode = FEditor == null ? null : FEditor.GetConfigNode(AName);
-            string LFile = string.IsNullOrEmpty(ConfigPath) ? null
-                : System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", ConfigPath, "Module.xml");
+            string LPath = string.IsNullOrEmpty(ConfigPath) && FEditor != null ? FEditor.EditorCode : ConfigPath;
+            string LFile = string.IsNullOrEmpty(LPath) ? null
+                : System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", LPath, "Module.xml");
             return LNode ?? (LFile != null && System.IO.File.Exists(LFile) ? XMLUtils.LoadFromFile(LFile).DocumentElement.FindSingleChildByName(AName) : null);
         }
 

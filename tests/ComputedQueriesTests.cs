@@ -22,6 +22,7 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -87,10 +88,16 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT1 } });
             Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 60000.0 } },
                 new ServerRow { { "JSID", 900003 }, { "FBHTID", 900001 }, { "JSRQ", LDay + 5 }, { "JE", 7000.0 } });
+            // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
+            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
+            MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.Yes;
             GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
             IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
             LBill.SetAsFloat("SQRQ", LDay - 1);
             LBill.SetAsInteger("HTID", LHT1);
+            LBill.SetAsInteger("SKDWID", 51);
             LBill.SetAsFloat("FKJE", 40000);
             LBill.SetAsFloat("DKJE", 500);
             LBill.SetAsBoolean("YZF", true);
@@ -98,8 +105,12 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
 
             LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
             LBill.SetAsFloat("SQRQ", LDay);
             LBill.SetAsInteger("HTID", LHT1);
+            LBill.SetAsInteger("SKDWID", 51);
+            Assert.Equal(30000, LBill.GetAsFloat("BYJHJE"));
+            Assert.Equal(40000, LBill.GetAsFloat("BYPFJE_BHBZ"));
             Assert.Equal(100000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJFKJE"));
@@ -109,6 +120,12 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJJSJE"));
+            // Without a contract: the payee's requests of the type.
+            LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
+            LBill.SetAsFloat("SQRQ", LDay);
+            LBill.SetAsInteger("SKDWID", 51);
+            Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             LFrame.Dispose();
         }
 
@@ -324,6 +341,37 @@ namespace Braletor.GEPS.Tests
                 IGSPTable LRows = Result(LFrame, "DetailFrame", "QueryResult", "CXRQ", LDay(2026, 5, 10), "SelectOrgID", 1);
                 Assert.Equal(1, LRows.RecordCount);
                 Assert.Equal("木工:1:乙劳务公司:示范项目", string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[0].GetAsString(f))));
+            }
+        }
+
+        [Fact]
+        public void NewCostBillListsTheMonthsBillsWithUnlinkedCostLines()
+        {
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900002 }, { "DJID", 900001 }, { "JE", 300.0 } });
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                int[] LListed = null;
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LCycle = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LCycle != null) { LCycle.Year = 2026; LCycle.Month = 11; LCycle.DialogResult = DialogResult.OK; }
+                    GEPSCheckCBKMGJForm LForm = Application.OpenForms.OfType<GEPSCheckCBKMGJForm>().FirstOrDefault();
+                    if (LForm == null || LListed != null)
+                        return;
+                    LListed = ((GSPTable)typeof(GEPSCheckCBKMGJForm).GetField("tblData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm)).TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")).ToArray();
+                    LForm.DialogResult = DialogResult.Cancel;
+                };
+                Application.Idle += LIdle;
+                try
+                {
+                    Assert.Null(LFrame.NewBill());
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+                Assert.Equal(new[] { 900001 }, LListed);
             }
         }
     }

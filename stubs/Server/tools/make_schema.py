@@ -43,10 +43,15 @@ EXTRA = {
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
-    'SR_SGHT': 'HJJE:float',
+    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
+    'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
+    'FB_JGZD': 'LB:int',  # the subcontract price category of an entry (setting FBLB)
+    'FB_LWFFFD': 'FFRQ:date',
+    'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
+    'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
     'HT_FJ': 'HasFullEditAttachRight:bool',
-    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool',
+    'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
@@ -56,7 +61,7 @@ EXTRA = {
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
     'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
-    'GEPSSGHTPS': 'XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
+    'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
@@ -99,7 +104,8 @@ EXTRA = {
     'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
-    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool',
+    'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
+               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -125,12 +131,18 @@ EXTRA = {
     'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
+    # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
+    # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
+    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
+    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }
@@ -165,6 +177,13 @@ FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+# The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
+# taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
+for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
+    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float' % _t
+    EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
+    EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
+EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS'
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -301,6 +320,11 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
+    'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
+    'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),
+    'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
+    'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])

@@ -70,8 +70,11 @@ EXTRA = {
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
     'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
     'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
-    'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
+    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade
+    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int',
     'CB_FYXM': 'BM MC',
+    'CB_FYFLKMGJ': 'FYFLID:int:CB_FYFL BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
+    'CB_FYXMKMGJ': 'FYXMID:int:CB_FYXM BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
     'HZDW_CP': 'BM MC HZDWLBID FSRQ:date PJDJ PJZT:int FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH '
                'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',

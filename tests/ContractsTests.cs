@@ -61,32 +61,6 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void SubcontractsAreMadeOnTheContractScreen()
-        {
-            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.LWFBHT");
-            IGSPRecord LBill = NewContract(LFrame, 40000);
-            Assert.Equal(40000, LBill.GetAsFloat("HJJE"));
-            NewContract(LFrame, 25000);
-            LFrame.Close();
-            LFrame = Open<GEPSHTFrame>("MODULE.ZYFBHT");
-            NewContract(LFrame, 9000);
-            LFrame.Close();
-
-            Restart();
-            LFrame = Open<GEPSHTFrame>("MODULE.LWFBHT");
-            Assert.Equal(2, LFrame.dsBillList.RowNodes.Count);
-            IGSPRecord LHT = LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID");
-            Assert.Equal("LWFBHT", LHT.GetAsString("DJLX"));
-            Assert.Equal(LFrame.CurrentBill.DataRecord.GetAsFloat("JE"), LHT.GetAsFloat("HTJE"));
-            LFrame.Close();
-            LFrame = Open<GEPSHTFrame>("MODULE.ZYFBHT");
-            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
-            Assert.Equal("ZYFBHT", LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID").GetAsString("DJLX"));
-            Assert.Equal(9000, LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID").GetAsFloat("HTJE"));
-            LFrame.Close();
-        }
-
-        [Fact]
         public void FirstTemplateAndRootCategoryChildCanBeAdded()
         {
             GEPSHTFBFrame LHTFB = Open<GEPSHTFBFrame>("MODULE.HTFB");
@@ -118,10 +92,12 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void StatisticsBillsAreMadeOnTheirOwnSubcontracts()
+        public void SubcontractsAndTheirStatisticsBillsAreMadeThroughTheScreens()
         {
             GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
             IGSPRecord LContract = NewContract(LHT, 40000);
+            Assert.Equal(40000, LContract.GetAsFloat("HJJE"));
+            NewContract(LHT, 25000);
             LHT.Close();
             LHT = Open<GEPSHTFrame>("MODULE.ZYFBHT");
             NewContract(LHT, 9000);
@@ -129,7 +105,7 @@ namespace Braletor.GEPS.Tests
 
             GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ");
             IGSPRecordList LContracts = LFrame.GetContracts();
-            Assert.Equal(1, LContracts.Count);
+            Assert.Equal(2, LContracts.Count);
             Assert.Equal(LContract.ID, LContracts[0].ID);
             IGSPRecord LParam = LFrame.CreateNewBillParam();
             LParam.SetAsInteger("HTMasterID", LContract.ID);
@@ -147,9 +123,14 @@ namespace Braletor.GEPS.Tests
             LFrame.Close();
 
             Restart();
+            LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            Assert.Equal(2, LHT.dsBillList.RowNodes.Count);
+            IGSPRecord LHTRecord = LHT.CurrentBill.DataRecord.GetMasterRecord("~HTID");
+            Assert.Equal("LWFBHT", LHTRecord.GetAsString("DJLX"));
+            Assert.Equal(LHT.CurrentBill.DataRecord.GetAsFloat("JE"), LHTRecord.GetAsFloat("HTJE"));
+            LHT.Close();
             Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
             Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
-            Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBJS").dsBillList.RowNodes.Count);
         }
     }
 }

@@ -33,6 +33,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
+                'FBBGD': 'FB_HT HT',  # the subcontract 查看合同 opens (~FBHTID.~HTID.~DJID)
                 'SGHT': 'HT_FY GEPSSGHTPS',  # the fee items HTJE sums; the review 参考施工合同评审 links
                 # the statistics bills' pages (Module.xml DetailPages): bill rows, material accounting, other fees
                 'LWFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX', 'ZYFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX',

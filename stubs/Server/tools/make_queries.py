@@ -140,6 +140,11 @@ HAND = OrderedDict([
                            'and (Year(~DJID.BZRQ) <= @NF) and ((@JD is null) or (AsInteger((Month(~DJID.BZRQ) + 1) / 3) = @JD)) and ((@JGID is null) '
                            'or (~DJID.BZJGID = @JGID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @JGID))', None)]),
     # the contracts (not their changes) with their amount after changes, settled and paid amounts;
+    # the designated-subcontractor roster: its units (AQ_JZFBS) are the units of the designated-subcontractor directory
+    # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
+    ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
+                         ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
+                         ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
     ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '

@@ -123,8 +123,8 @@ namespace Braletor.GEPS.ServiceAgent
             ServerTableSchema LSchema = Server.Schema.Find(AQuery.Source ?? AQuery.Name);
             LRows.Key = LSchema != null ? LSchema.Key : "ID";
             LRows.Fields.Add(new ServerField(LRows.Key, "int"));
-            foreach (IGSPFieldSchema LField in LResult.TableSchema.FieldSchemas)
-                if (LRows.FindField(LField.FieldName) == null)
+            foreach (IGSPFieldSchema LField in LResult.TableSchema.FieldSchemas) // the result's ID is the row's key
+                if (LRows.FindField(LField.FieldName) == null && !string.Equals(LField.FieldName, "ID", StringComparison.OrdinalIgnoreCase))
                     LRows.Fields.Add(new ServerField(LField.FieldName, LField.DataType == TGSPDataType.dtInteger ? "int" : LField.DataType == TGSPDataType.dtFloat ? "float"
                         : LField.DataType == TGSPDataType.dtBoolean ? "bool" : LField.DataType == TGSPDataType.dtDateTime ? "date" : "string"));
             if (LSchema != null) // the result table's other fields, empty

@@ -127,6 +127,8 @@ EXTRA = {
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
     'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
+    # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
+    'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -312,6 +314,11 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
+    'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
+    'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),
+    'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
+    'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])

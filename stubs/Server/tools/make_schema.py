@@ -70,8 +70,11 @@ EXTRA = {
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
     'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
     'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
-    'CB_FYFL': 'FYFLPID BM MC BZJGID CBKMID IsSelf:bool HasFYXM:bool _SeqNo:int',
+    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade
+    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int',
     'CB_FYXM': 'BM MC',
+    'CB_FYFLKMGJ': 'FYFLID:int:CB_FYFL BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
+    'CB_FYXMKMGJ': 'FYXMID:int:CB_FYXM BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
     'HZDW_CP': 'BM MC HZDWLBID FSRQ:date PJDJ PJZT:int FZR FZRDH ZCH ZCZJ ZCDID GM CLRQ:date JYFW BABH QYXZ QYRZ ZZDJ KHYH '
                'YHZH YYZZH YYZZNJ WTDL WTDLLXDH LXR LXDH LXRZW YB DZ CZ WZ EMail',
@@ -98,7 +101,10 @@ EXTRA = {
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
-    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    'ZDYDJ': 'TZID:int:JX_TZ AQJCJXID:int:JX_AQJCJX',
+    # the machines a special inspection (JXZXJC) is kept under: picked off the ledger (edtrSelectXCTZJX)
+    'JX_AQJCJX': 'TZID:int:JX_TZ JXID JCJXBZJGID:int:Org',
+    'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
@@ -116,6 +122,11 @@ EXTRA = {
     'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_SBZLJSDTB': 'ZLHTID:int:JX_ZLHT',
+    'JX_ZLJSDTB_ZLMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -127,6 +138,8 @@ EXTRA = {
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
     'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
+    # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
+    'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

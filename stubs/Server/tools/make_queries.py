@@ -140,6 +140,11 @@ HAND = OrderedDict([
                            'and (Year(~DJID.BZRQ) <= @NF) and ((@JD is null) or (AsInteger((Month(~DJID.BZRQ) + 1) / 3) = @JD)) and ((@JGID is null) '
                            'or (~DJID.BZJGID = @JGID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @JGID))', None)]),
     # the contracts (not their changes) with their amount after changes, settled and paid amounts;
+    # the designated-subcontractor roster: its units (AQ_JZFBS) are the units of the designated-subcontractor directory
+    # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
+    ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
+                         ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
+                         ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
     ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
@@ -156,9 +161,10 @@ HAND = OrderedDict([
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
-    # organisations, the whole tree).
+    # organisations, the whole tree), the cost-item links, the options its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
-                       ('Org', None, None, None), ('DJ', None, 'False', None)]),
+                       ('Org', None, None, None), ('DJ', None, 'False', None), ('CB_FYFLKMGJ', None, None, None),
+                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None)]),
     # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
     # applications up to SQRQ (one row, from the one system option row, also without a contract).
     ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
@@ -192,6 +198,9 @@ HAND = OrderedDict([
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

@@ -199,5 +199,64 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             Assert.Equal(new[] { 51, 52 }, Rows(Page<GEPSCLJGCJDDetailFrame>(LFrame)).Select(r => r.GetAsInteger("GYSID")).OrderBy(i => i));
         }
+    
+        [Fact]
+        public void ConcreteSurchargeCostSubjectIsMappedForTheOrg()
+        {
+            // MODULE.SPHNTFJFZD: a surcharge's cost subject is kept per org (SHFJFZDCBKMGJ) and marks the row as the org's own.
+            GEPSModuleGridFrame LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            foreach (var LFee in new[] { new { MC = "泵送费", KM = 61 }, new { MC = "超时费", KM = 63 } })
+            {
+                LFrame.c1CommandInsert.PerformClick();
+                LFrame.dsData.SetAsString("MC", LFee.MC);
+                LFrame.dsData.SetAsInteger("CBKMID", LFee.KM);
+                Assert.True(LFrame.dsData.GetAsBoolean("IsSelf"));
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            IGSPTable LMapping = LFrame.BizModel.TableByName("SHFJFZDCBKMGJ", "");
+            Assert.Equal(new[] { "泵送费 61 3", "超时费 63 3" }, Enumerable.Range(0, LMapping.RecordCount).Select(i => LMapping.GetRecords(i))
+                .Select(r => string.Format("{0} {1} {2}", r.EvalExpr("~SHFJFID.MC").AsString, r.GetAsInteger("CBKMID"), r.GetAsInteger("BZJGID"))).OrderBy(x => x));
+        }
+    
+        [Fact]
+        public void PurchaseSettlementShowsItsPagesAndIsOfferedToThePriceAdjustment()
+        {
+            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved.
+            GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            Assert.Equal(new[] { "PurchaseSettlementBillDetailFrame", "GEPSCLCGJSD_CLMXFrame", "GEPSCLCGJSD_PCMXFrame" },
+                LSettlements.DetailFrames.Select(f => f.GetType().Name));
+            IGSPRecord LSettlement = LSettlements.NewBill();
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+            LSettlements.LogCommand();
+            Assert.True(LSettlements.Save(null));
+
+            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement.
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLJGTCD");
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                IGSPRecordList LRows = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords();
+                LOffered = string.Join(",", LRows.Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd")));
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LNew = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewJSD");
+                LNew.Update();
+                LNew.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Braletor.GEPS.Business.Modules.FBGYSPJ;
 using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTFB;
@@ -131,6 +132,27 @@ namespace Braletor.GEPS.Tests
             LHT.Close();
             Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
             Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
+        }
+
+        [Fact]
+        public void RatingTakesTheWorstOfThePartnersEarlierRatings()
+        {
+            GEPSFBGYSPJFrame LFrame = Open<GEPSFBGYSPJFrame>("MODULE.GEPSFBGYSPJ");
+            Assert.Contains(LFrame.DetailFrames, f => f.Caption == "评价汇总");
+            IGSPRecord LFirst = LFrame.NewBill().GetMasterRecord("~HZDWPJID");
+            LFirst.SetAsFloat("PJRQ", new DateTime(2026, 10, 1).ToOADate());
+            LFirst.SetAsInteger("HZDWID", 55);
+            Assert.True(LFirst.GetIsNull("ZZPDZT"));
+            LFirst.SetAsInteger("ZZPDZT", GEPSModelTypes.HZDW_PDZT_BHG);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            IGSPRecord LSecond = LFrame.NewBill().GetMasterRecord("~HZDWPJID");
+            LSecond.SetAsFloat("PJRQ", new DateTime(2026, 11, 1).ToOADate());
+            LSecond.SetAsInteger("HZDWID", 55);
+            Assert.Equal(GEPSModelTypes.HZDW_PDZT_BHG, LSecond.GetAsInteger("ZZPDZT"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Close();
         }
     }
 }

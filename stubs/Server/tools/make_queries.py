@@ -142,6 +142,8 @@ HAND = OrderedDict([
     # the contracts (not their changes) with their amount after changes, settled and paid amounts;
     # the designated-subcontractor roster: its units (AQ_JZFBS) are the units of the designated-subcontractor directory
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
+    # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
+    ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),

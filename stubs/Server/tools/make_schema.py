@@ -45,7 +45,13 @@ EXTRA = {
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
-    'FB_JGZD': 'LB:int',  # the subcontract price category of an entry (setting FBLB)
+    'FB_JGZD': 'LB:int',
+    # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
+    'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
+    'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
+    'HZDW_PJHZ': 'DJBH:string BZ:string BZJGID:int:Org XJHZDWPJID:int:HZDW_PJ XJHZDWPJDJID:int:DJ PJRQ:date ZZPDZT:int ZZPDDJ:string '
+                 'ZZZHPD:string DWMC:string BillID:int:GEPSFBGYSPJ',
+    'DJ': 'BZ:string',  # the subcontract price category of an entry (setting FBLB)
     'FB_LWFFFD': 'FFRQ:date',
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
@@ -262,7 +268,7 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'HZDW_PJ': 'HZDWPJID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 KEYS.update(KEYS_MORE)
 for name, fields in tables.items():

@@ -163,9 +163,10 @@ HAND = OrderedDict([
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
-    # organisations, the whole tree).
+    # organisations, the whole tree), the cost-item links, the options its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
-                       ('Org', None, None, None), ('DJ', None, 'False', None)]),
+                       ('Org', None, None, None), ('DJ', None, 'False', None), ('CB_FYFLKMGJ', None, None, None),
+                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None)]),
     # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
     # applications up to SQRQ (one row, from the one system option row, also without a contract).
     ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
@@ -190,9 +191,18 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
+    # bill number and dates.
+    ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
+                              'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
+                              '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
+                              '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using Braletor.GEPS.Business.Modules.FBGYSPJ;
+using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTFB;
 using Braletor.GEPS.Business.Modules.HTFL;
@@ -152,6 +154,36 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(GEPSModelTypes.HZDW_PDZT_BHG, LSecond.GetAsInteger("ZZPDZT"));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
+            LFrame.Close();
+        }
+
+        [Fact]
+        public void PaymentFollowsTheRequestedAmountWhileTheyMatch()
+        {
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("SQJE", 1000);
+            Assert.Equal(1000, LBill.GetAsFloat("FKJE"));
+            LBill.SetAsFloat("FKJE", 800);
+            LBill.SetAsFloat("SQJE", 1500);
+            Assert.Equal(800, LBill.GetAsFloat("FKJE"));
+            LFrame.Cancel();
+            LFrame.Close();
+        }
+
+        [Fact]
+        public void ConstructionContractIsOfItsTypeAndKeepsItsAmount()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.Equal(GEPSModelTypes.SR_SGHT_LX_SGHT, LBill.GetAsInteger("LX"));
+            LBill.SetAsFloat("JE", 500000);
+            Assert.Equal(500000, LBill.GetAsFloat("HJJE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Equal("SGHT", LBill.GetMasterRecord("~HTID").GetAsString("DJLX"));
+            Assert.Equal(500000, LBill.GetMasterRecord("~HTID").GetAsFloat("HTJE"));
+            Assert.Contains("MODULE.GCKSQ", LFrame.DetailInfoModuleCodes);
             LFrame.Close();
         }
     }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 using Braletor.GEPS.Business.Modules.JSZCTZ;
+using Braletor.GEPS.Business.Modules.JXAZJCB;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
@@ -179,9 +180,32 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
             }
 
+            using (GEPSJXAZJCBFrame LFrame = Open<GEPSJXAZJCBFrame>("MODULE.JXAZJCB"))
+            {
+                RunPicker(LFrame, "acNewFromTZ", "ZC-001");
+                Assert.Equal(11, LFrame.CurrentBill.DataRecord.GetAsInteger("JXID"));
+                Assert.Equal(3, LFrame.CurrentBill.DataRecord.GetAsInteger("SSJGID"));
+                RunPicker(LFrame, "acSelectTZJX", "ZC-002");
+                Assert.Equal(12, LFrame.CurrentBill.DataRecord.GetAsInteger("JXID"));
+            }
+            // The archive, large-machine and asset-transfer bills keep the picked ledger machine.
+            foreach (string LCode in new[] { "MODULE.JXDAGL", "MODULE.DXJXZLGL", "MODULE.GDZCZZD" })
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>(LCode))
+                {
+                    if (LCode == "MODULE.GDZCZZD")
+                        LFrame.NewBill();
+                    RunPicker(LFrame, LCode == "MODULE.JXDAGL" ? "acAddFromZYJX" : LCode == "MODULE.DXJXZLGL" ? "acAddFromXCJX" : "acRefTZJX", "ZC-002");
+                    Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+
             Restart();
             using (GEPSJXDXSQFrame LFrame = Open<GEPSJXDXSQFrame>("MODULE.JXDXSQ"))
                 Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
+            foreach (string LCode in new[] { "MODULE.JXDAGL", "MODULE.DXJXZLGL", "MODULE.GDZCZZD" })
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>(LCode))
+                    Assert.Equal(LTZID, LFrame.CurrentBill.DataRecord.GetAsInteger("TZID"));
             using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
                 Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
         }

@@ -34,7 +34,8 @@ namespace Braletor.GEPS.Server
                         LTZ.SetValue(LRow, "SZDID", LBill.Get(LSZD.Key));
                         foreach (string LField in new[] { "JXID", "ZCBH", "YSDID" })
                             LTZ.SetValue(LRow, LField, LBill.Get(LField));
-                        LTZ.SetValue(LRow, "BZJGID", LBill.Get("CQJGID"));
+                        foreach (string LField in new[] { "BZJGID", "SSJGID", "CQDWID" })
+                            LTZ.SetValue(LRow, LField, LBill.Get("CQJGID"));
                         ServerTable LYSDs = GetTable("JX_YSD");
                         ServerRow LYSD = LYSDs.Rows.Find(r => LBill.Get("YSDID") != null && Equals(r.Get(LYSDs.Key), LBill.Get("YSDID")));
                         LTZ.SetValue(LRow, "HZDWID", LYSD != null ? LYSD.Get("GYSID") : null);

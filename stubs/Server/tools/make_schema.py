@@ -97,7 +97,9 @@ EXTRA = {
     'ZQ': 'NF:int YF:int',
     'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
-    'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org XYBZ:bool',
+    'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
+    # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
+    'JX_AZJCB': 'GLBH ZLSPBID:int:JX_ZLSPB CQDWID:int:Org',
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)

@@ -263,12 +263,31 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnInitialize();
             OnLoadConfig();
             OnInit();
+            LinkActionEditors();
             FHandlers = GEPSModuleHandlers.Create(this);
             FStateFields.Clear();
             BuildModuleState();
             BuildStateTable(null);
             if (tbModule.CommandLinks.Count == 0)
                 AddDefaultLinks();
+        }
+
+        /// <summary>Each action acX of the frame without its own Executing handler opens the editor edtrX of the module's
+        /// Editors (hosted by the frame).</summary>
+        private void LinkActionEditors()
+        {
+            IXMLNode LEditors = GetConfigNode("Editors");
+            foreach (Braletor.GSP.WinForm.Actions.Action LAction in alModule.Actions)
+            {
+                string LName = LAction.Name ?? "";
+                IXMLNode LNode = LEditors == null || !LName.StartsWith("ac") || LAction.HasExecutingHandler ? null : LEditors.FindSingleChildByName("edtr" + LName.Substring(2));
+                if (LNode != null)
+                    LAction.Executing += (ASender, AArgs) =>
+                    {
+                        using (GEPSEditor LEditor = GEPSEditor.CreateEditor(this, this, LNode, null))
+                            LEditor.Activate();
+                    };
+            }
         }
 
         /// <summary>Loads the data (first time) after Init: OnBeforeLoadData, OnLoadData, OnAfterLoadData.</summary>

@@ -45,7 +45,13 @@ EXTRA = {
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
-    'FB_JGZD': 'LB:int',  # the subcontract price category of an entry (setting FBLB)
+    'FB_JGZD': 'LB:int',
+    # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
+    'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
+    'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
+    'HZDW_PJHZ': 'DJBH:string BZ:string BZJGID:int:Org XJHZDWPJID:int:HZDW_PJ XJHZDWPJDJID:int:DJ PJRQ:date ZZPDZT:int ZZPDDJ:string '
+                 'ZZZHPD:string DWMC:string BillID:int:GEPSFBGYSPJ',
+    'DJ': 'BZ:string',  # the subcontract price category of an entry (setting FBLB)
     'FB_LWFFFD': 'FFRQ:date',
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
@@ -101,7 +107,10 @@ EXTRA = {
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
-    'ZDYDJ': 'TZID:int:JX_TZ', 'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
+    'ZDYDJ': 'TZID:int:JX_TZ AQJCJXID:int:JX_AQJCJX',
+    # the machines a special inspection (JXZXJC) is kept under: picked off the ledger (edtrSelectXCTZJX)
+    'JX_AQJCJX': 'TZID:int:JX_TZ JXID JCJXBZJGID:int:Org',
+    'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
@@ -119,6 +128,11 @@ EXTRA = {
     'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_SBZLJSDTB': 'ZLHTID:int:JX_ZLHT',
+    'JX_ZLJSDTB_ZLMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -132,6 +146,7 @@ EXTRA = {
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
+    'CL_CGJSD': 'JSRQ:date',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -265,7 +280,7 @@ if os.path.exists('src/Config/Modules.xml'):
                     tables[d].append('BillID')
                 refs[(d.upper(), 'BILLID')] = main
 
-KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
+KEYS = {'HZDW_LB': 'LBID', 'FB_HT': 'FBHTID', 'HZDW_PJ': 'HZDWPJID', 'RY': 'RYID', 'System_ZJZFLXOption': 'ZJZFLXID'}  # link tables whose key the naming rule would take from a referenced table
 schema = {}
 KEYS.update(KEYS_MORE)
 for name, fields in tables.items():

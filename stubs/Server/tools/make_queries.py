@@ -142,6 +142,8 @@ HAND = OrderedDict([
     # the contracts (not their changes) with their amount after changes, settled and paid amounts;
     # the designated-subcontractor roster: its units (AQ_JZFBS) are the units of the designated-subcontractor directory
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
+    # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
+    ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -189,6 +191,12 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
+    # bill number and dates.
+    ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
+                              'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
+                              '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
+                              '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),

@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -48,6 +49,10 @@ namespace Braletor.GEPS.Tests
             LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
             LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
             LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
+            // November's income budget ledger with two lines.
+            LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),
+                XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='72' BillID='70' CBKMID='61' JE='500' BZSL='2' JLDW='项'/>"),
+                XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='73' BillID='70' CBKMID='62' JE='300' BZSL='1' JLDW='项'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -243,6 +248,21 @@ namespace Braletor.GEPS.Tests
             // The project cost analysis reads its filter's IncludeZXM and the picked contracts (@...dsHT.SelectHTs.HTID[]).
             ((Control)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3))).Dispose();
             Assert.Equal("", LMessages);
+        }
+
+        /// <summary>A new income allocation of November (period asked) starts with the lines of November's income budget
+        /// ledger.</summary>
+        [Fact]
+        public void IncomeAllocationStartsWithTheMonthsBudgetLedgerLines()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            Assert.Equal("", LMessages);
+            Assert.Equal(new[] { "61:500:2", "62:300:1" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
+            LFrame.Dispose();
         }
     }
 }

@@ -111,6 +111,10 @@ HAND = OrderedDict([
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
+    ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
+                                  ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
+                                                 "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ')]", None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).

@@ -195,6 +195,7 @@ EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offer
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
+EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
 KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).

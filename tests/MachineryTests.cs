@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 using Braletor.GEPS.Business.Modules.JSZCTZ;
+using Braletor.GEPS.Business.Modules.JXACJS;
 using Braletor.GEPS.Business.Modules.JXAZJCB;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
 using Braletor.GEPS.Business.Modules.JXRTJB;
@@ -349,6 +350,44 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LSelect.Enabled);
                 LSelect.Execute();
                 Assert.Equal(1, FOffered);
+            }
+        }
+    
+        [Fact]
+        public void DismantlingSettlementTakesOneLinePerFeeItemOfItsContract()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            {
+                // Two contracts with their fee items.
+                IGSPTable LHT = LFrame.BizModel.TableByName("HT"), LFY = LFrame.BizModel.TableByName("HT_FY");
+                foreach (int LHTID in new[] { 501, 502 })
+                {
+                    IGSPRecord LContract = LHT.NewRecord();
+                    LContract.SetAsInteger("HTID", LHTID);
+                    LHT.Append(LContract);
+                }
+                foreach (object[] LItem in new[] { new object[] { 501, "安装费", 800.0 }, new object[] { 501, "拆除费", 600.0 }, new object[] { 502, "运输费", 90.0 } })
+                {
+                    IGSPRecord LFee = LFY.NewRecord();
+                    LFee.SetAsInteger("HTID", (int)LItem[0]);
+                    LFee.SetAsString("MC", (string)LItem[1]);
+                    LFee.SetAsFloat("JE", (double)LItem[2]);
+                    LFee.SetAsInteger("CBKMID", 63);
+                    LFY.Append(LFee);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ACHTID", 501);
+                IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
+                Assert.Equal(new[] { 600.0, 800.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
+                Assert.Equal(63, LLines[0].GetAsInteger("CBKMID"));
             }
         }
     }

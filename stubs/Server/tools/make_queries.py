@@ -203,6 +203,8 @@ HAND = OrderedDict([
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
+    ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

@@ -101,7 +101,7 @@ EXTRA = {
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
     # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
@@ -135,6 +135,8 @@ EXTRA = {
     'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -190,7 +192,7 @@ EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
-KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):

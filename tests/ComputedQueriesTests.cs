@@ -88,6 +88,12 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT1 } });
             Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 60000.0 } },
                 new ServerRow { { "JSID", 900003 }, { "FBHTID", 900001 }, { "JSRQ", LDay + 5 }, { "JE", 7000.0 } });
+            // A machine rental settlement under the contract: rent 3,000, shift 200 (counted: JSJB), transport 100.
+            Store("JX_ZLHT", new ServerRow { { "ZLHTID", 900004 }, { "HTID", LHT1 }, { "JSJB", true } });
+            Store("ZL_JXJSD", new ServerRow { { "JXJSDID", 900005 }, { "ZLHTID", 900004 }, { "JSRQ", LDay - 3 } });
+            Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900006 }, { "ZLJSDID", 900005 }, { "JE", 3000.0 } });
+            Store("JX_ZLJSD_JBMX", new ServerRow { { "ZLJSDJBMXID", 900007 }, { "ZLJSDID", 900005 }, { "JE", 200.0 } });
+            Store("JX_ZLJSD_PCMX", new ServerRow { { "ZLJSDPCMXID", 900008 }, { "ZLJSDID", 900005 }, { "PCFY", 100.0 } });
             // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
             Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
             Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
@@ -115,7 +121,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJFKJE"));
             Assert.Equal(500, LBill.GetAsFloat("LJDKPF"));
-            Assert.Equal(60000, LBill.GetAsFloat("LJJSJE"));
+            Assert.Equal(63300, LBill.GetAsFloat("LJJSJE"));
             LBill.SetAsInteger("HTID", LHT2);
             Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));

@@ -16,21 +16,30 @@ HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
-# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the subcontract settlements (FB_JS) up to it.
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the settlements (js_sum) up to it.
 FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
 def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
+# Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
+        ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
+def js_sum(link):
+    return ' + '.join(['FB_JS.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (link, JS_UPTO)] + [
+        '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, JS_UPTO.replace('JSRQ', '~ZLJSDID.JSRQ'),
+                                                      ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
+        for p, fs in ZLJS for f in fs.split()])
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.HTID = ?HTID) and %s].Sum as LJJSJE, %s from HT '
+               '%s as LJJSJE, %s from HT '
                'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
                'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.~HTID.YFID = ?HZDWID) and %s].Sum as LJJSJE, %s from HZDW '
+               '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-               % (JS_UPTO, fk_sums('HTID = ?HTID'), JS_UPTO, fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+               % (js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
 # The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
 FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
 FKSQD_BYJE = [('Result', None,

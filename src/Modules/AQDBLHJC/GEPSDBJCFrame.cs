@@ -54,7 +54,7 @@ namespace Braletor.GEPS.Business.Modules.AQDBLHJC
         /// </summary>
         void DoAfterUpdateJCGFID(IGSPField AField, bool AIsExprUpdate)
         {
-            IGSPRecord djkRecord = AField.MasterRecord;
+            IGSPRecord djkRecord = AField.Record;
             if (djkRecord == null)
                 return;
 

@@ -191,6 +191,10 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
+    # (the popup keeps the wanted kinds), the projects and the partners.
+    ('EDITOR.HT.MULTI', [('HT', None, None, None)]),
+    ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
     # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
     # bill number and dates.
     ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '

@@ -7,6 +7,7 @@ using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTFB;
 using Braletor.GEPS.Business.Modules.HTFL;
+using Braletor.GEPS.Business.Modules.JSTZD;
 using Braletor.GEPS.Business.Modules.YS.TJ.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -134,6 +135,18 @@ namespace Braletor.GEPS.Tests
             LHT.Close();
             Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
             Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
+
+            // 结算调整单: 新增 offers the settlements (EditModuleCode); each picked one gets its notice
+            GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.JSTZD");
+            GEPSSubModel LJSD = new GEPSSubModel { PersistentValue = LTZD.GetConfigStrVal("EditModuleCode") };
+            LJSD.Active();
+            IGSPRecordList LSettlements = LJSD.TableByName("JSD").CreateRecordList("");
+            Assert.Equal(1, LSettlements.Count);
+            typeof(GEPSJSTZDFrame).GetMethod("DoHandleSelectJSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(LTZD, new object[] { LSettlements, null });
+            Assert.Equal(LSettlements[0].GetAsInteger("DJID"), LTZD.CurrentBill.DataRecord.GetAsInteger("JSDJID"));
+            Assert.False(LTZD.HasDataChanged());
+            LTZD.Close();
         }
 
         [Fact]

@@ -56,12 +56,15 @@ namespace Braletor.GEPS.Data
             CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
         }
 
-        /// <summary>A definition named "X.GSP" that is a settings file in the module folder (ConfigPath of the model, else of
-        /// its frame); null when it is not.</summary>
+        /// <summary>A definition named "X.GSP" that is a settings file: a full path, or a file in the module folder (ConfigPath
+        /// of the model, else of its frame); null when it is not.</summary>
         private static string SettingsFile(GSPModelProvider AProvider, string AName)
         {
             if (string.IsNullOrEmpty(AName) || !AName.EndsWith(".GSP", StringComparison.OrdinalIgnoreCase))
                 return null;
+            string LFull = AName.Replace('\\', '/');  // a full path ("\" or "/" separate folders)
+            if (System.IO.Path.IsPathRooted(LFull))
+                return System.IO.File.Exists(LFull) ? LFull : null;
             ClientFramework.Templates.GEPSDetailFrame LDetail = AProvider.Owner as ClientFramework.Templates.GEPSDetailFrame;
             ClientFramework.Templates.GEPSFrame LFrame = AProvider.Owner as ClientFramework.Templates.GEPSFrame;
             foreach (string LPath in new[] { AProvider.ConfigPath, LDetail == null ? null : LDetail.ConfigPath, LFrame == null ? null : LFrame.ConfigPath })

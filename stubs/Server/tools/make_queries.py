@@ -144,6 +144,8 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),

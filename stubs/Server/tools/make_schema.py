@@ -46,6 +46,7 @@ EXTRA = {
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int',
+    'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',

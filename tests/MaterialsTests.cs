@@ -258,5 +258,27 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
         }
+    
+        [Fact]
+        public void LeaseSettlementsTakeTheirDateAndContract()
+        {
+            // MODULE.CZZZCLJSD and MODULE.ZLZZCLJSD: setting the date and the contract clears the bill's new on-site
+            // materials through the loss page (DetailFrameOfClass) and reloads the rows; the bill keeps both.
+            foreach (string LCode in new[] { "MODULE.CZZZCLJSD", "MODULE.ZLZZCLJSD" })
+            {
+                GEPSBillFrame LFrame = Open(LCode);
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+                LBill.SetAsInteger("ZLHTID", 7);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LCode);
+
+                Restart();
+                LFrame = Open(LCode);
+                IGSPRecord LSaved = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).Single(r => r.ID == LBill.ID);
+                Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LSaved.GetAsFloat("JSRQ"));
+                Assert.Equal(7, LSaved.GetAsInteger("ZLHTID"));
+            }
+        }
     }
 }

@@ -50,7 +50,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
-                'CLDBJSD': 'CL_DWHSZD'}  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+                'CLDBJSD': 'CL_DWHSZD',
+                'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX'}  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

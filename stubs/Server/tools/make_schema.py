@@ -141,6 +141,9 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -326,6 +329,8 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the lease settlements' keys as their code reads them (TBL_CL_CZJSD.F_ID, GEPSZLZZCLJSDFrame "ID")
+    'CL_CZJSD': ('ID', None, 'ID:int', 'CZJSDID', None), 'CL_ZLJSD': ('ID', None, 'ID:int', 'ZLJSDID', None),
     # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
     'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
     'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),

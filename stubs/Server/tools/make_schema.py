@@ -46,6 +46,7 @@ EXTRA = {
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int',
+    'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -151,6 +152,9 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -341,6 +345,8 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the lease settlements' keys as their code reads them (TBL_CL_CZJSD.F_ID, GEPSZLZZCLJSDFrame "ID")
+    'CL_CZJSD': ('ID', None, 'ID:int', 'CZJSDID', None), 'CL_ZLJSD': ('ID', None, 'ID:int', 'ZLJSDID', None),
     # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
     'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
     'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),

@@ -6,11 +6,13 @@ using Braletor.GEPS.Business.Modules.JSZCTZ;
 using Braletor.GEPS.Business.Modules.JXACJS;
 using Braletor.GEPS.Business.Modules.JXAZJCB;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
+using Braletor.GEPS.Business.Modules.JXJCD;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
 using Braletor.GEPS.Business.Modules.JXSZD;
 using Braletor.GEPS.Business.Modules.JXYSD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.Business.Modules.JXZLYTD;
 using Braletor.GEPS.Business.Modules.JXZXJC;
 using Braletor.GEPS.Business.Modules.JXZYCBKMGJ;
 using Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection;
@@ -388,6 +390,61 @@ namespace Braletor.GEPS.Tests
                 IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
                 Assert.Equal(new[] { 600.0, 800.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
                 Assert.Equal(63, LLines[0].GetAsInteger("CBKMID"));
+            }
+        }
+    
+        [Fact]
+        public void EntryBillOfTransferredMachinesTakesThemOffTheLedgerAfterRestart()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LTZID;
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("LX", 3);
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                FPickZCBH = "ZC-002";
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectTJJX").Execute();
+                Assert.Equal(2, FOffered);
+                IGSPRecord LRow = LPage.vwBillDetail[0];
+                Assert.Equal(12, LRow.GetAsInteger("JXID"));
+                LTZID = LRow.GetAsInteger("TZID");
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                Assert.Equal(1, LPage.vwBillDetail.RecordCount);
+                Assert.Equal(12, LPage.vwBillDetail[0].GetAsInteger("JXID"));
+                Assert.Equal(LTZID, LPage.vwBillDetail[0].GetAsInteger("TZID"));
+            }
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
+        }
+
+        [Fact]
+        public void AccrualBillOnAContractAndDateBuildsItsRentalAndStopPages()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", 601);
+                LBill.SetAsFloat("YTRQ", new DateTime(2026, 12, 31).ToOADate());
+                Assert.NotNull(LFrame.DetailFrameOfPage("租赁明细"));
+                Assert.NotNull(LFrame.DetailFrameOfPage("停租明细"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
             }
         }
     }

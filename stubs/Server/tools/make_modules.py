@@ -48,6 +48,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
+                'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)

@@ -118,7 +118,7 @@ EXTRA = {
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
-    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -138,6 +138,9 @@ EXTRA = {
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
     'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
+    # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
+    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
+    'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's

@@ -95,6 +95,9 @@ EXTRA = {
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
+    # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
@@ -196,6 +199,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):

@@ -46,6 +46,7 @@ EXTRA = {
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int',
+    'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -104,7 +105,7 @@ EXTRA = {
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
     # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
@@ -138,6 +139,8 @@ EXTRA = {
     'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -152,6 +155,9 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -198,7 +204,7 @@ EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offer
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
-KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -343,6 +349,8 @@ HOSTED = {
     'TXMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int BZ:string', '', None),
     'ZCMX': (None, None, 'CBCLTXDMXID:int CLID:int LX:int TXYZ:float DTJE:float', '', None),
     'XM_XXGZ': (None, None, 'YHTSS:bool', '', None),
+    # the lease settlements' keys as their code reads them (TBL_CL_CZJSD.F_ID, GEPSZLZZCLJSDFrame "ID")
+    'CL_CZJSD': ('ID', None, 'ID:int', 'CZJSDID', None), 'CL_ZLJSD': ('ID', None, 'ID:int', 'ZLJSDID', None),
     # the safety training and accident bills (MODULE.AQPXJL, MODULE.AQSGGL): their persons
     'AQ_PXJL': ('PXJLID', None, 'DJID:int', '', None),
     'AQ_PXJL_RYMX': (None, None, 'BillID:int PXJLID:int XM:string SFZH:string', '', 'AQ_PXJL'),

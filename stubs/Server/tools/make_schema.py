@@ -92,7 +92,8 @@ EXTRA = {
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
-    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
+    'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',

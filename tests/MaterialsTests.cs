@@ -280,5 +280,23 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(7, LSaved.GetAsInteger("ZLHTID"));
             }
         }
+    
+        [Fact]
+        public void UsagePlanSumsItsMaterialsByCategory()
+        {
+            // MODULE.CLXYJH: 选择字典材料 on its material page; 材料汇总 sums the rows by category (with the org's earlier plans).
+            GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
+            Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LPage, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LPage);
+            LRows[0].SetAsFloat("BZSL", 10);
+            LRows[1].SetAsFloat("BZSL", 30);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            IGSPTable LSum = LFrame.BizModel.TableByName("CLLB_LBHZ", "");
+            Assert.Equal(new[] { "钢材 40" }, Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsString("MC") + " " + LSum.GetRecords(i).GetAsFloat("BZSL")));
+        }
     }
 }

@@ -210,6 +210,10 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
+    # quantities are kept by no plan here).
+    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
+                                'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),

@@ -149,6 +149,8 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the usage plan's material rows and their summaries (GEPSCLXYJH_CLHZDetailFrame)
+    'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
@@ -214,7 +216,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'}}
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
+            # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
+            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -46,6 +46,7 @@ EXTRA = {
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int',
+    'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -95,13 +96,16 @@ EXTRA = {
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
+    # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
     # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
@@ -135,6 +139,8 @@ EXTRA = {
     'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -200,7 +206,8 @@ EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offer
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
-KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):

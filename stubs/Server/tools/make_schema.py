@@ -92,10 +92,14 @@ EXTRA = {
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
-    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
+    'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
+    # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
@@ -155,6 +159,8 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the usage plan's material rows and their summaries (GEPSCLXYJH_CLHZDetailFrame)
+    'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
@@ -205,6 +211,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
@@ -220,7 +227,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'}}
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
+            # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
+            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

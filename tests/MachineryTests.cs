@@ -3,13 +3,16 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 using Braletor.GEPS.Business.Modules.JSZCTZ;
+using Braletor.GEPS.Business.Modules.JXACJS;
 using Braletor.GEPS.Business.Modules.JXAZJCB;
 using Braletor.GEPS.Business.Modules.JXDXSQ;
+using Braletor.GEPS.Business.Modules.JXJCD;
 using Braletor.GEPS.Business.Modules.JXRTJB;
 using Braletor.GEPS.Business.Modules.JXSGBG;
 using Braletor.GEPS.Business.Modules.JXSZD;
 using Braletor.GEPS.Business.Modules.JXYSD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.Business.Modules.JXZLYTD;
 using Braletor.GEPS.Business.Modules.JXZXJC;
 using Braletor.GEPS.Business.Modules.JXZYCBKMGJ;
 using Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection;
@@ -349,6 +352,99 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LSelect.Enabled);
                 LSelect.Execute();
                 Assert.Equal(1, FOffered);
+            }
+        }
+    
+        [Fact]
+        public void DismantlingSettlementTakesOneLinePerFeeItemOfItsContract()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            {
+                // Two contracts with their fee items.
+                IGSPTable LHT = LFrame.BizModel.TableByName("HT"), LFY = LFrame.BizModel.TableByName("HT_FY");
+                foreach (int LHTID in new[] { 501, 502 })
+                {
+                    IGSPRecord LContract = LHT.NewRecord();
+                    LContract.SetAsInteger("HTID", LHTID);
+                    LHT.Append(LContract);
+                }
+                foreach (object[] LItem in new[] { new object[] { 501, "安装费", 800.0 }, new object[] { 501, "拆除费", 600.0 }, new object[] { 502, "运输费", 90.0 } })
+                {
+                    IGSPRecord LFee = LFY.NewRecord();
+                    LFee.SetAsInteger("HTID", (int)LItem[0]);
+                    LFee.SetAsString("MC", (string)LItem[1]);
+                    LFee.SetAsFloat("JE", (double)LItem[2]);
+                    LFee.SetAsInteger("CBKMID", 63);
+                    LFY.Append(LFee);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ACHTID", 501);
+                IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
+                Assert.Equal(new[] { 600.0, 800.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
+                Assert.Equal(63, LLines[0].GetAsInteger("CBKMID"));
+            }
+        }
+    
+        [Fact]
+        public void EntryBillOfTransferredMachinesTakesThemOffTheLedgerAfterRestart()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LTZID;
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("LX", 3);
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                FPickZCBH = "ZC-002";
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectTJJX").Execute();
+                Assert.Equal(2, FOffered);
+                IGSPRecord LRow = LPage.vwBillDetail[0];
+                Assert.Equal(12, LRow.GetAsInteger("JXID"));
+                LTZID = LRow.GetAsInteger("TZID");
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                Assert.Equal(1, LPage.vwBillDetail.RecordCount);
+                Assert.Equal(12, LPage.vwBillDetail[0].GetAsInteger("JXID"));
+                Assert.Equal(LTZID, LPage.vwBillDetail[0].GetAsInteger("TZID"));
+            }
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
+        }
+
+        [Fact]
+        public void AccrualBillOnAContractAndDateBuildsItsRentalAndStopPages()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", 601);
+                LBill.SetAsFloat("YTRQ", new DateTime(2026, 12, 31).ToOADate());
+                Assert.NotNull(LFrame.DetailFrameOfPage("租赁明细"));
+                Assert.NotNull(LFrame.DetailFrameOfPage("停租明细"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
             }
         }
     }

@@ -258,5 +258,45 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
         }
+    
+        [Fact]
+        public void LeaseSettlementsTakeTheirDateAndContract()
+        {
+            // MODULE.CZZZCLJSD and MODULE.ZLZZCLJSD: setting the date and the contract clears the bill's new on-site
+            // materials through the loss page (DetailFrameOfClass) and reloads the rows; the bill keeps both.
+            foreach (string LCode in new[] { "MODULE.CZZZCLJSD", "MODULE.ZLZZCLJSD" })
+            {
+                GEPSBillFrame LFrame = Open(LCode);
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+                LBill.SetAsInteger("ZLHTID", 7);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LCode);
+
+                Restart();
+                LFrame = Open(LCode);
+                IGSPRecord LSaved = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).Single(r => r.ID == LBill.ID);
+                Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LSaved.GetAsFloat("JSRQ"));
+                Assert.Equal(7, LSaved.GetAsInteger("ZLHTID"));
+            }
+        }
+    
+        [Fact]
+        public void UsagePlanSumsItsMaterialsByCategory()
+        {
+            // MODULE.CLXYJH: 选择字典材料 on its material page; 材料汇总 sums the rows by category (with the org's earlier plans).
+            GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
+            Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LPage, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LPage);
+            LRows[0].SetAsFloat("BZSL", 10);
+            LRows[1].SetAsFloat("BZSL", 30);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            IGSPTable LSum = LFrame.BizModel.TableByName("CLLB_LBHZ", "");
+            Assert.Equal(new[] { "钢材 40" }, Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsString("MC") + " " + LSum.GetRecords(i).GetAsFloat("BZSL")));
+        }
     }
 }

@@ -47,10 +47,14 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
+                'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
+                'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
-                'CLDBJSD': 'CL_DWHSZD'}  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+                'CLDBJSD': 'CL_DWHSZD',
+                'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
+                'CLXYJH': 'CL_CLZD CL_CLLBZD'}  # the materials and categories the summary groups by  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

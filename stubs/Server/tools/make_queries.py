@@ -16,21 +16,30 @@ HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
-# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the subcontract settlements (FB_JS) up to it.
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the settlements (js_sum) up to it.
 FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
 def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
+# Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
+        ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
+def js_sum(link):
+    return ' + '.join(['FB_JS.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (link, JS_UPTO)] + [
+        '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, JS_UPTO.replace('JSRQ', '~ZLJSDID.JSRQ'),
+                                                      ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
+        for p, fs in ZLJS for f in fs.split()])
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.HTID = ?HTID) and %s].Sum as LJJSJE, %s from HT '
+               '%s as LJJSJE, %s from HT '
                'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
                'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.~HTID.YFID = ?HZDWID) and %s].Sum as LJJSJE, %s from HZDW '
+               '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-               % (JS_UPTO, fk_sums('HTID = ?HTID'), JS_UPTO, fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+               % (js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
 # The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
 FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
 FKSQD_BYJE = [('Result', None,
@@ -148,6 +157,8 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -205,12 +216,18 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
+    # quantities are kept by no plan here).
+    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
+                                'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
+    ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

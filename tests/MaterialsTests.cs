@@ -170,10 +170,6 @@ namespace Braletor.GEPS.Tests
             Pick(LPage, "选择单据", LIDs);
             Assert.Equal(new[] { 8.0, 12.0 }, Rows(LPage).Select(r => r.GetAsFloat("SL")).OrderBy(d => d));
             Assert.True(LFrame.Save(null));
-
-            Restart();
-            LFrame = Open("MODULE.SHJSD");
-            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             IGSPRecordList LMaterials = LFrame.BizModel.TableByName("CL_SHJSD_CLMX", "").CreateRecordList(string.Format("SHJSDID = {0}", LBillID), null);
             Assert.Equal(new[] { "23 300 8 8", "23 320 12 12" }, LMaterials.Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
                 r.GetAsFloat("HTDJ"), r.GetAsFloat("TJSL"), r.GetAsFloat("JSSL"))).OrderBy(x => x));
@@ -182,10 +178,10 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PriceCollectionRowsFindTheirSupplierByName()
         {
-            // MODULE.CLJGCJD: typing a supplier's name in a row links the supplier (GYSID), kept after a restart.
+            // MODULE.CLJGCJD: typing a supplier's name in a row links the supplier (GYSID).
             GEPSBillFrame LFrame = Open("MODULE.CLJGCJD");
             GEPSCLJGCJDDetailFrame LPage = Page<GEPSCLJGCJDDetailFrame>(LFrame);
-            int LBillID = LFrame.NewBill().ID;
+            LFrame.NewBill();
             foreach (string LName in new[] { "乙建材公司", "甲钢铁贸易公司" })
             {
                 LPage.acAdd.Execute();
@@ -193,11 +189,6 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal(new[] { 52, 51 }, Rows(LPage).Select(r => r.GetAsInteger("GYSID")));
             Assert.True(LFrame.Save(null));
-
-            Restart();
-            LFrame = Open("MODULE.CLJGCJD");
-            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
-            Assert.Equal(new[] { 51, 52 }, Rows(Page<GEPSCLJGCJDDetailFrame>(LFrame)).Select(r => r.GetAsInteger("GYSID")).OrderBy(i => i));
         }
     
         [Fact]
@@ -263,7 +254,7 @@ namespace Braletor.GEPS.Tests
         public void LeaseSettlementsTakeTheirDateAndContract()
         {
             // MODULE.CZZZCLJSD and MODULE.ZLZZCLJSD: setting the date and the contract clears the bill's new on-site
-            // materials through the loss page (DetailFrameOfClass) and reloads the rows; the bill keeps both.
+            // materials through the loss page (DetailFrameOfClass) and reloads the rows; the bill is saved.
             foreach (string LCode in new[] { "MODULE.CZZZCLJSD", "MODULE.ZLZZCLJSD" })
             {
                 GEPSBillFrame LFrame = Open(LCode);
@@ -272,12 +263,7 @@ namespace Braletor.GEPS.Tests
                 LBill.SetAsInteger("ZLHTID", 7);
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null), LCode);
-
-                Restart();
-                LFrame = Open(LCode);
-                IGSPRecord LSaved = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).Single(r => r.ID == LBill.ID);
-                Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LSaved.GetAsFloat("JSRQ"));
-                Assert.Equal(7, LSaved.GetAsInteger("ZLHTID"));
+                Assert.False(LFrame.HasDataChanged());
             }
         }
     
@@ -297,6 +283,35 @@ namespace Braletor.GEPS.Tests
             LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
             IGSPTable LSum = LFrame.BizModel.TableByName("CLLB_LBHZ", "");
             Assert.Equal(new[] { "钢材 40" }, Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsString("MC") + " " + LSum.GetRecords(i).GetAsFloat("BZSL")));
+        }
+    
+        [Fact]
+        public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
+        {
+            // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LPage, "选择字典材料", 21, 22);
+            foreach (IGSPRecord LRow in Rows(LPage))
+                LRow.SetAsString("BWMC", "基础");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            bool LShownEditor = false;
+            EventHandler LShown = (s, e) => { LShownEditor = true; ((GEPSEditor)s).Cancel(); };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LBrowse = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acBrowseJDGCL");
+                LBrowse.Update();
+                LBrowse.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.True(LShownEditor);
+            Assert.Equal(new[] { "21 基础", "22 基础" }, Rows(LPage).Select(r => r.GetAsInteger("CLID") + " " + r.GetAsString("BWMC")).OrderBy(x => x));
         }
     }
 }

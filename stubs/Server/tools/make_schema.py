@@ -156,7 +156,8 @@ EXTRA = {
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
     # the usage plan's material rows and their summaries (GEPSCLXYJH_CLHZDetailFrame)
-    'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
+    'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
+    'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',

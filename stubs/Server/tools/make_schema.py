@@ -100,6 +100,8 @@ EXTRA = {
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
     # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
     'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
+    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
@@ -208,6 +210,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).

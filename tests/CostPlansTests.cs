@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
@@ -262,6 +263,25 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
             Assert.Equal(new[] { "61:500:2", "62:300:1" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The hazard rectification bill has its 附件 page; its hazard date is not taken from the bill date; a
+        /// hazard date entered is there after a restart.</summary>
+        [Fact]
+        public void HazardRectificationHasAttachmentsAndItsOwnDate()
+        {
+            GEPSHazardRectificationReviewFrame LFrame = (GEPSHazardRectificationReviewFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YHZGJFC", new GEPSModuleContext(3));
+            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSDJFJDetailFrame>());
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.True(LBill.GetIsNull("FSRQ"));
+            LBill.SetAsFloat("FSRQ", new DateTime(2026, 11, 3).ToOADate());
+            Assert.True(LFrame.Save(null));
+            int LID = LBill.ID;
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSHazardRectificationReviewFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YHZGJFC", new GEPSModuleContext(3));
+            Assert.Equal(new DateTime(2026, 11, 3), DateTime.FromOADate(LFrame.BizModel.TableByName("YHZGJFC", "").FindByID(LID).GetAsFloat("FSRQ")));
             LFrame.Dispose();
         }
     }

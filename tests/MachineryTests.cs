@@ -99,7 +99,10 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.Save(null));
                 string LText = null;
                 MsgBox.Hook = (c, t, b, i) => { LText = t; return DialogResult.Yes; };
-                LFrame.acJRZCTZExecute(null, EventArgs.Empty);
+                Braletor.GSP.WinForm.Actions.Action LPut = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acJRZCTZ");
+                LPut.Update();
+                Assert.True(LPut.Enabled);
+                LPut.Execute();
                 Assert.True(LBill.GetAsBoolean("SZBZ"));
                 return LText;
             }
@@ -122,6 +125,17 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(3, LRow.GetAsInteger("BZJGID"));
                 Assert.True(LRow.GetAsBoolean("DQZCZK"));
                 Assert.Equal(GEPSModelTypes.JX_TZ_XZ, LRow.GetAsInteger("SYZT"));
+                // 取消上帐 takes the machine off the ledger and its entry bill may be put on again.
+                LFrame.dsList.CurrentRecord = LRow;
+                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCancelTZ").Execute();
+            }
+
+            Restart();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                Assert.Equal(1, LFrame.BizModel.TableByName("JX_TZ").RecordCount);
+                Assert.False(LFrame.BizModel.TableByName("JX_SZD").CreateRecordList("ZCBH = 'ZC-002'")[0].GetAsBoolean("SZBZ"));
             }
         }
     

@@ -313,5 +313,42 @@ namespace Braletor.GEPS.Tests
             Assert.True(LShownEditor);
             Assert.Equal(new[] { "21 基础", "22 基础" }, Rows(LPage).Select(r => r.GetAsInteger("CLID") + " " + r.GetAsString("BWMC")).OrderBy(x => x));
         }
+    
+        [Fact]
+        public void IssueBillAsksBeforeTakingMoreThanThePartPlanLeaves()
+        {
+            // A quota material (XEJB 1: 螺纹钢) planned at 10 for the part 基础 (MODULE.CLJDJH).
+            GEPSFrame LDictionary = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(3));
+            LDictionary.BizModel.TableByName("CL_CLZD", "").FindByID(21).SetAsInteger("XEJB", 1);
+            LDictionary.LogCommand();
+            Assert.True(LDictionary.Save(null));
+            GEPSBillFrame LPlans = Open("MODULE.CLJDJH");
+            Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame LPlan = Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LPlans);
+            LPlans.NewBill();
+            Pick(LPlan, "选择字典材料", 21);
+            Rows(LPlan)[0].SetAsString("BWMC", "基础");
+            Rows(LPlan)[0].SetAsFloat("BZSL", 10);
+            LPlans.LogCommand();
+            Assert.True(LPlans.Save(null));
+
+            // MODULE.CLCKD: issuing 12 for 基础 asks (GetXECLMX: 10 left); No keeps the bill unsaved, 8 saves.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.No; };
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LPage = Page<GEPSCLCKDDetailFrame>(LFrame);
+            LFrame.NewBill().SetAsString("BWMC", "基础");
+            LPage.acAdd.Execute();
+            IGSPRecord LRow = LPage.dsBillDetail.CurrentRecord;
+            LRow.SetAsInteger("CLID", 21);
+            LRow.SetAsFloat("CKSL", 12);
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(null));
+            Assert.Equal("材料[螺纹钢 HRB400 Φ20]出库量超过限额，是否保存？", LAsked);
+            LAsked = null;
+            LRow.SetAsFloat("CKSL", 8);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Null(LAsked);
+        }
     }
 }

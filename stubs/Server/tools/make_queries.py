@@ -216,6 +216,14 @@ HAND = OrderedDict([
     # quantities are kept by no plan here).
     ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
                                 'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
+    # The issue quotas of a part (GEPSCLXEChecker): per material of the bill, what the org's part plans (CLJDJH) hold for
+    # the task and part less what other issue bills of the part took (SYSL; null where no plan holds the material).
+    ('GetXECLMX', [('XECLMX', 'CL_CLZD', "select CLID, MC, GGXH, CZ, XEJB, IIF(CL_JDJH_MX.CLID[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) "
+                   "and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and (IsNull(BWMC, '') = IsNull(@BWMC, ''))].Count = 0, Null, "
+                   "CL_JDJH_MX.BZSL[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and "
+                   "(IsNull(BWMC, '') = IsNull(@BWMC, ''))].Sum - IsNull(CL_CKD_MX.CKSL[(CLID = ?CLID) and (~BillID.DJID <> @DJID) and "
+                   "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
+                   "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),

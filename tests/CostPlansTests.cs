@@ -54,6 +54,9 @@ namespace Braletor.GEPS.Tests
             LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),
                 XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='72' BillID='70' CBKMID='61' JE='500' BZSL='2' JLDW='项'/>"),
                 XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='73' BillID='70' CBKMID='62' JE='300' BZSL='1' JLDW='项'/>"));
+            // A cost ledger (CBZID 80, September) that carried a receipt of November.
+            LSeed.Root.Add(XElement.Parse("<DJ DJID='81' ModuleCode='MODULE.CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='80' DJID='81' NF='2026' YF='9'/>"),
+                XElement.Parse("<DJ DJID='82' DJBH='RK-001' ModuleCode='MODULE.CLRK' BZJGID='3' CBZJZBZ='1' BZRQ='46331'/>"), XElement.Parse("<DJJZMX DJJZMXID='83' DJID='82' JZDJID='81'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -173,7 +176,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
@@ -283,6 +286,27 @@ namespace Braletor.GEPS.Tests
             LFrame = (GEPSHazardRectificationReviewFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YHZGJFC", new GEPSModuleContext(3));
             Assert.Equal(new DateTime(2026, 11, 3), DateTime.FromOADate(LFrame.BizModel.TableByName("YHZGJFC", "").FindByID(LID).GetAsFloat("FSRQ")));
             LFrame.Dispose();
+        }
+
+        /// <summary>The ledgers' 查看全部核算单据: the cost ledger's page lists the bills carried into it, the actual-cost
+        /// ledger's page the bills of the month carried into ledgers.</summary>
+        [Fact]
+        public void LedgersShowTheirAccountingBills()
+        {
+            Func<string, string, string, string> LBills = (ACode, AProp, AValue) =>
+            {
+                Braletor.GEPS.Business.Modules.GEPSWebModuleFrame LPage = (Braletor.GEPS.Business.Modules.GEPSWebModuleFrame)
+                    GEPSModuleUtils.CreatePopupModule(ACode, new GEPSModuleContext(3), "查看全部核算单据", false).Module;
+                foreach (string LProp in AProp.Split(';'))
+                    LPage.SetModulePropStrValue(LProp, AValue.Split(';')[Array.IndexOf(AProp.Split(';'), LProp)]);
+                LPage.Active();
+                string LResult = string.Join(",", LPage.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("DJBH")));
+                LPage.Dispose();
+                return LResult;
+            };
+            Assert.Equal("RK-001", LBills("MODULE.CKCBZHSDJ", "CBZID", "80"));
+            Assert.Equal("RK-001", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;11;11"));
+            Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
         }
     }
 }

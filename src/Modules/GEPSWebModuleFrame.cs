@@ -14,6 +14,7 @@ namespace Braletor.GEPS.Business.Modules
     /// address (CreateWebModuleUrl) and, in its place, the rows the module's query returns for the module's
     /// properties (SetModulePropStrValue; they are the query's parameters). A double click asks for the row's
     /// detail (ViewDetail with the setting DetailModuleCodes).</summary>
+    [Braletor.GEPS.ClientFramework.Core.GEPSTypeRegister(Braletor.GEPS.ClientFramework.Core.GEPSType.ModuleFrame, Key = "TGEPSWebModuleFrame", DisplayName = "查询页")]
     public class GEPSWebModuleFrame : GEPSModuleFrame
     {
         private readonly Dictionary<string, string> FModuleProps = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

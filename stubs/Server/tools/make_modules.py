@@ -160,6 +160,11 @@ for code, name, main, details, folder in HOSTED:
 EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
 # the inspections a rectification picks its items from (MechanicalEquipmentInspectionDetailFrame: AQJCID)
 EDITORS += [('EDITOR.JXZHJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ'), ('EDITOR.JXZXJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ')]
+# Query pages the ledgers open (GEPSModuleUtils.CreatePopupModule): code, name; the plain query page frame.
+WEB = [('MODULE.CKCBZHSDJ', '成本账核算单据'),  # GEPSCBZFrame.acCKHSDJ, the ledger pages' 查看当前科目核算单据
+       ('MODULE.CKSJHSDJ', '实际成本核算单据')]  # GEPSSJCBHSTZFrame / GEPSYSHSTZFrame 查看全部核算单据
+for code, name in WEB:
+    rows.append((code, name, 'TGEPSWebModuleFrame', '', '', 'Web', 'HSTZ', 'Modules/HSTZ'))
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 

@@ -124,6 +124,13 @@ HAND = OrderedDict([
     ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
                                   ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
                                                  "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ')]", None)]),
+    # The accounting bills of a cost ledger (MODULE.CKCBZHSDJ, property CBZID: the bills carried into it, DJJZMX) and of
+    # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
+    ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
+                                           'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
+    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and '
+                                          '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
+                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).

@@ -380,5 +380,36 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { 900001 }, LListed);
             }
         }
+
+        [Fact]
+        public void FundPlanSupplierLinesCarryTheirContractsTotalsUpToTheMonthBefore()
+        {
+            double LMay = new DateTime(2026, 5, 20).ToOADate(), LJune = new DateTime(2026, 6, 2).ToOADate();
+            Store("HT", new ServerRow { { "HTID", 900020 }, { "YFID", 51 }, { "BZJGID", 3 }, { "HTJE", 1000.0 } },
+                new ServerRow { { "HTID", 900021 }, { "HTPID", 900020 }, { "YFID", 51 }, { "BZJGID", 3 }, { "HTJE", 200.0 } });
+            Store("FB_HT", new ServerRow { { "FBHTID", 900022 }, { "HTID", 900020 } });
+            Store("FB_JS", new ServerRow { { "JSID", 900023 }, { "FBHTID", 900022 }, { "JSRQ", LMay }, { "JE", 300.0 } },
+                new ServerRow { { "JSID", 900024 }, { "FBHTID", 900022 }, { "JSRQ", LJune }, { "JE", 50.0 } });
+            Store("FB_YJS", new ServerRow { { "YJSID", 900025 }, { "FBHTID", 900022 }, { "JSRQ", LMay - 30 }, { "JE", 100.0 } });
+            Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900026 }, { "HTID", 900020 }, { "SQRQ", LMay }, { "FKJE", 250.0 }, { "YZF", true } },
+                new ServerRow { { "FKSQDID", 900027 }, { "HTID", 900020 }, { "SQRQ", LMay }, { "FKJE", 80.0 }, { "YZF", false } });
+            // As GEPSZJSZJHFGFDetailFrame.GetFGFXXModel asks for a plan of 2026/6 of org 3 (the module shows no supplier page yet).
+            using (GEPSSubModel LModel = new GEPSSubModel())
+            {
+                LModel.PersistentValue = "MODULE.ZJJH.FGFXX";
+                GEPSDBUtils.AddIntegerListFilterParameter(LModel, "HZDWIDs", new System.Collections.Generic.List<int> { 51, 52 }, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "NF", 2026, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "YF", 5, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "OrgID", 3, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "BZJGID", 3, true);
+                LModel.Active();
+                IGSPRecord[] LRows = LModel.TableByName("FGFZFXX", "").CreateRecordList("").Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("HZDWID")).ToArray();
+                Assert.Equal(2, LRows.Length);
+                Assert.Equal(new object[] { 51, 900020, 1, 1200.0, 100.0, 300.0, 250.0 }, new object[] { LRows[0].GetAsInteger("HZDWID"), LRows[0].GetAsInteger("HTID"),
+                    LRows[0].GetAsInteger("BTID"), LRows[0].GetAsFloat("HTJE"), LRows[0].GetAsFloat("LJGJJE"), LRows[0].GetAsFloat("LJJSJE"), LRows[0].GetAsFloat("LJZFJE") });
+                Assert.Equal(52, LRows[1].GetAsInteger("HZDWID"));
+                Assert.True(LRows[1].GetIsNull("HTID"));
+            }
+        }
     }
 }

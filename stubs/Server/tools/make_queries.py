@@ -27,11 +27,11 @@ JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
 ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
         ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
-def js_sum(link):
-    return ' + '.join(['FB_JS.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (link, JS_UPTO)] + [
-        '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, JS_UPTO.replace('JSRQ', '~ZLJSDID.JSRQ'),
+def js_sum(link, upto=JS_UPTO, js='FB_JS'):
+    return ' + '.join(['%s.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (js, link, upto)] + ([] if js != 'FB_JS' else [
+        '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, upto.replace('JSRQ', '~ZLJSDID.JSRQ'),
                                                       ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
-        for p, fs in ZLJS for f in fs.split()])
+        for p, fs in ZLJS for f in fs.split()]))
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
                '%s as LJJSJE, %s from HT '
@@ -63,6 +63,17 @@ CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s an
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
 JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
            'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
+# A fund plan's supplier lines (GEPSZJSZJHFGFDetailFrame, ZFMX): per supplier of HZDWIDs (its type as BTID) each of its
+# contracts (not changes) under BZJGID with the amount after changes, provisional settlements (LJGJJE), settlements
+# and payments up to the month NF/YF; a supplier without a contract once without one.
+FGF_UPTO = '(Year(JSRQ) * 100 + Month(JSRQ) <= @NF * 100 + @YF)'
+FGF_HT = '(HTPID is null) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))'
+FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as BM, ~YFID.MC as MC, HTID, IsNull(HTJE, 0) + '
+          'HT.HTJE[HTPID = ?HTID].Sum as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '
+          'from HT where (YFID in [@HZDWIDs]) and %s union all select HZDWID, LX as BTID, BM, MC, NullInteger as HTID, 0.0 as HTJE, '
+          '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
+          % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
+             FGF_HT, FGF_HT), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -105,6 +116,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
+    ('MODULE.ZJJH.FGFXX', FGFXX),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.

@@ -131,13 +131,15 @@ namespace Braletor.GSP.WinForm.Grids
             FInUpdate = true;
             try
             {
-                BeginBindEvents?.Invoke(this, EventArgs.Empty);
-                if (AReloadSetting || !Actived)
+                bool LReload = AReloadSetting || !Actived;
+                if (LReload)
                 {
                     LoadSetting();
                     CustomGridSetting.PersistentValue = PersistentValue ?? ""; // handlers compare it with setting names
-                    CustomGridSetting.DoAfterActive();
                 }
+                BeginBindEvents?.Invoke(this, EventArgs.Empty); // after the settings are read: handlers add to them
+                if (LReload)
+                    CustomGridSetting.DoAfterActive();
                 Actived = true;
                 BuildColumns();
                 RefreshRows();

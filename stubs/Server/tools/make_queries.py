@@ -132,6 +132,10 @@ HAND = OrderedDict([
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
+    ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
+                                  ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
+                                                 "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ')]", None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
@@ -165,6 +169,8 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -222,12 +228,26 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
+    # quantities are kept by no plan here).
+    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
+                                'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
+    # The issue quotas of a part (GEPSCLXEChecker): per material of the bill, what the org's part plans (CLJDJH) hold for
+    # the task and part less what other issue bills of the part took (SYSL; null where no plan holds the material).
+    ('GetXECLMX', [('XECLMX', 'CL_CLZD', "select CLID, MC, GGXH, CZ, XEJB, IIF(CL_JDJH_MX.CLID[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) "
+                   "and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and (IsNull(BWMC, '') = IsNull(@BWMC, ''))].Count = 0, Null, "
+                   "CL_JDJH_MX.BZSL[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and "
+                   "(IsNull(BWMC, '') = IsNull(@BWMC, ''))].Sum - IsNull(CL_CKD_MX.CKSL[(CLID = ?CLID) and (~BillID.DJID <> @DJID) and "
+                   "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
+                   "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
+    ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

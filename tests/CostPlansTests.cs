@@ -57,6 +57,7 @@ namespace Braletor.GEPS.Tests
             // A cost ledger (CBZID 80, September) that carried a receipt of November.
             LSeed.Root.Add(XElement.Parse("<DJ DJID='81' ModuleCode='MODULE.CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='80' DJID='81' NF='2026' YF='9'/>"),
                 XElement.Parse("<DJ DJID='82' DJBH='RK-001' ModuleCode='MODULE.CLRK' BZJGID='3' CBZJZBZ='1' BZRQ='46331'/>"), XElement.Parse("<DJJZMX DJJZMXID='83' DJID='82' JZDJID='81'/>"));
+            LSeed.Root.Add(XElement.Parse("<CL_SHFJFZD SHFJFID='90' BM='01' MC='泵送费' BZJGID='1'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -307,6 +308,26 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("RK-001", LBills("MODULE.CKCBZHSDJ", "CBZID", "80"));
             Assert.Equal("RK-001", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;11;11"));
             Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
+        }
+
+        /// <summary>The concrete surcharges' cost subject links: a subject and a remark set on a surcharge become the
+        /// organisation's link row, which is there after a restart.</summary>
+        [Fact]
+        public void SurchargeCostSubjectLinkKeepsSubjectAndRemark()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZDCBKMGJ", new GEPSModuleContext(3));
+            IGSPRecord LRow = LFrame.BizModel.TableByName("CL_SHFJFZD", "").FindByID(90);
+            LRow.SetAsInteger("CBKMID", 61);
+            LRow.SetAsString("KMGJBZ", "按方量计");
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadTable(LModel, "SHFJFZDCBKMGJ", null, null);
+            Assert.Equal(new[] { "90:3:61:按方量计" }, LModel.TableByName("SHFJFZDCBKMGJ", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("SHFJFID") + ":" + r.GetAsInteger("BZJGID") + ":" + r.GetAsInteger("CBKMID") + ":" + r.GetAsString("BZ")));
         }
     }
 }

@@ -215,6 +215,8 @@ EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSH
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
+EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
+EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)

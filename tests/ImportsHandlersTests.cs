@@ -13,6 +13,7 @@ using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
+using Braletor.GSP.WinForm.Grids.Settings;
 using C1.C1Excel;
 using Xunit;
 using MsgBox = Braletor.GSP.WinForm.MsgBox;
@@ -176,6 +177,21 @@ namespace Braletor.GEPS.Tests
                 LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
                 Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
             }
+        }
+
+        [Fact]
+        public void ContractRulesMergedAfterTheSettingsAreRead()
+        {
+            // GEPSHTFrame merges MODULE.HT's BillInfoRules.RGF/BillListRules.GSF into its grids as they begin binding,
+            // after their own settings are read: a change keeps its source contract's parties read-only.
+            GEPSBillFrame LFrame = Open("MODULE.HT");
+            IGSPRecord LBill = LFrame.NewBill();
+            LFrame.grgBillInfo.ReBind(true, true);
+            Assert.True(CanEdit(LFrame.grgBillInfo, "乙方"));
+            LBill.GetMasterRecord("~HTID").SetAsInteger("HTPID", LBill.GetAsInteger("HTID"));
+            Assert.False(CanEdit(LFrame.grgBillInfo, "乙方"));
+            Assert.True(CanEdit(LFrame.grgBillInfo, "合同金额"));
+            Assert.Contains(LFrame.ggBillList.GridSetting.TableSettings[0].Rules.Cast<GSPDBGridRule>(), r => r.RuleName == "变更合同同步字段只读");
         }
 
         /// <summary>A new machine depreciation bill (its date dialog answered with OK).</summary>

@@ -274,6 +274,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             FLBTableName = "JX_JXLBZD";
             FTableName = "JX_JXZD";
             CurrentZDType = ZDType.JXLBZD;
+            FIsJXLBImport = true;
         }
     }
 

@@ -153,10 +153,18 @@ namespace Braletor.GSP.Core
             return Enum.TryParse(ACode, true, out LType) ? TypeOf(LType) : TGSPExprType.Unknown;
         }
 
-        /// <summary>A new client-only table holding the rows; a row taken from one source record keeps that record's ID.</summary>
+        /// <summary>A new client-only table holding the rows, named after the one table they were selected from and kept
+        /// out of the model's tables (so it replaces none); a row taken from one source record keeps that record's ID; the
+        /// rows of "select ID from T" are T's own records.</summary>
         public static IGSPTable CreateResult(IGSPModel AModel, GSPSqlRowSet ARows)
         {
-            IGSPTable LTable = GSPEngine.Instance().CreateTempTable("SQLResult", AModel, null);
+            GSPMemTable LTable = (GSPMemTable)GSPEngine.Instance().CreateTempTable(ARows.Source != null ? ARows.Source.Name : "SQLResult", null, null);
+            LTable.OwnerModel = AModel as GSPMemModel;
+            if (ARows.Own)
+            {
+                foreach (int LID in ARows.IDs) LTable.AddRecord(LTable.RecordCount, (GSPMemRecord)ARows.Source.FindByID(LID));
+                return LTable;
+            }
             int LIDColumn = -1;
             for (int c = 0; c < ARows.Columns.Count; c++)
             {

@@ -34,6 +34,11 @@ namespace Braletor.GSP.Core
         public List<object[]> Rows = new List<object[]>();
         /// <summary>Per row the ID of the one source record it came from (0 for groups and unions): the result record keeps it.</summary>
         public List<int> IDs = new List<int>();
+        /// <summary>The one table the rows were selected from (null for unions and subqueries): the result takes its name.</summary>
+        public IGSPTable Source;
+        /// <summary>True when the select took only the ID of its rows ("select ID from T where ..."): the result holds
+        /// the table's own records, so marks set on them are the table's.</summary>
+        public bool Own;
 
         public int IndexOf(string AName)
         {
@@ -74,6 +79,8 @@ namespace Braletor.GSP.Core
                 }
                 // the same record may come from two parts: rows of a union get new IDs
                 LResult.IDs.Clear();
+                LResult.Source = null;
+                LResult.Own = false;
             }
             for (int r = 0; r < LResult.Rows.Count; r++)
                 if (LResult.Rows[r].Length < LResult.Columns.Count)
@@ -149,6 +156,10 @@ namespace Braletor.GSP.Core
 
             // groups: one per distinct group key; aggregates without group by make one group
             bool LGrouped = GroupBy.Count > 0 || LItems.Exists(i => i.Expr.HasAggregate);
+            if (Source == null) LResult.Source = LTable;
+            GSPExprPath LIDPath = LItems.Count == 1 ? LItems[0].Expr as GSPExprPath : null;
+            LResult.Own = Source == null && !LGrouped && !Distinct && LIDPath != null && !LIDPath.Outer && LIDPath.Segments.Length == 1
+                && string.Equals(LIDPath.Segments[0], "ID", StringComparison.OrdinalIgnoreCase) && string.Equals(LItems[0].Alias, "ID", StringComparison.OrdinalIgnoreCase);
             List<List<IGSPRecord>> LGroups = new List<List<IGSPRecord>>();
             if (!LGrouped)
                 foreach (IGSPRecord LRecord in LRows) LGroups.Add(new List<IGSPRecord> { LRecord });

@@ -335,5 +335,76 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save());
             LFrame.Dispose();
         }
+    
+
+        /// <summary>Item 7: the category imports keep only the good rows when the user imports the good rows (the
+        /// marked rows are the table's own), and the machinery categories read the name column as a name.</summary>
+        [Fact]
+        public void CategoryImportsKeepOnlyTheGoodRows()
+        {
+            foreach (string[] LCase in new[] { new[] { "MODULE.CLLBZD", "CL_CLLBZD", "编码", "名称", "本层编码", "类型", "备注" },
+                new[] { "MODULE.JXLBZD", "JX_JXLBZD", "类别编码", "类别名称", "本层编码", "备注" } })
+            {
+                C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+                for (int c = 2; c < LCase.Length; c++)
+                    LBook.Sheets[0][0, c - 2].Value = LCase[c];
+                string[,] LRows = { { "05", "" }, { "06", "甲类" }, { "07", "乙类" } };
+                for (int r = 0; r < 3; r++)
+                    for (int c = 0; c < 2; c++)
+                        LBook.Sheets[0][r + 1, c].Value = LRows[r, c];
+                string LFile = Path.Combine(FRoot, LCase[0] + ".xls");
+                LBook.Save(LFile);
+                string LReport = null;
+                MsgBox.Hook = (c, t, b, i) => { if (LReport == null) LReport = t; return DialogResult.Yes; };
+                ExcelOpUtils.FileHook = AImport => LFile;
+                GEPSFrame LFrame = Open<GEPSFrame>(LCase[0]);
+                try
+                {
+                    LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acImportLBExcel").Execute();
+                }
+                finally
+                {
+                    ExcelOpUtils.FileHook = null;
+                }
+                Assert.Contains("[05]", LReport);
+                Assert.True(LFrame.Save());
+                LFrame.Dispose();
+                Restart();
+                LFrame = Open<GEPSFrame>(LCase[0]);
+                IGSPTable LTable = LFrame.BizModel.ModelIntf.TableByName(LCase[1]);
+                Assert.Null(LTable.Locate("BM", "05"));
+                Assert.Equal("乙类", LTable.Locate("BM", "07").GetAsString("MC"));
+                LFrame.Dispose();
+            }
+        }
+    
+
+        /// <summary>Item 12: the check-box picker (the income budget's 选择材料类别) answers OK with nothing checked
+        /// "请选择记录。" through the message API, as the other pickers do.</summary>
+        [Fact]
+        public void CheckBoxPickerAsksForARecord()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.SRYS");
+            LFrame.NewBill();
+            Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx LPage = GEPSDetailFrame.FramesOf(LFrame)
+                .OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSPopupFrame LPopup = ((GEPSEditor)s).EditorFrame;
+                LPopup.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acOK").Execute();
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectCLLB").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("请选择记录。", FMessage);
+            LFrame.Dispose();
+        }
     }
 }

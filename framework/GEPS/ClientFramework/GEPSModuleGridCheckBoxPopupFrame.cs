@@ -42,7 +42,7 @@ namespace Braletor.GEPS.ClientFramework
             vpiData = new GSPViewProviderItem { ViewProvider = tblData, Filter = "" };
             dsData = new GEPSDataSource(components) { Name = "dsData", Owner = this };
             dsData.ViewProviders.Add(vpiData);
-            acOK = NewAction("acOK", "确定", (s, e) => DoOK(false));
+            acOK = NewAction("acOK", "确定", (s, e) => DoOK(true));
             acCancel = NewAction("acCancel", "取消", (s, e) => DoCancel());
             acSelectAll = NewAction("acSelectAll", "全选", (s, e) => OnCheckAll(true));
             acDeSelectAll = NewAction("acDeSelectAll", "全不选", (s, e) => OnCheckAll(false));

@@ -220,7 +220,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
         {
             if (ARequirePick && !HasSelectedRecords())
             {
-                MessageBox.Show("请选择记录。", Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MsgBox.PromptDlg("请选择记录。");
                 return;
             }
             if (FEditor != null)

@@ -370,6 +370,28 @@ namespace Braletor.GEPS.Tests
         }
     
         [Fact]
+        public void SpecialInspectionIsNewOnlyUnderASiteMachine()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXZXJCFrame LFrame = Open<GEPSJXZXJCFrame>("MODULE.JXZXJC"))
+            {
+                Braletor.GSP.WinForm.Actions.Action LNew = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acNew");
+                LNew.Update();
+                Assert.False(LNew.Enabled);
+                IGSPRecord LMachine = LFrame.tblKind.TableIntf.NewRecord();
+                LMachine.SetAsInteger("JXID", 11);
+                LMachine.SetAsInteger("JCJXBZJGID", 3);
+                LFrame.tblKind.TableIntf.Append(LMachine);
+                LFrame.dsKind.CurrentRecord = LMachine;
+                LNew.Update();
+                Assert.True(LNew.Enabled);
+                LNew.Execute();
+                Assert.Equal(3, LFrame.CurrentBill.XTDJRecord.GetAsInteger("SSJGID"));
+                Assert.Equal(LMachine.ID, LFrame.CurrentBill.DataRecord.GetAsInteger("AQJCJXID"));
+            }
+        }
+
+        [Fact]
         public void DismantlingSettlementTakesOneLinePerFeeItemOfItsContract()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };

@@ -11,7 +11,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
 {
     /// <summary>Custom document bills grouped by a kind table (tblKind, named by the subclass): the kinds on the
     /// left, the bills of the current kind on the right. Bills belong to a kind by the kind table's key field; a new
-    /// bill takes the current kind.</summary>
+    /// bill takes the current kind (New is enabled only while a kind is current).</summary>
     public class GEPSZDYFLWDDJFrame : GEPSZDYWDDJFrame
     {
         public GSPTable tblKind;
@@ -52,6 +52,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             Controls.Add(sccZXDYFLWDDJ);
             sccZXDYFLWDDJ.BringToFront();
             dsKind.RecordChanged += (s, e) => dsBillList.Rebuild();
+            acNew.EnableExpr = "@dsModule.CanAdd and (@dsKind.ID <> null)";
         }
 
         /// <summary>The key field of the kind table, which the bills carry.</summary>

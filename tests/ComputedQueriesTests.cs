@@ -88,6 +88,12 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900001 }, { "HTID", LHT1 } });
             Store("FB_JS", new ServerRow { { "JSID", 900002 }, { "FBHTID", 900001 }, { "JSRQ", LDay - 5 }, { "JE", 60000.0 } },
                 new ServerRow { { "JSID", 900003 }, { "FBHTID", 900001 }, { "JSRQ", LDay + 5 }, { "JE", 7000.0 } });
+            // A machine rental settlement under the contract: rent 3,000, shift 200 (counted: JSJB), transport 100.
+            Store("JX_ZLHT", new ServerRow { { "ZLHTID", 900004 }, { "HTID", LHT1 }, { "JSJB", true } });
+            Store("ZL_JXJSD", new ServerRow { { "JXJSDID", 900005 }, { "ZLHTID", 900004 }, { "JSRQ", LDay - 3 } });
+            Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900006 }, { "ZLJSDID", 900005 }, { "JE", 3000.0 } });
+            Store("JX_ZLJSD_JBMX", new ServerRow { { "ZLJSDJBMXID", 900007 }, { "ZLJSDID", 900005 }, { "JE", 200.0 } });
+            Store("JX_ZLJSD_PCMX", new ServerRow { { "ZLJSDPCMXID", 900008 }, { "ZLJSDID", 900005 }, { "PCFY", 100.0 } });
             // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
             Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
             Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
@@ -115,7 +121,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(40000, LBill.GetAsFloat("LJPFJE"));
             Assert.Equal(40000, LBill.GetAsFloat("LJFKJE"));
             Assert.Equal(500, LBill.GetAsFloat("LJDKPF"));
-            Assert.Equal(60000, LBill.GetAsFloat("LJJSJE"));
+            Assert.Equal(63300, LBill.GetAsFloat("LJJSJE"));
             LBill.SetAsInteger("HTID", LHT2);
             Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
@@ -372,6 +378,37 @@ namespace Braletor.GEPS.Tests
                     Application.Idle -= LIdle;
                 }
                 Assert.Equal(new[] { 900001 }, LListed);
+            }
+        }
+
+        [Fact]
+        public void FundPlanSupplierLinesCarryTheirContractsTotalsUpToTheMonthBefore()
+        {
+            double LMay = new DateTime(2026, 5, 20).ToOADate(), LJune = new DateTime(2026, 6, 2).ToOADate();
+            Store("HT", new ServerRow { { "HTID", 900020 }, { "YFID", 51 }, { "BZJGID", 3 }, { "HTJE", 1000.0 } },
+                new ServerRow { { "HTID", 900021 }, { "HTPID", 900020 }, { "YFID", 51 }, { "BZJGID", 3 }, { "HTJE", 200.0 } });
+            Store("FB_HT", new ServerRow { { "FBHTID", 900022 }, { "HTID", 900020 } });
+            Store("FB_JS", new ServerRow { { "JSID", 900023 }, { "FBHTID", 900022 }, { "JSRQ", LMay }, { "JE", 300.0 } },
+                new ServerRow { { "JSID", 900024 }, { "FBHTID", 900022 }, { "JSRQ", LJune }, { "JE", 50.0 } });
+            Store("FB_YJS", new ServerRow { { "YJSID", 900025 }, { "FBHTID", 900022 }, { "JSRQ", LMay - 30 }, { "JE", 100.0 } });
+            Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900026 }, { "HTID", 900020 }, { "SQRQ", LMay }, { "FKJE", 250.0 }, { "YZF", true } },
+                new ServerRow { { "FKSQDID", 900027 }, { "HTID", 900020 }, { "SQRQ", LMay }, { "FKJE", 80.0 }, { "YZF", false } });
+            // As GEPSZJSZJHFGFDetailFrame.GetFGFXXModel asks for a plan of 2026/6 of org 3 (the module shows no supplier page yet).
+            using (GEPSSubModel LModel = new GEPSSubModel())
+            {
+                LModel.PersistentValue = "MODULE.ZJJH.FGFXX";
+                GEPSDBUtils.AddIntegerListFilterParameter(LModel, "HZDWIDs", new System.Collections.Generic.List<int> { 51, 52 }, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "NF", 2026, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "YF", 5, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "OrgID", 3, true);
+                GEPSDBUtils.AddIntegerFilterParameter(LModel, "BZJGID", 3, true);
+                LModel.Active();
+                IGSPRecord[] LRows = LModel.TableByName("FGFZFXX", "").CreateRecordList("").Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("HZDWID")).ToArray();
+                Assert.Equal(2, LRows.Length);
+                Assert.Equal(new object[] { 51, 900020, 1, 1200.0, 100.0, 300.0, 250.0 }, new object[] { LRows[0].GetAsInteger("HZDWID"), LRows[0].GetAsInteger("HTID"),
+                    LRows[0].GetAsInteger("BTID"), LRows[0].GetAsFloat("HTJE"), LRows[0].GetAsFloat("LJGJJE"), LRows[0].GetAsFloat("LJJSJE"), LRows[0].GetAsFloat("LJZFJE") });
+                Assert.Equal(52, LRows[1].GetAsInteger("HZDWID"));
+                Assert.True(LRows[1].GetIsNull("HTID"));
             }
         }
     }

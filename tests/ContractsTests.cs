@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using Braletor.GEPS.Business.Modules.FBGYSPJ;
+using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
+using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTFB;
 using Braletor.GEPS.Business.Modules.HTFL;
+using Braletor.GEPS.Business.Modules.JSTZD;
 using Braletor.GEPS.Business.Modules.YS.TJ.Common;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -132,6 +135,18 @@ namespace Braletor.GEPS.Tests
             LHT.Close();
             Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
             Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
+
+            // 结算调整单: 新增 offers the settlements (EditModuleCode); each picked one gets its notice
+            GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.JSTZD");
+            GEPSSubModel LJSD = new GEPSSubModel { PersistentValue = LTZD.GetConfigStrVal("EditModuleCode") };
+            LJSD.Active();
+            IGSPRecordList LSettlements = LJSD.TableByName("JSD").CreateRecordList("");
+            Assert.Equal(1, LSettlements.Count);
+            typeof(GEPSJSTZDFrame).GetMethod("DoHandleSelectJSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(LTZD, new object[] { LSettlements, null });
+            Assert.Equal(LSettlements[0].GetAsInteger("DJID"), LTZD.CurrentBill.DataRecord.GetAsInteger("JSDJID"));
+            Assert.False(LTZD.HasDataChanged());
+            LTZD.Close();
         }
 
         [Fact]
@@ -152,6 +167,36 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(GEPSModelTypes.HZDW_PDZT_BHG, LSecond.GetAsInteger("ZZPDZT"));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
+            LFrame.Close();
+        }
+
+        [Fact]
+        public void PaymentFollowsTheRequestedAmountWhileTheyMatch()
+        {
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("SQJE", 1000);
+            Assert.Equal(1000, LBill.GetAsFloat("FKJE"));
+            LBill.SetAsFloat("FKJE", 800);
+            LBill.SetAsFloat("SQJE", 1500);
+            Assert.Equal(800, LBill.GetAsFloat("FKJE"));
+            LFrame.Cancel();
+            LFrame.Close();
+        }
+
+        [Fact]
+        public void ConstructionContractIsOfItsTypeAndKeepsItsAmount()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.Equal(GEPSModelTypes.SR_SGHT_LX_SGHT, LBill.GetAsInteger("LX"));
+            LBill.SetAsFloat("JE", 500000);
+            Assert.Equal(500000, LBill.GetAsFloat("HJJE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Equal("SGHT", LBill.GetMasterRecord("~HTID").GetAsString("DJLX"));
+            Assert.Equal(500000, LBill.GetMasterRecord("~HTID").GetAsFloat("HTJE"));
+            Assert.Contains("MODULE.GCKSQ", LFrame.DetailInfoModuleCodes);
             LFrame.Close();
         }
     }

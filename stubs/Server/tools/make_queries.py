@@ -16,21 +16,30 @@ HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
-# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the subcontract settlements (FB_JS) up to it.
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the settlements (js_sum) up to it.
 FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
 def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
+# Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
+        ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
+def js_sum(link, upto=JS_UPTO, js='FB_JS'):
+    return ' + '.join(['%s.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (js, link, upto)] + ([] if js != 'FB_JS' else [
+        '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, upto.replace('JSRQ', '~ZLJSDID.JSRQ'),
+                                                      ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
+        for p, fs in ZLJS for f in fs.split()]))
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.HTID = ?HTID) and %s].Sum as LJJSJE, %s from HT '
+               '%s as LJJSJE, %s from HT '
                'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
                'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
-               'FB_JS.JE[(~FBHTID.~HTID.YFID = ?HZDWID) and %s].Sum as LJJSJE, %s from HZDW '
+               '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-               % (JS_UPTO, fk_sums('HTID = ?HTID'), JS_UPTO, fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+               % (js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
 # The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
 FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
 FKSQD_BYJE = [('Result', None,
@@ -54,6 +63,17 @@ CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s an
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
 JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
            'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
+# A fund plan's supplier lines (GEPSZJSZJHFGFDetailFrame, ZFMX): per supplier of HZDWIDs (its type as BTID) each of its
+# contracts (not changes) under BZJGID with the amount after changes, provisional settlements (LJGJJE), settlements
+# and payments up to the month NF/YF; a supplier without a contract once without one.
+FGF_UPTO = '(Year(JSRQ) * 100 + Month(JSRQ) <= @NF * 100 + @YF)'
+FGF_HT = '(HTPID is null) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))'
+FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as BM, ~YFID.MC as MC, HTID, IsNull(HTJE, 0) + '
+          'HT.HTJE[HTPID = ?HTID].Sum as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '
+          'from HT where (YFID in [@HZDWIDs]) and %s union all select HZDWID, LX as BTID, BM, MC, NullInteger as HTID, 0.0 as HTJE, '
+          '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
+          % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
+             FGF_HT, FGF_HT), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -96,6 +116,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
+    ('MODULE.ZJJH.FGFXX', FGFXX),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
@@ -111,6 +132,17 @@ HAND = OrderedDict([
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
+    ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
+                                  ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
+                                                 "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ')]", None)]),
+    # The accounting bills of a cost ledger (MODULE.CKCBZHSDJ, property CBZID: the bills carried into it, DJJZMX) and of
+    # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
+    ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
+                                           'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
+    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and '
+                                          '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
+                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
                                 ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
@@ -144,6 +176,8 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -191,18 +225,36 @@ HAND = OrderedDict([
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
+    # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
+    # (the popup keeps the wanted kinds), the projects and the partners.
+    ('EDITOR.HT.MULTI', [('HT', None, None, None)]),
+    ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
     # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
     # bill number and dates.
     ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
+    # quantities are kept by no plan here).
+    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
+                                'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
+    # The issue quotas of a part (GEPSCLXEChecker): per material of the bill, what the org's part plans (CLJDJH) hold for
+    # the task and part less what other issue bills of the part took (SYSL; null where no plan holds the material).
+    ('GetXECLMX', [('XECLMX', 'CL_CLZD', "select CLID, MC, GGXH, CZ, XEJB, IIF(CL_JDJH_MX.CLID[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) "
+                   "and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and (IsNull(BWMC, '') = IsNull(@BWMC, ''))].Count = 0, Null, "
+                   "CL_JDJH_MX.BZSL[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) and (IsNull(RWID, 0) = IsNull(@RWID, 0)) and "
+                   "(IsNull(BWMC, '') = IsNull(@BWMC, ''))].Sum - IsNull(CL_CKD_MX.CKSL[(CLID = ?CLID) and (~BillID.DJID <> @DJID) and "
+                   "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
+                   "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
                                             "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
+    ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one

@@ -224,6 +224,8 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
+    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.

@@ -217,6 +217,13 @@ EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the line
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
 EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
+# The material cost subject links (GEPSCLZDCBKMGJBaseFrame): a material's and a category's subject with its name, own
+# flag, and the organisation's link rows.
+EXTRA['CL_CLZD'] = EXTRA.get('CL_CLZD', '') + ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
+EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
+FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
+EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
+EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)

@@ -262,12 +262,19 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void DayCountPageShowsTheBillsOwnRowAfterRestart()
+        public void DayCountRowsAddedOnThePageAreTheBillsAfterRestart()
         {
             int LID;
             using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
             {
                 LID = LFrame.NewBill().ID;
+                GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.acAdd.Execute();
+                Assert.Equal(2, LPage.vwBillDetail.RecordCount);
+                Assert.Equal(LID, LPage.vwBillDetail[1].GetAsInteger("BillID"));
+                LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
             Restart();
@@ -275,8 +282,8 @@ namespace Braletor.GEPS.Tests
             {
                 GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
                 LPage.Active();
-                Assert.Equal(1, LPage.vwBillDetail.RecordCount);
-                Assert.Equal(LID, LPage.vwBillDetail[0].ID);
+                Assert.Equal(2, LPage.vwBillDetail.RecordCount);
+                Assert.Equal(LID, LPage.vwBillDetail[0].GetAsInteger("ID"));
             }
         }
     

@@ -175,6 +175,8 @@ EXTRA = {
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
+    # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
+    'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }

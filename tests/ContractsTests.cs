@@ -137,8 +137,9 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
 
             // 结算调整单: 新增 offers the settlements (EditModuleCode); each picked one gets its notice
-            GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.JSTZD");
+            GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.LWFBJSTZD");
             GEPSSubModel LJSD = new GEPSSubModel { PersistentValue = LTZD.GetConfigStrVal("EditModuleCode") };
+            GEPSDBUtils.AddStringFilterParameter(LJSD, "ModuleBizType", "LWFBJSTZD", false, true);
             LJSD.Active();
             IGSPRecordList LSettlements = LJSD.TableByName("JSD").CreateRecordList("");
             Assert.Equal(1, LSettlements.Count);

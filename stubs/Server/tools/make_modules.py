@@ -58,6 +58,8 @@ for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, orga
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
                         ('MODULE.ZLJFJL', '质量奖罚记录')],
+    'TGEPSJSTZDFrame': [('MODULE.JSTZD', '结算调整单'), ('MODULE.LWFBJSTZD', '劳务分包结算调整单'), ('MODULE.ZYFBJSTZD', '专业分包结算调整单'),
+                        ('MODULE.LWFBYJSTZD', '劳务分包预结算调整单'), ('MODULE.ZYFBYJSTZD', '专业分包预结算调整单')],
     'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
                      ('MODULE.ZYFBHT', '专业分包合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),

@@ -154,7 +154,11 @@ HAND = OrderedDict([
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
-    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
+    # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS '
+                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1) union all '
+                                        'select YJSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_YJS '
+                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1)', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -239,13 +243,15 @@ sch = open('src/Config/Schema.xml', encoding='utf-8').read()
 for name, body in re.findall(r'<Table Name="([^"]+)"[^>]*>(.*?)</Table>', sch, re.S):
     schema[name.upper()] = (name, {f.upper(): f for f in re.findall(r'Field Name="([^"]+)"', body)})
 modules = [dict(re.findall(r'(\w+)="([^"]*)"', a)) for a in re.findall(r'<Module ([^>]*)/>', open('src/Config/Modules.xml', encoding='utf-8').read())]
-code_of_key = {m['FrameKey']: m['Code'] for m in modules}
+code_of_key = defaultdict(set)  # frame key -> the codes deployed on it (make_modules.py DEPLOYED_AS: several)
+for m in modules:
+    code_of_key[m['FrameKey']].add(m['Code'])
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:
     if c[5] == 'module-screen' and c[3] in code_of_key:
         for k in srcmodel.chain(c[1]):
-            codes_of[k].add(code_of_key[c[3]])
+            codes_of[k] |= code_of_key[c[3]]
 for c in jobs:
     if c[6] not in ('-', ''):
         for p in c[6].split(','):

@@ -6,6 +6,8 @@ using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
+using Braletor.GEPS.Business.Modules.HazardRectification;
+using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -48,6 +50,13 @@ namespace Braletor.GEPS.Tests
             LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
             LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
             LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
+            // November's income budget ledger with two lines.
+            LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),
+                XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='72' BillID='70' CBKMID='61' JE='500' BZSL='2' JLDW='项'/>"),
+                XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='73' BillID='70' CBKMID='62' JE='300' BZSL='1' JLDW='项'/>"));
+            // A cost ledger (CBZID 80, September) that carried a receipt of November.
+            LSeed.Root.Add(XElement.Parse("<DJ DJID='81' ModuleCode='MODULE.CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='80' DJID='81' NF='2026' YF='9'/>"),
+                XElement.Parse("<DJ DJID='82' DJBH='RK-001' ModuleCode='MODULE.CLRK' BZJGID='3' CBZJZBZ='1' BZRQ='46331'/>"), XElement.Parse("<DJJZMX DJJZMXID='83' DJID='82' JZDJID='81'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -167,7 +176,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
@@ -243,6 +252,61 @@ namespace Braletor.GEPS.Tests
             // The project cost analysis reads its filter's IncludeZXM and the picked contracts (@...dsHT.SelectHTs.HTID[]).
             ((Control)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3))).Dispose();
             Assert.Equal("", LMessages);
+        }
+
+        /// <summary>A new income allocation of November (period asked) starts with the lines of November's income budget
+        /// ledger.</summary>
+        [Fact]
+        public void IncomeAllocationStartsWithTheMonthsBudgetLedgerLines()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            Assert.Equal("", LMessages);
+            Assert.Equal(new[] { "61:500:2", "62:300:1" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The hazard rectification bill has its 附件 page; its hazard date is not taken from the bill date; a
+        /// hazard date entered is there after a restart.</summary>
+        [Fact]
+        public void HazardRectificationHasAttachmentsAndItsOwnDate()
+        {
+            GEPSHazardRectificationReviewFrame LFrame = (GEPSHazardRectificationReviewFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YHZGJFC", new GEPSModuleContext(3));
+            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSDJFJDetailFrame>());
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.True(LBill.GetIsNull("FSRQ"));
+            LBill.SetAsFloat("FSRQ", new DateTime(2026, 11, 3).ToOADate());
+            Assert.True(LFrame.Save(null));
+            int LID = LBill.ID;
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSHazardRectificationReviewFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YHZGJFC", new GEPSModuleContext(3));
+            Assert.Equal(new DateTime(2026, 11, 3), DateTime.FromOADate(LFrame.BizModel.TableByName("YHZGJFC", "").FindByID(LID).GetAsFloat("FSRQ")));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The ledgers' 查看全部核算单据: the cost ledger's page lists the bills carried into it, the actual-cost
+        /// ledger's page the bills of the month carried into ledgers.</summary>
+        [Fact]
+        public void LedgersShowTheirAccountingBills()
+        {
+            Func<string, string, string, string> LBills = (ACode, AProp, AValue) =>
+            {
+                Braletor.GEPS.Business.Modules.GEPSWebModuleFrame LPage = (Braletor.GEPS.Business.Modules.GEPSWebModuleFrame)
+                    GEPSModuleUtils.CreatePopupModule(ACode, new GEPSModuleContext(3), "查看全部核算单据", false).Module;
+                foreach (string LProp in AProp.Split(';'))
+                    LPage.SetModulePropStrValue(LProp, AValue.Split(';')[Array.IndexOf(AProp.Split(';'), LProp)]);
+                LPage.Active();
+                string LResult = string.Join(",", LPage.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("DJBH")));
+                LPage.Dispose();
+                return LResult;
+            };
+            Assert.Equal("RK-001", LBills("MODULE.CKCBZHSDJ", "CBZID", "80"));
+            Assert.Equal("RK-001", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;11;11"));
+            Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
         }
     }
 }

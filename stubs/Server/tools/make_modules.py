@@ -47,11 +47,15 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
+                'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
+                'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
                 'CLDBJSD': 'CL_DWHSZD',
-                'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX'}  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+                'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
+                'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
+                'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -158,6 +162,11 @@ for code, name, main, details, folder in HOSTED:
 EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
 # the inspections a rectification picks its items from (MechanicalEquipmentInspectionDetailFrame: AQJCID)
 EDITORS += [('EDITOR.JXZHJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ'), ('EDITOR.JXZXJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ')]
+# Query pages the ledgers open (GEPSModuleUtils.CreatePopupModule): code, name; the plain query page frame.
+WEB = [('MODULE.CKCBZHSDJ', '成本账核算单据'),  # GEPSCBZFrame.acCKHSDJ, the ledger pages' 查看当前科目核算单据
+       ('MODULE.CKSJHSDJ', '实际成本核算单据')]  # GEPSSJCBHSTZFrame / GEPSYSHSTZFrame 查看全部核算单据
+for code, name in WEB:
+    rows.append((code, name, 'TGEPSWebModuleFrame', '', '', 'Web', 'HSTZ', 'Modules/HSTZ'))
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 

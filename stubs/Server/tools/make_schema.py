@@ -92,17 +92,23 @@ EXTRA = {
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
-    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_ZCZLMB ZCMBID:int',
+    'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
+    'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
+    # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
+    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID', 'JX_SGBG': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
     # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
@@ -118,7 +124,7 @@ EXTRA = {
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
-    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -136,6 +142,11 @@ EXTRA = {
     'JX_ZLJSDTB_JBMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
+    # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
+    # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
+    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
+    'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
@@ -150,6 +161,9 @@ EXTRA = {
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
+    # the usage plan's material rows and their summaries (GEPSCLXYJH_CLHZDetailFrame)
+    'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
+    'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
@@ -199,7 +213,11 @@ EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offer
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
-KEYS_MORE = {'OrgShow': 'OrgID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
+KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
@@ -215,7 +233,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'}}
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
+            # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
+            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -329,5 +329,20 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "90:3:61:按方量计" }, LModel.TableByName("SHFJFZDCBKMGJ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("SHFJFID") + ":" + r.GetAsInteger("BZJGID") + ":" + r.GetAsInteger("CBKMID") + ":" + r.GetAsString("BZ")));
         }
+
+        /// <summary>Project information tracking: choosing the category 铁路 clears the building's fields and keeps the
+        /// railway's length.</summary>
+        [Fact]
+        public void ProjectTrackingCategoryDecidesTheFieldsKept()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMXXGZ", new GEPSModuleContext(3));
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("JZMJ", 1200);
+            LBill.SetAsString("BDQC", "15km");
+            LBill.SetAsInteger("GCLBID", 1);
+            Assert.True(LBill.GetIsNull("JZMJ"));
+            Assert.Equal("15km", LBill.GetAsString("BDQC"));
+            LFrame.Dispose();
+        }
     }
 }

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLJCTZD;
 using Braletor.GEPS.Business.Modules.CLJGCJD;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.ClientFramework;
@@ -349,6 +351,51 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Assert.Null(LAsked);
+        }
+
+        [Fact]
+        public void PriceAdjustmentPicksAReturnBillAndTakesItsMaterials()
+        {
+            // MODULE.CLTHD: a return bill with 5 of material 21 at 4000 is saved.
+            GEPSBillFrame LReturns = Open("MODULE.CLTHD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReturns);
+            int LReturnID = LReturns.NewBill().ID;
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 5);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 4000);
+            LReturns.LogCommand();
+            Assert.True(LReturns.Save(null));
+
+            // MODULE.CLJCTZD: 选择单据 (edtrSelectTCDJ) offers the bill; picked, its material row is copied.
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLJCTZD");
+            GEPSCLJCTZD_DJMXDetailFrame LPage = Page<GEPSCLJCTZD_DJMXDetailFrame>(LFrame);
+            LFrame.NewBill();
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LPick.dsData.CurrentRecord = LPick.dsData.RowNodes.Select(n => n.RecordIntf).Single();
+                LPick.acMoveIn.Execute();
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LSelect = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                LSelect.Update();
+                LSelect.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(LReturnID, Rows(LPage).Single().GetAsInteger("THDID"));
+            IGSPTable LMaterials = LFrame.BizModel.TableByName("CL_JCTZD_CLMX", "");
+            Assert.Equal("21 5 4000", string.Format("{0} {1} {2}", LMaterials.GetRecords(0).GetAsInteger("CLID"),
+                LMaterials.GetRecords(0).GetAsFloat("SL"), LMaterials.GetRecords(0).GetAsFloat("DJ")));
+            Assert.True(LFrame.Save(null));
         }
     }
 }

@@ -143,12 +143,15 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 # hosts, listed in src/Config/Module/<code>/Module.xml; main and detail tables are the tables those pages bind.
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
-          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
+          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
+          ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

@@ -229,8 +229,12 @@ HAND = OrderedDict([
                    "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
                    "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
-    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
-                                            "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
+    # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
+    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
+                                                               % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
+    ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
+                      "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
+                      for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),

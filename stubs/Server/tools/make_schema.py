@@ -234,7 +234,9 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
-            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'}}
+            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
+            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -352,6 +354,12 @@ HOSTED = {
     'CL_JCTZD': ('JCTZDID', None, 'DJID:int', '', None),
     'CL_JCTZD_DJMX': (None, None, 'BillID:int DJBZ:string', '', 'CL_JCTZD'),
     'CL_JCTZD_CLMX': (None, None, 'BillID:int JCTZDDJMXID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_JCTZD'),
+    # the return, loss and transfer bills a price adjustment picks (MODULE.CLJCTZD.TCDJ) and their material rows
+    'CL_THD': ('THDID', None, 'DJID:int', '', None), 'CL_KFBSD': ('BSDID', None, 'DJID:int', '', None),
+    'CL_KFDBD': ('DBDID', None, 'DJID:int', '', None),
+    'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
+    'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
+    'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
     'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),

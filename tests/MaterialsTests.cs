@@ -9,6 +9,8 @@ using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLJCTZD;
 using Braletor.GEPS.Business.Modules.CLJGCJD;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
+using Braletor.GEPS.Business.Modules.CLZLHT;
+using Braletor.GEPS.Business.Modules.CLZLJH;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -395,6 +397,28 @@ namespace Braletor.GEPS.Tests
             IGSPTable LMaterials = LFrame.BizModel.TableByName("CL_JCTZD_CLMX", "");
             Assert.Equal("21 5 4000", string.Format("{0} {1} {2}", LMaterials.GetRecords(0).GetAsInteger("CLID"),
                 LMaterials.GetRecords(0).GetAsFloat("SL"), LMaterials.GetRecords(0).GetAsFloat("DJ")));
+            Assert.True(LFrame.Save(null));
+        }
+
+        [Fact]
+        public void LeaseContractPassesRepairItemNamesToItsSubItems()
+        {
+            // MODULE.CLZLJH shows its plan page; MODULE.CLZLHT its material and repair-item pages.
+            GEPSBillFrame LPlan = Open("MODULE.CLZLJH");
+            Assert.IsType<GEPSCLZLJHDetailFrame>(LPlan.DetailFrames.Single());
+            GEPSBillFrame LFrame = Open("MODULE.CLZLHT");
+            Assert.Equal(new[] { "GEPSCLZLHTCLMXDetailFrame", "GEPSCLZLHT_WXXMXFrame" }, LFrame.DetailFrames.Select(f => f.GetType().Name));
+            GEPSCLZLHT_WXXMXFrame LPage = Page<GEPSCLZLHT_WXXMXFrame>(LFrame);
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            IGSPRecord LItem = LPage.dsBillDetail.CurrentRecord;
+            LItem.SetAsString("MC", "脚手架维修");
+            LPage.acAdd.Execute();
+            IGSPRecord LSub = LPage.dsBillDetail.CurrentRecord;
+            LSub.SetAsInteger("ZLHTWXXMXPID", LItem.ID);
+            LItem.SetAsString("MC", "钢管维修");
+            LItem.SetAsString("JLDW", "根");
+            Assert.Equal("钢管维修 根", LSub.GetAsString("MC") + " " + LSub.GetAsString("JLDW"));
             Assert.True(LFrame.Save(null));
         }
     }

@@ -372,6 +372,13 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
+    'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
+    'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
+    'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
+    'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
+                     'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
     'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),

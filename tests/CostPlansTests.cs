@@ -8,6 +8,7 @@ using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
+using Braletor.GEPS.Business.Modules.ZJSZJH;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -342,6 +343,21 @@ namespace Braletor.GEPS.Tests
             LBill.SetAsInteger("GCLBID", 1);
             Assert.True(LBill.GetIsNull("JZMJ"));
             Assert.Equal("15km", LBill.GetAsString("BDQC"));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a plan of November is
+        /// saved.</summary>
+        [Fact]
+        public void FundPlanHasItsPages()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "GEPSZJSZJHBMZCDetailFrame", "GEPSZJSZJHFGFDetailFrame", "GEPSZJSZJHSZHZDetailFrame", "GEPSZJSZJHSZHZFrame",
+                "GEPSZJSZJHZFMXDetailFrame" }, GEPSDetailFrame.FramesOf(LFrame).Select(f => f.GetType().Name).OrderBy(n => n));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
         }
     }

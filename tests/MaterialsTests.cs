@@ -421,5 +421,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("钢管维修 根", LSub.GetAsString("MC") + " " + LSub.GetAsString("JLDW"));
             Assert.True(LFrame.Save(null));
         }
+
+        [Fact]
+        public void ConcreteSettlementSurchargeTakesTheOrgsCostSubject()
+        {
+            // MODULE.SPHNTFJFZD: 泵送费 is mapped to cost subject 61 for org 3.
+            GEPSModuleGridFrame LFees = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            LFees.c1CommandInsert.PerformClick();
+            LFees.dsData.SetAsString("MC", "泵送费");
+            LFees.dsData.SetAsInteger("CBKMID", 61);
+            int LFeeID = LFees.dsData.GetAsInteger("SHFJFID");
+            LFees.LogCommand();
+            Assert.True(LFees.Save(null));
+
+            // MODULE.SHJSD: a surcharge row of 泵送费 takes that subject (Module.SHFJF.SyncFJFCBKM).
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.SHJSD");
+            Page<GEPSSHJSD_SHXPMXFrame>(LFrame);
+            LFrame.NewBill();
+            IGSPTable LSurcharges = LFrame.BizModel.TableByName("CL_SHJSD_SHFJF", "");
+            IGSPRecord LRow = LSurcharges.NewRecord();
+            LRow.SetAsInteger("SHFJFID", LFeeID);
+            LSurcharges.Append(LRow);
+            Assert.Equal(61, LRow.GetAsInteger("CBKMID"));
+        }
     }
 }

@@ -254,6 +254,10 @@ HAND = OrderedDict([
                    "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
                    "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
+    # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
+    ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '
+                                  'and (BZJGID = @OrgID)', None),
+                                  ('CBKMZD', 'CB_CBKMZD', 'CBKMID in SHFJFZDCBKMGJ.CBKMID[(SHFJFID = @SHFJFID) and (BZJGID = @OrgID)]', None)]),
     # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),

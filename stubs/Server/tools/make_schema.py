@@ -379,6 +379,8 @@ HOSTED = {
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
     'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
+    'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
     'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),

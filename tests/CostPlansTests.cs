@@ -9,6 +9,7 @@ using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Modules.ZJSZJH;
+using Braletor.GEPS.Business.Modules.JYJH;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -357,6 +358,22 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "GEPSZJSZJHBMZCDetailFrame", "GEPSZJSZJHFGFDetailFrame", "GEPSZJSZJHSZHZDetailFrame", "GEPSZJSZJHSZHZFrame",
                 "GEPSZJSZJHZFMXDetailFrame" }, GEPSDetailFrame.FramesOf(LFrame).Select(f => f.GetType().Name).OrderBy(n => n));
             WithPeriod(2026, 11, () => LFrame.NewBill());
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+        }
+
+        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for each organisation,
+        /// linked to its parent organisation's row, and is saved.</summary>
+        [Fact]
+        public void BusinessPlanHasARowPerOrganisation()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
+            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>());
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
+            Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
         }

@@ -88,6 +88,8 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),

@@ -347,8 +347,8 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a plan of November is
-        /// saved.</summary>
+        /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a payee chosen on
+        /// 分供方明细 gets its row; a plan of November is saved.</summary>
         [Fact]
         public void FundPlanHasItsPages()
         {
@@ -358,6 +358,10 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "GEPSZJSZJHBMZCDetailFrame", "GEPSZJSZJHFGFDetailFrame", "GEPSZJSZJHSZHZDetailFrame", "GEPSZJSZJHSZHZFrame",
                 "GEPSZJSZJHZFMXDetailFrame" }, GEPSDetailFrame.FramesOf(LFrame).Select(f => f.GetType().Name).OrderBy(n => n));
             WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            LPayees.Add(LFrame.BizModel.TableByName("HZDW", "").FindByID(51) ?? GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(51));
+            GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+            Assert.Equal(new[] { 51 }, LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("GYSID")));
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
         }

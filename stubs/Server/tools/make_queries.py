@@ -97,6 +97,11 @@ HAND = OrderedDict([
     ('Module.GetNonRefTZDs', [('Result', 'DJ', 'select DJID from DJ where (ModuleCode = @ModuleCode) and (BZJGID = @BZJGID) and '
                                'not DJJZMX.DJJZMXID[DJID = ?DJID].Exist', None)]),
     ('Module.CBZ.GetJZTZDs', JZTZDS), ('Module.SRFTD.GetJZTZDs', JZTZDS), ('Module.SRYSHSTZ.GetJZTZDs', JZTZDS),
+    # The rental technical file's import (TGEPSJXZLJSDExcelImportHelper): the entry bills of the contract (ZLHTID) and
+    # their machine rows (JCMX: file number and entry/exit fee).
+    ('Module.JXZLJSD.EXCELIMPORT', [('JX_JCD', None, 'ZLHTID = @ZLHTID', None),
+                                    ('JCMX', 'JX_JCD_MX', '~BillID.ZLHTID = @ZLHTID', 'JCDMXID;BillID;GLBH;JCCF'),
+                                    ('JX_JCD_MX', None, None, None), ('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),

@@ -8,6 +8,8 @@ using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
+using Braletor.GEPS.Business.Modules.ZJSZJH;
+using Braletor.GEPS.Business.Modules.JYJH;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -57,6 +59,7 @@ namespace Braletor.GEPS.Tests
             // A cost ledger (CBZID 80, September) that carried a receipt of November.
             LSeed.Root.Add(XElement.Parse("<DJ DJID='81' ModuleCode='MODULE.CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='80' DJID='81' NF='2026' YF='9'/>"),
                 XElement.Parse("<DJ DJID='82' DJBH='RK-001' ModuleCode='MODULE.CLRK' BZJGID='3' CBZJZBZ='1' BZRQ='46331'/>"), XElement.Parse("<DJJZMX DJJZMXID='83' DJID='82' JZDJID='81'/>"));
+            LSeed.Root.Add(XElement.Parse("<CL_SHFJFZD SHFJFID='90' BM='01' MC='泵送费' BZJGID='1'/>"));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }
@@ -307,6 +310,72 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("RK-001", LBills("MODULE.CKCBZHSDJ", "CBZID", "80"));
             Assert.Equal("RK-001", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;11;11"));
             Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
+        }
+
+        /// <summary>The concrete surcharges' cost subject links: a subject and a remark set on a surcharge become the
+        /// organisation's link row, which is there after a restart.</summary>
+        [Fact]
+        public void SurchargeCostSubjectLinkKeepsSubjectAndRemark()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZDCBKMGJ", new GEPSModuleContext(3));
+            IGSPRecord LRow = LFrame.BizModel.TableByName("CL_SHFJFZD", "").FindByID(90);
+            LRow.SetAsInteger("CBKMID", 61);
+            LRow.SetAsString("KMGJBZ", "按方量计");
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadTable(LModel, "SHFJFZDCBKMGJ", null, null);
+            Assert.Equal(new[] { "90:3:61:按方量计" }, LModel.TableByName("SHFJFZDCBKMGJ", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("SHFJFID") + ":" + r.GetAsInteger("BZJGID") + ":" + r.GetAsInteger("CBKMID") + ":" + r.GetAsString("BZ")));
+        }
+
+        /// <summary>Project information tracking: choosing the category 铁路 clears the building's fields and keeps the
+        /// railway's length.</summary>
+        [Fact]
+        public void ProjectTrackingCategoryDecidesTheFieldsKept()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMXXGZ", new GEPSModuleContext(3));
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsFloat("JZMJ", 1200);
+            LBill.SetAsString("BDQC", "15km");
+            LBill.SetAsInteger("GCLBID", 1);
+            Assert.True(LBill.GetIsNull("JZMJ"));
+            Assert.Equal("15km", LBill.GetAsString("BDQC"));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a plan of November is
+        /// saved.</summary>
+        [Fact]
+        public void FundPlanHasItsPages()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "GEPSZJSZJHBMZCDetailFrame", "GEPSZJSZJHFGFDetailFrame", "GEPSZJSZJHSZHZDetailFrame", "GEPSZJSZJHSZHZFrame",
+                "GEPSZJSZJHZFMXDetailFrame" }, GEPSDetailFrame.FramesOf(LFrame).Select(f => f.GetType().Name).OrderBy(n => n));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+        }
+
+        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for each organisation,
+        /// linked to its parent organisation's row, and is saved.</summary>
+        [Fact]
+        public void BusinessPlanHasARowPerOrganisation()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
+            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>());
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
+            Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
         }
     }
 }

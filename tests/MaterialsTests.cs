@@ -5,8 +5,12 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLJCTZD;
 using Braletor.GEPS.Business.Modules.CLJGCJD;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
+using Braletor.GEPS.Business.Modules.CLZLHT;
+using Braletor.GEPS.Business.Modules.CLZLJH;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -349,6 +353,97 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Assert.Null(LAsked);
+        }
+
+        [Fact]
+        public void PriceAdjustmentPicksAReturnBillAndTakesItsMaterials()
+        {
+            // MODULE.CLTHD: a return bill with 5 of material 21 at 4000 is saved.
+            GEPSBillFrame LReturns = Open("MODULE.CLTHD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReturns);
+            int LReturnID = LReturns.NewBill().ID;
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 5);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 4000);
+            LReturns.LogCommand();
+            Assert.True(LReturns.Save(null));
+
+            // MODULE.CLJCTZD: 选择单据 (edtrSelectTCDJ) offers the bill; picked, its material row is copied.
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLJCTZD");
+            GEPSCLJCTZD_DJMXDetailFrame LPage = Page<GEPSCLJCTZD_DJMXDetailFrame>(LFrame);
+            LFrame.NewBill();
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LPick.dsData.CurrentRecord = LPick.dsData.RowNodes.Select(n => n.RecordIntf).Single();
+                LPick.acMoveIn.Execute();
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LSelect = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                LSelect.Update();
+                LSelect.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(LReturnID, Rows(LPage).Single().GetAsInteger("THDID"));
+            IGSPTable LMaterials = LFrame.BizModel.TableByName("CL_JCTZD_CLMX", "");
+            Assert.Equal("21 5 4000", string.Format("{0} {1} {2}", LMaterials.GetRecords(0).GetAsInteger("CLID"),
+                LMaterials.GetRecords(0).GetAsFloat("SL"), LMaterials.GetRecords(0).GetAsFloat("DJ")));
+            Assert.True(LFrame.Save(null));
+        }
+
+        [Fact]
+        public void LeaseContractPassesRepairItemNamesToItsSubItems()
+        {
+            // MODULE.CLZLJH shows its plan page; MODULE.CLZLHT its material and repair-item pages.
+            GEPSBillFrame LPlan = Open("MODULE.CLZLJH");
+            Assert.IsType<GEPSCLZLJHDetailFrame>(LPlan.DetailFrames.Single());
+            GEPSBillFrame LFrame = Open("MODULE.CLZLHT");
+            Assert.Equal(new[] { "GEPSCLZLHTCLMXDetailFrame", "GEPSCLZLHT_WXXMXFrame" }, LFrame.DetailFrames.Select(f => f.GetType().Name));
+            GEPSCLZLHT_WXXMXFrame LPage = Page<GEPSCLZLHT_WXXMXFrame>(LFrame);
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            IGSPRecord LItem = LPage.dsBillDetail.CurrentRecord;
+            LItem.SetAsString("MC", "脚手架维修");
+            LPage.acAdd.Execute();
+            IGSPRecord LSub = LPage.dsBillDetail.CurrentRecord;
+            LSub.SetAsInteger("ZLHTWXXMXPID", LItem.ID);
+            LItem.SetAsString("MC", "钢管维修");
+            LItem.SetAsString("JLDW", "根");
+            Assert.Equal("钢管维修 根", LSub.GetAsString("MC") + " " + LSub.GetAsString("JLDW"));
+            Assert.True(LFrame.Save(null));
+        }
+
+        [Fact]
+        public void ConcreteSettlementSurchargeTakesTheOrgsCostSubject()
+        {
+            // MODULE.SPHNTFJFZD: 泵送费 is mapped to cost subject 61 for org 3.
+            GEPSModuleGridFrame LFees = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            LFees.c1CommandInsert.PerformClick();
+            LFees.dsData.SetAsString("MC", "泵送费");
+            LFees.dsData.SetAsInteger("CBKMID", 61);
+            int LFeeID = LFees.dsData.GetAsInteger("SHFJFID");
+            LFees.LogCommand();
+            Assert.True(LFees.Save(null));
+
+            // MODULE.SHJSD: a surcharge row of 泵送费 takes that subject (Module.SHFJF.SyncFJFCBKM).
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.SHJSD");
+            Page<GEPSSHJSD_SHXPMXFrame>(LFrame);
+            LFrame.NewBill();
+            IGSPTable LSurcharges = LFrame.BizModel.TableByName("CL_SHJSD_SHFJF", "");
+            IGSPRecord LRow = LSurcharges.NewRecord();
+            LRow.SetAsInteger("SHFJFID", LFeeID);
+            LSurcharges.Append(LRow);
+            Assert.Equal(61, LRow.GetAsInteger("CBKMID"));
         }
     }
 }

@@ -56,12 +56,17 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
+MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
+MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),
                         ('MODULE.ZLJFJL', '质量奖罚记录')],
+    'TGEPSJSTZDFrame': [('MODULE.JSTZD', '结算调整单'), ('MODULE.LWFBJSTZD', '劳务分包结算调整单'), ('MODULE.ZYFBJSTZD', '专业分包结算调整单'),
+                        ('MODULE.LWFBYJSTZD', '劳务分包预结算调整单'), ('MODULE.ZYFBYJSTZD', '专业分包预结算调整单')],
     'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
                      ('MODULE.ZYFBHT', '专业分包合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
@@ -143,12 +148,17 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 # hosts, listed in src/Config/Module/<code>/Module.xml; main and detail tables are the tables those pages bind.
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
-          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD', 'Modules/CLJCTZD'),
+          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
           ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
+          ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
+          ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

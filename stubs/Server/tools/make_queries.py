@@ -88,6 +88,8 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
@@ -182,7 +184,11 @@ HAND = OrderedDict([
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
-    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS', None)]),
+    # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
+    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS '
+                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1) union all '
+                                        'select YJSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_YJS '
+                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1)', None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -229,6 +235,8 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
+    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
@@ -253,8 +261,16 @@ HAND = OrderedDict([
                    "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
                    "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
-    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', "(ModuleCode = 'MODULE.CLKFBSD') or (ModuleCode = 'MODULE.CLTHD') or "
-                                            "(ModuleCode = 'MODULE.CLKFDBD')", None)]),
+    # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
+    ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '
+                                  'and (BZJGID = @OrgID)', None),
+                                  ('CBKMZD', 'CB_CBKMZD', 'CBKMID in SHFJFZDCBKMGJ.CBKMID[(SHFJFID = @SHFJFID) and (BZJGID = @OrgID)]', None)]),
+    # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
+    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
+                                                               % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
+    ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
+                      "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
+                      for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -281,13 +297,15 @@ sch = open('src/Config/Schema.xml', encoding='utf-8').read()
 for name, body in re.findall(r'<Table Name="([^"]+)"[^>]*>(.*?)</Table>', sch, re.S):
     schema[name.upper()] = (name, {f.upper(): f for f in re.findall(r'Field Name="([^"]+)"', body)})
 modules = [dict(re.findall(r'(\w+)="([^"]*)"', a)) for a in re.findall(r'<Module ([^>]*)/>', open('src/Config/Modules.xml', encoding='utf-8').read())]
-code_of_key = {m['FrameKey']: m['Code'] for m in modules}
+code_of_key = defaultdict(set)  # frame key -> the codes deployed on it (make_modules.py DEPLOYED_AS: several)
+for m in modules:
+    code_of_key[m['FrameKey']].add(m['Code'])
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:
     if c[5] == 'module-screen' and c[3] in code_of_key:
         for k in srcmodel.chain(c[1]):
-            codes_of[k].add(code_of_key[c[3]])
+            codes_of[k] |= code_of_key[c[3]]
 for c in jobs:
     if c[6] not in ('-', ''):
         for p in c[6].split(','):

@@ -62,6 +62,9 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
+    'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
+    'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -175,6 +178,8 @@ EXTRA = {
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
+    # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
+    'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }
@@ -215,6 +220,15 @@ EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSH
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
+EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
+EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
+# The material cost subject links (GEPSCLZDCBKMGJBaseFrame): a material's and a category's subject with its name, own
+# flag, and the organisation's link rows.
+EXTRA['CL_CLZD'] = EXTRA.get('CL_CLZD', '') + ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
+EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
+FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
+EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
+EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
@@ -235,7 +249,9 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
-            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'}}
+            'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
+            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -353,6 +369,21 @@ HOSTED = {
     'CL_JCTZD': ('JCTZDID', None, 'DJID:int', '', None),
     'CL_JCTZD_DJMX': (None, None, 'BillID:int DJBZ:string', '', 'CL_JCTZD'),
     'CL_JCTZD_CLMX': (None, None, 'BillID:int JCTZDDJMXID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_JCTZD'),
+    # the return, loss and transfer bills a price adjustment picks (MODULE.CLJCTZD.TCDJ) and their material rows
+    'CL_THD': ('THDID', None, 'DJID:int', '', None), 'CL_KFBSD': ('BSDID', None, 'DJID:int', '', None),
+    'CL_KFDBD': ('DBDID', None, 'DJID:int', '', None),
+    'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
+    'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
+    'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
+    'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
+    'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
+    'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
+    'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
+                     'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
+    'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
     'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),

@@ -8,6 +8,8 @@ using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
+using Braletor.GEPS.Business.Modules.ZJSZJH;
+using Braletor.GEPS.Business.Modules.JYJH;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -342,6 +344,41 @@ namespace Braletor.GEPS.Tests
             LBill.SetAsInteger("GCLBID", 1);
             Assert.True(LBill.GetIsNull("JZMJ"));
             Assert.Equal("15km", LBill.GetAsString("BDQC"));
+            LFrame.Dispose();
+        }
+
+        /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a payee chosen on
+        /// 分供方明细 gets its row; a plan of November is saved.</summary>
+        [Fact]
+        public void FundPlanHasItsPages()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "GEPSZJSZJHBMZCDetailFrame", "GEPSZJSZJHFGFDetailFrame", "GEPSZJSZJHSZHZDetailFrame", "GEPSZJSZJHSZHZFrame",
+                "GEPSZJSZJHZFMXDetailFrame" }, GEPSDetailFrame.FramesOf(LFrame).Select(f => f.GetType().Name).OrderBy(n => n));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            LPayees.Add(LFrame.BizModel.TableByName("HZDW", "").FindByID(51) ?? GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(51));
+            GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+            Assert.Equal(new[] { 51 }, LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("GYSID")));
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+        }
+
+        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for each organisation,
+        /// linked to its parent organisation's row, and is saved.</summary>
+        [Fact]
+        public void BusinessPlanHasARowPerOrganisation()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
+            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>());
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
+            Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
+            Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
         }
     }

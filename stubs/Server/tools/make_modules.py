@@ -56,6 +56,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
@@ -156,6 +157,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
+          ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]
 for code, name, main, details, folder in HOSTED:
     if code.upper() not in codes:

@@ -88,6 +88,8 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
@@ -97,6 +99,11 @@ HAND = OrderedDict([
     ('Module.GetNonRefTZDs', [('Result', 'DJ', 'select DJID from DJ where (ModuleCode = @ModuleCode) and (BZJGID = @BZJGID) and '
                                'not DJJZMX.DJJZMXID[DJID = ?DJID].Exist', None)]),
     ('Module.CBZ.GetJZTZDs', JZTZDS), ('Module.SRFTD.GetJZTZDs', JZTZDS), ('Module.SRYSHSTZ.GetJZTZDs', JZTZDS),
+    # The rental technical file's import (TGEPSJXZLJSDExcelImportHelper): the entry bills of the contract (ZLHTID) and
+    # their machine rows (JCMX: file number and entry/exit fee).
+    ('Module.JXZLJSD.EXCELIMPORT', [('JX_JCD', None, 'ZLHTID = @ZLHTID', None),
+                                    ('JCMX', 'JX_JCD_MX', '~BillID.ZLHTID = @ZLHTID', 'JCDMXID;BillID;GLBH;JCCF'),
+                                    ('JX_JCD_MX', None, None, None), ('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
@@ -254,6 +261,10 @@ HAND = OrderedDict([
                    "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
                    "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
+    # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
+    ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '
+                                  'and (BZJGID = @OrgID)', None),
+                                  ('CBKMZD', 'CB_CBKMZD', 'CBKMID in SHFJFZDCBKMGJ.CBKMID[(SHFJFID = @SHFJFID) and (BZJGID = @OrgID)]', None)]),
     # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),

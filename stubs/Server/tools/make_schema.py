@@ -62,6 +62,9 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
+    'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
+    'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -124,7 +127,7 @@ EXTRA = {
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
-    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -372,6 +375,15 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
+    'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
+    'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
+    'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
+    'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
+                     'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
+    'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
     'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),

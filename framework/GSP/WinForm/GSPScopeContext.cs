@@ -60,6 +60,7 @@ namespace Braletor.GSP.WinForm
         /// controls that contain it (when AUp).</summary>
         public static object Find(object AScope, string AName, bool AUp)
         {
+            Control LSearched = null;
             for (object LScope = AScope; LScope != null; LScope = AUp && LScope is Control ? ((Control)LScope).Parent : null)
             {
                 object LValue;
@@ -77,9 +78,16 @@ namespace Braletor.GSP.WinForm
                 Control LControl = LScope as Control;
                 if (LControl != null)
                 {
-                    Control[] LFound = LControl.Controls.Find(AName, true);
-                    if (LFound.Length > 0)
-                        return LFound[0];
+                    // In the order of Controls.Find, leaving out the children of the scope below, searched already.
+                    foreach (Control LChild in LControl.Controls)
+                    {
+                        if (string.Equals(LChild.Name, AName, StringComparison.CurrentCultureIgnoreCase))
+                            return LChild;
+                        Control[] LFound = LChild == LSearched ? new Control[0] : LChild.Controls.Find(AName, true);
+                        if (LFound.Length > 0)
+                            return LFound[0];
+                    }
+                    LSearched = LControl;
                 }
             }
             return null;
@@ -241,7 +249,8 @@ namespace Braletor.GSP.WinForm
             List<IGSPDataListener> LListeners = new List<IGSPDataListener>();
             lock (FListeners)
             {
-                FListeners.RemoveAll(p => !p.Key.IsAlive || p.Key.Target is GSPComponent && ((GSPComponent)p.Key.Target).Disposed);
+                FListeners.RemoveAll(p => !p.Key.IsAlive || p.Key.Target is GSPComponent && ((GSPComponent)p.Key.Target).Disposed
+                    || p.Key.Target is Control && ((Control)p.Key.Target).IsDisposed);
                 foreach (KeyValuePair<WeakReference, int> LPair in FListeners)
                 {
                     IGSPDataListener LListener = LPair.Key.Target as IGSPDataListener;

@@ -140,16 +140,19 @@ namespace Braletor.GEPS.Tests
         }
     
         private string FPickZCBH;
+        private int FPickJXID;
         private int FOffered;
 
-        /// <summary>In a picker's window: notes how many ledger rows it offers, picks the one of asset number FPickZCBH, OK.</summary>
+        /// <summary>In a picker's window: notes how many ledger rows it offers, picks the one of asset number FPickZCBH (without
+        /// one: of machine FPickJXID), OK.</summary>
         private void PickLedgerRow(object ASender, EventArgs AArgs)
         {
             GEPSEditor LEditor = (GEPSEditor)ASender;
             IGSPRecordList LRows = LEditor.EditorFrame.GetSourceRecords();
             FOffered = LRows.Count;
             for (int i = 0; i < LRows.Count; i++)
-                if (LRows[i].FindField("ZCBH") != null && LRows[i].GetAsString("ZCBH") == FPickZCBH)
+                if (FPickZCBH != null ? LRows[i].FindField("ZCBH") != null && LRows[i].GetAsString("ZCBH") == FPickZCBH
+                    : LRows[i].FindField("JXID") != null && LRows[i].GetAsInteger("JXID") == FPickJXID)
                 {
                     if (LEditor.EditorFrame is GEPSModuleGridPopupFrame)
                         ((GEPSModuleGridPopupFrame)LEditor.EditorFrame).dsDataPopup.CurrentRecord = LRows[i];
@@ -488,6 +491,96 @@ namespace Braletor.GEPS.Tests
                 Assert.NotNull(LFrame.DetailFrameOfPage("停租明细"));
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
+            }
+        }
+
+        [Fact]
+        public void LeaseContractGivesTheAcceptanceItsSupplierAndThePickersOfferPurchaseAndLedgerMachines()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LZLHTID, LYSDID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LZLHTID = LBill.ID;
+                IGSPRecord LHT = LBill.GetMasterRecord("~HTID");
+                Assert.Equal("JXZLHT", LHT.GetAsString("DJLX"));
+                LHT.SetAsInteger("YFID", 22);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 73);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            GEPSEditor.FormShown += PickLedgerRow;
+            using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                IGSPRecord LYSD = LFrame.NewBill();
+                LYSDID = LYSD.ID;
+                LYSD.SetAsInteger("GZHTID", LZLHTID);
+                Assert.Equal(22, LYSD.GetAsInteger("GYSID"));
+                FPickJXID = 73;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKGZSQJX").Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(73, LYSD.GetAsInteger("JXID"));
+                FPickJXID = 11;
+                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKWBDRJX").Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                IGSPRecord LYSD = LFrame.BizModel.TableByName("JX_YSD").FindByID(LYSDID);
+                Assert.Equal(LZLHTID, LYSD.GetAsInteger("GZHTID"));
+                Assert.Equal(22, LYSD.GetAsInteger("GYSID"));
+                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
+            }
+        }
+
+        [Fact]
+        public void ComprehensiveInspectionAddsItsItemsUnderTheCurrentBill()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame>("MODULE.JXZHJC"))
+            {
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+                LPage.Active();
+                Braletor.GSP.WinForm.Actions.Action LAdd = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddEmpty");
+                LAdd.Update();
+                Assert.False(LAdd.Enabled);
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                LAdd.Execute();
+                // The item's name becomes the bill's inspection item while that is empty.
+                LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).SetAsString("MC", "安全装置");
+                Assert.Equal("安全装置", LBill.GetAsString("JCXM"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame>("MODULE.JXZHJC"))
+            {
+                IGSPRecord LBill = LFrame.BizModel.TableByName("ZDYDJ").FindByID(LID);
+                Assert.Equal("安全装置", LBill.GetAsString("JCXM"));
+                Assert.Equal("安全装置", LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).GetAsString("MC"));
             }
         }
     }

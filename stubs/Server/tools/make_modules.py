@@ -26,7 +26,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CLCGHT': 'CL_CGHT',
                 # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
-                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT',
+                'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT', 'JXZLHT': 'JX_ZLHT',
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
                 'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
@@ -56,6 +56,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
@@ -68,7 +69,7 @@ DEPLOYED_AS = {
     'TGEPSJSTZDFrame': [('MODULE.JSTZD', '结算调整单'), ('MODULE.LWFBJSTZD', '劳务分包结算调整单'), ('MODULE.ZYFBJSTZD', '专业分包结算调整单'),
                         ('MODULE.LWFBYJSTZD', '劳务分包预结算调整单'), ('MODULE.ZYFBYJSTZD', '专业分包预结算调整单')],
     'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
-                     ('MODULE.ZYFBHT', '专业分包合同')],
+                     ('MODULE.ZYFBHT', '专业分包合同'), ('MODULE.JXZLHT', '机械租赁合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
@@ -139,7 +140,8 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
     row = (code, name, key, main or '', ';'.join(details), k, area, folder)
     if key in DEPLOYED_AS:
-        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3])) + row[4:] for c, n in DEPLOYED_AS[key]]
+        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3]), ';'.join([row[4]] + MORE_DETAILS.get(c[7:].upper(), '').split())) + row[5:]
+                 for c, n in DEPLOYED_AS[key]]
     else:
         rows.append(row)
 
@@ -153,7 +155,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
-          ('MODULE.JXZLHT', '机械租赁合同', 'JX_ZLHT', 'JX_ZLHT_MX;JX_ZLHT_GCLMX', 'Modules/JXZLHT'),
+          ('MODULE.JXGZSQ', '机械购置申请', 'JX_GZSQ', 'JX_GZSQ_MX;JX_JXZD', 'Modules/JSGZSQ'),
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),

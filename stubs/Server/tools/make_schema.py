@@ -126,7 +126,7 @@ EXTRA = {
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
-               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
+               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -382,6 +382,9 @@ HOSTED = {
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
     'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
+    'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
+    'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),

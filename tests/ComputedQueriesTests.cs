@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.GCJS;
 using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.HSTZ;
@@ -14,6 +15,7 @@ using Braletor.GEPS.Business.Modules.HTPJ;
 using Braletor.GEPS.Business.Modules.XQHTETBFX;
 using Braletor.GEPS.Business.Modules.ZYGRFBQK;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -409,6 +411,52 @@ namespace Braletor.GEPS.Tests
                     LRows[0].GetAsInteger("BTID"), LRows[0].GetAsFloat("HTJE"), LRows[0].GetAsFloat("LJGJJE"), LRows[0].GetAsFloat("LJJSJE"), LRows[0].GetAsFloat("LJZFJE") });
                 Assert.Equal(52, LRows[1].GetAsInteger("HZDWID"));
                 Assert.True(LRows[1].GetIsNull("HTID"));
+            }
+        }
+
+        [Fact]
+        public void WorksSettlementSummaryTakesTheBooksOfTheContractsSettlementsHereAndBelow()
+        {
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900031 } }, new ServerRow { { "SGHTID", 900039 } });
+            // Settlements on contract 900031 of org 3 (under 2) and of org 2 itself, an earlier summary of org 2, one on another contract.
+            Store("SR_GCJS", new ServerRow { { "GCJSID", 900030 }, { "BZJGID", 3 }, { "SGHTID", 900031 } },
+                new ServerRow { { "GCJSID", 900040 }, { "BZJGID", 2 }, { "SGHTID", 900031 } },
+                new ServerRow { { "GCJSID", 900041 }, { "BZJGID", 2 }, { "SGHTID", 900031 }, { "HZBZ", true } },
+                new ServerRow { { "GCJSID", 900032 }, { "BZJGID", 3 }, { "SGHTID", 900039 } });
+            Store("YS", new ServerRow { { "YSID", 900034 }, { "LX", 1 } }, new ServerRow { { "YSID", 900037 }, { "LX", 1 } },
+                new ServerRow { { "YSID", 900044 }, { "LX", 1 } }, new ServerRow { { "YSID", 900045 }, { "LX", 1 } });
+            Store("SR_GCJS_YSMX", new ServerRow { { "GCJSYSMXID", 900033 }, { "GCJSID", 900030 }, { "BillID", 900030 }, { "YSID", 900034 } },
+                new ServerRow { { "GCJSYSMXID", 900035 }, { "GCJSID", 900032 }, { "BillID", 900032 }, { "YSID", 900037 } },
+                new ServerRow { { "GCJSYSMXID", 900042 }, { "GCJSID", 900040 }, { "BillID", 900040 }, { "YSID", 900044 } },
+                new ServerRow { { "GCJSYSMXID", 900043 }, { "GCJSID", 900041 }, { "BillID", 900041 }, { "YSID", 900045 } });
+            Store("SR_GCJS_YYSMX", new ServerRow { { "GCJSYYSMXID", 900036 }, { "GCJSYSMXID", 900033 }, { "YSID", 900034 } });
+            GEPSGCJSFrame LFrame = Open<GEPSGCJSFrame>("MODULE.GCJS", 2);
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridPopupFrame LPopup = (GEPSModuleGridPopupFrame)((GEPSEditor)s).Frame;
+                LPopup.dsDataPopup.CurrentRecord = LPopup.TblDataPopup.TableIntf.FindByID(900031);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                typeof(GEPSGCJSFrame).GetMethod("acDJHZExecute", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(900031, LBill.GetAsInteger("SGHTID"));
+                Assert.True(LBill.GetAsBoolean("HZBZ"));
+                // The new summary holds rows of org 3's and org 2's own settlements on the contract (their books), with their lines.
+                IGSPRecord[] LBooks = LFrame.BizModel.TableByName("SR_GCJS_YSMX", "").CreateRecordList("GCJSID = " + LBill.ID).Cast<IGSPRecord>().ToArray();
+                Assert.Equal(new[] { 900034, 900044 }, LBooks.Select(b => b.GetAsInteger("YSID")).OrderBy(i => i));
+                Assert.All(LBooks, b => Assert.True(b.ID < 900000 && b.GetAsInteger("BillID") == LBill.ID));
+                IGSPRecord LLine = LFrame.BizModel.TableByName("SR_GCJS_YYSMX", "").CreateRecordList("GCJSYSMXID in [" + string.Join(",", LBooks.Select(b => b.ID)) + "]").Cast<IGSPRecord>().Single();
+                Assert.Equal(900034, LLine.GetAsInteger("YSID"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
             }
         }
     }

@@ -74,6 +74,12 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
+# A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
+# (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
+# books themselves stay those of the settlements).
+GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
+GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
+            ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -124,6 +130,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
     ('MODULE.ZJJH.FGFXX', FGFXX),
+    ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.

@@ -65,6 +65,7 @@ EXTRA = {
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
+    'SR_GCJS': 'SGHTID:int:SR_SGHT',  # the settled contract (GEPSGCJSYSSDetailFrame's smSumData: @dsBillList.SGHTID)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)

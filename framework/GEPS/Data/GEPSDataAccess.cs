@@ -46,6 +46,9 @@ namespace Braletor.GEPS.Data
         public void Load(GSPModelProvider AProvider, IGSPModel AModel, IDictionary<string, object> AParams)
         {
             Dictionary<string, object> LParams = Merge(AProvider.Arguments, AParams);
+            IGEPSModuleContext LContext = ContextOf(AProvider.Owner);
+            if (LContext != null && !LParams.ContainsKey("ContextOrgID"))
+                LParams["ContextOrgID"] = LContext.OrgID;
             string LName = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
             string LFile = SettingsFile(AProvider, LName);
             if (LFile != null)
@@ -54,6 +57,18 @@ namespace Braletor.GEPS.Data
                 return;
             }
             CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
+        }
+
+        /// <summary>The context of the module the owner works in (a frame, detail frame or editor popup of a module), which
+        /// the server reads as the parameter ContextOrgID (the module's organisation); null when none.</summary>
+        private static IGEPSModuleContext ContextOf(object AOwner)
+        {
+            ClientFramework.Editors.GEPSPopupFrame LPopup = AOwner as ClientFramework.Editors.GEPSPopupFrame;
+            if (LPopup != null)
+                return LPopup.Module == null ? null : LPopup.Module.ModuleContext;
+            ClientFramework.Templates.GEPSDetailFrame LDetail = AOwner as ClientFramework.Templates.GEPSDetailFrame;
+            ClientFramework.Templates.GEPSFrame LFrame = AOwner as ClientFramework.Templates.GEPSFrame;
+            return LDetail != null ? LDetail.ModuleContext : LFrame != null ? LFrame.ModuleContext : null;
         }
 
         /// <summary>A definition named "X.GSP" that is a settings file: a full path, or a file in the module folder (ConfigPath

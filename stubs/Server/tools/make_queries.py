@@ -283,6 +283,16 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
+# (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
+_SW = '~XMSWSGTJID.~DJID.'
+HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

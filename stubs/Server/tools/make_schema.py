@@ -94,6 +94,8 @@ EXTRA = {
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
+    'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',

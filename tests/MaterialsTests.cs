@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -45,21 +46,40 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            CloseAll();
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
                 Directory.Delete(FRoot, true);
         }
 
+        /// <summary>Frames the test opened; disposed on Restart and after the test.</summary>
+        private readonly List<Control> FOpened = new List<Control>();
+
+        private void CloseAll()
+        {
+            foreach (Control LFrame in FOpened)
+                LFrame.Dispose();
+            FOpened.Clear();
+        }
+
         private void Restart()
         {
+            CloseAll();
             GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
         }
 
-        private static GEPSBillFrame Open(string AModuleCode)
+        private GEPSBillFrame Open(string AModuleCode)
         {
-            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            return Open<GEPSBillFrame>(AModuleCode);
+        }
+
+        private T Open<T>(string AModuleCode) where T : Control
+        {
+            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            FOpened.Add(LFrame);
+            return LFrame;
         }
 
         private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
@@ -166,10 +186,14 @@ namespace Braletor.GEPS.Tests
                 LTickets.LogCommand();
                 Assert.True(LTickets.Save(null));
             }
+            LTickets.Dispose();
 
-            // MODULE.SHJSD: 选择单据 picks both; the material rows hold each price's quantity.
+            // MODULE.SHJSD: its ticket page offers 选择单据 and 删除单据, no 增加 (a row is a picked ticket);
+            // 选择单据 picks both; the material rows hold each price's quantity.
             GEPSBillFrame LFrame = Open("MODULE.SHJSD");
             GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LFrame);
+            Assert.Equal(3, LPage.tbxDetail.CommandLinks.Count);
+            Assert.DoesNotContain(LPage.tbxDetail.CommandLinks, l => l.Command == LPage.c1CommandAdd);
             int LBillID = LFrame.NewBill().ID;
             Pick(LPage, "选择单据", LIDs);
             Assert.Equal(new[] { 8.0, 12.0 }, Rows(LPage).Select(r => r.GetAsFloat("SL")).OrderBy(d => d));
@@ -199,7 +223,7 @@ namespace Braletor.GEPS.Tests
         public void ConcreteSurchargeCostSubjectIsMappedForTheOrg()
         {
             // MODULE.SPHNTFJFZD: a surcharge's cost subject is kept per org (SHFJFZDCBKMGJ) and marks the row as the org's own.
-            GEPSModuleGridFrame LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            GEPSModuleGridFrame LFrame = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             foreach (var LFee in new[] { new { MC = "泵送费", KM = 61 }, new { MC = "超时费", KM = 63 } })
             {
                 LFrame.c1CommandInsert.PerformClick();
@@ -211,7 +235,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
 
             Restart();
-            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            LFrame = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             IGSPTable LMapping = LFrame.BizModel.TableByName("SHFJFZDCBKMGJ", "");
             Assert.Equal(new[] { "泵送费 61 3", "超时费 63 3" }, Enumerable.Range(0, LMapping.RecordCount).Select(i => LMapping.GetRecords(i))
                 .Select(r => string.Format("{0} {1} {2}", r.EvalExpr("~SHFJFID.MC").AsString, r.GetAsInteger("CBKMID"), r.GetAsInteger("BZJGID"))).OrderBy(x => x));
@@ -229,16 +253,19 @@ namespace Braletor.GEPS.Tests
             LSettlements.LogCommand();
             Assert.True(LSettlements.Save(null));
 
-            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement.
+            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement;
+            // picked, one adjustment bill of it is made and saved, and no other.
             Restart();
             GEPSBillFrame LFrame = Open("MODULE.CLJGTCD");
             string LOffered = null;
             EventHandler LShown = (s, e) =>
             {
                 GEPSEditor LEditor = (GEPSEditor)s;
-                IGSPRecordList LRows = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords();
+                GEPSSelectDetailFrame LPick = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                IGSPRecordList LRows = LPick.GetSourceRecords();
                 LOffered = string.Join(",", LRows.Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd")));
-                LEditor.Cancel();
+                LPick.dsData.CurrentRecord = LRows[0];
+                LEditor.Ok();
             };
             GEPSEditor.FormShown += LShown;
             try
@@ -252,6 +279,10 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor.FormShown -= LShown;
             }
             Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
+            Restart();
+            LFrame = Open("MODULE.CLJGTCD");
+            Assert.Equal(new[] { LSettlement.ID + " 2026-11-20" }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf)
+                .Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("TCRQ")).ToString("yyyy-MM-dd")));
         }
     
         [Fact]
@@ -322,7 +353,7 @@ namespace Braletor.GEPS.Tests
         public void IssueBillAsksBeforeTakingMoreThanThePartPlanLeaves()
         {
             // A quota material (XEJB 1: 螺纹钢) planned at 10 for the part 基础 (MODULE.CLJDJH).
-            GEPSFrame LDictionary = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(3));
+            GEPSFrame LDictionary = Open<GEPSFrame>("MODULE.CLZD");
             LDictionary.BizModel.TableByName("CL_CLZD", "").FindByID(21).SetAsInteger("XEJB", 1);
             LDictionary.LogCommand();
             Assert.True(LDictionary.Save(null));
@@ -426,7 +457,7 @@ namespace Braletor.GEPS.Tests
         public void ConcreteSettlementSurchargeTakesTheOrgsCostSubject()
         {
             // MODULE.SPHNTFJFZD: 泵送费 is mapped to cost subject 61 for org 3.
-            GEPSModuleGridFrame LFees = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            GEPSModuleGridFrame LFees = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             LFees.c1CommandInsert.PerformClick();
             LFees.dsData.SetAsString("MC", "泵送费");
             LFees.dsData.SetAsInteger("CBKMID", 61);

@@ -155,9 +155,11 @@ namespace Braletor.GEPS.ClientFramework
         /// <summary>
         /// Brings ASource (a record, records or a table) into ADest of the module's model: each
         /// record updates the ADest record with the same ID (or the same "!" key values), or is added
-        /// with its ID. Every field both tables have is copied; AFields adds or overrides items
-        /// ("BZJGID=7", "T=S"). With ASyncMasters, the master records that the foreign keys named in
-        /// AFields point to are brought from the source's model into AModel too.
+        /// with its ID; a record of another table that carries no ADest key (no "!" keys, no field
+        /// named as ADest's key) is no ADest record and is not added. Every field both tables have
+        /// is copied; AFields adds or overrides items ("BZJGID=7", "T=S"). With ASyncMasters, the
+        /// master records that the foreign keys named in AFields point to are brought from the
+        /// source's model into AModel too.
         /// </summary>
         public static void SyncModuleModel(GSPModelProvider AModel, IGSPTable ADest, object ASource, string AFields = "*", bool ASyncMasters = false)
         {
@@ -172,7 +174,8 @@ namespace Braletor.GEPS.ClientFramework
                 {
                     if (LRecord.Table == ADest)
                         continue; // a record being inserted into ADest itself: nothing to copy (and no second insert)
-                    SyncRecord(LRecord, ADest, LMapping, true, true);
+                    if (LMapping.Keys.Count > 0 || LRecord.Table.TableSchema.FindFieldSchema(ADest.TableSchema.PrimaryKey) != null)
+                        SyncRecord(LRecord, ADest, LMapping, true, true);
                     if (ASyncMasters)
                         SyncMasters(LRecord, LModel, LMapping);
                 }

@@ -33,7 +33,7 @@ namespace Braletor.GEPS.Common
             c1CommandMoveDown = NewCommand(alModuleDetail, c1chModuleDetail, acMoveDown, out c1btnMoveDown);
             c1btnAdd = c1CommandLinkAdd;
             c1btnDelete = c1CommandLinkDelete;
-            tbxDetail.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAddChild, c1btnLevelUp, c1btnLevelDown, c1btnMoveUp, c1btnMoveDown });
+            DefaultLinks.AddRange(new C1CommandLink[] { c1CommandLinkAddChild, c1btnLevelUp, c1btnLevelDown, c1btnMoveUp, c1btnMoveDown });
             alModuleDetail.EndInit();
         }
 

@@ -30,6 +30,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GSPGridImportExcelAction acImportExcel;
         public C1Command c1CommandAdd, c1CommandDelete, c1CommandExportExcel, c1ImportExcel;
         public C1CommandLink c1CommandLinkAdd, c1CommandLinkDelete, c1CommandLinkExportExcel, c1CommandLinkImportExcel;
+        /// <summary>The toolbar's links when the page's own designer lists none (a designer lists the whole toolbar).</summary>
+        protected readonly System.Collections.Generic.List<C1CommandLink> DefaultLinks = new System.Collections.Generic.List<C1CommandLink>();
 
         private void InitializeGridDetailComponent()
         {
@@ -60,7 +62,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1CommandDelete = NewCommand(alModuleDetail, c1chModuleDetail, acDelete, out c1CommandLinkDelete);
             c1CommandExportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acExportExcel, out c1CommandLinkExportExcel);
             c1ImportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acImportExcel, out c1CommandLinkImportExcel);
-            tbxDetail.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
+            DefaultLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
             c1chModuleDetail.Commands.Add(pmBillDetail);
 
             Controls.Add(ggBillDetail);

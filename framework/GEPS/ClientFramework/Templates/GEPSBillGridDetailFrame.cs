@@ -166,6 +166,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected internal override void OnInit()
         {
             base.OnInit();
+            if (tbxDetail.CommandLinks.Count == 0)
+                tbxDetail.CommandLinks.AddRange(DefaultLinks.ToArray());
             if (tblBillDetail.Database == null)
                 tblBillDetail.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))

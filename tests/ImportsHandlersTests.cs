@@ -114,6 +114,73 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new object[] { 73, 300000.0, 60000.0 }, new object[] { LMachine.GetAsInteger("JXID"), LMachine.GetAsFloat("YZ"), LMachine.GetAsFloat("YTZJ") });
         }
 
+        /// <summary>Adds AElements (seed rows) to the copy's Seed.xml and starts again on a fresh data folder.</summary>
+        private void Reseed(params string[] AElements)
+        {
+            string LSeedFile = Path.Combine(FRoot, "Config", "Seed.xml");
+            System.Xml.Linq.XDocument LSeed = System.Xml.Linq.XDocument.Load(LSeedFile);
+            foreach (string LElement in AElements)
+                LSeed.Root.Add(System.Xml.Linq.XElement.Parse(LElement));
+            LSeed.Save(LSeedFile);
+            GEPSServiceAgent.Connect(null);
+            Directory.Delete(Path.Combine(FRoot, "Data"), true);
+            Restart();
+        }
+
+        [Fact]
+        public void LeaseSettlementImportBringsInTheContractsEntryBills()
+        {
+            // A rental contract (200) and its entry bill (210) with one machine row: file number ZL-001, entry fee 800.
+            Reseed("<DJ DJID='201' ModuleCode='MODULE.JXZLHT' BZJGID='3'/>", "<JX_ZLHT ZLHTID='200' DJID='201'/>",
+                "<DJ DJID='211' ModuleCode='MODULE.JXJCD' BZJGID='3'/>", "<JX_JCD JCDID='210' DJID='211' ZLHTID='200' LX='1' JCRQ='2026-11-02'/>",
+                "<JX_JCD_MX JCDMXID='212' BillID='210' JCDID='210' JXID='73' GLBH='ZL-001' JCCF='800'/>");
+            ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械设备名称", "规格型号", "管理编号", "租赁金额" }, new[] { "汽车起重机", "25t", "", "5000" });
+            GEPSBillFrame LFrame = Open("MODULE.ZLJXJSD");
+            int LBillID;
+            try
+            {
+                GEPSBillGridDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_ZLMXFrame>(LFrame);
+                Assert.Equal("TGEPSJXZLJSDExcelImportHelper", LPage.ExcelImportHelperName);
+                IGSPRecord LBill = LFrame.NewBill();
+                LBillID = LBill.ID;
+                LBill.SetAsInteger("ZLHTID", 200);
+                LPage.acImportExcel.Update();
+                LPage.acImportExcel.Execute();
+                IGSPRecord LRow = LPage.DetailView.GetRecords(0);
+                Assert.Equal(new object[] { 73, 5000.0 }, new object[] { LRow.GetAsInteger("JXID"), LRow.GetAsFloat("JE") });
+                IGSPRecord LEntry = LFrame.BizModel.TableByName("JX_JCD_MX").FindByID(212);
+                Assert.Equal(new object[] { "ZL-001", 800.0, "2026-11-02" }, new object[] { LEntry.GetAsString("GLBH"), LEntry.GetAsFloat("JCCF"), LFrame.BizModel.TableByName("JX_JCD").FindByID(210).GetAsString("JCRQ") });
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+
+            Restart();
+            LFrame = Open("MODULE.ZLJXJSD");
+            try
+            {
+                IGSPRecordList LRows = LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal("73:5000", string.Join(";", LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("JXID") + ":" + r.GetAsFloat("JE"))));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            // The entry bill itself is kept as it was (contract and bill record).
+            GEPSBillFrame LJCD = Open("MODULE.JXJCD");
+            try
+            {
+                IGSPRecord LJCDRecord = LJCD.BizModel.TableByName("JX_JCD").FindByID(210);
+                Assert.Equal(new object[] { 200, 211 }, new object[] { LJCDRecord.GetAsInteger("ZLHTID"), LJCDRecord.GetAsInteger("DJID") });
+            }
+            finally
+            {
+                LJCD.Dispose();
+            }
+        }
+
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
         /// in the first data row.</summary>
         private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)

@@ -12,6 +12,7 @@ using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTPJ;
+using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.XQHTETBFX;
 using Braletor.GEPS.Business.Modules.ZYGRFBQK;
 using Braletor.GEPS.ClientFramework;
@@ -456,6 +457,45 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void MonthPlanSummaryTakesTheReportedPlansOfTheUnitsBelow()
+        {
+            Store("XM_DWGC", new ServerRow { { "DWGCID", 900060 }, { "XMID", 1 } });
+            Store("DJ", new ServerRow { { "DJID", 900061 }, { "BZJGID", 3 }, { "DJLX", "YDSCJH" }, { "DJReported", true } },
+                new ServerRow { { "DJID", 900062 }, { "BZJGID", 3 }, { "DJLX", "YDSCJH" } }, new ServerRow { { "DJID", 900063 }, { "BZJGID", 2 }, { "DJLX", "YDSCJH" } });
+            // Org 3's reported plan of May 2026 and its plan not reported; org 2's own plan of the month.
+            Store("SC_YDSCJH", new ServerRow { { "YDSCJHID", 900064 }, { "DJID", 900061 }, { "NF", 2026 }, { "YF", 5 } },
+                new ServerRow { { "YDSCJHID", 900065 }, { "DJID", 900062 }, { "NF", 2026 }, { "YF", 5 } },
+                new ServerRow { { "YDSCJHID", 900066 }, { "DJID", 900063 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900067 }, { "BillID", 900064 }, { "DWGCID", 900060 }, { "NeedGather", true }, { "JZMJ", 500.0 }, { "SRJE", 120.0 } },
+                new ServerRow { { "YDSCJHMXID", 900068 }, { "BillID", 900065 }, { "DWGCID", 900060 }, { "NeedGather", true }, { "JZMJ", 9.0 }, { "SRJE", 9.0 } });
+            Store("SC_YDSCJH_CZMX", new ServerRow { { "YDSCJHCZMXID", 900071 }, { "YDSCJHMXID", 900067 }, { "JE", 120.0 } },
+                new ServerRow { { "YDSCJHCZMXID", 900072 }, { "YDSCJHMXID", 900068 }, { "JE", 9.0 } });
+            Store("SC_YDSCJH_JGMX", new ServerRow { { "YDSCJHJGMXID", 900069 }, { "BillID", 900064 }, { "JGID", 3 }, { "NeedGather", true }, { "JZMJ", 500.0 }, { "JE", 120.0 } },
+                new ServerRow { { "YDSCJHJGMXID", 900070 }, { "BillID", 900065 }, { "JGID", 3 }, { "NeedGather", true }, { "JE", 9.0 } });
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCJHFrame LFrame = Open<GEPSYDSCJHFrame>("MODULE.YDSCJH", 2);
+            try
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.BizModel.TableByName("SC_YDSCJH", "").FindByID(900066);
+                GEPSSCJHTJDetailFrames LPages = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single();
+                typeof(GEPSSCJHTJDetailFrames).GetMethod("acGenerateHZDataExecut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LPages, new object[] { null, EventArgs.Empty });
+                // Org 2's plan now has the unit work of org 3's reported plan and org 3's row with its amount.
+                IGSPRecord LMX = LFrame.BizModel.TableByName("SC_YDSCJH_MX", "").CreateRecordList("BillID = 900066").Cast<IGSPRecord>().Single();
+                Assert.Equal(900060, LMX.GetAsInteger("DWGCID"));
+                Assert.Equal(500, LMX.GetAsFloat("JZMJ"));
+                Assert.Equal(120, LFrame.BizModel.TableByName("SC_YDSCJH_CZMX", "").CreateRecordList("YDSCJHMXID = " + LMX.ID).Cast<IGSPRecord>().Sum(r => r.GetAsFloat("JE")));
+                IGSPRecord LJG = LFrame.BizModel.TableByName("SC_YDSCJH_JGMX", "").CreateRecordList("(BillID = 900066) and (JGID = 3)").Cast<IGSPRecord>().Single();
+                Assert.Equal(120, LJG.GetAsFloat("JE"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
                 LFrame.Dispose();
             }
         }

@@ -56,6 +56,9 @@ namespace Braletor.GEPS.Data
                 LoadSettingsFile(LFile, AModel);
                 return;
             }
+            string LCaller = CallerModule(AProvider.Owner);
+            if (string.IsNullOrEmpty(AProvider.ModuleCode) && LCaller != null && GEPSServiceAgent.Server.FindQuery(LCaller + "." + LName) != null)
+                LName = LCaller + "." + LName; // a definition shared by several screens, as the caller's module has it
             CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
         }
 
@@ -69,6 +72,15 @@ namespace Braletor.GEPS.Data
             ClientFramework.Templates.GEPSDetailFrame LDetail = AOwner as ClientFramework.Templates.GEPSDetailFrame;
             ClientFramework.Templates.GEPSFrame LFrame = AOwner as ClientFramework.Templates.GEPSFrame;
             return LDetail != null ? LDetail.ModuleContext : LFrame != null ? LFrame.ModuleContext : null;
+        }
+
+        /// <summary>The module (its settings folder) of the frame or detail frame that owns a model; null when none.</summary>
+        private static string CallerModule(object AOwner)
+        {
+            ClientFramework.Templates.GEPSDetailFrame LDetail = AOwner as ClientFramework.Templates.GEPSDetailFrame;
+            ClientFramework.Templates.GEPSFrame LFrame = AOwner as ClientFramework.Templates.GEPSFrame;
+            string LPath = LDetail != null ? LDetail.ConfigPath : LFrame != null ? LFrame.ConfigPath : null;
+            return string.IsNullOrEmpty(LPath) ? null : LPath;
         }
 
         /// <summary>A definition named "X.GSP" that is a settings file: a full path, or a file in the module folder (ConfigPath

@@ -297,6 +297,17 @@ HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as 
                        'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
                        '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
                        '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
+# ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
+# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
+for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
+    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s~DJID.~BZJGID.OrgPID = @OrgID)' % (
+        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, p)
+    HAND['MODULE.%s.HZData.sml' % _m] = [
+        ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
+        ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
+        ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
+        ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]

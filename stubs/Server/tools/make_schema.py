@@ -202,12 +202,12 @@ FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.
 for x, (zq, mx, jg, cz) in SC.items():
     m = 'SC_' + x
     f = lambda t: ' '.join(a + ':float' for a in t.split())
-    EXTRA[m] = 'NF:int BZJGID:int:Org FZR' + (' %s:int' % zq if zq else '')
+    EXTRA[m] = 'NF:int BZJGID:int:Org FZR BillID:int' + (' %s:int' % zq if zq else '')
     EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
                         % (m, x, mx, f(cz)))
     EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
     EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
-    FORMULA[m] = {'BZJGID': '~DJID.BZJGID'}
+    FORMULA[m] = {'BZJGID': '~DJID.BZJGID', 'BillID': x + 'ID'}  # BillID: the bill's key as its rows name it (GenerateHZDataFromChild)
     FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
 EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
 FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'

@@ -57,7 +57,7 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
         }
 
         /// <summary>
-        /// Only foreign-key fields from the MX update list that are null on the source record are
+        /// Only foreign-key fields from the MX update list that hold a value on the source record are
         /// passed to SyncModuleModel, matched as field name = master primary key.
         /// </summary>
         private void SyncForeignKeyTables(IGSPRecord ASourceRecord)
@@ -68,7 +68,7 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
             foreach (string vFKName in FFields.Split(';'))
             {
                 vField = ASourceRecord.FindField(vFKName);
-                if ((vField != null) && (vField.FieldKind == TGSPFieldKind.ForeignKey) && vField.IsNull)
+                if ((vField != null) && (vField.FieldKind == TGSPFieldKind.ForeignKey) && !vField.IsNull)
                 {
                     vBaseRecord = ASourceRecord.GetMasterRecord(String.Format("~{0}", vFKName));
                     GEPSClientUtils.SyncModuleModel(BizModel, BizModel.TableByName(ASourceRecord.Table.Name, "")

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.FBGYSPJ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
@@ -17,6 +19,7 @@ using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -64,19 +67,30 @@ namespace Braletor.GEPS.Tests
             return LBill;
         }
 
+        private static void Done(GEPSFrame AFrame)
+        {
+            AFrame.Close();
+            AFrame.Dispose();
+        }
+
+        private static T Member<T>(object AOwner, string AName)
+        {
+            return (T)AOwner.GetType().GetField(AName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AOwner);
+        }
+
         [Fact]
         public void FirstTemplateAndRootCategoryChildCanBeAdded()
         {
             GEPSHTFBFrame LHTFB = Open<GEPSHTFBFrame>("MODULE.HTFB");
             Assert.False(LHTFB.CanModify());
             Assert.True(LHTFB.CanAdd());
-            LHTFB.Close();
+            Done(LHTFB);
             GEPSHTFLFrame LHTFL = Open<GEPSHTFLFrame>("MODULE.HTFL");
             Assert.Equal(1, LHTFL.dsData.CurrentRecord.Level("HTFLPID"));
             LHTFL.alModule.UpdateActions();
             Assert.True(LHTFL.acInsertChild.Enabled);
             Assert.False(LHTFL.acInsert.Enabled);
-            LHTFL.Close();
+            Done(LHTFL);
         }
 
         [Fact]
@@ -92,7 +106,7 @@ namespace Braletor.GEPS.Tests
             LBill.SetAsFloat("YFJE", 400);
             Assert.Equal(300, LBill.GetAsFloat("SQJE"));
             LFrame.Cancel();
-            LFrame.Close();
+            Done(LFrame);
         }
 
         [Fact]
@@ -102,10 +116,10 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LContract = NewContract(LHT, 40000);
             Assert.Equal(40000, LContract.GetAsFloat("HJJE"));
             NewContract(LHT, 25000);
-            LHT.Close();
+            Done(LHT);
             LHT = Open<GEPSHTFrame>("MODULE.ZYFBHT");
             NewContract(LHT, 9000);
-            LHT.Close();
+            Done(LHT);
 
             GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ");
             IGSPRecordList LContracts = LFrame.GetContracts();
@@ -117,14 +131,14 @@ namespace Braletor.GEPS.Tests
             Assert.Contains(LFrame.DetailFrames, f => f.Caption == "材料核算单据");
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
-            LFrame.Close();
+            Done(LFrame);
             LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBJS");
             LParam.SetAsFloat("TJRQ", new DateTime(2026, 11, 30).ToOADate());
             Assert.NotNull(LFrame.NewYSTJBill(LParam));
             Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LFrame.TJZQ);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
-            LFrame.Close();
+            Done(LFrame);
 
             Restart();
             LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
@@ -132,9 +146,13 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LHTRecord = LHT.CurrentBill.DataRecord.GetMasterRecord("~HTID");
             Assert.Equal("LWFBHT", LHTRecord.GetAsString("DJLX"));
             Assert.Equal(LHT.CurrentBill.DataRecord.GetAsFloat("JE"), LHTRecord.GetAsFloat("HTJE"));
-            LHT.Close();
-            Assert.Equal(1, Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ").dsBillList.RowNodes.Count);
-            Assert.Equal(0, Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ").dsBillList.RowNodes.Count);
+            Done(LHT);
+            LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBCZTJ");
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            Done(LFrame);
+            LFrame = Open<GEPSYSTJFrame>("MODULE.ZYFBCZTJ");
+            Assert.Equal(0, LFrame.dsBillList.RowNodes.Count);
+            Done(LFrame);
 
             // 结算调整单: 新增 offers the settlements (EditModuleCode); each picked one gets its notice
             GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.LWFBJSTZD");
@@ -147,7 +165,7 @@ namespace Braletor.GEPS.Tests
                 .Invoke(LTZD, new object[] { LSettlements, null });
             Assert.Equal(LSettlements[0].GetAsInteger("DJID"), LTZD.CurrentBill.DataRecord.GetAsInteger("JSDJID"));
             Assert.False(LTZD.HasDataChanged());
-            LTZD.Close();
+            Done(LTZD);
         }
 
         [Fact]
@@ -168,7 +186,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(GEPSModelTypes.HZDW_PDZT_BHG, LSecond.GetAsInteger("ZZPDZT"));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
-            LFrame.Close();
+            Done(LFrame);
         }
 
         [Fact]
@@ -182,7 +200,7 @@ namespace Braletor.GEPS.Tests
             LBill.SetAsFloat("SQJE", 1500);
             Assert.Equal(800, LBill.GetAsFloat("FKJE"));
             LFrame.Cancel();
-            LFrame.Close();
+            Done(LFrame);
         }
 
         [Fact]
@@ -198,7 +216,47 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("SGHT", LBill.GetMasterRecord("~HTID").GetAsString("DJLX"));
             Assert.Equal(500000, LBill.GetMasterRecord("~HTID").GetAsFloat("HTJE"));
             Assert.Contains("MODULE.GCKSQ", LFrame.DetailInfoModuleCodes);
-            LFrame.Close();
+            Done(LFrame);
+        }
+
+        [Fact]
+        public void NoticesByCategoryListTheSettlementTypesAndMakeTheMissingNotices()
+        {
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            IGSPRecord LContract = NewContract(LHT, 40000);
+            Done(LHT);
+            GEPSYSTJFrame LJS = Open<GEPSYSTJFrame>("MODULE.LWFBJS");
+            IGSPRecord LParam = LJS.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LContract.ID);
+            LParam.SetAsFloat("TJRQ", DateTime.Today.AddDays(-1).ToOADate());
+            LJS.NewYSTJBill(LParam);
+            LJS.LogCommand();
+            Assert.True(LJS.Save(null));
+            Done(LJS);
+
+            GEPSJSTZDWithLBFrame LFrame = Open<GEPSJSTZDWithLBFrame>("MODULE.JSTZDWithLB");
+            try
+            {
+                Assert.Equal(4, Member<GSPTable>(LFrame, "tblModuleList").RecordCount);
+                Assert.Equal("MODULE.LWFBYJSTZD", Member<GEPSDataSource>(LFrame, "dsModuleList").CurrentRecord.GetAsString("ModuleCode"));
+                GEPSJSTZDFrame LShown = Assert.Single(Member<SplitContainer>(LFrame, "splitContainer1").Panel2.Controls.OfType<GEPSJSTZDFrame>());
+                Assert.Equal("MODULE.LWFBYJSTZD", LShown.Module.ModuleCode);
+                // 统一新增: each type's settlements of up to today without a notice get one, once
+                Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acAllNew").Execute();
+                Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acAllNew").Execute();
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+            Assert.Equal("", FMessages);
+            GEPSJSTZDFrame LTZD = Open<GEPSJSTZDFrame>("MODULE.LWFBJSTZD");
+            Assert.Equal(1, LTZD.dsBillList.RowNodes.Count);
+            Assert.Equal(DateTime.Today.ToOADate(), LTZD.CurrentBill.DataRecord.GetAsFloat("TZRQ"));
+            Done(LTZD);
+            LTZD = Open<GEPSJSTZDFrame>("MODULE.ZYFBJSTZD");
+            Assert.Equal(0, LTZD.dsBillList.RowNodes.Count);
+            Done(LTZD);
         }
     }
 }

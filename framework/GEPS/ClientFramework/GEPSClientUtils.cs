@@ -157,7 +157,9 @@ namespace Braletor.GEPS.ClientFramework
         /// record updates the ADest record with the same ID (or the same "!" key values), or is added
         /// with its ID. Every field both tables have is copied; AFields adds or overrides items
         /// ("BZJGID=7", "T=S"). With ASyncMasters, the master records that the foreign keys named in
-        /// AFields point to are brought from the source's model into AModel too.
+        /// AFields point to are brought from the source's model into AModel too. Where AFields is one
+        /// foreign key of ADest to another table, the record it is about to point to (ASource, that
+        /// key's value in its field AFields) is brought into AModel's master table as loaded, not into ADest.
         /// </summary>
         public static void SyncModuleModel(GSPModelProvider AModel, IGSPTable ADest, object ASource, string AFields = "*", bool ASyncMasters = false)
         {
@@ -165,6 +167,30 @@ namespace Braletor.GEPS.ClientFramework
                 return;
             GEPSMappingFields LMapping = new GEPSMappingFields(ADest.TableSchema, "*;" + AFields);
             IGSPModel LModel = AModel != null ? AModel.ModelIntf : ADest.Model;
+            IGSPForeignKeyFieldSchema LLink = ADest.TableSchema.FindFieldSchema(AFields) as IGSPForeignKeyFieldSchema;
+            if (LLink != null && !string.IsNullOrEmpty(LLink.MasterTableName) && !string.Equals(LLink.MasterTableName, ADest.Name, StringComparison.OrdinalIgnoreCase))
+            {
+                IGSPTable LMaster = LModel.FindTable(LLink.MasterTableName);
+                LModel.BeginPauseCommand();
+                try
+                {
+                    foreach (IGSPRecord LRecord in LMaster == null ? new IGSPRecord[0] : Records(ASource))
+                    {
+                        IGSPRecord LTarget = LMaster.FindByID(LRecord.GetAsInteger(AFields));
+                        bool LNew = LTarget == null;
+                        if (LNew)
+                            (LTarget = LMaster.NewRecord()).ID = LRecord.GetAsInteger(AFields);
+                        new GEPSMappingFields(LMaster.TableSchema, "*").Apply(LRecord, LTarget, LNew);
+                        if (LNew)
+                            LMaster.Append(LTarget);
+                    }
+                }
+                finally
+                {
+                    LModel.EndPauseCommand();
+                }
+                return;
+            }
             LModel.BeginLockObservers();
             try
             {

@@ -75,6 +75,10 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
+# the subcontract settlements and pre-settlements of the notice module's type (every one for the plain MODULE.JSTZD)
+JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from %s '
+                             'where ((@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1))%%s' % k
+                             for k in (('JSID', 'FB_JS'), ('YJSID', 'FB_YJS')))
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -185,10 +189,9 @@ HAND = OrderedDict([
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
-    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1) union all '
-                                        'select YJSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_YJS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1)', None)]),
+    # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)
+    ('MODULE.JSTZD.JSD', [('JSD', None, JSD_SQL % ('', ''), None),
+                          ('QueryResult', None, JSD_SQL % ((' and (JSRQ <= @JSJSRQ) and not CB_JSTZD.JSTID[JSDJID = ?DJID].Exist',) * 2), None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -283,6 +286,9 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
+                                                   "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

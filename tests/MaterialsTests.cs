@@ -476,5 +476,72 @@ namespace Braletor.GEPS.Tests
             LSurcharges.Append(LRow);
             Assert.Equal(61, LRow.GetAsInteger("CBKMID"));
         }
+
+        /// <summary>The records the page action AText offers (its editor is closed with Cancel).</summary>
+        private static string[] Offered(Control APage, string AText, Func<IGSPRecord, string> AShow)
+        {
+            string[] LResult = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                LResult = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords().Select(AShow).ToArray();
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LResult;
+        }
+
+        [Fact]
+        public void StockPickersOfferWhatTheReceiptsLeave()
+        {
+            // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 水泥 at 450 (its material page, 选择字典材料).
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            LReceipts.NewBill();
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            int LSteel = LRows[0].ID, LCement = LRows[1].ID;
+            Restart();
+
+            // MODULE.CLCKD: 选择在库材料 (TGEPZCCLBatchMutltiSelectEditor) offers both receipt rows; both picked with
+            // all they hold, then 4 of the steel issued.
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LPage = Page<GEPSCLCKDDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "21 10 4000", "22 30 450" }, Offered(LPage, "选择在库材料", r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("CLID"), r.GetAsFloat("BZSL"), r.GetAsFloat("DJ"))).OrderBy(x => x));
+            Pick(LPage, "选择在库材料", LSteel, LCement);
+            LRows = Rows(LPage).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            Assert.Equal(new[] { LSteel + " 21 10", LCement + " 22 30" }, LRows.Select(r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("ZKMXID"), r.GetAsInteger("CLID"), r.GetAsFloat("CKSL"))));
+            LRows[0].SetAsFloat("CKSL", 4);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+
+            // MODULE.CLKFBSD and MODULE.CLKFDBD: the in-site picker offers the 6 of steel left; the cement is all issued.
+            foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLKFDBD" })
+            {
+                GEPSBillFrame LLoss = Open(LCode);
+                GEPSBillCLDetailFrame LLossPage = Page<GEPSBillCLDetailFrame>(LLoss);
+                LLoss.NewBill();
+                Assert.Equal(new[] { LSteel + " 6" }, Offered(LLossPage, "选择字典材料", r => r.GetAsInteger("ZKMXID") + " " + r.GetAsFloat("BZSL")));
+                LLoss.Dispose();
+            }
+        }
     }
 }

@@ -57,6 +57,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)

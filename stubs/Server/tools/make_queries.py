@@ -75,6 +75,9 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
+# what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
+ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
+                      for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -271,6 +274,13 @@ HAND = OrderedDict([
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
+    # The in-stock batch pickers (TGEPSZCCLBatchMutltiSelectPopupFrame of the issue, loss and transfer bills): each stored
+    # receipt row (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return, loss and transfer
+    # rows of other bills that took of it), and the material categories.
+    ('EDITOR.ZCCL.BATCH.MULTI', [('QueryResult', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, '
+                                  '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
+                                  '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
+                                  '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),

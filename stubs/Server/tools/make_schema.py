@@ -386,7 +386,11 @@ HOSTED = {
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
-    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float ZKMXID:int DWHSID:int DJ:float', '', 'CL_CKD'),
+    # the receipt's material rows (MODULE.CLRK): the stock the in-stock pickers offer (EDITOR.ZCCL.BATCH.MULTI) is
+    # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
+    'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
+                  'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

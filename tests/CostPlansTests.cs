@@ -258,18 +258,42 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>A new income allocation of November (period asked) starts with the lines of November's income budget
-        /// ledger.</summary>
+        /// ledger, each allotted whole to the one accounting object. A part changed or added on its page (the mirror) goes
+        /// to the bill with its quantity in the line's proportion; Save refuses while a line's parts do not sum to its
+        /// amount, then saves them, read back after a restart.</summary>
         [Fact]
         public void IncomeAllocationStartsWithTheMonthsBudgetLedgerLines()
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
             GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3));
-            WithPeriod(2026, 11, () => LFrame.NewBill());
-            Assert.Equal("", LMessages);
-            Assert.Equal(new[] { "61:500:2", "62:300:1" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
-                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
-            LFrame.Dispose();
+            Func<IGSPTable, string> LRows = ATable => string.Join(" ", ATable.CreateRecordList("").Cast<IGSPRecord>().Select(r =>
+                r.EvalExpr("~SRFTDMXID.CBKMID").AsInteger + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
+            try
+            {
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                Assert.Equal("", LMessages);
+                IGSPTable LLines = LFrame.BizModel.TableByName("CB_SRFTD_MX", "");
+                Assert.Equal(new[] { "61:500:2", "62:300:1" }, LLines.CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE") + ":" + r.GetAsFloat("SL")).OrderBy(t => t));
+                IGSPTable LParts = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single().smData.TableByName("CB_SRFTD_FTMX");
+                Assert.Equal("61:5:500:2 62:5:300:1", LRows(LFrame.BizModel.TableByName("CB_SRFTD_FTMX", "")));
+                LParts.Locate("JE", 500.0).SetAsFloat("JE", 200);
+                Assert.False(LFrame.Save(null));
+                Assert.Equal("待分摊金额和已分摊金额不等，不能保存;", LMessages);
+                IGSPRecord LPart = LParts.NewRecord("SRFTDMXID;HSDXID", new object[] { LLines.Locate("CBKMID", 61).ID, 6 });
+                LParts.Append(LPart);
+                LPart.SetAsFloat("JE", 300);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadTable(LModel, "CB_SRFTD_MX", null, null);
+            Assert.Equal("61:5:200:0.8 61:6:300:1.2 62:5:300:1", LRows(GEPSServiceAgent.LoadTable(LModel, "CB_SRFTD_FTMX", null, null)));
         }
 
         /// <summary>The hazard rectification bill has its 附件 page; its hazard date is not taken from the bill date; a

@@ -209,6 +209,14 @@ namespace Braletor.GEPS.Data
         {
         }
 
+        /// <summary>A new bill (after its frame's default data): the mirror follows the bill, then OnNew.</summary>
+        protected internal override void OnInitialize()
+        {
+            base.OnInitialize();
+            if (BillFrame != null)
+                BillFrame.acNew.AfterInsert += (s, e) => { ReloadMirrorModel(); OnNew(); };
+        }
+
         protected internal override void OnLoadData()
         {
             base.OnLoadData();

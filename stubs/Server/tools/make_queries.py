@@ -201,9 +201,12 @@ HAND = OrderedDict([
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
-    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
+    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
+    # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
+    # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
-                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
+                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                    ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),

@@ -74,6 +74,12 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
+# A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
+# (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
+# books themselves stay those of the settlements).
+GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
+GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
+            ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
@@ -124,6 +130,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
     ('MODULE.ZJJH.FGFXX', FGFXX),
+    ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
@@ -286,6 +293,16 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
+# (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
+_SW = '~XMSWSGTJID.~DJID.'
+HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

@@ -65,6 +65,7 @@ EXTRA = {
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
+    'SR_GCJS': 'SGHTID:int:SR_SGHT',  # the settled contract (GEPSGCJSYSSDetailFrame's smSumData: @dsBillList.SGHTID)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -94,6 +95,8 @@ EXTRA = {
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
+    'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
@@ -130,7 +133,8 @@ EXTRA = {
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
-    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    # the overtime page (加班明细, GEPSZLJXJSDFrame's FJBMXSheet) is a plain grid page of the bill's rows
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD',
     'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',

@@ -74,6 +74,12 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
+# A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
+# (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
+# books themselves stay those of the settlements).
+GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
+GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
+            ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
@@ -127,6 +133,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
     ('MODULE.ZJJH.FGFXX', FGFXX),
+    ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
@@ -204,9 +211,12 @@ HAND = OrderedDict([
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
-    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
+    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
+    # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
+    # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
-                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
+                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                    ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
@@ -293,6 +303,16 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
+# (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
+_SW = '~XMSWSGTJID.~DJID.'
+HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

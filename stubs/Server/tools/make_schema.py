@@ -65,6 +65,7 @@ EXTRA = {
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
+    'SR_GCJS': 'SGHTID:int:SR_SGHT',  # the settled contract (GEPSGCJSYSSDetailFrame's smSumData: @dsBillList.SGHTID)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -94,6 +95,8 @@ EXTRA = {
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
+    'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
@@ -220,6 +223,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
 EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)

@@ -65,6 +65,7 @@ EXTRA = {
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
+    'SR_GCJS': 'SGHTID:int:SR_SGHT',  # the settled contract (GEPSGCJSYSSDetailFrame's smSumData: @dsBillList.SGHTID)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -94,6 +95,8 @@ EXTRA = {
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
+    'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
@@ -130,7 +133,8 @@ EXTRA = {
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
-    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    # the overtime page (加班明细, GEPSZLJXJSDFrame's FJBMXSheet) is a plain grid page of the bill's rows
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD',
     'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -219,6 +223,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
 EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
@@ -385,7 +390,11 @@ HOSTED = {
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
-    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float ZKMXID:int DWHSID:int DJ:float', '', 'CL_CKD'),
+    # the receipt's material rows (MODULE.CLRK): the stock the in-stock pickers offer (EDITOR.ZCCL.BATCH.MULTI) is
+    # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
+    'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
+                  'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

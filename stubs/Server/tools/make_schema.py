@@ -223,6 +223,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
 EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
@@ -389,7 +390,11 @@ HOSTED = {
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
-    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float ZKMXID:int DWHSID:int DJ:float', '', 'CL_CKD'),
+    # the receipt's material rows (MODULE.CLRK): the stock the in-stock pickers offer (EDITOR.ZCCL.BATCH.MULTI) is
+    # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
+    'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
+                  'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

@@ -6,14 +6,17 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.GCJS;
 using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.HTPJ;
+using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.Business.Modules.XQHTETBFX;
 using Braletor.GEPS.Business.Modules.ZYGRFBQK;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -409,6 +412,91 @@ namespace Braletor.GEPS.Tests
                     LRows[0].GetAsInteger("BTID"), LRows[0].GetAsFloat("HTJE"), LRows[0].GetAsFloat("LJGJJE"), LRows[0].GetAsFloat("LJJSJE"), LRows[0].GetAsFloat("LJZFJE") });
                 Assert.Equal(52, LRows[1].GetAsInteger("HZDWID"));
                 Assert.True(LRows[1].GetIsNull("HTID"));
+            }
+        }
+
+        [Fact]
+        public void WorksSettlementSummaryTakesTheBooksOfTheContractsSettlementsHereAndBelow()
+        {
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900031 } }, new ServerRow { { "SGHTID", 900039 } });
+            // Settlements on contract 900031 of org 3 (under 2) and of org 2 itself, an earlier summary of org 2, one on another contract.
+            Store("SR_GCJS", new ServerRow { { "GCJSID", 900030 }, { "BZJGID", 3 }, { "SGHTID", 900031 } },
+                new ServerRow { { "GCJSID", 900040 }, { "BZJGID", 2 }, { "SGHTID", 900031 } },
+                new ServerRow { { "GCJSID", 900041 }, { "BZJGID", 2 }, { "SGHTID", 900031 }, { "HZBZ", true } },
+                new ServerRow { { "GCJSID", 900032 }, { "BZJGID", 3 }, { "SGHTID", 900039 } });
+            Store("YS", new ServerRow { { "YSID", 900034 }, { "LX", 1 } }, new ServerRow { { "YSID", 900037 }, { "LX", 1 } },
+                new ServerRow { { "YSID", 900044 }, { "LX", 1 } }, new ServerRow { { "YSID", 900045 }, { "LX", 1 } });
+            Store("SR_GCJS_YSMX", new ServerRow { { "GCJSYSMXID", 900033 }, { "GCJSID", 900030 }, { "BillID", 900030 }, { "YSID", 900034 } },
+                new ServerRow { { "GCJSYSMXID", 900035 }, { "GCJSID", 900032 }, { "BillID", 900032 }, { "YSID", 900037 } },
+                new ServerRow { { "GCJSYSMXID", 900042 }, { "GCJSID", 900040 }, { "BillID", 900040 }, { "YSID", 900044 } },
+                new ServerRow { { "GCJSYSMXID", 900043 }, { "GCJSID", 900041 }, { "BillID", 900041 }, { "YSID", 900045 } });
+            Store("SR_GCJS_YYSMX", new ServerRow { { "GCJSYYSMXID", 900036 }, { "GCJSYSMXID", 900033 }, { "YSID", 900034 } });
+            GEPSGCJSFrame LFrame = Open<GEPSGCJSFrame>("MODULE.GCJS", 2);
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridPopupFrame LPopup = (GEPSModuleGridPopupFrame)((GEPSEditor)s).Frame;
+                LPopup.dsDataPopup.CurrentRecord = LPopup.TblDataPopup.TableIntf.FindByID(900031);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                typeof(GEPSGCJSFrame).GetMethod("acDJHZExecute", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(900031, LBill.GetAsInteger("SGHTID"));
+                Assert.True(LBill.GetAsBoolean("HZBZ"));
+                // The new summary holds rows of org 3's and org 2's own settlements on the contract (their books), with their lines.
+                IGSPRecord[] LBooks = LFrame.BizModel.TableByName("SR_GCJS_YSMX", "").CreateRecordList("GCJSID = " + LBill.ID).Cast<IGSPRecord>().ToArray();
+                Assert.Equal(new[] { 900034, 900044 }, LBooks.Select(b => b.GetAsInteger("YSID")).OrderBy(i => i));
+                Assert.All(LBooks, b => Assert.True(b.ID < 900000 && b.GetAsInteger("BillID") == LBill.ID));
+                IGSPRecord LLine = LFrame.BizModel.TableByName("SR_GCJS_YYSMX", "").CreateRecordList("GCJSYSMXID in [" + string.Join(",", LBooks.Select(b => b.ID)) + "]").Cast<IGSPRecord>().Single();
+                Assert.Equal(900034, LLine.GetAsInteger("YSID"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void MonthPlanSummaryTakesTheReportedPlansOfTheUnitsBelow()
+        {
+            Store("XM_DWGC", new ServerRow { { "DWGCID", 900060 }, { "XMID", 1 } });
+            Store("DJ", new ServerRow { { "DJID", 900061 }, { "BZJGID", 3 }, { "DJLX", "YDSCJH" }, { "DJReported", true } },
+                new ServerRow { { "DJID", 900062 }, { "BZJGID", 3 }, { "DJLX", "YDSCJH" } }, new ServerRow { { "DJID", 900063 }, { "BZJGID", 2 }, { "DJLX", "YDSCJH" } });
+            // Org 3's reported plan of May 2026 and its plan not reported; org 2's own plan of the month.
+            Store("SC_YDSCJH", new ServerRow { { "YDSCJHID", 900064 }, { "DJID", 900061 }, { "NF", 2026 }, { "YF", 5 } },
+                new ServerRow { { "YDSCJHID", 900065 }, { "DJID", 900062 }, { "NF", 2026 }, { "YF", 5 } },
+                new ServerRow { { "YDSCJHID", 900066 }, { "DJID", 900063 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900067 }, { "BillID", 900064 }, { "DWGCID", 900060 }, { "NeedGather", true }, { "JZMJ", 500.0 }, { "SRJE", 120.0 } },
+                new ServerRow { { "YDSCJHMXID", 900068 }, { "BillID", 900065 }, { "DWGCID", 900060 }, { "NeedGather", true }, { "JZMJ", 9.0 }, { "SRJE", 9.0 } });
+            Store("SC_YDSCJH_CZMX", new ServerRow { { "YDSCJHCZMXID", 900071 }, { "YDSCJHMXID", 900067 }, { "JE", 120.0 } },
+                new ServerRow { { "YDSCJHCZMXID", 900072 }, { "YDSCJHMXID", 900068 }, { "JE", 9.0 } });
+            Store("SC_YDSCJH_JGMX", new ServerRow { { "YDSCJHJGMXID", 900069 }, { "BillID", 900064 }, { "JGID", 3 }, { "NeedGather", true }, { "JZMJ", 500.0 }, { "JE", 120.0 } },
+                new ServerRow { { "YDSCJHJGMXID", 900070 }, { "BillID", 900065 }, { "JGID", 3 }, { "NeedGather", true }, { "JE", 9.0 } });
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCJHFrame LFrame = Open<GEPSYDSCJHFrame>("MODULE.YDSCJH", 2);
+            try
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.BizModel.TableByName("SC_YDSCJH", "").FindByID(900066);
+                GEPSSCJHTJDetailFrames LPages = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single();
+                typeof(GEPSSCJHTJDetailFrames).GetMethod("acGenerateHZDataExecut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LPages, new object[] { null, EventArgs.Empty });
+                // Org 2's plan now has the unit work of org 3's reported plan and org 3's row with its amount.
+                IGSPRecord LMX = LFrame.BizModel.TableByName("SC_YDSCJH_MX", "").CreateRecordList("BillID = 900066").Cast<IGSPRecord>().Single();
+                Assert.Equal(900060, LMX.GetAsInteger("DWGCID"));
+                Assert.Equal(500, LMX.GetAsFloat("JZMJ"));
+                Assert.Equal(120, LFrame.BizModel.TableByName("SC_YDSCJH_CZMX", "").CreateRecordList("YDSCJHMXID = " + LMX.ID).Cast<IGSPRecord>().Sum(r => r.GetAsFloat("JE")));
+                IGSPRecord LJG = LFrame.BizModel.TableByName("SC_YDSCJH_JGMX", "").CreateRecordList("(BillID = 900066) and (JGID = 3)").Cast<IGSPRecord>().Single();
+                Assert.Equal(120, LJG.GetAsFloat("JE"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                LFrame.Dispose();
             }
         }
     }

@@ -53,9 +53,16 @@ namespace Braletor.GEPS.Tests
             LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
             LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
             // November's income budget ledger with two lines.
-            LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),
+            LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' DJLX='SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),
                 XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='72' BillID='70' CBKMID='61' JE='500' BZSL='2' JLDW='项'/>"),
                 XElement.Parse("<R_CB_HSTZ_DTMX DTMXID='73' BillID='70' CBKMID='62' JE='300' BZSL='1' JLDW='项'/>"));
+            // Ledger lines of November: the income budget's (project 1) on the contracts 51 and 52, an actual cost ledger's
+            // of the branch (no project) on contract 51.
+            LSeed.Root.Add(XElement.Parse("<CB_HSDX HSDXID='55' HTID='51'/>"), XElement.Parse("<CB_HSDX HSDXID='56' HTID='52'/>"),
+                XElement.Parse("<CB_HSTZ_MX HSTZMXID='57' BillID='70' CBKMID='61' HSDXID='55' JE='500'/>"),
+                XElement.Parse("<CB_HSTZ_MX HSTZMXID='58' BillID='70' CBKMID='62' HSDXID='56' JE='300'/>"),
+                XElement.Parse("<DJ DJID='66' ModuleCode='MODULE.SJHSTZ' DJLX='SJHSTZ' BZJGID='2'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='67' DJID='66' NF='2026' YF='11'/>"),
+                XElement.Parse("<CB_HSTZ_MX HSTZMXID='68' BillID='67' CBKMID='61' HSDXID='55' JE='1000'/>"));
             // A cost ledger (CBZID 80, September) that carried a receipt of November.
             LSeed.Root.Add(XElement.Parse("<DJ DJID='81' ModuleCode='MODULE.CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='80' DJID='81' NF='2026' YF='9'/>"),
                 XElement.Parse("<DJ DJID='82' DJBH='RK-001' ModuleCode='MODULE.CLRK' BZJGID='3' CBZJZBZ='1' BZRQ='46331'/>"), XElement.Parse("<DJJZMX DJJZMXID='83' DJID='82' JZDJID='81'/>"));
@@ -220,38 +227,58 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>The company cost analysis: its project filter (EDITOR.DW.MULTI) offers the projects and its contract
-        /// filter (EDITOR.HT.MULTI) the construction contracts; the project analysis opens without error.</summary>
+        /// filter (EDITOR.HT.MULTI) the construction contracts; 查询 by project gives the ledger lines of the picked
+        /// project, by contract those of the picked contract, each amount as its ledger's kind. The project analysis opens
+        /// without error.</summary>
         [Fact]
         public void CostAnalysisFiltersPickProjectsAndContracts()
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
             GEPSGSCBZBFXFrame LFrame = (GEPSGSCBZBFXFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(1));
-            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
-            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
-            string LOffered = "";
-            Control[] LFilters = { LAll(LFrame).OfType<GEPSXMFilterDetailFrame>().First(), LAll(LFrame).OfType<GEPSHTFilterDetailFrame>().First() };
-            EventHandler LShown = (s, e) =>
-            {
-                Business.GEPSSelectPopupFrame LPopup = (Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame;
-                GSP.WinForm.GSPView LRows = LPopup.PopupSelectDetailFrame.DataView;
-                LOffered += string.Join(",", Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsString(LRows[i].FindField("MC") != null ? "MC" : "Name")).OrderBy(t => t)) + ";";
-                LPopup.PopupSelectDetailFrame.dsData.CurrentRecord = LRows[0];
-                ((GEPSEditor)s).Ok();
-            };
-            GEPSEditor.FormShown += LShown;
             try
             {
-                foreach (Control LFilter in LFilters)
-                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFilter).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectHT").Execute();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                string LOffered = "";
+                Control[] LFilters = { LAll(LFrame).OfType<GEPSXMFilterDetailFrame>().First(), LAll(LFrame).OfType<GEPSHTFilterDetailFrame>().First() };
+                EventHandler LShown = (s, e) =>
+                {
+                    Business.GEPSSelectPopupFrame LPopup = (Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame;
+                    GSP.WinForm.GSPView LRows = LPopup.PopupSelectDetailFrame.DataView;
+                    LOffered += string.Join(",", Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsString(LRows[i].FindField("MC") != null ? "MC" : "Name")).OrderBy(t => t)) + ";";
+                    IGSPRecord LPicked = null;
+                    ((GEPSMultiSelectDetailFrame)LPopup.PopupSelectDetailFrame).MoveInRecord(LRows[0], ref LPicked);
+                    ((GEPSEditor)s).Ok();
+                };
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    foreach (Control LFilter in LFilters)
+                        Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFilter).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectHT").Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+                Assert.Equal("", LMessages);
+                Assert.Equal("示范项目;一号楼施工合同;", LOffered);
+                Func<string, string> LQuery = AWay =>
+                {
+                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LAll(LFrame).OfType<GEPSCBGSCXWDFilterDetailFrame>().Single()).OfType<Braletor.GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").SetAsInteger("CXWD", AWay == "XMMC" ? 1 : 2);
+                    LFrame.OnFilter();
+                    var LPage = LAll(LFrame).OfType<Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame>().Single(f => f.Visible);
+                    return string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r =>
+                        r.GetAsString(AWay) + ":" + r.GetAsString("KM1") + ":" + r.GetAsFloat("SRYS") + ":" + r.GetAsFloat("SJCB")).OrderBy(t => t));
+                };
+                Assert.Equal("示范项目:人工费:300:0 示范项目:材料费:500:0", LQuery("XMMC"));
+                Assert.Equal("一号楼施工合同:材料费:0:1000 一号楼施工合同:材料费:500:0", LQuery("HTMC"));
+                Assert.Equal("", LMessages);
             }
             finally
             {
-                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
             }
-            Assert.Equal("", LMessages);
-            Assert.Equal("示范项目;一号楼施工合同;", LOffered);
-            LFrame.Dispose();
             // The project cost analysis reads its filter's IncludeZXM and the picked contracts (@...dsHT.SelectHTs.HTID[]).
             ((Control)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3))).Dispose();
             Assert.Equal("", LMessages);

@@ -24,7 +24,8 @@ namespace Braletor.GSP.WinForm
         public GEPDataType GEPDataType { get; set; }
 
         /// <summary>The value typed for the server: int, double (dates as OLE automation dates), bool, string, int[]
-        /// or string[] ("True"/"False" as 1/0 for integers, lists as "1,3" or "[1,3,]"); null for Null* literals and empty values.</summary>
+        /// or string[] ("True"/"False" as 1/0 for integers, lists as "1,3" or "[1,3,]"; a string parameter's list value as
+        /// string[]); null for Null* literals and empty values.</summary>
         public object Evaluate(object AScope)
         {
             string LText = Value == null ? null : Value.Trim();
@@ -47,6 +48,8 @@ namespace Braletor.GSP.WinForm
             if (AValue == null || (LText != null && AKind != 's' && (LText.Length == 0 || LText.StartsWith("Null", StringComparison.OrdinalIgnoreCase))))
                 return null;
             CultureInfo LInv = CultureInfo.InvariantCulture;
+            if (AKind == 's' && LText == null && AValue is IEnumerable)
+                AKind = 'S';
             switch (AKind)
             {
                 case 'i':

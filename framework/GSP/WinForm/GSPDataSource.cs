@@ -293,9 +293,22 @@ namespace Braletor.GSP.WinForm
                 CurrentRecord = RowNodes[AIndex].RecordIntf;
         }
 
-        /// <summary>Value of APath ("F", "~FK.F", "" for the record itself) on the current record; null without one.</summary>
+        /// <summary>Value of APath ("F", "~FK.F", "" for the record itself) on the current record; null without one.
+        /// "F[]" or "T.F[]": the values of F on the records shown (of table T), nulls left out.</summary>
         public object ReadValue(string APath)
         {
+            if (APath != null && APath.EndsWith("[]"))
+            {
+                string LPath = APath.Substring(0, APath.Length - 2);
+                int LDot = LPath.LastIndexOf('.');
+                string LField = LPath.Substring(LDot + 1);
+                List<object> LValues = new List<object>();
+                foreach (GSPRowNode LRow in RowNodes)
+                    if ((LDot < 0 || string.Equals(LRow.RecordIntf.Table.Name, LPath.Substring(0, LDot), StringComparison.OrdinalIgnoreCase))
+                        && !LRow.RecordIntf.GetIsNull(LField))
+                        LValues.Add(LRow.RecordIntf.GetValue(LField));
+                return LValues;
+            }
             IGSPRecord LRecord = CurrentRecord;
             if (string.IsNullOrEmpty(APath) || LRecord == null)
                 return LRecord;

@@ -169,19 +169,31 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ConcreteSettlementSumsItsTicketsByMaterialAndPrice()
         {
-            // MODULE.SHXP: two concrete tickets on the contract line of 普通硅酸盐水泥 (the contract's line made with the tickets).
+            // MODULE.SHGYHT (the contract screen, its page 材料明细): 普通硅酸盐水泥 at 300 and at 320.
+            GEPSBillFrame LContract = Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
+            LLines.Active();
+            LContract.NewBill();
+            Pick(LLines, "选择字典材料", 23);
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            IGSPRecord[] LLine = Rows(LLines);
+            LLine[0].SetAsFloat("HTDJ", 300);
+            LLine[1].SetAsFloat("HTDJ", 320);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.SHXP: a ticket on each line; its date (JCRQ) brings the line's price (SyncDJ.sml).
             GEPSBillFrame LTickets = Open("MODULE.SHXP");
-            IGSPTable LLines = LTickets.BizModel.TableByName("CL_SHHT_MX", "");
-            IGSPRecord LLine = LLines.NewRecord();
-            LLine.SetAsInteger("CLID", 23);
-            LLines.Append(LLine);
             int[] LIDs = new int[2];
-            foreach (var LTicket in new[] { new { SL = 8.0, DJ = 300.0, I = 0 }, new { SL = 12.0, DJ = 320.0, I = 1 } })
+            foreach (var LTicket in new[] { new { SL = 8.0, I = 0 }, new { SL = 12.0, I = 1 } })
             {
                 IGSPRecord LBill = LTickets.NewBill();
-                LBill.SetAsInteger("SHHTMXID", LLine.ID);
+                LBill.SetAsInteger("SHHTMXID", LLine[LTicket.I].ID);
                 LBill.SetAsFloat("SL", LTicket.SL);
-                LBill.SetAsFloat("DJ", LTicket.DJ);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+                Assert.Equal(LLine[LTicket.I].GetAsFloat("HTDJ"), LBill.GetAsFloat("DJ"));
                 LIDs[LTicket.I] = LBill.ID;
                 LTickets.LogCommand();
                 Assert.True(LTickets.Save(null));

@@ -23,7 +23,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the receipt bill template: the master of the receipt detail table src names (CL_RKD_MX)
                 'CLRK': 'CL_RKD',
                 # the contract screen keeps its contract (HT) in tblHT; the bill is the material purchase contract
-                'CLCGHT': 'CL_CGHT',
+                'CLCGHT': 'CL_CGHT', 'SHGYHT': 'CL_SHHT',
                 # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
                 'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT',
@@ -58,6 +58,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
+MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
@@ -70,7 +71,7 @@ DEPLOYED_AS = {
     'TGEPSJSTZDFrame': [('MODULE.JSTZD', '结算调整单'), ('MODULE.LWFBJSTZD', '劳务分包结算调整单'), ('MODULE.ZYFBJSTZD', '专业分包结算调整单'),
                         ('MODULE.LWFBYJSTZD', '劳务分包预结算调整单'), ('MODULE.ZYFBYJSTZD', '专业分包预结算调整单')],
     'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
-                     ('MODULE.ZYFBHT', '专业分包合同')],
+                     ('MODULE.ZYFBHT', '专业分包合同'), ('MODULE.SHGYHT', '商品混凝土供应合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
 }
@@ -141,7 +142,8 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
     row = (code, name, key, main or '', ';'.join(details), k, area, folder)
     if key in DEPLOYED_AS:
-        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3])) + row[4:] for c, n in DEPLOYED_AS[key]]
+        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3]), ';'.join([row[4]] + MORE_DETAILS.get(c[7:].upper(), '').split()))
+                 + row[5:] for c, n in DEPLOYED_AS[key]]
     else:
         rows.append(row)
 

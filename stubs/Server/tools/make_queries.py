@@ -291,6 +291,10 @@ HAND = OrderedDict([
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
                                   '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+    # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
+    ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
+                    ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
+                     "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),

@@ -158,8 +158,12 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
-    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
+    # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
+    # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
+    'CL_SHHT': 'SHHTID:int DJID:int:DJ HTID:int:HT PID:int JE:float -BGJE',
+    'CL_SHHT_FJF': 'SHHTFJFID:int BillID:int:CL_SHHT SHFJFID:int:CL_SHFJFZD HTDJ:float',
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)

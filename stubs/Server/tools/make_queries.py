@@ -81,6 +81,10 @@ GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or
 GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
             ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
+# the subcontract settlements and pre-settlements of the notice module's type (every one for the plain MODULE.JSTZD)
+JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from %s '
+                             'where ((@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1))%%s' % k
+                             for k in (('JSID', 'FB_JS'), ('YJSID', 'FB_YJS')))
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
@@ -195,10 +199,9 @@ HAND = OrderedDict([
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
-    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1) union all '
-                                        'select YJSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_YJS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1)', None)]),
+    # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)
+    ('MODULE.JSTZD.JSD', [('JSD', None, JSD_SQL % ('', ''), None),
+                          ('QueryResult', None, JSD_SQL % ((' and (JSRQ <= @JSJSRQ) and not CB_JSTZD.JSTID[JSDJID = ?DJID].Exist',) * 2), None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -307,6 +310,9 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
+                                                   "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
@@ -314,6 +320,17 @@ HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as 
                        'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
                        '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
                        '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
+# ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
+# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
+for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
+    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s~DJID.~BZJGID.OrgPID = @OrgID)' % (
+        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, p)
+    HAND['MODULE.%s.HZData.sml' % _m] = [
+        ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
+        ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
+        ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
+        ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]

@@ -158,8 +158,12 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
-    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
+    # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
+    # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
+    'CL_SHHT': 'SHHTID:int DJID:int:DJ HTID:int:HT PID:int JE:float -BGJE',
+    'CL_SHHT_FJF': 'SHHTFJFID:int BillID:int:CL_SHHT SHFJFID:int:CL_SHFJFZD HTDJ:float',
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
@@ -202,12 +206,12 @@ FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.
 for x, (zq, mx, jg, cz) in SC.items():
     m = 'SC_' + x
     f = lambda t: ' '.join(a + ':float' for a in t.split())
-    EXTRA[m] = 'NF:int BZJGID:int:Org FZR' + (' %s:int' % zq if zq else '')
+    EXTRA[m] = 'NF:int BZJGID:int:Org FZR BillID:int' + (' %s:int' % zq if zq else '')
     EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
                         % (m, x, mx, f(cz)))
     EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
     EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
-    FORMULA[m] = {'BZJGID': '~DJID.BZJGID'}
+    FORMULA[m] = {'BZJGID': '~DJID.BZJGID', 'BillID': x + 'ID'}  # BillID: the bill's key as its rows name it (GenerateHZDataFromChild)
     FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
 EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
 FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'
@@ -390,7 +394,11 @@ HOSTED = {
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
-    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float ZKMXID:int DWHSID:int DJ:float', '', 'CL_CKD'),
+    # the receipt's material rows (MODULE.CLRK): the stock the in-stock pickers offer (EDITOR.ZCCL.BATCH.MULTI) is
+    # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
+    'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
+                  'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

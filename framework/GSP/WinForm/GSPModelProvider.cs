@@ -149,7 +149,8 @@ namespace Braletor.GSP.WinForm
                 }
             }
             FActived = true;
-            GSPDataEvents.Notify(this);
+            if (Owner != null) // a model made in code with no owner (a query run once) has nothing shown over it
+                GSPDataEvents.Notify(this);
         }
 
         /// <summary>Parameter values by code: literals converted to the parameter's type, @expressions evaluated

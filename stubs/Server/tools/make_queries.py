@@ -290,6 +290,13 @@ HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as 
                        'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
                        '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
                        '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
+# organisation right under OrgID that reported its bill of the year and month.
+_ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
+                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]

@@ -96,6 +96,10 @@ EXTRA = {
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
+    # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
+    # (GEPSAQZXZJTRTJDetailFrame: duplicate check over AQCSXMID and the bill, 汇总's HZBS)
+    'AQ_ZXZJTRTJ_AQCSXMX': 'ZXZJTRTJID:int:AQ_ZXZJTRTJ AQCSXMID:int:ZY_SXZD HZBS:bool BillID:int:AQ_ZXZJTRTJ',
+    'AQ_ZXZJTRTJ_JGMX': 'AQCSXMID:int:ZY_SXZD AQZXZJTRTJAQCSXMXID:int:AQ_ZXZJTRTJ_AQCSXMX', 'AQCSXMQueryResult': 'AQCSXMID:int:ZY_SXZD',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',

@@ -169,19 +169,31 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ConcreteSettlementSumsItsTicketsByMaterialAndPrice()
         {
-            // MODULE.SHXP: two concrete tickets on the contract line of 普通硅酸盐水泥 (the contract's line made with the tickets).
+            // MODULE.SHGYHT (the contract screen, its page 材料明细): 普通硅酸盐水泥 at 300 and at 320.
+            GEPSBillFrame LContract = Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
+            LLines.Active();
+            LContract.NewBill();
+            Pick(LLines, "选择字典材料", 23);
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            IGSPRecord[] LLine = Rows(LLines);
+            LLine[0].SetAsFloat("HTDJ", 300);
+            LLine[1].SetAsFloat("HTDJ", 320);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.SHXP: a ticket on each line; its date (JCRQ) brings the line's price (SyncDJ.sml).
             GEPSBillFrame LTickets = Open("MODULE.SHXP");
-            IGSPTable LLines = LTickets.BizModel.TableByName("CL_SHHT_MX", "");
-            IGSPRecord LLine = LLines.NewRecord();
-            LLine.SetAsInteger("CLID", 23);
-            LLines.Append(LLine);
             int[] LIDs = new int[2];
-            foreach (var LTicket in new[] { new { SL = 8.0, DJ = 300.0, I = 0 }, new { SL = 12.0, DJ = 320.0, I = 1 } })
+            foreach (var LTicket in new[] { new { SL = 8.0, I = 0 }, new { SL = 12.0, I = 1 } })
             {
                 IGSPRecord LBill = LTickets.NewBill();
-                LBill.SetAsInteger("SHHTMXID", LLine.ID);
+                LBill.SetAsInteger("SHHTMXID", LLine[LTicket.I].ID);
                 LBill.SetAsFloat("SL", LTicket.SL);
-                LBill.SetAsFloat("DJ", LTicket.DJ);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+                Assert.Equal(LLine[LTicket.I].GetAsFloat("HTDJ"), LBill.GetAsFloat("DJ"));
                 LIDs[LTicket.I] = LBill.ID;
                 LTickets.LogCommand();
                 Assert.True(LTickets.Save(null));
@@ -475,6 +487,73 @@ namespace Braletor.GEPS.Tests
             LRow.SetAsInteger("SHFJFID", LFeeID);
             LSurcharges.Append(LRow);
             Assert.Equal(61, LRow.GetAsInteger("CBKMID"));
+        }
+
+        /// <summary>The records the page action AText offers (its editor is closed with Cancel).</summary>
+        private static string[] Offered(Control APage, string AText, Func<IGSPRecord, string> AShow)
+        {
+            string[] LResult = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                LResult = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords().Select(AShow).ToArray();
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LResult;
+        }
+
+        [Fact]
+        public void StockPickersOfferWhatTheReceiptsLeave()
+        {
+            // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 水泥 at 450 (its material page, 选择字典材料).
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            LReceipts.NewBill();
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            int LSteel = LRows[0].ID, LCement = LRows[1].ID;
+            Restart();
+
+            // MODULE.CLCKD: 选择在库材料 (TGEPZCCLBatchMutltiSelectEditor) offers both receipt rows; both picked with
+            // all they hold, then 4 of the steel issued.
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LPage = Page<GEPSCLCKDDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "21 10 4000", "22 30 450" }, Offered(LPage, "选择在库材料", r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("CLID"), r.GetAsFloat("BZSL"), r.GetAsFloat("DJ"))).OrderBy(x => x));
+            Pick(LPage, "选择在库材料", LSteel, LCement);
+            LRows = Rows(LPage).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            Assert.Equal(new[] { LSteel + " 21 10", LCement + " 22 30" }, LRows.Select(r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("ZKMXID"), r.GetAsInteger("CLID"), r.GetAsFloat("CKSL"))));
+            LRows[0].SetAsFloat("CKSL", 4);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+
+            // MODULE.CLKFBSD and MODULE.CLKFDBD: the in-site picker offers the 6 of steel left; the cement is all issued.
+            foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLKFDBD" })
+            {
+                GEPSBillFrame LLoss = Open(LCode);
+                GEPSBillCLDetailFrame LLossPage = Page<GEPSBillCLDetailFrame>(LLoss);
+                LLoss.NewBill();
+                Assert.Equal(new[] { LSteel + " 6" }, Offered(LLossPage, "选择字典材料", r => r.GetAsInteger("ZKMXID") + " " + r.GetAsFloat("BZSL")));
+                LLoss.Dispose();
+            }
         }
     }
 }

@@ -74,7 +74,20 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
+# A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
+# (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
+# books themselves stay those of the settlements).
+GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
+GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
+            ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
+# the subcontract settlements and pre-settlements of the notice module's type (every one for the plain MODULE.JSTZD)
+JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from %s '
+                             'where ((@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1))%%s' % k
+                             for k in (('JSID', 'FB_JS'), ('YJSID', 'FB_YJS')))
+# what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
+ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
+                      for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -124,6 +137,7 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
     ('MODULE.ZJJH.FGFXX', FGFXX),
+    ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
@@ -185,10 +199,9 @@ HAND = OrderedDict([
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
-    ('MODULE.JSTZD.JSD', [('JSD', None, 'select JSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_JS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1) union all '
-                                        'select YJSID as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from FB_YJS '
-                                        'where (@ModuleBizType = \'JSTZD\') or (Pos(~DJID.DJLX, @ModuleBizType) = 1)', None)]),
+    # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)
+    ('MODULE.JSTZD.JSD', [('JSD', None, JSD_SQL % ('', ''), None),
+                          ('QueryResult', None, JSD_SQL % ((' and (JSRQ <= @JSJSRQ) and not CB_JSTZD.JSTID[JSDJID = ?DJID].Exist',) * 2), None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
@@ -201,9 +214,12 @@ HAND = OrderedDict([
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
-    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it).
+    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
+    # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
+    # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
-                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]),
+                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                    ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
@@ -271,6 +287,17 @@ HAND = OrderedDict([
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
+    # The in-stock batch pickers (TGEPSZCCLBatchMutltiSelectPopupFrame of the issue, loss and transfer bills): each stored
+    # receipt row (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return, loss and transfer
+    # rows of other bills that took of it), and the material categories.
+    ('EDITOR.ZCCL.BATCH.MULTI', [('QueryResult', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, '
+                                  '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
+                                  '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
+                                  '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+    # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
+    ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
+                    ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
+                     "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -283,13 +310,16 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
+                                                   "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
-HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
-                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                                      'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
 # The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
 # organisation right under OrgID that reported its bill of the year and month.
 _ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
@@ -297,6 +327,17 @@ _ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ
        'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
 HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
                                     ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
+# The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
+# ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
+# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
+for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
+    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s~DJID.~BZJGID.OrgPID = @OrgID)' % (
+        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, p)
+    HAND['MODULE.%s.HZData.sml' % _m] = [
+        ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
+        ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
+        ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
+        ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]

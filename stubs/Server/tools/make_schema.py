@@ -65,6 +65,7 @@ EXTRA = {
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
+    'SR_GCJS': 'SGHTID:int:SR_SGHT',  # the settled contract (GEPSGCJSYSSDetailFrame's smSumData: @dsBillList.SGHTID)
     'SR_GCKSQ': 'LJSQJE:float LJYFJE:float',  # the running totals a new application copies (MODULE.GCKSQ.SumData)
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
@@ -161,8 +162,12 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX',
-    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
+    # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
+    # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
+    'CL_SHHT': 'SHHTID:int DJID:int:DJ HTID:int:HT PID:int JE:float -BGJE',
+    'CL_SHHT_FJF': 'SHHTFJFID:int BillID:int:CL_SHHT SHFJFID:int:CL_SHFJFZD HTDJ:float',
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
@@ -205,12 +210,12 @@ FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.
 for x, (zq, mx, jg, cz) in SC.items():
     m = 'SC_' + x
     f = lambda t: ' '.join(a + ':float' for a in t.split())
-    EXTRA[m] = 'NF:int BZJGID:int:Org FZR' + (' %s:int' % zq if zq else '')
+    EXTRA[m] = 'NF:int BZJGID:int:Org FZR BillID:int' + (' %s:int' % zq if zq else '')
     EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
                         % (m, x, mx, f(cz)))
     EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
     EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
-    FORMULA[m] = {'BZJGID': '~DJID.BZJGID'}
+    FORMULA[m] = {'BZJGID': '~DJID.BZJGID', 'BillID': x + 'ID'}  # BillID: the bill's key as its rows name it (GenerateHZDataFromChild)
     FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
 EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
 FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'
@@ -226,6 +231,7 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
 EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows it (ConcreteSurchargeCostMappingFrame)
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
@@ -392,7 +398,11 @@ HOSTED = {
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
-    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float', '', 'CL_CKD'),
+    'CL_CKD_MX': (None, None, 'BillID:int CBKMID:int CKSL:float ZKMXID:int DWHSID:int DJ:float', '', 'CL_CKD'),
+    # the receipt's material rows (MODULE.CLRK): the stock the in-stock pickers offer (EDITOR.ZCCL.BATCH.MULTI) is
+    # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
+    'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
+                  'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

@@ -174,9 +174,11 @@ namespace Braletor.GEPS.Tests
             GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
             LLines.Active();
             LContract.NewBill();
-            Pick(LLines, "选择字典材料", 23);
-            LLines.acAdd.Execute();
-            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            for (int i = 0; i < 2; i++)
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            }
             IGSPRecord[] LLine = Rows(LLines);
             LLine[0].SetAsFloat("HTDJ", 300);
             LLine[1].SetAsFloat("HTDJ", 320);

@@ -316,10 +316,17 @@ HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, C
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
-HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
-                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                                      'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
+# organisation right under OrgID that reported its bill of the year and month.
+_ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
+                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
 # year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.

@@ -583,5 +583,35 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("安全装置", LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).GetAsString("MC"));
             }
         }
+
+        [Fact]
+        public void ResetGivesAMachineTheParentOrgsCostSubjectAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            foreach (int[] LOrgSubject in new[] { new[] { 2, 61 }, new[] { 3, 62 } })
+                using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ", LOrgSubject[0]))
+                {
+                    LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).SetAsInteger("CBKMID", LOrgSubject[1]);
+                    LFrame.LogCommand();
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+                }
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                IGSPRecord LMachine = LFrame.BizModel.TableByName("JX_JXZD").FindByID(72);
+                Assert.Equal(62, LMachine.GetAsInteger("CBKMID"));
+                ((Braletor.GEPS.Data.GEPSDataSource)typeof(MachineDefaultsFrame).GetField("dsData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame)).CurrentRecord = LMachine;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acReset").Execute();
+                Assert.Equal(61, LMachine.GetAsInteger("CBKMID"));
+                Assert.False(LMachine.GetAsBoolean("IsSelf"));
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+            }
+
+            Restart();
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                Assert.Equal(61, LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).GetAsInteger("CBKMID"));
+                Assert.Equal(0, LFrame.BizModel.TableByName("JX_JXKMGJ").CreateRecordList("(JXID = 72) and (BZJGID = 3)").Count);
+            }
+        }
     }
 }

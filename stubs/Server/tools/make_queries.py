@@ -22,6 +22,7 @@ def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
+PARENT_ORG = 'Org.OrgPID[OrgID = @OrgID].Max'
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
 # JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
@@ -127,7 +128,12 @@ HAND = OrderedDict([
     ('MODULE.SGHTPS.SyncXM', [('XM', None, 'XMID = @XMID', None)]),
     ('Module.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
-    ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # The parent organisation's machine categories and machines (恢复默认值): its cost subject links (JX_LBKMGJ, JX_JXKMGJ),
+    # else its parent's.
+    ('Module.JXZYCBKMGJ.GetParentData', [(t, None, 'select %s, %s, IsNull(%s.CBKMID[(%s = ?%s) and (BZJGID = %s)].Max, '
+                                          '%s.CBKMID[(%s = ?%s) and (BZJGID = Org.OrgPID[OrgID = %s].Max)].Max) as CBKMID from %s'
+                                          % (k, f, gj, k, k, PARENT_ORG, gj, k, k, PARENT_ORG, t), None)
+                                         for t, k, f, gj in (('JX_JXLBZD', 'JXLBID', 'JXLBPID', 'JX_LBKMGJ'), ('JX_JXZD', 'JXID', 'JXLBID', 'JX_JXKMGJ'))]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),

@@ -265,6 +265,10 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
+# a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
+# (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
+for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
+    FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

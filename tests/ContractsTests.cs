@@ -258,5 +258,47 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(0, LTZD.dsBillList.RowNodes.Count);
             Done(LTZD);
         }
+
+        [Fact]
+        public void SplitContractIsMadeUnderTheContractWithoutItsParties()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            try
+            {
+                IGSPRecord LContract = LFrame.NewBill();
+                LContract.SetAsInteger("SGXMID", 1);
+                LContract.SetAsFloat("JE", 500000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Braletor.GSP.WinForm.Actions.GSPAction LNewFLHT = Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acNewFLHT");
+                LFrame.alModule.UpdateActions();
+                Assert.True(LNewFLHT.Enabled);
+                LNewFLHT.Execute();
+                IGSPRecord LSplit = LFrame.CurrentBill.DataRecord;
+                Assert.NotEqual(LContract.ID, LSplit.ID);
+                Assert.Equal(GEPSModelTypes.SR_SGHT_LX_FLHT, LSplit.GetAsInteger("LX"));
+                Assert.Equal(LContract.ID, LSplit.GetAsInteger("PID"));
+                Assert.Equal(LContract.GetAsInteger("HTID"), LSplit.GetMasterRecord("~HTID").GetAsInteger("HTPID"));
+                Assert.True(LSplit.GetMasterRecord("~HTID").GetIsNull("YFID"));
+                LSplit.SetAsFloat("JE", 200000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            try
+            {
+                Assert.Equal(2, LFrame.tblBillList.RecordCount);
+                Assert.NotNull(LFrame.tblBillList.Locate("LX;JE", new object[] { GEPSModelTypes.SR_SGHT_LX_FLHT, 200000.0 }));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
     }
 }

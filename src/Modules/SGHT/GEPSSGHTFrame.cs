@@ -38,7 +38,7 @@ namespace Braletor.GEPS.Business.Modules.SGHT
         }
         /// <summary>
         /// Type stamped on the next inserted bill. It stays at the plain contract value except
-        /// while a supplementary agreement is being added.
+        /// while a supplementary agreement or a split contract is being added.
         /// </summary>
         private int FNewHTLX = GEPSModelTypes.SR_SGHT_LX_SGHT;
 
@@ -107,9 +107,9 @@ namespace Braletor.GEPS.Business.Modules.SGHT
         protected override void acNewHTBG_Executing(object sender, EventArgs e)
         {
             // While the base handler inserts the bill, OnBeforeInsertBill and
-            // GetSyncChildBillFields read this field. They see the supplementary agreement type,
-            // and the field is put back afterwards so later inserts are plain contracts again.
-            this.FNewHTLX = GEPSModelTypes.SR_SGHT_LX_BCXY;
+            // GetSyncChildBillFields read this field. They see the supplementary agreement type
+            // (the split contract type for 新增分立合同, which runs this handler too), and the field is put back afterwards so later inserts are plain contracts again.
+            this.FNewHTLX = sender == acNewFLHT ? GEPSModelTypes.SR_SGHT_LX_FLHT : GEPSModelTypes.SR_SGHT_LX_BCXY;
             base.acNewHTBG_Executing(sender, e);
             this.FNewHTLX = GEPSModelTypes.SR_SGHT_LX_SGHT;
         }
@@ -587,6 +587,8 @@ namespace Braletor.GEPS.Business.Modules.SGHT
         private C1.Win.C1Command.C1Command c1CommandNewSGHT;
         private C1CommandLink c1btnNewBCXY;
         private C1.Win.C1Command.C1Command c1CommandNewBCXY;
+        private C1CommandLink c1btnNewFLHT;
+        private C1.Win.C1Command.C1Command c1CommandNewFLHT;
         private GSPAction gspAction1;
         private GSPAction acNewFLHT;
         private GSPAction acDisplayNew;
@@ -601,6 +603,8 @@ namespace Braletor.GEPS.Business.Modules.SGHT
             this.c1CommandNewSGHT = new C1.Win.C1Command.C1Command();
             this.c1btnNewBCXY = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandNewBCXY = new C1.Win.C1Command.C1Command();
+            this.c1btnNewFLHT = new C1.Win.C1Command.C1CommandLink();
+            this.c1CommandNewFLHT = new C1.Win.C1Command.C1Command();
             this.c1btnRefSGHTPS = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandRefSGHTPS = new C1.Win.C1Command.C1Command();
             this.gspAction1 = new Braletor.GSP.WinForm.Actions.GSPAction();
@@ -855,6 +859,7 @@ namespace Braletor.GEPS.Business.Modules.SGHT
             this.c1CommandHolder1.Commands.Add(this.c1CommandRefSGHTPS);
             this.c1CommandHolder1.Commands.Add(this.c1CommandNewSGHT);
             this.c1CommandHolder1.Commands.Add(this.c1CommandNewBCXY);
+            this.c1CommandHolder1.Commands.Add(this.c1CommandNewFLHT);
             // 
             // tbnUndo
             // 
@@ -1032,7 +1037,8 @@ namespace Braletor.GEPS.Business.Modules.SGHT
             this.alModule.SetAction(this.c1CommandDisplayNew, this.acDisplayNew);
             this.c1CommandDisplayNew.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] {
             this.c1btnNewSGHT,
-            this.c1btnNewBCXY});
+            this.c1btnNewBCXY,
+            this.c1btnNewFLHT});
             this.c1CommandDisplayNew.HideNonRecentLinks = false;
             this.c1CommandDisplayNew.Image = ((System.Drawing.Image)(resources.GetObject("c1CommandDisplayNew.Image")));
             this.c1CommandDisplayNew.Name = "c1CommandDisplayNew";
@@ -1066,6 +1072,18 @@ namespace Braletor.GEPS.Business.Modules.SGHT
             this.c1CommandNewBCXY.Name = "c1CommandNewBCXY";
             this.c1CommandNewBCXY.Text = "新增补充协议";
             // 
+            // c1btnNewFLHT
+            // 
+            this.c1btnNewFLHT.ButtonLook = C1.Win.C1Command.ButtonLookFlags.TextAndImage;
+            this.c1btnNewFLHT.Command = this.c1CommandNewFLHT;
+            this.c1btnNewFLHT.SortOrder = 2;
+            // 
+            // c1CommandNewFLHT
+            // 
+            this.alModule.SetAction(this.c1CommandNewFLHT, this.acNewFLHT);
+            this.c1CommandNewFLHT.Name = "c1CommandNewFLHT";
+            this.c1CommandNewFLHT.Text = "新增分立合同";
+            // 
             // c1btnRefSGHTPS
             // 
             this.c1btnRefSGHTPS.ButtonLook = C1.Win.C1Command.ButtonLookFlags.TextAndImage;
@@ -1098,6 +1116,7 @@ namespace Braletor.GEPS.Business.Modules.SGHT
             this.acNewFLHT.Owner = this;
             this.acNewFLHT.Text = "新增分立合同";
             this.acNewFLHT.VisibleExpr = null;
+            this.acNewFLHT.Executing += new System.EventHandler(this.acNewHTBG_Executing);
             // 
             // acDisplayNew
             // 

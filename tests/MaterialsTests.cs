@@ -557,5 +557,28 @@ namespace Braletor.GEPS.Tests
                 LLoss.Dispose();
             }
         }
+
+        [Fact]
+        public void RepairBillLinksItsMaterialRowAndRepairItems()
+        {
+            // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)
+            // refuses a repair item before the repair date, then adds it.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPRecord LMaterial = LFrame.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LBill.ID + " " + LBill.ID, LMaterial.GetAsInteger("WXDID") + " " + LMaterial.GetAsInteger("BillID"));
+            LPage.acAdd.Execute();
+            Assert.Equal("增加维修项前请先为单据填写维修日期!", LAsked);
+            LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+            LAsked = null;
+            LPage.acAdd.Execute();
+            Assert.Null(LAsked);
+            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+        }
     }
 }

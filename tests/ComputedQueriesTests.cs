@@ -97,6 +97,14 @@ namespace Braletor.GEPS.Tests
             Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900006 }, { "ZLJSDID", 900005 }, { "JE", 3000.0 } });
             Store("JX_ZLJSD_JBMX", new ServerRow { { "ZLJSDJBMXID", 900007 }, { "ZLJSDID", 900005 }, { "JE", 200.0 } });
             Store("JX_ZLJSD_PCMX", new ServerRow { { "ZLJSDPCMXID", 900008 }, { "ZLJSDID", 900005 }, { "PCFY", 100.0 } });
+            // A material purchase settlement of receipts under contract 2's purchase contract: 10 at 50; a later one is not counted.
+            Store("CL_CGHT", new ServerRow { { "CGHTID", 900020 }, { "HTID", LHT2 } });
+            Store("CL_RKD", new ServerRow { { "RKDID", 900021 }, { "CGHTID", 900020 } });
+            Store("CL_CGJSD", new ServerRow { { "CGJSDID", 900022 }, { "JSRQ", LDay - 2 } }, new ServerRow { { "CGJSDID", 900023 }, { "JSRQ", LDay + 2 } });
+            Store("CL_CGJSD_DJMX", new ServerRow { { "CGJSDDJMXID", 900024 }, { "BillID", 900022 }, { "RKDID", 900021 } },
+                new ServerRow { { "CGJSDDJMXID", 900025 }, { "BillID", 900023 }, { "RKDID", 900021 } });
+            Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900026 }, { "BillID", 900022 }, { "JSSL", 10.0 }, { "BZRKDJ", 50.0 } },
+                new ServerRow { { "CGJSDCLMXID", 900027 }, { "BillID", 900023 }, { "JSSL", 1.0 }, { "BZRKDJ", 7.0 } });
             // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
             Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
             Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
@@ -128,7 +136,7 @@ namespace Braletor.GEPS.Tests
             LBill.SetAsInteger("HTID", LHT2);
             Assert.Equal(50000, LBill.GetAsFloat("HTJE"));
             Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
-            Assert.Equal(0, LBill.GetAsFloat("LJJSJE"));
+            Assert.Equal(500, LBill.GetAsFloat("LJJSJE"));
             // Without a contract: the payee's requests of the type.
             LBill = LFrame.NewBill();
             LBill.SetAsInteger("ZJZFLXID", 1);

@@ -106,16 +106,26 @@ namespace Braletor.GEPS.ServiceAgent
         {
             GSPMemModel LModel = new GSPMemModel();
             List<string> LNames = new List<string>();
+            string LText = AQuery.Sql;
             foreach (Match LMatch in Regex.Matches(AQuery.Sql, @"\b\w+\b"))
                 if (Server.Schema.Find(LMatch.Value) != null && !LNames.Exists(n => string.Equals(n, Server.Schema.Find(LMatch.Value).Name, StringComparison.OrdinalIgnoreCase)))
                     LNames.Add(Server.Schema.Find(LMatch.Value).Name);
             for (int i = 0; i < LNames.Count; i++)
-                foreach (Match LMatch in Regex.Matches(AQuery.Sql, @"~(\w+)"))
+            {
+                foreach (ServerField LFormula in Server.Schema.Find(LNames[i]).Fields.FindAll(f => !string.IsNullOrEmpty(f.Expr))) // and the tables its formulas read
+                {
+                    LText += " " + LFormula.Expr;
+                    foreach (Match LMatch in Regex.Matches(LFormula.Expr, @"\b\w+\b"))
+                        if (Server.Schema.Find(LMatch.Value) != null && !LNames.Exists(n => string.Equals(n, Server.Schema.Find(LMatch.Value).Name, StringComparison.OrdinalIgnoreCase)))
+                            LNames.Add(Server.Schema.Find(LMatch.Value).Name);
+                }
+                foreach (Match LMatch in Regex.Matches(LText, @"~(\w+)"))
                 {
                     ServerField LField = Server.Schema.Find(LNames[i]).FindField(LMatch.Groups[1].Value);
                     if (LField != null && LField.Ref != null && Server.Schema.Find(LField.Ref) != null && !LNames.Exists(n => string.Equals(n, LField.Ref, StringComparison.OrdinalIgnoreCase)))
                         LNames.Add(Server.Schema.Find(LField.Ref).Name);
                 }
+            }
             foreach (string LName in LNames)
                 LoadTable(LModel, LName, null, null);
             IGSPTable LResult = GSPExprEngine.ExecuteSQL(LModel, AQuery.Sql, new GEPSParamExprContext(null, LModel, AParams));

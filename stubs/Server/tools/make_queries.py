@@ -24,14 +24,16 @@ def fk_sums(key):
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
-# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB),
+# and the material purchase settlements' lines (CL_CGJSD_CLMX: the contract of the receipts the settlement settles).
 ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
         ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
 def js_sum(link, upto=JS_UPTO, js='FB_JS'):
     return ' + '.join(['%s.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (js, link, upto)] + ([] if js != 'FB_JS' else [
         '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, upto.replace('JSRQ', '~ZLJSDID.JSRQ'),
                                                       ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
-        for p, fs in ZLJS for f in fs.split()]))
+        for p, fs in ZLJS for f in fs.split()] + [
+        'CL_CGJSD_CLMX.JE[(~HTID.%s) and %s].Sum' % (link, upto.replace('JSRQ', '~BillID.JSRQ'))]))
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
                '%s as LJJSJE, %s from HT '

@@ -215,6 +215,11 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
+FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)

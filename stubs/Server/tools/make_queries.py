@@ -296,6 +296,10 @@ HAND = OrderedDict([
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
                                   '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+    # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
+    ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
+                    ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
+                     "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -314,10 +318,17 @@ HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, C
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
-HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
-                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                                      'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
+# organisation right under OrgID that reported its bill of the year and month.
+_ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
+                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
 # year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.

@@ -97,6 +97,10 @@ EXTRA = {
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
+    # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
+    # (GEPSAQZXZJTRTJDetailFrame: duplicate check over AQCSXMID and the bill, 汇总's HZBS)
+    'AQ_ZXZJTRTJ_AQCSXMX': 'ZXZJTRTJID:int:AQ_ZXZJTRTJ AQCSXMID:int:ZY_SXZD HZBS:bool BillID:int:AQ_ZXZJTRTJ',
+    'AQ_ZXZJTRTJ_JGMX': 'AQCSXMID:int:ZY_SXZD AQZXZJTRTJAQCSXMXID:int:AQ_ZXZJTRTJ_AQCSXMX', 'AQCSXMQueryResult': 'AQCSXMID:int:ZY_SXZD',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
@@ -129,7 +133,7 @@ EXTRA = {
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
-               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
+               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -219,6 +223,11 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
+FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -391,6 +400,9 @@ HOSTED = {
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
     'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
+    'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
+    'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),

@@ -24,14 +24,16 @@ def fk_sums(key):
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
-# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB),
+# and the material purchase settlements' lines (CL_CGJSD_CLMX: the contract of the receipts the settlement settles).
 ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
         ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
 def js_sum(link, upto=JS_UPTO, js='FB_JS'):
     return ' + '.join(['%s.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (js, link, upto)] + ([] if js != 'FB_JS' else [
         '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, upto.replace('JSRQ', '~ZLJSDID.JSRQ'),
                                                       ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
-        for p, fs in ZLJS for f in fs.split()]))
+        for p, fs in ZLJS for f in fs.split()] + [
+        'CL_CGJSD_CLMX.JE[(~HTID.%s) and %s].Sum' % (link, upto.replace('JSRQ', '~BillID.JSRQ'))]))
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
                '%s as LJJSJE, %s from HT '
@@ -294,6 +296,10 @@ HAND = OrderedDict([
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
                                   '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+    # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
+    ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
+                    ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
+                     "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -312,10 +318,28 @@ HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, C
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
-HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
-                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                                      'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
+# organisation right under OrgID that reported its bill of the year and month.
+_ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
+                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
+# The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
+# ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
+# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
+for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
+    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s~DJID.~BZJGID.OrgPID = @OrgID)' % (
+        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, p)
+    HAND['MODULE.%s.HZData.sml' % _m] = [
+        ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
+        ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
+        ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
+        ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]

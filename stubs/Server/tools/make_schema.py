@@ -223,6 +223,11 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
+FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -265,6 +270,10 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
+# a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
+# (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
+for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
+    FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

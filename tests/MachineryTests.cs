@@ -479,18 +479,63 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void AccrualBillOnAContractAndDateBuildsItsRentalAndStopPages()
+        public void AccrualBillTakesTheRentalPeriodsOfTheContractsEntryBillsAfterRestart()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LZLHTID, LID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                LZLHTID = LFrame.NewBill().ID;
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("ZLDJ", LJXID == 72 ? 100 : 80);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                // Machine 72 rents from 1 December; machine 73 only after the accrual date.
+                foreach (object[] LRow in new[] { new object[] { 72, new DateTime(2026, 12, 1) }, new object[] { 73, new DateTime(2027, 1, 5) } })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", (int)LRow[0]);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("QZRQ", ((DateTime)LRow[1]).ToOADate());
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
             using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
-                LBill.SetAsInteger("ZLHTID", 601);
+                LID = LBill.ID;
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
                 LBill.SetAsFloat("YTRQ", new DateTime(2026, 12, 31).ToOADate());
-                Assert.NotNull(LFrame.DetailFrameOfPage("租赁明细"));
                 Assert.NotNull(LFrame.DetailFrameOfPage("停租明细"));
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            {
+                IGSPRecordList LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LID);
+                Assert.Equal(1, LRows.Count);
+                Assert.Equal(72, LRows[0].GetAsInteger("JXID"));
+                Assert.Equal(new DateTime(2026, 12, 1).ToOADate(), LRows[0].GetAsFloat("KSRQ"));
+                Assert.Equal(new DateTime(2026, 12, 31).ToOADate(), LRows[0].GetAsFloat("JSRQ"));
+                Assert.Equal(31, LRows[0].GetAsFloat("TJGZL"));
+                Assert.Equal(100, LRows[0].GetAsFloat("ZLDJ"));
             }
         }
 

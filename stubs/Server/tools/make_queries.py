@@ -347,6 +347,11 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+# The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
+# their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.
+HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, QZRQ as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - QZRQ) + 1 as TJGZL, '
+                                          'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
+                                          'where (~BillID.ZLHTID = @ZLHTID) and (QZRQ <= @YTRQ)', None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved

@@ -189,7 +189,7 @@ EXTRA = {
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
-    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
+    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
     'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)

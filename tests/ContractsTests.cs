@@ -94,19 +94,46 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void RequestFollowsThePaidAmountWhileTheyMatch()
+        public void NewRequestIsForThePickedContractWithItsRunningTotals()
         {
+            GEPSSGHTFrame LHT = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            IGSPRecord LContract = LHT.NewBill();
+            LContract.SetAsFloat("JE", 500000);
+            LHT.LogCommand();
+            Assert.True(LHT.Save(null));
+            Done(LHT);
+            // New asks for the contract (edtrSelectSGHTCycle): OK takes the one listed
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == "选择施工合同").ToList())
+                    LForm.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += LIdle;
             GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ");
-            IGSPRecord LBill = LFrame.NewBill();
-            LBill.SetAsFloat("YFJE", 100);
-            Assert.Equal(100, LBill.GetAsFloat("SQJE"));
-            LBill.SetAsFloat("YFJE", 250);
-            Assert.Equal(250, LBill.GetAsFloat("SQJE"));
-            LBill.SetAsFloat("SQJE", 300);
-            LBill.SetAsFloat("YFJE", 400);
-            Assert.Equal(300, LBill.GetAsFloat("SQJE"));
-            LFrame.Cancel();
-            Done(LFrame);
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(LContract.ID, LBill.GetAsInteger("SGHTID"));
+                Assert.Equal(DateTime.Today.ToOADate(), LBill.GetAsFloat("SQRQ"));
+                LBill.SetAsFloat("YFJE", 100);
+                Assert.Equal(100, LBill.GetAsFloat("SQJE"));
+                LBill.SetAsFloat("YFJE", 250);
+                Assert.Equal(250, LBill.GetAsFloat("SQJE"));
+                LBill.SetAsFloat("SQJE", 300);
+                LBill.SetAsFloat("YFJE", 400);
+                Assert.Equal(300, LBill.GetAsFloat("SQJE"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LBill = LFrame.NewBill();
+                Assert.Equal(300, LBill.GetAsFloat("LJSQJE"));
+                Assert.Equal(400, LBill.GetAsFloat("LJYFJE"));
+                LFrame.Cancel();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                Done(LFrame);
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
@@ -178,6 +179,48 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 LJCD.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DictionaryImportsLeaveOutRowsTheirChecksReport()
+        {
+            // A row whose code lies under no category is reported (its code has no category) and, with "import the
+            // right rows", left out; the row under category 01 goes in.
+            string LReport = null;
+            MsgBox.Hook = (c, t, b, i) => { if (b == System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore) LReport = t; return System.Windows.Forms.DialogResult.OK; };
+            foreach (string LModule in new[] { "MODULE.CLZD", "MODULE.JXZD" })
+            {
+                LReport = null;
+                ExcelOpUtils.FileHook = AImport => LModule == "MODULE.CLZD"
+                    ? WriteSheet(ExcelZDConsts.CCLSystemFields, new[] { "0103", "盘螺", "吨", "HRB400 Φ8" }, new[] { "9901", "无类别材料", "吨", "X1" })
+                    : WriteSheet(ExcelZDConsts.CJXSystemFields, new[] { "0103", "履带起重机", "台", "50t" }, new[] { "9901", "无类别机械", "台", "X1" });
+                GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acImportExcel").Execute();
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.NotNull(LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                    Assert.Contains(LModule == "MODULE.CLZD" ? "无类别材料" : "无类别机械", LReport ?? "");
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acSave").Execute();
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
+                Restart();
+                LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.Equal("0103", LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机").GetAsString("BM"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
             }
         }
 

@@ -68,6 +68,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             FLBTableName = "CL_CLLBZD";
             FTableName = "CL_CLZD";
             CurrentZDType = ZDType.CLZD;
+            FIsCLZDImport = true;
         }
     }
 

@@ -314,6 +314,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             FLBTableName = "JX_JXLBZD";
             FTableName = "JX_JXZD";
             CurrentZDType = ZDType.JXZD;
+            FIsJXZDImport = true;
         }
     }
     #endregion

@@ -580,5 +580,44 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
         }
+
+        [Fact]
+        public void LeaseAccrualTakesTheContractLinesUpToItsDate()
+        {
+            // MODULE.CLZLHT: a lease contract of 100 steel from 2026-11-01 to 11-10 at 0.5 a day and 50 from 11-05 at 0.2.
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHTCLMXDetailFrame LLines = Page<GEPSCLZLHTCLMXDetailFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            foreach (var LLine in new[] { new { CL = 21, JC = 1, CC = 10, SL = 100.0, DJ = 0.5 }, new { CL = 22, JC = 5, CC = 0, SL = 50.0, DJ = 0.2 } })
+            {
+                LLines.acAdd.Execute();
+                IGSPRecord LRow = LLines.dsBillDetail.CurrentRecord;
+                LRow.SetAsInteger("CLID", LLine.CL);
+                LRow.SetAsFloat("JCRQ", new DateTime(2026, 11, LLine.JC).ToOADate());
+                if (LLine.CC > 0)
+                    LRow.SetAsFloat("CCRQ", new DateTime(2026, 11, LLine.CC).ToOADate());
+                LRow.SetAsFloat("SL", LLine.SL);
+                LRow.SetAsFloat("RZDJ", LLine.DJ);
+            }
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.ZLZZCLYTD: the contract and the date 2026-11-30 fill its page 租赁明细 (InitDetailData); saved and read back.
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLYTD");
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("ZLHTID", LContractID);
+            LFrame.CurrentBill.DataRecord.SetAsFloat("YTRQ", new DateTime(2026, 11, 30).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.ZLZZCLYTD");
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "租赁明细");
+            LPage.Active();
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, Rows(LPage).Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}",
+                r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"),
+                r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"))).OrderBy(x => x));
+        }
     }
 }

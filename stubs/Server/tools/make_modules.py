@@ -60,6 +60,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
+MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)

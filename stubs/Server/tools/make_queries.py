@@ -300,6 +300,15 @@ HAND = OrderedDict([
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
                     ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
                      "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
+    # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
+    # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
+    # contract's stop notices in that time.
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', "select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > @YTRQ), "
+                                          "@YTRQ, CCRQ) as JSRQ, '天' as JFDW, IIF((CCRQ is null) or (CCRQ > @YTRQ), @YTRQ, CCRQ) - JCRQ + 1 as JFSJ, "
+                                          "RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW from CL_ZLHT_CLMX where (BillID = @ZLHTID) and "
+                                          "(JCRQ <= @YTRQ)", None),
+                                         ('TZKJ', 'ZL_ZZCLTZD', "select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > @YTRQ), @YTRQ, JSRQ) "
+                                          "as JSRQ from ZL_ZZCLTZD where (ZLHTID = @ZLHTID) and (FSRQ <= @YTRQ)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),

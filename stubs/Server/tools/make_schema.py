@@ -171,7 +171,13 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
+    'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
+    'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
+    'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date TZDJ:float TZSL:float JLDW:string',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',

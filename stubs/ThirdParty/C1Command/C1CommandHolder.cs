@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -75,6 +76,9 @@ namespace C1.Win.C1Command
         public void SetC1ContextMenu(Control AControl, C1ContextMenu AMenu)
         {
             AControl.ContextMenuStrip = AMenu?.Strip;
+            // The strip has a window of its own, which keeps it (and the control) alive: it goes with the control.
+            if (AMenu != null)
+                AControl.Disposed += (s, e) => AMenu.Dispose();
         }
 
         public void BeginInit()
@@ -111,7 +115,8 @@ namespace C1.Win.C1Command
     internal class C1ShortcutFilter : IMessageFilter
     {
         private static C1ShortcutFilter FInstance;
-        private readonly List<C1CommandHolder> FHolders = new List<C1CommandHolder>();
+        // Weak: a holder whose frame nobody holds any more is let go.
+        private readonly List<WeakReference> FHolders = new List<WeakReference>();
 
         internal static void Register(C1CommandHolder AHolder)
         {
@@ -120,13 +125,13 @@ namespace C1.Win.C1Command
                 FInstance = new C1ShortcutFilter();
                 Application.AddMessageFilter(FInstance);
             }
-            if (!FInstance.FHolders.Contains(AHolder))
-                FInstance.FHolders.Add(AHolder);
+            Unregister(AHolder);
+            FInstance.FHolders.Add(new WeakReference(AHolder));
         }
 
         internal static void Unregister(C1CommandHolder AHolder)
         {
-            FInstance?.FHolders.Remove(AHolder);
+            FInstance?.FHolders.RemoveAll(r => !r.IsAlive || r.Target == AHolder);
         }
 
         public bool PreFilterMessage(ref Message m)
@@ -138,10 +143,10 @@ namespace C1.Win.C1Command
             if (LFocused == null)
                 return false;
             Keys LKeys = ((Keys)(int)(long)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
-            FHolders.RemoveAll(h => h.Owner != null && h.Owner.IsDisposed);
+            FHolders.RemoveAll(r => !(r.Target is C1CommandHolder) || ((C1CommandHolder)r.Target).Owner != null && ((C1CommandHolder)r.Target).Owner.IsDisposed);
             // Holders whose owner contains the focused control, innermost first.
-            List<C1CommandHolder> LHolders = FHolders.FindAll(h => h.Owner != null && h.Owner.Visible
-                && (h.Owner == LFocused || h.Owner.Contains(LFocused)));
+            List<C1CommandHolder> LHolders = FHolders.Select(r => r.Target as C1CommandHolder).Where(h => h != null && h.Owner != null && h.Owner.Visible
+                && (h.Owner == LFocused || h.Owner.Contains(LFocused))).ToList();
             LHolders.Sort((a, b) => a.Owner == b.Owner ? 0 : a.Owner.Contains(b.Owner) ? 1 : -1);
             foreach (C1CommandHolder LHolder in LHolders)
                 if (LHolder.ProcessShortcut(LKeys))

@@ -42,6 +42,20 @@ namespace C1.Win.C1Command
             AutoSize = true;
         }
 
+        /// <summary>Mono gives every drop-down a window at once and leaves it alive when its item goes: the
+        /// drop-downs go with the toolbar.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (ToolStripItem LItem in FItems.Values)
+                    if (LItem is ToolStripDropDownItem)
+                        ((ToolStripDropDownItem)LItem).DropDown.Dispose();
+                FStrip.OverflowButton.DropDown.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         public C1CommandLinks CommandLinks { get; private set; }
         public C1ToolBarBorder Border { get; private set; }
         public C1CommandHolder CommandHolder { get; set; }

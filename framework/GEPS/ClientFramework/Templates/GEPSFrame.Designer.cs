@@ -8,8 +8,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
-                System.Windows.Forms.Application.Idle -= Application_Idle;
             if (disposing && (components != null))
                 components.Dispose();
             base.Dispose(disposing);

@@ -343,21 +343,28 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (!FIdleHooked)
             {
                 FIdleHooked = true;
-                Application.Idle += Application_Idle;
+                if (FIdleFrames.Count == 0)
+                    Application.Idle += Application_Idle;
+                FIdleFrames.Add(new WeakReference(this));
             }
         }
 
-        private void Application_Idle(object ASender, EventArgs AArgs)
+        /// <summary>The activated frames the idle processing serves; weak, so a frame nobody holds is let go.</summary>
+        private static readonly List<WeakReference> FIdleFrames = new List<WeakReference>();
+
+        private static void Application_Idle(object ASender, EventArgs AArgs)
         {
-            if (IsDisposed || FClosed)
+            FIdleFrames.RemoveAll(r => !(r.Target is GEPSFrame) || ((GEPSFrame)r.Target).IsDisposed || ((GEPSFrame)r.Target).FClosed);
+            foreach (WeakReference LRef in FIdleFrames.ToArray())
             {
-                Application.Idle -= Application_Idle;
-                return;
+                GEPSFrame LFrame = LRef.Target as GEPSFrame;
+                if (LFrame == null || !LFrame.Actived || !LFrame.Visible)
+                    continue;
+                LFrame.OnIdleProcess();
+                ((IGSPDataListener)LFrame).DataChanged(LFrame);
             }
-            if (!Actived || !Visible)
-                return;
-            OnIdleProcess();
-            ((IGSPDataListener)this).DataChanged(this);
+            if (FIdleFrames.Count == 0)
+                Application.Idle -= Application_Idle;
         }
 
         /// <summary>A frame set up but not yet loaded loads its data once it is first shown (after the code that

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -45,21 +46,40 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            CloseAll();
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
                 Directory.Delete(FRoot, true);
         }
 
+        /// <summary>Frames the test opened; disposed on Restart and after the test.</summary>
+        private readonly List<Control> FOpened = new List<Control>();
+
+        private void CloseAll()
+        {
+            foreach (Control LFrame in FOpened)
+                LFrame.Dispose();
+            FOpened.Clear();
+        }
+
         private void Restart()
         {
+            CloseAll();
             GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
         }
 
-        private static GEPSBillFrame Open(string AModuleCode)
+        private GEPSBillFrame Open(string AModuleCode)
         {
-            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            return Open<GEPSBillFrame>(AModuleCode);
+        }
+
+        private T Open<T>(string AModuleCode) where T : Control
+        {
+            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            FOpened.Add(LFrame);
+            return LFrame;
         }
 
         private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
@@ -149,27 +169,45 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ConcreteSettlementSumsItsTicketsByMaterialAndPrice()
         {
-            // MODULE.SHXP: two concrete tickets on the contract line of 普通硅酸盐水泥 (the contract's line made with the tickets).
+            // MODULE.SHGYHT (the contract screen, its page 材料明细): 普通硅酸盐水泥 at 300 and at 320.
+            GEPSBillFrame LContract = Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
+            LLines.Active();
+            LContract.NewBill();
+            for (int i = 0; i < 2; i++)
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            }
+            IGSPRecord[] LLine = Rows(LLines);
+            LLine[0].SetAsFloat("HTDJ", 300);
+            LLine[1].SetAsFloat("HTDJ", 320);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.SHXP: a ticket on each line; its date (JCRQ) brings the line's price (SyncDJ.sml).
             GEPSBillFrame LTickets = Open("MODULE.SHXP");
-            IGSPTable LLines = LTickets.BizModel.TableByName("CL_SHHT_MX", "");
-            IGSPRecord LLine = LLines.NewRecord();
-            LLine.SetAsInteger("CLID", 23);
-            LLines.Append(LLine);
             int[] LIDs = new int[2];
-            foreach (var LTicket in new[] { new { SL = 8.0, DJ = 300.0, I = 0 }, new { SL = 12.0, DJ = 320.0, I = 1 } })
+            foreach (var LTicket in new[] { new { SL = 8.0, I = 0 }, new { SL = 12.0, I = 1 } })
             {
                 IGSPRecord LBill = LTickets.NewBill();
-                LBill.SetAsInteger("SHHTMXID", LLine.ID);
+                LBill.SetAsInteger("SHHTMXID", LLine[LTicket.I].ID);
                 LBill.SetAsFloat("SL", LTicket.SL);
-                LBill.SetAsFloat("DJ", LTicket.DJ);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+                Assert.Equal(LLine[LTicket.I].GetAsFloat("HTDJ"), LBill.GetAsFloat("DJ"));
                 LIDs[LTicket.I] = LBill.ID;
                 LTickets.LogCommand();
                 Assert.True(LTickets.Save(null));
             }
+            LTickets.Dispose();
 
-            // MODULE.SHJSD: 选择单据 picks both; the material rows hold each price's quantity.
+            // MODULE.SHJSD: its ticket page offers 选择单据 and 删除单据, no 增加 (a row is a picked ticket);
+            // 选择单据 picks both; the material rows hold each price's quantity.
             GEPSBillFrame LFrame = Open("MODULE.SHJSD");
             GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LFrame);
+            Assert.Equal(3, LPage.tbxDetail.CommandLinks.Count);
+            Assert.DoesNotContain(LPage.tbxDetail.CommandLinks, l => l.Command == LPage.c1CommandAdd);
             int LBillID = LFrame.NewBill().ID;
             Pick(LPage, "选择单据", LIDs);
             Assert.Equal(new[] { 8.0, 12.0 }, Rows(LPage).Select(r => r.GetAsFloat("SL")).OrderBy(d => d));
@@ -199,7 +237,7 @@ namespace Braletor.GEPS.Tests
         public void ConcreteSurchargeCostSubjectIsMappedForTheOrg()
         {
             // MODULE.SPHNTFJFZD: a surcharge's cost subject is kept per org (SHFJFZDCBKMGJ) and marks the row as the org's own.
-            GEPSModuleGridFrame LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            GEPSModuleGridFrame LFrame = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             foreach (var LFee in new[] { new { MC = "泵送费", KM = 61 }, new { MC = "超时费", KM = 63 } })
             {
                 LFrame.c1CommandInsert.PerformClick();
@@ -211,7 +249,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
 
             Restart();
-            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            LFrame = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             IGSPTable LMapping = LFrame.BizModel.TableByName("SHFJFZDCBKMGJ", "");
             Assert.Equal(new[] { "泵送费 61 3", "超时费 63 3" }, Enumerable.Range(0, LMapping.RecordCount).Select(i => LMapping.GetRecords(i))
                 .Select(r => string.Format("{0} {1} {2}", r.EvalExpr("~SHFJFID.MC").AsString, r.GetAsInteger("CBKMID"), r.GetAsInteger("BZJGID"))).OrderBy(x => x));
@@ -229,16 +267,19 @@ namespace Braletor.GEPS.Tests
             LSettlements.LogCommand();
             Assert.True(LSettlements.Save(null));
 
-            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement.
+            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement;
+            // picked, one adjustment bill of it is made and saved, and no other.
             Restart();
             GEPSBillFrame LFrame = Open("MODULE.CLJGTCD");
             string LOffered = null;
             EventHandler LShown = (s, e) =>
             {
                 GEPSEditor LEditor = (GEPSEditor)s;
-                IGSPRecordList LRows = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords();
+                GEPSSelectDetailFrame LPick = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                IGSPRecordList LRows = LPick.GetSourceRecords();
                 LOffered = string.Join(",", LRows.Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd")));
-                LEditor.Cancel();
+                LPick.dsData.CurrentRecord = LRows[0];
+                LEditor.Ok();
             };
             GEPSEditor.FormShown += LShown;
             try
@@ -252,6 +293,10 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor.FormShown -= LShown;
             }
             Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
+            Restart();
+            LFrame = Open("MODULE.CLJGTCD");
+            Assert.Equal(new[] { LSettlement.ID + " 2026-11-20" }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf)
+                .Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("TCRQ")).ToString("yyyy-MM-dd")));
         }
     
         [Fact]
@@ -322,7 +367,7 @@ namespace Braletor.GEPS.Tests
         public void IssueBillAsksBeforeTakingMoreThanThePartPlanLeaves()
         {
             // A quota material (XEJB 1: 螺纹钢) planned at 10 for the part 基础 (MODULE.CLJDJH).
-            GEPSFrame LDictionary = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(3));
+            GEPSFrame LDictionary = Open<GEPSFrame>("MODULE.CLZD");
             LDictionary.BizModel.TableByName("CL_CLZD", "").FindByID(21).SetAsInteger("XEJB", 1);
             LDictionary.LogCommand();
             Assert.True(LDictionary.Save(null));
@@ -426,7 +471,7 @@ namespace Braletor.GEPS.Tests
         public void ConcreteSettlementSurchargeTakesTheOrgsCostSubject()
         {
             // MODULE.SPHNTFJFZD: 泵送费 is mapped to cost subject 61 for org 3.
-            GEPSModuleGridFrame LFees = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SPHNTFJFZD", new GEPSModuleContext(3));
+            GEPSModuleGridFrame LFees = Open<GEPSModuleGridFrame>("MODULE.SPHNTFJFZD");
             LFees.c1CommandInsert.PerformClick();
             LFees.dsData.SetAsString("MC", "泵送费");
             LFees.dsData.SetAsInteger("CBKMID", 61);
@@ -444,6 +489,96 @@ namespace Braletor.GEPS.Tests
             LRow.SetAsInteger("SHFJFID", LFeeID);
             LSurcharges.Append(LRow);
             Assert.Equal(61, LRow.GetAsInteger("CBKMID"));
+        }
+
+        /// <summary>The records the page action AText offers (its editor is closed with Cancel).</summary>
+        private static string[] Offered(Control APage, string AText, Func<IGSPRecord, string> AShow)
+        {
+            string[] LResult = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                LResult = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords().Select(AShow).ToArray();
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LResult;
+        }
+
+        [Fact]
+        public void StockPickersOfferWhatTheReceiptsLeave()
+        {
+            // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 水泥 at 450 (its material page, 选择字典材料).
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            LReceipts.NewBill();
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            int LSteel = LRows[0].ID, LCement = LRows[1].ID;
+            Restart();
+
+            // MODULE.CLCKD: 选择在库材料 (TGEPZCCLBatchMutltiSelectEditor) offers both receipt rows; both picked with
+            // all they hold, then 4 of the steel issued.
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LPage = Page<GEPSCLCKDDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "21 10 4000", "22 30 450" }, Offered(LPage, "选择在库材料", r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("CLID"), r.GetAsFloat("BZSL"), r.GetAsFloat("DJ"))).OrderBy(x => x));
+            Pick(LPage, "选择在库材料", LSteel, LCement);
+            LRows = Rows(LPage).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            Assert.Equal(new[] { LSteel + " 21 10", LCement + " 22 30" }, LRows.Select(r => string.Format("{0} {1} {2}",
+                r.GetAsInteger("ZKMXID"), r.GetAsInteger("CLID"), r.GetAsFloat("CKSL"))));
+            LRows[0].SetAsFloat("CKSL", 4);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+
+            // MODULE.CLKFBSD and MODULE.CLKFDBD: the in-site picker offers the 6 of steel left; the cement is all issued.
+            foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLKFDBD" })
+            {
+                GEPSBillFrame LLoss = Open(LCode);
+                GEPSBillCLDetailFrame LLossPage = Page<GEPSBillCLDetailFrame>(LLoss);
+                LLoss.NewBill();
+                Assert.Equal(new[] { LSteel + " 6" }, Offered(LLossPage, "选择字典材料", r => r.GetAsInteger("ZKMXID") + " " + r.GetAsFloat("BZSL")));
+                LLoss.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RepairBillLinksItsMaterialRowAndRepairItems()
+        {
+            // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)
+            // refuses a repair item before the repair date, then adds it.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPRecord LMaterial = LFrame.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LBill.ID + " " + LBill.ID, LMaterial.GetAsInteger("WXDID") + " " + LMaterial.GetAsInteger("BillID"));
+            LPage.acAdd.Execute();
+            Assert.Equal("增加维修项前请先为单据填写维修日期!", LAsked);
+            LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+            LAsked = null;
+            LPage.acAdd.Execute();
+            Assert.Null(LAsked);
+            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
         }
     }
 }

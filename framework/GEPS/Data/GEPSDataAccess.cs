@@ -46,6 +46,9 @@ namespace Braletor.GEPS.Data
         public void Load(GSPModelProvider AProvider, IGSPModel AModel, IDictionary<string, object> AParams)
         {
             Dictionary<string, object> LParams = Merge(AProvider.Arguments, AParams);
+            IGEPSModuleContext LContext = ContextOf(AProvider.Owner);
+            if (LContext != null && !LParams.ContainsKey("ContextOrgID"))
+                LParams["ContextOrgID"] = LContext.OrgID;
             string LName = string.IsNullOrEmpty(AProvider.PersistentValue) ? AProvider.ModuleCode : AProvider.PersistentValue;
             string LFile = SettingsFile(AProvider, LName);
             if (LFile != null)
@@ -53,7 +56,31 @@ namespace Braletor.GEPS.Data
                 LoadSettingsFile(LFile, AModel);
                 return;
             }
+            string LCaller = CallerModule(AProvider.Owner);
+            if (string.IsNullOrEmpty(AProvider.ModuleCode) && LCaller != null && GEPSServiceAgent.Server.FindQuery(LCaller + "." + LName) != null)
+                LName = LCaller + "." + LName; // a definition shared by several screens, as the caller's module has it
             CheckedService.LoadModel(AProvider.ModuleCode, LName, LParams, AProvider.Arguments, AModel);
+        }
+
+        /// <summary>The context of the module the owner works in (a frame, detail frame or editor popup of a module), which
+        /// the server reads as the parameter ContextOrgID (the module's organisation); null when none.</summary>
+        private static IGEPSModuleContext ContextOf(object AOwner)
+        {
+            ClientFramework.Editors.GEPSPopupFrame LPopup = AOwner as ClientFramework.Editors.GEPSPopupFrame;
+            if (LPopup != null)
+                return LPopup.Module == null ? null : LPopup.Module.ModuleContext;
+            ClientFramework.Templates.GEPSDetailFrame LDetail = AOwner as ClientFramework.Templates.GEPSDetailFrame;
+            ClientFramework.Templates.GEPSFrame LFrame = AOwner as ClientFramework.Templates.GEPSFrame;
+            return LDetail != null ? LDetail.ModuleContext : LFrame != null ? LFrame.ModuleContext : null;
+        }
+
+        /// <summary>The module (its settings folder) of the frame or detail frame that owns a model; null when none.</summary>
+        private static string CallerModule(object AOwner)
+        {
+            ClientFramework.Templates.GEPSDetailFrame LDetail = AOwner as ClientFramework.Templates.GEPSDetailFrame;
+            ClientFramework.Templates.GEPSFrame LFrame = AOwner as ClientFramework.Templates.GEPSFrame;
+            string LPath = LDetail != null ? LDetail.ConfigPath : LFrame != null ? LFrame.ConfigPath : null;
+            return string.IsNullOrEmpty(LPath) ? null : LPath;
         }
 
         /// <summary>A definition named "X.GSP" that is a settings file: a full path, or a file in the module folder (ConfigPath

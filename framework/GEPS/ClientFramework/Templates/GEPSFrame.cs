@@ -442,7 +442,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (!HasDataChanged())
                 return true;
-            switch (MessageBox.Show("数据已修改，是否保存？", ModuleName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+            switch (MsgBox.ConfirmDlgYesNoCancel("数据已修改，是否保存？"))
             {
                 case DialogResult.Yes:
                     return Save(null);

@@ -99,9 +99,9 @@ namespace Braletor.GSP.WinForm.Actions
         {
             if (ActionGrid == null)
                 return;
-            using (SaveFileDialog LDialog = new SaveFileDialog { Filter = "Excel (*.xls)|*.xls", DefaultExt = "xls" })
-                if (LDialog.ShowDialog() == DialogResult.OK)
-                    ActionGrid.ExportToExcel(LDialog.FileName);
+            string LFileName;
+            if (Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.SelectExportExcelFile(out LFileName))
+                ActionGrid.ExportToExcel(LFileName);
         }
     }
 }

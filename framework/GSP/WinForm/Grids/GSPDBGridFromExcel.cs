@@ -48,12 +48,8 @@ namespace Braletor.GSP.WinForm.Grids
             GSPExecuteInsertExcelRecordEventHandler AOnExecuteInsert, GSPExecuteBeforeImportExcelRecordsEventHandler AOnBeforeImport)
         {
             string LFileName;
-            using (OpenFileDialog LDialog = new OpenFileDialog { Filter = "Excel文件|*.xls|所有文件|*.*", Title = "从Excel文件导入" })
-            {
-                if (LDialog.ShowDialog() != DialogResult.OK)
-                    return false;
-                LFileName = LDialog.FileName;
-            }
+            if (!Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.SelectImportExcelFile(out LFileName))
+                return false;
             GSPDBGridFromExcel LImport = new GSPDBGridFromExcel(AGrid) { IncludeTitle = AIncludeTitle, IncludeFixedCol = AIncludeFixedCol, Action = AAction };
             LImport.UpdateFieldValueEvents += AOnExecuteUpdate;
             LImport.BeforeInsertRecordEvents += AOnBeforeInsert;
@@ -94,6 +90,13 @@ namespace Braletor.GSP.WinForm.Grids
                     string LText = LSheet[r, i].Text;
                     GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[Grid.GetColSetting(LCols[i]).Index];
                     IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName) ?? MasterField(LView, LSetting.EditFieldName);
+                    IGSPField LKey = LField == null || LField.Record == LRecord || !LSetting.EditFieldName.StartsWith("~") ? null : LRecord.FindField(LSetting.EditFieldName.Substring(1, LSetting.EditFieldName.IndexOf('.') - 1));
+                    if (LKey != null && !string.IsNullOrEmpty(LText) && OnUpdateFieldValue(LKey, LSetting, LText))
+                    {   // a "~FK.F" cell the frame took as the row's key field FK (it finds or makes the record FK points to)
+                        LEmpty = false;
+                        LExcelRecord.list.Add(new TGSPExcelField { Field = LKey, FieldValue = LText });
+                        continue;
+                    }
                     if (LField == null || string.IsNullOrEmpty(LText) || LSetting.EditFieldName == LView.Table.TableSchema.PrimaryKey)
                         continue; // a new record keeps its own ID
                     LEmpty = false;

@@ -22,6 +22,7 @@ def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
+PARENT_ORG = 'Org.OrgPID[OrgID = @OrgID].Max'
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
 # JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB),
@@ -129,7 +130,12 @@ HAND = OrderedDict([
     ('MODULE.SGHTPS.SyncXM', [('XM', None, 'XMID = @XMID', None)]),
     ('Module.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
-    ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # The parent organisation's machine categories and machines (恢复默认值): its cost subject links (JX_LBKMGJ, JX_JXKMGJ),
+    # else its parent's.
+    ('Module.JXZYCBKMGJ.GetParentData', [(t, None, 'select %s, %s, IsNull(%s.CBKMID[(%s = ?%s) and (BZJGID = %s)].Max, '
+                                          '%s.CBKMID[(%s = ?%s) and (BZJGID = Org.OrgPID[OrgID = %s].Max)].Max) as CBKMID from %s'
+                                          % (k, f, gj, k, k, PARENT_ORG, gj, k, k, PARENT_ORG, t), None)
+                                         for t, k, f, gj in (('JX_JXLBZD', 'JXLBID', 'JXLBPID', 'JX_LBKMGJ'), ('JX_JXZD', 'JXID', 'JXLBID', 'JX_JXKMGJ'))]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
@@ -300,6 +306,15 @@ HAND = OrderedDict([
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
                     ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
                      "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
+    # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
+    # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
+    # contract's stop notices in that time.
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', "select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > @YTRQ), "
+                                          "@YTRQ, CCRQ) as JSRQ, '天' as JFDW, IIF((CCRQ is null) or (CCRQ > @YTRQ), @YTRQ, CCRQ) - JCRQ + 1 as JFSJ, "
+                                          "RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW from CL_ZLHT_CLMX where (BillID = @ZLHTID) and "
+                                          "(JCRQ <= @YTRQ)", None),
+                                         ('TZKJ', 'ZL_ZZCLTZD', "select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > @YTRQ), @YTRQ, JSRQ) "
+                                          "as JSRQ from ZL_ZZCLTZD where (ZLHTID = @ZLHTID) and (FSRQ <= @YTRQ)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -341,6 +356,11 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+# The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
+# their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.
+HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, QZRQ as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - QZRQ) + 1 as TJGZL, '
+                                          'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
+                                          'where (~BillID.ZLHTID = @ZLHTID) and (QZRQ <= @YTRQ)', None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved

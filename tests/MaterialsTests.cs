@@ -619,5 +619,35 @@ namespace Braletor.GEPS.Tests
                 r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"),
                 r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"))).OrderBy(x => x));
         }
+
+        [Fact]
+        public void ExitBillSummariesSumItsRowsByMaterial()
+        {
+            // MODULE.ZLZZCLCCD: rows of 10 (2 lost) and 5 steel and 8 cement on 出场明细; 出场汇总 and 报损汇总
+            // (TGEPSZLZZCL_CLHZDetailFrame, each with its own HZSQL) sum them by material; the bill saves.
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (var LRow in new[] { new { CL = 21, CC = 10.0, BS = 2.0 }, new { CL = 21, CC = 5.0, BS = 0.0 }, new { CL = 22, CC = 8.0, BS = 0.0 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("CCSL", LRow.CC);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LRow.BS);
+            }
+            LFrame.LogCommand();
+            IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
+            Func<string, string[]> LShow = ACaption =>
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
+                return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
+            };
+            Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));
+            Assert.Equal(new[] { "21 2" }, LShow("报损汇总"));
+            Assert.True(LFrame.Save(null));
+            Assert.False(LFrame.HasDataChanged());
+            Restart();
+            Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
+        }
     }
 }

@@ -358,7 +358,10 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
+# The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
+HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+    + [('CLHZ', 'CLHZ', 'False', None)]
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -172,6 +172,10 @@ EXTRA = {
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
     'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
+    # quantities, which its summary pages (出场汇总, 报损汇总) sum
+    'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '

@@ -88,10 +88,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Order in which the owner activates its detail pages.</summary>
         public int ActiveOrder { get; set; }
 
-        /// <summary>Text of the module setting AName (ADefault when missing; ARequired: missing raises).</summary>
+        /// <summary>Text of the setting AName of this page's own DetailPage element (by its caption), else of the module
+        /// (ADefault when missing; ARequired: missing raises).</summary>
         public string GetConfigNodeText(string AName, bool ARequired, string ADefault)
         {
-            Braletor.Common.Xml.IXMLNode LNode = GetConfigNode(AName, ARequired);
+            Braletor.Common.Xml.IXMLNode LPages = GetConfigNode("DetailPages", false), LNode = null;
+            if (LPages != null)
+                foreach (Braletor.Common.Xml.IXMLNode LPage in LPages.Childs)
+                    if (LNode == null && LPage.GetAttribute("Caption", "") == Caption)
+                        LNode = LPage.FindSingleChildByName(AName);
+            LNode = LNode ?? GetConfigNode(AName, ARequired);
             return LNode == null ? ADefault : LNode.Text;
         }
 

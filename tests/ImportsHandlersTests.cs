@@ -224,6 +224,53 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The budget statistics (YS_TJ: the cost items' sum by budget) stored by the subcontract budget's statistics
+        /// query, added to the copy's settings; the stored sum of budget AYSID (null: none stored).</summary>
+        private object StoredBudgetSum(int AYSID)
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LTable = GEPSServiceAgent.LoadTable(LModel, "YS_TJ", "YSID = " + AYSID, null);
+            return LTable.RecordCount == 0 ? null : (object)LTable.GetRecords(0).GetAsFloat("JE");
+        }
+
+        [Fact]
+        public void SubcontractBudgetStatisticsFollowItsCostItems()
+        {
+            string LConfig = Path.Combine(FRoot, "Config");
+            System.Xml.Linq.XDocument LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LDoc.Root.Add(System.Xml.Linq.XElement.Parse("<Table Name='YS_TJ' Key='YSTJID'><Field Name='YSTJID' Type='int'/><Field Name='YSID' Type='int'/><Field Name='JE' Type='float'/></Table>"));
+            LDoc.Save(Path.Combine(LConfig, "Schema.xml"));
+            LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+            LDoc.Root.Elements("Query").Single(q => (string)q.Attribute("Name") == "Module.FBCBKMGJ.YJS.CZTJData").Add(System.Xml.Linq.XElement.Parse(
+                "<Table Name='YS_TJ' Sql='select BillID as YSID, Sum(JE) as JE from YSFYX where BillID = @YSID group by BillID'/>"));
+            LDoc.Save(Path.Combine(LConfig, "Queries.xml"));
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LPage.acAdd.Update();
+                LPage.acAdd.Execute();
+                IGSPRecord LItem = LPage.dsBillDetail.CurrentRecord;
+                LItem.SetAsString("MC", "钢筋制安");
+                LItem.SetAsFloat("JE", 1200);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1200.0, StoredBudgetSum(LBill.ID));
+                // A save that leaves the cost items as they were computes nothing.
+                LBill.SetAsString("BZMK", "改");
+                Assert.True(LFrame.Save(null));
+                Assert.False(((Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)LFrame).NeedCalcTJ);
+                LItem.SetAsFloat("JE", 1500);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1500.0, StoredBudgetSum(LBill.ID));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
         /// in the first data row.</summary>
         private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Core;
@@ -26,6 +27,15 @@ namespace Braletor.GEPS.Business.Modules.YS
                     return LRecord;
                 return LRecord.FindField("YSID") == null ? null : LRecord.GetMasterRecord("~YSID");
             }
+        }
+
+        /// <summary>A save that changes the budget's cost items (the module's detail tables) has its statistics
+        /// computed again.</summary>
+        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+            base.OnBeforeSave(AArguments, ref ACanSave);
+            string LDetails = ";" + (ModuleRecord == null ? "" : ModuleRecord.GetAsString("DetailTables")) + ";";
+            NeedCalcTJ = BizModel.ModelIntf.CommandLog.GetChanges().Any(c => LDetails.Contains(";" + c.TableName + ";"));
         }
 
         public bool Save()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
@@ -178,6 +179,95 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 LJCD.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DictionaryImportsLeaveOutRowsTheirChecksReport()
+        {
+            // A row whose code lies under no category is reported (its code has no category) and, with "import the
+            // right rows", left out; the row under category 01 goes in.
+            string LReport = null;
+            MsgBox.Hook = (c, t, b, i) => { if (b == System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore) LReport = t; return System.Windows.Forms.DialogResult.OK; };
+            foreach (string LModule in new[] { "MODULE.CLZD", "MODULE.JXZD" })
+            {
+                LReport = null;
+                ExcelOpUtils.FileHook = AImport => LModule == "MODULE.CLZD"
+                    ? WriteSheet(ExcelZDConsts.CCLSystemFields, new[] { "0103", "盘螺", "吨", "HRB400 Φ8" }, new[] { "9901", "无类别材料", "吨", "X1" })
+                    : WriteSheet(ExcelZDConsts.CJXSystemFields, new[] { "0103", "履带起重机", "台", "50t" }, new[] { "9901", "无类别机械", "台", "X1" });
+                GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acImportExcel").Execute();
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.NotNull(LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                    Assert.Contains(LModule == "MODULE.CLZD" ? "无类别材料" : "无类别机械", LReport ?? "");
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acSave").Execute();
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
+                Restart();
+                LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.Equal("0103", LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机").GetAsString("BM"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
+            }
+        }
+
+        /// <summary>The budget statistics (YS_TJ: the cost items' sum by budget) stored by the subcontract budget's statistics
+        /// query, added to the copy's settings; the stored sum of budget AYSID (null: none stored).</summary>
+        private object StoredBudgetSum(int AYSID)
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LTable = GEPSServiceAgent.LoadTable(LModel, "YS_TJ", "YSID = " + AYSID, null);
+            return LTable.RecordCount == 0 ? null : (object)LTable.GetRecords(0).GetAsFloat("JE");
+        }
+
+        [Fact]
+        public void SubcontractBudgetStatisticsFollowItsCostItems()
+        {
+            string LConfig = Path.Combine(FRoot, "Config");
+            System.Xml.Linq.XDocument LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LDoc.Root.Add(System.Xml.Linq.XElement.Parse("<Table Name='YS_TJ' Key='YSTJID'><Field Name='YSTJID' Type='int'/><Field Name='YSID' Type='int'/><Field Name='JE' Type='float'/></Table>"));
+            LDoc.Save(Path.Combine(LConfig, "Schema.xml"));
+            LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+            LDoc.Root.Elements("Query").Single(q => (string)q.Attribute("Name") == "Module.FBCBKMGJ.YJS.CZTJData").Add(System.Xml.Linq.XElement.Parse(
+                "<Table Name='YS_TJ' Sql='select BillID as YSID, Sum(JE) as JE from YSFYX where BillID = @YSID group by BillID'/>"));
+            LDoc.Save(Path.Combine(LConfig, "Queries.xml"));
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LPage.acAdd.Update();
+                LPage.acAdd.Execute();
+                IGSPRecord LItem = LPage.dsBillDetail.CurrentRecord;
+                LItem.SetAsString("MC", "钢筋制安");
+                LItem.SetAsFloat("JE", 1200);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1200.0, StoredBudgetSum(LBill.ID));
+                // A save that leaves the cost items as they were computes nothing.
+                LBill.SetAsString("BZMK", "改");
+                Assert.True(LFrame.Save(null));
+                Assert.False(((Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)LFrame).NeedCalcTJ);
+                LItem.SetAsFloat("JE", 1500);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1500.0, StoredBudgetSum(LBill.ID));
+            }
+            finally
+            {
+                LFrame.Dispose();
             }
         }
 

@@ -536,6 +536,13 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new DateTime(2026, 12, 31).ToOADate(), LRows[0].GetAsFloat("JSRQ"));
                 Assert.Equal(31, LRows[0].GetAsFloat("TJGZL"));
                 Assert.Equal(100, LRows[0].GetAsFloat("ZLDJ"));
+                // The next accrual starts the day after the last one, or at a later rental start.
+                IGSPRecord LNext = LFrame.NewBill();
+                LNext.SetAsInteger("ZLHTID", LZLHTID);
+                LNext.SetAsFloat("YTRQ", new DateTime(2027, 1, 31).ToOADate());
+                LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LNext.ID);
+                Assert.Equal(new[] { "72:2027-01-01:31", "73:2027-01-05:27" }, LRows.Cast<IGSPRecord>().Select(r => string.Format("{0}:{1:yyyy-MM-dd}:{2}",
+                    r.GetAsInteger("JXID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), r.GetAsFloat("TJGZL"))).OrderBy(x => x));
             }
         }
 

@@ -357,10 +357,12 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
-# their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.
-HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, QZRQ as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - QZRQ) + 1 as TJGZL, '
+# their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual
+# date, at the contract line's rental price for the machine.
+_YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID) and (YTRQ < @YTRQ)].Max',) * 2)
+HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
-                                          'where (~BillID.ZLHTID = @ZLHTID) and (QZRQ <= @YTRQ)', None), ('TZKJ', None, None, None)]
+                                          'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).

@@ -582,7 +582,7 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void LeaseAccrualTakesTheContractLinesUpToItsDate()
+        public void LeaseAccrualAndSettlementTakeTheContractLinesAndExitsUpToTheirDate()
         {
             // MODULE.CLZLHT: a lease contract of 100 steel from 2026-11-01 to 11-10 at 0.5 a day and 50 from 11-05 at 0.2.
             GEPSBillFrame LContract = Open("MODULE.CLZLHT");
@@ -615,9 +615,39 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "租赁明细");
             LPage.Active();
-            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, Rows(LPage).Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}",
-                r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"),
-                r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"))).OrderBy(x => x));
+            Func<IGSPRecord, string> LRental = r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}", r.GetAsInteger("CLID"),
+                DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"), r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"));
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, Rows(LPage).Select(LRental).OrderBy(x => x));
+
+            // MODULE.ZLZZCLCCD: the contract's exit bill of 2026-11-10: 100 steel, 3 of them lost at 40, and 5 of 水泥,
+            // which the contract has no line of.
+            GEPSBillFrame LExit = Open("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LExitRows = Page<GEPSBillCLDetailFrame>(LExit);
+            LExit.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LExit.CurrentBill.DataRecord.SetAsFloat("CCRQ", new DateTime(2026, 11, 10).ToOADate());
+            foreach (var LRow in new[] { new { CL = 21, CC = 100.0, BS = 3.0 }, new { CL = 23, CC = 5.0, BS = 0.0 } })
+            {
+                LExitRows.acAdd.Execute();
+                LExitRows.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                LExitRows.dsBillDetail.CurrentRecord.SetAsFloat("CCSL", LRow.CC);
+                LExitRows.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LRow.BS);
+                LExitRows.dsBillDetail.CurrentRecord.SetAsFloat("PCDJ", 40);
+            }
+            LExit.LogCommand();
+            Assert.True(LExit.Save(null));
+            Restart();
+
+            // MODULE.ZLZZCLJSD: the contract and the date 2026-11-30 bring the rental rows, the loss and the new material.
+            LFrame = Open("MODULE.ZLZZCLJSD");
+            IGSPRecord LSettlement = LFrame.NewBill();
+            LSettlement.SetAsInteger("ZLHTID", LContractID);
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            Func<string, IGSPRecord[]> LOf = ATable => LFrame.BizModel.TableByName(ATable, "").CreateRecordList("BillID = " + LSettlement.ID, null).ToArray();
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, LOf("CL_ZLJSD_CCMX").Select(LRental).OrderBy(x => x));
+            Assert.Equal(new[] { "21 3 40" }, LOf("CL_ZLJSD_BSMX").Select(r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("BSSL") + " " + r.GetAsFloat("JSDJ")));
+            Assert.Equal(new[] { "23 5" }, LFrame.BizModel.TableByName("CL_ZLJSD_NewCL", "").CreateRecordList("", null).Select(r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("CCSL")));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
         }
 
         [Fact]

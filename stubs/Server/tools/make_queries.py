@@ -91,6 +91,12 @@ JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJI
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
+# a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
+ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
+           "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
+           "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (JCRQ <= %(d)s)")
+ZL_TZKJ = ("select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
+           "where (ZLHTID = @ZLHTID) and (FSRQ <= %(d)s)")
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -309,12 +315,21 @@ HAND = OrderedDict([
     # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
-    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', "select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > @YTRQ), "
-                                          "@YTRQ, CCRQ) as JSRQ, '天' as JFDW, IIF((CCRQ is null) or (CCRQ > @YTRQ), @YTRQ, CCRQ) - JCRQ + 1 as JFSJ, "
-                                          "RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW from CL_ZLHT_CLMX where (BillID = @ZLHTID) and "
-                                          "(JCRQ <= @YTRQ)", None),
-                                         ('TZKJ', 'ZL_ZZCLTZD', "select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > @YTRQ), @YTRQ, JSRQ) "
-                                          "as JSRQ from ZL_ZZCLTZD where (ZLHTID = @ZLHTID) and (FSRQ <= @YTRQ)", None)]),
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
+    # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
+    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+                                        ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
+                                         '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '
+                                         'CL_ZLCCD_MX where (CL_ZLCCD_WXXMX.ZLCCDWXXMXID[ZLCCDMXID = ?ZLCCDMXID].Count > 0) and '
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        ('WXXMX', 'CL_ZLCCD_WXXMX', 'select ZLCCDWXXMXID, ZLCCDMXID, _WXJE as JE from CL_ZLCCD_WXXMX where '
+                                         '(~ZLCCDMXID.~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDMXID.~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        # the materials its exit bills took out that the contract has no line of
+                                        ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
+                                         'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),

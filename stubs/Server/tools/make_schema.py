@@ -191,7 +191,14 @@ EXTRA = {
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
-    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
+    # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
+    'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date JFDW:string JFSJ:float ZLDJ:float '
+                      'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
+    'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLID:int:CL_CLZD CCSL:float',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

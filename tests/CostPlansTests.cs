@@ -162,7 +162,8 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The amortised ledger: New asks for the period (its settings' edtrSelectCycle) and starts the month's
         /// ledger as the cost ledger does. The ledger by bill category lists the ledger modules and shows the first;
-        /// 统一新增 asks for the period (its ZQ row) and makes the month's ledger in each category that has none.</summary>
+        /// 统一新增 asks for the period (its ZQ row) and makes the month's ledger in each category that has none; one that
+        /// has it already is reported (the server refuses a second ledger of the month).</summary>
         [Fact]
         public void AmortisedLedgerAndLedgerByCategory()
         {
@@ -181,12 +182,20 @@ namespace Braletor.GEPS.Tests
             LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
             Assert.Single(LAll(LFrame).OfType<GEPSCBZFrame>());
             Braletor.GSP.WinForm.Actions.Action LAddAll = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddAll");
-            WithPeriod(2026, 11, () => LAddAll.Execute());
-            LFrame.Dispose();
-            Assert.Equal("", LMessages);
+            try
+            {
+                WithPeriod(2026, 11, () => LAddAll.Execute());
+                Assert.Equal("", LMessages);
+                WithPeriod(2026, 10, () => LAddAll.Execute());
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n;", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 

@@ -171,6 +171,7 @@ namespace Braletor.GEPS.Server
                         LTable.Rows.Add(LRow);
                     }
                 }
+                CheckMonthLedgers(AChanges, LChanged);
                 Post(AChanges, LChanged);
                 List<string> LTemps = new List<string>();
                 try

@@ -1,4 +1,5 @@
-// Stands in for the application server's postings on save: the rows a saved bill makes in other tables.
+// Stands in for the application server's rules and postings on save: one ledger a month, the rows a saved bill makes in
+// other tables.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +10,29 @@ namespace Braletor.GEPS.Server
     {
         /// <summary>Machine ledger status codes (GEPSModelTypes.JX_TZ_XZ: idle) and the idle bit of ZTHZ.</summary>
         private const int LedgerIdle = 2, LedgerIdleBit = 32;
+
+        /// <summary>Refuses a ledger (cost ledger CB_CBZ, accounting ledger CB_HSTZ) inserted for a month (NF, YF) in which
+        /// its module (DJ.ModuleCode) already has one of the organisation (DJ.BZJGID).</summary>
+        private void CheckMonthLedgers(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            ServerTable LDJs = AChanged.Find(t => string.Equals(t.Name, "DJ", StringComparison.OrdinalIgnoreCase)) ?? GetTable("DJ");
+            foreach (TableChange LChange in AChanges.Tables)
+            {
+                ServerTable LTable = AChanged.Find(t => string.Equals(t.Name, LChange.TableName, StringComparison.OrdinalIgnoreCase)
+                    && (t.Name.Equals("CB_CBZ", StringComparison.OrdinalIgnoreCase) || t.Name.Equals("CB_HSTZ", StringComparison.OrdinalIgnoreCase)));
+                Func<ServerRow, string> LMonth = r =>
+                {
+                    ServerRow LDJ = LDJs.Rows.Find(d => r.Get("DJID") != null && Equals(d.Get(LDJs.Key), r.Get("DJID")));
+                    return string.Join("/", LDJ == null ? null : LDJ.Get("ModuleCode"), LDJ == null ? null : LDJ.Get("BZJGID"), r.Get("NF"), r.Get("YF"));
+                };
+                foreach (ServerRow LInsert in LTable == null ? new List<ServerRow>() : LChange.Inserts)
+                {
+                    ServerRow LRow = LTable.Rows[LTable.IndexOf(KeyOf(LTable, LInsert))];
+                    if (LTable.Rows.Count(r => LMonth(r) == LMonth(LRow)) > 1)
+                        throw new ServerException(string.Format("{0}年{1}月已建帐", LRow.Get("NF"), LRow.Get("YF")));
+                }
+            }
+        }
 
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
         /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill).</summary>

@@ -512,6 +512,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Saves the module's changes: DoBeforeSave (may refuse), OnSave, OnAfterSave; false when refused or failed.</summary>
         public bool Save(GEPSArguments AArguments = null)
         {
+            return Save(AArguments, false);
+        }
+
+        /// <summary>Save; a refusal of the server is shown (false), or thrown to the caller when AThrow (the save action:
+        /// code that executes it learns of the refusal).</summary>
+        private bool Save(GEPSArguments AArguments, bool AThrow)
+        {
             if (!Actived)
                 return true;
             if (smModule.ModelIntf.HasCommand())
@@ -526,7 +533,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 LResult = OnSave(LArguments);
             }
-            catch (GEPSServerException e)
+            catch (GEPSServerException e) when (!AThrow)
             {
                 MsgBox.ErrorDlg(e.Message);
                 return false;
@@ -924,7 +931,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void acSave_Executing(object ASender, EventArgs AArgs)
         {
-            Save(null);
+            Save(null, true);
         }
 
         private void acCancel_Executing(object ASender, EventArgs AArgs)

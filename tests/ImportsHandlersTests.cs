@@ -271,6 +271,58 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        [Fact]
+        public void BudgetCostItemsGoOutToExcelAndBackIn()
+        {
+            // The second cost account type (材料费) is estimated by named materials.
+            Reseed("<CBLXCSFSOption CBLXCSFSOptionID='301' CBKMLXID='2' CSFS='3'/>");
+            Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame LFrame = (Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)Open("MODULE.SRYS");
+            int LBudgetID;
+            try
+            {
+                Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx LPage = Page<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>(LFrame);
+                LBudgetID = LFrame.NewBill().ID;
+                LPage.Active();
+                LPage.acAddFL.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "挖土");
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", 1200);
+                // Type 1 (unit price and quantity): its rows go out to a sheet; a row added there comes back in.
+                string LFileName = Path.Combine(FRoot, "cs.xls");
+                LPage.ggCSFYX.ExportToExcel(LFileName);
+                C1XLBook LBook = new C1XLBook();
+                LBook.Load(LFileName);
+                Assert.Equal("名称/金额/挖土/1200", string.Join("/", LBook.Sheets[0][0, 0].Text, LBook.Sheets[0][0, 1].Text, LBook.Sheets[0][1, 0].Text, LBook.Sheets[0][1, 1].Text));
+                LBook.Sheets[0][1, 0].Value = "回填";
+                LBook.Sheets[0][1, 1].Value = "300";
+                LBook.Save(LFileName);
+                ExcelOpUtils.FileHook = AImport => LFileName;
+                LPage.acImportSpec.Execute();
+                // Type 2 (named materials): a category and a material of the dictionary, matched by code, name and spec.
+                LPage.dsCBKMLX.CurrentRecord = LPage.tblCBKMLX.TableIntf.FindByID(2);
+                ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "分类/材料编码", "分类/材料名称", "规格型号", "金额" },
+                    new[] { "01", "钢材", "", "" }, new[] { "0101", "螺纹钢", "HRB400 Φ20", "5000" });
+                LPage.acImportSpec.Execute();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+
+            Restart();
+            LFrame = (Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)Open("MODULE.SRYS");
+            try
+            {
+                IGSPRecordList LItems = LFrame.BizModel.TableByName("YSFYX").CreateRecordList("BillID = " + LBudgetID);
+                Assert.Equal(new[] { "1:回填:300::", "1:挖土:1200::", "2:螺纹钢:5000:21:", "2:钢材:0::11" }, LItems.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMLXID") + ":" + r.GetAsString("MC")
+                    + ":" + r.GetAsFloat("JE") + ":" + r.GetAsString("CLID") + ":" + r.GetAsString("CLLBID")).OrderBy(x => x).ToArray());
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
         /// in the first data row.</summary>
         private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)

@@ -61,6 +61,11 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             ggZFFS = NewGrid("ggZFFS", dsBillDetail);
             ggFYFS = NewGrid("ggFYFS", dsBillDetail);
             ggDJSLCLZDFS = NewGrid("ggDJSLCLZDFS", dsDJSLCLZDFS);
+            // each method's grid reads its settings file (Config/Module/<module>/) named after its page
+            ggCSFYX.PersistentValue = "DJSLFS.GSF";
+            ggZFFS.PersistentValue = "ZFFS.GSF";
+            ggFYFS.PersistentValue = "FYFS.GSF";
+            ggDJSLCLZDFS.PersistentValue = "DJSLCLZDFS.GSF";
             tpDJSLFS = NewPage("tpDJSLFS", "单价数量方式", ggCSFYX);
             tpZFFS = NewPage("tpZFFS", "租费方式", ggZFFS);
             tpFYFS = NewPage("tpFYFS", "费用方式", ggFYFS);

@@ -327,5 +327,32 @@ namespace Braletor.GEPS.Tests
                 Done(LFrame);
             }
         }
+
+        [Fact]
+        public void ContractBillInfoShowsTheContractsNameAndParty()
+        {
+            foreach (string LCode in new[] { "MODULE.SGHT", "MODULE.LWFBHT" })
+            {
+                GEPSHTFrame LFrame = Open<GEPSHTFrame>(LCode);
+                try
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.GetMasterRecord("~HTID").SetAsString("MC", "一号楼");
+                    LBill.GetMasterRecord("~HTID").SetAsInteger("YFID", 55);
+                    LBill.SetAsFloat("JE", 1000);
+                    LFrame.grgBillInfo.ReBind(true, true);
+                    Func<string, string> LText = ATitle => Enumerable.Range(0, LFrame.grgBillInfo.RowCount)
+                        .Where(r => LFrame.grgBillInfo.GetCellText(0, r) == ATitle).Select(r => LFrame.grgBillInfo.GetCellText(1, r)).Single();
+                    Assert.Equal("一号楼", LText("合同名称"));
+                    Assert.Equal("丙劳务公司", LText(LCode == "MODULE.SGHT" ? "乙方" : "分包单位"));
+                    Assert.Equal("1000", LText("合同金额"));
+                    LFrame.Cancel();
+                }
+                finally
+                {
+                    Done(LFrame);
+                }
+            }
+        }
     }
 }

@@ -94,19 +94,46 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void RequestFollowsThePaidAmountWhileTheyMatch()
+        public void NewRequestIsForThePickedContractWithItsRunningTotals()
         {
+            GEPSSGHTFrame LHT = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            IGSPRecord LContract = LHT.NewBill();
+            LContract.SetAsFloat("JE", 500000);
+            LHT.LogCommand();
+            Assert.True(LHT.Save(null));
+            Done(LHT);
+            // New asks for the contract (edtrSelectSGHTCycle): OK takes the one listed
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == "选择施工合同").ToList())
+                    LForm.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += LIdle;
             GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ");
-            IGSPRecord LBill = LFrame.NewBill();
-            LBill.SetAsFloat("YFJE", 100);
-            Assert.Equal(100, LBill.GetAsFloat("SQJE"));
-            LBill.SetAsFloat("YFJE", 250);
-            Assert.Equal(250, LBill.GetAsFloat("SQJE"));
-            LBill.SetAsFloat("SQJE", 300);
-            LBill.SetAsFloat("YFJE", 400);
-            Assert.Equal(300, LBill.GetAsFloat("SQJE"));
-            LFrame.Cancel();
-            Done(LFrame);
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(LContract.ID, LBill.GetAsInteger("SGHTID"));
+                Assert.Equal(DateTime.Today.ToOADate(), LBill.GetAsFloat("SQRQ"));
+                LBill.SetAsFloat("YFJE", 100);
+                Assert.Equal(100, LBill.GetAsFloat("SQJE"));
+                LBill.SetAsFloat("YFJE", 250);
+                Assert.Equal(250, LBill.GetAsFloat("SQJE"));
+                LBill.SetAsFloat("SQJE", 300);
+                LBill.SetAsFloat("YFJE", 400);
+                Assert.Equal(300, LBill.GetAsFloat("SQJE"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LBill = LFrame.NewBill();
+                Assert.Equal(300, LBill.GetAsFloat("LJSQJE"));
+                Assert.Equal(400, LBill.GetAsFloat("LJYFJE"));
+                LFrame.Cancel();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                Done(LFrame);
+            }
         }
 
         [Fact]
@@ -257,6 +284,75 @@ namespace Braletor.GEPS.Tests
             LTZD = Open<GEPSJSTZDFrame>("MODULE.ZYFBJSTZD");
             Assert.Equal(0, LTZD.dsBillList.RowNodes.Count);
             Done(LTZD);
+        }
+
+        [Fact]
+        public void SplitContractIsMadeUnderTheContractWithoutItsParties()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            try
+            {
+                IGSPRecord LContract = LFrame.NewBill();
+                LContract.SetAsInteger("SGXMID", 1);
+                LContract.SetAsFloat("JE", 500000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Braletor.GSP.WinForm.Actions.GSPAction LNewFLHT = Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acNewFLHT");
+                LFrame.alModule.UpdateActions();
+                Assert.True(LNewFLHT.Enabled);
+                LNewFLHT.Execute();
+                IGSPRecord LSplit = LFrame.CurrentBill.DataRecord;
+                Assert.NotEqual(LContract.ID, LSplit.ID);
+                Assert.Equal(GEPSModelTypes.SR_SGHT_LX_FLHT, LSplit.GetAsInteger("LX"));
+                Assert.Equal(LContract.ID, LSplit.GetAsInteger("PID"));
+                Assert.Equal(LContract.GetAsInteger("HTID"), LSplit.GetMasterRecord("~HTID").GetAsInteger("HTPID"));
+                Assert.True(LSplit.GetMasterRecord("~HTID").GetIsNull("YFID"));
+                LSplit.SetAsFloat("JE", 200000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            try
+            {
+                Assert.Equal(2, LFrame.tblBillList.RecordCount);
+                Assert.NotNull(LFrame.tblBillList.Locate("LX;JE", new object[] { GEPSModelTypes.SR_SGHT_LX_FLHT, 200000.0 }));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
+        public void ContractBillInfoShowsTheContractsNameAndParty()
+        {
+            foreach (string LCode in new[] { "MODULE.SGHT", "MODULE.LWFBHT" })
+            {
+                GEPSHTFrame LFrame = Open<GEPSHTFrame>(LCode);
+                try
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.GetMasterRecord("~HTID").SetAsString("MC", "一号楼");
+                    LBill.GetMasterRecord("~HTID").SetAsInteger("YFID", 55);
+                    LBill.SetAsFloat("JE", 1000);
+                    LFrame.grgBillInfo.ReBind(true, true);
+                    Func<string, string> LText = ATitle => Enumerable.Range(0, LFrame.grgBillInfo.RowCount)
+                        .Where(r => LFrame.grgBillInfo.GetCellText(0, r) == ATitle).Select(r => LFrame.grgBillInfo.GetCellText(1, r)).Single();
+                    Assert.Equal("一号楼", LText("合同名称"));
+                    Assert.Equal("丙劳务公司", LText(LCode == "MODULE.SGHT" ? "乙方" : "分包单位"));
+                    Assert.Equal("1000", LText("合同金额"));
+                    LFrame.Cancel();
+                }
+                finally
+                {
+                    Done(LFrame);
+                }
+            }
         }
     }
 }

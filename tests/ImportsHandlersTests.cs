@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Braletor.GEPS.Business.Modules.ExcelOpUtils_R;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
@@ -178,6 +179,147 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 LJCD.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DictionaryImportsLeaveOutRowsTheirChecksReport()
+        {
+            // A row whose code lies under no category is reported (its code has no category) and, with "import the
+            // right rows", left out; the row under category 01 goes in.
+            string LReport = null;
+            MsgBox.Hook = (c, t, b, i) => { if (b == System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore) LReport = t; return System.Windows.Forms.DialogResult.OK; };
+            foreach (string LModule in new[] { "MODULE.CLZD", "MODULE.JXZD" })
+            {
+                LReport = null;
+                ExcelOpUtils.FileHook = AImport => LModule == "MODULE.CLZD"
+                    ? WriteSheet(ExcelZDConsts.CCLSystemFields, new[] { "0103", "盘螺", "吨", "HRB400 Φ8" }, new[] { "9901", "无类别材料", "吨", "X1" })
+                    : WriteSheet(ExcelZDConsts.CJXSystemFields, new[] { "0103", "履带起重机", "台", "50t" }, new[] { "9901", "无类别机械", "台", "X1" });
+                GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acImportExcel").Execute();
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.NotNull(LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                    Assert.Contains(LModule == "MODULE.CLZD" ? "无类别材料" : "无类别机械", LReport ?? "");
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acSave").Execute();
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
+                Restart();
+                LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(1));
+                try
+                {
+                    IGSPTable LTable = LFrame.BizModel.TableByName(LModule == "MODULE.CLZD" ? "CL_CLZD" : "JX_JXZD");
+                    Assert.Equal("0103", LTable.Locate("MC", LModule == "MODULE.CLZD" ? "盘螺" : "履带起重机").GetAsString("BM"));
+                    Assert.Null(LTable.Locate("BM", "9901"));
+                }
+                finally
+                {
+                    LFrame.Dispose();
+                }
+            }
+        }
+
+        /// <summary>The budget statistics (YS_TJ: the cost items' sum by budget) stored by the subcontract budget's statistics
+        /// query, added to the copy's settings; the stored sum of budget AYSID (null: none stored).</summary>
+        private object StoredBudgetSum(int AYSID)
+        {
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            IGSPTable LTable = GEPSServiceAgent.LoadTable(LModel, "YS_TJ", "YSID = " + AYSID, null);
+            return LTable.RecordCount == 0 ? null : (object)LTable.GetRecords(0).GetAsFloat("JE");
+        }
+
+        [Fact]
+        public void SubcontractBudgetStatisticsFollowItsCostItems()
+        {
+            string LConfig = Path.Combine(FRoot, "Config");
+            System.Xml.Linq.XDocument LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Schema.xml"));
+            LDoc.Root.Add(System.Xml.Linq.XElement.Parse("<Table Name='YS_TJ' Key='YSTJID'><Field Name='YSTJID' Type='int'/><Field Name='YSID' Type='int'/><Field Name='JE' Type='float'/></Table>"));
+            LDoc.Save(Path.Combine(LConfig, "Schema.xml"));
+            LDoc = System.Xml.Linq.XDocument.Load(Path.Combine(LConfig, "Queries.xml"));
+            LDoc.Root.Elements("Query").Single(q => (string)q.Attribute("Name") == "Module.FBCBKMGJ.YJS.CZTJData").Add(System.Xml.Linq.XElement.Parse(
+                "<Table Name='YS_TJ' Sql='select BillID as YSID, Sum(JE) as JE from YSFYX where BillID = @YSID group by BillID'/>"));
+            LDoc.Save(Path.Combine(LConfig, "Queries.xml"));
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LPage.acAdd.Update();
+                LPage.acAdd.Execute();
+                IGSPRecord LItem = LPage.dsBillDetail.CurrentRecord;
+                LItem.SetAsString("MC", "钢筋制安");
+                LItem.SetAsFloat("JE", 1200);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1200.0, StoredBudgetSum(LBill.ID));
+                // A save that leaves the cost items as they were computes nothing.
+                LBill.SetAsString("BZMK", "改");
+                Assert.True(LFrame.Save(null));
+                Assert.False(((Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)LFrame).NeedCalcTJ);
+                LItem.SetAsFloat("JE", 1500);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(1500.0, StoredBudgetSum(LBill.ID));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void BudgetCostItemsGoOutToExcelAndBackIn()
+        {
+            // The second cost account type (材料费) is estimated by named materials.
+            Reseed("<CBLXCSFSOption CBLXCSFSOptionID='301' CBKMLXID='2' CSFS='3'/>");
+            Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame LFrame = (Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)Open("MODULE.SRYS");
+            int LBudgetID;
+            try
+            {
+                Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx LPage = Page<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>(LFrame);
+                LBudgetID = LFrame.NewBill().ID;
+                LPage.Active();
+                LPage.acAddFL.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "挖土");
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", 1200);
+                // Type 1 (unit price and quantity): its rows go out to a sheet; a row added there comes back in.
+                string LFileName = Path.Combine(FRoot, "cs.xls");
+                LPage.ggCSFYX.ExportToExcel(LFileName);
+                C1XLBook LBook = new C1XLBook();
+                LBook.Load(LFileName);
+                Assert.Equal("名称/金额/挖土/1200", string.Join("/", LBook.Sheets[0][0, 0].Text, LBook.Sheets[0][0, 1].Text, LBook.Sheets[0][1, 0].Text, LBook.Sheets[0][1, 1].Text));
+                LBook.Sheets[0][1, 0].Value = "回填";
+                LBook.Sheets[0][1, 1].Value = "300";
+                LBook.Save(LFileName);
+                ExcelOpUtils.FileHook = AImport => LFileName;
+                LPage.acImportSpec.Execute();
+                // Type 2 (named materials): a category and a material of the dictionary, matched by code, name and spec.
+                LPage.dsCBKMLX.CurrentRecord = LPage.tblCBKMLX.TableIntf.FindByID(2);
+                ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "分类/材料编码", "分类/材料名称", "规格型号", "金额" },
+                    new[] { "01", "钢材", "", "" }, new[] { "0101", "螺纹钢", "HRB400 Φ20", "5000" });
+                LPage.acImportSpec.Execute();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+
+            Restart();
+            LFrame = (Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)Open("MODULE.SRYS");
+            try
+            {
+                IGSPRecordList LItems = LFrame.BizModel.TableByName("YSFYX").CreateRecordList("BillID = " + LBudgetID);
+                Assert.Equal(new[] { "1:回填:300::", "1:挖土:1200::", "2:螺纹钢:5000:21:", "2:钢材:0::11" }, LItems.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMLXID") + ":" + r.GetAsString("MC")
+                    + ":" + r.GetAsFloat("JE") + ":" + r.GetAsString("CLID") + ":" + r.GetAsString("CLLBID")).OrderBy(x => x).ToArray());
+            }
+            finally
+            {
+                LFrame.Dispose();
             }
         }
 

@@ -140,16 +140,19 @@ namespace Braletor.GEPS.Tests
         }
     
         private string FPickZCBH;
+        private int FPickJXID;
         private int FOffered;
 
-        /// <summary>In a picker's window: notes how many ledger rows it offers, picks the one of asset number FPickZCBH, OK.</summary>
+        /// <summary>In a picker's window: notes how many ledger rows it offers, picks the one of asset number FPickZCBH (without
+        /// one: of machine FPickJXID), OK.</summary>
         private void PickLedgerRow(object ASender, EventArgs AArgs)
         {
             GEPSEditor LEditor = (GEPSEditor)ASender;
             IGSPRecordList LRows = LEditor.EditorFrame.GetSourceRecords();
             FOffered = LRows.Count;
             for (int i = 0; i < LRows.Count; i++)
-                if (LRows[i].FindField("ZCBH") != null && LRows[i].GetAsString("ZCBH") == FPickZCBH)
+                if (FPickZCBH != null ? LRows[i].FindField("ZCBH") != null && LRows[i].GetAsString("ZCBH") == FPickZCBH
+                    : LRows[i].FindField("JXID") != null && LRows[i].GetAsInteger("JXID") == FPickJXID)
                 {
                     if (LEditor.EditorFrame is GEPSModuleGridPopupFrame)
                         ((GEPSModuleGridPopupFrame)LEditor.EditorFrame).dsDataPopup.CurrentRecord = LRows[i];
@@ -476,18 +479,183 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void AccrualBillOnAContractAndDateBuildsItsRentalAndStopPages()
+        public void AccrualBillTakesTheRentalPeriodsOfTheContractsEntryBillsAfterRestart()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LZLHTID, LID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                LZLHTID = LFrame.NewBill().ID;
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("ZLDJ", LJXID == 72 ? 100 : 80);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                // Machine 72 rents from 1 December; machine 73 only after the accrual date.
+                foreach (object[] LRow in new[] { new object[] { 72, new DateTime(2026, 12, 1) }, new object[] { 73, new DateTime(2027, 1, 5) } })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", (int)LRow[0]);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("QZRQ", ((DateTime)LRow[1]).ToOADate());
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
             using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
-                LBill.SetAsInteger("ZLHTID", 601);
+                LID = LBill.ID;
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
                 LBill.SetAsFloat("YTRQ", new DateTime(2026, 12, 31).ToOADate());
-                Assert.NotNull(LFrame.DetailFrameOfPage("租赁明细"));
                 Assert.NotNull(LFrame.DetailFrameOfPage("停租明细"));
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            {
+                IGSPRecordList LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LID);
+                Assert.Equal(1, LRows.Count);
+                Assert.Equal(72, LRows[0].GetAsInteger("JXID"));
+                Assert.Equal(new DateTime(2026, 12, 1).ToOADate(), LRows[0].GetAsFloat("KSRQ"));
+                Assert.Equal(new DateTime(2026, 12, 31).ToOADate(), LRows[0].GetAsFloat("JSRQ"));
+                Assert.Equal(31, LRows[0].GetAsFloat("TJGZL"));
+                Assert.Equal(100, LRows[0].GetAsFloat("ZLDJ"));
+            }
+        }
+
+        [Fact]
+        public void LeaseContractGivesTheAcceptanceItsSupplierAndThePickersOfferPurchaseAndLedgerMachines()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LZLHTID, LYSDID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LZLHTID = LBill.ID;
+                IGSPRecord LHT = LBill.GetMasterRecord("~HTID");
+                Assert.Equal("JXZLHT", LHT.GetAsString("DJLX"));
+                LHT.SetAsInteger("YFID", 22);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 73);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            GEPSEditor.FormShown += PickLedgerRow;
+            using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                IGSPRecord LYSD = LFrame.NewBill();
+                LYSDID = LYSD.ID;
+                LYSD.SetAsInteger("GZHTID", LZLHTID);
+                Assert.Equal(22, LYSD.GetAsInteger("GYSID"));
+                FPickJXID = 73;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKGZSQJX").Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(73, LYSD.GetAsInteger("JXID"));
+                FPickJXID = 11;
+                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKWBDRJX").Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                IGSPRecord LYSD = LFrame.BizModel.TableByName("JX_YSD").FindByID(LYSDID);
+                Assert.Equal(LZLHTID, LYSD.GetAsInteger("GZHTID"));
+                Assert.Equal(22, LYSD.GetAsInteger("GYSID"));
+                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
+            }
+        }
+
+        [Fact]
+        public void ComprehensiveInspectionAddsItsItemsUnderTheCurrentBill()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame>("MODULE.JXZHJC"))
+            {
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+                LPage.Active();
+                Braletor.GSP.WinForm.Actions.Action LAdd = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddEmpty");
+                LAdd.Update();
+                Assert.False(LAdd.Enabled);
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                LAdd.Execute();
+                // The item's name becomes the bill's inspection item while that is empty.
+                LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).SetAsString("MC", "安全装置");
+                Assert.Equal("安全装置", LBill.GetAsString("JCXM"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame>("MODULE.JXZHJC"))
+            {
+                IGSPRecord LBill = LFrame.BizModel.TableByName("ZDYDJ").FindByID(LID);
+                Assert.Equal("安全装置", LBill.GetAsString("JCXM"));
+                Assert.Equal("安全装置", LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).GetAsString("MC"));
+            }
+        }
+
+        [Fact]
+        public void ResetGivesAMachineTheParentOrgsCostSubjectAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            foreach (int[] LOrgSubject in new[] { new[] { 2, 61 }, new[] { 3, 62 } })
+                using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ", LOrgSubject[0]))
+                {
+                    LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).SetAsInteger("CBKMID", LOrgSubject[1]);
+                    LFrame.LogCommand();
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+                }
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                IGSPRecord LMachine = LFrame.BizModel.TableByName("JX_JXZD").FindByID(72);
+                Assert.Equal(62, LMachine.GetAsInteger("CBKMID"));
+                ((Braletor.GEPS.Data.GEPSDataSource)typeof(MachineDefaultsFrame).GetField("dsData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame)).CurrentRecord = LMachine;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acReset").Execute();
+                Assert.Equal(61, LMachine.GetAsInteger("CBKMID"));
+                Assert.False(LMachine.GetAsBoolean("IsSelf"));
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+            }
+
+            Restart();
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ"))
+            {
+                Assert.Equal(61, LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).GetAsInteger("CBKMID"));
+                Assert.Equal(0, LFrame.BizModel.TableByName("JX_JXKMGJ").CreateRecordList("(JXID = 72) and (BZJGID = 3)").Count);
             }
         }
     }

@@ -174,9 +174,11 @@ namespace Braletor.GEPS.Tests
             GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
             LLines.Active();
             LContract.NewBill();
-            Pick(LLines, "选择字典材料", 23);
-            LLines.acAdd.Execute();
-            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            for (int i = 0; i < 2; i++)
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            }
             IGSPRecord[] LLine = Rows(LLines);
             LLine[0].SetAsFloat("HTDJ", 300);
             LLine[1].SetAsFloat("HTDJ", 320);
@@ -554,6 +556,98 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { LSteel + " 6" }, Offered(LLossPage, "选择字典材料", r => r.GetAsInteger("ZKMXID") + " " + r.GetAsFloat("BZSL")));
                 LLoss.Dispose();
             }
+        }
+
+        [Fact]
+        public void RepairBillLinksItsMaterialRowAndRepairItems()
+        {
+            // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)
+            // refuses a repair item before the repair date, then adds it.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPRecord LMaterial = LFrame.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LBill.ID + " " + LBill.ID, LMaterial.GetAsInteger("WXDID") + " " + LMaterial.GetAsInteger("BillID"));
+            LPage.acAdd.Execute();
+            Assert.Equal("增加维修项前请先为单据填写维修日期!", LAsked);
+            LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+            LAsked = null;
+            LPage.acAdd.Execute();
+            Assert.Null(LAsked);
+            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+        }
+
+        [Fact]
+        public void LeaseAccrualTakesTheContractLinesUpToItsDate()
+        {
+            // MODULE.CLZLHT: a lease contract of 100 steel from 2026-11-01 to 11-10 at 0.5 a day and 50 from 11-05 at 0.2.
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHTCLMXDetailFrame LLines = Page<GEPSCLZLHTCLMXDetailFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            foreach (var LLine in new[] { new { CL = 21, JC = 1, CC = 10, SL = 100.0, DJ = 0.5 }, new { CL = 22, JC = 5, CC = 0, SL = 50.0, DJ = 0.2 } })
+            {
+                LLines.acAdd.Execute();
+                IGSPRecord LRow = LLines.dsBillDetail.CurrentRecord;
+                LRow.SetAsInteger("CLID", LLine.CL);
+                LRow.SetAsFloat("JCRQ", new DateTime(2026, 11, LLine.JC).ToOADate());
+                if (LLine.CC > 0)
+                    LRow.SetAsFloat("CCRQ", new DateTime(2026, 11, LLine.CC).ToOADate());
+                LRow.SetAsFloat("SL", LLine.SL);
+                LRow.SetAsFloat("RZDJ", LLine.DJ);
+            }
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.ZLZZCLYTD: the contract and the date 2026-11-30 fill its page 租赁明细 (InitDetailData); saved and read back.
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLYTD");
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("ZLHTID", LContractID);
+            LFrame.CurrentBill.DataRecord.SetAsFloat("YTRQ", new DateTime(2026, 11, 30).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.ZLZZCLYTD");
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "租赁明细");
+            LPage.Active();
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, Rows(LPage).Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}",
+                r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"),
+                r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"))).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void ExitBillSummariesSumItsRowsByMaterial()
+        {
+            // MODULE.ZLZZCLCCD: rows of 10 (2 lost) and 5 steel and 8 cement on 出场明细; 出场汇总 and 报损汇总
+            // (TGEPSZLZZCL_CLHZDetailFrame, each with its own HZSQL) sum them by material; the bill saves.
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (var LRow in new[] { new { CL = 21, CC = 10.0, BS = 2.0 }, new { CL = 21, CC = 5.0, BS = 0.0 }, new { CL = 22, CC = 8.0, BS = 0.0 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("CCSL", LRow.CC);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LRow.BS);
+            }
+            LFrame.LogCommand();
+            IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
+            Func<string, string[]> LShow = ACaption =>
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
+                return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
+            };
+            Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));
+            Assert.Equal(new[] { "21 2" }, LShow("报损汇总"));
+            Assert.True(LFrame.Save(null));
+            Assert.False(LFrame.HasDataChanged());
+            Restart();
+            Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
         }
     }
 }

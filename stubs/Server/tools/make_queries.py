@@ -22,16 +22,19 @@ def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
+PARENT_ORG = 'Org.OrgPID[OrgID = @OrgID].Max'
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
-# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB).
+# JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB),
+# and the material purchase settlements' lines (CL_CGJSD_CLMX: the contract of the receipts the settlement settles).
 ZLJS = [('JX_ZLJSD_', 'ZLMX.JE TZMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE JCCQTFMX.JSJE QTFYMX.JE'),
         ('JX_ZLJSDTB_', 'ZLMX.JE JBMX.JE PCMX.PCFY JCCFMX.JSJE')]
 def js_sum(link, upto=JS_UPTO, js='FB_JS'):
     return ' + '.join(['%s.JE[(~FBHTID.~HTID.%s) and %s].Sum' % (js, link, upto)] + ([] if js != 'FB_JS' else [
         '%s%s[(~ZLJSDID.~ZLHTID.~HTID.%s) and %s%s].Sum' % (p, f, link, upto.replace('JSRQ', '~ZLJSDID.JSRQ'),
                                                       ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
-        for p, fs in ZLJS for f in fs.split()]))
+        for p, fs in ZLJS for f in fs.split()] + [
+        'CL_CGJSD_CLMX.JE[(~HTID.%s) and %s].Sum' % (link, upto.replace('JSRQ', '~BillID.JSRQ'))]))
 FKSQD_CALC = [('CalcResult', None,
                'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
                '%s as LJJSJE, %s from HT '
@@ -127,7 +130,12 @@ HAND = OrderedDict([
     ('MODULE.SGHTPS.SyncXM', [('XM', None, 'XMID = @XMID', None)]),
     ('Module.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZYCBKMGJ.GetParentData', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
-    ('Module.JXZYCBKMGJ.GetParentData', [('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # The parent organisation's machine categories and machines (恢复默认值): its cost subject links (JX_LBKMGJ, JX_JXKMGJ),
+    # else its parent's.
+    ('Module.JXZYCBKMGJ.GetParentData', [(t, None, 'select %s, %s, IsNull(%s.CBKMID[(%s = ?%s) and (BZJGID = %s)].Max, '
+                                          '%s.CBKMID[(%s = ?%s) and (BZJGID = Org.OrgPID[OrgID = %s].Max)].Max) as CBKMID from %s'
+                                          % (k, f, gj, k, k, PARENT_ORG, gj, k, k, PARENT_ORG, t), None)
+                                         for t, k, f, gj in (('JX_JXLBZD', 'JXLBID', 'JXLBPID', 'JX_LBKMGJ'), ('JX_JXZD', 'JXID', 'JXLBID', 'JX_JXKMGJ'))]),
     ('MODULE.CLLBZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLZD.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
     ('MODULE.CLJXLBZDBase.ExcelExport', [('CL_CLLBZD', None, None, None), ('CL_CLZD', None, None, None)]),
@@ -298,6 +306,15 @@ HAND = OrderedDict([
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
                     ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
                      "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
+    # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
+    # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
+    # contract's stop notices in that time.
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', "select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > @YTRQ), "
+                                          "@YTRQ, CCRQ) as JSRQ, '天' as JFDW, IIF((CCRQ is null) or (CCRQ > @YTRQ), @YTRQ, CCRQ) - JCRQ + 1 as JFSJ, "
+                                          "RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW from CL_ZLHT_CLMX where (BillID = @ZLHTID) and "
+                                          "(JCRQ <= @YTRQ)", None),
+                                         ('TZKJ', 'ZL_ZZCLTZD', "select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > @YTRQ), @YTRQ, JSRQ) "
+                                          "as JSRQ from ZL_ZZCLTZD where (ZLHTID = @ZLHTID) and (FSRQ <= @YTRQ)", None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -316,10 +333,17 @@ HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, C
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
 # (ContextOrgID) that reported its bill of the year and month, the sums of its lines; OnlySelf: only those of JGIDs.
 _SW = '~XMSWSGTJID.~DJID.'
-HAND['HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
-                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                       '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                       '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
+                                      'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+# The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
+# organisation right under OrgID that reported its bill of the year and month.
+_ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
+                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
 # year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
@@ -332,9 +356,17 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
+# The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
+# their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.
+HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, QZRQ as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - QZRQ) + 1 as TJGZL, '
+                                          'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
+                                          'where (~BillID.ZLHTID = @ZLHTID) and (QZRQ <= @YTRQ)', None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None)}  # shown and changed, never saved
+# The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
+HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+    + [('CLHZ', 'CLHZ', 'False', None)]
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

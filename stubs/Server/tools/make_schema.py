@@ -97,6 +97,10 @@ EXTRA = {
     'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
+    # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
+    # (GEPSAQZXZJTRTJDetailFrame: duplicate check over AQCSXMID and the bill, 汇总's HZBS)
+    'AQ_ZXZJTRTJ_AQCSXMX': 'ZXZJTRTJID:int:AQ_ZXZJTRTJ AQCSXMID:int:ZY_SXZD HZBS:bool BillID:int:AQ_ZXZJTRTJ',
+    'AQ_ZXZJTRTJ_JGMX': 'AQCSXMID:int:ZY_SXZD AQZXZJTRTJAQCSXMXID:int:AQ_ZXZJTRTJ_AQCSXMX', 'AQCSXMQueryResult': 'AQCSXMID:int:ZY_SXZD',
     # the external rating page's rows (GEPSZLDJPD_WBPDDetailFrame.DoHandleSelectedWBPD copies a unit work's targets)
     'ZL_DJPD_WBPDMX': 'BillID:int:ZL_DJPD DWGCID:int:XM_DWGC MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZCMBID:int',
     'ZY_DWGC_ZCZLMB': 'MBFWID:int ZCZLMBID:int:ZY_DWGC_HTZLMB ZLMBID:int',
@@ -129,7 +133,7 @@ EXTRA = {
     # the machine cost-subject links (GEPSJXZDCBKMGJExtension): own rows (IsSelf), per-org link rows, claiming (acSetSJLY)
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
-               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT',
+               'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -167,7 +171,17 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
+    # quantities, which its summary pages (出场汇总, 报损汇总) sum
+    'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
+    # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
+    'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
+    'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
+    'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date TZDJ:float TZSL:float JLDW:string',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
@@ -185,7 +199,7 @@ EXTRA = {
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
-    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
+    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
     'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
@@ -219,6 +233,11 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
+FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -261,6 +280,10 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
+# a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
+# (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
+for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
+    FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -391,6 +414,9 @@ HOSTED = {
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
     'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
+    'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
+    'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),
     # a concrete settlement's surcharge rows: the surcharge (SHFJFID) is a field of the row, its cost subject follows it
     'CL_SHJSD_SHFJF': ('SHJSDSHFJFID', None, 'SHFJFID:int CBKMID:int', '', None),
     'CL_CKD': ('CKDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),

@@ -507,5 +507,61 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        [Fact]
+        public void MaterialLedgerCarriesTheBillsOfItsPeriodOnce()
+        {
+            Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();
+            // Org 3's receipt of 10 at 5 and issue of 4 in May, an issue of 1 in June; org 2's receipt is not its ledger's.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 5, 10) }, { "ModuleCode", "MODULE.CLRK" } },
+                new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 5, 20) } }, new ServerRow { { "DJID", 900003 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 6, 10) } },
+                new ServerRow { { "DJID", 900004 }, { "BZJGID", 2 }, { "BZRQ", LDay(2026, 5, 10) } });
+            Store("CL_RKD", new ServerRow { { "RKDID", 900011 }, { "DJID", 900001 } }, new ServerRow { { "RKDID", 900014 }, { "DJID", 900004 } });
+            Store("CL_RKD_MX", new ServerRow { { "RKDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "SL", 10.0 }, { "DJ", 5.0 } },
+                new ServerRow { { "RKDMXID", 900024 }, { "BillID", 900014 }, { "CLID", 21 }, { "SL", 7.0 }, { "DJ", 5.0 } });
+            Store("CL_CKD", new ServerRow { { "CKDID", 900012 }, { "DJID", 900002 } }, new ServerRow { { "CKDID", 900013 }, { "DJID", 900003 } });
+            Store("CL_CKD_MX", new ServerRow { { "CKDMXID", 900022 }, { "BillID", 900012 }, { "CLID", 21 }, { "CKSL", 4.0 }, { "DJ", 5.0 } },
+                new ServerRow { { "CKDMXID", 900023 }, { "BillID", 900013 }, { "CLID", 21 }, { "CKSL", 1.0 }, { "DJ", 5.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLSJZ", new GEPSModuleContext(3)))
+            {
+                int LMonth = 5;
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LForm != null) { LForm.Year = 2026; LForm.Month = LMonth; LForm.DialogResult = DialogResult.OK; }
+                };
+                MethodInfo LNew = typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod("acNewTZ_Executing", BindingFlags.Instance | BindingFlags.NonPublic);
+                Application.Idle += LIdle;
+                try
+                {
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                    LMonth = 6;
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            }
+            // May's ledger (closing day 25) carries the two May bills, June's only the June issue.
+            ServerTable LLedgers = GEPSServiceAgent.Server.LoadTable("CL_SJZ");
+            int LMay = (int)LLedgers.Rows.Single(r => Equals(r.Get("ZQ"), 5)).Get("SJZID"), LJune = (int)LLedgers.Rows.Single(r => Equals(r.Get("ZQ"), 6)).Get("SJZID");
+            ServerTable LRows = GEPSServiceAgent.Server.LoadTable("CL_SJZ_CLMX");
+            Assert.Equal("900001:10:50:0:MODULE.CLRK,900002:0:0:4:", string.Join(",", LRows.Rows.Where(r => Equals(r.Get("SJZID"), LMay)).OrderBy(r => (int)r.Get("DJID"))
+                .Select(r => string.Join(":", r.Get("DJID"), r.Get("ZJSL"), r.Get("ZJJE"), r.Get("JSSL"), r.Get("ModuleCode")))));
+            Assert.Equal(new object[] { 900003 }, LRows.Rows.Where(r => Equals(r.Get("SJZID"), LJune)).Select(r => r.Get("DJID")));
+            Assert.Equal(3, GEPSServiceAgent.Server.LoadTable("DJJZMX").Rows.Count);
+            // The tree: the year and its two periods; June's page: the material with its opening (10 - 4) and the issue.
+            GSPMemModel LTree = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LTree, null, "MODULE.CLSJZ.Tree", new System.Collections.Generic.Dictionary<string, object> { { "ContextOrgID", 3 } });
+            Assert.Equal("2026年,5月,6月", string.Join(",", LTree.TableByName("TZML_Result").CreateRecordList("").Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("Type") * 100 + r.GetAsInteger("ZQ")).Select(r => r.GetAsString("Name"))));
+            GSPMemModel LPage = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LPage, null, "MODULE.CLSJZ", new System.Collections.Generic.Dictionary<string, object> { { "ContextOrgID", 3 }, { "TZID", LJune }, { "NF", 2026 } });
+            IGSPRecord LMaterial = LPage.TableByName("CLMXZ").GetRecords(0);
+            Assert.Equal(new[] { 6.0, 30 }, new[] { LMaterial.GetAsFloat("QCSL"), LMaterial.GetAsFloat("QCJE") });
+            Assert.Equal(1, LPage.TableByName("DJMXZ").GetRecords(0).GetAsFloat("JSSL"));
+            IGSPRecord LJuneSteel = LPage.TableByName("LBMXZ").CreateRecordList("(ZQ = 6) and (CLLBID = 11)").Cast<IGSPRecord>().Single();
+            Assert.Equal(new[] { 30.0, 5 }, new[] { LJuneSteel.GetAsFloat("QCJE"), LJuneSteel.GetAsFloat("JSJE") });
+        }
     }
 }

@@ -312,9 +312,13 @@ namespace Braletor.GEPS.ServiceAgent
     /// <summary>The data service of the data components (GEPSDataAccess.Instance.Service): loads and saves through the agent.</summary>
     public class GEPSDataService : IGEPSDataService
     {
+        /// <summary>Loads the model; the load's parameters come back as the model's arguments (a ledger page reads its ZQ there).</summary>
         public void LoadModel(string AModuleCode, string AName, IDictionary<string, object> AParams, IGEPSArguments AArguments, IGSPModel AModel)
         {
             GEPSServiceAgent.LoadModel(AModel, AModuleCode, AName, AParams);
+            if (AArguments != null && AParams != null)
+                foreach (KeyValuePair<string, object> LParam in AParams)
+                    AArguments.SetValue(LParam.Key, LParam.Value);
         }
 
         public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)

@@ -383,7 +383,54 @@ HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
+# The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
+# node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
+# through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).
+def wztz_tree(t, k, mx):
+    org = '~DJID.BZJGID = @ContextOrgID'
+    return [('TZML_Result', None, 'select -NF as ID, 1 as Type, NF, True as Loaded from %s where %s group by NF union all select %s as ID, '
+             '-NF as PID, 2 as Type, %s as TZID, NF, ZQ, ZQMS, DJID, False as Loaded from %s where %s' % (t, org, k, k, t, org), None),
+            ('DJ', None, 'select * from DJ where (BZJGID = @ContextOrgID) and %s.%s[DJID = ?DJID].Exist' % (t, k), None)] + [
+        (x, None, 'False', None) for x in [t, 'DJJZMX'] + mx]
+def wztz_new(p, t):
+    return ('(%s~DJID.BZJGID = @OrgID) and (%s~DJID.BZRQ <= @CXJSRQ) and not DJJZMX.DJJZMXID[(DJID = ?%sDJID) and %s.DJID[DJID = ?JZDJID].Exist].Exist'
+            % (p, p, p, t))
+# a material ledger's rows: receipts (增加), issues, returns, losses and transfers (减少) at the row's price; a concrete
+# ticket's concrete (its supply contract line's material) is received and used on site (both); the tickets' surcharges
+_SJZ = [('CL_RKD_MX', 'CLID', 'SL', '0'), ('CL_CKD_MX', 'CLID', '0', 'CKSL'), ('CL_THD_MX', 'CLID', '0', 'SL'),
+        ('CL_KFBSD_MX', 'CLID', '0', 'SL'), ('CL_KFDBD_MX', 'CLID', '0', 'SL'), ('CL_SHXP', '~SHHTMXID.CLID', 'SL', 'SL')]
+HAND['MODULE.CLSJZ.Tree'] = wztz_tree('CL_SJZ', 'SJZID', ['CL_SJZ_CLMX', 'CL_SJZ_SHFJFMX'])
+HAND['MODULE.CLSJZ.JZMX'] = [
+    ('CLMX', None, ' union all '.join('select %sDJID as DJID, %s as CLID, %sModuleCode as ModuleCode, %sBZRQ as RQ, DJ, %s * 1.0 as ZJSL, '
+                                      '%s * DJ as ZJJE, %s * 1.0 as JSSL, %s * DJ as JSJE from %s where %s' % (
+        p, c, p + '~DJID.', p + '~DJID.', z, z, j, j, m, wztz_new(p, 'CL_SJZ')) for m, c, z, j in _SJZ for p in ['' if m == 'CL_SHXP' else '~BillID.']), None),
+    ('SHFJFMX', None, 'select ~SHXPID.DJID as DJID, ~SHXPID.~SHHTMXID.CLID as CLID, SHFJFID, DJ, ~SHXPID.SL as SL, DJ * ~SHXPID.SL as JE '
+                      'from CL_SHXP_SHFJF where %s' % wztz_new('~SHXPID.', 'CL_SJZ'), None)]
+HAND['MODULE.ZYZZCLTZ.Tree'] = wztz_tree('CL_ZYZZCLTZ', 'ZYZZCLTZID', ['CL_ZYZZCLTZ_KFMX', 'CL_ZYZZCLTZ_XCMX'])
+# The ledger screens' pages (their module model, one per tree node): the material categories with their top category
+# (LevelCLLBID), the periods of the year NF's ledgers, per period and category the ledgers' amounts with the opening
+# (QC: the earlier ledgers' rows); the current ledger's (TZID) materials of the node's category with their opening and
+# its rows. The sums (CLLBs, CLLBTree_Sum, LBMXZ_SUM) are filled by the screen.
+_TZ = '(~SJZID.~DJID.BZJGID = @ContextOrgID) and (~SJZID.NF * 100 + ~SJZID.ZQ < %s)'
+_LB = '((@CLLBID is null) or (~CLID.CLLBID = @CLLBID) or IsChildRecord(~CLID.~CLLBID.CLLBPID, @CLLBID))'
+def wztz_model(lbmxz, clmxz, djmxz):
+    return [('CLLBTree', None, 'select CLLBID, CLLBPID, BM, MC, Level, True as IsShow, 3 as Type, CL_CLLBZD.CLLBID[((CLLBID = ?CLLBID) or '
+             'IsParentRecord(CLLBPID, ?CLLBID)) and (CLLBPID is null)].Max as LevelCLLBID from CL_CLLBZD', None),
+            ('CLLBLevel', None, 'select CL_CLLBZD.Level[CLLBPID is null].Min as CLLBLevel from SystemOption', None),
+            ('ZQ', None, 'select ZQ from CL_SJZ where (NF = @NF) and (~DJID.BZJGID = @ContextOrgID) group by ZQ order by ZQ', None),
+            ('LBMXZ', None, lbmxz, None), ('CLMXZ', None, clmxz, None), ('DJMXZ', None, djmxz, None), ('CL_CLZD', None, None, None),
+            ('DJ', None, 'select * from DJ where CL_SJZ_CLMX.SJZCLMXID[(SJZID = @TZID) and (DJID = ?DJID)].Exist', None)] + [
+        (t, None, 'False', None) for t in ('CLLBs', 'CLLBTree_Sum', 'LBMXZ_SUM')]
+HAND['MODULE.CLSJZ'] = wztz_model(
+    'select ~SJZID.ZQ as ZQ, ~CLID.CLLBID as CLLBID, Sum(ZJSL) as ZJSL, Sum(ZJJE) as ZJJE, Sum(JSSL) as JSSL, Sum(JSJE) as JSJE, '
+    'CL_SJZ_CLMX.ZJJE[(~CLID.CLLBID = ?~CLID.CLLBID) and %s].Sum - CL_SJZ_CLMX.JSJE[(~CLID.CLLBID = ?~CLID.CLLBID) and %s].Sum as QCJE '
+    'from CL_SJZ_CLMX where (~SJZID.NF = @NF) and (~SJZID.~DJID.BZJGID = @ContextOrgID) group by ZQ, CLLBID' % ((_TZ % '?~SJZID.NF * 100 + ?~SJZID.ZQ',) * 2),
+    'select CLID, %s as QCSL, %s as QCJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s group by CLID' % (
+        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJSL', 'JSSL')),
+        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJJE', 'JSJE')), _LB),
+    'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
+HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None)}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -22,7 +22,7 @@ ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgI
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
     'ModuleDeploy': ('ID', None, 'ID:int Code:string Name:string FrameKey:string MainTable:string DetailTables:string Kind:string '
-                     'BizTypeCode:string ConfigFile:string ConfigPath:string CanAudit:bool BrowseMode:int Area:string Folder:string'),
+                     'BizTypeCode:string BizTypeID:int ConfigFile:string ConfigPath:string CanAudit:bool BrowseMode:int Area:string Folder:string'),
     'Workspace': ('WorkspaceID', None, 'WorkspaceID:int Code:string Name:string'),
     'Users': ('UserID', None, 'UserID:int Code:string Name:string OrgID:int'),
     'DJ': ('DJID', None, 'DJID:int DJLX:string DJBH:string BZJGID:int BZRID:int BZRQ:date SSJGID:int BizTypeID:int ModuleCode:string '
@@ -182,7 +182,17 @@ EXTRA = {
                        'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
     'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
                        'JSRQ:date TZDJ:float TZSL:float JLDW:string',
-    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
+    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int CLZZQ:int CLZLW:bool',
+    # the material ledgers (GEPSWZTZFrame): a ledger per period with its bill, the rows 新建台帐 copies in (MODULE.CLSJZ.JZMX)
+    # and the tree's nodes (year, period, category: Name)
+    'CL_SJZ': 'SJZID:int DJID:int:DJ NF:int ZQ:int ZQMS:int', 'CL_ZYZZCLTZ': 'ZYZZCLTZID:int DJID:int:DJ NF:int ZQ:int ZQMS:int',
+    'CL_SJZ_CLMX': 'SJZID:int:CL_SJZ CLID:int:CL_CLZD DJID:int:DJ ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
+    'CLMX': 'ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
+    'CL_SJZ_SHFJFMX': 'SJZID:int:CL_SJZ SJZCLMXID:int:CL_SJZ_CLMX SHFJFID:int:CL_SHFJFZD DJ:float SL:float JE:float',
+    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP', 'DJJZMX': 'JZDJID:int:DJ',
+    'CL_ZYZZCLTZ_KFMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ', 'CL_ZYZZCLTZ_XCMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ',
+    'TZML_Result': 'NF:int ZQMS:int CLLBMC:string Name:string',
+    'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
@@ -264,7 +274,7 @@ EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
 EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
-KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
@@ -286,7 +296,9 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
-            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
+            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
+            'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
+            'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):

@@ -441,5 +441,49 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
         }
+
+        /// <summary>The material cost subject links: the category page's model (MODULE.CLZYCBKMGJ.CLLBData) is loaded with
+        /// the cost subjects; a subject set on a category goes to its materials, one set on a material stays its own;
+        /// saved as the organisation's links and read back after a restart.</summary>
+        [Fact]
+        public void MaterialCostSubjectLinksFollowTheCategory()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<GEPSFrame, string> LLinks = AFrame =>
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                IGSPTable LMaterials = AFrame.BizModel.TableByName("CL_CLZD", "");
+                return "11:" + LCategories.FindByID(11).GetAsInteger("CBKMID") + " 21:" + LMaterials.FindByID(21).GetAsInteger("CBKMID") + " 22:" + LMaterials.FindByID(22).GetAsInteger("CBKMID");
+            };
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                LCategories.FindByID(11).SetAsInteger("CBKMID", 61);
+                LFrame.LogCommand();
+                LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
     }
 }

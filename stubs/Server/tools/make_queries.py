@@ -259,8 +259,12 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
-    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
-    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
+    # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
+    # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, 'select CLLBID, BCBM, BM, CLLBPID, IsLSLB, LX, Level, MC, _LevelCode, FYXFLID, _SeqNo, '
+                                     'CurOrgVisible, ChildOrgVisible, CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID)].Max as CBKMID, '
+                                     'CL_LBKMGJ.LBKMGJID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID) and not IsNull(IsFromParentOrg, False)].Exist as IsSelf '
+                                     'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.

@@ -120,7 +120,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Expression that decides whether the frame is shown (read by the owner).</summary>
         public string VisibleExpr { get; set; }
 
-        /// <summary>Runs OnInit, OnLoadConfig and OnInitialize once.</summary>
+        /// <summary>Runs OnInit, OnLoadConfig and OnInitialize once. A model of the frame's own (BizModel not the owner's)
+        /// that the owner started before (its grid shown first) loads again with the name and parameters they gave.</summary>
         public void Init()
         {
             if (FInitialized)
@@ -130,6 +131,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnLoadConfig();
             OnInitialize();
             LinkActionEditors();
+            if (MasterFrame != null && BizModel != null && BizModel != MasterFrame.BizModel && BizModel.Actived)
+                BizModel.Rebuild();
         }
 
         /// <summary>Each action acX of the frame without its own Executing handler opens the editor edtrX of the

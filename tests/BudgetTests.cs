@@ -8,6 +8,7 @@ using Braletor.GEPS.Business.Modules.GCJS;
 using Braletor.GEPS.Business.Modules.GCZLJL;
 using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
@@ -66,11 +67,29 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void SettlementBudgetAddedOnItsPageIsThereAfterReopening()
         {
+            ChangeList LContract = new ChangeList();
+            LContract.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 } });
+            GEPSServiceAgent.Server.Save(LContract);
             GEPSGCJSFrame LFrame = OpenGCJS();
             GEPSGCJSYSSDetailFrame LPage = (GEPSGCJSYSSDetailFrame)LFrame.DetailFrameOfClass("GEPSGCJSYSSDetailFrame");
-            IGSPRecord LBill = LFrame.NewBill();
-            // What the contract picker (edtrSelectSGHT) stamps on a new bill: the list's mode (detail bills).
-            LBill.SetAsBoolean("HZBZ", false);
+            // New asks for the contract (edtrSelectSGHT).
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridPopupFrame LPopup = (GEPSModuleGridPopupFrame)((GEPSEditor)s).Frame;
+                LPopup.dsDataPopup.CurrentRecord = LPopup.TblDataPopup.TableIntf.FindByID(900001);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            IGSPRecord LBill;
+            try
+            {
+                LBill = LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(900001, LBill.GetAsInteger("SGHTID"));
             LFrame.dsBillList.Rebuild();
             LFrame.dsBillList.CurrentRecord = LBill;
             LPage.Active();

@@ -288,6 +288,7 @@ namespace Braletor.GEPS.Tests
                 LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", 1200);
                 // Type 1 (unit price and quantity): its rows go out to a sheet; a row added there comes back in.
                 string LFileName = Path.Combine(FRoot, "cs.xls");
+                Assert.Same(LPage.ggCSFYX, LPage.acExportExcel.Grid);
                 LPage.ggCSFYX.ExportToExcel(LFileName);
                 C1XLBook LBook = new C1XLBook();
                 LBook.Load(LFileName);

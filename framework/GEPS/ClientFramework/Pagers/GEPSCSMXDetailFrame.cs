@@ -260,7 +260,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             PageChanged();
         }
 
-        /// <summary>The row actions work on the grid shown; material picking is offered on the named-materials page.</summary>
+        /// <summary>The row actions and the export work on the grid shown; material picking is offered on the named-materials page.</summary>
         private void PageChanged()
         {
             GSPDBDataSource LSource = CurGrid == ggDJSLCLZDFS ? dsDJSLCLZDFS : dsBillDetail;
@@ -269,6 +269,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             foreach (GSPInsertAction LAction in new[] { acAdd, acAddFL, acAddZFL })
                 LAction.ViewProvider = LSource == dsDJSLCLZDFS ? (GSPViewProvider)vwDJSLCLZDFS : vwBillDetail;
             acSelectCLLB.Visible = acSelectZDCL.Visible = CurGrid == ggDJSLCLZDFS;
+            acExportExcel.Grid = CurGrid;
         }
 
         /// <summary>The bill is being edited: the changes made so far are logged.</summary>

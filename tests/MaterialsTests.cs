@@ -648,6 +648,16 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "23 5" }, LFrame.BizModel.TableByName("CL_ZLJSD_NewCL", "").CreateRecordList("", null).Select(r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("CCSL")));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
+
+            // MODULE.ZLZZCLTZD: a stop from 2026-11-12; 材料汇总 sums the contract's materials on site then (the steel left 11-10).
+            GEPSBillFrame LStop = Open("MODULE.ZLZZCLTZD");
+            LStop.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LStop.CurrentBill.DataRecord.SetAsFloat("FSRQ", new DateTime(2026, 11, 12).ToOADate());
+            LStop.pcBillDetail.SelectedTabPage = LStop.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            IGSPTable LSum = LStop.BizModel.TableByName("CLHZ", "");
+            Assert.Equal(new[] { "22 50" }, Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")));
+            LStop.LogCommand();
+            Assert.True(LStop.Save(null));
         }
 
         [Fact]

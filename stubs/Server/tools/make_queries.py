@@ -381,6 +381,8 @@ HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

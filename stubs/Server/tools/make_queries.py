@@ -355,6 +355,12 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
+# 选择资料分类 of the suggested categories (GEPSXZDBGFGCZLFLPopupFrame): the directories of the standard DBGFID and the
+# forms under them (their number BDCount), keyed by their own IDs
+HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryResultID, MC, 0 as LX, PID, JG_DBGF_FLZL.DBGFFLZLID['
+                              'DBGFFLMXID = ?DBGFFLMXID].Count as BDCount from JG_DBGF_FLMX where DBGFID = @DBGFID union all select '
+                              'DBGFFLZLID as QueryResultID, MC, 1 as LX, DBGFFLMXID as PID, 1 as BDCount from JG_DBGF_FLZL where '
+                              '~DBGFFLMXID.DBGFID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
 # their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.

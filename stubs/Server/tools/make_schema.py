@@ -109,7 +109,11 @@ EXTRA = {
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
     # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo',
+    # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
+    # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',

@@ -177,7 +177,24 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 return;
             FInitialized = true;
             OnLoadConfig();
+            SetConfigProperties();
             OnInitialize();
+        }
+
+        /// <summary>A setting named as a property of the editor's own class (DBGFID, LBMCs ...) sets it: "@X" gives the
+        /// host's variable X (e.g. "@dsBillList.ID"), another value is taken as the property's type.</summary>
+        private void SetConfigProperties()
+        {
+            foreach (IXMLNode LSetting in ConfigNode == null ? new IXMLNode[0] : (System.Collections.Generic.IEnumerable<IXMLNode>)ConfigNode.Attributes)
+            {
+                System.Reflection.PropertyInfo LProperty = GetType().GetProperty(LSetting.Name);
+                if (LProperty == null || !LProperty.CanWrite || LProperty.DeclaringType.Assembly == typeof(GEPSEditor).Assembly
+                    || !(LProperty.PropertyType.IsPrimitive || LProperty.PropertyType == typeof(string)))
+                    continue;
+                object LValue = LSetting.Text.StartsWith("@") ? GSPScopeContext.Resolve(EditorHost, LSetting.Text.Substring(1)) : LSetting.Text;
+                if (LValue != null)
+                    LProperty.SetValue(this, Convert.ChangeType(LValue, LProperty.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         protected virtual void OnInit()

@@ -109,7 +109,11 @@ EXTRA = {
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
     # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo',
+    # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
+    # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
@@ -191,7 +195,14 @@ EXTRA = {
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
-    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
+    # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
+    'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date JFDW:string JFSJ:float ZLDJ:float '
+                      'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
+    'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLID:int:CL_CLZD CCSL:float',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

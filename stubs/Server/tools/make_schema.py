@@ -109,7 +109,11 @@ EXTRA = {
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
     # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo',
+    # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
+    # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
@@ -171,7 +175,17 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
+    # quantities, which its summary pages (出场汇总, 报损汇总) sum
+    'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
+    # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
+    'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
+    'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
+    'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
+                       'JSRQ:date TZDJ:float TZSL:float JLDW:string',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
@@ -181,7 +195,14 @@ EXTRA = {
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
-    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
+    # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
+    'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',
+    'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date JFDW:string JFSJ:float ZLDJ:float '
+                      'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
+    'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLID:int:CL_CLZD CCSL:float',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
@@ -189,7 +210,7 @@ EXTRA = {
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
-    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT',
+    'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
     'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)

@@ -426,20 +426,70 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for each organisation,
-        /// linked to its parent organisation's row, and is saved.</summary>
+        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for the module's
+        /// organisation and each one under it, linked to its parent organisation's row; 选择下级机构 offers those under it and
+        /// adds the one picked. 同步下级 brings each lower
+        /// organisation's own figures from its own plan of the year and sums the lower rows into the organisation's.</summary>
         [Fact]
         public void BusinessPlanHasARowPerOrganisation()
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
-            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
-            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>());
-            WithPeriod(2026, 11, () => LFrame.NewBill());
-            IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
-            Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
-            Assert.True(LFrame.Save(null), LMessages);
-            LFrame.Dispose();
+            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(4));
+            try
+            {
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                IGSPRecord LOwn = LFrame.BizModel.TableByName("NDJYJH_MX", "").CreateRecordList("").Cast<IGSPRecord>().Single();
+                Assert.Equal(4, LOwn.GetAsInteger("OrgID"));
+                LOwn.SetAsFloat("XQHTE", 100);
+                LOwn.SetAsFloat("JHCZ", 200);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
+            try
+            {
+                GEPSJYJHDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>().Single();
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
+                Func<string> LPlan = () => string.Join(",", LRows.CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":"
+                    + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString()) + ":" + r.GetAsFloat("_XQHTE") + "/" + r.GetAsFloat("_JHCZ")).OrderBy(t => t));
+                Assert.Equal("3:-:0/0,4:3:0/0", LPlan());
+                LRows.Locate("BillID;OrgID", new object[] { LFrame.CurrentBill.ID, 4 }).Delete();
+                string LOffered = "";
+                EventHandler LShown = (s, e) =>
+                {
+                    GSP.WinForm.GSPView LOrgs = ((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame.DataView;
+                    LOffered = string.Join(",", Enumerable.Range(0, LOrgs.RecordCount).Select(i => LOrgs[i].GetAsString("Name")));
+                    IGSPRecord LPicked = null;
+                    ((GEPSMultiSelectDetailFrame)((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame).MoveInRecord(LOrgs[0], ref LPicked);
+                    ((GEPSEditor)s).Ok();
+                };
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectOrg").Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+                Assert.Equal("项目部", LOffered);
+                Assert.Equal("3:-:0/0,4:3:0/0", LPlan());
+                IGSPRecord LLower = LRows.Locate("BillID;OrgID", new object[] { LFrame.CurrentBill.ID, 4 });
+                LLower.SetAsFloat("XQHTE", 80);
+                LLower.SetAsFloat("JHCZ", 90);
+                GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSyncChildren").Execute();
+                Assert.Equal("3:-:80/90,4:3:100/200", LPlan());
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
         }
 
         /// <summary>The material cost subject links: the category page's model (MODULE.CLZYCBKMGJ.CLLBData) is loaded with

@@ -110,8 +110,13 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
-    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
-    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
+    # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
+    # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
+    # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', '(OrgID = @ContextOrgID) or IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),
+    ('MODULE.JYJH.XJJG', [('Org', None, 'IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),  # 选择下级机构
+    ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
+                                       '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),

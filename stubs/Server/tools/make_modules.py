@@ -40,6 +40,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX', 'ZYFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX',
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
+                'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show

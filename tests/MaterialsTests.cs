@@ -649,6 +649,16 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
 
+            // MODULE.CZZZCLJSD: a lease-out settlement on the same contract takes the same rental rows (CZCLJSDDetail).
+            GEPSBillFrame LOut = Open("MODULE.CZZZCLJSD");
+            IGSPRecord LOutBill = LOut.NewBill();
+            LOutBill.SetAsInteger("ZLHTID", LContractID);
+            LOutBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, LOut.BizModel.TableByName("CL_CZJSD_FCMX", "")
+                .CreateRecordList("BillID = " + LOutBill.ID, null).Select(LRental).OrderBy(x => x));
+            LOut.LogCommand();
+            Assert.True(LOut.Save(null));
+
             // MODULE.ZLZZCLTZD: a stop from 2026-11-12; 材料汇总 sums the contract's materials on site then (the steel left 11-10).
             GEPSBillFrame LStop = Open("MODULE.ZLZZCLTZD");
             LStop.NewBill().SetAsInteger("ZLHTID", LContractID);

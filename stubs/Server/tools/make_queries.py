@@ -316,6 +316,10 @@ HAND = OrderedDict([
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
+    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),

@@ -175,7 +175,7 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
@@ -194,7 +194,9 @@ EXTRA = {
     'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
-    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date JFDW:string '
+                     'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.FBGYSPJ;
+using Braletor.GEPS.Business.Modules.FBJGZD;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCKSQ;
 using Braletor.GEPS.Business.Modules.SGHT;
@@ -12,6 +13,7 @@ using Braletor.GEPS.Business.Modules.HTFL;
 using Braletor.GEPS.Business.Modules.JSTZD;
 using Braletor.GEPS.Business.Modules.YS.TJ.Common;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -352,6 +354,63 @@ namespace Braletor.GEPS.Tests
                 {
                     Done(LFrame);
                 }
+            }
+        }
+
+        [Fact]
+        public void PriceGuideVersionKeepsACopyOfTheSelectedEntries()
+        {
+            GEPSFBJGZDFrame LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");
+            bool LCanSave = false;
+            // 版本管理 (edtrSelectFBJGRecords): a version of the selected entries (Type 1) named V1
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSJGZD_VersionManagerFrame LPage = (GEPSJGZD_VersionManagerFrame)LEditor.Frame;
+                GEPSDataSource LOptions = Member<GEPSDataSource>(LPage, "dsOptions");
+                LOptions.SetAsString("MC", "V1");
+                LOptions.SetAsFloat("RQ", DateTime.Today.ToOADate());
+                LOptions.SetAsInteger("Type", 1);
+                LPage.LogCommand();
+                LPage.alModule.UpdateActions();
+                LCanSave = LPage.acSave.Enabled;
+                LPage.acSave.Execute();
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            int LEntry;
+            try
+            {
+                Member<Braletor.GSP.WinForm.Actions.GSPInsertAction>(LFrame, "acNew").Execute();
+                LEntry = LFrame.GetFBJGRecords()[0].ID;
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.acVersionManagerExecute(null, EventArgs.Empty);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                Done(LFrame);
+            }
+            Assert.True(LCanSave);
+            Assert.Equal("", FMessages);
+            using (GEPSSubModel LVersions = new GEPSSubModel { PersistentValue = "EDITOR.FBJGZD.Versions" })
+            {
+                LVersions.Active();
+                IGSPRecord LVersion = LVersions.TableByName("FB_JGZDBB").CreateRecordList("").Cast<IGSPRecord>().Single();
+                Assert.Equal("V1", LVersion.GetAsString("MC"));
+                IGSPRecord LCopy = LVersions.TableByName("FB_JGZD").CreateRecordList("FBJGZDBBID = " + LVersion.ID).Cast<IGSPRecord>().Single();
+                Assert.NotEqual(LEntry, LCopy.ID);
+                Assert.Equal(LEntry, LVersions.TableByName("FBJGList").CreateRecordList("").Cast<IGSPRecord>().Single().GetAsInteger("FBJGID"));
+            }
+            LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");
+            try
+            {
+                Assert.Equal(LEntry, Member<GSPTable>(LFrame, "tblJGZD").TableIntf.CreateRecordList("").Cast<IGSPRecord>().Single().ID);
+            }
+            finally
+            {
+                Done(LFrame);
             }
         }
     }

@@ -327,6 +327,10 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]

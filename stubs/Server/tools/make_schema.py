@@ -45,7 +45,14 @@ EXTRA = {
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
-    'FB_JGZD': 'LB:int',
+    'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
+    # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
+    # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
+    # in FBJGList
+    'FBJGList': 'FBJGID:int:FB_JGZD',
+    'FB_JGZD_XMMX': 'FBJGID:int:FB_JGZD XMMXPID:int:FB_JGZD_XMMX NeedCopy:bool',
+    'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
+    'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
@@ -259,6 +266,7 @@ EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFro
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
+KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -284,6 +292,9 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+_JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
+FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
+                 'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -162,7 +162,8 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The amortised ledger: New asks for the period (its settings' edtrSelectCycle) and starts the month's
         /// ledger as the cost ledger does. The ledger by bill category lists the ledger modules and shows the first;
-        /// 统一新增 asks for the period (its ZQ row) and makes the month's ledger in each category that has none.</summary>
+        /// 统一新增 asks for the period (its ZQ row) and makes the month's ledger in each category that has none; one that
+        /// has it already is reported (the server refuses a second ledger of the month).</summary>
         [Fact]
         public void AmortisedLedgerAndLedgerByCategory()
         {
@@ -181,12 +182,20 @@ namespace Braletor.GEPS.Tests
             LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
             Assert.Single(LAll(LFrame).OfType<GEPSCBZFrame>());
             Braletor.GSP.WinForm.Actions.Action LAddAll = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddAll");
-            WithPeriod(2026, 11, () => LAddAll.Execute());
-            LFrame.Dispose();
-            Assert.Equal("", LMessages);
+            try
+            {
+                WithPeriod(2026, 11, () => LAddAll.Execute());
+                Assert.Equal("", LMessages);
+                WithPeriod(2026, 10, () => LAddAll.Execute());
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n;", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
@@ -431,6 +440,50 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
+        }
+
+        /// <summary>The material cost subject links: the category page's model (MODULE.CLZYCBKMGJ.CLLBData) is loaded with
+        /// the cost subjects; a subject set on a category goes to its materials, one set on a material stays its own;
+        /// saved as the organisation's links and read back after a restart.</summary>
+        [Fact]
+        public void MaterialCostSubjectLinksFollowTheCategory()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<GEPSFrame, string> LLinks = AFrame =>
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                IGSPTable LMaterials = AFrame.BizModel.TableByName("CL_CLZD", "");
+                return "11:" + LCategories.FindByID(11).GetAsInteger("CBKMID") + " 21:" + LMaterials.FindByID(21).GetAsInteger("CBKMID") + " 22:" + LMaterials.FindByID(22).GetAsInteger("CBKMID");
+            };
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                LCategories.FindByID(11).SetAsInteger("CBKMID", 61);
+                LFrame.LogCommand();
+                LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
         }
     }
 }

@@ -91,6 +91,12 @@ JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJI
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
+# a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
+ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
+           "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
+           "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (JCRQ <= %(d)s)")
+ZL_TZKJ = ("select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
+           "where (ZLHTID = @ZLHTID) and (FSRQ <= %(d)s)")
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -259,8 +265,12 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
-    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
-    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
+    # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
+    # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, 'select CLLBID, BCBM, BM, CLLBPID, IsLSLB, LX, Level, MC, _LevelCode, FYXFLID, _SeqNo, '
+                                     'CurOrgVisible, ChildOrgVisible, CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID)].Max as CBKMID, '
+                                     'CL_LBKMGJ.LBKMGJID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID) and not IsNull(IsFromParentOrg, False)].Exist as IsSelf '
+                                     'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
@@ -309,12 +319,21 @@ HAND = OrderedDict([
     # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
-    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', "select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > @YTRQ), "
-                                          "@YTRQ, CCRQ) as JSRQ, '天' as JFDW, IIF((CCRQ is null) or (CCRQ > @YTRQ), @YTRQ, CCRQ) - JCRQ + 1 as JFSJ, "
-                                          "RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW from CL_ZLHT_CLMX where (BillID = @ZLHTID) and "
-                                          "(JCRQ <= @YTRQ)", None),
-                                         ('TZKJ', 'ZL_ZZCLTZD', "select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > @YTRQ), @YTRQ, JSRQ) "
-                                          "as JSRQ from ZL_ZZCLTZD where (ZLHTID = @ZLHTID) and (FSRQ <= @YTRQ)", None)]),
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
+    # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
+    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+                                        ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
+                                         '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '
+                                         'CL_ZLCCD_MX where (CL_ZLCCD_WXXMX.ZLCCDWXXMXID[ZLCCDMXID = ?ZLCCDMXID].Count > 0) and '
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        ('WXXMX', 'CL_ZLCCD_WXXMX', 'select ZLCCDWXXMXID, ZLCCDMXID, _WXJE as JE from CL_ZLCCD_WXXMX where '
+                                         '(~ZLCCDMXID.~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDMXID.~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                        # the materials its exit bills took out that the contract has no line of
+                                        ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
+                                         'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
@@ -359,17 +378,27 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
+# 选择资料分类 of the suggested categories (GEPSXZDBGFGCZLFLPopupFrame): the directories of the standard DBGFID and the
+# forms under them (their number BDCount), keyed by their own IDs
+HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryResultID, MC, 0 as LX, PID, JG_DBGF_FLZL.DBGFFLZLID['
+                              'DBGFFLMXID = ?DBGFFLMXID].Count as BDCount from JG_DBGF_FLMX where DBGFID = @DBGFID union all select '
+                              'DBGFFLZLID as QueryResultID, MC, 1 as LX, DBGFFLMXID as PID, 1 as BDCount from JG_DBGF_FLZL where '
+                              '~DBGFFLMXID.DBGFID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
-# their rental start (QZRQ) to the accrual date, at the contract line's rental price for the machine.
-HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, QZRQ as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - QZRQ) + 1 as TJGZL, '
+# their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual
+# date, at the contract line's rental price for the machine.
+_YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID) and (YTRQ < @YTRQ)].Max',) * 2)
+HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
-                                          'where (~BillID.ZLHTID = @ZLHTID) and (QZRQ <= @YTRQ)', None), ('TZKJ', None, None, None)]
+                                          'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

@@ -61,6 +61,11 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             ggZFFS = NewGrid("ggZFFS", dsBillDetail);
             ggFYFS = NewGrid("ggFYFS", dsBillDetail);
             ggDJSLCLZDFS = NewGrid("ggDJSLCLZDFS", dsDJSLCLZDFS);
+            // each method's grid reads its settings file (Config/Module/<module>/) named after its page
+            ggCSFYX.PersistentValue = "DJSLFS.GSF";
+            ggZFFS.PersistentValue = "ZFFS.GSF";
+            ggFYFS.PersistentValue = "FYFS.GSF";
+            ggDJSLCLZDFS.PersistentValue = "DJSLCLZDFS.GSF";
             tpDJSLFS = NewPage("tpDJSLFS", "单价数量方式", ggCSFYX);
             tpZFFS = NewPage("tpZFFS", "租费方式", ggZFFS);
             tpFYFS = NewPage("tpFYFS", "费用方式", ggFYFS);
@@ -255,7 +260,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             PageChanged();
         }
 
-        /// <summary>The row actions work on the grid shown; material picking is offered on the named-materials page.</summary>
+        /// <summary>The row actions and the export work on the grid shown; material picking is offered on the named-materials page.</summary>
         private void PageChanged()
         {
             GSPDBDataSource LSource = CurGrid == ggDJSLCLZDFS ? dsDJSLCLZDFS : dsBillDetail;
@@ -264,6 +269,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             foreach (GSPInsertAction LAction in new[] { acAdd, acAddFL, acAddZFL })
                 LAction.ViewProvider = LSource == dsDJSLCLZDFS ? (GSPViewProvider)vwDJSLCLZDFS : vwBillDetail;
             acSelectCLLB.Visible = acSelectZDCL.Visible = CurGrid == ggDJSLCLZDFS;
+            acExportExcel.Grid = CurGrid;
         }
 
         /// <summary>The bill is being edited: the changes made so far are logged.</summary>

@@ -265,8 +265,12 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
-    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
-    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
+    # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
+    # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, 'select CLLBID, BCBM, BM, CLLBPID, IsLSLB, LX, Level, MC, _LevelCode, FYXFLID, _SeqNo, '
+                                     'CurOrgVisible, ChildOrgVisible, CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID)].Max as CBKMID, '
+                                     'CL_LBKMGJ.LBKMGJID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID) and not IsNull(IsFromParentOrg, False)].Exist as IsSelf '
+                                     'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
@@ -316,6 +320,10 @@ HAND = OrderedDict([
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
+    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
@@ -342,6 +350,10 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
@@ -389,6 +401,8 @@ HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;L
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.

@@ -325,6 +325,10 @@ HAND = OrderedDict([
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
+    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
@@ -351,6 +355,10 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
@@ -394,7 +402,7 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
-HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX')]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]

@@ -535,5 +535,32 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal("", LMessages);
         }
+
+        /// <summary>The bills' cost subject links open on their filter (this month's bills not yet entered) and list the bill
+        /// module they host; the summary mode shows the summary module, 分单据挂接 the bill module.</summary>
+        [Fact]
+        public void BillCostSubjectLinksHostTheirModules()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame LFrame = (Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                Assert.Equal(new[] { "MODULE.DJCBKMGJBill" }, LFrame.BizModel.TableByName("ModuleList", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")));
+                IGSPRecord LFilter = GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").CurrentRecord;
+                Assert.Equal(2, LFilter.GetAsInteger("RZBZ"));
+                Assert.Single(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>());
+                LAll(LFrame).OfType<RadioButton>().First(b => b.Text == "分单据挂接").PerformClick();
+                Assert.Single(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJBillFrame>());
+                Assert.Empty(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>());
+                Assert.Equal("", LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
     }
 }

@@ -360,6 +360,9 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+# The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
+HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
+                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's

@@ -95,7 +95,8 @@ namespace Braletor.GSP.WinForm
 
         private void ModelDataChanged(IGSPTable ATable, IGSPRecord ARecord)
         {
-            GSPDataEvents.Changed(this);
+            if (Owner != null)
+                GSPDataEvents.Changed(this);
         }
 
         /// <summary>Command log of the model (undo, redo, save points, change list).</summary>

@@ -75,9 +75,9 @@ namespace Braletor.GEPS.Tests
             return Open<GEPSBillFrame>(AModuleCode);
         }
 
-        private T Open<T>(string AModuleCode) where T : Control
+        private T Open<T>(string AModuleCode, int AOrgID = 3) where T : Control
         {
-            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
             FOpened.Add(LFrame);
             return LFrame;
         }
@@ -698,6 +698,41 @@ namespace Braletor.GEPS.Tests
             Assert.False(LFrame.HasDataChanged());
             Restart();
             Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
+        }
+
+        [Fact]
+        public void SummaryCountSumsTheDetailCountsOfItsMonth()
+        {
+            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11: steel 10 on the books, 9 counted; cement 30, 30.
+            string LSaid = null;
+            MsgBox.Hook = (c, t, b, i) => { LSaid = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
+            GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
+            IGSPRecord LCount = LFrame.NewBill();
+            LCount.SetAsInteger("NF", 2026);
+            LCount.SetAsInteger("YF", 11);
+            Pick(LPage, "选择字典材料", 21, 22);
+            foreach (IGSPRecord LRow in Rows(LPage))
+            {
+                LRow.SetAsFloat("ZMSL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                LRow.SetAsFloat("SJSL", LRow.GetAsInteger("CLID") == 21 ? 9 : 30);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), LSaid);
+            Restart();
+
+            // At the branch (org 2), a summary count (汇总 view) of 2026-11: 汇总本/下级数据 takes the project's rows.
+            LFrame = Open<GEPSBillFrame>("MODULE.CLKFPDD", 2);
+            GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acViewDJHZ").Execute();
+            IGSPRecord LSummary = LFrame.NewBill();
+            Assert.True(LSummary.GetAsBoolean("HZBZ"));
+            LSummary.SetAsInteger("NF", 2026);
+            LSummary.SetAsInteger("YF", 11);
+            GEPSCLKFPDD_HZCLDetailFrame LSum = Page<GEPSCLKFPDD_HZCLDetailFrame>(LFrame);
+            GSPComponent.OwnedBy(LSum).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "汇总本/下级数据").Execute();
+            Assert.Equal(new[] { "21 3 10 9", "22 3 30 30" }, Rows(LSum).Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
+                r.GetAsInteger("FBJGID"), r.GetAsFloat("ZMSL"), r.GetAsFloat("SJSL"))).OrderBy(x => x));
+            Assert.True(LFrame.Save(null), LSaid);
         }
     }
 }

@@ -217,7 +217,7 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB

@@ -155,14 +155,15 @@ namespace Braletor.GSP.WinForm.Actions
             Successed = false;
             if (!string.IsNullOrEmpty(ConfirmMsg) && MessageBox.Show(ConfirmMsg, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return false;
-            if (CheckOnClick)
-                Checked = !Checked;
+            bool LChecked = !Checked;  // CheckOnClick: the handlers see the state before the click
             if (AutoExecuteTarget)
             {
                 ExecuteTarget(this);
                 Successed = true;
             }
             Executing?.Invoke(this, EventArgs.Empty);
+            if (CheckOnClick)
+                Checked = LChecked;
             Successed = true;
             GSPDataEvents.Notify(this);
             return true;

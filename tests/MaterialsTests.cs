@@ -723,7 +723,10 @@ namespace Braletor.GEPS.Tests
 
             // At the branch (org 2), a summary count (汇总 view) of 2026-11: 汇总本/下级数据 takes the project's rows.
             LFrame = Open<GEPSBillFrame>("MODULE.CLKFPDD", 2);
-            GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acViewDJHZ").Execute();
+            Braletor.GSP.WinForm.Actions.Action LViewHZ = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acViewDJHZ");
+            LViewHZ.Update();
+            Assert.True(LViewHZ.Visible);
+            LViewHZ.Execute();
             IGSPRecord LSummary = LFrame.NewBill();
             Assert.True(LSummary.GetAsBoolean("HZBZ"));
             LSummary.SetAsInteger("NF", 2026);

@@ -151,26 +151,41 @@ namespace Braletor.GEPS.Tests
         {
             Store("SR_SGHT", new ServerRow { { "SGHTID", 900001 } }, new ServerRow { { "SGHTID", 900002 } });
             double LDay = new DateTime(2026, 5, 10).ToOADate();
+            // New asks for the contract (edtrSelectSGHTCycle): the one LPick names.
+            int LPick = 0;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridPopupFrame LPopup = (GEPSModuleGridPopupFrame)((GEPSEditor)s).Frame;
+                LPopup.dsDataPopup.CurrentRecord = LPopup.TblDataPopup.TableIntf.FindByID(LPick);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
             using (GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ"))
+            try
             {
                 foreach (object[] LApplication in new[] { new object[] { 900001, LDay - 9, 300.0, 200.0 }, new object[] { 900001, LDay + 9, 50.0, 0.0 },
                     new object[] { 900002, LDay - 9, 70.0, 70.0 } })
                 {
+                    LPick = (int)LApplication[0];
                     IGSPRecord LBill = LFrame.NewBill();
-                    LBill.SetAsInteger("SGHTID", (int)LApplication[0]);
+                    Assert.Equal(LPick, LBill.GetAsInteger("SGHTID"));
                     LBill.SetAsFloat("SQRQ", (double)LApplication[1]);
                     LBill.SetAsFloat("SQJE", (double)LApplication[2]);
                     LBill.SetAsFloat("YFJE", (double)LApplication[3]);
                     LFrame.LogCommand();
                     Assert.True(LFrame.Save(null));
                 }
+                LPick = 900001;
                 IGSPRecord LNew = LFrame.NewBill();
-                LNew.SetAsInteger("SGHTID", 900001);
                 LNew.SetAsFloat("SQRQ", LDay);
                 IGSPModel LSum = (IGSPModel)typeof(GEPSGCKSQFrame).GetMethod("GetSumJEModel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { LNew });
                 Assert.Equal(1, LSum.TableByName("SumJE").RecordCount);
                 Assert.Equal(300, LSum.TableByName("SumJE")[0].GetAsFloat("LJSQJE"));
                 Assert.Equal(200, LSum.TableByName("SumJE")[0].GetAsFloat("LJYFJE"));
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
             }
         }
 
@@ -254,7 +269,8 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
                 int LBillID = LFrame.CurrentBill.ID;
                 IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LBillID);
-                Assert.Equal(new[] { "61:5:3:500" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
+                // The line to apportion (63) goes whole to the one accounting object (the apportioning page's OnNew).
+                Assert.Equal(new[] { "61:5:3:500", "63:5:0:80" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
                 IGSPRecordList LDTMX = LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LBillID);
                 Assert.Equal(new[] { "63:80" }, LDTMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
                 Assert.Equal(new[] { 900001 }, LFrame.BizModel.TableByName("DJJZMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")));

@@ -110,8 +110,13 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
-    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
-    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
+    # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
+    # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
+    # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', '(OrgID = @ContextOrgID) or IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),
+    ('MODULE.JYJH.XJJG', [('Org', None, 'IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),  # 选择下级机构
+    ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
+                                       '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
@@ -265,8 +270,12 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
-    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
-    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
+    # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
+    # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, 'select CLLBID, BCBM, BM, CLLBPID, IsLSLB, LX, Level, MC, _LevelCode, FYXFLID, _SeqNo, '
+                                     'CurOrgVisible, ChildOrgVisible, CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID)].Max as CBKMID, '
+                                     'CL_LBKMGJ.LBKMGJID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID) and not IsNull(IsFromParentOrg, False)].Exist as IsSelf '
+                                     'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
@@ -316,6 +325,16 @@ HAND = OrderedDict([
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
+    # of its year and month (and category when it has one), summed per material, unit and counting organisation; the
+    # query is given no organisation, so every detail count of the period is summed.
+    ('MODULE.CLKFPDD.HZCL', [('CLHZ', 'CL_PDD_MX', 'select CLID, DWHSID, FBJGID as JGID, Sum(ZMSL) as ZMSL, Max(ZMDJ) as ZMDJ, Sum(SJSL) as SJSL, '
+                              'Max(SJDJ) as SJDJ from CL_PDD_MX where (~BillID.MXBZ) and (BillID <> @BillID) and (~BillID.NF = @NF) and '
+                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) group by CLID, DWHSID, FBJGID', None)]),
+    # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
+    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
@@ -342,6 +361,10 @@ HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortis
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
@@ -385,7 +408,7 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
-HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX')]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]

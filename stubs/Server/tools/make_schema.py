@@ -45,7 +45,14 @@ EXTRA = {
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
     'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
-    'FB_JGZD': 'LB:int',
+    'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
+    # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
+    # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
+    # in FBJGList
+    'FBJGList': 'FBJGID:int:FB_JGZD',
+    'FB_JGZD_XMMX': 'FBJGID:int:FB_JGZD XMMXPID:int:FB_JGZD_XMMX NeedCopy:bool',
+    'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
+    'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
@@ -175,7 +182,7 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
@@ -194,7 +201,9 @@ EXTRA = {
     'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
-    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date JFDW:string '
+                     'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
@@ -208,7 +217,7 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
@@ -270,6 +279,7 @@ EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFro
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
+KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -295,6 +305,9 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+_JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
+FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
+                 'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -393,18 +393,42 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>Project information tracking: choosing the category 铁路 clears the building's fields and keeps the
-        /// railway's length.</summary>
+        /// railway's length. 合同实施 on the saved lead makes its project and marks the lead carried out (the action is then
+        /// disabled), as read back after a restart.</summary>
         [Fact]
         public void ProjectTrackingCategoryDecidesTheFieldsKept()
         {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
             GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMXXGZ", new GEPSModuleContext(3));
-            IGSPRecord LBill = LFrame.NewBill();
-            LBill.SetAsFloat("JZMJ", 1200);
-            LBill.SetAsString("BDQC", "15km");
-            LBill.SetAsInteger("GCLBID", 1);
-            Assert.True(LBill.GetIsNull("JZMJ"));
-            Assert.Equal("15km", LBill.GetAsString("BDQC"));
-            LFrame.Dispose();
+            int LID;
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LBill.SetAsFloat("JZMJ", 1200);
+                LBill.SetAsString("BDQC", "15km");
+                LBill.SetAsInteger("GCLBID", 1);
+                Assert.True(LBill.GetIsNull("JZMJ"));
+                Assert.Equal("15km", LBill.GetAsString("BDQC"));
+                Assert.True(LFrame.Save(null), LMessages);
+                Braletor.GSP.WinForm.Actions.Action LHTSS = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acHTSS");
+                LHTSS.Update();
+                Assert.True(LHTSS.Enabled);
+                LHTSS.Execute();
+                Assert.True(LFrame.CurrentBill.DataRecord.GetAsBoolean("YHTSS"));
+                LHTSS.Update();
+                Assert.False(LHTSS.Enabled);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            Assert.True(GEPSServiceAgent.LoadTable(LModel, "XM_XXGZ", null, null).FindByID(LID).GetAsBoolean("YHTSS"));
+            Assert.Equal(new[] { "15km" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("BDQC")));
+            Assert.Equal("", LMessages);
         }
 
         /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a payee chosen on

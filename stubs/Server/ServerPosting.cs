@@ -35,9 +35,20 @@ namespace Braletor.GEPS.Server
         }
 
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
-        /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill).</summary>
+        /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill); a project (XM) made
+        /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS).</summary>
         private void Post(ChangeList AChanges, List<ServerTable> AChanged)
         {
+            foreach (TableChange LChange in AChanges.Tables)
+                foreach (ServerRow LProject in string.Equals(LChange.TableName, "XM", StringComparison.OrdinalIgnoreCase) ? LChange.Inserts : new List<ServerRow>())
+                {
+                    ServerTable LLeads = LProject.Get("XXGZID") == null ? null : AChanged.Find(t => string.Equals(t.Name, "XM_XXGZ", StringComparison.OrdinalIgnoreCase));
+                    if (LProject.Get("XXGZID") != null && LLeads == null)
+                        AChanged.Add(LLeads = GetTable("XM_XXGZ").Clone());
+                    int LIndex = LLeads == null ? -1 : LLeads.IndexOf(System.Convert.ToInt32(LProject.Get("XXGZID")));
+                    if (LIndex >= 0)
+                        LLeads.SetValue(LLeads.Rows[LIndex], "YHTSS", true);
+                }
             ServerTable LSZD = AChanged.Find(t => string.Equals(t.Name, "JX_SZD", StringComparison.OrdinalIgnoreCase));
             if (LSZD == null)
                 return;

@@ -604,6 +604,51 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AcceptanceWithALeaseContractOffersTheMachinesOfItsLines()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int[] LZLHTIDs = new int[2];
+            int LLineID = 0;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+                for (int LHT = 0; LHT < 2; LHT++)
+                {
+                    LZLHTIDs[LHT] = LFrame.NewBill().ID;
+                    GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                    LPage.Active();
+                    foreach (int LJXID in LHT == 0 ? new[] { 72, 73 } : new[] { 11 })
+                    {
+                        LPage.acAdd.Execute();
+                        LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
+                        LLineID = LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].ID;
+                    }
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            GEPSEditor.FormShown += PickLedgerRow;
+            using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            {
+                IGSPRecord LYSD = LFrame.NewBill();
+                Braletor.GSP.WinForm.Actions.Action LPick = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZDJX");
+                LYSD.SetAsInteger("GZHTID", LZLHTIDs[0]);
+                LPick.Update();
+                Assert.Equal("选择购置合同机械设备", LPick.Text);
+                FPickJXID = 73;
+                LPick.Execute();
+                Assert.Equal(2, FOffered);
+                Assert.Equal(73, LYSD.GetAsInteger("JXID"));
+                // Another contract (answered Yes: the machine is cleared) offers its own line's machine.
+                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+                LYSD.SetAsInteger("GZHTID", LZLHTIDs[1]);
+                Assert.True(LYSD.GetIsNull("JXID"));
+                FPickJXID = 11;
+                LPick.Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
+                Assert.Equal(LLineID, LYSD.GetAsInteger("DZDMXID"));
+            }
+        }
+
+        [Fact]
         public void ComprehensiveInspectionAddsItsItemsUnderTheCurrentBill()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };

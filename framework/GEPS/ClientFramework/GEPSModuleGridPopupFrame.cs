@@ -50,7 +50,7 @@ namespace Braletor.GEPS.ClientFramework
             ResumeLayout(false);
         }
 
-        /// <summary>Settings ModuleCode (what smModule loads) and TableName (the rows offered), where the frame has none.</summary>
+        /// <summary>Settings ModuleCode (what smModule loads), TableName (the rows offered) and Filter (of those rows), where the frame has none.</summary>
         protected override void OnLoadConfig()
         {
             base.OnLoadConfig();
@@ -58,6 +58,8 @@ namespace Braletor.GEPS.ClientFramework
                 ModuleCode = GetConfigStrVal("ModuleCode", "");
             if (string.IsNullOrEmpty(TblDataPopup.TableName))
                 TblDataPopup.TableName = GetConfigStrVal("TableName", "");
+            if (string.IsNullOrEmpty(VpiDataPopup.Filter))
+                VpiDataPopup.Filter = GetConfigStrVal("Filter", "");
         }
 
         public override IGSPRecordList GetSelectedRecords()

@@ -18,7 +18,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
     /// ModuleCode/PersistentValue, dbModule, clModule, alModule), the life cycle (OnInit, OnLoadConfig, OnInitialize,
     /// OnLoadData, OnAfterLoadData, OnDone), settings (the editor's config node) and the records the user picked.
     /// </summary>
-    public class GEPSPopupFrame : GSPUserControl
+    public class GEPSPopupFrame : GSPUserControl, IGSPVariableScope
     {
         protected IContainer components;
         public GEPSSubModel smModule;
@@ -49,6 +49,13 @@ namespace Braletor.GEPS.ClientFramework.Editors
         public IGEPSModule Module
         {
             get { return FEditor == null ? null : FEditor.Module; }
+        }
+
+        /// <summary>@Module (in the filters of its settings) is the module the editor works for, e.g. @Module.dsBillList.F.</summary>
+        public bool TryGetVariable(string AName, out object AValue)
+        {
+            AValue = Module;
+            return string.Equals(AName, "Module", StringComparison.OrdinalIgnoreCase);
         }
 
         public GSPDatabase BizDB

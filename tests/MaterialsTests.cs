@@ -703,12 +703,25 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void SummaryCountSumsTheDetailCountsOfItsMonth()
         {
-            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11: steel 10 on the books, 9 counted; cement 30, 30.
+            // MODULE.KFZD: a warehouse of the project (org 3) and one of the group (org 1).
+            foreach (var LStore in new[] { new { Org = 3, MC = "一号库" }, new { Org = 1, MC = "总库" } })
+            {
+                GEPSModuleGridFrame LStores = Open<GEPSModuleGridFrame>("MODULE.KFZD", LStore.Org);
+                LStores.c1CommandInsert.PerformClick();
+                LStores.dsData.SetAsString("MC", LStore.MC);
+                LStores.LogCommand();
+                Assert.True(LStores.Save(null));
+                LStores.Dispose();
+            }
+            Restart();
+
+            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11 in its warehouse: steel 10 on the books, 9 counted; cement 30, 30.
             string LSaid = null;
             MsgBox.Hook = (c, t, b, i) => { LSaid = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
             GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
             IGSPRecord LCount = LFrame.NewBill();
+            Assert.Equal("一号库", LCount.EvalExpr("~KFID.MC").AsString);  // the org's only warehouse (EDITOR.KF.DROPDOWN)
             LCount.SetAsInteger("NF", 2026);
             LCount.SetAsInteger("YF", 11);
             Pick(LPage, "选择字典材料", 21, 22);

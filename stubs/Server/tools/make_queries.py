@@ -102,7 +102,8 @@ HAND = OrderedDict([
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
                                        ('Org', None, None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
-    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, None, None)]),
+    # the org's warehouses (GEPSCLKFPDDFrame: a new detail count takes the org's only one)
+    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, '(@OrgID is null) or (BZJGID = @OrgID)', None)]),
     ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),

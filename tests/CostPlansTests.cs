@@ -10,6 +10,7 @@ using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Modules.ZJSZJH;
 using Braletor.GEPS.Business.Modules.JYJH;
+using Braletor.GEPS.Business.Modules.JGZLZJ;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -585,6 +586,47 @@ namespace Braletor.GEPS.Tests
             {
                 LFrame.Dispose();
             }
+        }
+
+        /// <summary>The completion archive: the process records' call (CreateJGZLZJ) makes the unit works' archive bills;
+        /// switched to its volumes the bill names its kind and unit works, 新增案卷 adds a volume, whose title is saved.</summary>
+        [Fact]
+        public void CompletionArchiveAddsVolumes()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GSPMemModel LSource = new GSPMemModel();
+            IGSPRecord LRecord = GEPSServiceAgent.LoadTable(LSource, "XM_DWGC", null, null).FindByID(1);
+            IGSPTable LJL = GEPSServiceAgent.LoadTable(LSource, "GCZLJL", "False", null);
+            IGSPRecord LProcess = LJL.NewRecord();
+            LProcess.SetAsInteger("BZJGID", 3);
+            LProcess.SetAsInteger("DWGCID", LRecord.ID);
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LFrame = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            int LBillID;
+            try
+            {
+                LBillID = LFrame.CurrentBill.ID;
+                Assert.Equal(1, LFrame.CurrentBill.DataRecord.GetAsInteger("DWGCID"));
+                GEPSJGZLZJDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJGZLZJDetailFrame>().Single();
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSwitch").Execute();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                Assert.Equal("【1-一号楼】", LAll(LPage).OfType<Label>().First(l => l.Name == "lblHint").Text);
+                GSP.WinForm.Actions.Action LAdd = GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acAdd");
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                LAdd.Execute();
+                IGSPRecord LVolume = LFrame.BizModel.TableByName("R_JG_ZLZJ_AJ", "").CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Single();
+                LVolume.SetAsString("AJTM", "施工文件");
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            Assert.Equal(new[] { "施工文件" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("AJTM")));
         }
     }
 }

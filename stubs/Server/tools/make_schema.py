@@ -262,6 +262,7 @@ EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
+EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)

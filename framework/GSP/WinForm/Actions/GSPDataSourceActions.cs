@@ -126,9 +126,12 @@ namespace Braletor.GSP.WinForm.Actions
             get { return Kind >= GSPInsertKind.Child; }
         }
 
+        /// <summary>A child insert needs a current record, but into a top view provider of an empty data source (the
+        /// first record).</summary>
         protected override bool CanExecuteTarget()
         {
-            return DataSource != null && (!IsChild || Current != null);
+            return DataSource != null && (!IsChild || Current != null || ViewProvider != null
+                && new List<GSPViewProviderItem>(DataSource.ViewProviders).Exists(i => i.ViewProvider == ViewProvider && i.MasterIndex < 0));
         }
 
         public override void ExecuteTarget(object ATarget)

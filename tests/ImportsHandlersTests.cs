@@ -459,6 +459,89 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 23 }, LFrame.BizModel.TableByName("CL_PDD_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).ToArray());
         }
 
+        /// <summary>DBGFML 资料分类 导入Excel (GEPSDBGFMLGridFromExcel over the page's ZLFL.GSF): rows without a party
+        /// column become categories under the row of a lower level, rows with one forms of their category with their
+        /// form style; both read back after a restart. A form style the standard lacks stops the import.</summary>
+        [Fact]
+        public void StandardCataloguePageImportsCategoriesAndForms()
+        {
+            string[] LTitles = { "级别", "名称", "表单样式", "施工单位", "监理单位", "建设单位", "城建档案馆" };
+            string LFileName = WriteSheet(LTitles, new[] { "1", "施工管理资料" }, new[] { "2", "工程概况" },
+                new[] { "3", "工程概况表", "施工表格", "●", "●", "●", "○" }, new[] { "1", "施工技术资料" }, new[] { "2", "技术交底记录", "施工表格", "●" });
+            string LPrompt = null;
+            MsgBox.Hook = (c, t, b, i) => { LPrompt = t; return System.Windows.Forms.DialogResult.OK; };
+            // the file dialog the importer opens itself, then its column-mapping dialog (columns matched by title)
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form LForm in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                {
+                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
+                    if (LDialog is System.Windows.Forms.OpenFileDialog)
+                    {   // Mono's file dialog: the name chosen, and its form closed as by its open button
+                        ((System.Windows.Forms.OpenFileDialog)LDialog).FileName = LFileName;
+                        typeof(System.Windows.Forms.FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
+                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
+                    }
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            GEPSBillFrame LFrame = Open("MODULE.DBGFML");
+            int LBillID;
+            try
+            {
+                LBillID = LFrame.NewBill().ID;
+                IGSPTable LStyles = LFrame.BizModel.TableByName("JG_DBGF_ZJML");
+                LStyles.Append(LStyles.NewRecord("DBGFID;MC", new object[] { LBillID, "施工表格" }));
+                Assert.True(LFrame.Save(null));
+                Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
+                System.Windows.Forms.Application.Idle += LIdle;
+                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
+                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+                LImport.Update();
+                LImport.Execute();
+                Assert.Equal("从Excel文件中导入 5 条记录", LPrompt);
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LIdle;
+                LFrame.Dispose();
+            }
+
+            Restart();
+            LFrame = Open("MODULE.DBGFML");
+            try
+            {
+                IGSPRecordList LCategories = LFrame.BizModel.TableByName("JG_DBGF_FLMX").CreateRecordList("DBGFID = " + LBillID);
+                Func<int, string> LName = AID => LCategories.Cast<IGSPRecord>().Where(r => r.ID == AID).Select(r => r.GetAsString("MC")).SingleOrDefault();
+                Assert.Equal(new[] { "工程概况/施工管理资料/1", "施工技术资料//2", "施工管理资料//1" }, LCategories.Cast<IGSPRecord>()
+                    .Select(r => r.GetAsString("MC") + "/" + LName(r.GetAsInteger("PID")) + "/" + r.GetAsInteger("_SeqNo")).OrderBy(x => x).ToArray());
+                IGSPRecordList LForms = LFrame.BizModel.TableByName("JG_DBGF_FLZL").CreateRecordList("BillID = " + LBillID);
+                Assert.Equal(new[] { "工程概况表/工程概况/施工表格/●●●○", "技术交底记录/施工技术资料/施工表格/●" }, LForms.Cast<IGSPRecord>()
+                    .Select(r => r.GetAsString("MC") + "/" + LName(r.GetAsInteger("DBGFFLMXID")) + "/" + r.GetMasterRecord("~ZJMLID").GetAsString("MC") + "/"
+                        + r.GetAsString("SGDW") + r.GetAsString("JLDW") + r.GetAsString("JSDW") + r.GetAsString("CJDAG")).OrderBy(x => x).ToArray());
+                Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
+                Assert.Equal("施工管理资料//|工程概况//|施工技术资料//|工程概况表/施工表格/○|技术交底记录/施工表格/", string.Join("|", Enumerable.Range(0, LPage.Grid.RowNodes.Count)
+                    .Select(r => LPage.Grid.GetCellValue(0, r + 1) + "/" + LPage.Grid.GetCellValue(1, r + 1) + "/" + LPage.Grid.GetCellValue(5, r + 1))));
+
+                // a form style the standard does not have
+                LFileName = WriteSheet(LTitles, new[] { "1", "竣工资料" }, new[] { "2", "竣工报告", "竣工表格", "●" });
+                System.Windows.Forms.Application.Idle += LIdle;
+                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
+                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+                LImport.Update();
+                LImport.Execute();
+                Assert.Contains("第3行", LPrompt);
+                Assert.Contains("竣工表格", LPrompt);
+                Assert.Equal(3, LFrame.BizModel.TableByName("JG_DBGF_FLMX").CreateRecordList("DBGFID = " + LBillID).Count);
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LIdle;
+                LFrame.Dispose();
+            }
+        }
+
         [Fact]
         public void ReportCommandOnTheToolbarExportsTheDefinedGrids()
         {

@@ -141,6 +141,7 @@ namespace Braletor.GSP.Core
 
         public IGSPForeignKeyFieldSchema FindForeignKey(string AMasterTableName)
         {
+            AMasterTableName = AMasterTableName.Substring(AMasterTableName.LastIndexOf('.') + 1); // a full name: Database.Table
             foreach (GSPFieldSchema LSchema in FieldSchemas)
                 if (string.Equals(LSchema.MasterTableName, AMasterTableName, StringComparison.OrdinalIgnoreCase))
                     return LSchema;

@@ -16,8 +16,8 @@ namespace Braletor.GSP.WinForm
             ExcelValueToFieldValue(AField, ADisplayExpr, AValue, null);
         }
 
-        /// <summary>AMasterRecords, when given, is searched for the master record instead of the master table.</summary>
-        public static void ExcelValueToFieldValue(IGSPField AField, object ADisplayExpr, string AValue, IEnumerable<IGSPRecord> AMasterRecords)
+        /// <summary>AMasterRecords, when given, gathers the master record the value named.</summary>
+        public static void ExcelValueToFieldValue(IGSPField AField, object ADisplayExpr, string AValue, ICollection<IGSPRecord> AMasterRecords)
         {
             if (AField == null)
                 return;
@@ -34,10 +34,12 @@ namespace Braletor.GSP.WinForm
                 AField.IsNull = true;
                 return;
             }
-            IGSPRecord LMaster = FindMaster(AField, LExpr.Substring(LDot + 1), LText, AMasterRecords);
+            IGSPRecord LMaster = FindMaster(AField, LExpr.Substring(LDot + 1), LText);
             if (LMaster == null)
                 throw new GSPException(string.Format("[{0}]中找不到“{1}”", AField.FieldSchema == null ? AField.FieldName : AField.FieldSchema.DisplayName, LText), 0);
             AField.AsInteger = LMaster.ID;
+            if (AMasterRecords != null)
+                AMasterRecords.Add(LMaster);
         }
 
         /// <summary>The record of AField's master table (or of AList) whose AMasterField reads AText.</summary>

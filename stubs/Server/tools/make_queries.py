@@ -131,6 +131,8 @@ HAND = OrderedDict([
     ('Module.JXZLJSD.EXCELIMPORT', [('JX_JCD', None, 'ZLHTID = @ZLHTID', None),
                                     ('JCMX', 'JX_JCD_MX', '~BillID.ZLHTID = @ZLHTID', 'JCDMXID;BillID;GLBH;JCCF'),
                                     ('JX_JCD_MX', None, None, None), ('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # the standard's form styles an imported form names (GEPSDBGFML_ZLFLDetailFrame.GetZJMLModel)
+    ('MODULE.GFML.ImportExcel', [('JG_DBGF_ZJML', None, 'DBGFID = @DBGFID', None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),

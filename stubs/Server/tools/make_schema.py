@@ -115,11 +115,13 @@ EXTRA = {
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
-    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo',
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame); 导入Excel (GEPSDBGFMLGridFromExcel)
+    # numbers categories (_SeqNo) under PID or the bill, forms under their category, a form's style (ZJMLID) and the
+    # copies it goes to (its ZLFL.GSF columns 施工单位, 监理单位, 建设单位, 城建档案馆)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo LX:int _SeqNo:int ZJMLID:int:JG_DBGF_ZJML SGDW JLDW JSDW CJDAG',
     # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
     # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
-    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX LX:int _SeqNo:int BillID:int:DBGFML', 'QueryResult': 'MC LX:int PID:int:QueryResult',
     'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
@@ -300,6 +302,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
+            'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)

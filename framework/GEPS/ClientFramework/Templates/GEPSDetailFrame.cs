@@ -262,9 +262,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
-        /// page, PersistentValue: its grid's settings file); without such settings, a bill grid page per detail table of
-        /// the module (deploy record's DetailTables that have a BillID field) when AOwner has no detail frame yet (other
-        /// than its attachment page). Returns the frames created.</summary>
+        /// page, PersistentValue: the settings file of a grid or attachment page's grid); without such settings, a bill grid
+        /// page per detail table of the module (deploy record's DetailTables that have a BillID field) when AOwner has no
+        /// detail frame yet (other than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
         {
             List<GEPSDetailFrame> LResult = new List<GEPSDetailFrame>();
@@ -276,8 +276,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     {
                         GEPSDetailFrame LFrame = AddPage(AOwner, APages, GEPSRegisterGroup.CreateInstance(LPage.GetAttribute("ClassName", "")) as GEPSDetailFrame,
                             LPage.GetAttribute("Caption", ""), LPage.GetAttribute("TableName", null));
-                        if (LFrame is GEPSBillGridDetailFrame && LPage.GetAttribute("PersistentValue", null) != null)
-                            ((GEPSBillGridDetailFrame)LFrame).ggBillDetail.PersistentValue = LPage.GetAttribute("PersistentValue", null);
+                        Braletor.GSP.WinForm.Grids.GSPDBGrid LGrid = LFrame is GEPSBillGridDetailFrame ? ((GEPSBillGridDetailFrame)LFrame).ggBillDetail
+                            : LFrame is GEPSDJFJDetailFrame ? ((GEPSDJFJDetailFrame)LFrame).ggBillDetail : null;
+                        if (LGrid != null && LPage.GetAttribute("PersistentValue", null) != null)
+                            LGrid.PersistentValue = LPage.GetAttribute("PersistentValue", null);
                         LResult.Add(LFrame);
                     }
             }

@@ -149,9 +149,14 @@ namespace Braletor.GSP.WinForm.Grids
             return (GSPDBCustomFieldSetting)FieldSettingAt(ACol, ARow - DataRowOffset);
         }
 
-        /// <summary>Text shown in the cell (grid coordinates).</summary>
+        /// <summary>Text shown in the cell (grid coordinates; in a title row the column's caption there).</summary>
         public string GetCellValue(int ACol, int ARow)
         {
+            if (ARow >= 0 && ARow < FGridSetting.TitleRows.Count)
+            {
+                int LIndex = FieldIndex(ACol);
+                return LIndex >= 0 && LIndex < FGridSetting.TitleRows[ARow].Cells.Count ? FGridSetting.TitleRows[ARow].Cells[LIndex].Caption : null;
+            }
             return GetCellText(ACol, ARow - DataRowOffset);
         }
 
@@ -342,7 +347,8 @@ namespace Braletor.GSP.WinForm.Grids
         {
             IGSPRecord LRecord = FDataSource == null ? null : FDataSource.CurrentRecord;
             int LIndex = LRecord == null ? -1 : IndexOfRecord(LRecord);
-            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount || DisplayedRowCount(true) == 0)
+            // Mono's DataGridView scrolls a row into view from the last row it shows whole: none there, none made current
+            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount || DisplayedRowCount(false) == 0)
                 return;
             if (CurrentCell == null || CurrentCell.RowIndex != LIndex)
             {

@@ -631,7 +631,9 @@ namespace Braletor.GEPS.Tests
                 Braletor.GSP.WinForm.Actions.Action LPick = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZDJX");
                 LYSD.SetAsInteger("GZHTID", LZLHTIDs[0]);
                 LPick.Update();
-                Assert.Equal("选择购置合同机械设备", LPick.Text);
+                // The toolbar command shows the caption the action's update gives it.
+                Assert.Equal("选择购置合同机械设备", ((C1.Win.C1Command.C1Command)typeof(GEPSJXYSDFrame).GetField("c1CommandCKZDJX",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame)).Text);
                 FPickJXID = 73;
                 LPick.Execute();
                 Assert.Equal(2, FOffered);

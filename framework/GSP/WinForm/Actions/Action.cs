@@ -34,6 +34,7 @@ namespace Braletor.GSP.WinForm.Actions
     public class Action : GSPComponent
     {
         private bool FEnabled = true;
+        private string FText;
         private bool FVisible = true;
         private bool FChecked;
 
@@ -59,7 +60,18 @@ namespace Braletor.GSP.WinForm.Actions
             get { return Executing != null; }
         }
 
-        public string Text { get; set; }
+        /// <summary>The caption; a change after the first value (e.g. by an Updating handler) shows on the commands joined.</summary>
+        public string Text
+        {
+            get { return FText; }
+            set
+            {
+                bool LShown = FText != null && FText != value;
+                FText = value;
+                if (LShown && ActionList != null)
+                    ActionList.UpdateTargets(this, true);
+            }
+        }
         public string ToolTipText { get; set; }
         public Image Image { get; set; }
         public int ImageIndex { get; set; } = -1;
@@ -295,12 +307,18 @@ namespace Braletor.GSP.WinForm.Actions
                 GSPDataEvents.Later(this, UpdateActions);
         }
 
-        /// <summary>Shows the state of AAction on the commands joined to it.</summary>
-        public void UpdateTargets(Action AAction)
+        /// <summary>Shows the state of AAction on the commands joined to it (and its caption, when AText).</summary>
+        public void UpdateTargets(Action AAction, bool AText = false)
         {
             foreach (KeyValuePair<object, Action> LLink in FLinks)
                 if (LLink.Value == AAction)
+                {
                     ShowState(LLink.Key, AAction);
+                    if (AText && LLink.Key is C1Command)
+                        ((C1Command)LLink.Key).Text = AAction.Text;
+                    else if (AText && LLink.Key is Control)
+                        ((Control)LLink.Key).Text = AAction.Text;
+                }
         }
 
         private void Run(object ATarget)

@@ -562,7 +562,7 @@ namespace Braletor.GEPS.Tests
         public void RepairBillLinksItsMaterialRowAndRepairItems()
         {
             // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)
-            // refuses a repair item before the repair date, then adds it.
+            // refuses a repair item before the repair date, then adds them under the material row (the current one).
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.CLWXD");
@@ -574,9 +574,14 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("增加维修项前请先为单据填写维修日期!", LAsked);
             LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
             LAsked = null;
-            LPage.acAdd.Execute();
+            for (int i = 0; i < 2; i++)
+            {
+                LPage.dsBillDetail.CurrentRecord = LMaterial;
+                LPage.acAdd.Execute();
+            }
             Assert.Null(LAsked);
-            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            Assert.Equal(new[] { LMaterial.ID, LMaterial.ID }, LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null)
+                .Select(r => r.GetAsInteger("WXDMXID")));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
         }

@@ -171,6 +171,13 @@ namespace Braletor.GSP.WinForm.Actions
                             LIndex = LPeers.IndexOf(LCurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0);
                     }
                 }
+                else if (LItem.MasterIndex < 0 && LCurrent.Table != LRecord.Table)
+                {
+                    // the current record is of another item whose table the new record's table points to: its detail
+                    IGSPForeignKeyFieldSchema LKey = LRecord.Table.TableSchema.FindForeignKey(LCurrent.Table.Name);
+                    if (LKey != null && LRecord.GetIsNull(LKey.FieldName))
+                        LRecord.SetAsInteger(LKey.FieldName, LCurrent.ID);
+                }
             }
             GSPScopeContext LContext = new GSPScopeContext(Owner, LCurrent, null);
             foreach (GSPFieldValueItem LValue in FieldValues)

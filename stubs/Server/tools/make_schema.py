@@ -44,7 +44,6 @@ EXTRA = {
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
-    'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
     # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
     # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
@@ -165,7 +164,8 @@ EXTRA = {
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
-    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
+    # (HT_FY also: the fee items whose JE the construction contract's HTJE sums, by SSDJID, GEPSSGHTFrame)
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID SSDJID:int:DJ', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
     'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
     'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',

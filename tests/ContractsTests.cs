@@ -75,6 +75,16 @@ namespace Braletor.GEPS.Tests
             AFrame.Dispose();
         }
 
+        private static void AddMaterialRow(GEPSYSTJFrame AFrame, string ATable, double ABZSL, double ABZDJ)
+        {
+            IGSPTable LTable = AFrame.BizModel.TableByName(ATable, "");
+            IGSPRecord LRow = LTable.NewRecord();
+            LRow.SetAsInteger("BillID", AFrame.CurrentBill.DataRecord.ID);
+            LRow.SetAsFloat("BZSL", ABZSL);
+            LRow.SetAsFloat("BZDJ", ABZDJ);
+            LTable.Append(LRow);
+        }
+
         private static T Member<T>(object AOwner, string AName)
         {
             return (T)AOwner.GetType().GetField(AName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AOwner);
@@ -104,11 +114,16 @@ namespace Braletor.GEPS.Tests
             LHT.LogCommand();
             Assert.True(LHT.Save(null));
             Done(LHT);
-            // New asks for the contract (edtrSelectSGHTCycle): OK takes the one listed
+            // New asks for the contract (edtrSelectSGHTCycle, its number, name and amount): OK takes the one listed
+            string LColumns = null;
             EventHandler LIdle = (s, e) =>
             {
                 foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == "选择施工合同").ToList())
+                {
+                    DataGridView LGrid = (DataGridView)LForm.Controls.Find("ggData", true).Single();
+                    LColumns = string.Join(";", LGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                     LForm.DialogResult = DialogResult.OK;
+                }
             };
             Application.Idle += LIdle;
             GEPSGCKSQFrame LFrame = Open<GEPSGCKSQFrame>("MODULE.GCKSQ");
@@ -116,6 +131,7 @@ namespace Braletor.GEPS.Tests
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 Assert.Equal(LContract.ID, LBill.GetAsInteger("SGHTID"));
+                Assert.Equal("合同编号;合同名称;合同金额", LColumns);
                 Assert.Equal(DateTime.Today.ToOADate(), LBill.GetAsFloat("SQRQ"));
                 LBill.SetAsFloat("YFJE", 100);
                 Assert.Equal(100, LBill.GetAsFloat("SQJE"));
@@ -158,6 +174,7 @@ namespace Braletor.GEPS.Tests
             LParam.SetAsInteger("HTMasterID", LContract.ID);
             Assert.Equal(LContract.ID, LFrame.NewYSTJBill(LParam).GetAsInteger("FBHTID"));
             Assert.Contains(LFrame.DetailFrames, f => f.Caption == "材料核算单据");
+            AddMaterialRow(LFrame, "FB_CZTJ_CLHSDJMX", 10, 5);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Done(LFrame);
@@ -165,6 +182,7 @@ namespace Braletor.GEPS.Tests
             LParam.SetAsFloat("TJRQ", new DateTime(2026, 11, 30).ToOADate());
             Assert.NotNull(LFrame.NewYSTJBill(LParam));
             Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LFrame.TJZQ);
+            AddMaterialRow(LFrame, "FB_JS_CLHSDJMX", 10, 6);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Done(LFrame);
@@ -193,6 +211,11 @@ namespace Braletor.GEPS.Tests
             typeof(GEPSJSTZDFrame).GetMethod("DoHandleSelectJSD", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(LTZD, new object[] { LSettlements, null });
             Assert.Equal(LSettlements[0].GetAsInteger("DJID"), LTZD.CurrentBill.DataRecord.GetAsInteger("JSDJID"));
+            // its lines: the output statistics' material booked up to the notice's date reversed, the settlement's booked
+            Assert.Equal(DateTime.Today.ToOADate(), LTZD.CurrentBill.DataRecord.GetAsFloat("JSRQ"));
+            IGSPRecordList LLines = LTZD.BizModel.TableByName("CB_JSTZD_MX", "").CreateRecordList("BillID = " + LTZD.CurrentBill.DataRecord.ID);
+            Assert.Equal(new[] { -50.0, 60.0 }, LLines.Cast<IGSPRecord>().Select(r => r.GetAsFloat("TZJE")).OrderBy(v => v));
+            Assert.Equal(2, LTZD.BizModel.TableByName("DJJZMX", "").CreateRecordList("JZDJID = " + LTZD.CurrentBill.DJID).Count);
             Assert.False(LTZD.HasDataChanged());
             Done(LTZD);
         }
@@ -362,6 +385,7 @@ namespace Braletor.GEPS.Tests
         {
             GEPSFBJGZDFrame LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");
             bool LCanSave = false;
+            double LDate = 0;
             // 版本管理 (edtrSelectFBJGRecords): a version of the selected entries (Type 1) named V1
             EventHandler LShown = (s, e) =>
             {
@@ -369,8 +393,11 @@ namespace Braletor.GEPS.Tests
                 GEPSJGZD_VersionManagerFrame LPage = (GEPSJGZD_VersionManagerFrame)LEditor.Frame;
                 GEPSDataSource LOptions = Member<GEPSDataSource>(LPage, "dsOptions");
                 LOptions.SetAsString("MC", "V1");
-                LOptions.SetAsFloat("RQ", DateTime.Today.ToOADate());
-                LOptions.SetAsInteger("Type", 1);
+                Application.DoEvents();
+                GSPDBRadioGroup LType = Member<GSPDBRadioGroup>(LPage, "rgType");
+                LOptions.SetAsString("BZ", string.Join(";", LType.Items.Cast<RadioGroupItem>().Select(i => i.Text)));
+                LType.Items[1].Checked = true;
+                LDate = LOptions.GetAsFloat("RQ");
                 LPage.LogCommand();
                 LPage.alModule.UpdateActions();
                 LCanSave = LPage.acSave.Enabled;
@@ -399,6 +426,8 @@ namespace Braletor.GEPS.Tests
                 LVersions.Active();
                 IGSPRecord LVersion = LVersions.TableByName("FB_JGZDBB").CreateRecordList("").Cast<IGSPRecord>().Single();
                 Assert.Equal("V1", LVersion.GetAsString("MC"));
+                Assert.Equal("全部条目;选定的条目", LVersion.GetAsString("BZ"));
+                Assert.Equal(DateTime.Today.ToOADate(), LDate);
                 IGSPRecord LCopy = LVersions.TableByName("FB_JGZD").CreateRecordList("FBJGZDBBID = " + LVersion.ID).Cast<IGSPRecord>().Single();
                 Assert.NotEqual(LEntry, LCopy.ID);
                 Assert.Equal(LEntry, LVersions.TableByName("FBJGList").CreateRecordList("").Cast<IGSPRecord>().Single().GetAsInteger("FBJGID"));

@@ -19,6 +19,8 @@ namespace Braletor.GEPS.Server
         public bool Required;
         /// <summary>Formula over the other fields of the row (the client computes the field from it; null when none).</summary>
         public string Expr;
+        /// <summary>Captions of the values 0, 1 ... of an integer field ("A;B"; null when none).</summary>
+        public string Items;
 
         public ServerField(string AName, string AType)
         {
@@ -73,6 +75,7 @@ namespace Braletor.GEPS.Server
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";
                     LField.Expr = (string)LFieldNode.Attribute("Expr");
+                    LField.Items = (string)LFieldNode.Attribute("Items");
                     LTable.Fields.Add(LField);
                 }
                 foreach (XElement LConst in LNode.Elements("Const"))

@@ -50,7 +50,8 @@ namespace Braletor.GEPS.ClientFramework
             ResumeLayout(false);
         }
 
-        /// <summary>Settings ModuleCode (what smModule loads) and TableName (the rows offered), where the frame has none.</summary>
+        /// <summary>Settings ModuleCode (what smModule loads) and TableName (the rows offered), where the frame has none;
+        /// DataGridSetting (the form of a .GSF file): the grid's columns.</summary>
         protected override void OnLoadConfig()
         {
             base.OnLoadConfig();
@@ -58,6 +59,7 @@ namespace Braletor.GEPS.ClientFramework
                 ModuleCode = GetConfigStrVal("ModuleCode", "");
             if (string.IsNullOrEmpty(TblDataPopup.TableName))
                 TblDataPopup.TableName = GetConfigStrVal("TableName", "");
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 
         public override IGSPRecordList GetSelectedRecords()

@@ -292,6 +292,8 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
                 LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
+                if (LDefined.Items != null)
+                    LFieldSchema.ExtPropDefs.AsString = "Items=" + LDefined.Items;
             }
             return LSchema;
         }

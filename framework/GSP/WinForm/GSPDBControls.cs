@@ -221,8 +221,24 @@ namespace Braletor.GSP.WinForm
 
         public GSPDBRadioGroup()
         {
-            FLink = new GSPDBLink(this, v => SelectedIndex = v == null ? -1 : Convert.ToInt32(v));
+            FLink = new GSPDBLink(this, Show);
             Items = new CollectionBase<RadioGroupItem>();
+        }
+
+        /// <summary>Without options of its own the group takes those its field's schema lists (extra property
+        /// "Items=A;B": the captions of the values 0, 1 ...).</summary>
+        private void Show(object AValue)
+        {
+            IGSPField LField = Items.Count > 0 || FLink.Record == null ? null : FLink.Record.FindField(FieldName);
+            string LProps = LField == null ? null : LField.FieldSchema.ExtPropDefs.AsString;
+            if (LProps != null && LProps.StartsWith("Items="))
+            {
+                foreach (string LCaption in LProps.Substring(6).Split(';'))
+                    Items.Add(new RadioGroupItem { Text = LCaption, AutoSize = true,
+                        Location = new Point(8 + Items.Count % ColumnCount * (Width - 16) / ColumnCount, 20 + Items.Count / ColumnCount * 22) });
+                EndInit();
+            }
+            SelectedIndex = AValue == null ? -1 : Convert.ToInt32(AValue);
         }
 
         public event EventHandler SelectedIndexChanged;
@@ -344,12 +360,15 @@ namespace Braletor.GSP.WinForm
         public string DisplayExpr { get { return FLink.DisplayExpr; } set { FLink.DisplayExpr = value; } }
         /// <summary>Write only the date part.</summary>
         public bool IgnoreTime { get; set; }
-        public bool ValueNull { get; set; }
+        /// <summary>False: the field is never left empty (an empty one takes the date shown).</summary>
+        public bool ValueNull { get; set; } = true;
 
         private void Show(object AValue)
         {
             if (AValue != null)
                 Value = AValue is DateTime ? (DateTime)AValue : DateTime.FromOADate(Convert.ToDouble(AValue));
+            else if (!ValueNull && FLink.Record != null && FLink.Record.FindField(FieldName) != null)
+                FLink.Record.SetValue(FieldName, (IgnoreTime ? Value.Date : Value).ToOADate());
             if (ShowCheckBox)
                 Checked = AValue != null;
         }

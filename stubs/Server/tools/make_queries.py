@@ -355,6 +355,19 @@ HAND = OrderedDict([
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
+# A new adjustment notice's lines (GEPSJSTZDFrame.InitDetailData) for the settlement bill JSDJID dated JSRQ: the material
+# accounting rows of the contract's output statistics up to the month of JSRQ are reversed (FS, booked), those of the
+# settlement booked (JS); TZ is what the line adds. The statistics bills are carried into the notice (CZTJJZDJ).
+JSTZ_HT = 'IsNull(FB_JS.FBHTID[DJID = @JSDJID].Max, FB_YJS.FBHTID[DJID = @JSDJID].Max)'
+JSTZ_CZTJ = '(~BillID.FBHTID = %s) and (~BillID.NF * 100 + ~BillID.YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT
+JSTZ_NEW = [('CBMX', None, ' union all '.join(
+    ['select ~CLID.CBKMID as CBKMID, HSDXID, ~CLID.JLDW as JLDW, 0.0 as FSSL, 0.0 as FSJE, BZSL as JSSL, BZSL * BZDJ as JSJE, '
+     'BZSL as TZSL, BZSL * BZDJ as TZJE, False as NeedBH from %s where ~BillID.DJID = @JSDJID' % t for t in ('FB_JS_CLHSDJMX', 'FB_YJS_CLHSDJMX')]
+    + ['select ~CLID.CBKMID as CBKMID, HSDXID, ~CLID.JLDW as JLDW, BZSL as FSSL, BZSL * BZDJ as FSJE, 0.0 as JSSL, 0.0 as JSJE, '
+       '0 - BZSL as TZSL, 0 - BZSL * BZDJ as TZJE, False as NeedBH from FB_CZTJ_CLHSDJMX where %s' % JSTZ_CZTJ]), None),
+            ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
+for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
+    HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).

@@ -54,6 +54,8 @@ EXTRA = {
     'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
     'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
+    # a notice's lines (GEPSJSTZDFrame.InitDetailData): per cost subject and accounting object, booked (FS), settled (JS), adjustment (TZ)
+    'CB_JSTZD_MX': 'CBKMID:int:CB_CBKMZD JLDW FSSL:float FSJE:float JSSL:float JSJE:float TZSL:float TZJE:float NeedBH:bool',
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -305,7 +307,12 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+# Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
+# every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
+ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
+# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
+FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -601,6 +608,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
+            req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

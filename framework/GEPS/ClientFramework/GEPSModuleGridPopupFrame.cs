@@ -50,7 +50,7 @@ namespace Braletor.GEPS.ClientFramework
             ResumeLayout(false);
         }
 
-        /// <summary>Settings ModuleCode (what smModule loads) and TableName (the rows offered), where the frame has none;
+        /// <summary>Settings ModuleCode (what smModule loads), TableName (the rows offered) and Filter (of those rows), where the frame has none;
         /// DataGridSetting (the form of a .GSF file): the grid's columns.</summary>
         protected override void OnLoadConfig()
         {
@@ -59,6 +59,8 @@ namespace Braletor.GEPS.ClientFramework
                 ModuleCode = GetConfigStrVal("ModuleCode", "");
             if (string.IsNullOrEmpty(TblDataPopup.TableName))
                 TblDataPopup.TableName = GetConfigStrVal("TableName", "");
+            if (string.IsNullOrEmpty(VpiDataPopup.Filter))
+                VpiDataPopup.Filter = GetConfigStrVal("Filter", "");
             GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 

@@ -102,7 +102,8 @@ HAND = OrderedDict([
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
                                        ('Org', None, None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
-    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, None, None)]),
+    # the org's warehouses (GEPSCLKFPDDFrame: a new detail count takes the org's only one)
+    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, '(@OrgID is null) or (BZJGID = @OrgID)', None)]),
     ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),
@@ -379,6 +380,9 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+# The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
+HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
+                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's

@@ -50,7 +50,8 @@ namespace Braletor.GEPS.ClientFramework
             ResumeLayout(false);
         }
 
-        /// <summary>Settings ModuleCode (what smModule loads), TableName (the rows offered) and Filter (of those rows), where the frame has none.</summary>
+        /// <summary>Settings ModuleCode (what smModule loads), TableName (the rows offered) and Filter (of those rows), where the frame has none;
+        /// DataGridSetting (the form of a .GSF file): the grid's columns.</summary>
         protected override void OnLoadConfig()
         {
             base.OnLoadConfig();
@@ -60,6 +61,7 @@ namespace Braletor.GEPS.ClientFramework
                 TblDataPopup.TableName = GetConfigStrVal("TableName", "");
             if (string.IsNullOrEmpty(VpiDataPopup.Filter))
                 VpiDataPopup.Filter = GetConfigStrVal("Filter", "");
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 
         public override IGSPRecordList GetSelectedRecords()

@@ -44,7 +44,6 @@ EXTRA = {
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
-    'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
     'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
     # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
     # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
@@ -54,6 +53,8 @@ EXTRA = {
     'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
     'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
+    # a notice's lines (GEPSJSTZDFrame.InitDetailData): per cost subject and accounting object, booked (FS), settled (JS), adjustment (TZ)
+    'CB_JSTZD_MX': 'CBKMID:int:CB_CBKMZD JLDW FSSL:float FSJE:float JSSL:float JSJE:float TZSL:float TZJE:float NeedBH:bool',
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -115,11 +116,13 @@ EXTRA = {
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
-    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo',
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame); 导入Excel (GEPSDBGFMLGridFromExcel)
+    # numbers categories (_SeqNo) under PID or the bill, forms under their category, a form's style (ZJMLID) and the
+    # copies it goes to (its ZLFL.GSF columns 施工单位, 监理单位, 建设单位, 城建档案馆)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo LX:int _SeqNo:int ZJMLID:int:JG_DBGF_ZJML SGDW JLDW JSDW CJDAG',
     # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
     # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
-    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX LX:int _SeqNo:int BillID:int:DBGFML', 'QueryResult': 'MC LX:int PID:int:QueryResult',
     'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
@@ -165,7 +168,8 @@ EXTRA = {
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
-    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
+    # (HT_FY also: the fee items whose JE the construction contract's HTJE sums, by SSDJID, GEPSSGHTFrame)
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID SSDJID:int:DJ', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
     'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
     'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',
@@ -302,12 +306,18 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
+            'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+# Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
+# every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
+ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
+# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
+FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -603,6 +613,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
+            req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

@@ -10,6 +10,7 @@ using Braletor.GEPS.Business.Modules.HazardRectification;
 using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Modules.ZJSZJH;
 using Braletor.GEPS.Business.Modules.JYJH;
+using Braletor.GEPS.Business.Modules.JGZLZJ;
 using Braletor.GEPS.Business.Filters;
 using Braletor.GEPS.Business.Modules.GSCBZBFX;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
@@ -393,18 +394,42 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>Project information tracking: choosing the category 铁路 clears the building's fields and keeps the
-        /// railway's length.</summary>
+        /// railway's length. 合同实施 on the saved lead makes its project and marks the lead carried out (the action is then
+        /// disabled), as read back after a restart.</summary>
         [Fact]
         public void ProjectTrackingCategoryDecidesTheFieldsKept()
         {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
             GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMXXGZ", new GEPSModuleContext(3));
-            IGSPRecord LBill = LFrame.NewBill();
-            LBill.SetAsFloat("JZMJ", 1200);
-            LBill.SetAsString("BDQC", "15km");
-            LBill.SetAsInteger("GCLBID", 1);
-            Assert.True(LBill.GetIsNull("JZMJ"));
-            Assert.Equal("15km", LBill.GetAsString("BDQC"));
-            LFrame.Dispose();
+            int LID;
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LBill.SetAsFloat("JZMJ", 1200);
+                LBill.SetAsString("BDQC", "15km");
+                LBill.SetAsInteger("GCLBID", 1);
+                Assert.True(LBill.GetIsNull("JZMJ"));
+                Assert.Equal("15km", LBill.GetAsString("BDQC"));
+                Assert.True(LFrame.Save(null), LMessages);
+                Braletor.GSP.WinForm.Actions.Action LHTSS = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acHTSS");
+                LHTSS.Update();
+                Assert.True(LHTSS.Enabled);
+                LHTSS.Execute();
+                Assert.True(LFrame.CurrentBill.DataRecord.GetAsBoolean("YHTSS"));
+                LHTSS.Update();
+                Assert.False(LHTSS.Enabled);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            Assert.True(GEPSServiceAgent.LoadTable(LModel, "XM_XXGZ", null, null).FindByID(LID).GetAsBoolean("YHTSS"));
+            Assert.Equal(new[] { "15km" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("BDQC")));
+            Assert.Equal("", LMessages);
         }
 
         /// <summary>The fund plan shows its pages (部门支出, 分供方明细, 收支汇总细表, 收支汇总, 支付汇总); a payee chosen on
@@ -426,20 +451,182 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for each organisation,
-        /// linked to its parent organisation's row, and is saved.</summary>
+        /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for the module's
+        /// organisation and each one under it, linked to its parent organisation's row; 选择下级机构 offers those under it and
+        /// adds the one picked. 同步下级 brings each lower
+        /// organisation's own figures from its own plan of the year and sums the lower rows into the organisation's.</summary>
         [Fact]
         public void BusinessPlanHasARowPerOrganisation()
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
-            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
-            Assert.Single(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>());
-            WithPeriod(2026, 11, () => LFrame.NewBill());
-            IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
-            Assert.Equal("1:-,2:1,3:2,4:3", string.Join(",", LRows.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":" + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString())).OrderBy(t => t)));
-            Assert.True(LFrame.Save(null), LMessages);
-            LFrame.Dispose();
+            GEPSNDJYJHFrame LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(4));
+            try
+            {
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                IGSPRecord LOwn = LFrame.BizModel.TableByName("NDJYJH_MX", "").CreateRecordList("").Cast<IGSPRecord>().Single();
+                Assert.Equal(4, LOwn.GetAsInteger("OrgID"));
+                LOwn.SetAsFloat("XQHTE", 100);
+                LOwn.SetAsFloat("JHCZ", 200);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            LFrame = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(3));
+            try
+            {
+                GEPSJYJHDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJYJHDetailFrame>().Single();
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                IGSPTable LRows = LFrame.BizModel.TableByName("NDJYJH_MX", "");
+                Func<string> LPlan = () => string.Join(",", LRows.CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("OrgID") + ":"
+                    + (r.GetIsNull("PID") ? "-" : LRows.FindByID(r.GetAsInteger("PID")).GetAsInteger("OrgID").ToString()) + ":" + r.GetAsFloat("_XQHTE") + "/" + r.GetAsFloat("_JHCZ")).OrderBy(t => t));
+                Assert.Equal("3:-:0/0,4:3:0/0", LPlan());
+                LRows.Locate("BillID;OrgID", new object[] { LFrame.CurrentBill.ID, 4 }).Delete();
+                string LOffered = "";
+                EventHandler LShown = (s, e) =>
+                {
+                    GSP.WinForm.GSPView LOrgs = ((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame.DataView;
+                    LOffered = string.Join(",", Enumerable.Range(0, LOrgs.RecordCount).Select(i => LOrgs[i].GetAsString("Name")));
+                    IGSPRecord LPicked = null;
+                    ((GEPSMultiSelectDetailFrame)((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame).MoveInRecord(LOrgs[0], ref LPicked);
+                    ((GEPSEditor)s).Ok();
+                };
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectOrg").Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+                Assert.Equal("项目部", LOffered);
+                Assert.Equal("3:-:0/0,4:3:0/0", LPlan());
+                IGSPRecord LLower = LRows.Locate("BillID;OrgID", new object[] { LFrame.CurrentBill.ID, 4 });
+                LLower.SetAsFloat("XQHTE", 80);
+                LLower.SetAsFloat("JHCZ", 90);
+                GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSyncChildren").Execute();
+                Assert.Equal("3:-:80/90,4:3:100/200", LPlan());
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        /// <summary>The material cost subject links: the category page's model (MODULE.CLZYCBKMGJ.CLLBData) is loaded with
+        /// the cost subjects; a subject set on a category goes to its materials, one set on a material stays its own;
+        /// saved as the organisation's links and read back after a restart.</summary>
+        [Fact]
+        public void MaterialCostSubjectLinksFollowTheCategory()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<GEPSFrame, string> LLinks = AFrame =>
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                IGSPTable LMaterials = AFrame.BizModel.TableByName("CL_CLZD", "");
+                return "11:" + LCategories.FindByID(11).GetAsInteger("CBKMID") + " 21:" + LMaterials.FindByID(21).GetAsInteger("CBKMID") + " 22:" + LMaterials.FindByID(22).GetAsInteger("CBKMID");
+            };
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                IGSPTable LCategories = GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CLZYCBKMGJ.GEPSCLZYCBKMGJ_LBDetailFrame>().Single())
+                    .OfType<GSP.WinForm.GSPTable>().First(t => t.TableName == "CL_CLLBZD").TableIntf;
+                LCategories.FindByID(11).SetAsInteger("CBKMID", 61);
+                LFrame.LogCommand();
+                LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal("11:61 21:61 22:63", LLinks(LFrame));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
+
+        /// <summary>The bills' cost subject links open on their filter (this month's bills not yet entered) and list the bill
+        /// module they host; the summary mode shows the summary module, 分单据挂接 the bill module.</summary>
+        [Fact]
+        public void BillCostSubjectLinksHostTheirModules()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame LFrame = (Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                Assert.Equal(new[] { "MODULE.DJCBKMGJBill" }, LFrame.BizModel.TableByName("ModuleList", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")));
+                IGSPRecord LFilter = GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").CurrentRecord;
+                Assert.Equal(2, LFilter.GetAsInteger("RZBZ"));
+                Assert.Single(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>());
+                LAll(LFrame).OfType<RadioButton>().First(b => b.Text == "分单据挂接").PerformClick();
+                Assert.Single(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJBillFrame>());
+                Assert.Empty(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>());
+                Assert.Equal("", LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        /// <summary>The completion archive: the process records' call (CreateJGZLZJ) makes the unit works' archive bills;
+        /// switched to its volumes the bill names its kind and unit works, 新增案卷 adds a volume, whose title is saved.</summary>
+        [Fact]
+        public void CompletionArchiveAddsVolumes()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GSPMemModel LSource = new GSPMemModel();
+            IGSPRecord LRecord = GEPSServiceAgent.LoadTable(LSource, "XM_DWGC", null, null).FindByID(1);
+            IGSPTable LJL = GEPSServiceAgent.LoadTable(LSource, "GCZLJL", "False", null);
+            IGSPRecord LProcess = LJL.NewRecord();
+            LProcess.SetAsInteger("BZJGID", 3);
+            LProcess.SetAsInteger("DWGCID", LRecord.ID);
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LFrame = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            int LBillID;
+            try
+            {
+                LBillID = LFrame.CurrentBill.ID;
+                Assert.Equal(1, LFrame.CurrentBill.DataRecord.GetAsInteger("DWGCID"));
+                GEPSJGZLZJDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJGZLZJDetailFrame>().Single();
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSwitch").Execute();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                Assert.Equal("【1-一号楼】", LAll(LPage).OfType<Label>().First(l => l.Name == "lblHint").Text);
+                GSP.WinForm.Actions.Action LAdd = GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acAdd");
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                LAdd.Execute();
+                IGSPRecord LVolume = LFrame.BizModel.TableByName("R_JG_ZLZJ_AJ", "").CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Single();
+                LVolume.SetAsString("AJTM", "施工文件");
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            Assert.Equal(new[] { "施工文件" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("AJTM")));
         }
     }
 }

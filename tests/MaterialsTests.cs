@@ -75,9 +75,9 @@ namespace Braletor.GEPS.Tests
             return Open<GEPSBillFrame>(AModuleCode);
         }
 
-        private T Open<T>(string AModuleCode) where T : Control
+        private T Open<T>(string AModuleCode, int AOrgID = 3) where T : Control
         {
-            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            T LFrame = (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
             FOpened.Add(LFrame);
             return LFrame;
         }
@@ -562,7 +562,7 @@ namespace Braletor.GEPS.Tests
         public void RepairBillLinksItsMaterialRowAndRepairItems()
         {
             // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)
-            // refuses a repair item before the repair date, then adds it.
+            // refuses a repair item before the repair date, then adds them under the material row (the current one).
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.CLWXD");
@@ -574,9 +574,14 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("增加维修项前请先为单据填写维修日期!", LAsked);
             LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
             LAsked = null;
-            LPage.acAdd.Execute();
+            for (int i = 0; i < 2; i++)
+            {
+                LPage.dsBillDetail.CurrentRecord = LMaterial;
+                LPage.acAdd.Execute();
+            }
             Assert.Null(LAsked);
-            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            Assert.Equal(new[] { LMaterial.ID, LMaterial.ID }, LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null)
+                .Select(r => r.GetAsInteger("WXDMXID")));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
         }
@@ -648,6 +653,26 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "23 5" }, LFrame.BizModel.TableByName("CL_ZLJSD_NewCL", "").CreateRecordList("", null).Select(r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("CCSL")));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
+
+            // MODULE.CZZZCLJSD: a lease-out settlement on the same contract takes the same rental rows (CZCLJSDDetail).
+            GEPSBillFrame LOut = Open("MODULE.CZZZCLJSD");
+            IGSPRecord LOutBill = LOut.NewBill();
+            LOutBill.SetAsInteger("ZLHTID", LContractID);
+            LOutBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, LOut.BizModel.TableByName("CL_CZJSD_FCMX", "")
+                .CreateRecordList("BillID = " + LOutBill.ID, null).Select(LRental).OrderBy(x => x));
+            LOut.LogCommand();
+            Assert.True(LOut.Save(null));
+
+            // MODULE.ZLZZCLTZD: a stop from 2026-11-12; 材料汇总 sums the contract's materials on site then (the steel left 11-10).
+            GEPSBillFrame LStop = Open("MODULE.ZLZZCLTZD");
+            LStop.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LStop.CurrentBill.DataRecord.SetAsFloat("FSRQ", new DateTime(2026, 11, 12).ToOADate());
+            LStop.pcBillDetail.SelectedTabPage = LStop.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            IGSPTable LSum = LStop.BizModel.TableByName("CLHZ", "");
+            Assert.Equal(new[] { "22 50" }, Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")));
+            LStop.LogCommand();
+            Assert.True(LStop.Save(null));
         }
 
         [Fact]
@@ -678,6 +703,57 @@ namespace Braletor.GEPS.Tests
             Assert.False(LFrame.HasDataChanged());
             Restart();
             Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
+        }
+
+        [Fact]
+        public void SummaryCountSumsTheDetailCountsOfItsMonth()
+        {
+            // MODULE.KFZD: a warehouse of the project (org 3) and one of the group (org 1).
+            foreach (var LStore in new[] { new { Org = 3, MC = "一号库" }, new { Org = 1, MC = "总库" } })
+            {
+                GEPSModuleGridFrame LStores = Open<GEPSModuleGridFrame>("MODULE.KFZD", LStore.Org);
+                LStores.c1CommandInsert.PerformClick();
+                LStores.dsData.SetAsString("MC", LStore.MC);
+                LStores.LogCommand();
+                Assert.True(LStores.Save(null));
+                LStores.Dispose();
+            }
+            Restart();
+
+            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11 in its warehouse: steel 10 on the books, 9 counted; cement 30, 30.
+            string LSaid = null;
+            MsgBox.Hook = (c, t, b, i) => { LSaid = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
+            GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
+            IGSPRecord LCount = LFrame.NewBill();
+            Assert.Equal("一号库", LCount.EvalExpr("~KFID.MC").AsString);  // the org's only warehouse (EDITOR.KF.DROPDOWN)
+            LCount.SetAsInteger("NF", 2026);
+            LCount.SetAsInteger("YF", 11);
+            Pick(LPage, "选择字典材料", 21, 22);
+            foreach (IGSPRecord LRow in Rows(LPage))
+            {
+                LRow.SetAsFloat("ZMSL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                LRow.SetAsFloat("SJSL", LRow.GetAsInteger("CLID") == 21 ? 9 : 30);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), LSaid);
+            Restart();
+
+            // At the branch (org 2), a summary count (汇总 view) of 2026-11: 汇总本/下级数据 takes the project's rows.
+            LFrame = Open<GEPSBillFrame>("MODULE.CLKFPDD", 2);
+            Braletor.GSP.WinForm.Actions.Action LViewHZ = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acViewDJHZ");
+            LViewHZ.Update();
+            Assert.True(LViewHZ.Visible);
+            LViewHZ.Execute();
+            IGSPRecord LSummary = LFrame.NewBill();
+            Assert.True(LSummary.GetAsBoolean("HZBZ"));
+            LSummary.SetAsInteger("NF", 2026);
+            LSummary.SetAsInteger("YF", 11);
+            GEPSCLKFPDD_HZCLDetailFrame LSum = Page<GEPSCLKFPDD_HZCLDetailFrame>(LFrame);
+            GSPComponent.OwnedBy(LSum).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "汇总本/下级数据").Execute();
+            Assert.Equal(new[] { "21 3 10 9", "22 3 30 30" }, Rows(LSum).Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
+                r.GetAsInteger("FBJGID"), r.GetAsFloat("ZMSL"), r.GetAsFloat("SJSL"))).OrderBy(x => x));
+            Assert.True(LFrame.Save(null), LSaid);
         }
     }
 }

@@ -40,6 +40,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX', 'ZYFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX',
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
+                'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
                 'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
@@ -57,6 +58,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
+MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)

@@ -102,7 +102,8 @@ HAND = OrderedDict([
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
                                        ('Org', None, None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
-    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, None, None)]),
+    # the org's warehouses (GEPSCLKFPDDFrame: a new detail count takes the org's only one)
+    ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, '(@OrgID is null) or (BZJGID = @OrgID)', None)]),
     ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),
@@ -110,8 +111,13 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
-    # a new business plan's organisations (GEPSJYJHDetailFrame.OnAfterInsertBill drops Type 0 and links each to its parent's row)
-    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', None, 'OrgID;OrgPID;Code;Name;Type')]),
+    # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
+    # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
+    # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
+    ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', '(OrgID = @ContextOrgID) or IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),
+    ('MODULE.JYJH.XJJG', [('Org', None, 'IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),  # 选择下级机构
+    ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
+                                       '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
@@ -126,6 +132,8 @@ HAND = OrderedDict([
     ('Module.JXZLJSD.EXCELIMPORT', [('JX_JCD', None, 'ZLHTID = @ZLHTID', None),
                                     ('JCMX', 'JX_JCD_MX', '~BillID.ZLHTID = @ZLHTID', 'JCDMXID;BillID;GLBH;JCCF'),
                                     ('JX_JCD_MX', None, None, None), ('JX_JXLBZD', None, None, None), ('JX_JXZD', None, None, None)]),
+    # the standard's form styles an imported form names (GEPSDBGFML_ZLFLDetailFrame.GetZJMLModel)
+    ('MODULE.GFML.ImportExcel', [('JG_DBGF_ZJML', None, 'DBGFID = @DBGFID', None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
@@ -265,8 +273,12 @@ HAND = OrderedDict([
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
-    # The material link screen's categories with the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
-    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]),
+    # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
+    # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
+    ('MODULE.CLZYCBKMGJ.CLLBData', [('CL_CLLBZD', None, 'select CLLBID, BCBM, BM, CLLBPID, IsLSLB, LX, Level, MC, _LevelCode, FYXFLID, _SeqNo, '
+                                     'CurOrgVisible, ChildOrgVisible, CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID)].Max as CBKMID, '
+                                     'CL_LBKMGJ.LBKMGJID[(CLLBID = ?CLLBID) and (BZJGID = @OrgID) and not IsNull(IsFromParentOrg, False)].Exist as IsSelf '
+                                     'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
@@ -316,6 +328,16 @@ HAND = OrderedDict([
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
+    # of its year and month (and category when it has one), summed per material, unit and counting organisation; the
+    # query is given no organisation, so every detail count of the period is summed.
+    ('MODULE.CLKFPDD.HZCL', [('CLHZ', 'CL_PDD_MX', 'select CLID, DWHSID, FBJGID as JGID, Sum(ZMSL) as ZMSL, Max(ZMDJ) as ZMDJ, Sum(SJSL) as SJSL, '
+                              'Max(SJDJ) as SJDJ from CL_PDD_MX where (~BillID.MXBZ) and (BillID <> @BillID) and (~BillID.NF = @NF) and '
+                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) group by CLID, DWHSID, FBJGID', None)]),
+    # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
+    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
@@ -336,13 +358,33 @@ HAND = OrderedDict([
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
+# A new adjustment notice's lines (GEPSJSTZDFrame.InitDetailData) for the settlement bill JSDJID dated JSRQ: the material
+# accounting rows of the contract's output statistics up to the month of JSRQ are reversed (FS, booked), those of the
+# settlement booked (JS); TZ is what the line adds. The statistics bills are carried into the notice (CZTJJZDJ).
+JSTZ_HT = 'IsNull(FB_JS.FBHTID[DJID = @JSDJID].Max, FB_YJS.FBHTID[DJID = @JSDJID].Max)'
+JSTZ_CZTJ = '(~BillID.FBHTID = %s) and (~BillID.NF * 100 + ~BillID.YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT
+JSTZ_NEW = [('CBMX', None, ' union all '.join(
+    ['select ~CLID.CBKMID as CBKMID, HSDXID, ~CLID.JLDW as JLDW, 0.0 as FSSL, 0.0 as FSJE, BZSL as JSSL, BZSL * BZDJ as JSJE, '
+     'BZSL as TZSL, BZSL * BZDJ as TZJE, False as NeedBH from %s where ~BillID.DJID = @JSDJID' % t for t in ('FB_JS_CLHSDJMX', 'FB_YJS_CLHSDJMX')]
+    + ['select ~CLID.CBKMID as CBKMID, HSDXID, ~CLID.JLDW as JLDW, BZSL as FSSL, BZSL * BZDJ as FSJE, 0.0 as JSSL, 0.0 as JSJE, '
+       '0 - BZSL as TZSL, 0 - BZSL * BZDJ as TZJE, False as NeedBH from FB_CZTJ_CLHSDJMX where %s' % JSTZ_CZTJ]), None),
+            ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
+for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
+    HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).
 HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
+# The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
+                         ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
+# The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
+HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
+                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
@@ -370,6 +412,12 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None)]
+# 选择资料分类 of the suggested categories (GEPSXZDBGFGCZLFLPopupFrame): the directories of the standard DBGFID and the
+# forms under them (their number BDCount), keyed by their own IDs
+HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryResultID, MC, 0 as LX, PID, JG_DBGF_FLZL.DBGFFLZLID['
+                              'DBGFFLMXID = ?DBGFFLMXID].Count as BDCount from JG_DBGF_FLMX where DBGFID = @DBGFID union all select '
+                              'DBGFFLZLID as QueryResultID, MC, 1 as LX, DBGFFLMXID as PID, 1 as BDCount from JG_DBGF_FLZL where '
+                              '~DBGFFLMXID.DBGFID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
 # their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual
@@ -379,10 +427,12 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
-HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', None)]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX')]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
 # node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
 # through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).

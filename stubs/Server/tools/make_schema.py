@@ -44,9 +44,17 @@ EXTRA = {
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
     'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
-    'HT_FY': 'SSDJID:int:DJ JE:float',  # the fee items whose JE the construction contract's HTJE sums (GEPSSGHTFrame)
-    'FB_JGZD': 'LB:int',
+    'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
+    # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
+    # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
+    # in FBJGList
+    'FBJGList': 'FBJGID:int:FB_JGZD',
+    'FB_JGZD_XMMX': 'FBJGID:int:FB_JGZD XMMXPID:int:FB_JGZD_XMMX NeedCopy:bool',
+    'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
+    'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
+    # a notice's lines (GEPSJSTZDFrame.InitDetailData): per cost subject and accounting object, booked (FS), settled (JS), adjustment (TZ)
+    'CB_JSTZD_MX': 'CBKMID:int:CB_CBKMZD JLDW FSSL:float FSJE:float JSSL:float JSJE:float TZSL:float TZJE:float NeedBH:bool',
     # the subcontractor rating's pages: its items and the summary of the partner's earlier ratings (GEPSFBGYSPJFrame)
     'HZDW_PJ': 'BZJGID:int:Org ZZZHPD:string DWMC:string',
     'HZDW_PJNR': 'HZDWPJID:int:HZDW_PJ BillID:int:GEPSFBGYSPJ PJNR:string DF:float',
@@ -108,8 +116,14 @@ EXTRA = {
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
-    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame)
-    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo', 'JG_ZLDJ_MX': 'LX:int',
+    # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame); 导入Excel (GEPSDBGFMLGridFromExcel)
+    # numbers categories (_SeqNo) under PID or the bill, forms under their category, a form's style (ZJMLID) and the
+    # copies it goes to (its ZLFL.GSF columns 施工单位, 监理单位, 建设单位, 城建档案馆)
+    'JG_DBGF_FLZL': 'DJID:int:DJ MC FileID:int:FileInfo LX:int _SeqNo:int ZJMLID:int:JG_DBGF_ZJML SGDW JLDW JSDW CJDAG',
+    # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
+    # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
+    'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX LX:int _SeqNo:int BillID:int:DBGFML', 'QueryResult': 'MC LX:int PID:int:QueryResult',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
@@ -118,7 +132,7 @@ EXTRA = {
     'CB_CBKMLXZD': 'MC',
     'CBLXCSFSOption': 'CSFS:int',
     'ZQ': 'NF:int YF:int',
-    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT', 'JX_SGBG': 'JXID',
+    'JX_ZLSPB': 'JXID', 'JX_YSD': 'JXID GZHTID:int:JX_ZLHT DZDMXID:int:JX_ZLHT_MX', 'JX_SGBG': 'JXID',
     # the machine ledger row the server posts from the entry bill (ServerPosting.cs), and the entry bill's owner org
     'JX_TZ': 'JXID SZDID:int:JX_SZD YSDID:int:JX_YSD BZJGID:int:Org SSJGID:int:Org CQDWID:int:Org GLBH XYBZ:bool',
     # the bill a ledger machine is installed by (its site org, owner, management number; DoHandleNewFromXCTZ)
@@ -154,7 +168,8 @@ EXTRA = {
     'JX_ZLJSDTB_PCMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     'JX_ZLJSDTB_JCCFMX': 'GLBH JXID ZLJSDID:int:JX_SBZLJSDTB JE:float PCFY:float JSJE:float',
     # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
-    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
+    # (HT_FY also: the fee items whose JE the construction contract's HTJE sums, by SSDJID, GEPSSGHTFrame)
+    'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID SSDJID:int:DJ', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
     'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
     'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',
@@ -171,7 +186,7 @@ EXTRA = {
     'CL_SHDZD_CLMX': 'SHHTMXID:int', 'CL_SHDZD_DJMX': 'SHHTMXID:int',
     # the lease settlement (TBL_CL_CZJSD), the lease stop bill's header, the price collection's supplier per row, the
     # ledgers' period mode (GEPSWZTZFrame: 0 monthly, 1 quarterly)
-    'CL_CZJSD': 'JSRQ:date ZLHTID:int', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
+    'CL_CZJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT', 'ZL_ZZCLTZD': 'FSRQ:date JSRQ:date ZLHTID:int:CL_ZLHT GYSMC:string',
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
@@ -200,7 +215,9 @@ EXTRA = {
     'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
     # the lease settlements' pages (Module.xml DetailPages): their rows belong to the bill
-    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD', 'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date JFDW:string '
+                     'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
+    'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
@@ -214,7 +231,7 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID',
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
@@ -259,6 +276,8 @@ EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
+EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)
+EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
@@ -276,6 +295,7 @@ EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFro
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
+KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -296,6 +316,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
+            'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
             'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
             'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
@@ -303,6 +324,14 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+# Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
+# every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
+ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
+_JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
+# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
+FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
+                 'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -596,6 +625,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
+            req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

@@ -126,9 +126,12 @@ namespace Braletor.GSP.WinForm.Actions
             get { return Kind >= GSPInsertKind.Child; }
         }
 
+        /// <summary>A child insert needs a current record, but into a top view provider of an empty data source (the
+        /// first record).</summary>
         protected override bool CanExecuteTarget()
         {
-            return DataSource != null && (!IsChild || Current != null);
+            return DataSource != null && (!IsChild || Current != null || ViewProvider != null
+                && new List<GSPViewProviderItem>(DataSource.ViewProviders).Exists(i => i.ViewProvider == ViewProvider && i.MasterIndex < 0));
         }
 
         public override void ExecuteTarget(object ATarget)
@@ -170,6 +173,13 @@ namespace Braletor.GSP.WinForm.Actions
                         if (Kind >= GSPInsertKind.Before && !IsChild)
                             LIndex = LPeers.IndexOf(LCurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0);
                     }
+                }
+                else if (LItem.MasterIndex < 0 && LCurrent.Table != LRecord.Table)
+                {
+                    // the current record is of another item whose table the new record's table points to: its detail
+                    IGSPForeignKeyFieldSchema LKey = LRecord.Table.TableSchema.FindForeignKey(LCurrent.Table.Name);
+                    if (LKey != null && LRecord.GetIsNull(LKey.FieldName))
+                        LRecord.SetAsInteger(LKey.FieldName, LCurrent.ID);
                 }
             }
             GSPScopeContext LContext = new GSPScopeContext(Owner, LCurrent, null);

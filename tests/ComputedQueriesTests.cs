@@ -579,5 +579,36 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LJuneSteel = LPage.TableByName("LBMXZ").CreateRecordList("(ZQ = 6) and (CLLBID = 11)").Cast<IGSPRecord>().Single();
             Assert.Equal(new[] { 30.0, 5 }, new[] { LJuneSteel.GetAsFloat("QCJE"), LJuneSteel.GetAsFloat("JSJE") });
         }
+
+        [Fact]
+        public void NewCostBillApportionsByTheMonthsOutputOfEachObjectsContract()
+        {
+            Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
+            // Objects 5 and 900040 account for contracts 900041 and 900042; their November statistics of org 3: 300 and 100
+            // (and 999 of October, 999 of org 2); the line to apportion: 80 on 63.
+            Store("CB_HSDX", new ServerRow { { "HSDXID", 900040 }, { "CBKMID", 61 }, { "HTID", 900042 } });
+            Store("CB_KFTHSDX", new ServerRow { { "KFTHSDXID", 900049 }, { "HSDXID", 900040 } });
+            Store("FB_HT", new ServerRow { { "FBHTID", 900043 }, { "HTID", 900041 } }, new ServerRow { { "FBHTID", 900044 }, { "HTID", 900042 } });
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900031 }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 900032 }, { "BZJGID", 2 } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } });
+            Store("FB_CZTJ", new ServerRow { { "CZTJID", 900045 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900046 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900047 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 10 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900048 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900032 } });
+            Store("FB_CZTJ_DJMX", new ServerRow { { "CZTJDJMXID", 900051 }, { "BillID", 900045 }, { "JE", 200.0 } }, new ServerRow { { "CZTJDJMXID", 900052 }, { "BillID", 900045 }, { "JE", 100.0 } },
+                new ServerRow { { "CZTJDJMXID", 900053 }, { "BillID", 900046 }, { "JE", 100.0 } }, new ServerRow { { "CZTJDJMXID", 900054 }, { "BillID", 900047 }, { "JE", 999.0 } },
+                new ServerRow { { "CZTJDJMXID", 900055 }, { "BillID", 900048 }, { "JE", 999.0 } });
+            ChangeList LChanges = new ChangeList();
+            LChanges.Table("CB_HSDX").Updates.Add(new ServerRow { { "HSDXID", 5 }, { "HTID", 900041 } });
+            GEPSServiceAgent.Server.Save(LChanges);
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID);
+                Assert.Equal(new[] { "63:5:60", "63:900040:20" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            }
+        }
     }
 }

@@ -83,6 +83,8 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
 GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
 GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
             ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
+CZ_MONTH = 'FB_CZTJ_DJMX.JE[(~BillID.NF = @Year) and (~BillID.YF = @Month) and (~BillID.~DJID.BZJGID = @OrgID)].Sum'
+CZ_HSDX = CZ_MONTH.replace(']', ' and (~BillID.~FBHTID.HTID = ?HTID)]')
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
 # the subcontract settlements and pre-settlements of the notice module's type (every one for the plain MODULE.JSTZD)
 JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJID.DJLX as DJLX, JSRQ as FSRQ, JE from %s '
@@ -120,7 +122,11 @@ HAND = OrderedDict([
                                        '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
-    ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
+    # 按产值比例自动分摊: each accounting object's share of the month's output (the subcontract statistics of Year/Month
+    # of OrgID: their lines' amounts) on the contract it accounts for (CB_HSDX.HTID -> FB_HT -> FB_CZTJ), of the month's
+    # output on the contracts that have an accounting object.
+    ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, 'select HSDXID, %s / %s as Ratio from CB_HSDX where %s > 0' % (
+        CZ_HSDX, CZ_MONTH.replace(']', ' and CB_HSDX.HSDXID[HTID = ?~BillID.~FBHTID.HTID].Exist]'), CZ_HSDX), None)]),
     # Adjustment notices to delete: the org's notices of ModuleCode that no ledger carries (DJJZMX); a ledger's (DJID)
     # notices, or those made with it (NewTZDIDs). Duplicates: the caller's condition (parameter CheckUniqueFilter, an
     # expression over HZDW) picks them.
@@ -192,10 +198,10 @@ HAND = OrderedDict([
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
-    # lines, their apportioned parts and the accounting objects.
+    # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides).
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
-                      ('CB_KFTHSDX', None, None, None)]),
+                      ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None)]),
     # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),

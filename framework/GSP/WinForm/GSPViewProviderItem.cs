@@ -37,8 +37,37 @@ namespace Braletor.GSP.WinForm
         {
             get { return ViewProvider == null ? null : ViewProvider.TableName; }
         }
-        public string ForeignKeyFieldName { get; set; }
-        public string MasterPrimaryKeyFieldName { get; set; }
+        /// <summary>Field of the detail records holding the master's key (default: the field of the provider's table that
+        /// refers to the master item's table).</summary>
+        public string ForeignKeyFieldName
+        {
+            get
+            {
+                IGSPForeignKeyFieldSchema LKey = string.IsNullOrEmpty(FForeignKey) && MasterSchema != null && ViewProvider.TableSchema != null
+                    ? ViewProvider.TableSchema.FindForeignKey(MasterSchema.Name) : null;
+                return LKey != null ? LKey.FieldName : FForeignKey;
+            }
+            set { FForeignKey = value; }
+        }
+
+        /// <summary>The master's field the detail records refer to (default: the key of the master item's table).</summary>
+        public string MasterPrimaryKeyFieldName
+        {
+            get { return string.IsNullOrEmpty(FMasterKey) && MasterSchema != null ? MasterSchema.PrimaryKey : FMasterKey; }
+            set { FMasterKey = value; }
+        }
+
+        private string FForeignKey, FMasterKey;
+
+        /// <summary>Schema of the master item's table (this item under another of its data source).</summary>
+        private IGSPTableSchema MasterSchema
+        {
+            get
+            {
+                GSPViewProviderItem LMaster = DataSource == null || MasterIndex < 0 || MasterIndex >= DataSource.ViewProviders.Count ? null : DataSource.ViewProviders[MasterIndex];
+                return LMaster == null || LMaster == this || LMaster.ViewProvider == null || ViewProvider == null ? null : LMaster.ViewProvider.TableSchema;
+            }
+        }
         /// <summary>Key of the tree's records (default, for a top item: the key of the provider's table when it has a parent field).</summary>
         public string PrimaryKeyFieldName
         {

@@ -81,6 +81,7 @@ namespace Braletor.GEPS.Business.Modules.AQZXZJTRTJ {
 
         protected override void OnInit() {
             base.OnInit();
+            tblAQCSXMX.Database = BizDB;
             // Seeds the module state flag before any bill is shown; ChangeMXGridSetting refreshes
             // it for each bill.
             ModuleFrame.SetModuleStateValue("HasLowerJG", HasLowerJG());

@@ -110,7 +110,7 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, None, None)]),
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
-    # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    # HasLowerJG: the org's own row; its flag: organisations are under it.
     # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
     # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
     # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
@@ -119,7 +119,7 @@ HAND = OrderedDict([
     ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
                                        '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
-                           ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
+                           ('HasLowerJG', 'Org', 'select OrgID, Org.OrgID[OrgPID = ?OrgID].Exist as HasLowerJG from Org where OrgID = @OrgID', None)]),
     ('COMMON.CBGLBizRules.CostDivideByOutput', [('Ratio', None, None, None)]),
     # Adjustment notices to delete: the org's notices of ModuleCode that no ledger carries (DJJZMX); a ledger's (DJID)
     # notices, or those made with it (NewTZDIDs). Duplicates: the caller's condition (parameter CheckUniqueFilter, an

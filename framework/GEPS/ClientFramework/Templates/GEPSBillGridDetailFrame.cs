@@ -8,6 +8,7 @@ using Braletor.GEPS.Data;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Grids;
+using C1.Win.C1Command;
 using Action = Braletor.GSP.WinForm.Actions.Action;
 
 namespace Braletor.GEPS.ClientFramework.Templates
@@ -167,7 +168,17 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             base.OnInit();
             if (tbxDetail.CommandLinks.Count == 0)
+            {
                 tbxDetail.CommandLinks.AddRange(DefaultLinks.ToArray());
+                // the page's own actions that no command shows get buttons of their own
+                foreach (Action LAction in new List<Action>(alModuleDetail.Actions))
+                    if (!alModuleDetail.IsShown(LAction))
+                    {
+                        C1CommandLink LLink;
+                        NewCommand(alModuleDetail, c1chModuleDetail, LAction, out LLink);
+                        tbxDetail.CommandLinks.Add(LLink);
+                    }
+            }
             if (tblBillDetail.Database == null)
                 tblBillDetail.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))

@@ -36,6 +36,7 @@ namespace Braletor.GSP.WinForm.Actions
         private bool FEnabled = true;
         private bool FVisible = true;
         private bool FChecked;
+        private string FText;
 
         public Action()
         {
@@ -59,7 +60,13 @@ namespace Braletor.GSP.WinForm.Actions
             get { return Executing != null; }
         }
 
-        public string Text { get; set; }
+        /// <summary>The caption; set anew, it shows on the commands joined to the action.</summary>
+        public string Text
+        {
+            get { return FText; }
+            set { if (FText != value) { FText = value; if (ActionList != null) ActionList.ShowText(this); } }
+        }
+
         public string ToolTipText { get; set; }
         public Image Image { get; set; }
         public int ImageIndex { get; set; } = -1;
@@ -278,6 +285,20 @@ namespace Braletor.GSP.WinForm.Actions
         {
             Action LAction;
             return ATarget != null && FLinks.TryGetValue(ATarget, out LAction) ? LAction : null;
+        }
+
+        /// <summary>True when a command or control is joined to AAction.</summary>
+        public bool IsShown(Action AAction)
+        {
+            return FLinks.ContainsValue(AAction);
+        }
+
+        /// <summary>Shows the caption of AAction on the commands joined to it.</summary>
+        internal void ShowText(Action AAction)
+        {
+            foreach (KeyValuePair<object, Action> LLink in FLinks)
+                if (LLink.Value == AAction && LLink.Key is C1Command)
+                    ((C1Command)LLink.Key).Text = AAction.Text;
         }
 
         /// <summary>Re-evaluates every action, then raises Update.</summary>

@@ -65,7 +65,14 @@ namespace Braletor.GEPS.ClientFramework.Editors
         public string Caption { get; set; }
         /// <summary>Module code of the frame's model (smModule loads by it).</summary>
         public string ModuleCode { get; set; }
-        public string ConfigPath { get; set; }
+        /// <summary>Folder of the frame's settings under Config/Module (its grids' settings files too); default: its ModuleCode.</summary>
+        public string ConfigPath
+        {
+            get { return string.IsNullOrEmpty(FConfigPath) ? ModuleCode : FConfigPath; }
+            set { FConfigPath = value; }
+        }
+
+        private string FConfigPath;
         /// <summary>The component that opened the frame (frame, control or data component; may be null).</summary>
         public object Owner { get; set; }
 
@@ -244,14 +251,12 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         #region Config
 
-        /// <summary>A setting of the editor, else of the popup's own settings (Config/Module/ConfigPath/Module.xml; without
-        /// a ConfigPath, the folder of its ModuleCode).</summary>
+        /// <summary>A setting of the editor, else of the popup's own settings (Config/Module/ConfigPath/Module.xml).</summary>
         public IXMLNode GetConfigNode(string AName)
         {
             IXMLNode LNode = FEditor == null ? null : FEditor.GetConfigNode(AName);
-            string LPath = string.IsNullOrEmpty(ConfigPath) ? ModuleCode : ConfigPath;
-            string LFile = string.IsNullOrEmpty(LPath) ? null
-                : System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", LPath, "Module.xml");
+            string LFile = string.IsNullOrEmpty(ConfigPath) ? null
+                : System.IO.Path.Combine(ServiceAgent.GEPSServiceAgent.Server.ConfigFolder, "Module", ConfigPath, "Module.xml");
             return LNode ?? (LFile != null && System.IO.File.Exists(LFile) ? XMLUtils.LoadFromFile(LFile).DocumentElement.FindSingleChildByName(AName) : null);
         }
 

@@ -273,9 +273,13 @@ namespace Braletor.GEPS.Tests
                 }
                 Assert.Equal("", LMessages);
                 Assert.Equal("示范项目;一号楼施工合同;", LOffered);
+                // each picked list holds the one picked row; the query dimension offers 项目 (1) and 合同 (2)
+                Assert.All(LFilters, f => Assert.Single(Braletor.GSP.WinForm.GSPComponent.OwnedBy(f).OfType<Braletor.GSP.WinForm.GSPDataSource>().Single().RowNodes));
+                var LDimension = LAll(LFrame).OfType<Braletor.GSP.WinForm.GSPDBRadioGroup>().Single(g => g.FieldName == "CXWD");
+                Assert.Equal(",项目,合同", string.Join(",", LDimension.Items.Select(i => i.Text)));
                 Func<string, string> LQuery = AWay =>
                 {
-                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LAll(LFrame).OfType<GEPSCBGSCXWDFilterDetailFrame>().Single()).OfType<Braletor.GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").SetAsInteger("CXWD", AWay == "XMMC" ? 1 : 2);
+                    LDimension.Items[AWay == "XMMC" ? 1 : 2].Checked = true;
                     LFrame.OnFilter();
                     var LPage = LAll(LFrame).OfType<Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame>().Single(f => f.Visible);
                     return string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r =>

@@ -226,16 +226,20 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>Without options of its own the group takes those its field's schema lists (extra property
-        /// "Items=A;B": the captions of the values 0, 1 ...).</summary>
+        /// "Items=A;B": the captions of the values 0, 1 ...; an empty caption is a value it does not offer).</summary>
         private void Show(object AValue)
         {
             IGSPField LField = Items.Count > 0 || FLink.Record == null ? null : FLink.Record.FindField(FieldName);
             string LProps = LField == null ? null : LField.FieldSchema.ExtPropDefs.AsString;
             if (LProps != null && LProps.StartsWith("Items="))
             {
+                int LShown = 0;
                 foreach (string LCaption in LProps.Substring(6).Split(';'))
-                    Items.Add(new RadioGroupItem { Text = LCaption, AutoSize = true,
-                        Location = new Point(8 + Items.Count % ColumnCount * (Width - 16) / ColumnCount, 20 + Items.Count / ColumnCount * 22) });
+                {
+                    Items.Add(new RadioGroupItem { Text = LCaption, AutoSize = true, Visible = LCaption.Length > 0,
+                        Location = new Point(8 + LShown % ColumnCount * (Width - 16) / ColumnCount, 20 + LShown / ColumnCount * 22) });
+                    LShown += LCaption.Length > 0 ? 1 : 0;
+                }
                 EndInit();
             }
             SelectedIndex = AValue == null ? -1 : Convert.ToInt32(AValue);

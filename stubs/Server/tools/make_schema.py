@@ -264,7 +264,7 @@ EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
-EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
+EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
 EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
@@ -315,6 +315,8 @@ for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
 # Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
 # every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
 ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
+# the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
+ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
@@ -8,6 +10,7 @@ using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
 using GSPDatabase = Braletor.GSP.WinForm.GSPDatabase;
 using GSPTable = Braletor.GSP.WinForm.GSPTable;
 using GSPView = Braletor.GSP.WinForm.GSPView;
@@ -156,9 +159,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Puts the tables of the GSPTables of AOwner on ADatabase into its model when missing, each with its filter record.</summary>
-        internal static void CreateFilterTables(object AOwner, GSPDatabase ADatabase)
+        /// <summary>Puts the tables of the GSPTables of AOwner on ADatabase into its model when missing, each with its filter record
+        /// unless a list grid of AOwner shows it (a list of picked rows).</summary>
+        internal static void CreateFilterTables(Control AOwner, GSPDatabase ADatabase)
         {
+            Func<Control, IEnumerable<Control>> LAll = null;
+            LAll = C => C.Controls.Cast<Control>().SelectMany(X => new[] { X }.Concat(LAll(X)));
             IGSPModel LModel = ADatabase.Model.ModelIntf;
             foreach (GSPComponent LComponent in GSPComponent.OwnedBy(AOwner))
             {
@@ -167,7 +173,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     && LModel.FindTable(LTable.TableName) == null && GEPSServiceAgent.Server.Schema.Find(LTable.TableName) != null)
                 {
                     IGSPTable LFilter = GEPSServiceAgent.LoadTable(LModel, LTable.TableName, null, null);
-                    if (LFilter.RecordCount == 0)
+                    if (LFilter.RecordCount == 0 && !LAll(AOwner).OfType<GSPDBGrid>().Any(G => G.DataSource != null && G.DataSource.ViewProviders.Any(I => I.ViewProvider == LTable)))
                         LFilter.Append(LFilter.NewRecord());
                 }
             }

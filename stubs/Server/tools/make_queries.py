@@ -112,7 +112,7 @@ HAND = OrderedDict([
     ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, None, None)]),
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
-    # HasLowerJG: the org's own row; the flag is not computed (reads as false: no lower units).
+    # HasLowerJG: the org's own row; its flag: organisations are under it.
     # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
     # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
     # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
@@ -121,7 +121,7 @@ HAND = OrderedDict([
     ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
                                        '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
-                           ('HasLowerJG', 'Org', 'OrgID = @OrgID', 'OrgID;HasLowerJG')]),
+                           ('HasLowerJG', 'Org', 'select OrgID, Org.OrgID[OrgPID = ?OrgID].Exist as HasLowerJG from Org where OrgID = @OrgID', None)]),
     # 按产值比例自动分摊: each accounting object's share of the month's output (the subcontract statistics of Year/Month
     # of OrgID: their lines' amounts) on the contract it accounts for (CB_HSDX.HTID -> FB_HT -> FB_CZTJ), of the month's
     # output on the contracts that have an accounting object.

@@ -186,6 +186,9 @@ namespace Braletor.GEPS.Tests
             try
             {
                 WithPeriod(2026, 11, () => LAddAll.Execute());
+                // the ledger module shown is opened anew: it lists the new ledger of November
+                GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
+                Assert.Contains("2026/11", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
                 Assert.Equal("", LMessages);
                 WithPeriod(2026, 10, () => LAddAll.Execute());
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Core;
@@ -299,7 +300,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LoadData();
         }
 
-        /// <summary>Loads the data again (refresh).</summary>
+        /// <summary>Loads the data again (refresh); a data source of the frame whose current row was loaded again tells
+        /// its followers of the row it now shows (CBZWithLB's category list opens its ledger module anew).</summary>
         public void Rebuild()
         {
             if (!FInitialized)
@@ -308,7 +310,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 return;
             }
             OnDetachTriggers();
+            GSPDataSource[] LSources = GSPComponent.OwnedBy(this).OfType<GSPDataSource>().Where(d => d.Actived).ToArray();
+            IGSPRecord[] LShown = LSources.Select(d => d.CurrentRecord).ToArray();
             LoadData();
+            for (int i = 0; i < LSources.Length; i++)
+                if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
+                    LSources[i].MoveTo(LSources[i].CurrentRecord);
             OnRebuild();
         }
 

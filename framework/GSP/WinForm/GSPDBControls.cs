@@ -398,6 +398,7 @@ namespace Braletor.GSP.WinForm
     public class GSPDBTreeView : TreeView, IGSPDataListener
     {
         private bool FFilling;
+        private bool FActived;
 
         public GSPDBTreeView()
         {
@@ -419,6 +420,7 @@ namespace Braletor.GSP.WinForm
                 return;
             if (!DataSource.Actived)
                 DataSource.Active();
+            FActived = true;
             FFilling = true;
             BeginUpdate();
             try
@@ -475,7 +477,7 @@ namespace Braletor.GSP.WinForm
 
         void IGSPDataListener.DataChanged(object ASender)
         {
-            if (ASender != DataSource && !IsDisposed && DataSource != null && DataSource.Actived && Nodes.Count > 0 && ASender is GSPModelProvider)
+            if (ASender != DataSource && !IsDisposed && DataSource != null && DataSource.Actived && FActived && ASender is GSPModelProvider)
                 Active();
         }
     }

@@ -458,6 +458,37 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>The project image bill shows its photo page (nothing to preview without a picture); a new photo is of
+        /// the module's kind, and the name given to its attachment becomes the photo's name, read back after a restart.</summary>
+        [Fact]
+        public void ProjectImageHasItsPhotoPage()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLFrame LFrame = (Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMYXGL", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Single(LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLDetailFrame>());
+                IGSPRecord LPhoto = LFrame.NewBill();
+                Assert.Equal("项目影像管理模块", LPhoto.GetAsString("ZPLX"));
+                IGSPTable LFiles = ((GEPSDetailFrame)LFrame.FJDetailFrame).BizModel.TableByName("DJ_FJ", "");
+                IGSPRecord LFile = LFiles.NewRecord("DJID", new object[] { LPhoto.GetAsInteger("DJID") });
+                LFiles.Append(LFile);
+                LFile.SetAsString("MC", "东立面");
+                Assert.Equal("东立面", LPhoto.GetAsString("ZPMC"));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LModel, null, "MODULE.XMYXGL", null);
+            Assert.Equal("东立面", LModel.TableByName("SC_XMYXGL", "").CreateRecordList("").Cast<IGSPRecord>().Single().GetAsString("ZPMC"));
+            Assert.Equal("", LMessages);
+        }
+
         /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for the module's
         /// organisation and each one under it, linked to its parent organisation's row; 选择下级机构 offers those under it and
         /// adds the one picked. 同步下级 brings each lower

@@ -325,6 +325,9 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             LPage = LFrame.DetailFrames.OfType<GEPSDBGFML_BDMLYSDetailFrame>().Single();
             LPage.Active();
+            // the standard's styles: its copy of the built-in style (seeded) and the one made here
+            GSPDataSource LStyles = DataSource(LPage, "dsZJML");
+            LStyles.CurrentRecord = LStyles.RowNodes.Select(n => n.RecordIntf).Single(r => r.GetAsString("MC") == "施工日志");
             Assert.Equal(new[] { "文件编号", "文件名称", "记录人" }, DataSource(LPage, "dsZJMLMX").RowNodes.Select(n => n.RecordIntf.GetAsString("BTMC")));
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Braletor.GSP.Core;
 
 namespace Braletor.GEPS.Common
@@ -22,8 +23,8 @@ namespace Braletor.GEPS.Common
     /// <summary>
     /// A field mapping read from text: items separated by ';', each "F" (F from F), "T=S" (T from
     /// source field or expression S), "*" (every field of the target schema that the source also has,
-    /// except the primary key), "?F" (F only when the source has it), "!F" or "!T=S" (key: see
-    /// <see cref="GEPSMappingField.IsKey"/>). Items naming a field the target lacks are left out.
+    /// except the primary key; "*-[A, B]" also except A and B), "?F" (F only when the source has it),
+    /// "!F" or "!T=S" (key: see <see cref="GEPSMappingField.IsKey"/>). Items naming a field the target lacks are left out.
     /// </summary>
     public class GEPSMappingFields : List<GEPSMappingField>
     {
@@ -31,14 +32,16 @@ namespace Braletor.GEPS.Common
         {
             TargetSchema = ATargetSchema;
             bool LAll = false;
+            List<string> LExcept = new List<string>();
             foreach (string LPart in (AMapping ?? "*").Split(';'))
             {
                 string LItem = LPart.Trim();
                 if (LItem.Length == 0)
                     continue;
-                if (LItem == "*")
+                if (LItem == "*" || LItem.StartsWith("*-["))
                 {
                     LAll = true;
+                    LExcept.AddRange(LItem.TrimStart('*', '-', '[').TrimEnd(']').Split(',').Select(f => f.Trim()));
                     continue;
                 }
                 GEPSMappingField LField = new GEPSMappingField();
@@ -57,6 +60,7 @@ namespace Braletor.GEPS.Common
             if (LAll && ATargetSchema != null)
                 foreach (IGSPFieldSchema LSchema in ATargetSchema.FieldSchemas)
                     if (Find(LSchema.FieldName) == null && LSchema.FieldKind != TGSPFieldKind.CalcField
+                        && !LExcept.Contains(LSchema.FieldName, StringComparer.OrdinalIgnoreCase)
                         && !string.Equals(LSchema.FieldName, ATargetSchema.PrimaryKey, StringComparison.OrdinalIgnoreCase))
                         Add(new GEPSMappingField { TargetFieldName = LSchema.FieldName, SourceExpr = LSchema.FieldName, IsOptional = true });
         }

@@ -171,6 +171,11 @@ namespace Braletor.GSP.WinForm.Grids
         public IGSPRecordList GetSelectedRecords()
         {
             IGSPRecordList LList = GSPEngine.Instance().CreateRecordList();
+            if (FCurrentBehind && FDataSource.CurrentRecord != null)
+            {
+                LList.Add(FDataSource.CurrentRecord);
+                return LList;
+            }
             foreach (int LRow in SelectedDataRows())
                 LList.Add(FRows[LRow].RecordIntf);
             if (LList.Count == 0 && GetCurRecord() != null)
@@ -343,12 +348,18 @@ namespace Braletor.GSP.WinForm.Grids
             return -1;
         }
 
+        private bool FCurrentBehind;
+
         private void SyncCurrent()
         {
             IGSPRecord LRecord = FDataSource == null ? null : FDataSource.CurrentRecord;
             int LIndex = LRecord == null ? -1 : IndexOfRecord(LRecord);
-            // Mono's DataGridView scrolls a row into view from the last row it shows whole: none there, none made current
-            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount || DisplayedRowCount(false) == 0)
+            if (LIndex < 0 || FTreeCol < 0 || LIndex >= RowCount)
+                return;
+            // Mono's DataGridView scrolls a row into view from the last row it shows whole: none there, none made
+            // current (the selection then stands for the data source's current record)
+            FCurrentBehind = DisplayedRowCount(false) == 0 && (CurrentCell == null || CurrentCell.RowIndex != LIndex);
+            if (DisplayedRowCount(false) == 0)
                 return;
             if (CurrentCell == null || CurrentCell.RowIndex != LIndex)
             {
@@ -383,6 +394,7 @@ namespace Braletor.GSP.WinForm.Grids
             base.OnCurrentCellChanged(e);
             if (FSyncing || CurrentCell == null)
                 return;
+            FCurrentBehind = false;
             IGSPRecord LRecord = RecordAt(CurrentCell.RowIndex);
             if (FDataSource != null && LRecord != null && FDataSource.CurrentRecord != LRecord)
             {

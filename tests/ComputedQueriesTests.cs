@@ -523,5 +523,92 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        [Fact]
+        public void MaterialLedgerCarriesTheBillsOfItsPeriodOnce()
+        {
+            Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();
+            // Org 3's receipt of 10 at 5 and issue of 4 in May, an issue of 1 in June; org 2's receipt is not its ledger's.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 5, 10) }, { "ModuleCode", "MODULE.CLRK" } },
+                new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 5, 20) } }, new ServerRow { { "DJID", 900003 }, { "BZJGID", 3 }, { "BZRQ", LDay(2026, 6, 10) } },
+                new ServerRow { { "DJID", 900004 }, { "BZJGID", 2 }, { "BZRQ", LDay(2026, 5, 10) } });
+            Store("CL_RKD", new ServerRow { { "RKDID", 900011 }, { "DJID", 900001 } }, new ServerRow { { "RKDID", 900014 }, { "DJID", 900004 } });
+            Store("CL_RKD_MX", new ServerRow { { "RKDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "SL", 10.0 }, { "DJ", 5.0 } },
+                new ServerRow { { "RKDMXID", 900024 }, { "BillID", 900014 }, { "CLID", 21 }, { "SL", 7.0 }, { "DJ", 5.0 } });
+            Store("CL_CKD", new ServerRow { { "CKDID", 900012 }, { "DJID", 900002 } }, new ServerRow { { "CKDID", 900013 }, { "DJID", 900003 } });
+            Store("CL_CKD_MX", new ServerRow { { "CKDMXID", 900022 }, { "BillID", 900012 }, { "CLID", 21 }, { "CKSL", 4.0 }, { "DJ", 5.0 } },
+                new ServerRow { { "CKDMXID", 900023 }, { "BillID", 900013 }, { "CLID", 21 }, { "CKSL", 1.0 }, { "DJ", 5.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLSJZ", new GEPSModuleContext(3)))
+            {
+                int LMonth = 5;
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LForm != null) { LForm.Year = 2026; LForm.Month = LMonth; LForm.DialogResult = DialogResult.OK; }
+                };
+                MethodInfo LNew = typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod("acNewTZ_Executing", BindingFlags.Instance | BindingFlags.NonPublic);
+                Application.Idle += LIdle;
+                try
+                {
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                    LMonth = 6;
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            }
+            // May's ledger (closing day 25) carries the two May bills, June's only the June issue.
+            ServerTable LLedgers = GEPSServiceAgent.Server.LoadTable("CL_SJZ");
+            int LMay = (int)LLedgers.Rows.Single(r => Equals(r.Get("ZQ"), 5)).Get("SJZID"), LJune = (int)LLedgers.Rows.Single(r => Equals(r.Get("ZQ"), 6)).Get("SJZID");
+            ServerTable LRows = GEPSServiceAgent.Server.LoadTable("CL_SJZ_CLMX");
+            Assert.Equal("900001:10:50:0:MODULE.CLRK,900002:0:0:4:", string.Join(",", LRows.Rows.Where(r => Equals(r.Get("SJZID"), LMay)).OrderBy(r => (int)r.Get("DJID"))
+                .Select(r => string.Join(":", r.Get("DJID"), r.Get("ZJSL"), r.Get("ZJJE"), r.Get("JSSL"), r.Get("ModuleCode")))));
+            Assert.Equal(new object[] { 900003 }, LRows.Rows.Where(r => Equals(r.Get("SJZID"), LJune)).Select(r => r.Get("DJID")));
+            Assert.Equal(3, GEPSServiceAgent.Server.LoadTable("DJJZMX").Rows.Count);
+            // The tree: the year and its two periods; June's page: the material with its opening (10 - 4) and the issue.
+            GSPMemModel LTree = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LTree, null, "MODULE.CLSJZ.Tree", new System.Collections.Generic.Dictionary<string, object> { { "ContextOrgID", 3 } });
+            Assert.Equal("2026年,5月,6月", string.Join(",", LTree.TableByName("TZML_Result").CreateRecordList("").Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("Type") * 100 + r.GetAsInteger("ZQ")).Select(r => r.GetAsString("Name"))));
+            GSPMemModel LPage = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LPage, null, "MODULE.CLSJZ", new System.Collections.Generic.Dictionary<string, object> { { "ContextOrgID", 3 }, { "TZID", LJune }, { "NF", 2026 } });
+            IGSPRecord LMaterial = LPage.TableByName("CLMXZ").GetRecords(0);
+            Assert.Equal(new[] { 6.0, 30 }, new[] { LMaterial.GetAsFloat("QCSL"), LMaterial.GetAsFloat("QCJE") });
+            Assert.Equal(1, LPage.TableByName("DJMXZ").GetRecords(0).GetAsFloat("JSSL"));
+            IGSPRecord LJuneSteel = LPage.TableByName("LBMXZ").CreateRecordList("(ZQ = 6) and (CLLBID = 11)").Cast<IGSPRecord>().Single();
+            Assert.Equal(new[] { 30.0, 5 }, new[] { LJuneSteel.GetAsFloat("QCJE"), LJuneSteel.GetAsFloat("JSJE") });
+        }
+
+        [Fact]
+        public void NewCostBillApportionsByTheMonthsOutputOfEachObjectsContract()
+        {
+            Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
+            // Objects 5 and 900040 account for contracts 900041 and 900042; their November statistics of org 3: 300 and 100
+            // (and 999 of October, 999 of org 2); the line to apportion: 80 on 63.
+            Store("CB_HSDX", new ServerRow { { "HSDXID", 900040 }, { "CBKMID", 61 }, { "HTID", 900042 } });
+            Store("CB_KFTHSDX", new ServerRow { { "KFTHSDXID", 900049 }, { "HSDXID", 900040 } });
+            Store("FB_HT", new ServerRow { { "FBHTID", 900043 }, { "HTID", 900041 } }, new ServerRow { { "FBHTID", 900044 }, { "HTID", 900042 } });
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900031 }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 900032 }, { "BZJGID", 2 } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } });
+            Store("FB_CZTJ", new ServerRow { { "CZTJID", 900045 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900046 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900047 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 10 }, { "DJID", 900031 } },
+                new ServerRow { { "CZTJID", 900048 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900032 } });
+            Store("FB_CZTJ_DJMX", new ServerRow { { "CZTJDJMXID", 900051 }, { "BillID", 900045 }, { "JE", 200.0 } }, new ServerRow { { "CZTJDJMXID", 900052 }, { "BillID", 900045 }, { "JE", 100.0 } },
+                new ServerRow { { "CZTJDJMXID", 900053 }, { "BillID", 900046 }, { "JE", 100.0 } }, new ServerRow { { "CZTJDJMXID", 900054 }, { "BillID", 900047 }, { "JE", 999.0 } },
+                new ServerRow { { "CZTJDJMXID", 900055 }, { "BillID", 900048 }, { "JE", 999.0 } });
+            ChangeList LChanges = new ChangeList();
+            LChanges.Table("CB_HSDX").Updates.Add(new ServerRow { { "HSDXID", 5 }, { "HTID", 900041 } });
+            GEPSServiceAgent.Server.Save(LChanges);
+            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID);
+                Assert.Equal(new[] { "63:5:60", "63:900040:20" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            }
+        }
     }
 }

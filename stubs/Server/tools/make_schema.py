@@ -22,7 +22,7 @@ ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgI
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
     'ModuleDeploy': ('ID', None, 'ID:int Code:string Name:string FrameKey:string MainTable:string DetailTables:string Kind:string '
-                     'BizTypeCode:string ConfigFile:string ConfigPath:string CanAudit:bool BrowseMode:int Area:string Folder:string'),
+                     'BizTypeCode:string BizTypeID:int ConfigFile:string ConfigPath:string CanAudit:bool BrowseMode:int Area:string Folder:string'),
     'Workspace': ('WorkspaceID', None, 'WorkspaceID:int Code:string Name:string'),
     'Users': ('UserID', None, 'UserID:int Code:string Name:string OrgID:int'),
     'DJ': ('DJID', None, 'DJID:int DJLX:string DJBH:string BZJGID:int BZRID:int BZRQ:date SSJGID:int BizTypeID:int ModuleCode:string '
@@ -197,7 +197,17 @@ EXTRA = {
                        'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
     'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
                        'JSRQ:date TZDJ:float TZSL:float JLDW:string',
-    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int',
+    'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int CLZZQ:int CLZLW:bool',
+    # the material ledgers (GEPSWZTZFrame): a ledger per period with its bill, the rows 新建台帐 copies in (MODULE.CLSJZ.JZMX)
+    # and the tree's nodes (year, period, category: Name)
+    'CL_SJZ': 'SJZID:int DJID:int:DJ NF:int ZQ:int ZQMS:int', 'CL_ZYZZCLTZ': 'ZYZZCLTZID:int DJID:int:DJ NF:int ZQ:int ZQMS:int',
+    'CL_SJZ_CLMX': 'SJZID:int:CL_SJZ CLID:int:CL_CLZD DJID:int:DJ ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
+    'CLMX': 'ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
+    'CL_SJZ_SHFJFMX': 'SJZID:int:CL_SJZ SJZCLMXID:int:CL_SJZ_CLMX SHFJFID:int:CL_SHFJFZD DJ:float SL:float JE:float',
+    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP', 'DJJZMX': 'JZDJID:int:DJ',
+    'CL_ZYZZCLTZ_KFMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ', 'CL_ZYZZCLTZ_XCMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ',
+    'TZML_Result': 'NF:int ZQMS:int CLLBMC:string Name:string',
+    'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
     'CL_CGJSD': 'JSRQ:date',
@@ -264,7 +274,7 @@ EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
-EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
+EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
 EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
@@ -283,7 +293,7 @@ EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
 EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
-KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
+KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
@@ -307,7 +317,9 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
-            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'}}
+            'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
+            'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
+            'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
@@ -315,6 +327,8 @@ for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
 # Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
 # every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
 ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
+# the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
+ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}

@@ -551,6 +551,9 @@ namespace Braletor.GEPS.Tests
                 try
                 {
                     LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                    // The first ledger shows in the (empty) tree at once: its year over its period.
+                    TreeView LView = (TreeView)typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetField("tvTZTree", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                    Assert.Equal("2026年/5月", LView.Nodes[0].Text + "/" + LView.Nodes[0].Nodes[0].Text);
                     LMonth = 6;
                     LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
                 }

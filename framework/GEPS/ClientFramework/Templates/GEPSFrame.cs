@@ -310,14 +310,25 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 return;
             }
             OnDetachTriggers();
-            GSPDataSource[] LSources = GSPComponent.OwnedBy(this).OfType<GSPDataSource>().Where(d => d.Actived).ToArray();
+            bool LOuter = !FRebuilding;
+            GSPDataSource[] LSources = LOuter ? GSPComponent.OwnedBy(this).OfType<GSPDataSource>().Where(d => d.Actived).ToArray() : new GSPDataSource[0];
             IGSPRecord[] LShown = LSources.Select(d => d.CurrentRecord).ToArray();
             LoadData();
-            for (int i = 0; i < LSources.Length; i++)
-                if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
-                    LSources[i].MoveTo(LSources[i].CurrentRecord);
+            FRebuilding = true; // a follower that refreshes the frame again is not told again
+            try
+            {
+                for (int i = 0; i < LSources.Length; i++)
+                    if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
+                        LSources[i].MoveTo(LSources[i].CurrentRecord);
+            }
+            finally
+            {
+                FRebuilding = !LOuter;
+            }
             OnRebuild();
         }
+
+        private bool FRebuilding;
 
         private void LoadData()
         {

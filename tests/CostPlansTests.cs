@@ -458,6 +458,54 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>On the fund plan's payment page, 选择费用项目 of an other-cost payment type offers the fee items; the two
+        /// ticked become lines of the bill and type the page shows, which keep their amounts once saved.</summary>
+        [Fact]
+        public void FundPlanPicksFeeItems()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            ChangeList LItems = new ChangeList();
+            LItems.Table("CB_FYXM").Inserts.AddRange(new[] { new ServerRow { { "FYXMID", 900101 }, { "BM", "01" }, { "MC", "差旅费" } },
+                new ServerRow { { "FYXMID", 900102 }, { "BM", "02" }, { "MC", "办公费" } }, new ServerRow { { "FYXMID", 900103 }, { "BM", "03" }, { "MC", "招待费" } } });
+            GEPSServiceAgent.Server.Save(LItems);
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LOffered = ((Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame)((GEPSEditor)s).Frame).tblFYXM.TableIntf;
+                Assert.Equal(3, LOffered.RecordCount);
+                LOffered.FindByID(900101).SetAsBoolean("Checked", true);
+                LOffered.FindByID(900103).SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = null;
+                WithPeriod(2026, 11, () => LBill = LFrame.NewBill());
+                GEPSZJSZJHZFMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHZFMXDetailFrame>().First();
+                LPage.Active();
+                IGSPTable LTypes = LFrame.BizModel.TableByName("FGFZFMXBT", "");
+                LTypes.Append(LTypes.NewRecord("SZJHID;ZFLXSX;ZJZFLXID", new object[] { LBill.ID, 5, 1 }));
+                LPage.dsBillDetail.CurrentRecord = LTypes[LTypes.RecordCount - 1];
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectFYXMZD").Execute();
+                IGSPRecord[] LLines = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().ToArray();
+                Assert.Equal(new[] { "900101 " + LBill.ID + " 1", "900103 " + LBill.ID + " 1" },
+                    LLines.Select(r => r.GetAsInteger("FYXMID") + " " + r.GetAsInteger("BillID") + " " + r.GetAsInteger("ZJZFLXID")).OrderBy(t => t));
+                LLines[0].SetAsFloat("JHJE", 1200);
+                LLines[1].SetAsFloat("JHJE", 300);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LModel, null, "MODULE.ZJSZJH", null);
+            Assert.Equal(1500, LModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Sum(r => r.GetAsFloat("JHJE")));
+        }
+
         /// <summary>The project image bill shows its photo page (nothing to preview without a picture); a new photo is of
         /// the module's kind, and the name given to its attachment becomes the photo's name, read back after a restart.</summary>
         [Fact]

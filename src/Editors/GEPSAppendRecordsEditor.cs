@@ -72,7 +72,12 @@ namespace Braletor.GEPS.Business.Editors
 
         protected override GSPUserControl CreateFrame()
         {
-            return new GEPSModuleGridMultiCheckBoxPopupFrame { Editor = this, ModuleCode = EditorCode, CheckFieldName = CheckFieldName, AutoCheckDetail = AutoCheckDetail };
+            GEPSModuleGridMultiCheckBoxPopupFrame LFrame = GEPSRegisterGroup.CreateInstance(GetConfigStrVal("PopupFrame", "")) as GEPSModuleGridMultiCheckBoxPopupFrame ?? new GEPSModuleGridMultiCheckBoxPopupFrame();
+            LFrame.Editor = this;
+            LFrame.ModuleCode = EditorCode;
+            LFrame.CheckFieldName = CheckFieldName;
+            LFrame.AutoCheckDetail = AutoCheckDetail;
+            return LFrame;
         }
 
         protected override void OnAfterActive()

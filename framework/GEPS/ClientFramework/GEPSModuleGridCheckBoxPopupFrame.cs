@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
@@ -122,7 +123,7 @@ namespace Braletor.GEPS.ClientFramework
         protected override void OnLoadData()
         {
             LoadModel();
-            IGSPTable LTable = tblData.TableIntf;
+            IGSPTable LTable = dsData.ViewProviders.Select(i => i.ViewProvider.TableIntf).FirstOrDefault(t => t != null);
             bool LAdded = false;
             if (LTable != null)
             {

@@ -118,7 +118,7 @@ namespace Braletor.GSP.Core
 
         public abstract void Sort(string ASortFields);
 
-        public IGSPRecord NewRecord() { return ((GSPMemTable)Table).MakeRecord(); }
+        public virtual IGSPRecord NewRecord() { return ((GSPMemTable)Table).MakeRecord(); }
 
         public IGSPRecord NewRecord(string AFieldNames, object[] AValues)
         {
@@ -427,6 +427,17 @@ namespace Braletor.GSP.Core
         }
 
         public void Rebuild() { FCacheVersion = -1; }
+
+        /// <summary>A new record holding the whole numbers the filter's "F = n" terms (joined by and) ask of its records.</summary>
+        public override IGSPRecord NewRecord()
+        {
+            IGSPRecord LRecord = base.NewRecord();
+            if (!System.Text.RegularExpressions.Regex.IsMatch(FFilter ?? "", @"\b(or|not)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                foreach (System.Text.RegularExpressions.Match LTerm in System.Text.RegularExpressions.Regex.Matches(FFilter ?? "",
+                    @"(?<=(^|\(|\band)\s*)(\w+)\s*=\s*(-?\d+)(?=\s*(\)|\band\b|$))", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                    LRecord.SetValue(LTerm.Groups[2].Value, int.Parse(LTerm.Groups[3].Value));
+            return LRecord;
+        }
 
         public override void Sort(string ASortFields)
         {

@@ -160,11 +160,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return null;
         }
 
-        /// <summary>Opens the editor ANode describes for the frame's GetModifyView() (DefaultModifyView when it has no such method).</summary>
+        /// <summary>Opens the editor ANode describes for the view its setting ModifyView names, else the frame's GetModifyView()
+        /// (DefaultModifyView when it has no such method).</summary>
         private void OpenEditor(IXMLNode ANode)
         {
             System.Reflection.MethodInfo LMethod = GetType().GetMethod("GetModifyView", System.Type.EmptyTypes);
             IGSPView LView = LMethod == null ? DefaultModifyView() : LMethod.Invoke(this, null) as IGSPView;
+            if (ANode.GetAttribute("ModifyView", "").Length > 0)
+                LView = ((GSPViewProvider)GSPScopeContext.Resolve(this, ANode.GetAttribute("ModifyView", ""))).ViewIntf;
             using (GEPSEditor LEditor = GEPSEditor.CreateEditor(MasterFrame, this, ANode, LView))
                 LEditor.Activate();
         }

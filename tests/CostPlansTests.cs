@@ -186,6 +186,9 @@ namespace Braletor.GEPS.Tests
             try
             {
                 WithPeriod(2026, 11, () => LAddAll.Execute());
+                // the ledger module shown is opened anew: it lists the new ledger of November
+                GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
+                Assert.Contains("2026/11", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
                 Assert.Equal("", LMessages);
                 WithPeriod(2026, 10, () => LAddAll.Execute());
             }
@@ -273,9 +276,13 @@ namespace Braletor.GEPS.Tests
                 }
                 Assert.Equal("", LMessages);
                 Assert.Equal("示范项目;一号楼施工合同;", LOffered);
+                // each picked list holds the one picked row; the query dimension offers 项目 (1) and 合同 (2)
+                Assert.All(LFilters, f => Assert.Single(Braletor.GSP.WinForm.GSPComponent.OwnedBy(f).OfType<Braletor.GSP.WinForm.GSPDataSource>().Single().RowNodes));
+                var LDimension = LAll(LFrame).OfType<Braletor.GSP.WinForm.GSPDBRadioGroup>().Single(g => g.FieldName == "CXWD");
+                Assert.Equal(",项目,合同", string.Join(",", LDimension.Items.Select(i => i.Text)));
                 Func<string, string> LQuery = AWay =>
                 {
-                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LAll(LFrame).OfType<GEPSCBGSCXWDFilterDetailFrame>().Single()).OfType<Braletor.GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").SetAsInteger("CXWD", AWay == "XMMC" ? 1 : 2);
+                    LDimension.Items[AWay == "XMMC" ? 1 : 2].Checked = true;
                     LFrame.OnFilter();
                     var LPage = LAll(LFrame).OfType<Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame>().Single(f => f.Visible);
                     return string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r =>
@@ -449,6 +456,37 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 51 }, LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("GYSID")));
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
+        }
+
+        /// <summary>The project image bill shows its photo page (nothing to preview without a picture); a new photo is of
+        /// the module's kind, and the name given to its attachment becomes the photo's name, read back after a restart.</summary>
+        [Fact]
+        public void ProjectImageHasItsPhotoPage()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLFrame LFrame = (Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMYXGL", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Single(LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.XMYXGL.GEPSXMYXGLDetailFrame>());
+                IGSPRecord LPhoto = LFrame.NewBill();
+                Assert.Equal("项目影像管理模块", LPhoto.GetAsString("ZPLX"));
+                IGSPTable LFiles = ((GEPSDetailFrame)LFrame.FJDetailFrame).BizModel.TableByName("DJ_FJ", "");
+                IGSPRecord LFile = LFiles.NewRecord("DJID", new object[] { LPhoto.GetAsInteger("DJID") });
+                LFiles.Append(LFile);
+                LFile.SetAsString("MC", "东立面");
+                Assert.Equal("东立面", LPhoto.GetAsString("ZPMC"));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LModel, null, "MODULE.XMYXGL", null);
+            Assert.Equal("东立面", LModel.TableByName("SC_XMYXGL", "").CreateRecordList("").Cast<IGSPRecord>().Single().GetAsString("ZPMC"));
+            Assert.Equal("", LMessages);
         }
 
         /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for the module's

@@ -292,6 +292,12 @@ namespace Braletor.GSP.WinForm.Actions
             return ATarget != null && FLinks.TryGetValue(ATarget, out LAction) ? LAction : null;
         }
 
+        /// <summary>True when a command or control is joined to AAction.</summary>
+        public bool IsShown(Action AAction)
+        {
+            return FLinks.ContainsValue(AAction);
+        }
+
         /// <summary>Re-evaluates every action, then raises Update.</summary>
         public void UpdateActions()
         {

@@ -280,6 +280,7 @@ namespace Braletor.GEPS.Tests
                 Assert.All(LFilters, f => Assert.Single(Braletor.GSP.WinForm.GSPComponent.OwnedBy(f).OfType<Braletor.GSP.WinForm.GSPDataSource>().Single().RowNodes));
                 var LDimension = LAll(LFrame).OfType<Braletor.GSP.WinForm.GSPDBRadioGroup>().Single(g => g.FieldName == "CXWD");
                 Assert.Equal(",项目,合同", string.Join(",", LDimension.Items.Select(i => i.Text)));
+                Assert.Equal("机构", LAll(LAll(LFrame).OfType<GEPSCBGSCXWDFilterDetailFrame>().Single()).OfType<Braletor.GEPS.Controls.GEPSRecordGrid>().Select(g => string.Join(",", Enumerable.Range(0, g.RowCount).Select(i => g.GetCellText(0, i)))).Single());
                 Func<string, string> LQuery = AWay =>
                 {
                     LDimension.Items[AWay == "XMMC" ? 1 : 2].Checked = true;

@@ -720,26 +720,31 @@ namespace Braletor.GEPS.Tests
             }
             Restart();
 
-            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11 in its warehouse: steel 10 on the books, 9 counted; cement 30, 30.
+            // MODULE.CLKFPDD at the project (org 3): a detail count of 2026-11 in its warehouse: steel 10 on the books, 9 counted;
+            // cement 30, 30; at the group (org 1, above the branch): steel 5, 5.
             string LSaid = null;
             MsgBox.Hook = (c, t, b, i) => { LSaid = t; return DialogResult.OK; };
-            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
-            GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
-            IGSPRecord LCount = LFrame.NewBill();
-            Assert.Equal("一号库", LCount.EvalExpr("~KFID.MC").AsString);  // the org's only warehouse (EDITOR.KF.DROPDOWN)
-            LCount.SetAsInteger("NF", 2026);
-            LCount.SetAsInteger("YF", 11);
-            Pick(LPage, "选择字典材料", 21, 22);
-            foreach (IGSPRecord LRow in Rows(LPage))
+            GEPSBillFrame LFrame = null;
+            foreach (var LStore in new[] { new { Org = 3, MC = "一号库" }, new { Org = 1, MC = "总库" } })
             {
-                LRow.SetAsFloat("ZMSL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
-                LRow.SetAsFloat("SJSL", LRow.GetAsInteger("CLID") == 21 ? 9 : 30);
+                LFrame = Open<GEPSBillFrame>("MODULE.CLKFPDD", LStore.Org);
+                GEPSCLKFPDD_CLMXDetailFrame LPage = Page<GEPSCLKFPDD_CLMXDetailFrame>(LFrame);
+                IGSPRecord LCount = LFrame.NewBill();
+                Assert.Equal(LStore.MC, LCount.EvalExpr("~KFID.MC").AsString);  // the org's only warehouse (EDITOR.KF.DROPDOWN)
+                LCount.SetAsInteger("NF", 2026);
+                LCount.SetAsInteger("YF", 11);
+                Pick(LPage, "选择字典材料", LStore.Org == 3 ? new[] { 21, 22 } : new[] { 21 });
+                foreach (IGSPRecord LRow in Rows(LPage))
+                {
+                    LRow.SetAsFloat("ZMSL", LStore.Org == 1 ? 5 : LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                    LRow.SetAsFloat("SJSL", LStore.Org == 1 ? 5 : LRow.GetAsInteger("CLID") == 21 ? 9 : 30);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LSaid);
             }
-            LFrame.LogCommand();
-            Assert.True(LFrame.Save(null), LSaid);
             Restart();
 
-            // At the branch (org 2), a summary count (汇总 view) of 2026-11: 汇总本/下级数据 takes the project's rows.
+            // At the branch (org 2), a summary count (汇总 view) of 2026-11: 汇总本/下级数据 takes the project's rows, not the group's.
             LFrame = Open<GEPSBillFrame>("MODULE.CLKFPDD", 2);
             Braletor.GSP.WinForm.Actions.Action LViewHZ = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acViewDJHZ");
             LViewHZ.Update();

@@ -335,11 +335,12 @@ HAND = OrderedDict([
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
     # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
-    # of its year and month (and category when it has one), summed per material, unit and counting organisation; the
-    # query is given no organisation, so every detail count of the period is summed.
+    # of its year and month (and category when it has one) of the module's organisation and those under it, summed per
+    # material, unit and counting organisation.
     ('MODULE.CLKFPDD.HZCL', [('CLHZ', 'CL_PDD_MX', 'select CLID, DWHSID, FBJGID as JGID, Sum(ZMSL) as ZMSL, Max(ZMDJ) as ZMDJ, Sum(SJSL) as SJSL, '
                               'Max(SJDJ) as SJDJ from CL_PDD_MX where (~BillID.MXBZ) and (BillID <> @BillID) and (~BillID.NF = @NF) and '
-                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) group by CLID, DWHSID, FBJGID', None)]),
+                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) and ((~BillID.BZJGID = @ContextOrgID) or '
+                              'IsChildRecord(~BillID.~BZJGID.OrgPID, @ContextOrgID)) group by CLID, DWHSID, FBJGID', None)]),
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
     # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
     ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]

@@ -460,7 +460,7 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>On the fund plan's payment page, 选择费用项目 of an other-cost payment type offers the fee items; the two
-        /// ticked become lines of the bill and type the page shows, which keep their amounts once saved.</summary>
+        /// ticked (each listed once) become lines of the bill and type the page shows, as does 新增费用项; the amounts keep once saved.</summary>
         [Fact]
         public void FundPlanPicksFeeItems()
         {
@@ -473,8 +473,9 @@ namespace Braletor.GEPS.Tests
             GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
             EventHandler LShown = (s, e) =>
             {
-                IGSPTable LOffered = ((Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame)((GEPSEditor)s).Frame).tblFYXM.TableIntf;
-                Assert.Equal(3, LOffered.RecordCount);
+                Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame LPopup = (Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame)((GEPSEditor)s).Frame;
+                IGSPTable LOffered = LPopup.tblFYXM.TableIntf;
+                Assert.Equal(3, LPopup.dsData.RowNodes.Count);
                 LOffered.FindByID(900101).SetAsBoolean("Checked", true);
                 LOffered.FindByID(900103).SetAsBoolean("Checked", true);
                 ((GEPSEditor)s).Ok();
@@ -493,6 +494,9 @@ namespace Braletor.GEPS.Tests
                 IGSPRecord[] LLines = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().ToArray();
                 Assert.Equal(new[] { "900101 " + LBill.ID + " 1", "900103 " + LBill.ID + " 1" },
                     LLines.Select(r => r.GetAsInteger("FYXMID") + " " + r.GetAsInteger("BillID") + " " + r.GetAsInteger("ZJZFLXID")).OrderBy(t => t));
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acAddFYX").Execute();
+                IGSPRecord LAdded = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Except(LLines).Single();
+                Assert.Equal(LBill.ID + " 1", LAdded.GetAsInteger("BillID") + " " + LAdded.GetAsInteger("ZJZFLXID"));
                 LLines[0].SetAsFloat("JHJE", 1200);
                 LLines[1].SetAsFloat("JHJE", 300);
                 Assert.True(LFrame.Save(null), LMessages);

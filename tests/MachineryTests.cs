@@ -26,6 +26,7 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -265,18 +266,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void DayCountRowsAddedOnThePageAreTheBillsAfterRestart()
+        public void DaySheetShowsTheMachinesBillAsItsThreeLinesAfterRestart()
         {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
             int LID;
             using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
             {
                 LID = LFrame.NewBill().ID;
+                RunPicker(LFrame, "acSelectZYZYJX", "ZC-002");
                 GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
                 LPage.Active();
-                LPage.acAdd.Execute();
-                LPage.acAdd.Execute();
-                Assert.Equal(2, LPage.vwBillDetail.RecordCount);
-                Assert.Equal(LID, LPage.vwBillDetail[1].GetAsInteger("BillID"));
+                // the bill's own row once per view item: 台班, 备注, 完好; the page adds and deletes no bills
+                Assert.Equal(new[] { "台班", "备注", "完好" }, Enumerable.Range(0, 3).Select(r => LPage.ggBillDetail.GetCellText(0, r)));
+                Assert.Equal(3, LPage.dsBillDetail.RowNodes.Count);
+                Assert.All(LPage.dsBillDetail.RowNodes, n => Assert.Equal(LID, n.RecordIntf.ID));
+                LPage.acAdd.Update();
+                Assert.False(LPage.acAdd.Enabled);
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(3, 0), "1.5");
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(3, 1), "检修");
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(3, 2), "1");
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
@@ -285,8 +296,9 @@ namespace Braletor.GEPS.Tests
             {
                 GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
                 LPage.Active();
-                Assert.Equal(2, LPage.vwBillDetail.RecordCount);
-                Assert.Equal(LID, LPage.vwBillDetail[0].GetAsInteger("ID"));
+                Assert.Equal(3, LPage.dsBillDetail.RowNodes.Count);
+                Assert.Equal(new[] { "1.5", "检修", "√" }, Enumerable.Range(0, 3).Select(r => LPage.ggBillDetail.GetCellText(3, r)));
+                Assert.Equal("ZC-002", LFrame.CurrentBill.DataRecord.GetMasterRecord("~TZID").GetAsString("ZCBH"));
             }
         }
     

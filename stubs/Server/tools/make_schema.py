@@ -234,8 +234,10 @@ EXTRA = {
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
-    # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
-    'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
+    # the day sheet (one machine a month): its page shows the bill's row as three lines, 台班 (TB), 备注 (BZ) and 完好
+    # (WH), over the period's 31 day columns (Detail.GSF; column n is the n-th day after the JXRTJBZQ cut-off); WH follows TB
+    'JX_RTJB': ' '.join('TB%d:float BZ%d:string WH%d:bool' % (i, i, i) for i in range(1, 32)),
+    'JX_RTJB_MX': 'WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }

@@ -183,6 +183,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 tblBillDetail.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))
                 tblBillDetail.TableName = DefaultTableName();
+            // a page over the bill table shows the bill's own row: bills are added and deleted by the bill frame
+            if (BillFrame != null && string.Equals(tblBillDetail.TableName, BillFrame.tblBillList.TableName, StringComparison.OrdinalIgnoreCase))
+                acAdd.EnableExpr = acDelete.EnableExpr = "false";
         }
 
         /// <summary>The module's detail table at this frame's place among the owner's detail frames.</summary>

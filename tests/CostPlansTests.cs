@@ -666,5 +666,76 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal(new[] { "施工文件" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("AJTM")));
         }
+
+        /// <summary>The completion archive's pickers over its standard (DBGFID): 参考规范立卷建议 offers the standard's
+        /// suggested categories and adds a volume titled after each ticked one; the volume's 选择规范表单 offers the
+        /// standard's directories and forms and makes catalogue entries of the forms only; read back after a restart.</summary>
+        [Fact]
+        public void CompletionArchivePickersTakeTheStandardsSuggestionsAndForms()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            int LStandard = GEPSServiceAgent.FetchNewRecordID();
+            Func<string, string, IGSPRecord> LRow = (t, v) =>
+            {
+                IGSPTable LTable = GEPSServiceAgent.LoadTable(LModel, t, "False", null);
+                IGSPRecord LNew = LTable.NewRecord();
+                LNew.ID = GEPSServiceAgent.FetchNewRecordID();
+                foreach (string LPair in v.Split(';'))
+                    LNew.SetAsString(LPair.Split('=')[0], LPair.Split('=')[1]);
+                LTable.Append(LNew);
+                return LNew;
+            };
+            IGSPRecord LDirectory = LRow("JG_DBGF_FLMX", "DBGFID=" + LStandard + ";MC=施工管理资料");
+            IGSPRecord LStyle = LRow("JG_DBGF_ZJML", "DBGFID=" + LStandard + ";MC=表单目录");
+            IGSPRecord LForm = LRow("JG_DBGF_FLZL", "DBGFFLMXID=" + LDirectory.ID + ";MC=开工报告;ZJMLID=" + LStyle.ID);
+            LRow("JG_DBGF_ZJMB", "BillID=" + LStandard + ";MC=施工文件;LX=0");
+            LModel.LogCommand();
+            GEPSServiceAgent.Save(LModel);
+            IGSPRecord LProcess = GEPSServiceAgent.LoadTable(new GSPMemModel(), "GCZLJL", "False", null).NewRecord();
+            LProcess.SetAsInteger("BZJGID", 3);
+            LProcess.SetAsInteger("DWGCID", 1);
+            LProcess.SetAsInteger("DBGFID", LStandard);
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LFrame = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            int LOffered = 0;
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LRows = ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).tblData.TableIntf;
+                LOffered = LRows.RecordCount;
+                for (int i = 0; i < LRows.RecordCount; i++)
+                    LRows[i].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            Func<GEPSDetailFrame, string, GSP.WinForm.Actions.Action> LAction = (f, n) =>
+                GSP.WinForm.GSPComponent.OwnedBy(f).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == n);
+            int LBillID;
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LBillID = LFrame.CurrentBill.ID;
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSwitch").Execute();
+                LAction(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJGZLZJDetailFrame>().Single(), "acSelect").Execute();
+                Assert.Equal(1, LOffered);
+                LOffered = 0;
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                LAction(LAll(LFrame).OfType<GEPSJGZLZJMLDetailFrame>().Single(), "acSelect").Execute();
+                Assert.Equal(2, LOffered);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            IGSPRecord LVolume = GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Single();
+            Assert.Equal("施工文件", LVolume.GetAsString("AJTM"));
+            IGSPRecord LEntry = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JG_ZLZJ_ML", null, null).CreateRecordList("ZLZJAJID = " + LVolume.ID).Cast<IGSPRecord>().Single();
+            Assert.Equal("开工报告|规范表单|" + LForm.ID, LEntry.GetAsString("ZLTM") + "|" + LEntry.GetAsString("LY") + "|" + LEntry.GetAsInteger("DBGFFLZLID"));
+            Assert.Equal("", LMessages);
+        }
     }
 }

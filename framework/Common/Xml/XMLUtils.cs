@@ -180,8 +180,11 @@ namespace Braletor.Common.Xml
             }
         }
 
+        /// <summary>The child element AName; a path (DetailPages/DetailPage[@Caption='X']) is an XPath.</summary>
         public IXMLNode FindSingleChildByName(string AName)
         {
+            if (AName.IndexOfAny(new[] { '/', '[' }) >= 0)
+                return Wrap(FNode.SelectSingleNode(AName));
             return Childs[AName];
         }
 

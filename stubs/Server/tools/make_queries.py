@@ -424,6 +424,15 @@ HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryRe
                               'DBGFFLMXID = ?DBGFFLMXID].Count as BDCount from JG_DBGF_FLMX where DBGFID = @DBGFID union all select '
                               'DBGFFLZLID as QueryResultID, MC, 1 as LX, DBGFFLMXID as PID, 1 as BDCount from JG_DBGF_FLZL where '
                               '~DBGFFLMXID.DBGFID = @DBGFID', None)]
+# JGZLZJ's pickers: 选择规范表单 (the same rows with a form's catalogue style ZJMLID), 参考规范立卷建议 (GEPSXZZJCKPopupFrame:
+# the standard's suggested categories)
+HAND['Editor.XZDBGFZLFL'][0] = HAND['Editor.XZDBGFZLFL'][0][:2] + (HAND['Editor.XZDBGFZLFL'][0][2].replace(
+    'PID, JG', 'PID, null as ZJMLID, JG').replace('DBGFFLMXID as PID, 1', 'DBGFFLMXID as PID, ZJMLID, 1'), None)
+# a volume's new catalogue entry takes the standard's form catalogue style (GEPSJGZLZJMLDetailFrame.DoAfterInsertML): its
+# built-in copy (SFNZ), the seeded one for an archive without a standard
+HAND['Module.GetDefaultBDMLYS'] = [('Result', None, 'select ZJMLID as ResultID, ZJMLID, MC, JMPZ from JG_DBGF_ZJML where SFNZ = True '
+                                    'and IsNull(DBGFID, 0) = IsNull(@DBGFID, 0)', None)]
+HAND['Editor.XZZJCKFL'] = [('JG_DBGF_ZJMB', None, 'select * from JG_DBGF_ZJMB where BillID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
 # their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual

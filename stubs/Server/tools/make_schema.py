@@ -277,6 +277,10 @@ EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
 EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)
+# a catalogue entry of a volume taken from a standard's form or a process-document entry (GEPSJGZLZJMLDetailFrame:
+# DoHandleGFBDSelectedRecord, DoHandleGCZLFLSelectedRecord); the form's catalogue style among 选择规范表单's rows
+EXTRA['JG_ZLZJ_ML'] = 'DBGFFLZLID:int:JG_DBGF_FLZL ZLDJMXID:int:JG_ZLDJ_MX ZLTM LY YZLMC'
+EXTRA['QueryResult'] += ' ZJMLID:int:JG_DBGF_ZJML'
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)

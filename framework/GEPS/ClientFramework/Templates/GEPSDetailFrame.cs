@@ -51,10 +51,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             set { FOwner = value; }
         }
 
-        /// <summary>The owning frame.</summary>
+        /// <summary>The owning frame (a hosting detail frame's own).</summary>
         public GEPSFrame MasterFrame
         {
-            get { return Owner as GEPSFrame; }
+            get { return Owner as GEPSFrame ?? (Owner is GEPSDetailFrame ? ((GEPSDetailFrame)Owner).MasterFrame : null); }
             set { Owner = value; }
         }
 

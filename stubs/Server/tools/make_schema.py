@@ -70,6 +70,7 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
     'ZJ_SZJH_FGFZFMX_HTMX': 'HTID:int:HT HTJE:float LJGJJE:float LJJSJE:float LJZFJE:float',  # a payee's contract line (MODULE.ZJJH.FGFXX)
@@ -234,8 +235,10 @@ EXTRA = {
     'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
-    # the day sheet's rows carry the bill key its page filters on (ID = @dsBillList.ID); WH follows TB
-    'JX_RTJB_MX': 'ID:int:JX_RTJB WH:bool',
+    # the day sheet (one machine a month): its page shows the bill's row as three lines, 台班 (TB), 备注 (BZ) and 完好
+    # (WH), over the period's 31 day columns (Detail.GSF; column n is the n-th day after the JXRTJBZQ cut-off); WH follows TB
+    'JX_RTJB': ' '.join('TB%d:float BZ%d:string WH%d:bool' % (i, i, i) for i in range(1, 32)),
+    'JX_RTJB_MX': 'WH:bool',
     # the other-income posting bill and its expense rows (Fymx.GSF: GEPSQTSRJZDCBKMGJReadOnlyRuleHandler)
     'SR_QTSRJZD': 'QTSRJZDID:int DJID:int:DJ', 'SR_QTSRJZD_FYMX': 'QTSRJZDFYMXID:int BillID:int:SR_QTSRJZD MC:string JE:float CBKMID',
 }

@@ -70,6 +70,7 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'FGFZFMXBT': 'ZFLX:string',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',

@@ -216,7 +216,7 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Without a settings file: a column per field of the default view, in schema order.</summary>
         private void BuildDefaultSetting()
         {
-            GSPViewProviderItem LItem = FDataSource == null ? null : FDataSource.ItemOf(null);
+            GSPViewProviderItem LItem = DefaultItem();
             IGSPTableSchema LSchema = LItem == null || LItem.ViewProvider == null ? null : LItem.ViewProvider.TableSchema;
             if (LSchema == null)
                 return;
@@ -231,6 +231,14 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
+        /// <summary>The data source's default view provider item, else the first whose provider has a table.</summary>
+        private GSPViewProviderItem DefaultItem()
+        {
+            GSPViewProviderItem LItem = FDataSource == null ? null : FDataSource.ItemOf(null);
+            return LItem == null || LItem.ViewProvider == null || LItem.ViewProvider.TableSchema != null ? LItem
+                : System.Linq.Enumerable.FirstOrDefault(FDataSource.ViewProviders, i => i.ViewProvider != null && i.ViewProvider.TableSchema != null) ?? LItem;
+        }
+
         private void BindTables()
         {
             if (FDataSource == null)
@@ -238,7 +246,7 @@ namespace Braletor.GSP.WinForm.Grids
             for (int i = 0; i < FGridSetting.TableSettings.Count && i < FDataSource.ViewProviders.Count; i++)
             {
                 GSPViewProvider LProvider = FDataSource.ViewProviders[i].ViewProvider;
-                FGridSetting.TableSettings[i].Table = LProvider == null ? null : LProvider.TableIntf;
+                FGridSetting.TableSettings[i].Table = LProvider == null ? null : LProvider.TableIntf ?? (DefaultItem().ViewProvider == null ? null : DefaultItem().ViewProvider.TableIntf);
             }
         }
 

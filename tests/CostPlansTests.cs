@@ -459,7 +459,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>On the fund plan's payment page, 选择费用项目 of an other-cost payment type offers the fee items; the two
+        /// <summary>On the fund plan's payment page, 选择费用项目 of the other-cost payment type (其他费用) offers the fee items; the two
         /// ticked (each listed once) become lines of the bill and type the page shows, as does 新增费用项; the amounts keep once saved.</summary>
         [Fact]
         public void FundPlanPicksFeeItems()
@@ -487,16 +487,14 @@ namespace Braletor.GEPS.Tests
                 WithPeriod(2026, 11, () => LBill = LFrame.NewBill());
                 GEPSZJSZJHZFMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHZFMXDetailFrame>().First();
                 LPage.Active();
-                IGSPTable LTypes = LFrame.BizModel.TableByName("FGFZFMXBT", "");
-                LTypes.Append(LTypes.NewRecord("SZJHID;ZFLXSX;ZJZFLXID", new object[] { LBill.ID, 5, 1 }));
-                LPage.dsBillDetail.CurrentRecord = LTypes[LTypes.RecordCount - 1];
+                LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("FGFZFMXBT", "").Locate("ZFLXSX", 5);
                 LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectFYXMZD").Execute();
                 IGSPRecord[] LLines = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().ToArray();
-                Assert.Equal(new[] { "900101 " + LBill.ID + " 1", "900103 " + LBill.ID + " 1" },
+                Assert.Equal(new[] { "900101 " + LBill.ID + " 5", "900103 " + LBill.ID + " 5" },
                     LLines.Select(r => r.GetAsInteger("FYXMID") + " " + r.GetAsInteger("BillID") + " " + r.GetAsInteger("ZJZFLXID")).OrderBy(t => t));
                 LPage.alModuleDetail.Actions.First(a => a.Name == "acAddFYX").Execute();
                 IGSPRecord LAdded = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Except(LLines).Single();
-                Assert.Equal(LBill.ID + " 1", LAdded.GetAsInteger("BillID") + " " + LAdded.GetAsInteger("ZJZFLXID"));
+                Assert.Equal(LBill.ID + " 5", LAdded.GetAsInteger("BillID") + " " + LAdded.GetAsInteger("ZJZFLXID"));
                 LLines[0].SetAsFloat("JHJE", 1200);
                 LLines[1].SetAsFloat("JHJE", 300);
                 Assert.True(LFrame.Save(null), LMessages);

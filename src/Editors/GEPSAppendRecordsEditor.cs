@@ -97,6 +97,7 @@ namespace Braletor.GEPS.Business.Editors
     }
 
     /// <summary>Modify-field editor over a check-box grid popup: the checked records' mapped fields go into EditRecord.</summary>
+    [GEPSTypeRegister(GEPSType.Editor, Key = "TGEPSModuleGridMultiCheckBoxModifyEditor", DisplayName = "多选修改字段编辑器")]
     public class GEPSModuleGridMultiCheckBoxModifyEditor : GEPSModifyFieldEditor
     {
         public GEPSModuleGridMultiCheckBoxModifyEditor()

@@ -178,6 +178,8 @@ for code, name, main, details, folder in HOSTED:
 EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEditor', 'RY')]  # GEPSZYGRGLFrame.acSelectExecute
 # the inspections a rectification picks its items from (MechanicalEquipmentInspectionDetailFrame: AQJCID)
 EDITORS += [('EDITOR.JXZHJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ'), ('EDITOR.JXZXJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ')]
+# the category a material moves to (GEPSCLZDFrame.DoMoveLB: a modify-field editor, the first checked category)
+EDITORS += [('EDITOR.CLLB.SINGLECHECK', '移动到新类别', 'TGEPSModuleGridMultiCheckBoxModifyEditor', 'CL_CLLBZD')]
 # Query pages the ledgers open (GEPSModuleUtils.CreatePopupModule): code, name; the plain query page frame.
 WEB = [('MODULE.CKCBZHSDJ', '成本账核算单据'),  # GEPSCBZFrame.acCKHSDJ, the ledger pages' 查看当前科目核算单据
        ('MODULE.CKSJHSDJ', '实际成本核算单据')]  # GEPSSJCBHSTZFrame / GEPSYSHSTZFrame 查看全部核算单据

@@ -280,6 +280,7 @@ namespace Braletor.GEPS.Tests
                 Assert.All(LFilters, f => Assert.Single(Braletor.GSP.WinForm.GSPComponent.OwnedBy(f).OfType<Braletor.GSP.WinForm.GSPDataSource>().Single().RowNodes));
                 var LDimension = LAll(LFrame).OfType<Braletor.GSP.WinForm.GSPDBRadioGroup>().Single(g => g.FieldName == "CXWD");
                 Assert.Equal(",项目,合同", string.Join(",", LDimension.Items.Select(i => i.Text)));
+                Assert.Equal("机构", LAll(LAll(LFrame).OfType<GEPSCBGSCXWDFilterDetailFrame>().Single()).OfType<Braletor.GEPS.Controls.GEPSRecordGrid>().Select(g => string.Join(",", Enumerable.Range(0, g.RowCount).Select(i => g.GetCellText(0, i)))).Single());
                 Func<string, string> LQuery = AWay =>
                 {
                     LDimension.Items[AWay == "XMMC" ? 1 : 2].Checked = true;
@@ -456,6 +457,58 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 51 }, LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("GYSID")));
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
+        }
+
+        /// <summary>On the fund plan's payment page, 选择费用项目 of an other-cost payment type offers the fee items; the two
+        /// ticked (each listed once) become lines of the bill and type the page shows, as does 新增费用项; the amounts keep once saved.</summary>
+        [Fact]
+        public void FundPlanPicksFeeItems()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            ChangeList LItems = new ChangeList();
+            LItems.Table("CB_FYXM").Inserts.AddRange(new[] { new ServerRow { { "FYXMID", 900101 }, { "BM", "01" }, { "MC", "差旅费" } },
+                new ServerRow { { "FYXMID", 900102 }, { "BM", "02" }, { "MC", "办公费" } }, new ServerRow { { "FYXMID", 900103 }, { "BM", "03" }, { "MC", "招待费" } } });
+            GEPSServiceAgent.Server.Save(LItems);
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            EventHandler LShown = (s, e) =>
+            {
+                Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame LPopup = (Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame)((GEPSEditor)s).Frame;
+                IGSPTable LOffered = LPopup.tblFYXM.TableIntf;
+                Assert.Equal(3, LPopup.dsData.RowNodes.Count);
+                LOffered.FindByID(900101).SetAsBoolean("Checked", true);
+                LOffered.FindByID(900103).SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = null;
+                WithPeriod(2026, 11, () => LBill = LFrame.NewBill());
+                GEPSZJSZJHZFMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHZFMXDetailFrame>().First();
+                LPage.Active();
+                IGSPTable LTypes = LFrame.BizModel.TableByName("FGFZFMXBT", "");
+                LTypes.Append(LTypes.NewRecord("SZJHID;ZFLXSX;ZJZFLXID", new object[] { LBill.ID, 5, 1 }));
+                LPage.dsBillDetail.CurrentRecord = LTypes[LTypes.RecordCount - 1];
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectFYXMZD").Execute();
+                IGSPRecord[] LLines = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().ToArray();
+                Assert.Equal(new[] { "900101 " + LBill.ID + " 1", "900103 " + LBill.ID + " 1" },
+                    LLines.Select(r => r.GetAsInteger("FYXMID") + " " + r.GetAsInteger("BillID") + " " + r.GetAsInteger("ZJZFLXID")).OrderBy(t => t));
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acAddFYX").Execute();
+                IGSPRecord LAdded = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Except(LLines).Single();
+                Assert.Equal(LBill.ID + " 1", LAdded.GetAsInteger("BillID") + " " + LAdded.GetAsInteger("ZJZFLXID"));
+                LLines[0].SetAsFloat("JHJE", 1200);
+                LLines[1].SetAsFloat("JHJE", 300);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            GSPMemModel LModel = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LModel, null, "MODULE.ZJSZJH", null);
+            Assert.Equal(1500, LModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("").Cast<IGSPRecord>().Sum(r => r.GetAsFloat("JHJE")));
         }
 
         /// <summary>The project image bill shows its photo page (nothing to preview without a picture); a new photo is of
@@ -665,6 +718,77 @@ namespace Braletor.GEPS.Tests
             }
             Restart();
             Assert.Equal(new[] { "施工文件" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("AJTM")));
+        }
+
+        /// <summary>The completion archive's pickers over its standard (DBGFID): 参考规范立卷建议 offers the standard's
+        /// suggested categories and adds a volume titled after each ticked one; the volume's 选择规范表单 offers the
+        /// standard's directories and forms and makes catalogue entries of the forms only; read back after a restart.</summary>
+        [Fact]
+        public void CompletionArchivePickersTakeTheStandardsSuggestionsAndForms()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            IGSPModel LModel = GSPEngine.Instance().CreateModel();
+            int LStandard = GEPSServiceAgent.FetchNewRecordID();
+            Func<string, string, IGSPRecord> LRow = (t, v) =>
+            {
+                IGSPTable LTable = GEPSServiceAgent.LoadTable(LModel, t, "False", null);
+                IGSPRecord LNew = LTable.NewRecord();
+                LNew.ID = GEPSServiceAgent.FetchNewRecordID();
+                foreach (string LPair in v.Split(';'))
+                    LNew.SetAsString(LPair.Split('=')[0], LPair.Split('=')[1]);
+                LTable.Append(LNew);
+                return LNew;
+            };
+            IGSPRecord LDirectory = LRow("JG_DBGF_FLMX", "DBGFID=" + LStandard + ";MC=施工管理资料");
+            IGSPRecord LStyle = LRow("JG_DBGF_ZJML", "DBGFID=" + LStandard + ";MC=表单目录");
+            IGSPRecord LForm = LRow("JG_DBGF_FLZL", "DBGFFLMXID=" + LDirectory.ID + ";MC=开工报告;ZJMLID=" + LStyle.ID);
+            LRow("JG_DBGF_ZJMB", "BillID=" + LStandard + ";MC=施工文件;LX=0");
+            LModel.LogCommand();
+            GEPSServiceAgent.Save(LModel);
+            IGSPRecord LProcess = GEPSServiceAgent.LoadTable(new GSPMemModel(), "GCZLJL", "False", null).NewRecord();
+            LProcess.SetAsInteger("BZJGID", 3);
+            LProcess.SetAsInteger("DWGCID", 1);
+            LProcess.SetAsInteger("DBGFID", LStandard);
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LFrame = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            int LOffered = 0;
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LRows = ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).tblData.TableIntf;
+                LOffered = LRows.RecordCount;
+                for (int i = 0; i < LRows.RecordCount; i++)
+                    LRows[i].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            Func<GEPSDetailFrame, string, GSP.WinForm.Actions.Action> LAction = (f, n) =>
+                GSP.WinForm.GSPComponent.OwnedBy(f).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == n);
+            int LBillID;
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LBillID = LFrame.CurrentBill.ID;
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSwitch").Execute();
+                LAction(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJGZLZJDetailFrame>().Single(), "acSelect").Execute();
+                Assert.Equal(1, LOffered);
+                LOffered = 0;
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                LAction(LAll(LFrame).OfType<GEPSJGZLZJMLDetailFrame>().Single(), "acSelect").Execute();
+                Assert.Equal(2, LOffered);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            IGSPRecord LVolume = GEPSServiceAgent.LoadTable(new GSPMemModel(), "R_JG_ZLZJ_AJ", null, null).CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Single();
+            Assert.Equal("施工文件", LVolume.GetAsString("AJTM"));
+            IGSPRecord LEntry = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JG_ZLZJ_ML", null, null).CreateRecordList("ZLZJAJID = " + LVolume.ID).Cast<IGSPRecord>().Single();
+            Assert.Equal("开工报告|规范表单|" + LForm.ID, LEntry.GetAsString("ZLTM") + "|" + LEntry.GetAsString("LY") + "|" + LEntry.GetAsInteger("DBGFFLZLID"));
+            Assert.Equal("", LMessages);
         }
     }
 }

@@ -336,11 +336,12 @@ HAND = OrderedDict([
     # contract's stop notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
     # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
-    # of its year and month (and category when it has one), summed per material, unit and counting organisation; the
-    # query is given no organisation, so every detail count of the period is summed.
+    # of its year and month (and category when it has one) of the module's organisation and those under it, summed per
+    # material, unit and counting organisation.
     ('MODULE.CLKFPDD.HZCL', [('CLHZ', 'CL_PDD_MX', 'select CLID, DWHSID, FBJGID as JGID, Sum(ZMSL) as ZMSL, Max(ZMDJ) as ZMDJ, Sum(SJSL) as SJSL, '
                               'Max(SJDJ) as SJDJ from CL_PDD_MX where (~BillID.MXBZ) and (BillID <> @BillID) and (~BillID.NF = @NF) and '
-                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) group by CLID, DWHSID, FBJGID', None)]),
+                              '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) and ((~BillID.BZJGID = @ContextOrgID) or '
+                              'IsChildRecord(~BillID.~BZJGID.OrgPID, @ContextOrgID)) group by CLID, DWHSID, FBJGID', None)]),
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
     # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
     ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
@@ -425,6 +426,15 @@ HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryRe
                               'DBGFFLMXID = ?DBGFFLMXID].Count as BDCount from JG_DBGF_FLMX where DBGFID = @DBGFID union all select '
                               'DBGFFLZLID as QueryResultID, MC, 1 as LX, DBGFFLMXID as PID, 1 as BDCount from JG_DBGF_FLZL where '
                               '~DBGFFLMXID.DBGFID = @DBGFID', None)]
+# JGZLZJ's pickers: 选择规范表单 (the same rows with a form's catalogue style ZJMLID), 参考规范立卷建议 (GEPSXZZJCKPopupFrame:
+# the standard's suggested categories)
+HAND['Editor.XZDBGFZLFL'][0] = HAND['Editor.XZDBGFZLFL'][0][:2] + (HAND['Editor.XZDBGFZLFL'][0][2].replace(
+    'PID, JG', 'PID, null as ZJMLID, JG').replace('DBGFFLMXID as PID, 1', 'DBGFFLMXID as PID, ZJMLID, 1'), None)
+# a volume's new catalogue entry takes the standard's form catalogue style (GEPSJGZLZJMLDetailFrame.DoAfterInsertML): its
+# built-in copy (SFNZ), the seeded one for an archive without a standard
+HAND['Module.GetDefaultBDMLYS'] = [('Result', None, 'select ZJMLID as ResultID, ZJMLID, MC, JMPZ from JG_DBGF_ZJML where SFNZ = True '
+                                    'and IsNull(DBGFID, 0) = IsNull(@DBGFID, 0)', None)]
+HAND['Editor.XZZJCKFL'] = [('JG_DBGF_ZJMB', None, 'select * from JG_DBGF_ZJMB where BillID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
 # their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual

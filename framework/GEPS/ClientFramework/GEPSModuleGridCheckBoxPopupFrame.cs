@@ -149,11 +149,11 @@ namespace Braletor.GEPS.ClientFramework
             }
         }
 
-        /// <summary>A click on a check box cell toggles it.</summary>
+        /// <summary>A click on a check box cell the grid does not edit itself toggles it.</summary>
         private void ggData_CellClick(object ASender, DataGridViewCellEventArgs AArgs)
         {
             IGSPField LField = AArgs.RowIndex < 0 || AArgs.ColumnIndex < 0 ? null : ggData.FieldOf(AArgs.ColumnIndex, AArgs.RowIndex);
-            if (LField != null && string.Equals(LField.FieldName, CheckFieldName, StringComparison.OrdinalIgnoreCase))
+            if (LField != null && string.Equals(LField.FieldName, CheckFieldName, StringComparison.OrdinalIgnoreCase) && !ggData.CanEditCell(AArgs.ColumnIndex, AArgs.RowIndex))
                 LField.AsBoolean = !LField.AsBoolean;
         }
 

@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Tests;
+using Braletor.GSP.WinForm;
 using Xunit;
 using Xunit.Sdk;
 
@@ -26,6 +28,19 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             foreach (Form LForm in Application.OpenForms.Cast<Form>().ToList())
                 LForm.Dispose();
+            // Pages, popups and grids a test made without a frame: each one still listening goes with its outermost parent
+            IList LListeners = (IList)typeof(GSPDataEvents).GetField("FListeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            List<object> LPairs;
+            lock (LListeners)
+                LPairs = LListeners.Cast<object>().ToList();
+            foreach (object LPair in LPairs)
+            {
+                Control LControl = ((WeakReference)LPair.GetType().GetProperty("Key").GetValue(LPair)).Target as Control;
+                while (LControl != null && LControl.Parent != null)
+                    LControl = LControl.Parent;
+                if (LControl != null && !LControl.IsDisposed)
+                    LControl.Dispose();
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
@@ -12,6 +13,8 @@ using Braletor.GEPS.Business.Modules.CLJGCJD;
 using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.Business.Modules.CLZLHT;
 using Braletor.GEPS.Business.Modules.CLZLJH;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -759,6 +762,52 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "21 3 10 9", "22 3 30 30" }, Rows(LSum).Select(r => string.Format("{0} {1} {2} {3}", r.GetAsInteger("CLID"),
                 r.GetAsInteger("FBJGID"), r.GetAsFloat("ZMSL"), r.GetAsFloat("SJSL"))).OrderBy(x => x));
             Assert.True(LFrame.Save(null), LSaid);
+        }
+
+        [Fact]
+        public void DictionaryMovesAMaterialToTheCheckedCategory()
+        {
+            // MODULE.CLZD: 移动 (DoMoveLB) asks EDITOR.CLLB.SINGLECHECK for the category; 圆钢 moves from 钢材 to 水泥.
+            string LOffered = null, LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked += t; return System.Windows.Forms.DialogResult.OK; };
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                IGSPTable LCategories = ((GEPSModuleGridMultiCheckBoxPopupFrame)LEditor.EditorFrame).tblData.TableIntf;
+                LOffered = string.Join(" ", Enumerable.Range(0, LCategories.RecordCount).Select(i => LCategories[i].GetAsString("MC")));
+                LCategories.FindByID(12).SetAsBoolean("Checked", true);
+                LEditor.Ok();
+            };
+            GEPSCLZDFrame LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Func<string, object> LField = n => typeof(GEPSCLJXZDBaseFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LFrame);
+                ((GEPSDataSource)LField("dsLB")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+                ((GEPSDataSource)LField("dsData")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22);
+                Braletor.GSP.WinForm.Actions.GSPAction LMove = (Braletor.GSP.WinForm.Actions.GSPAction)LField("acMoveLB");
+                typeof(GEPSFrame).GetMethod("OnIdleProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LFrame, null);
+                LMove.Update();
+                Assert.True(LMove.Enabled, "enabled");
+                LMove.Execute();
+                Assert.Contains("水泥", LOffered);
+                Assert.True(LFrame.Save(null), LAsked);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            try
+            {
+                Assert.Equal(12, LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).GetAsInteger("CLLBID"));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
         }
     }
 }

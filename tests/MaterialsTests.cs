@@ -809,5 +809,54 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        [Fact]
+        public void DictionaryMaterialTypedInTakesItsCodeBelowTheCategory()
+        {
+            // MODULE.CLZD: 增加材料 under 钢材 (BM 01), BM 0103 盘螺: BCBM 03 and saved; a material without a category is refused.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked += t; return DialogResult.OK; };
+            GEPSCLZDFrame LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            int LID;
+            try
+            {
+                Func<string, object> LField = n => typeof(GEPSCLJXZDBaseFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LFrame);
+                ((GEPSDataSource)LField("dsLB")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+                Braletor.GSP.WinForm.Actions.GSPAction LNew = (Braletor.GSP.WinForm.Actions.GSPAction)LField("acNew");
+                LNew.Update();
+                Assert.True(LNew.Enabled, "acNew");
+                LNew.Execute();
+                IGSPRecord LRow = ((GEPSDataSource)LField("dsData")).CurrentRecord;
+                LRow.SetAsString("BM", "0103");
+                LRow.SetAsString("MC", "盘螺");
+                LID = LRow.ID;
+                Assert.Equal("03", LRow.GetAsString("BCBM"));
+                LNew.Execute();
+                IGSPRecord LLoose = ((GEPSDataSource)LField("dsData")).CurrentRecord;
+                LLoose.SetValue("CLLBID", null);
+                LLoose.SetAsString("BM", "0104");
+                LLoose.SetAsString("MC", "线材");
+                Assert.False(LFrame.Save(null));
+                Assert.Contains("名称为[线材]的材料编码有误", LAsked);
+                LLoose.Delete();
+                LAsked = null;
+                Assert.True(LFrame.Save(null), LAsked);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            try
+            {
+                IGSPRecord LSaved = LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(LID);
+                Assert.Equal("0103 03 11", LSaved.GetAsString("BM") + " " + LSaved.GetAsString("BCBM") + " " + LSaved.GetAsInteger("CLLBID"));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
     }
 }

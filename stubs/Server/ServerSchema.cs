@@ -19,6 +19,8 @@ namespace Braletor.GEPS.Server
         public bool Required;
         /// <summary>Formula over the other fields of the row (the client computes the field from it; null when none).</summary>
         public string Expr;
+        /// <summary>Formula a stored field is filled from while it is empty (the client fills it after a change to the row; null when none).</summary>
+        public string Fill;
         /// <summary>Captions of the values 0, 1 ... of an integer field ("A;B"; null when none).</summary>
         public string Items;
 
@@ -56,7 +58,7 @@ namespace Braletor.GEPS.Server
             return AName != null && Tables.TryGetValue(AName, out LTable) ? LTable : null;
         }
 
-        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr/&gt;&lt;Const Name Value/&gt;...</summary>
+        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr Fill/&gt;&lt;Const Name Value/&gt;...</summary>
         public static ServerSchema Load(string AFileName)
         {
             ServerSchema LSchema = new ServerSchema();
@@ -75,6 +77,7 @@ namespace Braletor.GEPS.Server
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";
                     LField.Expr = (string)LFieldNode.Attribute("Expr");
+                    LField.Fill = (string)LFieldNode.Attribute("Fill");
                     LField.Items = (string)LFieldNode.Attribute("Items");
                     LTable.Fields.Add(LField);
                 }

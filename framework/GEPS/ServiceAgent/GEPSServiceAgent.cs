@@ -292,6 +292,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
                 LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
+                LFieldSchema.FillExpr = LDefined.Fill;
                 if (LDefined.Items != null)
                     LFieldSchema.ExtPropDefs.AsString = "Items=" + LDefined.Items;
             }

@@ -123,6 +123,20 @@ namespace Braletor.GSP.Core
             }
             if (Attached && LModel != null)
                 LModel.Notify(OwnerTable, this);
+            if (LEvents)
+                Fill();
+        }
+
+        /// <summary>Fills each empty field whose schema gives a fill formula, once the formula has a value.</summary>
+        private void Fill()
+        {
+            for (int LIndex = 0; LIndex < Schemas.Count; LIndex++)
+                if (!string.IsNullOrEmpty(Schemas.At(LIndex).FillExpr) && GetData(LIndex) == null)
+                {
+                    object LValue = GSPValue.ToStored(GSPExprEngine.Evaluate(Schemas.At(LIndex).FillExpr, new GSPExprContext(this, null, OwnerTable.Model)), Schemas.At(LIndex).DataType);
+                    if (LValue != null)
+                        SetFieldValue(LIndex, LValue, false);
+                }
         }
 
         public IGSPField this[int AIndex] { get { return new GSPMemField(this, AIndex); } }

@@ -23,6 +23,8 @@ namespace Braletor.GSP.Core
         public TGSPFieldKind FieldKind { get; set; }
         public string DefaultExpr { get; set; }
         public string Expression { get; set; }
+        /// <summary>Formula a stored field is filled from while it is empty, after each change to its record.</summary>
+        public string FillExpr { get; set; }
         public int Precision { get; set; }
         public int Size { get; set; }
         public bool Required { get; set; }

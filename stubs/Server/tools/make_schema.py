@@ -343,6 +343,9 @@ FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
+# Stored fields the client fills from the row while they are empty (Fill): a material's code below its category's code
+# (BCBM; the Excel import cuts it the same way, GEPSLBExcelImport.SetCLRecordForeignKey), none without a category.
+FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -635,6 +638,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
+            req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():

@@ -54,6 +54,8 @@ namespace Braletor.GSP.Core
                     if (!(ACall.Args[0] is GSPExprPath)) throw new GSPExprException(ACall.Name + " needs a field as first argument");
                     break;
                 case "pos": CheckArgs(ACall, 2, 2); break;
+                case "copy": CheckArgs(ACall, 3, 3); break;
+                case "length": CheckArgs(ACall, 1, 1); break;
                 case "uppercase":
                 case "lowercase":
                 case "asfloat":
@@ -117,6 +119,15 @@ namespace Braletor.GSP.Core
                     }
                 case "pos":
                     return GSPExprValues.ToStr(LArgs[1].Eval(AEnv)).IndexOf(GSPExprValues.ToStr(LArgs[0].Eval(AEnv)), StringComparison.Ordinal) + 1;
+                case "copy":
+                    {
+                        // Copy(S, Index, Count): Count characters of S from the 1-based Index on
+                        string LText = GSPExprValues.ToStr(LArgs[0].Eval(AEnv));
+                        int LStart = Math.Min(LText.Length, Math.Max(0, (int)GSPExprValues.ToDouble(LArgs[1].Eval(AEnv)) - 1));
+                        return LText.Substring(LStart, Math.Min(LText.Length - LStart, Math.Max(0, (int)GSPExprValues.ToDouble(LArgs[2].Eval(AEnv)))));
+                    }
+                case "length":
+                    return GSPExprValues.ToStr(LArgs[0].Eval(AEnv)).Length;
                 case "uppercase":
                     return GSPExprValues.ToStr(LArgs[0].Eval(AEnv)).ToUpperInvariant();
                 case "lowercase":
@@ -168,6 +179,7 @@ namespace Braletor.GSP.Core
             {
                 case "count":
                 case "pos":
+                case "length":
                 case "asinteger":
                 case "round":
                 case "year":
@@ -182,6 +194,7 @@ namespace Braletor.GSP.Core
                 case "lowercase":
                 case "trim":
                 case "asstring":
+                case "copy":
                     return TGSPExprType.String;
                 case "ischildrecord":
                 case "isparentrecord":

@@ -858,5 +858,76 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        [Fact]
+        public void LeaseExitTakesTheContractsRepairItemsAndTheSettlementSumsThem()
+        {
+            // MODULE.CLZLHT: a contract with the repair items 钢管维修 at 15 and 扣件维修 at 4.
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHT_WXXMXFrame LItems = Page<GEPSCLZLHT_WXXMXFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            foreach (var LItem in new[] { new { MC = "钢管维修", DJ = 15.0 }, new { MC = "扣件维修", DJ = 4.0 } })
+            {
+                LItems.acAdd.Execute();
+                LItems.dsBillDetail.CurrentRecord.SetAsString("MC", LItem.MC);
+                LItems.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LItem.DJ);
+            }
+            Assert.True(LContract.Save(null));
+            Restart();
+
+            // MODULE.ZLZZCLCCD: an exit bill of 2026-11-10 of the contract, 10 steel; 选择合同维修项 (edtrSelectWXX) offers the
+            // contract's items and puts the checked one under the bill's repair row (LX 1, made with the bill), at its price;
+            // its amount 30 is typed in.
+            GEPSBillFrame LExit = Open("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LExitRows = Page<GEPSBillCLDetailFrame>(LExit);
+            LExit.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LExit.CurrentBill.DataRecord.SetAsFloat("CCRQ", new DateTime(2026, 11, 10).ToOADate());
+            LExitRows.acAdd.Execute();
+            IGSPRecord LRow = LExitRows.dsBillDetail.CurrentRecord;
+            LRow.SetAsInteger("CLID", 21);
+            LRow.SetAsFloat("CCSL", 10);
+            Braletor.GEPS.Business.Modules.CLZZCCD.GEPSZLZZCLCCD_WXXMXDetailFrame LRepairs = Page<Braletor.GEPS.Business.Modules.CLZZCCD.GEPSZLZZCLCCD_WXXMXDetailFrame>(LExit);
+            LRow = LExit.BizModel.TableByName("CL_ZLCCD_MX", "").CreateRecordList("LX = 1", null).Single();
+            LRepairs.dsBillDetail.CurrentRecord = LRow;
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                IGSPTable LOffer = ((GEPSModuleGridMultiCheckBoxPopupFrame)LEditor.EditorFrame).tblData.TableIntf;
+                LOffered = string.Join(" ", Enumerable.Range(0, LOffer.RecordCount).Select(i => LOffer[i].GetAsString("MC")).OrderBy(x => x));
+                Enumerable.Range(0, LOffer.RecordCount).Select(i => LOffer[i]).Single(r => r.GetAsString("MC") == "钢管维修").SetAsBoolean("Checked", true);
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(LRepairs).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectWXX");
+                LAction.Update();
+                LAction.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("扣件维修 钢管维修", LOffered);
+            IGSPRecord LPicked = LExit.BizModel.TableByName("CL_ZLCCD_WXXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LRow.ID + " 钢管维修 15", LPicked.GetAsInteger("ZLCCDMXID") + " " + LPicked.EvalExpr("~ZLHTWXXMXID.MC").AsString + " " + LPicked.GetAsFloat("DJ"));
+            LPicked.SetAsFloat("_WXJE", 30);
+            LExit.LogCommand();
+            Assert.True(LExit.Save(null));
+            Restart();
+
+            // MODULE.ZLZZCLJSD: the contract and 2026-11-30 bring the exit row's repairs (30) and the item under it.
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            IGSPRecord LSettlement = LFrame.NewBill();
+            LSettlement.SetAsInteger("ZLHTID", LContractID);
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            IGSPRecord LRepair = LFrame.BizModel.TableByName("CL_ZLJSD_WXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LRow.ID + " 30", LRepair.GetAsInteger("ZLCCDMXID") + " " + LRepair.GetAsFloat("_JE"));
+            IGSPRecord LRepairItem = LFrame.BizModel.TableByName("CL_ZLJSD_WXXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LPicked.ID + " 30 " + LRepair.ID, LRepairItem.GetAsInteger("ZLCCDWXXMXID") + " " + LRepairItem.GetAsFloat("JE") + " " + LRepairItem.GetAsInteger("ZLJSDWXMXID"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+        }
     }
 }

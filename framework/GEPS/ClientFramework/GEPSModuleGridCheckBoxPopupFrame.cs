@@ -118,6 +118,10 @@ namespace Braletor.GEPS.ClientFramework
             CanCheckExprCheck = GetConfigStrVal("CanCheckExpr", CanCheckExprCheck);
             if (string.IsNullOrEmpty(tblData.TableName))
                 tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
+            if (string.IsNullOrEmpty(ModuleCode))
+                ModuleCode = GetConfigStrVal("ModuleCode", ""); // what smModule loads, where the editor gives no code
+            if (string.IsNullOrEmpty(vpiData.Filter))
+                vpiData.Filter = GetConfigStrVal("Filter", ""); // of the rows offered (may read the host module: @Module.ds...)
         }
 
         protected override void OnLoadData()

@@ -192,7 +192,10 @@ EXTRA = {
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
-    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float _WXJE:float',
+    # an exit row's repair items: the contract's item picked and its price (GEPSZLZZCLCCD_WXXMXDetailFrame.SelectWXXMX,
+    # which also clears the row's _WXJE)
+    'CL_ZLCCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
@@ -323,6 +326,8 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
+            'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
@@ -474,7 +479,7 @@ HOSTED = {
     'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
-    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int DJ:float', '', 'CL_ZLHT'),  # DJ: the repair price an exit bill's item copies
     # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
     'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
     'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),

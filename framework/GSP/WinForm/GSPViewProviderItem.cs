@@ -68,6 +68,12 @@ namespace Braletor.GSP.WinForm
                 return LMaster == null || LMaster == this || LMaster.ViewProvider == null || ViewProvider == null ? null : LMaster.ViewProvider.TableSchema;
             }
         }
+
+        /// <summary>Whether MasterIndex names another item of the data source (an item naming itself is a top item).</summary>
+        public bool HasMaster
+        {
+            get { return MasterIndex >= 0 && (DataSource == null || DataSource.ViewProviders.IndexOf(this) != MasterIndex); }
+        }
         /// <summary>Key of the tree's records (default, for a top item: the key of the provider's table when it has a parent field).</summary>
         public string PrimaryKeyFieldName
         {
@@ -89,7 +95,7 @@ namespace Braletor.GSP.WinForm
         {
             get
             {
-                IGSPTableSchema LSchema = ViewProvider == null || MasterIndex >= 0 || !string.IsNullOrEmpty(FPrimaryKey) || !string.IsNullOrEmpty(FParentKey) ? null : ViewProvider.TableSchema;
+                IGSPTableSchema LSchema = ViewProvider == null || HasMaster || !string.IsNullOrEmpty(FPrimaryKey) || !string.IsNullOrEmpty(FParentKey) ? null : ViewProvider.TableSchema;
                 return LSchema != null && !string.IsNullOrEmpty(LSchema.ParentKey) ? LSchema : null;
             }
         }

@@ -56,7 +56,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             tblBillDetail = new GSPTable { Name = "tblBillDetail", Owner = this, TableName = "DJ_FJ" };
             vwBillDetail = new GSPView { Name = "vwBillDetail", Owner = this, Table = tblBillDetail };
             dsBillDetail = new GEPSDataSource { Name = "dsBillDetail", Owner = this };
-            vpiBillDetail = new GSPViewProviderItem { Name = "vpiBillDetail", ViewProvider = vwBillDetail, Owner = dsBillDetail.ViewProviders };
+            // MasterIndex 0: itself, a top item; a subclass inserting a master item at 0 (DBGFML's categories) gets the rows under it
+            vpiBillDetail = new GSPViewProviderItem { Name = "vpiBillDetail", ViewProvider = vwBillDetail, Owner = dsBillDetail.ViewProviders, MasterIndex = 0 };
             dsBillDetail.ViewProviders.Insert(0, vpiBillDetail);
             gspFieldValueItem1 = new GSPFieldValueItem { FieldName = "DJID", FieldVal = "@dsBillList.DJID" };
             gspFieldValueItem2 = new GSPFieldValueItem { FieldName = "MC", FieldVal = "'新附件'" };

@@ -131,7 +131,7 @@ namespace Braletor.GSP.WinForm.Actions
         protected override bool CanExecuteTarget()
         {
             return DataSource != null && (!IsChild || Current != null || ViewProvider != null
-                && new List<GSPViewProviderItem>(DataSource.ViewProviders).Exists(i => i.ViewProvider == ViewProvider && i.MasterIndex < 0));
+                && new List<GSPViewProviderItem>(DataSource.ViewProviders).Exists(i => i.ViewProvider == ViewProvider && !i.HasMaster));
         }
 
         public override void ExecuteTarget(object ATarget)
@@ -174,7 +174,7 @@ namespace Braletor.GSP.WinForm.Actions
                             LIndex = LPeers.IndexOf(LCurrent) + (Kind >= GSPInsertKind.After && !Before ? 1 : 0);
                     }
                 }
-                else if (LItem.MasterIndex < 0 && LCurrent.Table != LRecord.Table)
+                else if (!LItem.HasMaster && LCurrent.Table != LRecord.Table)
                 {
                     // the current record is of another item whose table the new record's table points to: its detail
                     IGSPForeignKeyFieldSchema LKey = LRecord.Table.TableSchema.FindForeignKey(LCurrent.Table.Name);

@@ -41,7 +41,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
-                'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
+                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores
+                'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
                 # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
@@ -86,6 +87,8 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
+# Screens src names only 单据: the name of their grid (AQJCGF's ggJCGF.GridName), page (GEPSAQZRHFDetailFrame) or code
+NAMES = {'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定'}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -130,6 +133,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
+    name = NAMES.get(code, name) if name == '单据' else name
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)

@@ -104,7 +104,10 @@ EXTRA = {
     # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
-    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool BZF:float',
+    # the safety inspection standards (AQJCGF): a standard, its check tables/items and check points by name, a point's
+    # standard score, which a joint check's point (DBJC) scores against (GEPSAQDBJCDetailFrame: PDFZ = DFL * BZF)
+    'AQ_JCGF': 'BM MC', 'AQ_JCGF_JCX': 'MC', 'AQ_JCGF_JCXM': 'MC BZF:float',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
@@ -340,6 +343,9 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
+# a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
+FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)

@@ -788,5 +788,87 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("开工报告|规范表单|" + LForm.ID, LEntry.GetAsString("ZLTM") + "|" + LEntry.GetAsString("LY") + "|" + LEntry.GetAsInteger("DBGFFLZLID"));
             Assert.Equal("", LMessages);
         }
+
+        /// <summary>The fund plan's payment page (支付汇总): each payment type src names has its header row; 选择分供方 of a
+        /// type offers that type's payees and takes their contracts with the amounts up to the month before the plan;
+        /// each header row sums its payees' contract rows (arrears: settled less paid) and planned payments (fee items
+        /// for 其他费用); switching to the page fills the plan's payment summary; all kept after a restart.</summary>
+        [Fact]
+        public void FundPlanPaymentTypesSumTheirPayees()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();
+            ChangeList LRows = new ChangeList();
+            LRows.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 610 }, { "YFID", 51 }, { "HTJE", 1000.0 }, { "BZJGID", 3 }, { "MC", "钢材采购" } },
+                new ServerRow { { "HTID", 611 }, { "HTPID", 610 }, { "YFID", 51 }, { "HTJE", 200.0 }, { "BZJGID", 3 } },
+                new ServerRow { { "HTID", 620 }, { "YFID", 55 }, { "HTJE", 500.0 }, { "BZJGID", 3 }, { "MC", "劳务分包" } } });
+            LRows.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 612 }, { "HTID", 610 } }, new ServerRow { { "FBHTID", 621 }, { "HTID", 620 } } });
+            LRows.Table("FB_YJS").Inserts.Add(new ServerRow { { "YJSID", 613 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 9, 15) }, { "JE", 400.0 } });
+            LRows.Table("FB_JS").Inserts.AddRange(new[] { new ServerRow { { "JSID", 614 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 10, 1) }, { "JE", 700.0 } },
+                new ServerRow { { "JSID", 615 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 11, 5) }, { "JE", 50.0 } },
+                new ServerRow { { "JSID", 622 }, { "FBHTID", 621 }, { "JSRQ", LDay(2026, 8, 1) }, { "JE", 300.0 } } });
+            LRows.Table("QT_FKSQD").Inserts.AddRange(new[] { new ServerRow { { "FKSQDID", 616 }, { "HTID", 610 }, { "FKJE", 250.0 }, { "YZF", true }, { "FKRQ", LDay(2026, 10, 10) } },
+                new ServerRow { { "FKSQDID", 623 }, { "HTID", 620 }, { "FKJE", 100.0 }, { "YZF", true }, { "FKRQ", LDay(2026, 9, 10) } } });
+            GEPSServiceAgent.Server.Save(LRows);
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            string LOffered = "";
+            EventHandler LShown = (s, e) =>
+            {
+                Business.GEPSSelectPopupFrame LPopup = (Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame;
+                GSP.WinForm.GSPView LPayees = LPopup.PopupSelectDetailFrame.DataView;
+                LOffered += string.Join(",", Enumerable.Range(0, LPayees.RecordCount).Select(i => LPayees[i].GetAsString("MC"))) + ";";
+                IGSPRecord LPicked = null;
+                ((GEPSMultiSelectDetailFrame)LPopup.PopupSelectDetailFrame).MoveInRecord(LPayees[0], ref LPicked);
+                ((GEPSEditor)s).Ok();
+            };
+            Func<IGSPModel, string> LHeaders = m => string.Join(";", m.TableByName("FGFZFMXBT", "").CreateRecordList("").Cast<IGSPRecord>().Where(r => r.GetAsFloat("JHFK") != 0 || r.GetAsFloat("LJZFJE") != 0)
+                .Select(r => string.Join(" ", new[] { "ZFLX", "LJGJJE", "LJJSJE", "LJZFJE", "AHTQKJE", "JHFK" }.Select(f => r.GetAsString(f)))));
+            const string LExpected = "材料费 400 700 250 450 900;人工费 0 300 100 200 60;其他费用 0 0 0 0 15";
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = null;
+                WithPeriod(2026, 11, () => LBill = LFrame.NewBill());
+                Assert.Equal("材料费;机械使用费;人工费;专业分包费;其他费用;其他单位", string.Join(";", LFrame.BizModel.TableByName("FGFZFMXBT", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ZFLX"))));
+                GEPSZJSZJHZFMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHZFMXDetailFrame>().First();
+                LPage.Active();
+                foreach (string LType in new[] { "1 CL", "3 RGF" })
+                {
+                    LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("FGFZFMXBT", "").FindByID(int.Parse(LType.Split(' ')[0]));
+                    LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectFGF_" + LType.Split(' ')[1]).Execute();
+                }
+                Assert.Equal("甲钢铁贸易公司,乙建材公司;丙劳务公司;", LOffered);
+                IGSPTable LLines = LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "");
+                LLines.Locate("GYSID", 51).SetAsFloat("JHJE", 900);
+                LLines.Locate("GYSID", 55).SetAsFloat("JHJE", 60);
+                IGSPRecord LFee = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").NewRecord();
+                LFee.SetAsInteger("BillID", LBill.ID);
+                LFee.SetAsInteger("ZJZFLXID", 5);
+                LFee.SetAsFloat("JHJE", 15);
+                LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").Append(LFee);
+                Assert.Equal(LExpected, LHeaders(LFrame.BizModel.ModelIntf));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal(LExpected, LHeaders(LFrame.BizModel.ModelIntf));
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(t => t.Text == "支付汇总");
+                Assert.Equal("材料费 400 250 450 900", string.Join(";", LFrame.BizModel.TableByName("ZJSZJHZFHZ", "").CreateRecordList("JHFK = 900").Cast<IGSPRecord>()
+                    .Select(r => string.Join(" ", new[] { "MC", "LJFSJE", "LJZFJE", "QKJE", "JHFK" }.Select(f => r.GetAsString(f))))));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
     }
 }

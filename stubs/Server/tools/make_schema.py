@@ -70,7 +70,8 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
-    'FGFZFMXBT': 'ZFLX:string',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
+    'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
+    'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -328,6 +329,12 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
             'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
             'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
+# a payment type's header row (FGFZFMXBT: the payment type FGFZFMXBTID = its lines' BTID) sums the contract rows of its
+# payees in the plan SZJHID; arrears: settled less paid; the payment planned: its payees' and (其他费用) its fee items' JHJE
+_BT = "IsNull(ZJ_SZJH_FGFZFMX_HTMX.%s[(~SZJHFGFZFMXID.SZJHID = ?SZJHID) and (~SZJHFGFZFMXID.BTID = ?FGFZFMXBTID)].Sum, 0)"
+FORMULAS['FGFZFMXBT'] = dict([(f, _BT % f) for f in ('LJGJJE', 'LJJSJE', 'LJZFJE')] + [('AHTQKJE', _BT % 'LJJSJE' + ' - ' + _BT % 'LJZFJE'), (
+    'JHFK', 'IsNull(ZJ_SZJH_FGFZFMX.JHJE[(SZJHID = ?SZJHID) and (BTID = ?FGFZFMXBTID)].Sum, 0) + '
+    'IsNull(ZJ_SZJH_QTFYZFMX.JHJE[(BillID = ?SZJHID) and (ZJZFLXID = ?ZJZFLXID)].Sum, 0)')])
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):

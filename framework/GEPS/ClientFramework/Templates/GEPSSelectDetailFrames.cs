@@ -109,12 +109,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Reads CanSelectExpr (and TableName when the table has none).</summary>
+        /// <summary>Reads CanSelectExpr (and TableName and Filter of the offered records when the frame has none).</summary>
         protected virtual void OnLoadConfig()
         {
             CanSelectExpr = GetConfigStrVal("CanSelectExpr", CanSelectExpr);
             if (string.IsNullOrEmpty(tblData.TableName))
                 tblData.TableName = GetConfigStrVal("TableName", "");
+            if (string.IsNullOrEmpty(vwData.Filter))
+                vwData.Filter = GetConfigStrVal("Filter", "");
         }
 
         /// <summary>Shows the records (of the model's first table when no table is named).</summary>

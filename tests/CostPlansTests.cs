@@ -169,7 +169,8 @@ namespace Braletor.GEPS.Tests
         public void AmortisedLedgerAndLedgerByCategory()
         {
             string LMessages = "";
-            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return b == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK; };
+            const string LQuestion = "消耗材料成本账，自有周转材料成本账，租赁周转材料成本账，自有机械成本账，租赁机械成本账，劳务分包成本账，专业分包成本账未生成，确定要建帐么";
             GEPSTXCBZFrame LTX = (GEPSTXCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.TXCBZ", new GEPSModuleContext(3));
             WithPeriod(2026, 10, () => LTX.NewBill());
             Assert.Equal("2026/10", LTX.CurrentBill.DataRecord.GetAsInteger("NF") + "/" + LTX.CurrentBill.DataRecord.GetAsInteger("YF"));
@@ -178,7 +179,8 @@ namespace Braletor.GEPS.Tests
 
             GEPSCBZWithLBFrame LFrame = (GEPSCBZWithLBFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3));
             IGSPTable LList = LFrame.BizModel.TableByName("ModuleList", "");
-            Assert.Equal(new[] { "MODULE.CBZ", "MODULE.TXCBZ" }, LList.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")).OrderBy(c => c));
+            Assert.Equal(new[] { "MODULE.AQWSCBZ", "MODULE.CBZ", "MODULE.FYCBZ", "MODULE.LSSSCBZ", "MODULE.LWFBCBZ", "MODULE.TXCBZ", "MODULE.XHCLCBZ", "MODULE.ZLJXCBZ",
+                "MODULE.ZLZZCLCBZ", "MODULE.ZYFBCBZ", "MODULE.ZYJXCBZ", "MODULE.ZYZZCLCBZ" }, LList.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")).OrderBy(c => c));
             Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
             LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
             Assert.Single(LAll(LFrame).OfType<GEPSCBZFrame>());
@@ -189,17 +191,19 @@ namespace Braletor.GEPS.Tests
                 // the ledger module shown is opened anew: it lists the new ledger of November
                 GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
                 Assert.Contains("2026/11", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
-                Assert.Equal("", LMessages);
+                // the amortised ledger asks (answered Yes): on New, and in 统一新增 before the cost-sheet types' ledgers are made
+                Assert.Equal(LQuestion + ";" + LQuestion + ";", LMessages);
+                LMessages = "";
                 WithPeriod(2026, 10, () => LAddAll.Execute());
             }
             finally
             {
                 LFrame.Dispose();
             }
-            Assert.Equal("成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n;", LMessages);
+            Assert.StartsWith(LQuestion + ";成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n消耗材料成本账:建帐成功\r\n", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("~DJID.ModuleCode in ['MODULE.CBZ', 'MODULE.TXCBZ']").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
@@ -787,6 +791,43 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LEntry = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JG_ZLZJ_ML", null, null).CreateRecordList("ZLZJAJID = " + LVolume.ID).Cast<IGSPRecord>().Single();
             Assert.Equal("开工报告|规范表单|" + LForm.ID, LEntry.GetAsString("ZLTM") + "|" + LEntry.GetAsString("LY") + "|" + LEntry.GetAsInteger("DBGFFLZLID"));
             Assert.Equal("", LMessages);
+        }
+
+        // Issue 27 part A: the required cost sheets, the bills' summary cost subject links, the subcontract statistics.
+
+        /// <summary>The amortised ledger's New asks for the cost-sheet types (deployed ledger modules) that have no ledger
+        /// of the month at the organisation; answered No, no ledger is made; a type whose ledger exists is not named.</summary>
+        [Fact]
+        public void AmortisedLedgerAsksForMissingCostSheets()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return b == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK; };
+            GEPSCBZFrame LSheet = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XHCLCBZ", new GEPSModuleContext(3));
+            try
+            {
+                WithPeriod(2026, 12, () => LSheet.NewBill());
+                Assert.True(LSheet.Save(null), LMessages);
+            }
+            finally
+            {
+                LSheet.Dispose();
+            }
+            Assert.Equal("", LMessages);
+            GEPSTXCBZFrame LTX = (GEPSTXCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.TXCBZ", new GEPSModuleContext(3));
+            try
+            {
+                WithPeriod(2026, 12, () => LTX.NewBill());
+                Assert.Equal("自有周转材料成本账，租赁周转材料成本账，自有机械成本账，租赁机械成本账，劳务分包成本账，专业分包成本账未生成，确定要建帐么;", LMessages);
+                Assert.False(LTX.HasDataChanged());
+            }
+            finally
+            {
+                LTX.Dispose();
+            }
+            LMessages = "";
+            Assert.True(Braletor.GEPS.Business.Modules.Common.CB.GEPSCBBizUtils.CheckCanCreateTZ(0, 2026, 12, new[] { "XHCLCBZ" }, 3));
+            Assert.False(Braletor.GEPS.Business.Modules.Common.CB.GEPSCBBizUtils.CheckCanCreateTZ(0, 2026, 12, new[] { "XHCLCBZ" }, 2));
+            Assert.Equal("消耗材料成本账未生成，确定要建帐么;", LMessages);
         }
     }
 }

@@ -86,6 +86,14 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
+# The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
+# (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
+CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),
+             ('ZYJXCBZ', '自有机械成本账'), ('ZLJXCBZ', '租赁机械成本账'), ('LWFBCBZ', '劳务分包成本账'), ('ZYFBCBZ', '专业分包成本账'),
+             ('LSSSCBZ', '临时设施成本账'), ('AQWSCBZ', '安全卫生成本账'), ('FYCBZ', '费用成本账')]
+MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
+                 for c, n in CBZ_TYPES]
+CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -195,6 +203,6 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
         bill = k == 'Bill'
         out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(code[7:] if bill else ""), quoteattr(code), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(code[7:] if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

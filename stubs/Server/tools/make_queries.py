@@ -393,6 +393,10 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
 # The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
 HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
                                                 "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
+# The cost-sheet types (DJLX: the BizTypeCode of the deployed cost ledger modules, named by the module) of RequiredDJLXs that
+# have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
+HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
+                                       'CB_CBZ.CBZID[(NF = @NF) and (YF = @YF) and (~DJID.DJLX = ?BizTypeCode) and (~DJID.BZJGID = @OrgID)].Exist', None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's

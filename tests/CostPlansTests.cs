@@ -831,6 +831,7 @@ namespace Braletor.GEPS.Tests
         }
 
         // Issue 27 part B: the fund plan's payment types and payees, the plan and analysis pickers.
+
         /// <summary>The fund plan's payment page (支付汇总): each payment type src names has its header row; 选择分供方 of a
         /// type offers that type's payees and takes their contracts with the amounts up to the month before the plan;
         /// each header row sums its payees' contract rows (arrears: settled less paid) and planned payments (fee items

@@ -16,6 +16,7 @@ using Braletor.GEPS.Business.Modules.JXZLYTD;
 using Braletor.GEPS.Business.Modules.JXZXJC;
 using Braletor.GEPS.Business.Modules.JXZYCBKMGJ;
 using Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection;
+using Braletor.GEPS.Business.Modules.XTCSSZ;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -302,6 +303,32 @@ namespace Braletor.GEPS.Tests
             }
         }
     
+        [Fact]
+        public void DaySheetCutOffSetOnTheSystemOptionsScreenGivesANewSheetItsPeriod()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            // cut-off today: the sheet is this month's; cut-off the day before: the next month's (in December the next year's)
+            foreach (int LCutOff in new[] { DateTime.Today.Day, DateTime.Today.Day - 1 })
+            {
+                using (GEPSModulePagesFrame LFrame = Open<GEPSModulePagesFrame>("MODULE.XTCSSZ"))
+                {
+                    GEPSXTCSSZ_QTCSSZDetailFram LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSXTCSSZ_QTCSSZDetailFram>().Single();
+                    LPage.Active();
+                    ((NumericUpDown)LPage.Controls.Find("seJXRTJSZ", true)[0]).Value = LCutOff;
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+                Restart();
+                using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    DateTime LPeriod = DateTime.Today.AddMonths(LCutOff < DateTime.Today.Day ? 1 : 0);
+                    Assert.Equal(new[] { LPeriod.Year, LPeriod.Month }, new[] { LBill.GetAsInteger("NF"), LBill.GetAsInteger("YF") });
+                    ((GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame")).Active();
+                }
+            }
+        }
+
         [Fact]
         public void CostSubjectOfACategoryGoesToItsMachinesAndTheOrgsLinksAreSaved()
         {

@@ -21,6 +21,8 @@ namespace Braletor.GEPS.Server
         public string Expr;
         /// <summary>Captions of the values 0, 1 ... of an integer field ("A;B"; null when none).</summary>
         public string Items;
+        /// <summary>Expression a new row's field starts with (null when none).</summary>
+        public string Default;
 
         public ServerField(string AName, string AType)
         {
@@ -56,7 +58,7 @@ namespace Braletor.GEPS.Server
             return AName != null && Tables.TryGetValue(AName, out LTable) ? LTable : null;
         }
 
-        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr/&gt;&lt;Const Name Value/&gt;...</summary>
+        /// <summary>Reads &lt;Schema&gt;&lt;Table Name Key Parent&gt;&lt;Field Name Type Ref Caption Precision Required Expr Default/&gt;&lt;Const Name Value/&gt;...</summary>
         public static ServerSchema Load(string AFileName)
         {
             ServerSchema LSchema = new ServerSchema();
@@ -76,6 +78,7 @@ namespace Braletor.GEPS.Server
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";
                     LField.Expr = (string)LFieldNode.Attribute("Expr");
                     LField.Items = (string)LFieldNode.Attribute("Items");
+                    LField.Default = (string)LFieldNode.Attribute("Default");
                     LTable.Fields.Add(LField);
                 }
                 foreach (XElement LConst in LNode.Elements("Const"))

@@ -277,7 +277,7 @@ namespace Braletor.GEPS.ServiceAgent
         }
 
         /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision, formulas and
-        /// references come from the server schema of ASource.</summary>
+        /// references and defaults come from the server schema of ASource.</summary>
         public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
         {
             ServerTableSchema LSource = Server.Schema.Find(ASource);
@@ -292,6 +292,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
                 LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
+                LFieldSchema.DefaultExpr = LDefined.Default;
                 if (LDefined.Items != null)
                     LFieldSchema.ExtPropDefs.AsString = "Items=" + LDefined.Items;
             }

@@ -189,6 +189,11 @@ for code, name in WEB:
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 
+# Settings screens made of src pages that no module screen hosts (the pages listed in their Module.xml).
+PAGES = [('MODULE.XTCSSZ', '系统参数设置', 'SystemOption;CBLXCSFSOption;CB_CBKMLXZD;System_ZJZFLXOption', 'Modules/XTCSSZ')]
+for code, name, details, folder in PAGES:
+    rows.append((code, name, 'TGEPSModulePagesFrame', '', details, 'Module', folder.split('/')[-1], folder))
+
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):

@@ -334,7 +334,14 @@ for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
 # Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
 # every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
+# the period settings page's fields (PeriodSettingsDetailFrame: period kind, cut-off day, year-end exception, locks) and the
+# cost method page's locks (GEPSXTCSSZ_CBBZCSFSDetailFrame.SetEnable)
+EXTRA['SystemOption'] += ' ' + ' '.join('%sZQLX:int %sZQ:int %sLW:bool %sZQReadonly:bool' % (p, p, p, p) for p in ('JFBL', 'JHTJ', 'CLPD', 'SBPD')) \
+    + ' CLZQLX:int CBZQLX:int CLZZQReadonly:bool CBZZQReadonly:bool JFBLZQReadOnly:bool JHTJLWReadonly:bool MBZRCBCSFSReadonly:bool JHCBCSFSReadonly:bool'
 ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
+# What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
+# or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
+DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
@@ -636,6 +643,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
+            req += ' Default=%s' % quoteattr(DEFAULTS[name][f]) if f in DEFAULTS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

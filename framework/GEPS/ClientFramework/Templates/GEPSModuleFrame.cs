@@ -227,4 +227,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return ModuleRecord != null && ModuleRecord.FindField(AFieldName) != null ? ModuleRecord.GetAsString(AFieldName) : "";
         }
     }
+
+    /// <summary>A module screen made of the pages its settings name (DetailPages/DetailPage, see
+    /// GEPSDetailFrame.CreateDetailPages), one tab each, like the pages GEPSJGCSSZFrame makes in code.</summary>
+    [Core.GEPSTypeRegister(Core.GEPSType.TCommonChildFrame, Key = "TGEPSModulePagesFrame")]
+    public class GEPSModulePagesFrame : GEPSModuleFrame
+    {
+        private readonly Braletor.GEPS.Controls.GEPSTabControl pcMain = new Braletor.GEPS.Controls.GEPSTabControl { Dock = DockStyle.Fill };
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            Controls.Add(pcMain);
+            pcMain.BringToFront();
+            GEPSDetailFrame.CreateDetailPages(this, pcMain);
+        }
+    }
 }

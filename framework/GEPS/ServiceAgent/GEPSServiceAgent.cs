@@ -293,6 +293,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.Required = LDefined.Required;
                 LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
                 LFieldSchema.DefaultExpr = LDefined.Default;
+                LFieldSchema.FillExpr = LDefined.Fill;
                 if (LDefined.Items != null)
                     LFieldSchema.ExtPropDefs.AsString = "Items=" + LDefined.Items;
             }

@@ -169,7 +169,8 @@ namespace Braletor.GEPS.Tests
         public void AmortisedLedgerAndLedgerByCategory()
         {
             string LMessages = "";
-            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return b == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK; };
+            const string LQuestion = "消耗材料成本账，自有周转材料成本账，租赁周转材料成本账，自有机械成本账，租赁机械成本账，劳务分包成本账，专业分包成本账未生成，确定要建帐么";
             GEPSTXCBZFrame LTX = (GEPSTXCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.TXCBZ", new GEPSModuleContext(3));
             WithPeriod(2026, 10, () => LTX.NewBill());
             Assert.Equal("2026/10", LTX.CurrentBill.DataRecord.GetAsInteger("NF") + "/" + LTX.CurrentBill.DataRecord.GetAsInteger("YF"));
@@ -178,7 +179,8 @@ namespace Braletor.GEPS.Tests
 
             GEPSCBZWithLBFrame LFrame = (GEPSCBZWithLBFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3));
             IGSPTable LList = LFrame.BizModel.TableByName("ModuleList", "");
-            Assert.Equal(new[] { "MODULE.CBZ", "MODULE.TXCBZ" }, LList.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")).OrderBy(c => c));
+            Assert.Equal(new[] { "MODULE.AQWSCBZ", "MODULE.CBZ", "MODULE.FYCBZ", "MODULE.LSSSCBZ", "MODULE.LWFBCBZ", "MODULE.TXCBZ", "MODULE.XHCLCBZ", "MODULE.ZLJXCBZ",
+                "MODULE.ZLZZCLCBZ", "MODULE.ZYFBCBZ", "MODULE.ZYJXCBZ", "MODULE.ZYZZCLCBZ" }, LList.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")).OrderBy(c => c));
             Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
             LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
             Assert.Single(LAll(LFrame).OfType<GEPSCBZFrame>());
@@ -189,17 +191,19 @@ namespace Braletor.GEPS.Tests
                 // the ledger module shown is opened anew: it lists the new ledger of November
                 GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
                 Assert.Contains("2026/11", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
-                Assert.Equal("", LMessages);
+                // the amortised ledger asks (answered Yes): on New, and in 统一新增 before the cost-sheet types' ledgers are made
+                Assert.Equal(LQuestion + ";" + LQuestion + ";", LMessages);
+                LMessages = "";
                 WithPeriod(2026, 10, () => LAddAll.Execute());
             }
             finally
             {
                 LFrame.Dispose();
             }
-            Assert.Equal("成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n;", LMessages);
+            Assert.StartsWith(LQuestion + ";成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n消耗材料成本账:建帐成功\r\n", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("~DJID.ModuleCode in ['MODULE.CBZ', 'MODULE.TXCBZ']").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
@@ -786,6 +790,127 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("施工文件", LVolume.GetAsString("AJTM"));
             IGSPRecord LEntry = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JG_ZLZJ_ML", null, null).CreateRecordList("ZLZJAJID = " + LVolume.ID).Cast<IGSPRecord>().Single();
             Assert.Equal("开工报告|规范表单|" + LForm.ID, LEntry.GetAsString("ZLTM") + "|" + LEntry.GetAsString("LY") + "|" + LEntry.GetAsInteger("DBGFFLZLID"));
+            Assert.Equal("", LMessages);
+        }
+
+        // Issue 27 part A: the required cost sheets, the bills' summary cost subject links, the subcontract statistics.
+
+        /// <summary>The amortised ledger's New asks for the cost-sheet types (deployed ledger modules) that have no ledger
+        /// of the month at the organisation; answered No, no ledger is made; a type whose ledger exists is not named.</summary>
+        [Fact]
+        public void AmortisedLedgerAsksForMissingCostSheets()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return b == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK; };
+            GEPSCBZFrame LSheet = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XHCLCBZ", new GEPSModuleContext(3));
+            try
+            {
+                WithPeriod(2026, 12, () => LSheet.NewBill());
+                Assert.True(LSheet.Save(null), LMessages);
+            }
+            finally
+            {
+                LSheet.Dispose();
+            }
+            Assert.Equal("", LMessages);
+            GEPSTXCBZFrame LTX = (GEPSTXCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.TXCBZ", new GEPSModuleContext(3));
+            try
+            {
+                WithPeriod(2026, 12, () => LTX.NewBill());
+                Assert.Equal("自有周转材料成本账，租赁周转材料成本账，自有机械成本账，租赁机械成本账，劳务分包成本账，专业分包成本账未生成，确定要建帐么;", LMessages);
+                Assert.False(LTX.HasDataChanged());
+            }
+            finally
+            {
+                LTX.Dispose();
+            }
+            LMessages = "";
+            Assert.True(Braletor.GEPS.Business.Modules.Common.CB.GEPSCBBizUtils.CheckCanCreateTZ(0, 2026, 12, new[] { "XHCLCBZ" }, 3));
+            Assert.False(Braletor.GEPS.Business.Modules.Common.CB.GEPSCBBizUtils.CheckCanCreateTZ(0, 2026, 12, new[] { "XHCLCBZ" }, 2));
+            Assert.Equal("消耗材料成本账未生成，确定要建帐么;", LMessages);
+        }
+
+        // Issue 27 part B: the fund plan's payment types and payees, the plan and analysis pickers.
+
+        /// <summary>The fund plan's payment page (支付汇总): each payment type src names has its header row; 选择分供方 of a
+        /// type offers that type's payees and takes their contracts with the amounts up to the month before the plan;
+        /// each header row sums its payees' contract rows (arrears: settled less paid) and planned payments (fee items
+        /// for 其他费用); switching to the page fills the plan's payment summary; all kept after a restart.</summary>
+        [Fact]
+        public void FundPlanPaymentTypesSumTheirPayees()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();
+            ChangeList LRows = new ChangeList();
+            LRows.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 610 }, { "YFID", 51 }, { "HTJE", 1000.0 }, { "BZJGID", 3 }, { "MC", "钢材采购" } },
+                new ServerRow { { "HTID", 611 }, { "HTPID", 610 }, { "YFID", 51 }, { "HTJE", 200.0 }, { "BZJGID", 3 } },
+                new ServerRow { { "HTID", 620 }, { "YFID", 55 }, { "HTJE", 500.0 }, { "BZJGID", 3 }, { "MC", "劳务分包" } } });
+            LRows.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 612 }, { "HTID", 610 } }, new ServerRow { { "FBHTID", 621 }, { "HTID", 620 } } });
+            LRows.Table("FB_YJS").Inserts.Add(new ServerRow { { "YJSID", 613 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 9, 15) }, { "JE", 400.0 } });
+            LRows.Table("FB_JS").Inserts.AddRange(new[] { new ServerRow { { "JSID", 614 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 10, 1) }, { "JE", 700.0 } },
+                new ServerRow { { "JSID", 615 }, { "FBHTID", 612 }, { "JSRQ", LDay(2026, 11, 5) }, { "JE", 50.0 } },
+                new ServerRow { { "JSID", 622 }, { "FBHTID", 621 }, { "JSRQ", LDay(2026, 8, 1) }, { "JE", 300.0 } } });
+            LRows.Table("QT_FKSQD").Inserts.AddRange(new[] { new ServerRow { { "FKSQDID", 616 }, { "HTID", 610 }, { "FKJE", 250.0 }, { "YZF", true }, { "FKRQ", LDay(2026, 10, 10) } },
+                new ServerRow { { "FKSQDID", 623 }, { "HTID", 620 }, { "FKJE", 100.0 }, { "YZF", true }, { "FKRQ", LDay(2026, 9, 10) } } });
+            GEPSServiceAgent.Server.Save(LRows);
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            string LOffered = "";
+            EventHandler LShown = (s, e) =>
+            {
+                Business.GEPSSelectPopupFrame LPopup = (Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame;
+                GSP.WinForm.GSPView LPayees = LPopup.PopupSelectDetailFrame.DataView;
+                LOffered += string.Join(",", Enumerable.Range(0, LPayees.RecordCount).Select(i => LPayees[i].GetAsString("MC"))) + ";";
+                IGSPRecord LPicked = null;
+                ((GEPSMultiSelectDetailFrame)LPopup.PopupSelectDetailFrame).MoveInRecord(LPayees[0], ref LPicked);
+                ((GEPSEditor)s).Ok();
+            };
+            Func<IGSPModel, string> LHeaders = m => string.Join(";", m.TableByName("FGFZFMXBT", "").CreateRecordList("").Cast<IGSPRecord>().Where(r => r.GetAsFloat("JHFK") != 0 || r.GetAsFloat("LJZFJE") != 0)
+                .Select(r => string.Join(" ", new[] { "ZFLX", "LJGJJE", "LJJSJE", "LJZFJE", "AHTQKJE", "JHFK" }.Select(f => r.GetAsString(f)))));
+            const string LExpected = "材料费 400 700 250 450 900;人工费 0 300 100 200 60;其他费用 0 0 0 0 15";
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = null;
+                WithPeriod(2026, 11, () => LBill = LFrame.NewBill());
+                Assert.Equal("材料费;机械使用费;人工费;专业分包费;其他费用;其他单位", string.Join(";", LFrame.BizModel.TableByName("FGFZFMXBT", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ZFLX"))));
+                GEPSZJSZJHZFMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHZFMXDetailFrame>().First();
+                LPage.Active();
+                foreach (string LType in new[] { "1 CL", "3 RGF" })
+                {
+                    LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("FGFZFMXBT", "").FindByID(int.Parse(LType.Split(' ')[0]));
+                    LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectFGF_" + LType.Split(' ')[1]).Execute();
+                }
+                Assert.Equal("甲钢铁贸易公司,乙建材公司;丙劳务公司;", LOffered);
+                IGSPTable LLines = LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "");
+                LLines.Locate("GYSID", 51).SetAsFloat("JHJE", 900);
+                LLines.Locate("GYSID", 55).SetAsFloat("JHJE", 60);
+                IGSPRecord LFee = LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").NewRecord();
+                LFee.SetAsInteger("BillID", LBill.ID);
+                LFee.SetAsInteger("ZJZFLXID", 5);
+                LFee.SetAsFloat("JHJE", 15);
+                LFrame.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").Append(LFee);
+                Assert.Equal(LExpected, LHeaders(LFrame.BizModel.ModelIntf));
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal(LExpected, LHeaders(LFrame.BizModel.ModelIntf));
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(t => t.Text == "支付汇总");
+                Assert.Equal("材料费 400 250 450 900", string.Join(";", LFrame.BizModel.TableByName("ZJSZJHZFHZ", "").CreateRecordList("JHFK = 900").Cast<IGSPRecord>()
+                    .Select(r => string.Join(" ", new[] { "MC", "LJFSJE", "LJZFJE", "QKJE", "JHFK" }.Select(f => r.GetAsString(f))))));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
             Assert.Equal("", LMessages);
         }
     }

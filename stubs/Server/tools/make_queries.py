@@ -393,6 +393,10 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
 # The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
 HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
                                                 "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
+# The cost-sheet types (DJLX: the BizTypeCode of the deployed cost ledger modules, named by the module) of RequiredDJLXs that
+# have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
+HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
+                                       'CB_CBZ.CBZID[(NF = @NF) and (YF = @YF) and (~DJID.DJLX = ?BizTypeCode) and (~DJID.BZJGID = @OrgID)].Exist', None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
@@ -444,7 +448,8 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
-HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX')]
+HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
+HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]

@@ -41,7 +41,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
-                'DBJC': 'AQ_ZRHF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame)
+                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores
+                'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
                 # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
@@ -86,6 +87,16 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
+# Screens src names only 单据: the name of their grid (AQJCGF's ggJCGF.GridName), page (GEPSAQZRHFDetailFrame) or code
+NAMES = {'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定'}
+# The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
+# (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
+CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),
+             ('ZYJXCBZ', '自有机械成本账'), ('ZLJXCBZ', '租赁机械成本账'), ('LWFBCBZ', '劳务分包成本账'), ('ZYFBCBZ', '专业分包成本账'),
+             ('LSSSCBZ', '临时设施成本账'), ('AQWSCBZ', '安全卫生成本账'), ('FYCBZ', '费用成本账')]
+MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
+                 for c, n in CBZ_TYPES]
+CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -130,6 +141,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
+    name = NAMES.get(code, name) if name == '单据' else name
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)
@@ -189,12 +201,17 @@ for code, name in WEB:
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 
+# Settings screens made of src pages that no module screen hosts (the pages listed in their Module.xml).
+PAGES = [('MODULE.XTCSSZ', '系统参数设置', 'SystemOption;CBLXCSFSOption;CB_CBKMLXZD;System_ZJZFLXOption', 'Modules/XTCSSZ')]
+for code, name, details, folder in PAGES:
+    rows.append((code, name, 'TGEPSModulePagesFrame', '', details, 'Module', folder.split('/')[-1], folder))
+
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
         out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(code[7:] if bill else ""), quoteattr(code), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(code[7:] if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

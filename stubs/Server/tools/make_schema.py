@@ -70,7 +70,8 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
-    'FGFZFMXBT': 'ZFLX:string',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
+    'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
+    'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -104,7 +105,10 @@ EXTRA = {
     # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
-    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool BZF:float',
+    # the safety inspection standards (AQJCGF): a standard, its check tables/items and check points by name, a point's
+    # standard score, which a joint check's point (DBJC) scores against (GEPSAQDBJCDetailFrame: PDFZ = DFL * BZF)
+    'AQ_JCGF': 'BM MC', 'AQ_JCGF_JCX': 'MC', 'AQ_JCGF_JCXM': 'MC BZF:float',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
@@ -333,18 +337,34 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
             'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
             'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
+# a payment type's header row (FGFZFMXBT: the payment type FGFZFMXBTID = its lines' BTID) sums the contract rows of its
+# payees in the plan SZJHID; arrears: settled less paid; the payment planned: its payees' and (其他费用) its fee items' JHJE
+_BT = "IsNull(ZJ_SZJH_FGFZFMX_HTMX.%s[(~SZJHFGFZFMXID.SZJHID = ?SZJHID) and (~SZJHFGFZFMXID.BTID = ?FGFZFMXBTID)].Sum, 0)"
+FORMULAS['FGFZFMXBT'] = dict([(f, _BT % f) for f in ('LJGJJE', 'LJJSJE', 'LJZFJE')] + [('AHTQKJE', _BT % 'LJJSJE' + ' - ' + _BT % 'LJZFJE'), (
+    'JHFK', 'IsNull(ZJ_SZJH_FGFZFMX.JHJE[(SZJHID = ?SZJHID) and (BTID = ?FGFZFMXBTID)].Sum, 0) + '
+    'IsNull(ZJ_SZJH_QTFYZFMX.JHJE[(BillID = ?SZJHID) and (ZJZFLXID = ?ZJZFLXID)].Sum, 0)')])
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
 # Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
 # every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
+# the period settings page's fields (PeriodSettingsDetailFrame: period kind, cut-off day, year-end exception, locks) and the
+# cost method page's locks (GEPSXTCSSZ_CBBZCSFSDetailFrame.SetEnable)
+EXTRA['SystemOption'] += ' ' + ' '.join('%sZQLX:int %sZQ:int %sLW:bool %sZQReadonly:bool' % (p, p, p, p) for p in ('JFBL', 'JHTJ', 'CLPD', 'SBPD')) \
+    + ' CLZQLX:int CBZQLX:int CLZZQReadonly:bool CBZZQReadonly:bool JFBLZQReadOnly:bool JHTJLWReadonly:bool MBZRCBCSFSReadonly:bool JHCBCSFSReadonly:bool'
 ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
+# What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
+# or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
+DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
+# a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
+FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -645,6 +665,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
+            req += ' Default=%s' % quoteattr(DEFAULTS[name][f]) if f in DEFAULTS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():
             out.write('    <Const Name="%s" Value="%d" />\n' % (cn, cv))

@@ -928,6 +928,49 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LPicked.ID + " 30 " + LRepair.ID, LRepairItem.GetAsInteger("ZLCCDWXXMXID") + " " + LRepairItem.GetAsFloat("JE") + " " + LRepairItem.GetAsInteger("ZLJSDWXMXID"));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
+
+            // MODULE.CLCZFCD: a return bill made 2026-11-20; its page 维修明细 (TGEPSCLCZFCD_WXMXDetailFrame) picks 扣件维修
+            // with 选择维修项 (edtrSelectCZHTCLWXX) under its repair row; amount 8.
+            GEPSBillFrame LReturn = Open("MODULE.CLCZFCD");
+            Braletor.GEPS.Business.Modules.CLCZFCD.GEPSCLCZFCD_WXMXDetailFrame LReturnPage = Page<Braletor.GEPS.Business.Modules.CLCZFCD.GEPSCLCZFCD_WXMXDetailFrame>(LReturn);
+            LReturn.NewBill();
+            LReturn.BizModel.TableByName("DJ", "").FindByID(LReturn.CurrentBill.DataRecord.GetAsInteger("DJID")).SetAsFloat("BZRQ", new DateTime(2026, 11, 20).ToOADate());
+            IGSPRecord LReturnRow = Rows(LReturnPage).Single();
+            LReturnPage.dsBillDetail.CurrentRecord = LReturnRow;
+            LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                IGSPTable LOffer = ((GEPSModuleGridMultiCheckBoxPopupFrame)LEditor.EditorFrame).tblData.TableIntf;
+                Enumerable.Range(0, LOffer.RecordCount).Select(i => LOffer[i]).Single(r => r.GetAsString("MC") == "扣件维修").SetAsBoolean("Checked", true);
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(LReturnPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectWXX").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            IGSPRecord LReturnItem = LReturn.BizModel.TableByName("CL_CZFCD_WXXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LReturnRow.ID + " 4", LReturnItem.GetAsInteger("CZFCDMXID") + " " + LReturnItem.GetAsFloat("DJ"));
+            LReturnItem.SetAsFloat("_WXJE", 8);
+            LReturn.LogCommand();
+            Assert.True(LReturn.Save(null));
+            Restart();
+
+            // MODULE.CZZZCLJSD: the contract and 2026-11-30 bring the return bill's repair row (8) and its item.
+            GEPSBillFrame LOut = Open("MODULE.CZZZCLJSD");
+            IGSPRecord LOutBill = LOut.NewBill();
+            LOutBill.SetAsInteger("ZLHTID", LContractID);
+            LOutBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            IGSPRecord LOutRepair = LOut.BizModel.TableByName("CL_CZJSD_WXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LReturnRow.ID + " 8", LOutRepair.GetAsInteger("CZFCDMXID") + " " + LOutRepair.GetAsFloat("_JE"));
+            IGSPRecord LOutItem = LOut.BizModel.TableByName("CL_CZJSD_WXXMX", "").CreateRecordList("", null).Single();
+            Assert.Equal(LReturnItem.ID + " 8 " + LOutRepair.ID, LOutItem.GetAsInteger("CZFCDWXXMXID") + " " + LOutItem.GetAsFloat("JE") + " " + LOutItem.GetAsInteger("CZJSDWXMXID"));
+            LOut.LogCommand();
+            Assert.True(LOut.Save(null));
         }
     }
 }

@@ -343,9 +343,15 @@ HAND = OrderedDict([
                               '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) and ((~BillID.BZJGID = @ContextOrgID) or '
                               'IsChildRecord(~BillID.~BZJGID.OrgPID, @ContextOrgID)) group by CLID, DWHSID, FBJGID', None)]),
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
-    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
-    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
-                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
+    # as the accrual's, and the contract's stop notices; the repair rows and items of the return bills (CLCZFCD) made up
+    # to JSRQ whose items are the contract's; the return bills hold no material, so no losses or new materials.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+                                        ('WXMX', 'CL_CZFCD_MX', 'select CZFCDMXID, CL_CZFCD_WXXMX._WXJE[CZFCDMXID = ?CZFCDMXID].Sum as WXJE from '
+                                         'CL_CZFCD_MX where CL_CZFCD_WXXMX.CZFCDWXXMXID[(CZFCDMXID = ?CZFCDMXID) and (~ZLHTWXXMXID.BillID = '
+                                         '@ZLHTID)].Count > 0 and (~CZFCDID.~DJID.BZRQ <= @JSRQ)', None),
+                                        ('WXXMX', 'CL_CZFCD_WXXMX', 'select CZFCDWXXMXID, CZFCDMXID, _WXJE as JE from CL_CZFCD_WXXMX where '
+                                         '(~ZLHTWXXMXID.BillID = @ZLHTID) and (~CZFCDMXID.~CZFCDID.~DJID.BZRQ <= @JSRQ)', None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),

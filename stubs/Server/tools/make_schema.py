@@ -227,6 +227,12 @@ EXTRA = {
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date JFDW:string '
                      'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
     'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    # its repairs: a return bill's repair row and items (GEPSCZZZCLJSDFrame.CopyDetailData, which locates an item by CZJSDID)
+    'CL_CZJSD_WXMX': 'CZFCDMXID:int:CL_CZFCD_MX _JE:float',
+    'CL_CZJSD_WXXMX': 'BillID:int:CL_CZJSD CZFCDWXXMXID:int:CL_CZFCD_WXXMX JE:float CZJSDWXMXID:int:CL_CZJSD_WXMX CZJSDID:int',
+    # the lease-out return bill's rows and their repair items, picked from the contracts' items at their price
+    # (GEPSCLCZFCD_WXMXDetailFrame.SelectWXXMX, which also clears the row's _WXJE)
+    'CL_CZFCD_MX': '_WXJE:float', 'CL_CZFCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
@@ -331,7 +337,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
-            'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'},
+            'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},

@@ -829,5 +829,54 @@ namespace Braletor.GEPS.Tests
             Assert.False(Braletor.GEPS.Business.Modules.Common.CB.GEPSCBBizUtils.CheckCanCreateTZ(0, 2026, 12, new[] { "XHCLCBZ" }, 2));
             Assert.Equal("消耗材料成本账未生成，确定要建帐么;", LMessages);
         }
+
+        /// <summary>The bills' summary cost subject links: a row per material and subject of this month's issue bills not
+        /// entered in a cost ledger; a subject set on a row and saved from the host reaches those bills' items of that
+        /// material and old subject (the server's posting), not an entered bill's, and is there after a restart.</summary>
+        [Fact]
+        public void SummaryCostSubjectLinkReachesTheBillsItems()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            double LToday = DateTime.Today.ToOADate();
+            ChangeList LBills = new ChangeList();
+            LBills.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900201 }, { "DJLX", "CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LToday } },
+                new ServerRow { { "DJID", 900202 }, { "DJLX", "CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LToday }, { "CBZJZBZ", true } } });
+            LBills.Table("CL_CKD").Inserts.AddRange(new[] { new ServerRow { { "CKDID", 900211 }, { "DJID", 900201 } }, new ServerRow { { "CKDID", 900212 }, { "DJID", 900202 } } });
+            LBills.Table("CL_CKD_MX").Inserts.AddRange(new[] { new ServerRow { { "CKDMXID", 900221 }, { "CKDID", 900211 }, { "CLID", 21 }, { "CKSL", 2.0 } },
+                new ServerRow { { "CKDMXID", 900222 }, { "CKDID", 900211 }, { "CLID", 21 }, { "CKSL", 3.0 } },
+                new ServerRow { { "CKDMXID", 900223 }, { "CKDID", 900211 }, { "CLID", 22 }, { "CBKMID", 61 }, { "CKSL", 1.0 } },
+                new ServerRow { { "CKDMXID", 900224 }, { "CKDID", 900212 }, { "CLID", 21 }, { "CKSL", 4.0 } } });
+            GEPSServiceAgent.Server.Save(LBills);
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            Func<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame, IGSPRecord[]> LRows = f => LAll(f).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>()
+                .Single().BizModel.TableByName("DJCBKMGJHZ", "").CreateRecordList("").Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame LFrame = (Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                IGSPRecord[] LSummary = LRows(LFrame);
+                Assert.Equal("螺纹钢/0/5,圆钢/61/1", string.Join(",", LSummary.Select(r => r.GetAsString("CLMC") + "/" + r.GetAsInteger("CBKMID") + "/" + r.GetAsFloat("CKSL"))));
+                LSummary[0].SetAsInteger("CBKMID", 62);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Restart();
+            Assert.Equal("62,62,61,0", string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CKD_MX", null, null).CreateRecordList("CKDMXID >= 900221")
+                .Cast<IGSPRecord>().OrderBy(r => r.ID).Select(r => r.GetAsInteger("CBKMID"))));
+            LFrame = (Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3));
+            try
+            {
+                Assert.Equal("人工费/5,材料费/1", string.Join(",", LRows(LFrame).Select(r => r.GetAsString("CBKMMC") + "/" + r.GetAsFloat("CKSL"))));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
     }
 }

@@ -22,6 +22,8 @@ namespace Braletor.GEPS.Server
     public class ChangeList
     {
         public List<TableChange> Tables = new List<TableChange>();
+        /// <summary>The arguments of the save (names case-insensitive).</summary>
+        public Dictionary<string, object> Arguments = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>The change of a table, created when missing.</summary>
         public TableChange Table(string ATableName)

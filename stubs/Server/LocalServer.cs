@@ -140,7 +140,7 @@ namespace Braletor.GEPS.Server
             lock (FLock)
             {
                 List<ServerTable> LChanged = new List<ServerTable>();
-                foreach (TableChange LChange in AChanges.Tables)
+                foreach (TableChange LChange in PostCostSubjectLinks(AChanges, LChanged) ? new List<TableChange>() : AChanges.Tables)
                 {
                     ServerTable LTable = LChanged.Find(t => string.Equals(t.Name, GetTable(LChange.TableName).Name, StringComparison.OrdinalIgnoreCase));
                     if (LTable == null)

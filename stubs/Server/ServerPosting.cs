@@ -1,5 +1,5 @@
 // Stands in for the application server's rules and postings on save: one ledger a month, the rows a saved bill makes in
-// other tables.
+// other tables, the cost subjects a summary link sets on the bills' items.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +32,43 @@ namespace Braletor.GEPS.Server
                         throw new ServerException(string.Format("{0}年{1}月已建帐", LRow.Get("NF"), LRow.Get("YF")));
                 }
             }
+        }
+
+        /// <summary>A save of the bills' summary cost subject links (GEPSDJCBKMGJHZFrame: arguments CBKMOldID, CBKMNewID, the
+        /// summary columns as string arrays, MasterName, DetailNames, MasterFieldName) stores none of its own rows: for each
+        /// changed summary row i, the items of DetailNames whose columns hold the row's values and whose subject (CBKMID) is
+        /// CBKMOldID[i] (-1: none) take CBKMNewID[i] (-1: none), unless their bill (MasterName through MasterFieldName) is
+        /// entered in a cost ledger (DJ.CBZJZBZ). False for any other save.</summary>
+        private bool PostCostSubjectLinks(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            object LNewIDs, LOldIDs;
+            if (!AChanges.Arguments.TryGetValue("CBKMNewID", out LNewIDs) || !AChanges.Arguments.TryGetValue("CBKMOldID", out LOldIDs))
+                return false;
+            int[] LNew = (int[])LNewIDs, LOld = (int[])LOldIDs;
+            List<KeyValuePair<string, object>> LColumns = AChanges.Arguments.Where(p => p.Value is string[]).ToList();
+            ServerTable LMasters = GetTable((string)AChanges.Arguments["MasterName"]), LDJs = GetTable("DJ");
+            Func<ServerTable, object, ServerRow> LFind = (t, id) => id is int && t.IndexOf((int)id) >= 0 ? t.Rows[t.IndexOf((int)id)] : null;
+            foreach (string LName in ((string)AChanges.Arguments["DetailNames"]).Split(';').Where(n => n.Trim().Length > 0))
+            {
+                ServerTable LItems = GetTable(LName.Trim()).Clone();
+                int LCount = 0;
+                foreach (ServerRow LItem in LItems.Rows)
+                {
+                    ServerRow LMaster = LFind(LMasters, LItem.Get((string)AChanges.Arguments["MasterFieldName"]));
+                    ServerRow LDJ = LMaster == null ? null : LFind(LDJs, LMaster.Get("DJID"));
+                    if (LDJ != null && true.Equals(ServerSchema.Convert(LDJ.Get("CBZJZBZ"), "bool")))
+                        continue;
+                    int i = Enumerable.Range(0, LNew.Length).Where(n => LNew[n] != LOld[n] && Equals(LItem.Get("CBKMID"), LOld[n] < 0 ? null : (object)LOld[n])
+                        && LColumns.All(c => ((string[])c.Value)[n] == System.Convert.ToString(LItem.Get(c.Key), System.Globalization.CultureInfo.InvariantCulture))).DefaultIfEmpty(-1).First();
+                    if (i < 0)
+                        continue;
+                    LItems.SetValue(LItem, "CBKMID", LNew[i] < 0 ? null : (object)LNew[i]);
+                    LCount++;
+                }
+                if (LCount > 0)
+                    AChanged.Add(LItems);
+            }
+            return true;
         }
 
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in

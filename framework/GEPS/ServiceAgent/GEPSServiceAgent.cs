@@ -194,10 +194,13 @@ namespace Braletor.GEPS.ServiceAgent
             AModel.CommandLog.MakeSavePoint();
         }
 
-        /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step.</summary>
-        public static void Save(IList<GSPTableChange> AChanges)
+        /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step, with
+        /// the arguments the saving frame gives (the server's postings read them).</summary>
+        public static void Save(IList<GSPTableChange> AChanges, IGEPSArguments AArguments = null)
         {
             ChangeList LChanges = new ChangeList();
+            foreach (string LName in AArguments == null ? new string[0] : AArguments.Names)
+                LChanges.Arguments[LName] = AArguments[LName];
             foreach (GSPTableChange LTableChange in AChanges)
             {
                 GSPRecordChange LFirst = LTableChange.Records.Find(r => r.Record != null);
@@ -326,7 +329,7 @@ namespace Braletor.GEPS.ServiceAgent
 
         public IGEPSArguments Save(string AModuleCode, string AName, DataState AState, IList<GSPTableChange> AChanges, IGEPSArguments AArguments)
         {
-            GEPSServiceAgent.Save(AChanges);
+            GEPSServiceAgent.Save(AChanges, AArguments);
             return null;
         }
     }

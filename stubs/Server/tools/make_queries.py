@@ -397,6 +397,16 @@ HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code
 # have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
 HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
                                        'CB_CBZ.CBZID[(NF = @NF) and (YF = @YF) and (~DJID.DJLX = ?BizTypeCode) and (~DJID.BZJGID = @OrgID)].Exist', None)]
+# The summary links (GEPSDJCBKMGJHZFrame, Module.xml GJXItems CLID over CL_CKD / CL_CKD_MX): per material and subject the
+# items of the organisation's issue bills dated FSKSRQ..FSJSRQ, entered in a cost ledger or not (RZBZ 1 / 2), all of the
+# bill's items linked or not (KMGJBZ 1 / 2); 0 or none: any; the materials and subjects the rows name.
+_DJ = '~CKDID.~DJID.'
+HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where (%sBZJGID = @ContextOrgID) and '
+                              '((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
+                              '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
+                              '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
+                              '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist)) group by CLID, CBKMID' % ((_DJ,) * 5), None),
+                             ('CL_CLZD', None, None, None), ('CB_CBKMZD', None, None, None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's

@@ -301,6 +301,10 @@ EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
 EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
+# The material issue bills' summary cost subject links (MODULE.DJCBKMGJHZ, GEPSDJCBKMGJHZFrame): a row per material and
+# subject of the bills' items, with the material's name, spec and unit and the quantity issued.
+EXTRA['DJCBKMGJHZ'] = 'DJCBKMGJHZID:int CLID:int:CL_CLZD CLMC GGXH JLDW CBKMID:int:CB_CBKMZD CBKMMC CKSL:float'
+FORMULA['DJCBKMGJHZ'] = {'CLMC': '~CLID.MC', 'GGXH': '~CLID.GGXH', 'JLDW': '~CLID.JLDW', 'CBKMMC': '~CBKMID.MC'}
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them

@@ -308,13 +308,16 @@ namespace Braletor.GEPS.Tests
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
             // cut-off today: the sheet is this month's; cut-off the day before: the next month's (in December the next year's)
-            foreach (int LCutOff in new[] { DateTime.Today.Day, DateTime.Today.Day - 1 })
+            foreach (int LDayBefore in new[] { 0, 1 })
             {
+                int LCutOff = DateTime.Today.Day - LDayBefore;
                 using (GEPSModulePagesFrame LFrame = Open<GEPSModulePagesFrame>("MODULE.XTCSSZ"))
                 {
                     GEPSXTCSSZ_QTCSSZDetailFram LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSXTCSSZ_QTCSSZDetailFram>().Single();
                     LPage.Active();
-                    ((NumericUpDown)LPage.Controls.Find("seJXRTJSZ", true)[0]).Value = LCutOff;
+                    NumericUpDown LDay = (NumericUpDown)LPage.Controls.Find("seJXRTJSZ", true)[0];
+                    LDay.Value = LCutOff;
+                    LCutOff = (int)LDay.Value; // the page keeps the day within 1..31
                     LFrame.LogCommand();
                     Assert.True(LFrame.Save(null));
                 }

@@ -70,7 +70,8 @@ EXTRA = {
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'ZJ_SZJH_FGFZFMX': 'JHJE:float',
-    'FGFZFMXBT': 'ZFLX:string',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
+    'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
+    'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -104,7 +105,10 @@ EXTRA = {
     # the first evaluation's list rows: in force (set on audit) and already added to the directory (加入名录)
     'GYSCP': 'SXBZ:bool YJRML:bool', 'GYSCPWithGCXX': 'SXBZ:bool YJRML:bool', 'GYSCPWithLB': 'SXBZ:bool YJRML:bool',
     # the inspections' 导出整改项 flags (GEPSGCAQJCFrame, GEPSZLJCFrame)
-    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool',
+    'GCAQJC': 'DCBZ:bool', 'ZL_JC': 'YDC:bool', 'AQ_DBJC_JCXM': 'DCBZ:bool BZF:float',
+    # the safety inspection standards (AQJCGF): a standard, its check tables/items and check points by name, a point's
+    # standard score, which a joint check's point (DBJC) scores against (GEPSAQDBJCDetailFrame: PDFZ = DFL * BZF)
+    'AQ_JCGF': 'BM MC', 'AQ_JCGF_JCX': 'MC', 'AQ_JCGF_JCXM': 'MC BZF:float',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
@@ -192,7 +196,10 @@ EXTRA = {
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
-    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float _WXJE:float',
+    # an exit row's repair items: the contract's item picked and its price (GEPSZLZZCLCCD_WXXMXDetailFrame.SelectWXXMX,
+    # which also clears the row's _WXJE)
+    'CL_ZLCCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
@@ -323,11 +330,19 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
+            'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
             'LBMXZ_SUM': {'QMJE': 'QCJE + ZJJE - JSJE', 'QMSL': 'QCSL + ZJSL - JSSL'},
             'TZML_Result': {'Name': "IIF(Type = 1, AsString(NF) + '年', Type = 2, AsString(ZQ) + IIF(ZQMS = 1, '季度', '月'), CLLBMC)"}}
+# a payment type's header row (FGFZFMXBT: the payment type FGFZFMXBTID = its lines' BTID) sums the contract rows of its
+# payees in the plan SZJHID; arrears: settled less paid; the payment planned: its payees' and (其他费用) its fee items' JHJE
+_BT = "IsNull(ZJ_SZJH_FGFZFMX_HTMX.%s[(~SZJHFGFZFMXID.SZJHID = ?SZJHID) and (~SZJHFGFZFMXID.BTID = ?FGFZFMXBTID)].Sum, 0)"
+FORMULAS['FGFZFMXBT'] = dict([(f, _BT % f) for f in ('LJGJJE', 'LJJSJE', 'LJZFJE')] + [('AHTQKJE', _BT % 'LJJSJE' + ' - ' + _BT % 'LJZFJE'), (
+    'JHFK', 'IsNull(ZJ_SZJH_FGFZFMX.JHJE[(SZJHID = ?SZJHID) and (BTID = ?FGFZFMXBTID)].Sum, 0) + '
+    'IsNull(ZJ_SZJH_QTFYZFMX.JHJE[(BillID = ?SZJHID) and (ZJZFLXID = ?ZJZFLXID)].Sum, 0)')])
 # a first evaluation is in the directory (加入名录 done) once a unit of the directory was made from its evaluated unit
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
@@ -347,6 +362,9 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
+# a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
+FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -481,7 +499,7 @@ HOSTED = {
     'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
-    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int DJ:float', '', 'CL_ZLHT'),  # DJ: the repair price an exit bill's item copies
     # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
     'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
     'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),

@@ -958,6 +958,25 @@ namespace Braletor.GEPS.Tests
             LReturnItem.SetAsFloat("_WXJE", 8);
             LReturn.LogCommand();
             Assert.True(LReturn.Save(null));
+
+            // MODULE.ZLZZCLJSDTB: its page 维修明细 (TGEPSZLZZCLJSDTB_WXMXFrame) picks 扣件维修 under the bill's row the same way.
+            GEPSBillFrame LFilled = Open("MODULE.ZLZZCLJSDTB");
+            Braletor.GEPS.Business.Modules.CLZLJSDTB.GEPSZLZZCLJSDTB_WXMXFrame LFilledPage = Page<Braletor.GEPS.Business.Modules.CLZLJSDTB.GEPSZLZZCLJSDTB_WXMXFrame>(LFilled);
+            LFilled.NewBill();
+            LFilledPage.dsBillDetail.CurrentRecord = Rows(LFilledPage).Single();
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(LFilledPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectWXX").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            IGSPRecord LFilledItem = LFilled.BizModel.TableByName("CL_ZLJSD_WXXMX_TB", "").CreateRecordList("", null).Single();
+            Assert.Equal(Rows(LFilledPage).First().ID + " 4", LFilledItem.GetAsInteger("ZLJSDZLMXTBID") + " " + LFilledItem.GetAsFloat("DJ"));
+            LFilled.LogCommand();
+            Assert.True(LFilled.Save(null));
             Restart();
 
             // MODULE.CZZZCLJSD: the contract and 2026-11-30 bring the return bill's repair row (8) and its item.

@@ -233,6 +233,8 @@ EXTRA = {
     # the lease-out return bill's rows and their repair items, picked from the contracts' items at their price
     # (GEPSCLCZFCD_WXMXDetailFrame.SelectWXXMX, which also clears the row's _WXJE)
     'CL_CZFCD_MX': '_WXJE:float', 'CL_CZFCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
+    # the same for the filled-in lease settlement's rows (GEPSZLZZCLJSDTB_WXMXFrame.SelectWXXMX)
+    'CL_ZLJSD_WXXMX_TB': 'BillID:int:ZL_ZZCLJSDTB ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs

@@ -267,6 +267,9 @@ namespace Braletor.GSP.WinForm
             if (LIndex >= 0)
                 return RowNodes[LIndex].ViewProviderItem;
             foreach (GSPViewProviderItem LItem in ViewProviders)
+                if (ARecord != null && string.Equals(LItem.TableName, ARecord.Table.Name, StringComparison.OrdinalIgnoreCase))
+                    return LItem; // a record not shown (a detail without its master) belongs to the item of its table
+            foreach (GSPViewProviderItem LItem in ViewProviders)
                 if (LItem.IsDefault || ViewProviders.Count == 1)
                     return LItem;
             return ViewProviders.Count > 0 ? ViewProviders[0] : null;

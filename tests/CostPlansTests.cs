@@ -879,6 +879,45 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
         }
 
+        /// <summary>A subcontract budget's save computes its statistics (GEPSFBYSCBKMGJModuleHandler): its items' amounts by
+        /// cost subject type and subject, and item by item, stored for the budget and replaced on the next save.</summary>
+        [Fact]
+        public void SubcontractBudgetStatisticsSumItsItems()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBYS", new GEPSModuleContext(3));
+            Func<string, string, string> LStored = (t, f) => string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), t, null, null).CreateRecordList("")
+                .Cast<IGSPRecord>().OrderBy(r => r.GetAsFloat("JE")).ThenBy(r => r.GetAsInteger("CBKMID")).Select(r => string.Join(" ", f.Split(' ').Select(x => r.GetAsString(x)))));
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                IGSPRecord[] LItems = new IGSPRecord[3];
+                for (int i = 0; i < 3; i++)
+                {
+                    LPage.acAdd.Update();
+                    LPage.acAdd.Execute();
+                    LItems[i] = LPage.dsBillDetail.CurrentRecord;
+                    LItems[i].SetAsString("MC", "项" + i);
+                    LItems[i].SetAsInteger("CBKMLXID", 1);
+                    LItems[i].SetAsInteger("CBKMID", i == 2 ? 61 : 62);
+                    LItems[i].SetAsFloat("JE", 100 * (i + 1));
+                }
+                Assert.True(LFrame.Save(null), LMessages);
+                Assert.Equal("1 61 300 LWFBYJS;1 62 300 LWFBYJS", LStored("YS_KMTJ", "CBKMLXID CBKMID JE DJLX"));
+                LItems[0].SetAsFloat("JE", 500);
+                Assert.True(LFrame.Save(null), LMessages);
+                Assert.Equal(LBill.ID + " 1 61 300;" + LBill.ID + " 1 62 700", LStored("YS_KMTJ", "YSID CBKMLXID CBKMID JE"));
+                Assert.Equal("项1 62 200;项2 61 300;项0 62 500", LStored("YS_DXTJ", "MC CBKMID JE"));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
+
         // Issue 27 part B: the fund plan's payment types and payees, the plan and analysis pickers.
 
         /// <summary>The fund plan's payment page (支付汇总): each payment type src names has its header row; 选择分供方 of a

@@ -407,6 +407,17 @@ HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL
                               '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
                               '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist)) group by CLID, CBKMID' % ((_DJ,) * 5), None),
                              ('CL_CLZD', None, None, None), ('CB_CBKMZD', None, None, None)]
+# The subcontract budget's statistics (GEPSCZTJJJCXCalculator stores the result rows of budget YSID): its items' amounts
+# (leaf items: the tree's parents carry no amount of their own) by cost subject type and subject, and by item.
+_YSLEAF = '(BillID = @YSID) and not YSFYX.YSFYXID[PID = ?YSFYXID].Exist'
+HAND['Module.FBCBKMGJ.YJS.CZTJData'] = [('YS_KMTJ', None, 'select BillID as YSID, @DJLX as DJLX, CBKMLXID, CBKMID, Sum(JE) as JE from YSFYX where %s '
+                                         'group by BillID, CBKMLXID, CBKMID' % _YSLEAF, None)]
+HAND['Module.FBCBKMGJ.JS.CZTJData'] = [('YS_DXTJ', None, 'select BillID as YSID, @DJLX as DJLX, YSFYXID, MC, CBKMID, CLID, JE from YSFYX where %s'
+                                        % _YSLEAF, None)]
+# A ledger's month's output statistics (GEPSHSTZFrame.ReCalcCZTJ): the subcontract statistics bills (FB_CZTJ) of NF/YF of the
+# organisation BZJGID whose type has DJLX (its setting TJDJLXParamter, default CZTJ) in it.
+HAND['Module.HSTZ.CZTJData'] = [('SC_YDCZTJ', None, 'select DJID, NF, YF from FB_CZTJ where (NF = @NF) and (YF = @YF) and '
+                                 '(~DJID.BZJGID = @BZJGID) and (Pos(@DJLX, ~DJID.DJLX) > 0)', None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's

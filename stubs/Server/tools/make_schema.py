@@ -312,6 +312,11 @@ EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD I
 # subject of the bills' items, with the material's name, spec and unit and the quantity issued.
 EXTRA['DJCBKMGJHZ'] = 'DJCBKMGJHZID:int CLID:int:CL_CLZD CLMC GGXH JLDW CBKMID:int:CB_CBKMZD CBKMMC CKSL:float'
 FORMULA['DJCBKMGJHZ'] = {'CLMC': '~CLID.MC', 'GGXH': '~CLID.GGXH', 'JLDW': '~CLID.JLDW', 'CBKMMC': '~CBKMID.MC'}
+# The subcontract budgets' statistics (GEPSFBYSCBKMGJModuleHandler through GEPSCZTJJJCXCalculator, stored per budget YSID):
+# the budget's amounts by cost subject type and subject (Module.FBCBKMGJ.YJS.CZTJData) and by single item
+# (Module.FBCBKMGJ.JS.CZTJData), with the subcontract kind (DJLX LWFBYJS / ZYFBYJS).
+EXTRA['YS_KMTJ'] = 'YSKMTJID:int YSID:int:YS DJLX CBKMLXID:int:CB_CBKMLXZD CBKMID:int:CB_CBKMZD JE:float'
+EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:int:CB_CBKMZD CLID:int:CL_CLZD JE:float'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them

@@ -196,7 +196,10 @@ EXTRA = {
     # the revolving-material exit bill (GEPSZLZZCLCCDFrame: contract, exit date, supplier) and its rows' exit and loss
     # quantities, which its summary pages (出场汇总, 报损汇总) sum
     'CL_ZLCCD': 'ZLHTID:int:CL_ZLHT CCRQ:date GYSMC:string',
-    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float',
+    'CL_ZLCCD_MX': 'CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CCSL:float BSSL:float PCDJ:float _WXJE:float',
+    # an exit row's repair items: the contract's item picked and its price (GEPSZLZZCLCCD_WXXMXDetailFrame.SelectWXXMX,
+    # which also clears the row's _WXJE)
+    'CL_ZLCCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
@@ -224,6 +227,12 @@ EXTRA = {
     'CL_CZJSD_FCMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date JFDW:string '
                      'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
     'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD',
+    # its repairs: a return bill's repair row and items (GEPSCZZZCLJSDFrame.CopyDetailData, which locates an item by CZJSDID)
+    'CL_CZJSD_WXMX': 'CZFCDMXID:int:CL_CZFCD_MX _JE:float',
+    'CL_CZJSD_WXXMX': 'BillID:int:CL_CZJSD CZFCDWXXMXID:int:CL_CZFCD_WXXMX JE:float CZJSDWXMXID:int:CL_CZJSD_WXMX CZJSDID:int',
+    # the lease-out return bill's rows and their repair items, picked from the contracts' items at their price
+    # (GEPSCLCZFCD_WXMXDetailFrame.SelectWXXMX, which also clears the row's _WXJE)
+    'CL_CZFCD_MX': '_WXJE:float', 'CL_CZFCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
@@ -305,6 +314,15 @@ EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
 EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
+# The material issue bills' summary cost subject links (MODULE.DJCBKMGJHZ, GEPSDJCBKMGJHZFrame): a row per material and
+# subject of the bills' items, with the material's name, spec and unit and the quantity issued.
+EXTRA['DJCBKMGJHZ'] = 'DJCBKMGJHZID:int CLID:int:CL_CLZD CLMC GGXH JLDW CBKMID:int:CB_CBKMZD CBKMMC CKSL:float'
+FORMULA['DJCBKMGJHZ'] = {'CLMC': '~CLID.MC', 'GGXH': '~CLID.GGXH', 'JLDW': '~CLID.JLDW', 'CBKMMC': '~CBKMID.MC'}
+# The subcontract budgets' statistics (GEPSFBYSCBKMGJModuleHandler through GEPSCZTJJJCXCalculator, stored per budget YSID):
+# the budget's amounts by cost subject type and subject (Module.FBCBKMGJ.YJS.CZTJData) and by single item
+# (Module.FBCBKMGJ.JS.CZTJData), with the subcontract kind (DJLX LWFBYJS / ZYFBYJS).
+EXTRA['YS_KMTJ'] = 'YSKMTJID:int YSID:int:YS DJLX CBKMLXID:int:CB_CBKMLXZD CBKMID:int:CB_CBKMZD JE:float'
+EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:int:CB_CBKMZD CLID:int:CL_CLZD JE:float'
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
@@ -327,6 +345,8 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
+            'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
@@ -494,7 +514,7 @@ HOSTED = {
     'CL_ZLHT': ('CLZLHTID', None, 'DJID:int', '', None),
     'CL_ZLHT_CLMX': (None, None, 'BillID:int CLID:int CLLBID:int CLBM:string DWHSID:int ZLLX:int JCRQ:date CCRQ:date SL:float TZDJ:float '
                      'RZDJ:float YZDJ:float PCDJ:float JCHKSJFTS:int CCQTZJFTS:int ZLHTCLMXPID:int', '', 'CL_ZLHT'),
-    'CL_ZLHT_WXXMX': (None, None, 'BillID:int', '', 'CL_ZLHT'),
+    'CL_ZLHT_WXXMX': (None, None, 'BillID:int DJ:float', '', 'CL_ZLHT'),  # DJ: the repair price an exit bill's item copies
     # the machine purchase application (MODULE.JXGZSQ): its machine rows, which the acceptance bill refers to (JXYSD)
     'JX_GZSQ': ('GZSQID', None, 'DJID:int', '', None),
     'JX_GZSQ_MX': ('GZSQMXID', None, 'BillID:int JXID:int SL:float', '', 'JX_GZSQ'),

@@ -991,5 +991,20 @@ namespace Braletor.GEPS.Tests
             LOut.LogCommand();
             Assert.True(LOut.Save(null));
         }
+
+        [Fact]
+        public void ReturnLeasePlanAndContractPagesPickDictionaryMaterials()
+        {
+            // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLTHD, CLZLJH and CLZLHT: the picked materials become rows.
+            foreach (string LModule in new[] { "MODULE.CLTHD", "MODULE.CLZLJH", "MODULE.CLZLHT" })
+            {
+                GEPSBillFrame LFrame = Open(LModule);
+                GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);
+                LFrame.NewBill();
+                Pick(LPage, "选择字典材料", 21, 22);
+                Assert.Equal(new[] { 21, 22 }, Rows(LPage).Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+                Assert.True(LFrame.Save(null), LModule);
+            }
+        }
     }
 }

@@ -402,7 +402,7 @@ namespace Braletor.GSP.WinForm.Grids
                 LModel.LogCommand();
         }
 
-        /// <summary>Writes a cell text to the field by its data type (empty: null).</summary>
+        /// <summary>Writes a cell text to the field by its data type (empty: null; a float ending in % is a percentage).</summary>
         public static void WriteField(IGSPField AField, string AText)
         {
             if (string.IsNullOrEmpty(AText))
@@ -416,7 +416,10 @@ namespace Braletor.GSP.WinForm.Grids
                     AField.AsInteger = int.Parse(AText.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
                     break;
                 case TGSPDataType.dtFloat:
-                    AField.AsFloat = double.Parse(AText.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+                    // a rate typed as a percentage ("80%") is its fraction
+                    string LText = AText.Trim();
+                    AField.AsFloat = LText.EndsWith("%") ? double.Parse(LText.TrimEnd('%'), NumberStyles.Any, CultureInfo.CurrentCulture) / 100
+                        : double.Parse(LText, NumberStyles.Any, CultureInfo.CurrentCulture);
                     break;
                 case TGSPDataType.dtDateTime:
                     AField.AsFloat = DateTime.Parse(AText.Trim(), CultureInfo.CurrentCulture).ToOADate();

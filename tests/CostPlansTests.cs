@@ -913,5 +913,71 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal("", LMessages);
         }
+
+        /// <summary>A volume's 选择过程资料分类 offers the process-documents catalogue rows of its unit project that hold
+        /// documents, named by their standard forms; the ticked rows become catalogue entries of the volume with their
+        /// documents (来源 过程资料); an entry's 选择过程资料 offers its row's documents, those already taken marked; kept after a
+        /// restart.</summary>
+        [Fact]
+        public void CompletionArchivePicksProcessDocuments()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            ChangeList LRows = new ChangeList();
+            LRows.Table("JG_DBGF_FLZL").Inserts.AddRange(new[] { new ServerRow { { "DBGFFLZLID", 701 }, { "MC", "开工报告" } },
+                new ServerRow { { "DBGFFLZLID", 702 }, { "MC", "施工日志" } }, new ServerRow { { "DBGFFLZLID", 703 }, { "MC", "隐蔽验收" } } });
+            LRows.Table("JG_DBGF_ZJML").Inserts.Add(new ServerRow { { "ZJMLID", 704 }, { "MC", "表单目录" }, { "JMPZ", "<GridSetting/>" } });
+            LRows.Table("GCZLJL").Inserts.Add(new ServerRow { { "GCZLJLID", 710 }, { "BZJGID", 3 }, { "DWGCID", 1 } });
+            LRows.Table("JG_ZLDJ_MX").Inserts.AddRange(new[] { new ServerRow { { "ZLDJMXID", 711 }, { "BillID", 710 }, { "LX", 1 }, { "DBGFFLZLID", 701 }, { "ZJMLID", 704 } },
+                new ServerRow { { "ZLDJMXID", 712 }, { "BillID", 710 }, { "LX", 1 }, { "DBGFFLZLID", 702 }, { "ZJMLID", 704 } },
+                new ServerRow { { "ZLDJMXID", 713 }, { "BillID", 710 }, { "LX", 1 }, { "DBGFFLZLID", 703 }, { "ZJMLID", 704 } } });
+            LRows.Table("JG_ZLDJ_ZL").Inserts.AddRange(new[] { new ServerRow { { "ZLDJZLID", 721 }, { "ZLDJMXID", 711 }, { "MC", "开工报告-一号楼" } },
+                new ServerRow { { "ZLDJZLID", 722 }, { "ZLDJMXID", 711 }, { "MC", "开工报告-附件" } },
+                new ServerRow { { "ZLDJZLID", 723 }, { "ZLDJMXID", 712 }, { "MC", "施工日志-三月" } } });
+            GEPSServiceAgent.Server.Save(LRows);
+            IGSPRecord LProcess = GEPSServiceAgent.LoadTable(new GSPMemModel(), "GCZLJL", null, null).FindByID(710);
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LFrame = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            string LOffered = "";
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LData = ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).tblData.TableIntf;
+                LOffered += string.Join(",", Enumerable.Range(0, LData.RecordCount).Select(i => LData[i].GetAsString("MC") + (LData[i].GetAsBoolean("HasSelected") ? "*" : ""))) + ";";
+                for (int i = 0; i < LData.RecordCount; i++)
+                    LData[i].SetAsBoolean("Checked", !LData[i].GetAsBoolean("HasSelected"));
+                ((GEPSEditor)s).Ok();
+            };
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            Func<Control, string, GSP.WinForm.Actions.Action> LAction = (f, n) =>
+                GSP.WinForm.GSPComponent.OwnedBy(f).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == n);
+            int LBillID;
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LBillID = LFrame.CurrentBill.ID;
+                LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSwitch").Execute();
+                LAction(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSJGZLZJDetailFrame>().Single(), "acAdd").Execute();
+                GEPSJGZLZJMLDetailFrame LCatalogue = LAll(LFrame).OfType<GEPSJGZLZJMLDetailFrame>().Single();
+                LAction(LCatalogue, "acSelectGCZL").Execute();
+                Assert.Equal("开工报告,施工日志;", LOffered);
+                Assert.Equal("开工报告|过程资料|711;施工日志|过程资料|712", string.Join(";", LCatalogue.DataSourcedsBillDetail.ViewProviders[0].ViewProvider.ViewIntf.CreateRecordList("", null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("ZLTM") + "|" + r.GetAsString("LY") + "|" + r.GetAsInteger("ZLDJMXID"))));
+                LOffered = "";
+                LCatalogue.DataSourcedsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("JG_ZLZJ_ML", "").Locate("ZLDJMXID", 711);
+                LAction(LAll(LFrame).OfType<GEPSJGZLZJZLDetailFrame>().Single(), "acSelectGCZL").Execute();
+                Assert.Equal("开工报告-一号楼*,开工报告-附件*;", LOffered);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LFrame.Dispose();
+            }
+            Restart();
+            Assert.Equal("开工报告-一号楼|过程资料;开工报告-附件|过程资料;施工日志-三月|过程资料", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "JG_ZLZJ_ZL", null, null)
+                .CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + "|" + r.GetAsString("LY")).OrderBy(t => t)));
+            Assert.Equal("", LMessages);
+        }
     }
 }

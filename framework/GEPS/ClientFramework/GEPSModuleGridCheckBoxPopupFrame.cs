@@ -116,6 +116,8 @@ namespace Braletor.GEPS.ClientFramework
             CheckFieldName = GetConfigStrVal("CheckFieldName", CheckFieldName);
             AutoCheckDetail = GetConfigBoolVal("AutoCheckDetail", AutoCheckDetail);
             CanCheckExprCheck = GetConfigStrVal("CanCheckExpr", CanCheckExprCheck);
+            if (string.IsNullOrEmpty(ModuleCode))
+                ModuleCode = GetConfigStrVal("ModuleCode", ""); // what smModule loads, where the frame names nothing
             if (string.IsNullOrEmpty(tblData.TableName))
                 tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
         }

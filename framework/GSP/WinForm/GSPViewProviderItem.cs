@@ -186,9 +186,11 @@ namespace Braletor.GSP.WinForm
             return LView.Locate(PrimaryKeyFieldName, ARecord.GetValue(ParentKeyFieldName));
         }
 
-        /// <summary>The tree children of ARecord, in view order.</summary>
+        /// <summary>The tree children of ARecord, in view order (none in a list that is no tree).</summary>
         public List<IGSPRecord> ChildrenOf(IGSPRecord ARecord)
         {
+            if (string.IsNullOrEmpty(ParentKeyFieldName))
+                return new List<IGSPRecord>();
             return Group(ParentKeyFieldName, ARecord.GetIsNull(PrimaryKeyFieldName) ? null : ARecord.GetValue(PrimaryKeyFieldName));
         }
 

@@ -449,6 +449,15 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
+# the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,
+# with their documents' count (选择过程资料分类, GEPSXZGCZLMLFrame); a row's documents (选择过程资料, GEPSXZGCZLFrame) and
+# the documents of the rows picked (GEPSJGZLZJMLDetailFrame.DoHandleGCZLFLSelectedRecord)
+HAND['Editor.GCZLZJ.XZGCZLML'] = [('QueryResult', 'JG_ZLDJ_MX', 'select ZLDJMXID, ZJMLID, LX, ~DBGFFLZLID.MC as MC, JG_ZLDJ_ZL.ZLDJZLID['
+                                   'ZLDJMXID = ?ZLDJMXID].Count as BDCount, False as HasSelected from JG_ZLDJ_MX where (~BillID.DWGCID = '
+                                   '@DWGCID) and ((@BZJGID = 0) or (~BillID.BZJGID = @BZJGID))', None)]
+HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, MC as WJMC, MC, FileID, False as HasSelected from JG_ZLDJ_ZL '
+                               'where ZLDJMXID = @ZLDJMXID', None)]
+HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \

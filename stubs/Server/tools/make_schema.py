@@ -126,7 +126,12 @@ EXTRA = {
     # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
     # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
     'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX LX:int _SeqNo:int BillID:int:DBGFML', 'QueryResult': 'MC LX:int PID:int:QueryResult',
-    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 
+    # a process-documents catalogue row's standard form (~DBGFFLZLID.~FileID: GEPSGCZLJL_GCZLDetailFrame, GEPSJGZLZJZLDetailFrame)
+    # and bill; its documents (attachments: MC, FileID) and their copies in a volume, which keep the document copied
+    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
+    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
+    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',

@@ -251,11 +251,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             OnDefineReport(AReport);
         }
 
-        /// <summary>The editor registered as AName for the owner's module, editing AModifyView; this frame is its host
-        /// (told by AfterCloseEditor when it closes).</summary>
+        /// <summary>The editor AName of this frame's own settings (GetDefaultConfigNodePath), else registered as AName for
+        /// the owner's module, editing AModifyView; this frame is its host (told by AfterCloseEditor when it closes).</summary>
         public GEPSEditor CreateEditor(string AName, IGSPView AModifyView = null)
         {
-            return GEPSEditor.CreateEditor(MasterFrame, this, AName, AModifyView);
+            IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
+            IXMLNode LNode = LOwn == null || LOwn.FindSingleChildByName("Editors") == null ? null : LOwn.FindSingleChildByName("Editors").FindSingleChildByName(AName);
+            return LNode != null ? GEPSEditor.CreateEditor(MasterFrame, this, LNode, AModifyView) : GEPSEditor.CreateEditor(MasterFrame, this, AName, AModifyView);
         }
 
         /// <summary>An editor opened from this frame (its host) was closed: ACloseType how, AEditorCode its code.</summary>

@@ -343,9 +343,15 @@ HAND = OrderedDict([
                               '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) and ((~BillID.BZJGID = @ContextOrgID) or '
                               'IsChildRecord(~BillID.~BZJGID.OrgPID, @ContextOrgID)) group by CLID, DWHSID, FBJGID', None)]),
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
-    # as the accrual's, and the contract's stop notices; the return bills (CLCZFCD) hold no contract, date or material.
-    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None)]
-                                       + [(t, None, None, None) for t in ('BSMX', 'WXMX', 'WXXMX', 'NewCL')]),
+    # as the accrual's, and the contract's stop notices; the repair rows and items of the return bills (CLCZFCD) made up
+    # to JSRQ whose items are the contract's; the return bills hold no material, so no losses or new materials.
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+                                        ('WXMX', 'CL_CZFCD_MX', 'select CZFCDMXID, CL_CZFCD_WXXMX._WXJE[CZFCDMXID = ?CZFCDMXID].Sum as WXJE from '
+                                         'CL_CZFCD_MX where CL_CZFCD_WXXMX.CZFCDWXXMXID[(CZFCDMXID = ?CZFCDMXID) and (~ZLHTWXXMXID.BillID = '
+                                         '@ZLHTID)].Count > 0 and (~CZFCDID.~DJID.BZRQ <= @JSRQ)', None),
+                                        ('WXXMX', 'CL_CZFCD_WXXMX', 'select CZFCDWXXMXID, CZFCDMXID, _WXJE as JE from CL_CZFCD_WXXMX where '
+                                         '(~ZLHTWXXMXID.BillID = @ZLHTID) and (~CZFCDMXID.~CZFCDID.~DJID.BZRQ <= @JSRQ)', None)]
+                                       + [(t, None, None, None) for t in ('BSMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
@@ -397,6 +403,27 @@ HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code
 # have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
 HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
                                        'CB_CBZ.CBZID[(NF = @NF) and (YF = @YF) and (~DJID.DJLX = ?BizTypeCode) and (~DJID.BZJGID = @OrgID)].Exist', None)]
+# The summary links (GEPSDJCBKMGJHZFrame, Module.xml GJXItems CLID over CL_CKD / CL_CKD_MX): per material and subject the
+# items of the organisation's issue bills dated FSKSRQ..FSJSRQ, entered in a cost ledger or not (RZBZ 1 / 2), all of the
+# bill's items linked or not (KMGJBZ 1 / 2); 0 or none: any; the materials and subjects the rows name.
+_DJ = '~CKDID.~DJID.'
+HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where (%sBZJGID = @ContextOrgID) and '
+                              '((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
+                              '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
+                              '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
+                              '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist)) group by CLID, CBKMID' % ((_DJ,) * 5), None),
+                             ('CL_CLZD', None, None, None), ('CB_CBKMZD', None, None, None)]
+# The subcontract budget's statistics (GEPSCZTJJJCXCalculator stores the result rows of budget YSID): its items' amounts
+# (leaf items: the tree's parents carry no amount of their own) by cost subject type and subject, and by item.
+_YSLEAF = '(BillID = @YSID) and not YSFYX.YSFYXID[PID = ?YSFYXID].Exist'
+HAND['Module.FBCBKMGJ.YJS.CZTJData'] = [('YS_KMTJ', None, 'select BillID as YSID, @DJLX as DJLX, CBKMLXID, CBKMID, Sum(JE) as JE from YSFYX where %s '
+                                         'group by BillID, CBKMLXID, CBKMID' % _YSLEAF, None)]
+HAND['Module.FBCBKMGJ.JS.CZTJData'] = [('YS_DXTJ', None, 'select BillID as YSID, @DJLX as DJLX, YSFYXID, MC, CBKMID, CLID, JE from YSFYX where %s'
+                                        % _YSLEAF, None)]
+# A ledger's month's output statistics (GEPSHSTZFrame.ReCalcCZTJ): the subcontract statistics bills (FB_CZTJ) of NF/YF of the
+# organisation BZJGID whose type has DJLX (its setting TJDJLXParamter, default CZTJ) in it.
+HAND['Module.HSTZ.CZTJData'] = [('SC_YDCZTJ', None, 'select DJID, NF, YF from FB_CZTJ where (NF = @NF) and (YF = @YF) and '
+                                 '(~DJID.BZJGID = @BZJGID) and (Pos(@DJLX, ~DJID.DJLX) > 0)', None)]
 HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, Name from ModuleDeploy "
                                                    "where FrameKey = 'TGEPSJSTZDFrame' and Code <> 'MODULE.JSTZD'", None)]
 # The casualty statistics' summary (GEPSXMSWSGTJMXFrame.DoGenerateData): per organisation under the module's
@@ -460,7 +487,7 @@ HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, M
 HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
-HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]

@@ -666,7 +666,7 @@ namespace Braletor.GEPS.Tests
             {
                 Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
                 LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
-                Assert.Equal(new[] { "MODULE.DJCBKMGJBill" }, LFrame.BizModel.TableByName("ModuleList", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")));
+                Assert.Equal(new[] { "MODULE.CLCKDCBKMGJ" }, LFrame.BizModel.TableByName("ModuleList", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("ModuleCode")));
                 IGSPRecord LFilter = GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsFilter").CurrentRecord;
                 Assert.Equal(2, LFilter.GetAsInteger("RZBZ"));
                 Assert.Single(LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>());
@@ -871,6 +871,15 @@ namespace Braletor.GEPS.Tests
             try
             {
                 Assert.Equal("人工费/5,材料费/1", string.Join(",", LRows(LFrame).Select(r => r.GetAsString("CBKMMC") + "/" + r.GetAsFloat("CKSL"))));
+                // bill by bill (分单据挂接): the bill not entered, its items' subjects; one changed there is saved too
+                LAll(LFrame).OfType<RadioButton>().First(b => b.Text == "分单据挂接").PerformClick();
+                GEPSBillFrame LBillFrame = LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJBillFrame>().Single();
+                Assert.Equal(new[] { 900211 }, LBillFrame.dsBillList.RowNodes.Select(n => n.RecordIntf.ID));
+                IGSPTable LItems = LBillFrame.BizModel.TableByName("CL_CKD_MX", "");
+                Assert.Equal("62,62,61", string.Join(",", LItems.CreateRecordList("CKDID = 900211").Cast<IGSPRecord>().OrderBy(r => r.ID).Select(r => r.GetAsInteger("CBKMID"))));
+                LItems.FindByID(900223).SetAsInteger("CBKMID", 63);
+                Assert.True(LFrame.Save(null), LMessages);
+                Assert.Equal(63, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CKD_MX", null, null).FindByID(900223).GetAsInteger("CBKMID"));
             }
             finally
             {

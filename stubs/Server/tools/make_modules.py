@@ -97,6 +97,11 @@ CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转�
 MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
+# The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
+# names): the issue bills (DJLX CLCKD) with their item page.
+MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
+                  'Bill', 'CBKMGJ', 'Modules/CBKMGJ')]
+BIZ_TYPE = {'MODULE.CLCKDCBKMGJ': 'CLCKD'}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 
@@ -212,6 +217,6 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
         bill = k == 'Bill'
         out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(code[7:] if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

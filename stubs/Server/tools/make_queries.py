@@ -396,9 +396,9 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
-# The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
+# The bills' cost subject links (GEPSDJCBKMGJFrame): the issue bills' module it hosts, with its summary module (汇总模式).
 HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
-                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
+                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.CLCKDCBKMGJ'", None)]
 # The cost-sheet types (DJLX: the BizTypeCode of the deployed cost ledger modules, named by the module) of RequiredDJLXs that
 # have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
 HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
@@ -407,11 +407,16 @@ HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleD
 # items of the organisation's issue bills dated FSKSRQ..FSJSRQ, entered in a cost ledger or not (RZBZ 1 / 2), all of the
 # bill's items linked or not (KMGJBZ 1 / 2); 0 or none: any; the materials and subjects the rows name.
 _DJ = '~CKDID.~DJID.'
-HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where (%sBZJGID = @ContextOrgID) and '
-                              '((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
-                              '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
-                              '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
-                              '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist)) group by CLID, CBKMID' % ((_DJ,) * 5), None),
+_CKD_FILTER = ('(%sBZJGID = @ContextOrgID) and ((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
+               '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
+               '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
+               '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist))')
+# The same bills one by one (GEPSDJCBKMGJBillFrame, MODULE.CLCKDCBKMGJ) with their items.
+HAND['MODULE.CLCKDCBKMGJ'] = [('CL_CKD', None, 'select * from CL_CKD where ' + _CKD_FILTER % (('~DJID.',) * 5), None),
+                              ('CL_CKD_MX', None, 'select * from CL_CKD_MX where ' + _CKD_FILTER % ((_DJ,) * 5), None)] + [
+                              (t, None, None, None) for t in 'DJ CL_CLZD CL_CLLBZD CB_CBKMZD Org'.split()]
+HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where %s group by CLID, CBKMID'
+                              % (_CKD_FILTER % ((_DJ,) * 5)), None),
                              ('CL_CLZD', None, None, None), ('CB_CBKMZD', None, None, None)]
 # The subcontract budget's statistics (GEPSCZTJJJCXCalculator stores the result rows of budget YSID): its items' amounts
 # (leaf items: the tree's parents carry no amount of their own) by cost subject type and subject, and by item.

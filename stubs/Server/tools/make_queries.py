@@ -396,9 +396,9 @@ HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZ
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]
 # The notices by bill category (GEPSJSTZDWithLBFrame): the notice modules of the settlement types.
-# The bills' cost subject links (GEPSDJCBKMGJFrame): the bill module it hosts, with its summary module (汇总模式).
+# The bills' cost subject links (GEPSDJCBKMGJFrame): the issue bills' module it hosts, with its summary module (汇总模式).
 HAND['MODULE.DJCBKMGJ'] = [('ModuleList', None, "select ID as ModuleListID, Code as ModuleCode, 'MODULE.DJCBKMGJHZ' as ModuleCode_HZ, Name, "
-                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.DJCBKMGJBill'", None)]
+                                                "True as HZEnable from ModuleDeploy where Code = 'MODULE.CLCKDCBKMGJ'", None)]
 # The cost-sheet types (DJLX: the BizTypeCode of the deployed cost ledger modules, named by the module) of RequiredDJLXs that
 # have no cost ledger of the month NF/YF at the organisation OrgID (GEPSCBBizUtils.CheckCanCreateTZ).
 HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleDeploy where (BizTypeCode in [@RequiredDJLXs]) and not '
@@ -407,11 +407,16 @@ HAND['MODULE.CB.CheckRequiredCBZ'] = [('Result', None, 'select Name from ModuleD
 # items of the organisation's issue bills dated FSKSRQ..FSJSRQ, entered in a cost ledger or not (RZBZ 1 / 2), all of the
 # bill's items linked or not (KMGJBZ 1 / 2); 0 or none: any; the materials and subjects the rows name.
 _DJ = '~CKDID.~DJID.'
-HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where (%sBZJGID = @ContextOrgID) and '
-                              '((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
-                              '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
-                              '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
-                              '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist)) group by CLID, CBKMID' % ((_DJ,) * 5), None),
+_CKD_FILTER = ('(%sBZJGID = @ContextOrgID) and ((@FSKSRQ is null) or (%sBZRQ >= @FSKSRQ)) and ((@FSJSRQ is null) or (%sBZRQ <= @FSJSRQ)) and '
+               '(not (@RZBZ in [1, 2]) or ((@RZBZ = 1) and IsNull(%sCBZJZBZ, False)) or ((@RZBZ = 2) and not IsNull(%sCBZJZBZ, False))) and '
+               '(not (@KMGJBZ in [1, 2]) or ((@KMGJBZ = 1) and not CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist) or '
+               '((@KMGJBZ = 2) and CL_CKD_MX.CKDMXID[(CKDID = ?CKDID) and (CBKMID is null)].Exist))')
+# The same bills one by one (GEPSDJCBKMGJBillFrame, MODULE.CLCKDCBKMGJ) with their items.
+HAND['MODULE.CLCKDCBKMGJ'] = [('CL_CKD', None, 'select * from CL_CKD where ' + _CKD_FILTER % (('~DJID.',) * 5), None),
+                              ('CL_CKD_MX', None, 'select * from CL_CKD_MX where ' + _CKD_FILTER % ((_DJ,) * 5), None)] + [
+                              (t, None, None, None) for t in 'DJ CL_CLZD CL_CLLBZD CB_CBKMZD Org'.split()]
+HAND['MODULE.DJCBKMGJHZ'] = [('DJCBKMGJHZ', None, 'select CLID, CBKMID, Sum(CKSL) as CKSL from CL_CKD_MX where %s group by CLID, CBKMID'
+                              % (_CKD_FILTER % ((_DJ,) * 5)), None),
                              ('CL_CLZD', None, None, None), ('CB_CBKMZD', None, None, None)]
 # The subcontract budget's statistics (GEPSCZTJJJCXCalculator stores the result rows of budget YSID): its items' amounts
 # (leaf items: the tree's parents carry no amount of their own) by cost subject type and subject, and by item.
@@ -476,6 +481,15 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
+# the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,
+# with their documents' count (选择过程资料分类, GEPSXZGCZLMLFrame); a row's documents (选择过程资料, GEPSXZGCZLFrame) and
+# the documents of the rows picked (GEPSJGZLZJMLDetailFrame.DoHandleGCZLFLSelectedRecord)
+HAND['Editor.GCZLZJ.XZGCZLML'] = [('QueryResult', 'JG_ZLDJ_MX', 'select ZLDJMXID, ZJMLID, LX, ~DBGFFLZLID.MC as MC, JG_ZLDJ_ZL.ZLDJZLID['
+                                   'ZLDJMXID = ?ZLDJMXID].Count as BDCount, False as HasSelected from JG_ZLDJ_MX where (~BillID.DWGCID = '
+                                   '@DWGCID) and ((@BZJGID = 0) or (~BillID.BZJGID = @BZJGID))', None)]
+HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, MC as WJMC, MC, FileID, False as HasSelected from JG_ZLDJ_ZL '
+                               'where ZLDJMXID = @ZLDJMXID', None)]
+HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \

@@ -19,6 +19,7 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -1005,6 +1006,44 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { 21, 22 }, Rows(LPage).Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
                 Assert.True(LFrame.Save(null), LModule);
             }
+        }
+
+        [Fact]
+        public void PurchaseSettlementPicksAReceiptAndSettlesItsRows()
+        {
+            // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 圆钢 at 450.
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            int LReceipt = LReceipts.NewBill().ID;
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            Restart();
+
+            // MODULE.CLCGJSD: 选择单据 (edtrSelectRKDJ) offers the receipt; picked, its rows become the settlement's lines and
+            // batches (settled by batch, JSFS 0); saved and read back.
+            GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
+            PurchaseSettlementBillDetailFrame LPage = Page<PurchaseSettlementBillDetailFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            Assert.Equal(new[] { LReceipt.ToString() }, Offered(LPage, "选择单据", r => r.GetAsString("RKDID")));
+            Pick(LPage, "选择单据", LReceipt);
+            Func<string> LLinesOf = () => string.Join(",", LFrame.BizModel.TableByName("CL_CGJSD_CLMX", "").CreateRecordList("BillID = " + LBillID, null)
+                .Select(r => string.Format("{0} {1} {2}", r.GetAsInteger("CLID"), r.GetAsFloat("JSSL"), r.GetAsFloat("BZRKDJ"))).OrderBy(x => x));
+            Assert.Equal("21 10 4000,22 30 450", LLinesOf());
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_CGJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLCGJSD");
+            Assert.Equal("21 10 4000,22 30 450", LLinesOf());
+            // a second settlement is not offered the settled receipt
+            LFrame.NewBill();
+            Assert.Empty(Offered(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID")));
         }
     }
 }

@@ -159,13 +159,15 @@ namespace Braletor.GEPS.ClientFramework
         /// named as ADest's key) is no ADest record and is not added. Every field both tables have
         /// is copied; AFields adds or overrides items ("BZJGID=7", "T=S"). With ASyncMasters, the
         /// master records that the foreign keys named in AFields point to are brought from the
-        /// source's model into AModel too.
+        /// source's model into AModel too. Without it, "!" keys only refresh the ADest records they
+        /// match, with the items of AFields alone, and add none (a purchase settlement's batches).
         /// </summary>
         public static void SyncModuleModel(GSPModelProvider AModel, IGSPTable ADest, object ASource, string AFields = "*", bool ASyncMasters = false)
         {
             if (ADest == null || ASource == null)
                 return;
-            GEPSMappingFields LMapping = new GEPSMappingFields(ADest.TableSchema, "*;" + AFields);
+            bool LRefresh = !ASyncMasters && AFields.Contains("!");
+            GEPSMappingFields LMapping = new GEPSMappingFields(ADest.TableSchema, LRefresh ? AFields : "*;" + AFields);
             IGSPModel LModel = AModel != null ? AModel.ModelIntf : ADest.Model;
             LModel.BeginLockObservers();
             try
@@ -175,7 +177,7 @@ namespace Braletor.GEPS.ClientFramework
                     if (LRecord.Table == ADest)
                         continue; // a record being inserted into ADest itself: nothing to copy (and no second insert)
                     if (LMapping.Keys.Count > 0 || LRecord.Table.TableSchema.FindFieldSchema(ADest.TableSchema.PrimaryKey) != null)
-                        SyncRecord(LRecord, ADest, LMapping, true, true);
+                        SyncRecord(LRecord, ADest, LMapping, !LRefresh, true);
                     if (ASyncMasters)
                         SyncMasters(LRecord, LModel, LMapping);
                 }

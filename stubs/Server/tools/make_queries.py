@@ -93,6 +93,10 @@ JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJI
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
+# the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches
+CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
+CGJS_PC = ('select RKDMXID as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?RKDMXID) and '
+           '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_RKD_MX where ' + CGJS_DJ)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
 ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
            "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
@@ -317,6 +321,15 @@ HAND = OrderedDict([
     # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
+    # The purchase settlement's 选择单据 (edtrSelectRKDJ): the receipts no settlement has taken; what a pick brings
+    # (PurchaseSettlementBillDetailFrame.SynPCCLMX, SynHZCLMX): the picked receipts' rows as batches (RKDMXID the ZKMXID,
+    # BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
+    ('EDITOR.CGJS.RKDJ', [('RKDJ', 'CL_RKD', "select RKDID, NullInteger as THDID, NullInteger as ZRZCDID, DJID, ~DJID.DJLX as DJLX, "
+                          "~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_RKD where CL_CGJSD_DJMX.CGJSDDJMXID[RKDID = ?RKDID].Count = 0", None)]),
+    ('MODULE.CLCGJSD.Batch.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None)]),
+    ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
+                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from CL_RKD_MX where %s '
+                                 'group by CLID, CBKMID, DWHSID, DJ' % CGJS_DJ, None)]),
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),

@@ -292,7 +292,12 @@ FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
-EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
+# what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
+# quantity, a summary's unit
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JSDJ:float'
+EXTRA['CL_CGJSD_PCMX'] = EXTRA.get('CL_CGJSD_PCMX', '') + ' _BZJSSL:float'
+EXTRA['CL_CGJSD_CLHZ'] = EXTRA.get('CL_CGJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}

@@ -109,6 +109,8 @@ EXTRA = {
     # the safety inspection standards (AQJCGF): a standard, its check tables/items and check points by name, a point's
     # standard score, which a joint check's point (DBJC) scores against (GEPSAQDBJCDetailFrame: PDFZ = DFL * BZF)
     'AQ_JCGF': 'BM MC', 'AQ_JCGF_JCX': 'MC', 'AQ_JCGF_JCXM': 'MC BZF:float',
+    # the safety investment bills (GEPSAQTRFrame): income (SZLX 1) or expense (2) of a project, their lines in _SeqNo order
+    'AQ_SZJL': 'SZLX:int', 'AQ_SZJL_MX': 'BillID:int:AQ_SZJL MC JE:float',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them

@@ -73,7 +73,8 @@ namespace Braletor.GSP.WinForm.Actions
             get { return string.IsNullOrEmpty(OrderFieldName) ? "_SeqNo" : OrderFieldName; }
         }
 
-        /// <summary>The records that share the current record's place: its tree siblings (or all rows of its item), by order.</summary>
+        /// <summary>The records that share the current record's place: its tree siblings (or all rows of its item; under a
+        /// master item, those of the same master), by order.</summary>
         protected List<IGSPRecord> Siblings(IGSPRecord ARecord)
         {
             GSPViewProviderItem LItem = DataSource.ItemOf(ARecord);
@@ -82,7 +83,8 @@ namespace Braletor.GSP.WinForm.Actions
             for (int i = 0; LView != null && i < LView.RecordCount; i++)
             {
                 IGSPRecord LRecord = LView.GetRecords(i);
-                if (!LItem.IsTree || Equals(LRecord.GetValue(LItem.ParentKeyFieldName), ARecord.GetValue(LItem.ParentKeyFieldName)))
+                if ((!LItem.IsTree || Equals(LRecord.GetValue(LItem.ParentKeyFieldName), ARecord.GetValue(LItem.ParentKeyFieldName)))
+                    && (!LItem.HasMaster || Equals(LRecord.GetValue(LItem.ForeignKeyFieldName), ARecord.GetValue(LItem.ForeignKeyFieldName))))
                     LResult.Add(LRecord);
             }
             if (LResult.Count > 0 && LResult[0].FindField(OrderField) != null)

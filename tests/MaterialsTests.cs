@@ -874,7 +874,6 @@ namespace Braletor.GEPS.Tests
                 LItems.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LItem.DJ);
             }
             Assert.True(LContract.Save(null));
-            Restart();
 
             // MODULE.ZLZZCLCCD: an exit bill of 2026-11-10 of the contract, 10 steel; 选择合同维修项 (edtrSelectWXX) offers the
             // contract's items and puts the checked one under the bill's repair row (LX 1, made with the bill), at its price;
@@ -1023,7 +1022,6 @@ namespace Braletor.GEPS.Tests
             LRows[1].SetAsFloat("DJ", 450);
             LReceipts.LogCommand();
             Assert.True(LReceipts.Save(null));
-            Restart();
 
             // MODULE.CLCGJSD: 选择单据 (edtrSelectRKDJ) offers the receipt; picked, its rows become the settlement's lines and
             // batches (settled by batch, JSFS 0); saved and read back.
@@ -1036,6 +1034,9 @@ namespace Braletor.GEPS.Tests
                 .Select(r => string.Format("{0} {1} {2}", r.GetAsInteger("CLID"), r.GetAsFloat("JSSL"), r.GetAsFloat("BZRKDJ"))).OrderBy(x => x));
             Assert.Equal("21 10 4000,22 30 450", LLinesOf());
             Assert.Equal(2, LFrame.BizModel.TableByName("CL_CGJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
+            Rows(LPage).Single().Delete();
+            Assert.Equal("", LLinesOf());
+            Pick(LPage, "选择单据", LReceipt);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();

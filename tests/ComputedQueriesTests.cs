@@ -239,6 +239,7 @@ namespace Braletor.GEPS.Tests
                     if (LForm != null) { LForm.Year = 2026; LForm.Month = 11; LForm.DialogResult = DialogResult.OK; }
                 };
                 Application.Idle += LIdle;
+                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
                 try
                 {
                     LFrame.NewBill();

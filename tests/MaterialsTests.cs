@@ -915,7 +915,6 @@ namespace Braletor.GEPS.Tests
             LPicked.SetAsFloat("_WXJE", 30);
             LExit.LogCommand();
             Assert.True(LExit.Save(null));
-            Restart();
 
             // MODULE.ZLZZCLJSD: the contract and 2026-11-30 bring the exit row's repairs (30) and the item under it.
             GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
@@ -977,7 +976,6 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(Rows(LFilledPage).First().ID + " 4", LFilledItem.GetAsInteger("ZLJSDZLMXTBID") + " " + LFilledItem.GetAsFloat("DJ"));
             LFilled.LogCommand();
             Assert.True(LFilled.Save(null));
-            Restart();
 
             // MODULE.CZZZCLJSD: the contract and 2026-11-30 bring the return bill's repair row (8) and its item.
             GEPSBillFrame LOut = Open("MODULE.CZZZCLJSD");

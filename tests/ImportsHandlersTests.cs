@@ -521,7 +521,8 @@ namespace Braletor.GEPS.Tests
                     .Select(r => r.GetAsString("MC") + "/" + LName(r.GetAsInteger("DBGFFLMXID")) + "/" + r.GetMasterRecord("~ZJMLID").GetAsString("MC") + "/"
                         + r.GetAsString("SGDW") + r.GetAsString("JLDW") + r.GetAsString("JSDW") + r.GetAsString("CJDAG")).OrderBy(x => x).ToArray());
                 Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
-                Assert.Equal("施工管理资料//|工程概况//|施工技术资料//|工程概况表/施工表格/○|技术交底记录/施工表格/", string.Join("|", Enumerable.Range(0, LPage.Grid.RowNodes.Count)
+                LPage.Grid.ExpandAll(2);
+                Assert.Equal("施工管理资料//|工程概况//|工程概况表/施工表格/○|施工技术资料//|技术交底记录/施工表格/", string.Join("|", Enumerable.Range(0, LPage.Grid.RowNodes.Count)
                     .Select(r => LPage.Grid.GetCellValue(0, r + 1) + "/" + LPage.Grid.GetCellValue(1, r + 1) + "/" + LPage.Grid.GetCellValue(5, r + 1))));
 
                 // a form style the standard does not have

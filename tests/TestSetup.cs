@@ -21,8 +21,20 @@ namespace Braletor.GEPS.Tests
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class CloseFramesAttribute : BeforeAfterTestAttribute
     {
+        /// <summary>A message box no test answers gets the answer of its first button (Yes, else OK), as a user
+        /// pressing Enter: a shown box would stop the run.</summary>
+        private static readonly TMsgBoxHook FEnter = (c, t, b, i) => b == MessageBoxButtons.YesNo || b == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+
+        public override void Before(MethodInfo AMethodUnderTest)
+        {
+            if (MsgBox.Hook == null)
+                MsgBox.Hook = FEnter;
+        }
+
         public override void After(MethodInfo AMethodUnderTest)
         {
+            if (MsgBox.Hook == FEnter)
+                MsgBox.Hook = null;
             List<WeakReference> LFrames = (List<WeakReference>)typeof(GEPSFrame).GetField("FIdleFrames", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             foreach (GEPSFrame LFrame in LFrames.Select(r => r.Target).OfType<GEPSFrame>().ToList())
                 LFrame.Dispose();

@@ -231,6 +231,7 @@ namespace Braletor.GEPS.Tests
                 XElement.Parse("<CB_CBZ_MX CBZMXID='2' BillID='1' CBKMID='611' JE='1200' HSDXID='5'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='3' BillID='1' CBKMID='63' JE='800' HSDXID='5'/>"));
             LSeed.Save(LSeedFile);
             GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data2")));
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes; // going on without the month's cost sheets
             using (GEPSSJCBHSTZFrame LFrame = (GEPSSJCBHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SJHSTZ", new GEPSModuleContext(3)))
             {
                 EventHandler LIdle = (s, e) =>

@@ -352,7 +352,8 @@ namespace Braletor.GEPS.Tests
         public void AdjustmentBillKeepsTheMonthsCostRowsAfterReopening()
         {
             GEPSSJCBHSTZFrame LFrame = OpenSJHSTZ();
-            // New asks for the period (edtrSelectCycle of the settings): 2026/11.
+            // New asks for the period (edtrSelectCycle of the settings): 2026/11, then whether to go on without the cost sheets.
+            Braletor.GSP.WinForm.MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
             EventHandler LIdle = (s, e) =>
             {
                 GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
@@ -366,6 +367,7 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 Application.Idle -= LIdle;
+                Braletor.GSP.WinForm.MsgBox.Hook = null;
             }
             int LBillID = LFrame.CurrentBill.ID;
             Assert.Equal(11, LFrame.CurrentBill.DataRecord.GetAsInteger("YF"));

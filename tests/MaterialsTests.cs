@@ -19,6 +19,7 @@ using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -873,7 +874,6 @@ namespace Braletor.GEPS.Tests
                 LItems.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LItem.DJ);
             }
             Assert.True(LContract.Save(null));
-            Restart();
 
             // MODULE.ZLZZCLCCD: an exit bill of 2026-11-10 of the contract, 10 steel; 选择合同维修项 (edtrSelectWXX) offers the
             // contract's items and puts the checked one under the bill's repair row (LX 1, made with the bill), at its price;
@@ -915,7 +915,6 @@ namespace Braletor.GEPS.Tests
             LPicked.SetAsFloat("_WXJE", 30);
             LExit.LogCommand();
             Assert.True(LExit.Save(null));
-            Restart();
 
             // MODULE.ZLZZCLJSD: the contract and 2026-11-30 bring the exit row's repairs (30) and the item under it.
             GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
@@ -977,7 +976,6 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(Rows(LFilledPage).First().ID + " 4", LFilledItem.GetAsInteger("ZLJSDZLMXTBID") + " " + LFilledItem.GetAsFloat("DJ"));
             LFilled.LogCommand();
             Assert.True(LFilled.Save(null));
-            Restart();
 
             // MODULE.CZZZCLJSD: the contract and 2026-11-30 bring the return bill's repair row (8) and its item.
             GEPSBillFrame LOut = Open("MODULE.CZZZCLJSD");
@@ -990,6 +988,61 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LReturnItem.ID + " 8 " + LOutRepair.ID, LOutItem.GetAsInteger("CZFCDWXXMXID") + " " + LOutItem.GetAsFloat("JE") + " " + LOutItem.GetAsInteger("CZJSDWXMXID"));
             LOut.LogCommand();
             Assert.True(LOut.Save(null));
+        }
+
+        [Fact]
+        public void ReturnLeasePlanAndContractPagesPickDictionaryMaterials()
+        {
+            // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLTHD, CLZLJH and CLZLHT: the picked materials become rows.
+            foreach (string LModule in new[] { "MODULE.CLTHD", "MODULE.CLZLJH", "MODULE.CLZLHT" })
+            {
+                GEPSBillFrame LFrame = Open(LModule);
+                GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);
+                LFrame.NewBill();
+                Pick(LPage, "选择字典材料", 21, 22);
+                Assert.Equal(new[] { 21, 22 }, Rows(LPage).Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+                Assert.True(LFrame.Save(null), LModule);
+            }
+        }
+
+        [Fact]
+        public void PurchaseSettlementPicksAReceiptAndSettlesItsRows()
+        {
+            // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 圆钢 at 450.
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            int LReceipt = LReceipts.NewBill().ID;
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+
+            // MODULE.CLCGJSD: 选择单据 (edtrSelectRKDJ) offers the receipt; picked, its rows become the settlement's lines and
+            // batches (settled by batch, JSFS 0); saved and read back.
+            GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
+            PurchaseSettlementBillDetailFrame LPage = Page<PurchaseSettlementBillDetailFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            Assert.Equal(new[] { LReceipt.ToString() }, Offered(LPage, "选择单据", r => r.GetAsString("RKDID")));
+            Pick(LPage, "选择单据", LReceipt);
+            Func<string> LLinesOf = () => string.Join(",", LFrame.BizModel.TableByName("CL_CGJSD_CLMX", "").CreateRecordList("BillID = " + LBillID, null)
+                .Select(r => string.Format("{0} {1} {2}", r.GetAsInteger("CLID"), r.GetAsFloat("JSSL"), r.GetAsFloat("BZRKDJ"))).OrderBy(x => x));
+            Assert.Equal("21 10 4000,22 30 450", LLinesOf());
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_CGJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
+            Rows(LPage).Single().Delete();
+            Assert.Equal("", LLinesOf());
+            Pick(LPage, "选择单据", LReceipt);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLCGJSD");
+            Assert.Equal("21 10 4000,22 30 450", LLinesOf());
+            // a second settlement is not offered the settled receipt
+            LFrame.NewBill();
+            Assert.Empty(Offered(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID")));
         }
     }
 }

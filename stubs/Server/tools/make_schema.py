@@ -109,6 +109,8 @@ EXTRA = {
     # the safety inspection standards (AQJCGF): a standard, its check tables/items and check points by name, a point's
     # standard score, which a joint check's point (DBJC) scores against (GEPSAQDBJCDetailFrame: PDFZ = DFL * BZF)
     'AQ_JCGF': 'BM MC', 'AQ_JCGF_JCX': 'MC', 'AQ_JCGF_JCXM': 'MC BZF:float',
+    # the safety investment bills (GEPSAQTRFrame): income (SZLX 1) or expense (2) of a project, their lines in _SeqNo order
+    'AQ_SZJL': 'SZLX:int', 'AQ_SZJL_MX': 'BillID:int:AQ_SZJL MC JE:float',
     # the casualty statistics lines: a subcontractor's (选择分包单位) and the counts 汇总 sums (GEPSXMSWSGTJMXFrame)
     'AQ_XMSWSGTJ_MX': 'FBDWID:int:HZDW SGQS:int SWRS:int ZSRS:int QSRS:int JJSS:float',
     # the safety fund statistics: measure items (ZY_SXZD) of the bill and the organisations' amounts under them
@@ -129,7 +131,12 @@ EXTRA = {
     # the standard's catalogue as a tree (新增子目录); 选择资料分类 offers it (Editor.XZDBGFZLFL: directories LX 0, forms LX 1
     # under PID) and copies it into the suggested categories (GEPSDBGFML_GCZLFLJYDetailFrame.DoHandleFLMXSelectedRecord)
     'JG_DBGF_FLMX': 'PID:int:JG_DBGF_FLMX LX:int _SeqNo:int BillID:int:DBGFML', 'QueryResult': 'MC LX:int PID:int:QueryResult',
-    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 'JG_ZLDJ_MX': 'LX:int',
+    'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 
+    # a process-documents catalogue row's standard form (~DBGFFLZLID.~FileID: GEPSGCZLJL_GCZLDetailFrame, GEPSJGZLZJZLDetailFrame)
+    # and bill; its documents (attachments: MC, FileID) and their copies in a volume, which keep the document copied
+    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
+    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
+    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
@@ -287,7 +294,15 @@ FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
-EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT'
+EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
+# what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
+# quantity, a summary's unit; its batches are receipt rows (no stock posting here), whose bill removing a picked receipt
+# reads (DeletePCCLMX: ~ZKMXID.DJID)
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JSDJ:float ZKMXID:int:CL_RKD_MX'
+EXTRA['CL_CGJSD_PCMX'] = EXTRA.get('CL_CGJSD_PCMX', '') + ' _BZJSSL:float ZKMXID:int:CL_RKD_MX'
+EXTRA['CL_RKD_MX'] = EXTRA.get('CL_RKD_MX', '') + ' DJID:int:DJ'
+FORMULA['CL_RKD_MX'] = {'DJID': '~BillID.DJID'}
+EXTRA['CL_CGJSD_CLHZ'] = EXTRA.get('CL_CGJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}

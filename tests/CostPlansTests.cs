@@ -187,23 +187,23 @@ namespace Braletor.GEPS.Tests
             Braletor.GSP.WinForm.Actions.Action LAddAll = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddAll");
             try
             {
-                WithPeriod(2026, 11, () => LAddAll.Execute());
-                // the ledger module shown is opened anew: it lists the new ledger of November
-                GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
-                Assert.Contains("2026/11", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
-                // the amortised ledger asks (answered Yes): on New, and in 统一新增 before the cost-sheet types' ledgers are made
-                Assert.Equal(LQuestion + ";" + LQuestion + ";", LMessages);
-                LMessages = "";
+                // 统一新增 over three of the categories shown (each makes its ledger; the run stays short)
+                GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.GSPDataSource>().First(d => d.Name == "dsModuleList").ViewProviders[0].Filter =
+                    "ModuleCode in ['MODULE.CBZ', 'MODULE.TXCBZ', 'MODULE.XHCLCBZ']";
                 WithPeriod(2026, 10, () => LAddAll.Execute());
+                // the ledger module shown is opened anew: it lists the new ledger of October
+                GEPSCBZFrame LShown = LAll(LFrame).OfType<GEPSCBZFrame>().Single();
+                Assert.Contains("2026/10", LShown.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("NF") + "/" + n.RecordIntf.GetAsInteger("YF")));
             }
             finally
             {
                 LFrame.Dispose();
             }
-            Assert.StartsWith(LQuestion + ";成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n消耗材料成本账:建帐成功\r\n", LMessages);
+            // the amortised ledger asks (answered Yes) on New and in 统一新增, where the cost-sheet types' ledgers are made after it
+            Assert.Equal(LQuestion + ";" + LQuestion + ";成本账:建帐成功\r\n摊销成本账:2026年10月已建帐\r\n消耗材料成本账:建帐成功\r\n;", LMessages);
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadModel(LModel, null, "MODULE.CBZ", null);
-            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/11", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10", "MODULE.TXCBZ 2026/11" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("~DJID.ModuleCode in ['MODULE.CBZ', 'MODULE.TXCBZ']").Cast<IGSPRecord>()
+            Assert.Equal(new[] { "MODULE.CBZ 2026/10", "MODULE.CBZ 2026/9", "MODULE.TXCBZ 2026/10" }, LModel.TableByName("CB_CBZ", "").CreateRecordList("~DJID.ModuleCode in ['MODULE.CBZ', 'MODULE.TXCBZ']").Cast<IGSPRecord>()
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 

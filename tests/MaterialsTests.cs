@@ -1022,7 +1022,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LReceipts.Save(null));
 
             // MODULE.CLCGJSD: 选择单据 (edtrSelectRKDJ) offers the receipt; picked, its rows become the settlement's lines and
-            // batches (settled by batch, JSFS 0); saved and read back.
+            // batches (settled by batch, JSFS 0); removed, they go; saved and read back.
             GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
             PurchaseSettlementBillDetailFrame LPage = Page<PurchaseSettlementBillDetailFrame>(LFrame);
             int LBillID = LFrame.NewBill().ID;
@@ -1034,7 +1034,10 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(2, LFrame.BizModel.TableByName("CL_CGJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
             Rows(LPage).Single().Delete();
             Assert.Equal("", LLinesOf());
+            // picked again, settled by material (JSFS 1: the lines are the receipt's rows summed by material, unit and price)
+            LFrame.CurrentBill.DataRecord.SetAsInteger("JSFS", 1);
             Pick(LPage, "选择单据", LReceipt);
+            Assert.Equal("21 10 4000,22 30 450", LLinesOf());
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();

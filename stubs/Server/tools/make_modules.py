@@ -67,7 +67,6 @@ MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its ren
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
-MORE_DETAILS['CLCGJSD'] = 'CL_RKD_MX CL_RKD'  # the receipt rows its batches are (DeletePCCLMX: ~ZKMXID.DJID)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)

@@ -555,8 +555,12 @@ HAND['MODULE.CLSJZ'] = wztz_model(
         ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJSL', 'JSSL')),
         ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJJE', 'JSJE')), _LB),
     'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
+# The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
+# here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).
+HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
+    + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None)}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

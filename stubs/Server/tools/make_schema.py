@@ -296,12 +296,9 @@ FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
-# quantity, a summary's unit; its batches are receipt rows (no stock posting here), whose bill removing a picked receipt
-# reads (DeletePCCLMX: ~ZKMXID.DJID)
-EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JSDJ:float ZKMXID:int:CL_RKD_MX'
-EXTRA['CL_CGJSD_PCMX'] = EXTRA.get('CL_CGJSD_PCMX', '') + ' _BZJSSL:float ZKMXID:int:CL_RKD_MX'
-EXTRA['CL_RKD_MX'] = EXTRA.get('CL_RKD_MX', '') + ' DJID:int:DJ'
-FORMULA['CL_RKD_MX'] = {'DJID': '~BillID.DJID'}
+# quantity, a summary's unit
+EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JSDJ:float'
+EXTRA['CL_CGJSD_PCMX'] = EXTRA.get('CL_CGJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_CGJSD_CLHZ'] = EXTRA.get('CL_CGJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'

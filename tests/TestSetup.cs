@@ -47,11 +47,18 @@ namespace Braletor.GEPS.Tests
                 LPairs = LListeners.Cast<object>().ToList();
             foreach (object LPair in LPairs)
             {
-                Control LControl = ((WeakReference)LPair.GetType().GetProperty("Key").GetValue(LPair)).Target as Control;
+                // a listening component or link stands for the control that owns it (a view item for its data source's)
+                object LKey = ((WeakReference)LPair.GetType().GetProperty("Key").GetValue(LPair)).Target, LOwner = LKey;
+                for (int i = 0; i < 8 && LOwner != null && !(LOwner is Control); i++)
+                    LOwner = LOwner is GSPViewProviderItem ? ((GSPViewProviderItem)LOwner).DataSource : LOwner is GSPComponent ? ((GSPComponent)LOwner).Owner
+                        : LOwner.GetType().GetField("FControl", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(LOwner);
+                Control LControl = LOwner as Control;
                 while (LControl != null && LControl.Parent != null)
                     LControl = LControl.Parent;
                 if (LControl != null && !LControl.IsDisposed)
                     LControl.Dispose();
+                else if (LKey is GSPComponent)
+                    ((GSPComponent)LKey).Dispose(); // its control is gone, something else still holds it
             }
         }
     }

@@ -1076,5 +1076,36 @@ namespace Braletor.GEPS.Tests
                 .CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + "|" + r.GetAsString("LY")).OrderBy(t => t)));
             Assert.Equal("", LMessages);
         }
+    
+
+        /// <summary>The module's state as src reads it (DataState): MODULE.CLCGJSD with AutoCreateCLJGTCD makes the price
+        /// adjustment bill (MODULE.CLJGDCD) of a new settlement; saving the settlement edited keeps that bill.</summary>
+        [Fact]
+        public void EditedSettlementKeepsItsPriceAdjustment()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("AutoCreateCLJGTCD", true);
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCGJSD", new GEPSModuleContext(3));
+            Func<string> LAdjustments = () => string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_JGTCD", null, null)
+                .CreateRecordList("CGJSDID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>().Select(r => r.ID));
+            try
+            {
+                LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LMessages);
+                string LMade = LAdjustments();
+                Assert.Matches("^[0-9]+$", LMade);
+                LFrame.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 11, 21).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LMessages);
+                Assert.Equal(LMade, LAdjustments());
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+            Assert.Equal("", LMessages);
+        }
     }
 }

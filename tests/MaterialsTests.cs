@@ -271,10 +271,10 @@ namespace Braletor.GEPS.Tests
             LSettlements.LogCommand();
             Assert.True(LSettlements.Save(null));
 
-            // MODULE.CLJGTCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement;
+            // MODULE.CLJGDCD: 新增 (TGEPSCLCGJSDJSingleSelectEditor over its EditorModuleCode) offers the settlement;
             // picked, one adjustment bill of it is made and saved, and no other.
             Restart();
-            GEPSBillFrame LFrame = Open("MODULE.CLJGTCD");
+            GEPSBillFrame LFrame = Open("MODULE.CLJGDCD");
             string LOffered = null;
             EventHandler LShown = (s, e) =>
             {
@@ -298,7 +298,7 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal(LSettlement.ID + " 2026-11-20", LOffered);
             Restart();
-            LFrame = Open("MODULE.CLJGTCD");
+            LFrame = Open("MODULE.CLJGDCD");
             Assert.Equal(new[] { LSettlement.ID + " 2026-11-20" }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf)
                 .Select(r => r.GetAsInteger("CGJSDID") + " " + DateTime.FromOADate(r.GetAsFloat("TCRQ")).ToString("yyyy-MM-dd")));
         }

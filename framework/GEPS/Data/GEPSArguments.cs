@@ -56,10 +56,12 @@ namespace Braletor.GEPS.Data
         }
     }
 
-    /// <summary>State of a module or of the data a save sends; every spelling src uses.</summary>
+    /// <summary>State of a module or of the data a save sends; the spellings src uses for one state are one value
+    /// (browsing, a new bill, an edited bill, deleting).</summary>
     public enum DataState
     {
-        None, Browse, dsBrowse, DataStateBrowse, dsView, Insert, dsInsert, Inserted, Edit, Inedit, dsEntry, Delete, dsDelete,
-        Deleted, Draft, Output, dsCopyData, MultiCheck, MultiOperate, Expand, Pream
+        None, Browse, dsBrowse = Browse, DataStateBrowse = Browse, dsView = Browse, Insert, dsInsert = Insert,
+        Inserted = Insert, Edit, Inedit = Edit, dsEntry = Edit, Delete, dsDelete = Delete, Deleted = Delete, Draft,
+        Output, dsCopyData, MultiCheck, MultiOperate, Expand, Pream
     }
 }

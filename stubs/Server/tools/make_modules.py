@@ -80,6 +80,7 @@ DEPLOYED_AS = {
                      ('MODULE.ZYFBHT', '专业分包合同'), ('MODULE.SHGYHT', '商品混凝土供应合同'), ('MODULE.JXZLHT', '机械租赁合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
+    'TGEPSCLJGTCDFrame': [('MODULE.CLJGDCD', '材料结算价格调整单')],  # the code src opens it by (GEPSCLCGJSDFrame.OnSave)
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 # The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).

@@ -295,7 +295,7 @@ HAND = OrderedDict([
     # (the popup keeps the wanted kinds), the projects and the partners.
     ('EDITOR.HT.MULTI', [('HT', None, None, None)]),
     ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
-    # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGTCD), by the popup's
+    # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGDCD), by the popup's
     # bill number and dates.
     ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '

@@ -226,7 +226,7 @@ EXTRA = {
     'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
     # the concrete surcharge dictionary's rows (GEPSSPHNTFJFZDFrame: name, cost subject, own mapping flag)
     'CL_SHFJFZD': 'BM MC CBKMID:int:CB_CBKMZD IsSelf:bool BZJGID:int',
-    'CL_CGJSD': 'JSRQ:date',
+    'CL_CGJSD': 'JSRQ:date BZRID:int',  # BZRID: the bill's maker, as the adjustment bill made of it reads it (InitBillRecord)
     # the usage plan's material rows and their summaries (GEPSCLXYJH_CLHZDetailFrame)
     'CL_XYJH_MX': 'CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string',
     'CL_JDJH_MX': 'BillID:int:CL_JDJH CLID:int:CL_CLZD BZSL:float RWID:int:JD_RW BWMC:string ZJHMXID:int', 'CLLB_LBHZ': 'BZSL:float BWJHSL:float LJJHSL:float ZJHSL:float',
@@ -281,14 +281,14 @@ for x, (zq, mx, jg, cz) in SC.items():
     m = 'SC_' + x
     f = lambda t: ' '.join(a + ':float' for a in t.split())
     EXTRA[m] = 'NF:int BZJGID:int:Org FZR BillID:int' + (' %s:int' % zq if zq else '')
-    EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s'
-                        % (m, x, mx, f(cz)))
+    EXTRA[m + '_MX'] = ('BillID:int:%s -%sID DWGCID:int:XM_DWGC XMID:int:XM OrgID:int:Org JZMJ:float JE:float NeedGather:bool %s %s %sID:int:%s'
+                        % (m, x, mx, f(cz), x, m))
     EXTRA[m + '_JGMX'] = 'BillID:int:%s JGID:int:Org JZMJ:float NeedGather:bool %s' % (m, f(jg))
     EXTRA[m + '_CZMX'] = '%sMXID:int:%s_MX TJZYID:int XMID:int:XM OrgID:int:Org %s' % (x, m, f(cz))
     FORMULA[m] = {'BZJGID': '~DJID.BZJGID', 'BillID': x + 'ID'}  # BillID: the bill's key as its rows name it (GenerateHZDataFromChild)
-    FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID'}
-EXTRA['SC_YDSCJH_MX'] += ' YDSCJHID:int:SC_YDSCJH'  # the month's plan rows a statistics bill offers (CSQL_DWGCFilter)
-FORMULA['SC_YDSCJH_MX']['YDSCJHID'] = 'BillID'
+    # the bill's key on its rows: the month's plan rows a statistics bill offers (CSQL_DWGCFilter), the save check's rows
+    # (GEPSSCTJZQStrategy.GetGCZTRQFilter)
+    FORMULA[m + '_MX'] = {'XMID': '~DWGCID.XMID', 'OrgID': '~DWGCID.~XMID.OrgID', x + 'ID': 'BillID'}
 EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum (GEPSJTNDSCJHStrategy)
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
@@ -300,6 +300,7 @@ EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JSDJ:float'
 EXTRA['CL_CGJSD_PCMX'] = EXTRA.get('CL_CGJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_CGJSD_CLHZ'] = EXTRA.get('CL_CGJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
+FORMULA['CL_CGJSD'] = {'BZRID': '~DJID.BZRID'}
 FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}

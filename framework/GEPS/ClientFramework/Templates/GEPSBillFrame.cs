@@ -491,6 +491,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected override void OnCancel()
         {
             base.OnCancel();
+            FInserted = false;
             AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
         }
 
@@ -504,11 +505,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Before a save; ACanSave false refuses it (a refusal stands: overrides only clear it). The base
-        /// sets DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one) and asks the pages.</summary>
+        /// sets dataStateModule and DataStateModulePream (dsInsert for a new bill, dsEntry for an edited one, dsDelete
+        /// when deleting) and asks the pages.</summary>
         protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
-            if (DataStateModulePream == DataState.None || DataStateModulePream == DataState.dsBrowse)
-                DataStateModulePream = FInserted ? DataState.dsInsert : CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
+            if (dataStateModule == DataState.None || dataStateModule == DataState.dsBrowse)
+                dataStateModule = FInserted ? DataState.dsInsert : CurrentBill.IsEmpty ? DataState.dsDelete : DataState.dsEntry;
+            DataStateModulePream = dataStateModule;
             base.OnBeforeSave(AArguments, ref ACanSave);
             foreach (GEPSDetailFrame LFrame in FDetailFrames)
                 if (ACanSave)
@@ -520,7 +523,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnAfterSave(AResponseArguments);
             foreach (GEPSDetailFrame LFrame in FDetailFrames)
                 LFrame.AfterSave(AResponseArguments);
-            DataStateModulePream = DataState.dsBrowse;
             FInserted = false;
         }
 
@@ -625,6 +627,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             dsBillList.Rebuild();
             FCurrentBill = null;
             SetCurrentRecord(dsBillList.CurrentRecord);
+            dataStateModule = DataState.dsDelete;
             Save(null);
         }
 

@@ -566,6 +566,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             Log.MakeSavePoint();
             OnAfterSave(LResult);
             GEPSModuleHandlers.AfterSave(FHandlers, LResult);
+            dataStateModule = DataStateModulePream = DataState.dsBrowse;
             UpdateModuleState();
             return true;
         }
@@ -581,6 +582,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 return;
             smModule.ModelIntf.DiscardCommand();
             Log.UndoToSavePoint();
+            dataStateModule = DataStateModulePream = DataState.dsBrowse;
             OnCancel();
             dsModule.Rebuild();
             UpdateModuleState();

@@ -1107,5 +1107,42 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal("", LMessages);
         }
+    
+
+        /// <summary>A plan's save runs its strategy's check of the unit works' statuses (the module's state is set when
+        /// saving): a status after an empty one is refused with its message; the row mended, the plan saves.</summary>
+        [Fact]
+        public void PlanSaveChecksTheUnitWorksStatuses()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDSCJHFrame LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (GEPSSelectYearForm LForm in Application.OpenForms.OfType<GEPSSelectYearForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            try
+            {
+                LFrame.NewBill();
+                IGSPRecord LRow = LFrame.BizModel.TableByName("SC_NDSCJH_MX", "").Locate("BillID;DWGCID", new object[] { LFrame.CurrentBill.ID, 1 });
+                LRow.SetAsInteger("GCZT1", 3);
+                LFrame.LogCommand();
+                Assert.False(LFrame.Save(null));
+                Assert.Matches("^单位工程'一号楼'中:.*为空,.*应为新开/空！;$", LMessages);
+                LRow.SetAsInteger("GCZT1", 0);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            finally
+            {
+                Application.Idle -= LAnswer;
+                LFrame.Dispose();
+            }
+        }
     }
 }

@@ -120,8 +120,6 @@ namespace Braletor.GEPS.ClientFramework
                 ModuleCode = GetConfigStrVal("ModuleCode", ""); // what smModule loads, where the frame names nothing
             if (string.IsNullOrEmpty(tblData.TableName))
                 tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
-            if (string.IsNullOrEmpty(ModuleCode))
-                ModuleCode = GetConfigStrVal("ModuleCode", ""); // what smModule loads, where the editor gives no code
             if (string.IsNullOrEmpty(vpiData.Filter))
                 vpiData.Filter = GetConfigStrVal("Filter", ""); // of the rows offered (may read the host module: @Module.ds...)
         }

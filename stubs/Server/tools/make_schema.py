@@ -387,6 +387,9 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+# a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
+# read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
+DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'

@@ -695,9 +695,9 @@ namespace Braletor.GEPS.Tests
                 LPage.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LRow.BS);
             }
             LFrame.LogCommand();
-            IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
             Func<string, string[]> LShow = ACaption =>
             {
+                IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
                 return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
             };
@@ -706,6 +706,13 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Assert.False(LFrame.HasDataChanged());
             Restart();
+            // read back: 查看汇总 (the page's popup menu) sums the number columns of the page's settings (CLHZ.GSF)
+            LFrame = Open("MODULE.ZLZZCLCCD");
+            Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));
+            string LSummary = null;
+            MsgBox.Hook = (c, t, b, i) => { LSummary = t; return DialogResult.OK; };
+            LFrame.DetailFrames.OfType<GEPSZLZZCL_CLHZDetailFrame>().First().acSummary.Execute();
+            Assert.Equal("数量: 23", LSummary.Trim());
             Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
         }
 

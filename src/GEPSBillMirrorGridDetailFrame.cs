@@ -10,8 +10,8 @@ using C1.Win.C1Command;
 
 namespace Braletor.GEPS.Business
 {
-    /// <summary>Mirror detail page with a grid: ggData shows the mirror table TableName (tblData in dbData) of the
-    /// current bill; changes of the tables given to AttachSyncTableTrigger go into the bill's model.</summary>
+    /// <summary>Mirror detail page with a grid: ggData shows the mirror table TableName (tblData in dbData; none named:
+    /// the definition's first table) of the current bill; changes of the tables given to AttachSyncTableTrigger go into the bill's model.</summary>
     public class GEPSBillMirrorGridDetailFrame : GEPSBillMirrorDetailFrame
     {
         public GSPTable tblData;
@@ -93,6 +93,8 @@ namespace Braletor.GEPS.Business
         protected override void OnAfterReloadMirrorModel()
         {
             base.OnAfterReloadMirrorModel();
+            if (string.IsNullOrEmpty(TableName) && MirrorQuery() != null)
+                TableName = MirrorQuery().Tables[0].Name; // a page that names no table shows its definition's first
             dsData.Active();
             dsData.Rebuild();
             ggData.Active = true;

@@ -224,11 +224,12 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void LedgersGeneralPageShowsTheSubjectsWithAmounts()
         {
-            // A cost bill of 2026/11 with amounts on 材料费's child subject and on 机械使用费; none on 人工费.
+            // A cost bill of org 3 of 2026/11 with amounts on 材料费's child subject and on 机械使用费; none on 人工费 (but on org 1's).
             string LSeedFile = Path.Combine(FRoot, "Config", "Seed.xml");
             XDocument LSeed = XDocument.Load(LSeedFile);
-            LSeed.Root.Add(XElement.Parse("<CB_CBKMZD CBKMID='611' CBKMPID='61' BM='0101' MC='钢材'/>"), XElement.Parse("<CB_CBZ CBZID='1' NF='2026' YF='11'/>"),
-                XElement.Parse("<CB_CBZ_MX CBZMXID='2' BillID='1' CBKMID='611' JE='1200' HSDXID='5'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='3' BillID='1' CBKMID='63' JE='800' HSDXID='5'/>"));
+            LSeed.Root.Add(XElement.Parse("<CB_CBKMZD CBKMID='611' CBKMPID='61' BM='0101' MC='钢材'/>"), XElement.Parse("<DJ DJID='4' DJLX='CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='1' DJID='4' NF='2026' YF='11'/>"),
+                XElement.Parse("<CB_CBZ_MX CBZMXID='2' BillID='1' CBKMID='611' JE='1200' HSDXID='5'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='3' BillID='1' CBKMID='63' JE='800' HSDXID='5'/>"),
+                XElement.Parse("<DJ DJID='6' DJLX='CBZ' BZJGID='1'/>"), XElement.Parse("<CB_CBZ CBZID='7' DJID='6' NF='2026' YF='11'/>"), XElement.Parse("<CB_CBZ_MX CBZMXID='8' BillID='7' CBKMID='62' JE='500' HSDXID='5'/>"));
             LSeed.Save(LSeedFile);
             GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data2")));
             MsgBox.Hook = (c, t, b, i) => DialogResult.Yes; // going on without the month's cost sheets
@@ -260,7 +261,7 @@ namespace Braletor.GEPS.Tests
         public void NewCostBillTakesTheMonthsBillsAndTheirCostLines()
         {
             Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
-            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(10, 5) } });
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(10, 5) } });
             Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 2.0 }, { "JE", 300.0 } },
                 new ServerRow { { "SHXPID", 900004 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "JE", 200.0 } },
                 new ServerRow { { "SHXPID", 900005 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } },
@@ -286,6 +287,43 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(LDTMX[0].ID, LRows[0].GetAsInteger("CBZDTMXID"));
                 LRows[0].SetAsFloat("JE", 90);
                 Assert.Equal(90, LFT.smData.TableByName("CB_CBZ_DTMX", "").FindByID(LDTMX[0].ID).GetAsFloat("JE"));
+            }
+        }
+
+        [Fact]
+        public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
+        {
+            // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900003 }, { "DJLX", "SHXP" }, { "BZJGID", 1 }, { "BZRQ", LDay } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900011 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "JE", 1200.0 } },
+                new ServerRow { { "SHXPID", 900012 }, { "DJID", 900002 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "JE", 500.0 } },
+                new ServerRow { { "SHXPID", 900013 }, { "DJID", 900003 }, { "CBKMID", 63 }, { "HSDXID", 5 }, { "JE", 80.0 } });
+            Func<int[]> LBooked = () => GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i).ToArray();
+            Func<GEPSCBZFrame, string[]> LLines = f => f.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + f.CurrentBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t).ToArray();
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.CBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal(new[] { "61:1200", "62:500" }, LLines(LFrame));
+                // The summary page: the ledger's subjects with their amounts.
+                LFrame.HZDetailFrame.ReloadMirrorModel();
+                Assert.Equal(new[] { "61:1200", "62:500" }, LFrame.HZDetailFrame.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
+            }
+            Assert.Equal(new[] { 900001, 900002 }, LBooked());
+            // Another cost ledger of the month takes none of them again.
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Empty(LLines(LFrame));
+            }
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.CBZ"))
+            {
+                LFrame.Delete();
+                Assert.Empty(LBooked());
             }
         }
 
@@ -594,7 +632,7 @@ namespace Braletor.GEPS.Tests
             Store("CB_HSDX", new ServerRow { { "HSDXID", 900040 }, { "CBKMID", 61 }, { "HTID", 900042 } });
             Store("CB_KFTHSDX", new ServerRow { { "KFTHSDXID", 900049 }, { "HSDXID", 900040 } });
             Store("FB_HT", new ServerRow { { "FBHTID", 900043 }, { "HTID", 900041 } }, new ServerRow { { "FBHTID", 900044 }, { "HTID", 900042 } });
-            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900031 }, { "BZJGID", 3 } },
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900031 }, { "BZJGID", 3 } },
                 new ServerRow { { "DJID", 900032 }, { "BZJGID", 2 } });
             Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } });
             Store("FB_CZTJ", new ServerRow { { "CZTJID", 900045 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },

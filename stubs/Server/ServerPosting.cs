@@ -1,5 +1,5 @@
 // Stands in for the application server's rules and postings on save: one ledger a month, the rows a saved bill makes in
-// other tables, the cost subjects a summary link sets on the bills' items.
+// other tables, the cost subjects a summary link sets on the bills' items, the bills a cost ledger takes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,11 +71,35 @@ namespace Braletor.GEPS.Server
             return true;
         }
 
+        /// <summary>A save that changes cost ledgers (CB_CBZ) or bill links (DJJZMX) marks the bills the stored cost ledgers
+        /// take (a DJJZMX row under a ledger's DJID as JZDJID) as entered in a cost ledger (DJ.CBZJZBZ), and unmarks the
+        /// bills of a ledger deleted or no longer linked.</summary>
+        private void PostCostLedgerBills(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            if (!AChanges.Tables.Exists(c => c.TableName.Equals("CB_CBZ", StringComparison.OrdinalIgnoreCase) || c.TableName.Equals("DJJZMX", StringComparison.OrdinalIgnoreCase)))
+                return;
+            Func<string, ServerTable> LAfter = n => AChanged.Find(t => string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase)) ?? GetTable(n);
+            List<object> LLedgers = GetTable("CB_CBZ").Rows.Concat(LAfter("CB_CBZ").Rows).Select(r => r.Get("DJID")).ToList();
+            HashSet<object> LBooked = new HashSet<object>(LAfter("DJJZMX").Rows.Where(r => LAfter("CB_CBZ").Rows.Exists(l => Equals(l.Get("DJID"), r.Get("JZDJID")))).Select(r => r.Get("DJID")));
+            ServerTable LDJs = AChanged.Find(t => string.Equals(t.Name, "DJ", StringComparison.OrdinalIgnoreCase));
+            foreach (object LID in GetTable("DJJZMX").Rows.Concat(LAfter("DJJZMX").Rows).Where(r => LLedgers.Contains(r.Get("JZDJID"))).Select(r => r.Get("DJID")).Distinct().ToList())
+            {
+                int LIndex = LID is int ? LAfter("DJ").IndexOf((int)LID) : -1;
+                if (LIndex < 0 || true.Equals(ServerSchema.Convert(LAfter("DJ").Rows[LIndex].Get("CBZJZBZ"), "bool")) == LBooked.Contains(LID))
+                    continue;
+                if (LDJs == null)
+                    AChanged.Add(LDJs = GetTable("DJ").Clone());
+                LDJs.SetValue(LDJs.Rows[LIndex], "CBZJZBZ", LBooked.Contains(LID));
+            }
+        }
+
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
         /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill); a project (XM) made
-        /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS).</summary>
+        /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS); the bills of cost
+        /// ledgers (PostCostLedgerBills).</summary>
         private void Post(ChangeList AChanges, List<ServerTable> AChanged)
         {
+            PostCostLedgerBills(AChanges, AChanged);
             foreach (TableChange LChange in AChanges.Tables)
                 foreach (ServerRow LProject in string.Equals(LChange.TableName, "XM", StringComparison.OrdinalIgnoreCase) ? LChange.Inserts : new List<ServerRow>())
                 {

@@ -66,6 +66,16 @@ namespace Braletor.GEPS.Data
             return LNames;
         }
 
+        /// <summary>The definition as the page's module has it ("ConfigPath.PersistentValue", as loading takes it), else the
+        /// shared one; null when none.</summary>
+        protected QueryDefinition MirrorQuery()
+        {
+            if (string.IsNullOrEmpty(smData.PersistentValue))
+                return null;
+            return (string.IsNullOrEmpty(ConfigPath) ? null : GEPSServiceAgent.Server.FindQuery(ConfigPath + "." + smData.PersistentValue))
+                ?? GEPSServiceAgent.Server.FindQuery(smData.PersistentValue);
+        }
+
         /// <summary>Fills the mirror again from the bill (OnBeforeReloadMirrorModel, load, OnAfterReloadMirrorModel).</summary>
         public void ReloadMirrorModel()
         {
@@ -73,7 +83,7 @@ namespace Braletor.GEPS.Data
             DetachSyncTables();
             if (smData.SourceModel == null)
                 smData.SourceModel = BizModel;
-            if (!string.IsNullOrEmpty(smData.PersistentValue) && GEPSServiceAgent.Server.FindQuery(smData.PersistentValue) != null)
+            if (MirrorQuery() != null)
             {
                 // the definition reads the bill it mirrors as @CurrentBillID
                 GSPDBParam LParam = smData.Parameters.Find("CurrentBillID");
@@ -84,7 +94,7 @@ namespace Braletor.GEPS.Data
             }
             // The tables the bill's model has hold the bill's rows as they stand (saved or not); the definition's computed
             // tables keep what it computed.
-            QueryDefinition LQuery = string.IsNullOrEmpty(smData.PersistentValue) ? null : GEPSServiceAgent.Server.FindQuery(smData.PersistentValue);
+            QueryDefinition LQuery = MirrorQuery();
             foreach (string LName in new List<string>(MirrorTableNames()))
                 if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
                     CopyFromBill(LName);

@@ -12,7 +12,7 @@ sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import srcmodel
 
 NAMES = '/work/shared/analysis/server_names.txt'
-HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
+HSTZ_NEW = [('CB_CBZ', None, 'select * from CB_CBZ where (NF = @NF) and (YF = @YF) and (~DJID.BZJGID = @ContextOrgID)', None),  # of the ledger's org
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
@@ -61,6 +61,8 @@ HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, 
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+def cb_org(p):  # the same, of the ledger's organisation
+    return '%s and (%sBZJGID = @ContextOrgID)' % (cb_month(p), p)
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
@@ -174,12 +176,12 @@ HAND = OrderedDict([
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
-                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_month(''), None),
+                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_org(''), None),
                                 ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_month('~DJID.'), None),
+                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_org('~DJID.'), None),
                                 ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
                                  '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
-                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_month('~DJID.'), cb_month('~JCDID.~DJID.')), None),
+                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_org('~DJID.'), cb_org('~JCDID.~DJID.')), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
@@ -193,7 +195,7 @@ HAND = OrderedDict([
     # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
     ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
                                            'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
-    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and '
+    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and (BZJGID = AsFloat(@CXFilterOrgID)) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
                                           '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
@@ -398,6 +400,10 @@ JSTZ_NEW = [('CBMX', None, ' union all '.join(
             ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
 for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
     HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
+# The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
+# ledger, each with the sum of its lines' amounts (of the subject or under it).
+HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
+                                                                     'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).

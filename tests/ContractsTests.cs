@@ -354,6 +354,51 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ConstructionProjectEnteredOnAContractWithAProjectTakesTheProjectsFields()
+        {
+            GSPMemModel LModel = new GSPMemModel();
+            IGSPTable LXM = GEPSServiceAgent.LoadTable(LModel, "XM", "False", null);
+            IGSPRecord LProject = LXM.NewRecord();
+            LProject.SetAsFloat("JZMJ", 1200);
+            LProject.SetAsString("KD", "24m");
+            LXM.Append(LProject);
+            GEPSServiceAgent.Save(LModel);
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            try
+            {
+                // the project as 参考施工合同评审 sets it (SyncSGHTFields), then 施工项目
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("XMID", LProject.ID);
+                LBill.SetAsInteger("SGXMID", 3);
+                Assert.Equal(1200, LBill.GetAsFloat("JZMJ"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.alModule.UpdateActions();
+                Assert.True(Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acNewFLHT").Enabled);
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            Assert.Equal("24m", LFrame.CurrentBill.DataRecord.GetAsString("CKD"));
+            Done(LFrame);
+        }
+
+        [Fact]
+        public void ConcreteSupplyContractIsOfItsType()
+        {
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.SHGYHT");
+            NewContract(LFrame, 30000);
+            Done(LFrame);
+            Restart();
+            LFrame = Open<GEPSHTFrame>("MODULE.SHGYHT");
+            Assert.Equal("SHGYHT", LFrame.CurrentBill.DataRecord.GetMasterRecord("~HTID").GetAsString("DJLX"));
+            Done(LFrame);
+        }
+
+        [Fact]
         public void ContractBillInfoShowsTheContractsNameAndParty()
         {
             foreach (string LCode in new[] { "MODULE.SGHT", "MODULE.LWFBHT" })

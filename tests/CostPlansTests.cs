@@ -35,7 +35,7 @@ namespace Braletor.GEPS.Tests
 
         public CostPlansTests()
         {
-            // The program's config with a department in the seeded project, two unit works of the project and plans
+            // The program's config with a department in the seeded project and plans
             // gathering every project.
             string LConfig = Path.Combine(FRoot, "Config");
             Directory.CreateDirectory(LConfig);
@@ -51,7 +51,6 @@ namespace Braletor.GEPS.Tests
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
             LSeed.Root.Element("SystemOption").SetAttributeValue("JHTJHZFS", "2");
             LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
-            LSeed.Root.Add(XElement.Parse("<XM_DWGC DWGCID='1' XMID='1' MC='一号楼' JZMJ='100'/>"), XElement.Parse("<XM_DWGC DWGCID='2' XMID='1' MC='二号楼' JZMJ='250'/>"));
             LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
             // November's income budget ledger with two lines.
             LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' DJLX='SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),

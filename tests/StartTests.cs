@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.AQMBSD;
+using Braletor.GEPS.Business.Modules.AQTR;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -24,6 +25,7 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            FrameworkAuthorization.SignIn();
             GEPSServiceAgent.Connect(null);
             if (Directory.Exists(FData))
                 Directory.Delete(FData, true);
@@ -52,6 +54,21 @@ namespace Braletor.GEPS.Tests
                     MsgBox.Hook = null;
                 }
                 Assert.NotNull(LError);
+            }
+        }
+
+        /// <summary>Signed in as another user (`-user CODE`), the main window opens modules in that user's organisation:
+        /// the project's safety input bill keeps 保存 (GEPSAQTRFrame.InitModule hides it above project level).</summary>
+        [Fact]
+        public void MainWindowOpensModulesInTheUsersOrganisation()
+        {
+            using (GEPSMainForm LForm = new GEPSMainForm(FrameworkAuthorization.SignIn("xm")))
+            {
+                LForm.Show();
+                GEPSAQTRFrame LFrame = (GEPSAQTRFrame)LForm.OpenModule("MODULE.AQTR");
+                Assert.Equal(3, LFrame.ModuleContext.OrgID);
+                Assert.True(LFrame.ModuleContext.EntProject);
+                Assert.True(LFrame.acSave.Visible);
             }
         }
     }

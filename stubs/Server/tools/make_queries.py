@@ -258,10 +258,10 @@ HAND = OrderedDict([
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
-    # organisations, the whole tree), the cost-item links, the options its importer reads.
+    # organisations, the whole tree), the cost-item links, the options and the cost items (成本科目 by name) its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
                        ('Org', None, None, None), ('DJ', None, 'False', None), ('CB_FYFLKMGJ', None, None, None),
-                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None)]),
+                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None), ('CB_CBKMZD', None, None, None)]),
     # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
     # applications up to SQRQ (one row, from the one system option row, also without a contract).
     ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '

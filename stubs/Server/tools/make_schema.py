@@ -93,9 +93,10 @@ EXTRA = {
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
     'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
     'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
-    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade
-    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int',
-    'CB_FYXM': 'BM MC',
+    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade;
+    # BZ: the 备注 column its export writes and its import reads; _SeqNo: the order the import gives a new row
+    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int BZ',
+    'CB_FYXM': 'BM MC BZ _SeqNo:int',
     'CB_FYFLKMGJ': 'FYFLID:int:CB_FYFL BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     'CB_FYXMKMGJ': 'FYXMID:int:CB_FYXM BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)

@@ -255,6 +255,76 @@ namespace Braletor.GEPS.Tests
             Done(LFrame);
         }
 
+        /// <summary>Opens the dialog the request's action AAction shows and returns the rows of its tables ATables (AFirst: the
+        /// first row of the first).</summary>
+        private static int[] DialogRows(GEPSFKSQDFrame AFrame, string AAction, string ACaption, out IGSPRecord AFirst, params string[] ATables)
+        {
+            int[] LRows = null;
+            IGSPRecord LFirst = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == ACaption).ToList())
+                {
+                    LRows = ATables.Select(t => Member<GSPTable>(LForm, t).RecordCount).ToArray();
+                    LFirst = Member<GSPTable>(LForm, ATables[0]).TableIntf[0];
+                    LForm.Close();
+                }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                AFrame.alModule.UpdateActions();
+                Member<Braletor.GSP.WinForm.Actions.GSPAction>(AFrame, AAction).Execute();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            AFirst = LFirst;
+            return LRows;
+        }
+
+        [Fact]
+        public void RequestShowsItsContractsSettlementsAndRequestsAndTheFundPlan()
+        {
+            ChangeList LPlan = new ChangeList();
+            LPlan.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 900201 }, { "NF", DateTime.Today.Year }, { "YF", DateTime.Today.Month } });
+            LPlan.Table("ZJ_SZJH_FGFZFMX").Inserts.Add(new ServerRow { { "SZJHFGFZFMXID", 900202 }, { "BillID", 900201 }, { "GYSID", 55 }, { "ZJZFLXID", 1 }, { "JHJE", 50000.0 } });
+            GEPSServiceAgent.Server.Save(LPlan);
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            IGSPRecord LContract = NewContract(LHT, 300000);
+            Done(LHT);
+            GEPSYSTJFrame LJS = Open<GEPSYSTJFrame>("MODULE.LWFBJS");
+            IGSPRecord LParam = LJS.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LContract.ID);
+            LParam.SetAsFloat("TJRQ", DateTime.Today.AddDays(-1).ToOADate());
+            LJS.NewYSTJBill(LParam).SetAsFloat("JE", 200000);
+            LJS.LogCommand();
+            Assert.True(LJS.Save(null));
+            Done(LJS);
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("SKDWID", 55);
+                LBill.SetAsInteger("HTID", LContract.GetAsInteger("HTID"));
+                LBill.SetAsFloat("SQRQ", DateTime.Today.ToOADate());
+                LBill.SetAsFloat("SQJE", 30000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), FMessages);
+                IGSPRecord LSummary;
+                Assert.Equal(new[] { 1, 1, 1 }, DialogRows(LFrame, "acBrowseJSZFMX", "结算支付明细", out LSummary, "tbHTMX", "tbJSMX", "tbZFMX"));
+                Assert.Equal("300000 200000 30000", LSummary.GetAsFloat("HTJE") + " " + LSummary.GetAsFloat("JSJE") + " " + LSummary.GetAsFloat("PFJE"));
+                IGSPRecord LPlanned;
+                Assert.Equal(new[] { 1 }, DialogRows(LFrame, "acCKZJJH", "查看资金计划", out LPlanned, "tblCKZJJH"));
+                Assert.Equal("50000 30000 20000", LPlanned.GetAsFloat("JHJE") + " " + LPlanned.GetAsFloat("PFJE") + " " + LPlanned.GetAsFloat("SYJE"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ConstructionContractIsOfItsTypeAndKeepsItsAmount()
         {

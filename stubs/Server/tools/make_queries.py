@@ -49,6 +49,46 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+# 结算支付明细 (GEPSJSZFMXForm): the contract (HT_GYSType 1: HTIDs) or the payee's contracts (0: GYSIDs; its requests of the
+# query type CXLX) from KSRQ to JSRQ: the summary (HTMX), each settlement with its amount (JSMX), each request (ZFMX, all
+# of MODULE.FKSQD's table: FKDLX 5 opens that module).
+def jszf_ht(p):
+    return '(((@HT_GYSType = 1) and (%sHTID in [@HTIDs])) or ((@HT_GYSType = 0) and (%sYFID in [@GYSIDs])))' % (p, p)
+JSZF_RNG = '(JSRQ >= @KSRQ) and (JSRQ <= @TO)'
+def jszf_sum(link):
+    return js_sum(link, JSZF_RNG)
+def jszf_rental(t, key):  # a rental settlement's amount, as its summary page adds its lines
+    return ('select %s as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, %s as JE from %s where %s and %s'
+            % (key, ' + '.join('IsNull(%s%s[(ZLJSDID = ?%s)%s].Sum, 0)' % (p, f, key, ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
+                               for p, fs in ZLJS if p == ('JX_ZLJSD_' if t == 'ZL_JXJSD' else 'JX_ZLJSDTB_') for f in fs.split()),
+               t, jszf_ht('~ZLHTID.~HTID.'), JSZF_RNG))
+JSZF_FK = '(((@HT_GYSType = 1) and (HTID in [@HTIDs])) or ((@HT_GYSType = 0) and (SKDWID in [@GYSIDs]) and (IIF(LX = 6, 4, LX - 1) = @CXLX)))'
+JSZF_SQ = '(SQRQ >= @KSRQ) and (SQRQ <= @JSRQ)'
+JSZFMX = [(t, None, sql.replace('@TO', '@JSRQ'), None) for t, sql in (
+    ('HTMX', 'select HTID as HTMXID, MC, ~YFID.MC as YFMC, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, '
+             'QT_FKSQD.FKJE[(HTID = ?HTID) and %s].Sum as PFJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as ZFJE '
+             'from HT where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
+             'select HZDWID as HTMXID, NullString as MC, MC as YFMC, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, '
+             'HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, %s as JSJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) '
+             'and %s].Sum as PFJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) and YZF and %s].Sum as ZFJE '
+             'from HZDW where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
+             % (jszf_sum('HTID = ?HTID'), JSZF_SQ, JSZF_SQ, jszf_sum('YFID = ?HZDWID'), JSZF_SQ, JSZF_SQ)),
+    ('JSMX', ' union all '.join([
+        'select JSID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, JE from FB_JS where %s and %s'
+        % (jszf_ht('~FBHTID.~HTID.'), JSZF_RNG),
+        'select CGJSDID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, CL_CGJSD_CLMX.JE[(BillID = '
+        '?CGJSDID) and %s].Sum as JE from CL_CGJSD where CL_CGJSD_CLMX.CGJSDCLMXID[(BillID = ?CGJSDID) and %s].Exist and %s'
+        % (jszf_ht('~HTID.'), jszf_ht('~HTID.'), JSZF_RNG),
+        jszf_rental('ZL_JXJSD', 'JXJSDID'), jszf_rental('JX_SBZLJSDTB', 'SBZLJSDTBID')])),
+    ('ZFMX', 'select FKSQDID as ZFMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, 5 as FKDLX, SQRQ, SQJE, '
+             'FKJE, YZF, FKRQ from QT_FKSQD where %s and %s' % (JSZF_FK, JSZF_SQ)))]
+# 查看资金计划 (GEPSCKZJJHForm): the payee HZDWID's fund plan for Year/Month and payment type ZJZFLXID (as the request's
+# BYJHJE reads it), the requests of the month to it of that type, and what is left of the plan.
+CKZJJH_FK = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (Year(SQRQ) = @Year) and (Month(SQRQ) = @Month)'
+CKZJJH_JH = ('ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = @Year) and (~BillID.YF = @Month)].Sum')
+CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month as YF, %s as JHJE, QT_FKSQD.SQJE[%s].Sum as SQJE, '
+           'QT_FKSQD.FKJE[%s].Sum as PFJE, %s - QT_FKSQD.FKJE[%s].Sum as SYJE from HZDW where HZDWID = @HZDWID'
+           % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]
 def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
             '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
@@ -168,6 +208,8 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
+    ('Editor.JSZFMX', JSZFMX),
+    ('Module.CKZJJH', CKZJJH),
     ('MODULE.ZJJH.FGFXX', FGFXX),
     ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.AQZDFXKZ;
 using Braletor.GEPS.Business.Modules.CBZ;
+using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.Business.Modules.CLRK;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.ZLDJPD;
@@ -253,6 +254,38 @@ namespace Braletor.GEPS.Tests
                 .Where(r => r.GetAsInteger("CBZDTMXID") == LLine.ID).Select(r => r.GetAsFloat("JE") + ":" + r.GetAsFloat("BL") + ":" + r.GetAsFloat("BZSL")).OrderBy(t => t));
         }
 
+        [Fact]
+        public void PurchasePlanCategorySummaryIsComputedWhenItsPageIsShown()
+        {
+            // MODULE.CLCGJH with its settings (材料明细, 材料类别汇总) from the build's config.
+            string LFolder = Path.Combine(FRoot, "Config", "Module", "MODULE.CLCGJH");
+            Directory.CreateDirectory(LFolder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.CLCGJH", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
+            Restart();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCGJH", new GEPSModuleContext(3));
+            int LBillID = LFrame.NewBill().ID;
+            GEPSCLCGJH_CLMXDetailFrame LRows = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCLCGJH_CLMXDetailFrame>().Single();
+            foreach (double[] LRow in new[] { new[] { 21, 4, 10.0 }, new[] { 23, 5, 20.0 } })
+            {
+                LRows.acAdd.Execute();
+                LRows.dsBillDetail.CurrentRecord.SetAsInteger("CLID", (int)LRow[0]);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", LRow[1]);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("BZDJ", LRow[2]);
+            }
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCGJH", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
+            GEPSCLCGJH_CLLBHZDetailFrame LSum = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCLCGJH_CLLBHZDetailFrame>().Single();
+            IGSPTable LCategories = LSum.tblBillDetail.TableIntf;
+            Assert.Equal(0, LCategories.RecordCount);
+            LFrame.pcBillDetail.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)LSum.Parent;
+            Assert.Equal(new[] { "水泥:5:100", "钢材:4:40" }, Enumerable.Range(0, LCategories.RecordCount).Select(i => LCategories[i])
+                .Select(r => r.GetAsString("MC") + ":" + r.GetAsFloat("BQCGSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t, StringComparer.Ordinal));
+            Assert.False(LFrame.HasDataChanged());
+        }
+
         /// <summary>An editor whose window is an empty page.</summary>
         private sealed class PageEditor : GEPSEditor
         {
@@ -377,7 +410,7 @@ namespace Braletor.GEPS.Tests
             LFrame = OpenSJHSTZ();
             LFrame.dsBillList.CurrentRecord = LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf).First(r => r.ID == LBillID);
             IGSPRecordList LRows = LFrame.BizModel.TableByName("CB_HSTZ_MX", "").CreateRecordList("BillID = " + LBillID);
-            Assert.Equal(new[] { "61:1200", "63:800" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            Assert.Equal(new[] { "61:1200", "63:800" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t, StringComparer.Ordinal));
             Assert.True(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single().Actived);
         }
 }

@@ -509,6 +509,9 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
+HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
+    + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]
 # The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
 # node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
 # through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).
@@ -560,7 +563,7 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -273,8 +273,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        /// <summary>The page became visible (its tab selected, or its owner shown) with its data loaded.</summary>
         protected virtual void OnShow()
         {
+        }
+
+        protected override void OnVisibleChanged(EventArgs AArgs)
+        {
+            base.OnVisibleChanged(AArgs);
+            if (Visible && Actived && BillFrame != null)
+                OnShow();
         }
 
         /// <summary>Imports an Excel sheet into the page (acImportExcel): through the helper registered as

@@ -43,7 +43,8 @@ EXTRA = {
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
-    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
+    # with the project's fields that entering 施工项目 copies (SyncHTFields <- SyncXMFields, named as the review's psFields)
+    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS JZMJ:float CS:string YG:string CKD:string BDQC:string',
     'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
     # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
     # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
@@ -387,6 +388,9 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+# a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
+# read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
+DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'

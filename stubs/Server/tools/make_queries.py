@@ -12,7 +12,7 @@ sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import srcmodel
 
 NAMES = '/work/shared/analysis/server_names.txt'
-HSTZ_NEW = [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
+HSTZ_NEW = [('CB_CBZ', None, 'select * from CB_CBZ where (NF = @NF) and (YF = @YF) and (~DJID.BZJGID = @ContextOrgID)', None),  # of the ledger's org
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
@@ -101,6 +101,8 @@ HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, 
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
+def cb_org(p):  # the same, of the ledger's organisation
+    return '%s and (%sBZJGID = @ContextOrgID)' % (cb_month(p), p)
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
@@ -216,12 +218,12 @@ HAND = OrderedDict([
     # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
     # one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
-                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_month(''), None),
+                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_org(''), None),
                                 ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_month('~DJID.'), None),
+                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_org('~DJID.'), None),
                                 ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
                                  '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
-                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_month('~DJID.'), cb_month('~JCDID.~DJID.')), None),
+                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_org('~DJID.'), cb_org('~JCDID.~DJID.')), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
@@ -235,7 +237,7 @@ HAND = OrderedDict([
     # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
     ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
                                            'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
-    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and '
+    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and (BZJGID = AsFloat(@CXFilterOrgID)) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
                                           '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
@@ -440,6 +442,10 @@ JSTZ_NEW = [('CBMX', None, ' union all '.join(
             ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
 for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
     HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
+# The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
+# ledger, each with the sum of its lines' amounts (of the subject or under it).
+HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
+                                                                     'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).
@@ -551,6 +557,9 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
+HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
+    + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]
 # The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
 # node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
 # through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).
@@ -602,7 +611,7 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -404,7 +404,7 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "第一季度", "第二季度" }, LRows.Select(r => r.GetAsString("DisplayJD")).OrderBy(t => t, StringComparer.Ordinal));
             }
 
-            Store("RY_GZ", new ServerRow { { "GZID", 900031 }, { "MC", "木工" } });
+            Store("ZY_SXZD", new ServerRow { { "SXID", 900031 }, { "MC", "木工" } });
             Store("RY", new ServerRow { { "RYID", 900030 }, { "GZID", 900031 } }, new ServerRow { { "RYID", 900034 }, { "GZID", 900031 } });
             Store("FB_ZYRY", new ServerRow { { "ZYRYID", 900032 }, { "FBHTID", 900003 }, { "RYID", 900030 } }, new ServerRow { { "ZYRYID", 900035 }, { "FBHTID", 900003 }, { "RYID", 900034 } });
             Store("RY_JCCJL", new ServerRow { { "JCCJLID", 900033 }, { "RYID", 900030 }, { "JCRQ", LDay(2026, 5, 1) } },

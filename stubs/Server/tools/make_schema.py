@@ -139,8 +139,11 @@ EXTRA = {
     # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
     'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
     'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
-    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
-    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
+    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org;
+    # PID: the parent row an item added to the template later gets (GEPSZYGRHelper.InsertRecord)
+    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float PID:int', 'RYGZ': 'BDS:float',
+    # a person's trade (工种): the attribute dictionary the rosters' import looks it up in (SyncSXZD, ~RYID.~GZID.MC)
+    'RY': 'GZID:int:ZY_SXZD',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',

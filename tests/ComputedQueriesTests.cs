@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCJS;
@@ -313,6 +314,14 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "61:1200", "62:500" }, LFrame.HZDetailFrame.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
             }
             Assert.Equal(new[] { 900001, 900002 }, LBooked());
+            // The accounting bills of the month (查看全部核算单据 of SJHSTZ at org 3): the booked bills of org 3.
+            using (GEPSWebModuleFrame LFrame = (GEPSWebModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CKSJHSDJ", new GEPSModuleContext(3)))
+            {
+                foreach (string LProp in new[] { "CXFilterOrgID=3", "CXYDType_KSNF=2026", "CXYDType_JSNF=2026", "CXKSYF=11", "CXJSYF=11" })
+                    LFrame.SetModulePropStrValue(LProp.Split('=')[0], LProp.Split('=')[1]);
+                LFrame.acRefresh.Execute();
+                Assert.Equal(new[] { 900001, 900002 }, LFrame.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")).OrderBy(i => i));
+            }
             // Another cost ledger of the month takes none of them again.
             using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
             {

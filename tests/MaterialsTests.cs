@@ -868,6 +868,39 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void DictionaryMaterialOfTheOrgTakesUnitConversions()
+        {
+            // MODULE.CLZD: a material made under 钢材 is the org's own (BZJGID); saved and read back, its 增加换算单位
+            // (enabled while @dsModule.CreateBySelf) adds a unit 件 of factor 50, which saves.
+            Func<GEPSCLZDFrame, string, object> LField = (f, n) => (typeof(GEPSCLZDFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)
+                ?? typeof(GEPSCLJXZDBaseFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(f);
+            GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1);
+            ((GEPSDataSource)LField(LFrame, "dsLB")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            ((Braletor.GSP.WinForm.Actions.GSPAction)LField(LFrame, "acNew")).Execute();
+            IGSPRecord LRow = ((GEPSDataSource)LField(LFrame, "dsData")).CurrentRecord;
+            LRow.SetAsString("BM", "0103");
+            LRow.SetAsString("MC", "盘螺");
+            int LID = LRow.ID;
+            Assert.Equal(1, LRow.GetAsInteger("BZJGID"));
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1);
+            ((GEPSDataSource)LField(LFrame, "dsData")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(LID);
+            typeof(GEPSCLJXZDBaseFrame).GetMethod("OnIdleProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LFrame, null);
+            Braletor.GSP.WinForm.Actions.GSPAction LNewUnit = (Braletor.GSP.WinForm.Actions.GSPAction)LField(LFrame, "acNewHSDW");
+            LNewUnit.Update();
+            Assert.True(LNewUnit.Enabled, "增加换算单位");
+            LNewUnit.Execute();
+            IGSPRecord LUnit = ((GEPSDataSource)LField(LFrame, "dsHSDW")).CurrentRecord;
+            LUnit.SetAsString("HSDW", "件");
+            LUnit.SetAsFloat("HSXS", 50);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            IGSPRecord LSaved = Open<GEPSCLZDFrame>("MODULE.CLZD", 1).BizModel.TableByName("CL_DWHSZD", "").CreateRecordList("CLID = " + LID, null).Single();
+            Assert.Equal("件 50", LSaved.GetAsString("HSDW") + " " + LSaved.GetAsFloat("HSXS"));
+        }
+
+        [Fact]
         public void LeaseExitTakesTheContractsRepairItemsAndTheSettlementSumsThem()
         {
             // MODULE.CLZLHT: a contract with the repair items 钢管维修 at 15 and 扣件维修 at 4.

@@ -229,11 +229,15 @@ namespace Braletor.GEPS.Business.Modules.ZD
 		{
 			base.OnAfterLoadData();
 			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.AttachAfterInsertRecordTrigger(this.tblData, this.afterInsertDataCLJXZD, true, true);
+			// Mended: the editing-organisation handler was attached only after a category change (GEPSCLZDFrame), so a
+			// record made in the first category shown had no BZJGID and its CreateBySelf actions stayed disabled.
+			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.AttachAfterInsertRecordTrigger(this.tblData, this.afterMasterTableInsertCLJXZD, true, true);
 		}
 
 		protected override void OnDetachTriggers()
 		{
 			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.DetachAfterInsertRecordTrigger(this.tblData, this.afterInsertDataCLJXZD, true);
+			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.DetachAfterInsertRecordTrigger(this.tblData, this.afterMasterTableInsertCLJXZD, true);
 			base.OnDetachTriggers();
 		}
 

@@ -165,17 +165,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LoadMissingTables();
         }
 
-        /// <summary>The main table DoAfterMasterTableInsert listens to (attached after loading).</summary>
-        private IGSPTable FMasterInsertTable;
-
-        /// <summary>Loads the detail frames the screen holds on its pages (their views follow the module's data); new
-        /// records of the main table go through DoAfterMasterTableInsert.</summary>
+        /// <summary>Loads the detail frames the screen holds on its pages (their views follow the module's data).</summary>
         protected override void OnAfterLoadData()
         {
             base.OnAfterLoadData();
-            FMasterInsertTable = string.IsNullOrEmpty(GetMainTableName()) ? null : smModule.ModelIntf.FindTable(GetMainTableName());
-            if (FMasterInsertTable != null)
-                Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.AttachAfterInsertRecordTrigger(FMasterInsertTable, new TGSPAfterInsertRecordHandler(DoAfterMasterTableInsert));
             foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
                 if (string.IsNullOrEmpty(LFrame.VisibleExpr)) // frames shown by an expression: their screen loads them
                     LFrame.Active();
@@ -185,9 +178,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected override void OnDetachTriggers()
         {
             base.OnDetachTriggers();
-            if (FMasterInsertTable != null)
-                Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.DetachAfterInsertRecordTrigger(FMasterInsertTable, new TGSPAfterInsertRecordHandler(DoAfterMasterTableInsert));
-            FMasterInsertTable = null;
             foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
                 LFrame.Deactive();
         }

@@ -73,6 +73,7 @@ namespace Braletor.GEPS.Tests
 
         public void Dispose()
         {
+            FrameworkAuthorization.SignIn();
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
@@ -1142,6 +1143,72 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LAnswer;
                 LFrame.Dispose();
             }
+        }
+
+        /// <summary>At the project (its user signed in) a month's plan starts with the project's unit works; 选择项目/单位工程
+        /// offers those not in it (GEPSDWGCMultiSelectPopupFrame) and adds the picked; the units' amounts sum into the
+        /// project's row. The month's statistics start with the plan's unit works; after a restart the plan reads back
+        /// and the comparison (GEPSCZJHSJDBFX) sets the project's statistics against its plan.</summary>
+        [Fact]
+        public void ProjectMonthPlanPicksUnitWorksAndMeetsItsStatistics()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<IGSPTable, string, string> LRows = (t, f) => string.Join(" ", t.CreateRecordList("").Cast<IGSPRecord>()
+                .OrderBy(r => r.GetAsInteger(f.Split(';')[0])).Select(r => string.Join(":", f.Split(';').Select(x => r.GetAsString(x)))));
+            GEPSModuleContext LContext = new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID);
+            GEPSYDSCJHFrame LFrame = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", LContext);
+            WithPeriod(2027, 1, () => LFrame.NewBill());
+            IGSPTable LMX = LFrame.BizModel.TableByName("SC_YDSCJH_MX", ""), LJG = LFrame.BizModel.TableByName("SC_YDSCJH_JGMX", "");
+            Assert.Equal("1:100 2:250", LRows(LMX, "DWGCID;JZMJ"));
+            LMX.Locate("DWGCID", 2).Delete();
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LUnits = ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).tblData.TableIntf;
+                LOffered = LRows(LUnits, "DWGCID;MC");
+                LUnits[0].SetAsBoolean("Selected", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
+                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddDWGC").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("2:二号楼", LOffered);
+            foreach (object[] LRow in new[] { new object[] { 1, 30.0 }, new object[] { 2, 20.0 } })
+            {
+                LMX.Locate("DWGCID", LRow[0]).SetAsFloat("SRJE", (double)LRow[1]);
+                LMX.Locate("DWGCID", LRow[0]).SetAsInteger("BYMGCZT", 0);
+            }
+            Assert.Equal("50", LJG.Locate("JGID", 3).GetAsString("JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+
+            GEPSYDSCTJFrame LStat = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", LContext);
+            WithPeriod(2027, 1, () => LStat.NewBill());
+            LMX = LStat.BizModel.TableByName("SC_YDSCTJ_MX", "");
+            Assert.Equal("1:100 2:250", LRows(LMX, "DWGCID;JZMJ"));
+            LMX.Locate("DWGCID", 1).SetAsFloat("SRZXWCCZ", 25);
+            LMX.Locate("DWGCID", 2).SetAsFloat("SRZXWCCZ", 15);
+            LMX.Locate("DWGCID", 2).SetAsFloat("SRBQTZ", 2);
+            LStat.LogCommand();
+            Assert.True(LStat.Save(null), LMessages);
+            LStat.Dispose();
+
+            Restart();
+            LContext = new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID);
+            LFrame = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", LContext);
+            Assert.Equal("1:30 2:20", LRows(LFrame.BizModel.TableByName("SC_YDSCJH_MX", ""), "DWGCID;SRJE"));
+            LFrame.Dispose();
+            using (GEPSModuleFrame LCompare = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSCZJHSJDBFX", LContext))
+                Assert.Equal("3:示范项目:2027:1:50:42:84", LRows(LCompare.BizModel.TableByName("QueryResult", ""), "OrgID;JGMC;NF;YF;JHCZ;SJCZ;WCBL"));
         }
     }
 }

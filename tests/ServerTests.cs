@@ -172,7 +172,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(3, LSession.GetOrgOption(3).GetAsInteger("OrgID"));
             GEPSModuleContext LContext = new GEPSModuleContext(3);
             Assert.True(LContext.EntProject);
-            Assert.Equal(3, LContext.EntID);
+            Assert.Equal(1, LContext.EntID);
             Assert.True(new GEPSModuleContext(2).EntCorp);
         }
     }

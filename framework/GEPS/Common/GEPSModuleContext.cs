@@ -26,19 +26,20 @@ namespace Braletor.GEPS.Common
                 LEnt = LOrgs.Locate("OrgID", LEnt.GetAsInteger("OrgPID"));
             if (LEnt == null)
                 return;
-            EntID = LEnt.GetAsInteger("OrgID");
             EntDeploy = LEnt.GetAsInteger("Type");
+            EntID = LEnt.GetAsInteger(EntProject ? "XMID" : "OrgID");
             EntOutlineCode = LEnt.GetAsString("_LevelCode");
             if (EntProject)
             {
                 for (IGSPRecord LParent = LOrgs.Locate("OrgID", LEnt.GetAsInteger("OrgPID")); LParent != null; LParent = LOrgs.Locate("OrgID", LParent.GetAsInteger("OrgPID")))
                     EntChildProject |= LParent.GetAsInteger("Type") == Common.EntDeploy.Project;
                 for (int i = 0; i < LOrgs.RecordCount; i++)
-                    EntParentProject |= LOrgs[i].GetAsInteger("OrgPID") == EntID && LOrgs[i].GetAsInteger("Type") == Common.EntDeploy.Project;
+                    EntParentProject |= LOrgs[i].GetAsInteger("OrgPID") == LEnt.GetAsInteger("OrgID") && LOrgs[i].GetAsInteger("Type") == Common.EntDeploy.Project;
             }
         }
 
         public int OrgID { get; private set; }
+        /// <summary>ID of the enterprise node: a project's XMID (src compares it with XMID fields), else its OrgID.</summary>
         public int EntID { get; private set; }
         /// <summary>Kind of the enterprise node (see <see cref="Common.EntDeploy"/>).</summary>
         public int EntDeploy { get; private set; }

@@ -147,7 +147,10 @@ HAND = OrderedDict([
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
-    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
+    # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
+    # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
+    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['
+                     '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)]) and not (DWGCID in [@ExistDWGCIDs]) and ((JGRQ is null) or (JGRQ > @TJRQ))', None)]),
     ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
     ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
     ('Module.XM.Sync', [('XM', None, 'XMID = @XMID', None)]),
@@ -241,11 +244,14 @@ HAND = OrderedDict([
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
                               'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
-    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
+    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), each unit work
+    # once a bill, by its project's organisation.
     ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
+                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
+                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX) name a '
+                                'group by NF, YF, OrgID, JGMC', None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).

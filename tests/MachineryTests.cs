@@ -57,6 +57,7 @@ namespace Braletor.GEPS.Tests
         public void Dispose()
         {
             GEPSEditor.FormShown -= PickLedgerRow;
+            GEPSEditor.FormShown -= FPicker;
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
@@ -141,6 +142,7 @@ namespace Braletor.GEPS.Tests
             }
         }
     
+        private EventHandler FPicker;
         private string FPickZCBH;
         private int FPickJXID;
         private int FOffered;
@@ -410,7 +412,9 @@ namespace Braletor.GEPS.Tests
             }
             using (MechanicalEquipmentInspectionFrame LFrame = Open<MechanicalEquipmentInspectionFrame>("MODULE.JXZXJCZG"))
             {
-                FPickZCBH = null;
+                // The picker is closed without a pick (its OK adds the item under a bill: RectificationTakesThePickedInspection...).
+                GEPSEditor.FormShown -= PickLedgerRow;
+                GEPSEditor.FormShown += FPicker = (o, e) => { FOffered = ((GEPSEditor)o).EditorFrame.GetSourceRecords().Count; ((GEPSEditor)o).Cancel(); };
                 GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
                 LPage.Active();
                 Braletor.GSP.WinForm.Actions.Action LSelect = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect");
@@ -752,6 +756,278 @@ namespace Braletor.GEPS.Tests
             {
                 Assert.Equal(61, LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).GetAsInteger("CBKMID"));
                 Assert.Equal(0, LFrame.BizModel.TableByName("JX_JXKMGJ").CreateRecordList("(JXID = 72) and (BZJGID = 3)").Count);
+            }
+        }
+
+        /// <summary>Runs the page's action AAction picking the row of machine AJXID (FormShown: PickLedgerRow); returns how many rows it offered.</summary>
+        private int RunPagePicker(GEPSDetailFrame APage, string AAction, int AJXID)
+        {
+            FPickZCBH = null;
+            FPickJXID = AJXID;
+            FOffered = 0;
+            APage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == AAction).Execute();
+            return FOffered;
+        }
+
+        /// <summary>A rental contract made on its screen, with a line per machine of AJXIDs at the day price APrices.</summary>
+        private static int NewLeaseContract(int[] AJXIDs, double[] APrices)
+        {
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                int LID = LFrame.NewBill().ID;
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                for (int i = 0; i < AJXIDs.Length; i++)
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", AJXIDs[i]);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("ZLDJ", APrices[i]);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                return LID;
+            }
+        }
+
+        [Fact]
+        public void LeaseContractTakesDictionaryMachinesAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                LID = LFrame.NewBill().ID;
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                Assert.Equal(2, RunPagePicker(LPage, "acSelect", 72));
+                Assert.Equal(2, RunPagePicker(LPage, "acSelect", 73));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+                Assert.Equal(new[] { 72, 73 }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void EntryBillTakesTheContractsAndDictionaryMachinesAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LID;
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                // 选择合同机械设备 offers the contract's lines; 选择字典机械设备 the dictionary's machines.
+                Assert.Equal(2, RunPagePicker(LPage, "acSelect", 73));
+                Assert.Equal(2, RunPagePicker(LPage, "acSelectZDJX", 72));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+                Assert.Equal(new[] { 72, 73 }, LFrame.BizModel.TableByName("JX_JCD_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void RentalSettlementTakesTheContractsMachinesAndItsSummarySumsThemAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                foreach (object[] LRow in new[] { new object[] { 72, 1 }, new object[] { 73, 11 } })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", (int)LRow[0]);
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("QZRQ", new DateTime(2026, 12, (int)LRow[1]).ToOADate());
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            // The picker offers the contract's entry rows; both are picked.
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                IGSPRecordList LRows = LEditor.EditorFrame.GetSourceRecords();
+                FOffered = LRows.Count;
+                for (int i = 0; i < LRows.Count; i++)
+                {
+                    IGSPRecord LMoved = null;
+                    ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LRows[i], ref LMoved);
+                }
+                LEditor.Ok();
+            };
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                LBill.SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                Assert.Equal(2, FOffered);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                // Machine 72 from 1 December, 73 from 11 December, to the settlement date, at the contract's day price.
+                Assert.Equal(new[] { "72:2026-12-01:2026-12-31:31:100:3100", "73:2026-12-11:2026-12-31:21:80:1680" },
+                    LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX").CreateRecordList("ZLJSDID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => string.Format("{0}:{1:yyyy-MM-dd}:{2:yyyy-MM-dd}:{3}:{4}:{5}", r.GetAsInteger("JXID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")),
+                        DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JSGZL"), r.GetAsFloat("JSDJ"), r.GetAsFloat("JE"))).OrderBy(x => x));
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                Braletor.GSP.WinForm.GSPView LView = (Braletor.GSP.WinForm.GSPView)LPage.GetType().GetField("vwZLHZMX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+                Assert.Equal(new[] { 1680.0, 3100.0 }, Enumerable.Range(0, LView.RecordCount).Select(i => LView[i].GetAsFloat("HJJE")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
+        public void RentalOutSettlementSummarySumsItsLinesByMachineAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                int LID = LFrame.NewBill().ID;
+                IGSPTable LZLMX = LFrame.BizModel.TableByName("JX_CZJSD_ZLMX");
+                foreach (double LJE in new[] { 100.0, 250.0, 30.0 })
+                {
+                    IGSPRecord LRow = LZLMX.NewRecord();
+                    LRow.SetAsInteger("CZJSDID", LID);
+                    LRow.SetAsInteger("CZCCDMXID", LJE > 200 ? 2 : 1);
+                    LRow.SetAsInteger("JXID", 72);
+                    LRow.SetAsFloat("JE", LJE);
+                    LZLMX.Append(LRow);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                // 选择租赁机械设备 opens its picker (the rental-out exit rows; no screen makes them).
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                FOffered = -1;
+                GEPSEditor.FormShown += PickLedgerRow;
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                Assert.Equal(0, FOffered);
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                Braletor.GSP.WinForm.GSPView LView = (Braletor.GSP.WinForm.GSPView)LPage.GetType().GetField("vwZLHZMX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+                Assert.Equal(new[] { 130.0, 250.0 }, Enumerable.Range(0, LView.RecordCount).Select(i => LView[i].GetAsFloat("ZLF")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
+        public void RectificationTakesThePickedInspectionAsItsItemAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int[] LIDs = new int[2];
+            using (Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJC.GEPSJXZHJCFrame>("MODULE.JXZHJC"))
+            {
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+                LPage.Active();
+                for (int k = 0; k < 2; k++)
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LIDs[k] = LBill.ID;
+                    LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddEmpty").Execute();
+                    LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).SetAsString("MC", k == 0 ? "安全装置" : "制动器");
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            // The picker offers both inspections; the second is moved across.
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                IGSPRecordList LRows = LEditor.EditorFrame.GetSourceRecords();
+                FOffered = LRows.Count;
+                IGSPRecord LMoved = null;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(
+                    LRows.Cast<IGSPRecord>().First(r => r.ID == LIDs[1]), ref LMoved);
+                LEditor.Ok();
+            };
+            int LID;
+            using (Braletor.GEPS.Business.Modules.JXZHJCZG.GEPSJXZHJCZGFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJCZG.GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                LID = LFrame.NewBill().ID;
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                Assert.Equal(2, FOffered);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.JXZHJCZG.GEPSJXZHJCZGFrame LFrame = Open<Braletor.GEPS.Business.Modules.JXZHJCZG.GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                IGSPRecord LBill = LFrame.BizModel.TableByName("ZDYDJ").FindByID(LID);
+                Assert.Equal(LIDs[1], LBill.GetAsInteger("AQJCID"));
+                Assert.Equal("制动器", LBill.EvalExpr("~AQJCID.JCXM").AsString);
+                // its item: a row without a file is named 无
+                Assert.Equal("无", LFrame.BizModel.TableByName("DJ_FJ").Locate("DJID", LBill.GetAsInteger("DJID")).GetAsString("MC"));
+            }
+        }
+
+        [Fact]
+        public void InstallationCheckTakesTheApprovalBillOfThePickedMachineAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LZLSPBID = 0;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZLSPB"))
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("JXID", LJXID);
+                    LZLSPBID = LBill.ID;
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LID;
+            using (GEPSJXAZJCBFrame LFrame = Open<GEPSJXAZJCBFrame>("MODULE.JXAZJCB"))
+            {
+                LID = LFrame.NewBill().ID;
+                FPickZCBH = null;
+                FPickJXID = 73;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectZLSPJX").Execute();
+                Assert.Equal(2, FOffered);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXAZJCBFrame LFrame = Open<GEPSJXAZJCBFrame>("MODULE.JXAZJCB"))
+            {
+                IGSPRecord LBill = LFrame.BizModel.TableByName("JX_AZJCB").FindByID(LID);
+                Assert.Equal(73, LBill.GetAsInteger("JXID"));
+                Assert.Equal(LZLSPBID, LBill.GetAsInteger("ZLSPBID"));
             }
         }
     }

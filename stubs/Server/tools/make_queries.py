@@ -282,6 +282,8 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    # The dictionary machine pickers (TGEPSZDJXSelectPopupFrame): the machines and their categories (its kind page).
+    ('EDITOR.ZDJX.MULTI', [('JX_JXZD', None, None, None), ('JX_JXLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
     # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
@@ -379,9 +381,12 @@ HAND = OrderedDict([
                                         ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
                                          '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
                                          'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
-    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
-    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
-    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from, each as the AQJCID its pick gives
+    # the rectification (DoSelectRecord)
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
@@ -492,6 +497,19 @@ _YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.Y
 HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
+# The rental settlement's machine picker (选择租赁机械设备, GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs): the machine rows of
+# the contract's entry bills (ZLHTID, the settlement's), and their rental lines from their rental start (QZRQ), or the day
+# after the line's last earlier settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
+# the picked rows are the popup's table Result. No stop, overtime or depreciation rows (no screen stores them).
+_JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (~ZLJSDID.JSRQ < @JSRQ)].Max',) * 2)
+HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
+                               ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
+                                'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '
+                                'from JX_JCD_MX where (~BillID.ZLHTID = @ZLHTID) and (%s <= @JSRQ)' % (_JSKS, _JSKS, _JSKS), None)] \
+    + [(t, None, None, None) for t in ('JBMX', 'TZKJ', 'TZBC', 'DJMX')]
+# The rental-out settlement's picker (GEPSCZJXJSD_ZLMXFrame.DoHandleSelectJXs): the rental-out exit lines (no screen
+# stores them or their rental lines).
+HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX')]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
 # the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,

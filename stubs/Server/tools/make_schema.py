@@ -153,7 +153,8 @@ EXTRA = {
     'JX_SZD': 'CQJGID:int:Org GZJGID:int:Org YSDID:int:JX_YSD',
     # the machines picked off the ledger (ActivateModifyFieldEditor(.., "TZID")) by the archive, large-machine and
     # transfer bills; the depreciation bill's date (its new-bill editor maps ZJRQ)
-    'ZDYDJ': 'TZID:int:JX_TZ AQJCJXID:int:JX_AQJCJX',
+    # and the inspection a rectification picks its item from (AQJCID, its DJ_FJ row read through ~AQJCID.DJID)
+    'ZDYDJ': 'TZID:int:JX_TZ AQJCJXID:int:JX_AQJCJX AQJCID:int:ZDYDJ',
     # the machines a special inspection (JXZXJC) is kept under: picked off the ledger (edtrSelectXCTZJX)
     'JX_AQJCJX': 'TZID:int:JX_TZ JXID JCJXBZJGID:int:Org',
     'DXJXZLGL': 'TZID:int:JX_TZ', 'GDZCZZD': 'TZID:int:JX_TZ', 'ZY_JXZJD': 'ZJRQ:date',
@@ -162,10 +163,14 @@ EXTRA = {
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
-    'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
-    'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
+    # the rental, stop and overtime lines the rental page takes from its picker (GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs)
+    'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float KSRQ:date JSRQ:date TJGZL:float '
+                     'ZLDJ:float JFDW XZ:int JSGZL:float JSDJ:float',
+    'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float KSRQ:date JSRQ:date TZDJ:float '
+                     'JSTS:float JSDJ:float TJTS:float',
+    'JX_ZLJSD_DJMX': 'JCDMXID:int:JX_JCD_MX ZLJSDID:int:ZL_JXJSD CCDMXID:int ZLTZDMXID:int ZLSYDMXID:int',
     # the overtime page (加班明细, GEPSZLJXJSDFrame's FJBMXSheet) is a plain grid page of the bill's rows
-    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD',
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD KSRQ:date JSRQ:date TJGZL:float JSGZL:float JSDJ:float',
     'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -401,6 +406,8 @@ FORMULAS.update(FORMULA)
 # Stored fields the client fills from the row while they are empty (Fill): a material's code below its category's code
 # (BCBM; the Excel import cuts it the same way, GEPSLBExcelImport.SetCLRecordForeignKey), none without a category.
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
+# a machine rental settlement's line amount: its settled quantity (days) times its settled price
+FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}

@@ -201,7 +201,8 @@ namespace Braletor.GEPS.ClientFramework.Editors
         {
         }
 
-        /// <summary>Reads Caption, MappingFields, ClearBeforeAppendRecords, Width and Height from the config node.</summary>
+        /// <summary>Reads Caption, MappingFields, ClearBeforeAppendRecords, Width and Height from the config node; the host's
+        /// handler of the picked records from HandleSelectedRecords, or from CallBackProc "OnHandleSelectedRecords=Method".</summary>
         protected virtual void OnLoadConfig()
         {
             Caption = GetConfigStrVal("Caption", Caption);
@@ -213,6 +214,9 @@ namespace Braletor.GEPS.ClientFramework.Editors
             if (LWidth > 0 && LHeight > 0)
                 FormSize = new Size(LWidth, LHeight);
             string LHandler = GetConfigStrVal("HandleSelectedRecords", "");
+            string LCallBack = GetConfigStrVal("CallBackProc", "");
+            if (LHandler.Length == 0 && LCallBack.StartsWith("OnHandleSelectedRecords=", StringComparison.OrdinalIgnoreCase))
+                LHandler = LCallBack.Substring("OnHandleSelectedRecords=".Length).Trim();
             if (LHandler.Length > 0 && OnHandleSelectedRecords == null)
                 OnHandleSelectedRecords = HandlerOf(EditorHost, LHandler) ?? HandlerOf(Module, LHandler);
         }

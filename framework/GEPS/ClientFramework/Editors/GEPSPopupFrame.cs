@@ -122,13 +122,18 @@ namespace Braletor.GEPS.ClientFramework.Editors
             ShowData();
         }
 
-        /// <summary>Loads smModule (by ModuleCode or PersistentValue) unless dbModule shows another model (the host's).</summary>
+        /// <summary>Loads smModule (by ModuleCode or PersistentValue) unless dbModule shows another model (the host's); the
+        /// setting Parameters ("P=@expr;...", e.g. "ZLHTID=@Module.dsBillList.ZLHTID") gives it parameters of the host's values
+        /// (numbers; dates as OLE automation dates).</summary>
         protected void LoadModel()
         {
             if (dbModule.Model != smModule)
                 return;
             if (string.IsNullOrEmpty(smModule.ModuleCode))
                 smModule.ModuleCode = ModuleCode;
+            foreach (string LItem in GetConfigStrVal("Parameters", "").Split(';'))
+                if (LItem.IndexOf('=') > 0 && smModule.Parameters.Find(LItem.Substring(0, LItem.IndexOf('=')).Trim()) == null)
+                    smModule.Parameters.Add(CreateParam(LItem.Substring(0, LItem.IndexOf('=')).Trim(), LItem.Substring(LItem.IndexOf('=') + 1).Trim(), GEPDataType.DateTime));
             if (smModule.Actived)
                 smModule.Rebuild();
             else

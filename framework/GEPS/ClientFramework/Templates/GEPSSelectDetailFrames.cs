@@ -323,11 +323,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             alSelectDetail.Active();
         }
 
-        /// <summary>A new result table (kind dtkResult) with the fields of the data table, in BizModel's model.</summary>
+        /// <summary>A new result table (kind dtkResult; named by the setting ResultTableName, default the data table's
+        /// name with "_Result") with the fields of the data table, in BizModel's model.</summary>
         protected virtual IGSPTable GetSelectResultTable()
         {
             IGSPTableSchema LSource = tblData.TableIntf.TableSchema;
-            GSPTableSchema LSchema = new GSPTableSchema(LSource.Name + "_Result") { PrimaryKey = LSource.PrimaryKey };
+            GSPTableSchema LSchema = new GSPTableSchema(GetConfigStrVal("ResultTableName", LSource.Name + "_Result")) { PrimaryKey = LSource.PrimaryKey };
             foreach (IGSPFieldSchema LField in LSource.FieldSchemas)
                 LSchema.AddField(LField.FieldName, LField.DataType);
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable(LSchema.Name, BizModel.ModelIntf, LSchema);

@@ -1,16 +1,22 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.YS;
 using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.Business.Modules.GCJS;
 using Braletor.GEPS.Business.Modules.GCZLJL;
+using Braletor.GEPS.Business.Modules.HSTZ;
+using Braletor.GEPS.Business.Modules.HSTZ.YS;
+using Braletor.GEPS.Business.Modules.SRFTD;
 using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
@@ -188,6 +194,86 @@ namespace Braletor.GEPS.Tests
             // One volume per archive kind (builder, supervisor, owner, city archive).
             Assert.Equal(new int?[] { 1, 2, 3, 4 }, GEPSServiceAgent.Server.LoadTable("JG_ZLZJ").Rows.Where(r => (int?)r.Get("DWGCID") == 7 && r.Get("ZLLX") != null)
                 .Select(r => (int?)r.Get("ZLLX")).OrderBy(x => x));
+        }
+
+        /// <summary>A cost ledger of 2026/12 (CBZID 900090): 61 on object 5, and 62 to apportion (its line and its part).</summary>
+        private static void StoreCostLedger()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900091 }, { "ModuleCode", "MODULE.CBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 900090 }, { "DJID", 900091 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_DTMX").Inserts.Add(new ServerRow { { "CBZDTMXID", 900094 }, { "BillID", 900090 }, { "CBKMID", 62 }, { "BZSL", 5.0 }, { "JE", 1000.0 } });
+            LData.Table("CB_CBZ_MX").Inserts.Add(new ServerRow { { "CBZMXID", 900092 }, { "BillID", 900090 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "BZSL", 20.0 }, { "JE", 6240.0 } });
+            LData.Table("CB_CBZ_MX").Inserts.Add(new ServerRow { { "CBZMXID", 900093 }, { "BillID", 900090 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "BZSL", 5.0 }, { "JE", 1000.0 }, { "CBZDTMXID", 900094 } });
+            GEPSServiceAgent.Server.Save(LData);
+        }
+
+        private static IGSPRecord NewOfDecember(GEPSBillFrame AFrame)
+        {
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (GEPSSelectCycleForm LForm in Application.OpenForms.OfType<GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 12;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            try
+            {
+                return AFrame.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LAnswer;
+            }
+        }
+
+        /// <summary>The 总账 page lists the subjects with amounts on the saved ledger right after Save.</summary>
+        [Theory]
+        [InlineData("MODULE.SJHSTZ")]
+        [InlineData("MODULE.YSHSTZ")]
+        public void LedgerGeneralPageListsTheNewLedgersSubjectsAfterSave(string AModuleCode)
+        {
+            StoreCostLedger();
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            using (GEPSHSTZFrame LFrame = (GEPSHSTZFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3)))
+            {
+                GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
+                NewOfDecember(LFrame);
+                Assert.Equal(0, LGeneral.dsData.RowNodes.Count());
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(new[] { 61, 62 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
+            }
+        }
+
+        /// <summary>A new income budget ledger of 2026/12 takes the cost rows (not the parts of the line to apportion)
+        /// and the line to apportion, which goes whole to the one accounting object; saved and read back after a restart,
+        /// the income allocation of the month starts from that line.</summary>
+        [Fact]
+        public void IncomeBudgetLedgerApportionsItsLineToTheOneObject()
+        {
+            StoreCostLedger();
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.Yes; };
+            Func<string, string> LStored = ATable => string.Join(" ", GEPSServiceAgent.Server.LoadTable(ATable).Rows
+                .Select(r => r.Get("CBKMID") + ":" + r.Get("HSDXID") + ":" + r.Get("JE") + ":" + r.Get("BL") + (r.Get("R_DTMXID") == null ? "" : ":part")).OrderBy(t => t));
+            using (GEPSSRYSHSTZFrame LFrame = (GEPSSRYSHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYSHSTZ", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+            Restart();
+            Assert.Equal("61:5:6240: 62:5:1000:100:part", LStored("CB_HSTZ_MX"));
+            Assert.Equal("62::1000:", LStored("R_CB_HSTZ_DTMX"));
+            using (GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                Assert.Equal(new[] { "62:1000" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("").Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
+            }
+            Assert.Equal("", LMessages);
         }
     }
 }

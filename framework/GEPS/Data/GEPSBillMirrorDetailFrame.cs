@@ -235,6 +235,13 @@ namespace Braletor.GEPS.Data
             ReloadMirrorModel();
         }
 
+        /// <summary>After the bill's save: the definition's computed tables read the rows as now stored.</summary>
+        protected internal override void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+            base.OnAfterSave(AResponseArguments);
+            ReloadMirrorModel();
+        }
+
         protected internal override void OnDone()
         {
             DetachSyncTables();

@@ -184,7 +184,9 @@ HAND = OrderedDict([
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
-    ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    # (the income budget ledger apportions the lines to apportion (DTMX) itself: its cost rows leave out their parts)
+    ('MODULE.SRYSHSTZ.InitNewData', [t if t[0] != 'CBMX' else (t[0], t[1], '(%s) and (CBZDTMXID is null)' % t[2], t[3]) for t in HSTZ_NEW] +
+                                    [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
     # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
     ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
                                   ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "

@@ -82,7 +82,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',

@@ -93,9 +93,10 @@ EXTRA = {
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
     'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
     'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
-    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade
-    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int',
-    'CB_FYXM': 'BM MC',
+    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade;
+    # BZ: the 备注 column its export writes and its import reads; _SeqNo: the order the import gives a new row
+    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int BZ',
+    'CB_FYXM': 'BM MC BZ _SeqNo:int',
     'CB_FYFLKMGJ': 'FYFLID:int:CB_FYFL BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     'CB_FYXMKMGJ': 'FYXMID:int:CB_FYXM BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
@@ -388,6 +389,9 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+# a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
+# read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
+DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'

@@ -43,7 +43,8 @@ EXTRA = {
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
-    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS',
+    # with the project's fields that entering 施工项目 copies (SyncHTFields <- SyncXMFields, named as the review's psFields)
+    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS JZMJ:float CS:string YG:string CKD:string BDQC:string',
     'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
     # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
     # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those
@@ -81,7 +82,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -92,9 +93,10 @@ EXTRA = {
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
     'JX_JXLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool CBKMID IsSelf:bool CBKMMC:string',
     'JX_JXZD': 'CBKMID IsSelf:bool CBKMMC:string DataOrgSrcType:int',
-    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade
-    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int',
-    'CB_FYXM': 'BM MC',
+    # a fee category's code is BCBM (GEPSFYXMZDExcelImporter, FYXMZDExcelOpConsts); CBKMMC: GEPSFYXMZDFrame's cost-item cascade;
+    # BZ: the 备注 column its export writes and its import reads; _SeqNo: the order the import gives a new row
+    'CB_FYFL': 'FYFLPID -BM BCBM MC BZJGID CBKMID CBKMMC IsSelf:bool HasFYXM:bool _SeqNo:int BZ',
+    'CB_FYXM': 'BM MC BZ _SeqNo:int',
     'CB_FYFLKMGJ': 'FYFLID:int:CB_FYFL BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     'CB_FYXMKMGJ': 'FYXMID:int:CB_FYXM BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool',
     # the first evaluation's fields copied to the partner (GEPSGYSCPFrame.sAddGYSMapFileds: target=source)
@@ -392,6 +394,9 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+# a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
+# read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
+DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'

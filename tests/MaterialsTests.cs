@@ -695,9 +695,9 @@ namespace Braletor.GEPS.Tests
                 LPage.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LRow.BS);
             }
             LFrame.LogCommand();
-            IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
             Func<string, string[]> LShow = ACaption =>
             {
+                IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
                 return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
             };
@@ -706,6 +706,13 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Assert.False(LFrame.HasDataChanged());
             Restart();
+            // read back: 查看汇总 (the page's popup menu) sums the number columns of the page's settings (CLHZ.GSF)
+            LFrame = Open("MODULE.ZLZZCLCCD");
+            Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));
+            string LSummary = null;
+            MsgBox.Hook = (c, t, b, i) => { LSummary = t; return DialogResult.OK; };
+            LFrame.DetailFrames.OfType<GEPSZLZZCL_CLHZDetailFrame>().First().acSummary.Execute();
+            Assert.Equal("数量: 23", LSummary.Trim());
             Assert.Equal(0, Open("MODULE.CLKFPDD").BizModel.TableByName("CLHZ", "").RecordCount);  // the summary is not stored
         }
 
@@ -858,6 +865,39 @@ namespace Braletor.GEPS.Tests
             {
                 LFrame.Dispose();
             }
+        }
+
+        [Fact]
+        public void DictionaryMaterialOfTheOrgTakesUnitConversions()
+        {
+            // MODULE.CLZD: a material made under 钢材 is the org's own (BZJGID); saved and read back, its 增加换算单位
+            // (enabled while @dsModule.CreateBySelf) adds a unit 件 of factor 50, which saves.
+            Func<GEPSCLZDFrame, string, object> LField = (f, n) => (typeof(GEPSCLZDFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)
+                ?? typeof(GEPSCLJXZDBaseFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(f);
+            GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1);
+            ((GEPSDataSource)LField(LFrame, "dsLB")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            ((Braletor.GSP.WinForm.Actions.GSPAction)LField(LFrame, "acNew")).Execute();
+            IGSPRecord LRow = ((GEPSDataSource)LField(LFrame, "dsData")).CurrentRecord;
+            LRow.SetAsString("BM", "0103");
+            LRow.SetAsString("MC", "盘螺");
+            int LID = LRow.ID;
+            Assert.Equal(1, LRow.GetAsInteger("BZJGID"));
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1);
+            ((GEPSDataSource)LField(LFrame, "dsData")).CurrentRecord = LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(LID);
+            typeof(GEPSCLJXZDBaseFrame).GetMethod("OnIdleProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LFrame, null);
+            Braletor.GSP.WinForm.Actions.GSPAction LNewUnit = (Braletor.GSP.WinForm.Actions.GSPAction)LField(LFrame, "acNewHSDW");
+            LNewUnit.Update();
+            Assert.True(LNewUnit.Enabled, "增加换算单位");
+            LNewUnit.Execute();
+            IGSPRecord LUnit = ((GEPSDataSource)LField(LFrame, "dsHSDW")).CurrentRecord;
+            LUnit.SetAsString("HSDW", "件");
+            LUnit.SetAsFloat("HSXS", 50);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            IGSPRecord LSaved = Open<GEPSCLZDFrame>("MODULE.CLZD", 1).BizModel.TableByName("CL_DWHSZD", "").CreateRecordList("CLID = " + LID, null).Single();
+            Assert.Equal("件 50", LSaved.GetAsString("HSDW") + " " + LSaved.GetAsFloat("HSXS"));
         }
 
         [Fact]

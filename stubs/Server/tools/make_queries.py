@@ -49,6 +49,46 @@ FKSQD_BYJE = [('Result', None,
                'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
                'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
+# 结算支付明细 (GEPSJSZFMXForm): the contract (HT_GYSType 1: HTIDs) or the payee's contracts (0: GYSIDs; its requests of the
+# query type CXLX) from KSRQ to JSRQ: the summary (HTMX), each settlement with its amount (JSMX), each request (ZFMX, all
+# of MODULE.FKSQD's table: FKDLX 5 opens that module).
+def jszf_ht(p):
+    return '(((@HT_GYSType = 1) and (%sHTID in [@HTIDs])) or ((@HT_GYSType = 0) and (%sYFID in [@GYSIDs])))' % (p, p)
+JSZF_RNG = '(JSRQ >= @KSRQ) and (JSRQ <= @TO)'
+def jszf_sum(link):
+    return js_sum(link, JSZF_RNG)
+def jszf_rental(t, key):  # a rental settlement's amount, as its summary page adds its lines
+    return ('select %s as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, %s as JE from %s where %s and %s'
+            % (key, ' + '.join('IsNull(%s%s[(ZLJSDID = ?%s)%s].Sum, 0)' % (p, f, key, ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
+                               for p, fs in ZLJS if p == ('JX_ZLJSD_' if t == 'ZL_JXJSD' else 'JX_ZLJSDTB_') for f in fs.split()),
+               t, jszf_ht('~ZLHTID.~HTID.'), JSZF_RNG))
+JSZF_FK = '(((@HT_GYSType = 1) and (HTID in [@HTIDs])) or ((@HT_GYSType = 0) and (SKDWID in [@GYSIDs]) and (IIF(LX = 6, 4, LX - 1) = @CXLX)))'
+JSZF_SQ = '(SQRQ >= @KSRQ) and (SQRQ <= @JSRQ)'
+JSZFMX = [(t, None, sql.replace('@TO', '@JSRQ'), None) for t, sql in (
+    ('HTMX', 'select HTID as HTMXID, MC, ~YFID.MC as YFMC, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, '
+             'QT_FKSQD.FKJE[(HTID = ?HTID) and %s].Sum as PFJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as ZFJE '
+             'from HT where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
+             'select HZDWID as HTMXID, NullString as MC, MC as YFMC, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, '
+             'HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, %s as JSJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) '
+             'and %s].Sum as PFJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) and YZF and %s].Sum as ZFJE '
+             'from HZDW where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
+             % (jszf_sum('HTID = ?HTID'), JSZF_SQ, JSZF_SQ, jszf_sum('YFID = ?HZDWID'), JSZF_SQ, JSZF_SQ)),
+    ('JSMX', ' union all '.join([
+        'select JSID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, JE from FB_JS where %s and %s'
+        % (jszf_ht('~FBHTID.~HTID.'), JSZF_RNG),
+        'select CGJSDID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, CL_CGJSD_CLMX.JE[(BillID = '
+        '?CGJSDID) and %s].Sum as JE from CL_CGJSD where CL_CGJSD_CLMX.CGJSDCLMXID[(BillID = ?CGJSDID) and %s].Exist and %s'
+        % (jszf_ht('~HTID.'), jszf_ht('~HTID.'), JSZF_RNG),
+        jszf_rental('ZL_JXJSD', 'JXJSDID'), jszf_rental('JX_SBZLJSDTB', 'SBZLJSDTBID')])),
+    ('ZFMX', 'select FKSQDID as ZFMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, 5 as FKDLX, SQRQ, SQJE, '
+             'FKJE, YZF, FKRQ from QT_FKSQD where %s and %s' % (JSZF_FK, JSZF_SQ)))]
+# 查看资金计划 (GEPSCKZJJHForm): the payee HZDWID's fund plan for Year/Month and payment type ZJZFLXID (as the request's
+# BYJHJE reads it), the requests of the month to it of that type, and what is left of the plan.
+CKZJJH_FK = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (Year(SQRQ) = @Year) and (Month(SQRQ) = @Month)'
+CKZJJH_JH = ('ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = @Year) and (~BillID.YF = @Month)].Sum')
+CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month as YF, %s as JHJE, QT_FKSQD.SQJE[%s].Sum as SQJE, '
+           'QT_FKSQD.FKJE[%s].Sum as PFJE, %s - QT_FKSQD.FKJE[%s].Sum as SYJE from HZDW where HZDWID = @HZDWID'
+           % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]
 def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
             '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
@@ -149,7 +189,10 @@ HAND = OrderedDict([
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
-    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
+    # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
+    # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
+    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['
+                     '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)]) and not (DWGCID in [@ExistDWGCIDs]) and ((JGRQ is null) or (JGRQ > @TJRQ))', None)]),
     ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
     ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
     ('Module.XM.Sync', [('XM', None, 'XMID = @XMID', None)]),
@@ -170,6 +213,8 @@ HAND = OrderedDict([
     ('MODULE.FKSQD.JSJE', FKSQD_CALC),
     ('MODULE.FKSQD.LJJE', FKSQD_CALC),
     ('MODULE.FKSQD.BYJE', FKSQD_BYJE),
+    ('Editor.JSZFMX', JSZFMX),
+    ('Module.CKZJJH', CKZJJH),
     ('MODULE.ZJJH.FGFXX', FGFXX),
     ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
@@ -186,7 +231,9 @@ HAND = OrderedDict([
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
     ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
-    ('MODULE.SRYSHSTZ.InitNewData', HSTZ_NEW + [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
+    # (the income budget ledger apportions the lines to apportion (DTMX) itself: its cost rows leave out their parts)
+    ('MODULE.SRYSHSTZ.InitNewData', [t if t[0] != 'CBMX' else (t[0], t[1], '(%s) and (CBZDTMXID is null)' % t[2], t[3]) for t in HSTZ_NEW] +
+                                    [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
     # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
     ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
                                   ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
@@ -243,11 +290,14 @@ HAND = OrderedDict([
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
                               'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
-    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
+    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), each unit work
+    # once a bill, by its project's organisation.
     ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
+                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
+                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX) name a '
+                                'group by NF, YF, OrgID, JGMC', None)]),
     # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).
@@ -258,10 +308,10 @@ HAND = OrderedDict([
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
-    # organisations, the whole tree), the cost-item links, the options its importer reads.
+    # organisations, the whole tree), the cost-item links, the options and the cost items (成本科目 by name) its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
                        ('Org', None, None, None), ('DJ', None, 'False', None), ('CB_FYFLKMGJ', None, None, None),
-                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None)]),
+                       ('CB_FYXMKMGJ', None, None, None), ('OrgOption', None, None, None), ('CB_CBKMZD', None, None, None)]),
     # GCKSQ copies the first SumJE row onto a new application: the requested and paid amounts of the contract's
     # applications up to SQRQ (one row, from the one system option row, also without a contract).
     ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
@@ -284,6 +334,8 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    # The dictionary machine pickers (TGEPSZDJXSelectPopupFrame): the machines and their categories (its kind page).
+    ('EDITOR.ZDJX.MULTI', [('JX_JXZD', None, None, None), ('JX_JXLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
     # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
@@ -381,9 +433,12 @@ HAND = OrderedDict([
                                         ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
                                          '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
                                          'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
-    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
-    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
-    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from, each as the AQJCID its pick gives
+    # the rectification (DoSelectRecord)
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
@@ -498,6 +553,19 @@ _YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.Y
 HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
+# The rental settlement's machine picker (选择租赁机械设备, GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs): the machine rows of
+# the contract's entry bills (ZLHTID, the settlement's), and their rental lines from their rental start (QZRQ), or the day
+# after the line's last earlier settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
+# the picked rows are the popup's table Result. No stop, overtime or depreciation rows (no screen stores them).
+_JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (~ZLJSDID.JSRQ < @JSRQ)].Max',) * 2)
+HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
+                               ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
+                                'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '
+                                'from JX_JCD_MX where (~BillID.ZLHTID = @ZLHTID) and (%s <= @JSRQ)' % (_JSKS, _JSKS, _JSKS), None)] \
+    + [(t, None, None, None) for t in ('JBMX', 'TZKJ', 'TZBC', 'DJMX')]
+# The rental-out settlement's picker (GEPSCZJXJSD_ZLMXFrame.DoHandleSelectJXs): the rental-out exit lines (no screen
+# stores them or their rental lines).
+HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX')]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
 # the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,
@@ -515,6 +583,9 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
+HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
+    + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]
 # The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
 # node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
 # through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).
@@ -566,7 +637,7 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -370,7 +370,7 @@ namespace Braletor.GEPS.Tests
                 Directory.CreateDirectory(LFolder);
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Module", "MODULE.SJHSTZ", "Module.xml"), Path.Combine(LFolder, "Module.xml"));
                 XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
-                LSeed.Root.Add(XElement.Parse("<CB_CBZ CBZID='1' NF='2026' YF='11'/>"), XElement.Parse("<CB_CBZ CBZID='2' NF='2026' YF='10'/>"));
+                LSeed.Root.Add(XElement.Parse("<DJ DJID='4' DJLX='CBZ' BZJGID='3'/>"), XElement.Parse("<CB_CBZ CBZID='1' DJID='4' NF='2026' YF='11'/>"), XElement.Parse("<CB_CBZ CBZID='2' DJID='4' NF='2026' YF='10'/>"));
                 foreach (string LRow in new[] { "1' BillID='1' CBKMID='61' JE='1200", "2' BillID='1' CBKMID='63' JE='800", "3' BillID='2' CBKMID='62' JE='99" })
                     LSeed.Root.Add(XElement.Parse("<CB_CBZ_MX CBZMXID='" + LRow + "' HSDXID='5'/>"));
                 LSeed.Save(Path.Combine(LConfig, "Seed.xml"));

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CLCG;
+using Braletor.GEPS.Business.Modules.CLDBJS;
 using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLJCTZD;
@@ -1086,6 +1087,59 @@ namespace Braletor.GEPS.Tests
             // a second settlement is not offered the settled receipt
             LFrame.NewBill();
             Assert.Empty(Offered(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID")));
+        }
+
+        [Fact]
+        public void TransferSettlementPicksATransferBillAndRescalesItsUnit()
+        {
+            // MODULE.CLZD: 螺纹钢 takes the unit 件 of factor 50; MODULE.CLKFDBD: a transfer of 10 件 螺纹钢 at 4000 and 30 圆钢 at 450.
+            GEPSCLZDFrame LDictionary = Open<GEPSCLZDFrame>("MODULE.CLZD", 1);
+            Func<string, object> LField = n => (typeof(GEPSCLZDFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)
+                ?? typeof(GEPSCLJXZDBaseFrame).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(LDictionary);
+            ((GEPSDataSource)LField("dsData")).CurrentRecord = LDictionary.BizModel.TableByName("CL_CLZD", "").FindByID(21);
+            typeof(GEPSCLJXZDBaseFrame).GetMethod("OnIdleProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LDictionary, null);
+            ((Braletor.GSP.WinForm.Actions.GSPAction)LField("acNewHSDW")).Execute();
+            IGSPRecord LUnit = ((GEPSDataSource)LField("dsHSDW")).CurrentRecord;
+            LUnit.SetAsString("HSDW", "件");
+            LUnit.SetAsFloat("HSXS", 50);
+            Assert.True(LDictionary.Save(null));
+            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
+            int LTransfer = LTransfers.NewBill().ID;
+            foreach (var LRow in new[] { new { CL = 21, SL = 10.0, DJ = 4000.0 }, new { CL = 22, SL = 30.0, DJ = 450.0 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                if (LRow.CL == 21)
+                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("DWHSID", LUnit.ID);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LRow.SL);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow.DJ);
+            }
+            LTransfers.LogCommand();
+            Assert.True(LTransfers.Save(null));
+            Restart();
+
+            // MODULE.CLDBJSD shows src's pages; settled by material (JSFS 1), 选择单据 (edtrSelectDBDJ) offers the transfer; picked,
+            // its rows become the lines, summaries and batches; the 件 line put in the material's own unit is 500 (10 × 50 / 1).
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            Assert.Equal(new[] { "GEPSDBJSD_DJMXFrame", "GEPSBillGridDetailFrame", "GEPSDBJSD_PCMXFrame" }, LFrame.DetailFrames.Select(f => f.GetType().Name));
+            GEPSDBJSD_DJMXFrame LPage = Page<GEPSDBJSD_DJMXFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("JSFS", 1);
+            Assert.Equal(new[] { LTransfer.ToString() }, Offered(LPage, "选择单据", r => r.GetAsString("DBDID")));
+            Pick(LPage, "选择单据", LTransfer);
+            Func<string, string, string> LRowsOf = (ATable, AShow) => string.Join(",", LFrame.BizModel.TableByName(ATable, "").CreateRecordList("BillID = " + LBillID, null)
+                .Select(r => string.Join(" ", AShow.Split(' ').Select(f => r.GetAsString(f)))).OrderBy(x => x));
+            Assert.Equal("21 10 4000,22 30 450", LRowsOf("CL_DBJSD_CLMX", "CLID JSSL BZDBDJ"));
+            LFrame.BizModel.TableByName("CL_DBJSD_CLMX", "").CreateRecordList("CLID = 21", null)[0].SetValue("DWHSID", null);
+            Assert.Equal("21 500,22 30", LRowsOf("CL_DBJSD_CLMX", "CLID JSSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLDBJSD");
+            Assert.Equal("21 500,22 30", LRowsOf("CL_DBJSD_CLMX", "CLID JSSL"));
+            Assert.Equal("21,22", LRowsOf("CL_DBJSD_CLHZ", "CLID"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_DBJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
         }
     }
 }

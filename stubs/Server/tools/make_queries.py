@@ -139,6 +139,10 @@ ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsN
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
 CGJS_PC = ('select RKDMXID as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?RKDMXID) and '
            '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_RKD_MX where ' + CGJS_DJ)
+# the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
+DBJS_DJ = CGJS_DJ
+DBJS_PC = ('select DBDMXID as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?DBDMXID) and '
+           '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_KFDBD_MX where ' + DBJS_DJ)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
 ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
            "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
@@ -384,6 +388,18 @@ HAND = OrderedDict([
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
                                 ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from CL_RKD_MX where %s '
                                  'group by CLID, CBKMID, DWHSID, DJ' % CGJS_DJ, None)]),
+    # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer bills no settlement has taken (src has no return
+    # bill, CLTKD); what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
+    # the ZCMXID, BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
+    ('EDITOR.DBJS.DBDJ', [('DBDJ', 'CL_KFDBD', "select DBDID, NullInteger as TKDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, "
+                          "~DJID.BZRQ as BZRQ from CL_KFDBD where CL_DBJSD_DJMX.DBJSDDJMXID[DBDID = ?DBDID].Count = 0", None)]),
+    ('MODULE.CLDBJSD.Batch.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None)]),
+    ('MODULE.CLDBJSD.Sum.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None),
+                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from CL_KFDBD_MX '
+                                 'where %s group by CLID, CBKMID, DWHSID, DJ' % DBJS_DJ, None)]),
+    # after a save (GEPSCLDBJSDFrame.OnAfterSave): the bill's on-site rows with what all settlements took of them
+    ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', 'select DBDMXID as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?DBDMXID].Sum, 0) '
+                                  'as BZYJSSL from CL_KFDBD_MX where CL_DBJSD_PCMX.DBJSDPCMXID[(ZCMXID = ?DBDMXID) and (BillID = @DBJSDID)].Exist', None)]),
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
@@ -578,6 +594,11 @@ HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, M
                                'where ZLDJMXID = @ZLDJMXID', None)]
 HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
+# The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer rows (no stock
+# posting), shown and never saved.
+HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+    + [('CL_ZCMX', 'CL_KFDBD_MX', "select DBDMXID as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
+        "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from CL_KFDBD_MX", None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
@@ -637,7 +658,7 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -10,6 +10,7 @@ using Braletor.GEPS.Business.Modules.GCZLJL;
 using Braletor.GEPS.Business.Modules.HSTZ;
 using Braletor.GEPS.Business.Modules.HSTZ.YS;
 using Braletor.GEPS.Business.Modules.SRFTD;
+using Braletor.GEPS.Business.Modules.SRYSHSTZ;
 using Braletor.GEPS.Business.Modules.SGHT;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -250,7 +251,7 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>A new income budget ledger of 2026/12 takes the cost rows (not the parts of the line to apportion)
         /// and the line to apportion, which goes whole to the one accounting object; saved and read back after a restart,
-        /// the income allocation of the month starts from that line.</summary>
+        /// the income allocation of the month starts from that line. Each page lists its lines once saved.</summary>
         [Fact]
         public void IncomeBudgetLedgerApportionsItsLineToTheOneObject()
         {
@@ -263,6 +264,9 @@ namespace Braletor.GEPS.Tests
             {
                 NewOfDecember(LFrame);
                 Assert.True(LFrame.Save(null), LMessages);
+                // 本期分摊 lists the line to apportion.
+                GEPSYSHS_FTMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSYSHS_FTMXDetailFrame>().Single();
+                Assert.Equal(new[] { "62:1000" }, LPage.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")));
             }
             Restart();
             Assert.Equal("61:5:6240: 62:5:1000:100:part", LStored("CB_HSTZ_MX"));
@@ -272,6 +276,8 @@ namespace Braletor.GEPS.Tests
                 NewOfDecember(LFrame);
                 Assert.Equal(new[] { "62:1000" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("").Cast<IGSPRecord>()
                     .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
+                Assert.True(LFrame.Save(null), LMessages);
+                Assert.Equal(new[] { 62 }, GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single().dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")));
             }
             Assert.Equal("", LMessages);
         }

@@ -292,11 +292,11 @@ HAND = OrderedDict([
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
                                 '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
-    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
+    # The cost subjects with amounts on the mirrored ledger, cost bill or income allocation (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
-                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                     'or CB_CBZ_MX.JE[%s].Exist or CB_SRFTD_MX.JE[%s].Exist' % ((MIRROR_KM,) * 3), None),
                     ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
@@ -448,6 +448,11 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
                                                                      'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
+# The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
+# its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
+HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
+                                         'from R_CB_HSTZ_DTMX where BillID = @CurrentBillID', None),
+                                        ('CB_HSTZ_MX', None, None, None), ('CB_KFTHSDX', None, None, None), ('R_CB_HSTZ_DTMX', None, None, None)]
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).

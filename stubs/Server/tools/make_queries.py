@@ -189,7 +189,10 @@ HAND = OrderedDict([
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
-    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
+    # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
+    # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
+    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['
+                     '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)]) and not (DWGCID in [@ExistDWGCIDs]) and ((JGRQ is null) or (JGRQ > @TJRQ))', None)]),
     ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
     ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
     ('Module.XM.Sync', [('XM', None, 'XMID = @XMID', None)]),
@@ -287,11 +290,14 @@ HAND = OrderedDict([
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
                               'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
-    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
+    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), each unit work
+    # once a bill, by its project's organisation.
     ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
+                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
+                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX) name a '
+                                'group by NF, YF, OrgID, JGMC', None)]),
     # The cost subjects with amounts on the mirrored ledger, cost bill or income allocation (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).
@@ -328,6 +334,8 @@ HAND = OrderedDict([
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
                                              '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    # The dictionary machine pickers (TGEPSZDJXSelectPopupFrame): the machines and their categories (its kind page).
+    ('EDITOR.ZDJX.MULTI', [('JX_JXZD', None, None, None), ('JX_JXLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
     # The material link screen's categories, each with the cost subject of the organisation OrgID's link (CL_LBKMGJ; IsSelf:
     # the org's own, not its parent's), and the cost subjects they show (GEPSCLZDCBKMGJBaseFrame.SyncCBKMZDTable).
@@ -425,9 +433,12 @@ HAND = OrderedDict([
                                         ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
                                          '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
                                          'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
-    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from
-    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
-    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+    # the inspections (ZDYDJ rows of the inspection module) a rectification picks from, each as the AQJCID its pick gives
+    # the rectification (DoSelectRecord)
+    ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+    ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
@@ -547,6 +558,19 @@ _YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.Y
 HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
+# The rental settlement's machine picker (选择租赁机械设备, GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs): the machine rows of
+# the contract's entry bills (ZLHTID, the settlement's), and their rental lines from their rental start (QZRQ), or the day
+# after the line's last earlier settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
+# the picked rows are the popup's table Result. No stop, overtime or depreciation rows (no screen stores them).
+_JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (~ZLJSDID.JSRQ < @JSRQ)].Max',) * 2)
+HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
+                               ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
+                                'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '
+                                'from JX_JCD_MX where (~BillID.ZLHTID = @ZLHTID) and (%s <= @JSRQ)' % (_JSKS, _JSKS, _JSKS), None)] \
+    + [(t, None, None, None) for t in ('JBMX', 'TZKJ', 'TZBC', 'DJMX')]
+# The rental-out settlement's picker (GEPSCZJXJSD_ZLMXFrame.DoHandleSelectJXs): the rental-out exit lines (no screen
+# stores them or their rental lines).
+HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX')]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
 # the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,

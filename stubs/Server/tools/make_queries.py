@@ -660,8 +660,10 @@ HAND['MODULE.CLSJZ'] = wztz_model(
     'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
 # The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
 # here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).
-# the wage template editor (WorkerTemplateFrame) keeps each person's wage items (RY_GZ, GetDetailRecords of RY) in step
-HAND['EDITOR.ZYGR.GZMBGL'] = [('RY', None, None, None), ('ZY_GZMB', None, None, None), ('RY_GZ', None, None, None)]
+# the wage template editor (WorkerTemplateFrame) keeps each person's wage items (RY_GZ, GetDetailRecords of RY) in step:
+# the persons that have wage items (GEPSZYGRHelper.InsertRecord adds to a person's existing ones; subcontract staff have
+# none), filtered once RY_GZ is loaded
+HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, None, None), ('ZY_GZMB', None, None, None), ('RY', None, 'RY_GZ.GZID[RYID = ?RYID].Exist', None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]

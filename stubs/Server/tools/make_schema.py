@@ -282,8 +282,9 @@ SC = {'YDSCJH': ('YF', 'SYMJHBW SYMGCZT:int SYMBWGCID:int:ZY_SXZD BYMJHBW BYMGCZ
                  'JHBW4 GCZT4:int BNMBWGCID:int:ZY_SXZD SRJE1:float SRJE2:float SRJE3:float SRJE4:float', 'JE1 JE2 JE3 JE4', 'JE1 JE2 JE3 JE4'),
       'YDSCTJ': ('YF', 'FBWCCZ:float BYSJDD BYMGCZT:int BYMBWGCID:int:ZY_SXZD WCCD GCZTRQ:date SRZXWCCZ:float SRBQTZ:float',
                  'ZXWCCZ BQTZ', 'ZXWCCZ BQTZ')}
-# Fields computed from others (Expr, an expression over the row).
-FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.OrgID[OrgPID = ?OrgID].Exist'}}
+# Fields computed from others (Expr, an expression over the row). OrgShow.HasChildren: the plans' tree node has child
+# organisations or, for a project, unit works (their rows hang below it).
+FORMULA = {'XM_DWGC': {'OrgID': '~XMID.OrgID'}, 'OrgShow': {'HasChildren': 'Org.OrgID[OrgPID = ?OrgID].Exist or XM_DWGC.DWGCID[XMID = ?XMID].Exist'}}
 for x, (zq, mx, jg, cz) in SC.items():
     m = 'SC_' + x
     f = lambda t: ' '.join(a + ':float' for a in t.split())

@@ -269,19 +269,21 @@ namespace Braletor.GSP.WinForm.Actions
             FActive = false;
         }
 
-        /// <summary>Joins ATarget (a C1 command or a control) to AAction (null: unjoins); the action joins this list.</summary>
+        /// <summary>Joins ATarget (a C1 command or a control) to AAction (null: unjoins); the action joins this list. A target
+        /// moved from another action to AAction shows AAction's text (when it has one).</summary>
         public void SetAction(object ATarget, Action AAction)
         {
             if (ATarget == null)
                 return;
             if (!FLinks.ContainsKey(ATarget))
                 Hook(ATarget);
+            Action LOld = GetAction(ATarget);
             FLinks[ATarget] = AAction;
             if (AAction != null)
             {
                 if (!Actions.Contains(AAction))
                     Actions.Add(AAction);
-                UpdateTargets(AAction);
+                UpdateTargets(AAction, LOld != null && LOld != AAction && !string.IsNullOrEmpty(AAction.Text));
             }
         }
 

@@ -115,6 +115,41 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new object[] { 73, 300000.0, 60000.0 }, new object[] { LMachine.GetAsInteger("JXID"), LMachine.GetAsFloat("YZ"), LMachine.GetAsFloat("YTZJ") });
         }
 
+        [Fact]
+        public void PartPlanMaterialsComeBackFromThePagesOwnExport()
+        {
+            // CLJDJH 材料明细: its export (titled by the page's grid settings) plus a material the dictionary lacks, imported into a new plan.
+            string LFile = Path.Combine(FRoot, "材料.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            GEPSBillGridDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (int[] LRow in new[] { new[] { 21, 12 }, new[] { 23, 30 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow[0]);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", LRow[1]);
+            }
+            LPage.acExportExcel.Execute();
+            C1XLBook LBook = new C1XLBook();
+            LBook.Load(LFile);
+            Assert.Equal(new[] { "材料名称", "规格型号", "数量" }, Enumerable.Range(0, 3).Select(c => LBook.Sheets[0][0, c].Text));
+            string[] LUnknown = { "不锈钢", "304", "7" };
+            for (int c = 0; c < LUnknown.Length; c++)
+                LBook.Sheets[0][3, c].Value = LUnknown[c];
+            LBook.Save(LFile);
+            int LBillID = LFrame.NewBill().ID;
+            GSPException LError = Assert.Throws<GSPException>(() => LPage.acImportExcel.Execute());
+            Assert.Contains("第4行", LError.Message);
+            Assert.Contains("不锈钢", LError.Message);
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.CLJDJH");
+            IGSPRecordList LRows = LFrame.BizModel.TableByName("CL_JDJH_MX").CreateRecordList("BillID = " + LBillID);
+            Assert.Equal(new[] { "21:12", "23:30" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("BZSL")).OrderBy(t => t).ToArray());
+        }
+
         /// <summary>Adds AElements (seed rows) to the copy's Seed.xml and starts again on a fresh data folder.</summary>
         private void Reseed(params string[] AElements)
         {

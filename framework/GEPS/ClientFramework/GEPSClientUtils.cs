@@ -156,7 +156,7 @@ namespace Braletor.GEPS.ClientFramework
         /// Brings ASource (a record, records or a table) into ADest of the module's model: each
         /// record updates the ADest record with the same ID (or the same "!" key values), or is added
         /// with its ID; a record of another table that carries no ADest key (no "!" keys, no field
-        /// named as ADest's key) is no ADest record and is not added. Every field both tables have
+        /// named as ADest's key, or one whose ID is not that key's value) is no ADest record and is not added. Every field both tables have
         /// is copied; AFields adds or overrides items ("BZJGID=7", "T=S"). With ASyncMasters, the
         /// master records that the foreign keys named in AFields point to are brought from the
         /// source's model into AModel too. Without it, "!" keys only refresh the ADest records they
@@ -176,7 +176,10 @@ namespace Braletor.GEPS.ClientFramework
                 {
                     if (LRecord.Table == ADest)
                         continue; // a record being inserted into ADest itself: nothing to copy (and no second insert)
-                    if (LMapping.Keys.Count > 0 || LRecord.Table.TableSchema.FindFieldSchema(ADest.TableSchema.PrimaryKey) != null)
+                    // a record of another table is an ADest record when its ID is its value of ADest's key (a material row
+                    // naming its category, CLLBID, is none: with ASyncMasters only its masters are brought in)
+                    if (LMapping.Keys.Count > 0 || LRecord.Table.TableSchema.FindFieldSchema(ADest.TableSchema.PrimaryKey) != null
+                        && (LRecord.Table.Name == ADest.Name || LRecord.GetAsInteger(ADest.TableSchema.PrimaryKey) == LRecord.ID))
                         SyncRecord(LRecord, ADest, LMapping, !LRefresh, true);
                     if (ASyncMasters)
                         SyncMasters(LRecord, LModel, LMapping);

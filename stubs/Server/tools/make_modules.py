@@ -58,6 +58,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
+                'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.GCJS;
@@ -313,6 +314,14 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "61:1200", "62:500" }, LFrame.HZDetailFrame.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
             }
             Assert.Equal(new[] { 900001, 900002 }, LBooked());
+            // The accounting bills of the month (查看全部核算单据 of SJHSTZ at org 3): the booked bills of org 3.
+            using (GEPSWebModuleFrame LFrame = (GEPSWebModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CKSJHSDJ", new GEPSModuleContext(3)))
+            {
+                foreach (string LProp in new[] { "CXFilterOrgID=3", "CXYDType_KSNF=2026", "CXYDType_JSNF=2026", "CXKSYF=11", "CXJSYF=11" })
+                    LFrame.SetModulePropStrValue(LProp.Split('=')[0], LProp.Split('=')[1]);
+                LFrame.acRefresh.Execute();
+                Assert.Equal(new[] { 900001, 900002 }, LFrame.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")).OrderBy(i => i));
+            }
             // Another cost ledger of the month takes none of them again.
             using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
             {
@@ -385,9 +394,9 @@ namespace Braletor.GEPS.Tests
             }
 
             Store("SC_YDSCJH", new ServerRow { { "YDSCJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900011 }, { "BillID", 900010 }, { "OrgID", 3 }, { "JE", 100.0 } });
+            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900011 }, { "BillID", 900010 }, { "OrgID", 3 }, { "SRJE", 100.0 } });
             Store("SC_YDSCTJ", new ServerRow { { "YDSCTJID", 900012 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("SC_YDSCTJ_MX", new ServerRow { { "YDSCTJMXID", 900013 }, { "BillID", 900012 }, { "OrgID", 3 }, { "JE", 80.0 } });
+            Store("SC_YDSCTJ_MX", new ServerRow { { "YDSCTJMXID", 900013 }, { "BillID", 900012 }, { "OrgID", 3 }, { "SRZXWCCZ", 80.0 } });
             using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSCZJHSJDBFX", new GEPSModuleContext(3)))
             {
                 IGSPRecord LRow = LFrame.BizModel.TableByName("QueryResult", "").GetRecords(0);
@@ -404,7 +413,7 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "第一季度", "第二季度" }, LRows.Select(r => r.GetAsString("DisplayJD")).OrderBy(t => t, StringComparer.Ordinal));
             }
 
-            Store("RY_GZ", new ServerRow { { "GZID", 900031 }, { "MC", "木工" } });
+            Store("ZY_SXZD", new ServerRow { { "SXID", 900031 }, { "MC", "木工" } });
             Store("RY", new ServerRow { { "RYID", 900030 }, { "GZID", 900031 } }, new ServerRow { { "RYID", 900034 }, { "GZID", 900031 } });
             Store("FB_ZYRY", new ServerRow { { "ZYRYID", 900032 }, { "FBHTID", 900003 }, { "RYID", 900030 } }, new ServerRow { { "ZYRYID", 900035 }, { "FBHTID", 900003 }, { "RYID", 900034 } });
             Store("RY_JCCJL", new ServerRow { { "JCCJLID", 900033 }, { "RYID", 900030 }, { "JCRQ", LDay(2026, 5, 1) } },

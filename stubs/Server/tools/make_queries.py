@@ -139,6 +139,10 @@ ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsN
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
 CGJS_PC = ('select RKDMXID as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?RKDMXID) and '
            '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_RKD_MX where ' + CGJS_DJ)
+# the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
+DBJS_DJ = CGJS_DJ
+DBJS_PC = ('select DBDMXID as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?DBDMXID) and '
+           '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_KFDBD_MX where ' + DBJS_DJ)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
 ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
            "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
@@ -189,7 +193,10 @@ HAND = OrderedDict([
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
     ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
-    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, None, None)]),
+    # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
+    # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
+    ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['
+                     '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)]) and not (DWGCID in [@ExistDWGCIDs]) and ((JGRQ is null) or (JGRQ > @TJRQ))', None)]),
     ('MODULE.HT.WATERMARK', [('Watermark', None, None, None)]),
     ('MODULE.HT.HTFB', [('ZY_HTFB', None, 'HTFLID = @HTFLID', None)]),
     ('Module.XM.Sync', [('XM', None, 'XMID = @XMID', None)]),
@@ -239,7 +246,7 @@ HAND = OrderedDict([
     # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
     ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
                                            'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
-    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and (BZJGID = AsFloat(@CXFilterOrgID)) and '
+    ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and ((@CXFilterOrgID is null) or (BZJGID = AsFloat(@CXFilterOrgID))) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
                                           '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
     ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
@@ -287,16 +294,19 @@ HAND = OrderedDict([
     # the same per contract with what is left to pay;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
                               'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
-    # the monthly production plans against the monthly statistics, by year, month and organisation.
+    # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
+    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), each unit work
+    # once a bill, by its project's organisation.
     ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                'JE as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                '0 as JHCZ, JE as SJCZ from SC_YDSCTJ_MX) name a group by NF, YF, OrgID, JGMC', None)]),
-    # The cost subjects with amounts on the mirrored ledger or cost bill (its lines, of the subject or under it); the
+                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
+                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX) name a '
+                                'group by NF, YF, OrgID, JGMC', None)]),
+    # The cost subjects with amounts on the mirrored ledger, cost bill or income allocation (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
-                     'or CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                     'or CB_CBZ_MX.JE[%s].Exist or CB_SRFTD_MX.JE[%s].Exist' % ((MIRROR_KM,) * 3), None),
                     ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
@@ -378,6 +388,18 @@ HAND = OrderedDict([
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
                                 ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from CL_RKD_MX where %s '
                                  'group by CLID, CBKMID, DWHSID, DJ' % CGJS_DJ, None)]),
+    # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer bills no settlement has taken (src has no return
+    # bill, CLTKD); what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
+    # the ZCMXID, BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
+    ('EDITOR.DBJS.DBDJ', [('DBDJ', 'CL_KFDBD', "select DBDID, NullInteger as TKDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, "
+                          "~DJID.BZRQ as BZRQ from CL_KFDBD where CL_DBJSD_DJMX.DBJSDDJMXID[DBDID = ?DBDID].Count = 0", None)]),
+    ('MODULE.CLDBJSD.Batch.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None)]),
+    ('MODULE.CLDBJSD.Sum.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None),
+                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from CL_KFDBD_MX '
+                                 'where %s group by CLID, CBKMID, DWHSID, DJ' % DBJS_DJ, None)]),
+    # after a save (GEPSCLDBJSDFrame.OnAfterSave): the bill's on-site rows with what all settlements took of them
+    ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', 'select DBDMXID as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?DBDMXID].Sum, 0) '
+                                  'as BZYJSSL from CL_KFDBD_MX where CL_DBJSD_PCMX.DBJSDPCMXID[(ZCMXID = ?DBDMXID) and (BillID = @DBJSDID)].Exist', None)]),
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
@@ -453,6 +475,11 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
                                                                      'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
+# The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
+# its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
+HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
+                                         'from R_CB_HSTZ_DTMX where BillID = @CurrentBillID', None),
+                                        ('CB_HSTZ_MX', None, None, None), ('CB_KFTHSDX', None, None, None), ('R_CB_HSTZ_DTMX', None, None, None)]
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).
@@ -572,6 +599,11 @@ HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, M
                                'where ZLDJMXID = @ZLDJMXID', None)]
 HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
+# The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer rows (no stock
+# posting), shown and never saved.
+HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+    + [('CL_ZCMX', 'CL_KFDBD_MX', "select DBDMXID as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
+        "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from CL_KFDBD_MX", None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
@@ -628,10 +660,12 @@ HAND['MODULE.CLSJZ'] = wztz_model(
     'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
 # The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
 # here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).
+# the wage template editor (WorkerTemplateFrame) keeps each person's wage items (RY_GZ, GetDetailRecords of RY) in step
+HAND['EDITOR.ZYGR.GZMBGL'] = [('RY', None, None, None), ('ZY_GZMB', None, None, None), ('RY_GZ', None, None, None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -139,8 +139,11 @@ EXTRA = {
     # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
     'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
     'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
-    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org
-    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float', 'RYGZ': 'BDS:float',
+    # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org;
+    # PID: the parent row an item added to the template later gets (GEPSZYGRHelper.InsertRecord)
+    'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float PID:int', 'RYGZ': 'BDS:float',
+    # a person's trade (工种): the attribute dictionary the rosters' import looks it up in (SyncSXZD, ~RYID.~GZID.MC)
+    'RY': 'GZID:int:ZY_SXZD',
     'XM_GLRY': 'JGID:int:Org RYID:int:RY DataFromCurrentMC',
     'YS': 'DJID:int:DJ BillID:int',
     'YSFYX': 'BillID:int:YS CBKMLXID:int:CB_CBKMLXZD PID:int _SeqNo:int MC JE:float FYXFLID CLID CLLBID CBKMID',
@@ -312,6 +315,13 @@ FORMULA['CL_CGJSD'] = {'BZRID': '~DJID.BZRID'}
 FORMULA['CL_CGJSD_DJMX'] = {'HTID': '~RKDID.~CGHTID.HTID'}
 EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT'
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
+# the transfer settlement (MODULE.CLDBJSD): a picked bill's DJ (GEPSDBJSD_DJMXFrame reads it, DoHandleSelectBills sets the
+# transfer bill), what its sync writes (SynHZCLMX/SynPCCLMX) and the on-site rows (CL_ZCMX: the transfer rows) it reads
+EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' CBKMID:int:CB_CBKMZD JSDJ:float'
+EXTRA['CL_DBJSD_CLHZ'] = EXTRA.get('CL_DBJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
+EXTRA['CL_DBJSD_PCMX'] = EXTRA.get('CL_DBJSD_PCMX', '') + ' _BZJSSL:float'
+EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_DWHSZD BZDJ:float SL:float BZSL:float DJLX ZCMXPID:int ZCLX:int'
+FORMULA['CL_DBJSD_DJMX'] = {'DJID': '~DBDID.DJID'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)

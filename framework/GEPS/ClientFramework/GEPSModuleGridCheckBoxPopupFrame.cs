@@ -127,15 +127,18 @@ namespace Braletor.GEPS.ClientFramework
         protected override void OnLoadData()
         {
             LoadModel();
-            IGSPTable LTable = dsData.ViewProviders.Select(i => i.ViewProvider.TableIntf).FirstOrDefault(t => t != null);
+            // the offered records' table (tblData; else the first one shown) reports its check box changes; every table
+            // shown (e.g. the organisations over the unit works) gets the check box
+            IGSPTable LTable = tblData.TableIntf ?? dsData.ViewProviders.Select(i => i.ViewProvider.TableIntf).FirstOrDefault(t => t != null);
             bool LAdded = false;
-            if (LTable != null)
-            {
-                if (LTable.TableSchema.FindFieldSchema(CheckFieldName) == null && LTable.TableSchema is GSPTableSchema)
+            foreach (IGSPTable LShown in dsData.ViewProviders.Select(i => i.ViewProvider.TableIntf).Where(t => t != null).ToList())
+                if (LShown.TableSchema.FindFieldSchema(CheckFieldName) == null && LShown.TableSchema is GSPTableSchema)
                 {
-                    ((GSPTableSchema)LTable.TableSchema).AddField(CheckFieldName, TGSPDataType.dtBoolean).DisplayName = "选择";
+                    ((GSPTableSchema)LShown.TableSchema).AddField(CheckFieldName, TGSPDataType.dtBoolean).DisplayName = "选择";
                     LAdded = true;
                 }
+            if (LTable != null)
+            {
                 if (FHookedTable != LTable)
                 {
                     LTable.TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this, CheckFieldName, false);

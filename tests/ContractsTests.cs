@@ -469,6 +469,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RequestOnAMaterialPurchaseContractDefaultsToMaterialCosts()
+        {
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.CLCGHT");
+            IGSPRecord LContract = NewContract(LHT, 120000);
+            Done(LHT);
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetIsNull("ZJZFLXID", true);
+                Assert.True(LBill.GetIsNull("LX"));
+                LBill.SetAsInteger("HTID", LContract.GetAsInteger("HTID"));
+                Assert.Equal("1 1", LBill.GetAsInteger("ZJZFLXID") + " " + LBill.GetAsInteger("LX"));
+                LFrame.Cancel();
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
         public void ContractBillInfoShowsTheContractsNameAndParty()
         {
             foreach (string LCode in new[] { "MODULE.SGHT", "MODULE.LWFBHT" })

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.GEPSForm;
 using Braletor.GSP.Core;
 
@@ -13,6 +14,7 @@ namespace Braletor.GEPS.Data
     public partial class GEPSFilterListMasterFrame : GEPSListMasterFrame
     {
         private bool FFillingTree;
+        private string FListFilter; // the list's own filter (a subclass designer's vpiList.Filter), kept under the organisation's
 
         public GEPSFilterListMasterFrame()
         {
@@ -77,7 +79,9 @@ namespace Braletor.GEPS.Data
 
         private void ApplyOrgFilter()
         {
-            string LFilter = GetOrgTreeFilterExpr() ?? "";
+            if (FListFilter == null)
+                FListFilter = vpiList.Filter ?? "";
+            string LFilter = GEPSUtils.MergeAndStr(FListFilter, GetOrgTreeFilterExpr());
             if (vpiList.Filter != LFilter)
                 vpiList.Filter = LFilter;
             if (dsList.Actived)

@@ -264,8 +264,9 @@ HAND = OrderedDict([
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
     ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
     # Query modules whose result page loads the module's own model (named by the module code): the subcontract workers
-    # on site on CXRQ (an entry record without a later exit) by trade, unit and project, under SelectOrgID / SelectXMID;
-    ('MODULE.ZYGRFBQK', [('QueryResult', None, 'select @CXRQ as DD, ~RYID.~GZID.MC as GZ, Count(ZYRYID) as RS, ~FBHTID.~HTID.~YFID.MC as DWMC, '
+    # on site on CXRQ (an entry record without a later exit) by trade, unit and project, under SelectOrgID / SelectXMID
+    # (地点, DD: src names no place of a worker or contract, so it stays empty);
+    ('MODULE.ZYGRFBQK', [('QueryResult', None, 'select NullString as DD, ~RYID.~GZID.MC as GZ, Count(ZYRYID) as RS, ~FBHTID.~HTID.~YFID.MC as DWMC, '
                           '~FBHTID.~HTID.~BZJGID.Name as XMMC from FB_ZYRY where ((@CXRQ is null) or RY_JCCJL.JCCJLID[(RYID = ?RYID) and '
                           '(JCRQ <= @CXRQ) and ((CCRQ is null) or (CCRQ >= @CXRQ))].Exist) and ((@SelectOrgID is null) or (~FBHTID.~HTID.BZJGID = '
                           '@SelectOrgID) or IsChildRecord(~FBHTID.~HTID.~BZJGID.OrgPID, @SelectOrgID)) and ((@SelectXMID is null) or '
@@ -684,6 +685,13 @@ modules = [dict(re.findall(r'(\w+)="([^"]*)"', a)) for a in re.findall(r'<Module
 code_of_key = defaultdict(set)  # frame key -> the codes deployed on it (make_modules.py DEPLOYED_AS: several)
 for m in modules:
     code_of_key[m['FrameKey']].add(m['Code'])
+# The supplier directories (GEPSGYSWithLBFrame): the categories of the directory's kind only (GYSLX, the parameter the
+# frame gives its model, as GEPSGYSLBZDFrame's LX), so a new or imported unit joins a category of its own kind and each
+# directory lists its own (the list shows the units of the current category).
+for m in modules:
+    if m['FrameKey'] == 'TGEPSGYSWithLBFrame':
+        HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:

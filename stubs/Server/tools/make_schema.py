@@ -408,6 +408,9 @@ DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
 DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
+# a fee category or item is the module organisation's own (BZJGID), as GEPSFYXMZDExcelImporter sets it: FYXMZD deletes only
+# its own (CreateBySelf) and lists the items by BZJGID; its 增加 and 增加费用项 set none
+DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'

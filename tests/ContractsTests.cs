@@ -457,6 +457,49 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            int LID = NewContract(LFrame, 80000).ID;
+            Done(LFrame);
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                IGSPRecord LContract = LFrame.BizModel.TableByName("HT", "").Locate("HTID", LFrame.BizModel.TableByName("SR_SGHT", "").FindByID(LID).GetAsInteger("HTID"));
+                Assert.Equal("示范项目部", LContract.GetMasterRecord("~YFID").GetAsString("MC"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
+        public void RequestOnAnOtherExpenseContractShowsTheContractsPaymentPlan()
+        {
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.HT");
+            IGSPRecord LContract = NewContract(LHT, 5000);
+            Done(LHT);
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            try
+            {
+                LFrame.NewBill().SetAsInteger("HTID", LContract.GetAsInteger("HTID"));
+                LFrame.alModule.UpdateActions();
+                Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acViewHTZFTK").Execute();
+                Form LForm = Application.OpenForms.Cast<Form>().Single(f => f.Text == "其他支出合同");
+                GEPSHTFrame LShown = LForm.Controls.OfType<GEPSHTFrame>().Single();
+                Assert.Equal(LContract.ID, LShown.CurrentBill.DataRecord.ID);
+                LForm.Close();
+                LFrame.Cancel();
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
         public void ConcreteSupplyContractIsOfItsType()
         {
             GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.SHGYHT");

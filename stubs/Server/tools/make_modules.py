@@ -105,7 +105,8 @@ CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
                   'Bill', 'CBKMGJ', 'Modules/CBKMGJ')]
-BIZ_TYPE = {'MODULE.CLCKDCBKMGJ': 'CLCKD'}
+# the other-expense contract's bills are of type QTZCHT (GEPSModelTypes.DJ_QTZCHT, its HT.DJLX), which 查看合同支付计划 opens
+BIZ_TYPE = {'MODULE.CLCKDCBKMGJ': 'CLCKD', 'MODULE.HT': 'QTZCHT'}
 AREAS = {'CL', 'JX', 'CB', 'FB', 'ZJ', 'SC', 'AQ', 'ZL', 'HT', 'SR', 'ZY', 'JG', 'RY', 'XM'}
 text, base_of, files_of = srcmodel.text, srcmodel.base_of, srcmodel.files_of
 

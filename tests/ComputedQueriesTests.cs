@@ -47,9 +47,6 @@ namespace Braletor.GEPS.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
                 File.Copy(LFile, LTarget);
             }
-            // The project as the company's own lower unit: the seed's project department (Type 5, above the project) left out.
-            string LSeedFile = Path.Combine(LConfig, "Seed.xml");
-            File.WriteAllLines(LSeedFile, File.ReadAllLines(LSeedFile).Where(l => !l.Contains(" Type=\"5\"")).Select(l => l.Replace("OrgPID=\"5\"", "OrgPID=\"2\"")));
             GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
         }

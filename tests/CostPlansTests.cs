@@ -50,10 +50,7 @@ namespace Braletor.GEPS.Tests
             }
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
             LSeed.Root.Element("SystemOption").SetAttributeValue("JHTJHZFS", "2");
-            // The project as the branch's own lower unit: the seed's project department (Type 5, above the project) left out.
-            LSeed.Root.Elements("Org").Where(e => (string)e.Attribute("Type") == "5").Remove();
-            LSeed.Root.Elements("Org").Single(e => (string)e.Attribute("OrgID") == "3").SetAttributeValue("OrgPID", "2");
-            LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='0101010101' Name='项目部' Type='5' _LevelCode='001001001001001' Visible='1'/>"));
+            LSeed.Root.Add(XElement.Parse("<Org OrgID='4' OrgPID='3' Code='01010101' Name='项目部' Type='5' _LevelCode='001001001001' Visible='1'/>"));
             LSeed.Root.Add(XElement.Parse("<HT HTID='51' DJLX='SGHT' MC='一号楼施工合同' BZJGID='3'/>"), XElement.Parse("<HT HTID='52' DJLX='QTZCHT' MC='租赁合同' BZJGID='3'/>"));
             // November's income budget ledger with two lines.
             LSeed.Root.Add(XElement.Parse("<DJ DJID='71' ModuleCode='MODULE.SRYSHSTZ' DJLX='SRYSHSTZ' BZJGID='3'/>"), XElement.Parse("<CB_HSTZ CBHSTZID='70' DJID='71' NF='2026' YF='11'/>"),

@@ -42,7 +42,7 @@ namespace Braletor.GEPS.Tests
         public void FirstRunSeedsOrgTreeAndUser()
         {
             LocalServer LServer = Open();
-            Assert.Equal(3, LServer.LoadTable("org").Rows.Count);
+            Assert.Equal(4, LServer.LoadTable("org").Rows.Count);
             Assert.Equal(2, LServer.LoadTable("Org", r => (int?)r.Get("OrgPID") == null || (int)r.Get("OrgPID") == 1).Rows.Count);
             Assert.Equal(1, LServer.SignIn()["OrgID"]);
             Assert.True(File.Exists(Path.Combine(FData, "ORG.tsv")));
@@ -118,7 +118,7 @@ namespace Braletor.GEPS.Tests
             GEPSServiceAgent.Connect(Open());
             IGSPModel LModel = GSPEngine.Instance().CreateModel();
             IGSPTable LOrgs = GEPSServiceAgent.LoadTable(LModel, "Org", null, null);
-            LOrgs.Locate("OrgID", 3).SetAsString("Name", "新项目");
+            LOrgs.Locate("OrgID", 5).SetAsString("Name", "新项目");
             IGSPRecord LNew = LOrgs.NewRecord();
             LNew.ID = GEPSServiceAgent.FetchNewRecordID();
             LNew.SetAsInteger("OrgPID", 2);
@@ -129,7 +129,7 @@ namespace Braletor.GEPS.Tests
             GEPSServiceAgent.Connect(Open());
             LOrgs = GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "Org", "OrgPID = @PID", new Dictionary<string, object> { { "PID", 2 } });
             Assert.Equal(2, LOrgs.RecordCount);
-            Assert.Equal("新项目", LOrgs.Locate("OrgID", 3).GetAsString("Name"));
+            Assert.Equal("新项目", LOrgs.Locate("OrgID", 5).GetAsString("Name"));
             Assert.NotNull(LOrgs.Locate("OrgID", LNew.ID));
             Assert.True(GEPSServiceAgent.FetchNewRecordID() > LNew.ID);
         }

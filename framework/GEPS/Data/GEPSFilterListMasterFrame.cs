@@ -124,7 +124,12 @@ namespace Braletor.GEPS.Data
                     string LText = LOrg != null ? LOrg.GetAsString("Name") : Convert.ToString(LOrgID);
                     if (LOrgs != null && LRecord.FindField("CountNum") != null)
                         LText += string.Format(" ({0})", LRecord.GetAsInteger("CountNum"));
-                    AddOrgNode(LAll, LText, LOrgID, LRecord.GetIsNull("OrgPID") ? 0 : LRecord.GetAsInteger("OrgPID"));
+                    int LOrgPID = LRecord.GetIsNull("OrgPID") ? 0 : LRecord.GetAsInteger("OrgPID");
+                    IGSPRecord LParent = LNames.Locate("OrgID", LOrgPID);
+                    // a project's 项目部 (Type 5) is passed over: the project hangs under the unit above it, as src flattens the tree
+                    if (LParent != null && LParent.GetAsInteger("Type") == GEPSModelTypes.Org_PROJDEPART && !LParent.GetIsNull("OrgPID"))
+                        LOrgPID = LParent.GetAsInteger("OrgPID");
+                    AddOrgNode(LAll, LText, LOrgID, LOrgPID);
                 }
                 LAll.ExpandAll();
                 object LCurrent = ModuleState == null ? null : GetModuleStateValue("FilterOrgID");

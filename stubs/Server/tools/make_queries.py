@@ -23,6 +23,10 @@ def fk_sums(key):
         ('FKJE', '', 'LJPFJE'), ('FKJE', ' and YZF', 'LJFKJE'), ('DKJE', '', 'LJDKPF'), ('DKJE', ' and YZF', 'LJDKJE'),
         ('FKJE', ' and SYFK', 'LJYFKJE'), ('HKYFKJE', '', 'LJHKYFKJE')))
 PARENT_ORG = 'Org.OrgPID[OrgID = @OrgID].Max'
+# The unit right above an organisation (p: the path to it) for the summaries of lower units: a 项目部 (Type 5) between a
+# project and its branch is passed over, as src flattens it (GEPSHZDWLSXXSubForm lifts projects over it).
+def up_org(p):
+    return 'IIF(%s~OrgPID.Type = Org.PROJDEPART, %s~OrgPID.OrgPID, %sOrgPID)' % (p, p, p)
 JS_UPTO = '((@SQRQ is null) or (JSRQ <= @SQRQ))'
 # Settled on a contract (HT reached by the path ~X): subcontract settlements and the machine rental settlements (ZL_JXJSD,
 # JX_SBZLJSDTB through the rental contract) as their summary pages add their lines (the JBMX lines where the contract says JSJB),
@@ -122,7 +126,7 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as
 # A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
 # (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
 # books themselves stay those of the settlements).
-GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((~GCJSID.~BZJGID.OrgPID = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))'
+GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((%s = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))' % up_org('~GCJSID.~BZJGID.')
 GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
             ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
 CZ_MONTH = 'FB_CZTJ_DJMX.JE[(~BillID.NF = @Year) and (~BillID.YF = @Month) and (~BillID.~DJID.BZJGID = @OrgID)].Sum'
@@ -532,21 +536,21 @@ HAND['MODULE.JSTZDWithLB'] = [('ModuleList', None, "select ID as ModuleListID, C
 _SW = '~XMSWSGTJID.~DJID.'
 HAND['MODULE.XMSWSGTJ.HZData.sml'] = [('HZResult', None, 'select %sBZJGID as JGID, Sum(SGQS) as SGQS, Sum(SWRS) as SWRS, Sum(ZSRS) as ZSRS, '
                                       'Sum(QSRS) as QSRS, Sum(JJSS) as JJSS from AQ_XMSWSGTJ_MX where (~XMSWSGTJID.NF = @NF) and '
-                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s~BZJGID.OrgPID = @ContextOrgID) and ((not @OnlySelf) or '
-                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % ((_SW,) * 5), None)]
+                                      '(~XMSWSGTJID.YF = @YF) and %sDJReported and (%s = @ContextOrgID) and ((not @OnlySelf) or '
+                                      '(%sBZJGID in [@JGIDs])) group by %sBZJGID' % (_SW, _SW, up_org(_SW + '~BZJGID.'), _SW, _SW), None)]
 # The safety fund statistics' 汇总 (GEPSAQZXZJTRTJDetailFrame.DoSummaryData): the amounts per measure item of each
 # organisation right under OrgID that reported its bill of the year and month.
 _ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ_ZXZJTRTJ_JGMX where (~ZXZJTRTJID.NF = @NF) and '
-       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (~ZXZJTRTJID.~DJID.~BZJGID.OrgPID = @OrgID) '
-       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID')
+       '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (%s = @OrgID) '
+       'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID' % up_org('~ZXZJTRTJID.~DJID.~BZJGID.'))
 HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
-                                    ('Org', None, '(OrgID = @OrgID) or (OrgPID = @OrgID)', None), ('ZY_SXZD', None, None, None)]
+                                    ('Org', None, '(OrgID = @OrgID) or ((%s = @OrgID) and (Type <> Org.PROJDEPART))' % up_org(''), None), ('ZY_SXZD', None, None, None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
 # year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
 for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
-    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s~DJID.~BZJGID.OrgPID = @OrgID)' % (
-        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, p)
+    _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s = @OrgID)' % (
+        p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, up_org(p + '~DJID.~BZJGID.'))
     HAND['MODULE.%s.HZData.sml' % _m] = [
         ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
@@ -588,7 +592,7 @@ HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX wher
 # The rental-out settlement's picker (GEPSCZJXJSD_ZLMXFrame.DoHandleSelectJXs): the rental-out exit lines (no screen
 # stores them or their rental lines).
 HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX')]
-HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, 'OrgPID = @ContextOrgID', 'OrgID;OrgPID;Code;Name;Type')]
+HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, '(%s = @ContextOrgID) and (Type <> Org.PROJDEPART)' % up_org(''), 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
 # the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,
 # with their documents' count (选择过程资料分类, GEPSXZGCZLMLFrame); a row's documents (选择过程资料, GEPSXZGCZLFrame) and

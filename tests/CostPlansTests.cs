@@ -120,20 +120,20 @@ namespace Braletor.GEPS.Tests
                 .OrderBy(r => r.GetAsInteger("JGID")).Select(r => r.GetAsInteger("JGID") + ":" + r.GetAsFloat("JZMJ") + ":" + r.GetAsFloat("JE1")));
             Assert.Equal(new[] { "1:100", "2:250" }, LMX.CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("JZMJ")).OrderBy(t => t));
-            Assert.Equal("1:350:0 2:350:0 3:350:0", LJGRows());
+            Assert.Equal("1:350:0 2:350:0 3:350:0 5:350:0", LJGRows());
 
             LMX.Locate("BillID;DWGCID", new object[] { LBillID, 1 }).SetAsFloat("SRJE1", 30);
             LMX.Locate("BillID;DWGCID", new object[] { LBillID, 2 }).SetAsFloat("SRJE1", 20);
-            Assert.Equal("1:350:50 2:350:50 3:350:50", LJGRows());
+            Assert.Equal("1:350:50 2:350:50 3:350:50 5:350:50", LJGRows());
             LFrame.BizModel.TableByName("OrgShow", "").Locate("OrgID", 3).SetAsFloat("JE1", 1.5);
-            Assert.Equal("1:350:50 2:350:15000 3:350:15000", LJGRows());
+            Assert.Equal("1:350:50 2:350:50 3:350:15000 5:350:15000", LJGRows());
             Assert.True(LFrame.Save(null), LMessages);
             LFrame.Dispose();
 
             Restart();
             LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
             LJG = LFrame.BizModel.TableByName("SC_NDSCJH_JGMX", "");
-            Assert.Equal("1:350:50 2:350:15000 3:350:15000", LJGRows());
+            Assert.Equal("1:350:50 2:350:50 3:350:15000 5:350:15000", LJGRows());
             LFrame.Dispose();
         }
 

@@ -457,6 +457,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            int LID = NewContract(LFrame, 80000).ID;
+            Done(LFrame);
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                IGSPRecord LContract = LFrame.BizModel.TableByName("HT", "").Locate("HTID", LFrame.BizModel.TableByName("SR_SGHT", "").FindByID(LID).GetAsInteger("HTID"));
+                Assert.Equal("示范项目部", LContract.GetMasterRecord("~YFID").GetAsString("MC"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
         public void RequestOnAnOtherExpenseContractShowsTheContractsPaymentPlan()
         {
             GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.HT");

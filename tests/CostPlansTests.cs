@@ -86,15 +86,9 @@ namespace Braletor.GEPS.Tests
             FrameworkAuthorization.SignIn();
         }
 
-        /// <summary>The group's annual plan: New (year asked) takes every unit work with its area and gives each
-        /// organisation up the tree the sum of the areas below it; quarter amounts typed on the unit works are summed
-        /// into the organisations (GEPSSCTJZQStrategy); an amount typed on an organisation goes in ten-thousands to its
-        /// row and its parent's (GEPSJTNDSCJHStrategy); all is there after a restart.</summary>
-        [Fact]
-        public void AnnualPlanSumsUnitWorksIntoOrganisations()
+        /// <summary>The group's annual plan module with a new plan of 2027 (the year dialog answered).</summary>
+        private static GEPSNDSCJHFrame NewAnnualPlan()
         {
-            string LMessages = "";
-            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
             GEPSNDSCJHFrame LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
             EventHandler LAnswer = (s, e) =>
             {
@@ -113,6 +107,19 @@ namespace Braletor.GEPS.Tests
             {
                 Application.Idle -= LAnswer;
             }
+            return LFrame;
+        }
+
+        /// <summary>The group's annual plan: New (year asked) takes every unit work with its area and gives each
+        /// organisation up the tree the sum of the areas below it; quarter amounts typed on the unit works are summed
+        /// into the organisations (GEPSSCTJZQStrategy); an amount typed on an organisation goes in ten-thousands to its
+        /// row and its parent's (GEPSJTNDSCJHStrategy); all is there after a restart.</summary>
+        [Fact]
+        public void AnnualPlanSumsUnitWorksIntoOrganisations()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDSCJHFrame LFrame = NewAnnualPlan();
             int LBillID = LFrame.CurrentBill.ID;
             Assert.Equal(2027, LFrame.CurrentBill.DataRecord.GetAsInteger("NF"));
             IGSPTable LMX = LFrame.BizModel.TableByName("SC_NDSCJH_MX", ""), LJG = LFrame.BizModel.TableByName("SC_NDSCJH_JGMX", "");
@@ -1116,19 +1123,9 @@ namespace Braletor.GEPS.Tests
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
-            GEPSNDSCJHFrame LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
-            EventHandler LAnswer = (s, e) =>
-            {
-                foreach (GEPSSelectYearForm LForm in Application.OpenForms.OfType<GEPSSelectYearForm>().ToList())
-                {
-                    LForm.Year = 2027;
-                    LForm.DialogResult = DialogResult.OK;
-                }
-            };
-            Application.Idle += LAnswer;
+            GEPSNDSCJHFrame LFrame = NewAnnualPlan();
             try
             {
-                LFrame.NewBill();
                 IGSPRecord LRow = LFrame.BizModel.TableByName("SC_NDSCJH_MX", "").Locate("BillID;DWGCID", new object[] { LFrame.CurrentBill.ID, 1 });
                 LRow.SetAsInteger("GCZT1", 3);
                 LFrame.LogCommand();
@@ -1140,7 +1137,6 @@ namespace Braletor.GEPS.Tests
             }
             finally
             {
-                Application.Idle -= LAnswer;
                 LFrame.Dispose();
             }
         }

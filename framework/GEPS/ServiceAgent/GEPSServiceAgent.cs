@@ -163,6 +163,8 @@ namespace Braletor.GEPS.ServiceAgent
                 LTable.Clear();
                 foreach (ServerRow LRow in ARows.Rows)
                     ((GSPMemTable)LTable).LoadRecord(LRow);
+                if (LTable.TableSchema.FindFieldSchema("_SeqNo") != null) // in the order 上移/下移 gave them
+                    LTable.Sort("_SeqNo");
                 object LParamFilter = null;
                 if (!string.IsNullOrEmpty(AQuery.FilterParam) && AParams != null)
                     AParams.TryGetValue(AQuery.FilterParam, out LParamFilter);

@@ -17,7 +17,7 @@ from xml.sax.saxutils import quoteattr
 TABLES = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/tables.tsv'
 ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgID': 'Org', 'FBJGID': 'Org',
          'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW',
-         'HZDWPJID': 'HZDW_PJ'}  # GEPSGYSPJFrame sets HZDWPJID to the ID of its new HZDW_PJ record
+         'HZDWPJID': 'HZDW_PJ', 'FileID': 'FileInfo'}  # GEPSGYSPJFrame sets HZDWPJID to the ID of its new HZDW_PJ record
 # Tables the session and the bill machinery need, with their fields (name:type).
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
@@ -66,7 +66,8 @@ EXTRA = {
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
-    'HT_FJ': 'HasFullEditAttachRight:bool',
+    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
+    'FileInfo': 'OriginalFileName',  # the name of the file as it was added (src names rows after it: GEPSHTFBFrame.OnImportFJ ...)
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
@@ -657,6 +658,13 @@ def bound_fields():
             add(vpi.get(c, c), f)
         for c, f in re.findall(r'SetInsertRecordOrderNo\((?:this\.)?(\w+)(?:\.View)?\s*,[^,]*,[^,]*,\s*"(\w*)"\)', t):
             add(vpi.get(c, c), f or '_SeqNo')  # the order field ("" = the default order field)
+        for a in re.findall(r'this\.(\w+)\s*=\s*new\s+[\w.]*GSPMove(?:Up|Down)Action\(', t):  # 上移/下移 swap the order field of each table of their data source
+            d = re.search(r'this\.%s\.DataSource\s*=\s*this\.(\w+);' % a, t)
+            f = re.search(r'this\.%s\.OrderFieldName\s*=\s*"(\w+)";' % a, t)
+            for p in re.findall(r'this\.%s\.ViewProviders\.(?:Add|Insert)\((?:\d+,\s*)?this\.(\w+)\)' % d.group(1), t) if d else []:
+                add(p, f.group(1) if f else '_SeqNo')
+            if d and d.group(1) in ds:
+                add(d.group(1), f.group(1) if f else '_SeqNo')
         for c, e in re.findall(r'this\.(\w+)\.Filter\s*=\s*"([^"]*)"', t):
             for f in re.findall(r'(?<![@?.~\w])([A-Za-z_]\w*)\s*(?:=|<>|>=|<=|<|>|\b[Ii][Nn]\b|\b[Ll][Ii][Kk][Ee]\b|\b[Ii][Ss]\b)', e):
                 add(vpi.get(c, c), f)

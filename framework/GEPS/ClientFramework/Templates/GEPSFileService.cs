@@ -10,7 +10,7 @@ using Braletor.GSP.WinForm;
 namespace Braletor.GEPS.ClientFramework.Templates
 {
     /// <summary>Files kept with a module's records: each file is a record of the file table (FileInfo: ID, MC = file
-    /// name) in the module's model, its content a copy in the server's data folder (Files/ID). Attachment rows point
+    /// name, OriginalFileName = the name it was added under) in the module's model, its content a copy in the server's data folder (Files/ID). Attachment rows point
     /// at the file record by FileID; the record is saved with the module, the content is stored when it is added.</summary>
     public class GEPSFileService : IGEPSFileService
     {
@@ -59,6 +59,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             IGSPTable LTable = FileTable;
             AFileRecord = LTable.NewRecord();
             AFileRecord.SetAsString("MC", Path.GetFileName(AFileName));
+            AFileRecord.SetAsString("OriginalFileName", Path.GetFileName(AFileName));
             Directory.CreateDirectory(StoreFolder);
             File.Copy(AFileName, StoreFileName(AFileRecord), true);
             LTable.Append(AFileRecord);
@@ -81,6 +82,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             Directory.CreateDirectory(StoreFolder);
             File.Copy(AFileName, StoreFileName(AFileRecord), true);
             AFileRecord.SetAsString("MC", Path.GetFileName(AFileName));
+            AFileRecord.SetAsString("OriginalFileName", Path.GetFileName(AFileName));
             return true;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Actions.Operators;
 
@@ -9,12 +10,12 @@ namespace Braletor.GSP.WinForm.Actions
     /// <summary>Where an insert action puts the new record; every spelling src uses.</summary>
     public enum GSPInsertKind
     {
-        /// <summary>After the last record.</summary>
-        Append, ikAppend, Last, NewItem, InsertNew, Tab, ikRecord,
+        /// <summary>After the last record (in a tree, the last sibling of the current record).</summary>
+        Append, ikAppend, Last, NewItem, InsertNew, Tab, ikRecord, AppendSibling, Brother,
         /// <summary>Before the current record.</summary>
         Before, ikInsert,
         /// <summary>After the current record, as its sibling.</summary>
-        After, ikInsertAfterCurrent, AppendSibling, Brother,
+        After, ikInsertAfterCurrent,
         /// <summary>As the last child of the current record (tree views).</summary>
         Child, AppendChild, InsertChild, CurrentChild, ikRecordChild
     }
@@ -88,7 +89,7 @@ namespace Braletor.GSP.WinForm.Actions
                     LResult.Add(LRecord);
             }
             if (LResult.Count > 0 && LResult[0].FindField(OrderField) != null)
-                LResult.Sort((a, b) => a.GetAsFloat(OrderField).CompareTo(b.GetAsFloat(OrderField)));
+                LResult = LResult.OrderBy(r => r.GetAsFloat(OrderField)).ToList(); // ties keep the order shown
             return LResult;
         }
 
@@ -295,6 +296,9 @@ namespace Braletor.GSP.WinForm.Actions
             if (LIndex < 0 || LIndex >= LSiblings.Count)
                 return;
             IGSPRecord LOther = LSiblings[LIndex];
+            if (Equals(LRecord.GetValue(OrderField), LOther.GetValue(OrderField))) // rows not yet numbered: numbered as shown first
+                for (int i = 0; i < LSiblings.Count; i++)
+                    LSiblings[i].SetAsInteger(OrderField, i + 1);
             object LOrder = LRecord.GetValue(OrderField);
             LRecord.SetValue(OrderField, LOther.GetValue(OrderField));
             LOther.SetValue(OrderField, LOrder);

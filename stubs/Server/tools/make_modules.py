@@ -188,6 +188,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]

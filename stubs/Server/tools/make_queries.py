@@ -139,14 +139,20 @@ JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJI
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
+# the return bill's (MODULE.CLTKD) on-site picker (EDITOR.ZCCL.TKD, the in-stock picker's frame): the issue rows (their CKDMXID the ZCMXID) with what other returns left of them
+TKD_OUT = 'IsNull(CL_TKD_MX.SL[(ZCMXID = ?CKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)'
+TKD_ZC = ('select CKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, ~CLID.MC as CLMC, ~CLID.GGXH as GGXH, '
+          '~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, ~BillID.~DJID.BZRQ as RKRQ, CKSL - %s as BZSL from CL_CKD_MX where '
+          "(CKSL - %s > 0) and ((@CLID is null) or (CLID = @CLID))" % (TKD_OUT, TKD_OUT))
 # the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
 CGJS_PC = ('select RKDMXID as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?RKDMXID) and '
            '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_RKD_MX where ' + CGJS_DJ)
 # the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
 DBJS_DJ = CGJS_DJ
-DBJS_PC = ('select DBDMXID as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?DBDMXID) and '
-           '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_KFDBD_MX where ' + DBJS_DJ)
+DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
+                            '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, t, DBJS_DJ)
+                            for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX')))  # and the return bills' (MODULE.CLTKD)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
 ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
            "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
@@ -393,18 +399,20 @@ HAND = OrderedDict([
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
                                 ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from CL_RKD_MX where %s '
                                  'group by CLID, CBKMID, DWHSID, DJ' % CGJS_DJ, None)]),
-    # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer bills no settlement has taken (src has no return
-    # bill, CLTKD); what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
+    # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer and return (MODULE.CLTKD) bills no settlement has
+    # taken; what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
     # the ZCMXID, BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
-    ('EDITOR.DBJS.DBDJ', [('DBDJ', 'CL_KFDBD', "select DBDID, NullInteger as TKDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, "
-                          "~DJID.BZRQ as BZRQ from CL_KFDBD where CL_DBJSD_DJMX.DBJSDDJMXID[DBDID = ?DBDID].Count = 0", None)]),
+    ('EDITOR.DBJS.DBDJ', [('DBDJ', None, ' union all '.join("select %s as ID, %s, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, "
+                          "~DJID.BZRQ as BZRQ from %s where CL_DBJSD_DJMX.DBJSDDJMXID[%s = ?%s].Count = 0" % (k, f, t, k, k) for k, f, t in (
+                          ('DBDID', 'DBDID, NullInteger as TKDID', 'CL_KFDBD'), ('TKDID', 'NullInteger as DBDID, TKDID', 'CL_TKD'))), None)]),
     ('MODULE.CLDBJSD.Batch.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None)]),
     ('MODULE.CLDBJSD.Sum.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None),
-                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from CL_KFDBD_MX '
-                                 'where %s group by CLID, CBKMID, DWHSID, DJ' % DBJS_DJ, None)]),
+                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from (%s) '
+                                 'group by CLID, CBKMID, DWHSID, DJ' % DBJS_PC, None)]),
     # after a save (GEPSCLDBJSDFrame.OnAfterSave): the bill's on-site rows with what all settlements took of them
-    ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', 'select DBDMXID as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?DBDMXID].Sum, 0) '
-                                  'as BZYJSSL from CL_KFDBD_MX where CL_DBJSD_PCMX.DBJSDPCMXID[(ZCMXID = ?DBDMXID) and (BillID = @DBJSDID)].Exist', None)]),
+    ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join('select %s as ID, %s as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?%s].Sum, 0) '
+                                  'as BZYJSSL from %s where CL_DBJSD_PCMX.DBJSDPCMXID[(ZCMXID = ?%s) and (BillID = @DBJSDID)].Exist' % (k, k, k, t, k)
+                                  for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX'))), None)]),
     ('SyncCLMX.sml', [('CLMX', 'CL_THD_MX', ' union all '.join("select ZKMXID, CLID, DWHSID, BZRKDJ, SL, DJ, ~BillID.DJID as DJID from %s "
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
@@ -415,6 +423,7 @@ HAND = OrderedDict([
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
                                   '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+    ('EDITOR.ZCCL.TKD', [('QueryResult', 'CL_CKD_MX', TKD_ZC, None), ('CL_CLLBZD', None, None, None)]),
     # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
                     ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
@@ -604,11 +613,15 @@ HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, M
                                'where ZLDJMXID = @ZLDJMXID', None)]
 HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
-# The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer rows (no stock
+# The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer and return rows (no stock
 # posting), shown and never saved.
-HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
-    + [('CL_ZCMX', 'CL_KFDBD_MX', "select DBDMXID as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
-        "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from CL_KFDBD_MX", None)]
+HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_TKD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
+        "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from %s" % (k, k, t) for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX'))), None)]
+# The return bill: its tables; its on-site rows (CL_ZCMX) are the issue rows, shown and never saved.
+HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \
+    + [('CL_ZCMX', 'CL_CKD_MX', "select CKDMXID as ZCMXID, ~BillID.DJID as DJID, 'CLCKD' as DJLX, CLID, DWHSID, CBKMID, DJ as BZDJ, "
+        "CKSL as SL, CKSL as BZSL from CL_CKD_MX", None)]
 # The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
 HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
@@ -672,7 +685,7 @@ HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, None, None), ('ZY_GZMB', None, Non
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

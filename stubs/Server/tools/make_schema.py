@@ -321,7 +321,8 @@ EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' CBKMID:int:CB_CBKMZD
 EXTRA['CL_DBJSD_CLHZ'] = EXTRA.get('CL_DBJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 EXTRA['CL_DBJSD_PCMX'] = EXTRA.get('CL_DBJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_DWHSZD BZDJ:float SL:float BZSL:float DJLX ZCMXPID:int ZCLX:int'
-FORMULA['CL_DBJSD_DJMX'] = {'DJID': '~DBDID.DJID'}
+EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (GEPSCLTKD_CLMXDetailFrame: ~ZCMXID)
+FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -549,6 +550,9 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
+    'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
+    'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
     # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
     'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
     'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
@@ -583,6 +587,7 @@ HOSTED = {
     'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
+refs[('CL_TKD', 'TLDWID')] = 'HZDW'
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]

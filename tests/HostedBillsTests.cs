@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The bills whose screen is the plain bill frame with src's pages (Module.xml): each takes its rows through
+    /// its pages' own actions and pickers, saves, and reads them back after a restart; from a fresh data folder.</summary>
+    [Collection("Server")]
+    public class HostedBillsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-hosted-" + Guid.NewGuid().ToString("N"));
+        private readonly List<Control> FOpened = new List<Control>();
+
+        public HostedBillsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            CloseAll();
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void CloseAll()
+        {
+            foreach (Control LFrame in FOpened)
+                LFrame.Dispose();
+            FOpened.Clear();
+        }
+
+        private void Restart()
+        {
+            CloseAll();
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+            FOpened.Add(LFrame);
+            return LFrame;
+        }
+
+        private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
+        {
+            T LPage = AFrame.DetailFrames.OfType<T>().Single();
+            LPage.Active();
+            return LPage;
+        }
+
+        private static Braletor.GSP.WinForm.Actions.Action ActionOf(Control APage, string AText)
+        {
+            return GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText);
+        }
+
+        /// <summary>Runs the page action named AText; its picker offers records (returned as AShow gives them), moves
+        /// those with the given IDs into the picked list and is closed with OK (Cancel when none are given).</summary>
+        private static string[] Pick(Control APage, string AText, Func<IGSPRecord, string> AShow, params int[] AIDs)
+        {
+            string[] LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSSelectDetailFrame LFrame = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = LFrame.GetSourceRecords().Select(AShow).OrderBy(x => x).ToArray();
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)LFrame;
+                foreach (int LID in AIDs)
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
+                    LPick.acMoveIn.Execute();
+                }
+                if (AIDs.Length > 0)
+                    LEditor.Ok();
+                else
+                    LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LAction = ActionOf(APage, AText);
+                LAction.Update();
+                Assert.True(LAction.Enabled, AText);
+                LAction.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LOffered;
+        }
+
+        private static string RowsOf(GEPSBillFrame AFrame, string ATable, string AFields, string AFilter = "")
+        {
+            return string.Join(",", AFrame.BizModel.TableByName(ATable, "").CreateRecordList(AFilter, null)
+                .Select(r => string.Join(" ", AFields.Split(' ').Select(f => r.GetAsString(f)))).OrderBy(x => x));
+        }
+
+        /// <summary>A receipt of 10 螺纹钢 at 4000 and 30 圆钢 at 450 (MODULE.CLRK, 选择字典材料), then an issue bill
+        /// (MODULE.CLCKD, 选择在库材料) of all of it with the subject 材料费 on the steel; the issue rows' IDs.</summary>
+        private int[] IssueSteelAndRoundBar()
+        {
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            LReceipts.NewBill();
+            Pick(LLines, "选择字典材料", r => "", 21, 22);
+            foreach (IGSPRecord LRow in LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf))
+            {
+                LRow.SetAsFloat("SL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                LRow.SetAsFloat("DJ", LRow.GetAsInteger("CLID") == 21 ? 4000 : 450);
+            }
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            int[] LStock = LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf.ID).ToArray();
+            GEPSBillFrame LIssues = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LIssue = Page<GEPSCLCKDDetailFrame>(LIssues);
+            LIssues.NewBill();
+            Pick(LIssue, "选择在库材料", r => "", LStock);
+            IGSPRecord[] LRows = LIssue.dsBillDetail.RowNodes.Select(n => n.RecordIntf).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsInteger("CBKMID", 61);
+            LIssues.LogCommand();
+            Assert.True(LIssues.Save(null));
+            return LRows.Select(r => r.ID).ToArray();
+        }
+
+        [Fact]
+        public void ReturnBillTakesIssuedRowsWithTheirSubjectAndOffersWhatIsLeft()
+        {
+            int[] LIssued = IssueSteelAndRoundBar();
+            Restart();
+
+            // MODULE.CLTKD (材料退库单, TGEPSCLTKD_CLMXDetailFrame): 选择字典材料 opens the on-site picker, which offers the
+            // issued rows; both picked, 4 of the steel returned: its row takes the issue row's subject (src's default subject).
+            GEPSBillFrame LFrame = Open("MODULE.CLTKD");
+            GEPSCLTKD_CLMXDetailFrame LPage = Page<GEPSCLTKD_CLMXDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Assert.Equal(new[] { "21 10", "22 30" }, Pick(LPage, "选择字典材料", r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("BZSL"), LIssued));
+            IGSPRecord LSteel = LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf).Single(r => r.GetAsInteger("CLID") == 21);
+            LSteel.SetAsFloat("SL", 4);
+            Assert.Equal("21 4 61 " + LIssued[0] + " " + LBill + ",22 30  " + LIssued[1] + " " + LBill, RowsOf(LFrame, "CL_TKD_MX", "CLID SL CBKMID ZCMXID TKDID"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+
+            LFrame = Open("MODULE.CLTKD");
+            Assert.Equal("21 4 61,22 30 ", RowsOf(LFrame, "CL_TKD_MX", "CLID SL CBKMID"));
+            // a second return is offered the 6 of steel the first left
+            LPage = Page<GEPSCLTKD_CLMXDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "21 6" }, Pick(LPage, "选择字典材料", r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("BZSL")));
+
+            // MODULE.CLDBJSD's 选择单据 offers the return bill (src's GetDJMXModuleCode names MODULE.CLTKD); picked, its rows are the lines
+            LFrame = Open("MODULE.CLDBJSD");
+            GEPSDBJSD_DJMXFrame LBills = Page<GEPSDBJSD_DJMXFrame>(LFrame);
+            int LSettlement = LFrame.NewBill().ID;
+            Assert.Equal(new[] { " " + LBill }, Pick(LBills, "选择单据", r => r.GetAsString("DBDID") + " " + r.GetAsString("TKDID"), LBill));
+            Assert.Equal("21 4,22 30", RowsOf(LFrame, "CL_DBJSD_CLMX", "CLID JSSL", "BillID = " + LSettlement));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+        }
+    }
+}

@@ -82,7 +82,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date Validate:bool',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -378,6 +378,10 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
+            # save check "进出场日期不允许重叠" refuses a row that is not)
+            'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '
+                                     'and (IsNull(CCRQ, 2958465) >= ?JCRQ)].Exist'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took

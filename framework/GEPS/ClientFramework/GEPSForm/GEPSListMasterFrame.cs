@@ -154,20 +154,6 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             base.OnDetachTriggers();
         }
 
-        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
-        {
-            base.OnBeforeSave(AArguments, ref ACanSave);
-            foreach (GEPSDetailFrame LFrame in DetailFrames)
-                if (ACanSave)
-                    LFrame.BeforeSave(AArguments, ref ACanSave);
-        }
-
-        protected override void OnAfterSave(IGEPSArguments AResponseArguments)
-        {
-            base.OnAfterSave(AResponseArguments);
-            DetailFrames.ForEach(f => f.AfterSave(AResponseArguments));
-        }
-
         protected override void OnDone()
         {
             DetailFrames.ForEach(f => f.Done());

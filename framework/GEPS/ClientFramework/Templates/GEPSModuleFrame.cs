@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Report;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -172,6 +173,24 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
                 if (string.IsNullOrEmpty(LFrame.VisibleExpr)) // frames shown by an expression: their screen loads them
                     LFrame.Active();
+        }
+
+        /// <summary>Before a save the detail frames are asked in turn (ACanSave false refuses it; a bill frame asks its
+        /// own pages).</summary>
+        protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
+        {
+            base.OnBeforeSave(AArguments, ref ACanSave);
+            if (!(this is GEPSBillFrame))
+                foreach (GEPSDetailFrame LFrame in GEPSDetailFrame.FramesOf(this))
+                    if (ACanSave)
+                        LFrame.BeforeSave(AArguments, ref ACanSave);
+        }
+
+        protected override void OnAfterSave(IGEPSArguments AResponseArguments)
+        {
+            base.OnAfterSave(AResponseArguments);
+            if (!(this is GEPSBillFrame))
+                GEPSDetailFrame.FramesOf(this).ForEach(f => f.AfterSave(AResponseArguments));
         }
 
         /// <summary>Detaches what OnAfterLoadData attached, with the detail frames' triggers.</summary>

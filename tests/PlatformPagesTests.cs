@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Common;
+using Braletor.GEPS.Business.Modules.FBZYRYMC;
+using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The platform under the screens (module and list frames' pages, opening a bill, client SQL, page lines,
+    /// imports), each through a src screen as the main window opens it.</summary>
+    [Collection("Server")]
+    public class PlatformPagesTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-pages-" + Guid.NewGuid().ToString("N"));
+        private string FMessage;
+
+        public PlatformPagesTests()
+        {
+            string LConfig = Path.Combine(FRoot, "Config");
+            string LFrom = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LFrom, "*", SearchOption.AllDirectories))
+            {
+                string LTo = Path.Combine(LConfig, LFile.Substring(LFrom.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTo));
+                File.Copy(LFile, LTo);
+            }
+            Restart();
+            MsgBox.Hook = (c, t, b, i) => { FMessage = t; return DialogResult.Yes; };
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode) where T : class
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+        }
+
+        /// <summary>FBRYMC: the roster page's save check (GEPSXMZYRYMCDetailFrame.OnBeforeSave) refuses a person who
+        /// leaves before entering; with the exit date put right both persons are stored.</summary>
+        [Fact]
+        public void ModuleFramePagesCheckTheSave()
+        {
+            GEPSHTFrame LContract = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            LContract.NewBill().GetMasterRecord("~HTID").SetAsInteger("YFID", 55);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            LContract.Dispose();
+            GEPSFBRYMCFrame LRoster = Open<GEPSFBRYMCFrame>("MODULE.FBRYMC");
+            GEPSXMZYRYMCDetailFrame LStaff = LRoster.DetailFrame.DetailFrame;
+            foreach (int LExitDay in new[] { 20, 25 })
+            {
+                LStaff.acNewZYRY.Execute();
+                LStaff.acNewRYJCC.Execute();
+                LStaff.dsRYJCC.CurrentRecord.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+                LStaff.dsRYJCC.CurrentRecord.SetAsFloat("CCRQ", new DateTime(2026, 11, LExitDay).ToOADate());
+                LRoster.LogCommand();
+            }
+            Assert.Equal("出场日期不能早于进场日期", Assert.Throws<GEPSException>(() => LRoster.Save(null)).Message);
+            foreach (IGSPRecord LRow in LStaff.tblJCC.TableIntf.Records)
+                LRow.SetAsFloat("CCRQ", new DateTime(2026, 12, 20).ToOADate());
+            LRoster.LogCommand();
+            Assert.True(LRoster.Save(null));
+            LRoster.Dispose();
+            Restart();
+            LRoster = Open<GEPSFBRYMCFrame>("MODULE.FBRYMC");
+            Assert.Equal(2, LRoster.DetailFrame.DetailFrame.tblJCC.TableIntf.Records.Count(r => r.GetAsFloat("CCRQ") == new DateTime(2026, 12, 20).ToOADate()));
+            LRoster.Dispose();
+        }
+
+        /// <summary>FKSQD 查看合同支付计划 on a request for the second of two other-expense contracts opens 其他支出合同 on that
+        /// contract (GEPSModuleUtils.BrowseBill), after a restart.</summary>
+        [Fact]
+        public void BrowseBillShowsTheBillAskedFor()
+        {
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.HT");
+            int[] LIDs = new[] { 8000, 6000 }.Select(j => { IGSPRecord LBill = LHT.NewBill(); LBill.SetAsFloat("JE", j); LHT.LogCommand(); Assert.True(LHT.Save(null)); return LBill.GetAsInteger("HTID"); }).ToArray();
+            LHT.Dispose();
+            GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            LFrame.NewBill().SetAsInteger("HTID", LIDs[1]);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
+            LFrame.alModule.UpdateActions();
+            ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(GEPSFKSQDFrame).GetField("acViewHTZFTK", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+            Form LForm = Application.OpenForms.Cast<Form>().Single(f => f.Text == "其他支出合同");
+            GEPSHTFrame LShown = LForm.Controls.OfType<GEPSHTFrame>().Single();
+            Assert.Equal(6000, LShown.CurrentBill.DataRecord.GetAsFloat("JE"));
+            LForm.Close();
+            LFrame.Dispose();
+        }
+    }
+}

@@ -397,6 +397,24 @@ namespace Braletor.GSP.WinForm.Grids
                 CurrentCell = this[CurrentCell != null ? CurrentCell.ColumnIndex : FTreeCol, AIndex];
         }
 
+        /// <summary>The DataGridView's binding (when its window is made) puts its current cell on the first row; the
+        /// data source keeps its current record and the grid follows it.</summary>
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            bool LOld = FSyncing;
+            FSyncing = true;
+            try
+            {
+                base.OnBindingContextChanged(e);
+            }
+            finally
+            {
+                FSyncing = LOld;
+            }
+            if (!FSyncing && Actived)
+                SyncCurrent();
+        }
+
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);

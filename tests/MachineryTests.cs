@@ -943,6 +943,51 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RentalOutSettlementOvertimePageShowsWithAnOvertimeContractAfterRestart()
+        {
+            // CZJXJSD: a contract that counts overtime (JSJB) shows 加班明细 (GEPSCZJXJSDFrame.RefreshTabSheetVisible); its
+            // rows typed there (JSGZL × JSDJ) are read back and summed by 租赁汇总明细.
+            int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZLHT"))
+            {
+                LFrame.BizModel.TableByName("JX_ZLHT").FindByID(LZLHTID).SetAsBoolean("JSJB", true);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("加班明细");
+                LPage.Active();
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    LPage.acAdd.Execute();
+                    IGSPRecord LRow = LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1];
+                    LRow.SetAsInteger("JXID", LJXID);
+                    LRow.SetAsInteger("CZCCDMXID", LJXID);
+                    LRow.SetAsFloat("JSGZL", LJXID - 70);
+                    LRow.SetAsFloat("JSDJ", 50);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                Assert.True(LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "加班明细").PageVisible);
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("加班明细");
+                Assert.Equal(new[] { 100.0, 150.0 }, Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i].GetAsFloat("JE")).OrderBy(x => x));
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LSum = LFrame.DetailFrameOfPage("租赁汇总明细");
+                Braletor.GSP.WinForm.GSPView LView = (Braletor.GSP.WinForm.GSPView)LSum.GetType().GetField("vwZLHZMX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LSum);
+                Assert.Equal(new[] { 100.0, 150.0 }, Enumerable.Range(0, LView.RecordCount).Select(i => LView[i].GetAsFloat("ZLF")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
         public void RectificationTakesThePickedInspectionAsItsItemAfterRestart()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };

@@ -340,6 +340,31 @@ namespace Braletor.GEPS.Tests
         }
     
         [Fact]
+        public void PurchasePlanCategorySummaryShowsItsColumnsAfterRestart()
+        {
+            // MODULE.CLCGJH 材料类别汇总 (GEPSCLCGJH_CLLBHZDetailFrame, its grid's CLLBHZ.GSF): each category with its sums and
+            // its materials below it by code and name.
+            GEPSBillFrame LFrame = Open("MODULE.CLCGJH");
+            LFrame.NewBill();
+            Pick(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21, 23);
+            IGSPRecord[] LRows = Rows(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame));
+            LRows[0].SetAsFloat("BZSL", 10);
+            LRows[0].SetAsFloat("BZDJ", 4000);
+            LRows[1].SetAsFloat("BZSL", 30);
+            LRows[1].SetAsFloat("BZDJ", 450);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLCGJH");
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料类别汇总");
+            Braletor.GSP.WinForm.Grids.GSPDBGrid LGrid = Page<GEPSCLCGJH_CLLBHZDetailFrame>(LFrame).ggBillDetail;
+            LGrid.ExpandAll(-1);
+            Assert.Equal("编码 名称 规格型号 单位 本期采购数量 单价 金额", string.Join(" ", Enumerable.Range(0, 7).Select(c => LGrid.GetCellValue(c, 0))));
+            Assert.Equal(new[] { "01 钢材 10 40000", "0101 螺纹钢 10 40000", "02 水泥 30 13500", "0201 普通硅酸盐水泥 30 13500" },
+                Enumerable.Range(LGrid.DataRowOffset, LGrid.RowNodes.Count).Select(r => string.Join(" ", new[] { 0, 1, 4, 6 }.Select(c => LGrid.GetCellValue(c, r)))));
+        }
+
+        [Fact]
         public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
         {
             // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.

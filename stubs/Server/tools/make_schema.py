@@ -182,7 +182,7 @@ EXTRA = {
     'JX_ZLJSD_QTFYMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_CZJSD_ZLMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_TZMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
-    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float BillID:int:CZJXJSD KSRQ:date JSRQ:date TJGZL:float JSGZL:float JSDJ:float',
     'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_SBZLJSDTB': 'ZLHTID:int:JX_ZLHT',
@@ -380,6 +380,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
+            'JX_CZJSD_JBMX': {'JE': 'JSGZL * JSDJ'},  # a rental-out overtime line's amount (no src code sets it)
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
@@ -426,7 +427,7 @@ FORMULAS.update(FORMULA)
 # (BCBM; the Excel import cuts it the same way, GEPSLBExcelImport.SetCLRecordForeignKey), none without a category.
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 # a machine rental settlement's line amount: its settled quantity (days) times its settled price
-FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
+FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}

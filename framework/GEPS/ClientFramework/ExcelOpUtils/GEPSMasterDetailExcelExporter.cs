@@ -10,7 +10,8 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
     /// Export of a master view and its details to one sheet: a title row, then per master record one row with
     /// its cells and its first detail records (each detail from its StartColNo), and a row, one outline level
     /// deeper, for each further detail record. Details belong to a master by MasterIDFieldName (the master's
-    /// field of that name, else its ID).
+    /// field of that name, else its ID); they are taken from the detail view's table (a detail view shows the
+    /// current master's rows only), or from ExportView where given.
     /// </summary>
     public class GEPSMasterDetailExcelExporter
     {
@@ -57,7 +58,7 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 int LRows = 1;
                 foreach (GEPSDetailExportInfo LInfo in FDetailExportInfos)
                 {
-                    IGSPView LDetails = LInfo.ExportView ?? LInfo.ExcelTableInfo.FView;
+                    IGSPRecordSet LDetails = LInfo.ExportView ?? (IGSPRecordSet)LInfo.ExcelTableInfo.FView.Table;
                     int LKey = LMaster.FindField(LInfo.MasterIDFieldName) != null ? LMaster.GetAsInteger(LInfo.MasterIDFieldName) : LMaster.ID;
                     int LCount = 0;
                     for (int d = 0; d < LDetails.RecordCount; d++)

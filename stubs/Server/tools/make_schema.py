@@ -332,6 +332,10 @@ EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHand
 EXTRA['JG_ZLZJ_ML'] = 'DBGFFLZLID:int:JG_DBGF_FLZL ZLDJMXID:int:JG_ZLDJ_MX ZLTM LY YZLMC'
 EXTRA['QueryResult'] += ' ZJMLID:int:JG_DBGF_ZJML'
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
+# a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
+# the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
+EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
+EXTRA['XM_XXGZ'] = 'JZQKID:int:ZY_SXZD'
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)

@@ -150,6 +150,44 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "21:12", "23:30" }, LRows.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("BZSL")).OrderBy(t => t).ToArray());
         }
 
+        [Fact]
+        public void MaterialPagesImportTheirOwnExport()
+        {
+            // The other pages importing through TGEPSCLExcelImportHelper: two materials exported from a bill, imported into a new one.
+            string LFile = Path.Combine(FRoot, "材料.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            var LCases = new[] { new[] { "MODULE.CLRK", "CL_RKD_MX", "SL" }, new[] { "MODULE.ZLZZCLCCD", "CL_ZLCCD_MX", "CCSL" },
+                new[] { "MODULE.SHGYHT", "CL_SHHT_MX", "HTDJ" }, new[] { "MODULE.CLKFBSD", "CL_KFBSD_MX", "SL" }, new[] { "MODULE.CLKFDBD", "CL_KFDBD_MX", "SL" } };
+            var LBills = new System.Collections.Generic.Dictionary<string, int>();
+            foreach (string[] LCase in LCases)
+            {
+                GEPSBillFrame LFrame = Open(LCase[0]);
+                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First(p => p.BillDetail.TableName == LCase[1]);
+                LFrame.NewBill();
+                foreach (int[] LRow in new[] { new[] { 21, 12 }, new[] { 23, 30 } })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow[0]);
+                    LPage.dsBillDetail.CurrentRecord.SetAsFloat(LCase[2], LRow[1]);
+                }
+                LPage.acExportExcel.Execute();
+                LBills[LCase[0]] = LFrame.NewBill().ID;
+                LPage.acImportExcel.Update();
+                LPage.acImportExcel.Execute();
+                Assert.True(LFrame.Save(null), LCase[0]);
+                LFrame.Dispose();
+            }
+
+            Restart();
+            foreach (string[] LCase in LCases)
+            {
+                GEPSBillFrame LFrame = Open(LCase[0]);
+                IGSPRecordList LRows = LFrame.BizModel.TableByName(LCase[1]).CreateRecordList("BillID = " + LBills[LCase[0]] + " and CLID > 0"); // ZLZZCLCCD's bill starts with its 其他 row
+                Assert.Equal(LCase[0] + " 21:12 23:30", LCase[0] + string.Concat(LRows.Cast<IGSPRecord>().Select(r => " " + r.GetAsInteger("CLID") + ":" + r.GetAsFloat(LCase[2])).OrderBy(t => t)));
+                LFrame.Dispose();
+            }
+        }
+
         /// <summary>Adds AElements (seed rows) to the copy's Seed.xml and starts again on a fresh data folder.</summary>
         private void Reseed(params string[] AElements)
         {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -40,6 +41,7 @@ namespace Braletor.GEPS.Tests
             CloseAll();
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
+            ExcelOpUtils.FileHook = null;
             if (Directory.Exists(FRoot))
                 Directory.Delete(FRoot, true);
         }
@@ -97,6 +99,34 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("信息跟踪,合同实施", string.Join(",", LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf)
                 .OrderBy(r => r.GetAsFloat("PXZD")).Select(r => r.GetMasterRecord("~JZQKID").GetAsString("MC"))));
             Assert.Equal(870, LFrame.CurrentBill.DataRecord.GetAsInteger("JZQKID"));
+        }
+
+        [Fact]
+        public void OtherIncomeFeeItemsImportTheirCostSubjectsByName()
+        {
+            // MODULE.QTSRJZD's 费用项明细 (GEPSBillFYDetailFrame): two fee rows exported by the page's 导出Excel come back through its
+            // 导入Excel into a new bill, the cost subject looked up by its name (成本科目: 材料费, 人工费).
+            string LFile = Path.Combine(FRoot, "费用.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSBillFrame LFrame = Open("MODULE.QTSRJZD");
+            var LPage = Page<Braletor.GEPS.Business.Modules.Common.GEPSBillFYDetailFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (var LRow in new[] { new { MC = "废料收入", JE = 1200.0, KM = 61 }, new { MC = "租赁收入", JE = 800.0, KM = 62 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LRow.MC);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", LRow.JE);
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", LRow.KM);
+            }
+            LPage.acExportExcel.Execute();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.QTSRJZD");
+            Assert.Equal(new[] { "废料收入 1200 61", "租赁收入 800 62" }, LFrame.BizModel.TableByName("SR_QTSRJZD_FYMX").CreateRecordList("BillID = " + LBillID)
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsFloat("JE") + " " + r.GetAsInteger("CBKMID")).OrderBy(t => t));
         }
     }
 }

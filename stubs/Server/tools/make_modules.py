@@ -66,9 +66,10 @@ MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's 
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
-MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField)
+MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
+MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -188,6 +189,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),
           ('MODULE.CLCGJH', '材料采购计划', 'CL_CGJH', 'CL_CGJH_MX;CLLB_LBHZ;CL_LBHZ;tmpCL_LBHZ;CL_CLZD;CL_CLLBZD;OrgOption', 'Modules/CLCG')]

@@ -83,7 +83,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date Validate:bool',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -183,7 +183,7 @@ EXTRA = {
     'JX_ZLJSD_QTFYMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_CZJSD_ZLMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_TZMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
-    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
+    'JX_CZJSD_JBMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float BillID:int:CZJXJSD KSRQ:date JSRQ:date TJGZL:float JSGZL:float JSDJ:float',
     'JX_CZJSD_PCMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_CZJSD_QTFYMX': 'CZCCDMXID:int:JX_CZCCD_MX JXID CZJSDID:int:CZJXJSD JE:float PCFY:float',
     'JX_SBZLJSDTB': 'ZLHTID:int:JX_ZLHT',
@@ -322,7 +322,8 @@ EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' CBKMID:int:CB_CBKMZD
 EXTRA['CL_DBJSD_CLHZ'] = EXTRA.get('CL_DBJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 EXTRA['CL_DBJSD_PCMX'] = EXTRA.get('CL_DBJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_DWHSZD BZDJ:float SL:float BZSL:float DJLX ZCMXPID:int ZCLX:int'
-FORMULA['CL_DBJSD_DJMX'] = {'DJID': '~DBDID.DJID'}
+EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (GEPSCLTKD_CLMXDetailFrame: ~ZCMXID)
+FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -333,6 +334,10 @@ EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHand
 EXTRA['JG_ZLZJ_ML'] = 'DBGFFLZLID:int:JG_DBGF_FLZL ZLDJMXID:int:JG_ZLDJ_MX ZLTM LY YZLMC'
 EXTRA['QueryResult'] += ' ZJMLID:int:JG_DBGF_ZJML'
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
+# a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
+# the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
+EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
+EXTRA['XM_XXGZ'] = 'JZQKID:int:ZY_SXZD'
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
@@ -379,8 +384,13 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
+            # save check "进出场日期不允许重叠" refuses a row that is not)
+            'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '
+                                     'and (IsNull(CCRQ, 2958465) >= ?JCRQ)].Exist'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
+            'JX_CZJSD_JBMX': {'JE': 'JSGZL * JSDJ'},  # a rental-out overtime line's amount (no src code sets it)
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
             'CL_JCTZD_DJMX': {'DJID': 'IIF(THDID is not null, ~THDID.DJID, IIF(BSDID is not null, ~BSDID.DJID, ~DBDID.DJID))'},
@@ -427,7 +437,7 @@ FORMULAS.update(FORMULA)
 # (BCBM; the Excel import cuts it the same way, GEPSLBExcelImport.SetCLRecordForeignKey), none without a category.
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 # a machine rental settlement's line amount: its settled quantity (days) times its settled price
-FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
+FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}
@@ -550,6 +560,9 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
+    'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
+    'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
     # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
     'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
     'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
@@ -584,6 +597,7 @@ HOSTED = {
     'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
+refs[('CL_TKD', 'TLDWID')] = 'HZDW'
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]

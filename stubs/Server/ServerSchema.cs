@@ -14,6 +14,8 @@ namespace Braletor.GEPS.Server
         public string Caption;
         /// <summary>Table a foreign key field points to (null when none).</summary>
         public string Ref;
+        /// <summary>A row goes when the row its Ref field points to is deleted (the row belongs to it).</summary>
+        public bool Cascade;
         public int Precision;
         /// <summary>A saved row must give this field a value.</summary>
         public bool Required;
@@ -75,6 +77,7 @@ namespace Braletor.GEPS.Server
                 {
                     ServerField LField = new ServerField((string)LFieldNode.Attribute("Name"), (string)LFieldNode.Attribute("Type"));
                     LField.Ref = (string)LFieldNode.Attribute("Ref");
+                    LField.Cascade = (string)LFieldNode.Attribute("Cascade") == "1";
                     LField.Caption = (string)LFieldNode.Attribute("Caption");
                     LField.Precision = (int?)LFieldNode.Attribute("Precision") ?? 0;
                     LField.Required = (string)LFieldNode.Attribute("Required") == "1";

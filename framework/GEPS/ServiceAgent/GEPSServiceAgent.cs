@@ -296,6 +296,7 @@ namespace Braletor.GEPS.ServiceAgent
                 LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;
+                LFieldSchema.CascadeDelete = LDefined.Cascade;
                 LFieldSchema.Expression = LDefined.Expr ?? LField.Expr;
                 LFieldSchema.DefaultExpr = LDefined.Default;
                 LFieldSchema.FillExpr = LDefined.Fill;

@@ -31,6 +31,8 @@ namespace Braletor.GSP.Core
         public bool IsIndexField { get; set; }
         public bool Readonly { get; set; }
         public string MasterTableName { get; set; }
+        /// <summary>The record goes with the master record it points to (a detail record it owns).</summary>
+        public bool CascadeDelete { get; set; }
         public int Index { get { return ((GSPTableSchema)TableSchema).FieldSchemas.IndexOf(FieldName); } }
         public GSPExtPropDefs ExtPropDefs { get { return FExtPropDefs ?? (FExtPropDefs = new GSPExtPropDefs()); } }
     }

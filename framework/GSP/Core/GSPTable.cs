@@ -324,6 +324,11 @@ namespace Braletor.GSP.Core
             if (Firing)
                 foreach (IGSPAfterDeleteRecordEvent LHandler in new List<IGSPAfterDeleteRecordEvent>(TableSchema.AfterDeleteEventList))
                     LHandler.OnAfterDeleteRecord(LRecord);
+            foreach (IGSPForeignKeyFieldSchema LKey in TableSchema.DirectDetailTableForeignKeys)
+                if (((GSPFieldSchema)LKey).CascadeDelete) // the detail records it owns go with it
+                    foreach (GSPMemRecord LDetail in new List<GSPMemRecord>(((GSPTableSchema)LKey.TableSchema).Table.RecordArray()))
+                        if (LDetail.Attached && !LDetail.GetIsNull(LKey.FieldName) && LDetail.GetAsInteger(LKey.FieldName) == LRecord.ID)
+                            LDetail.Delete();
             if (OwnerModel != null)
                 OwnerModel.Notify(this, null);
         }

@@ -333,9 +333,15 @@ namespace Braletor.GSP.WinForm
             for (int i = 0; i < ViewProviders.Count; i++)
             {
                 GSPViewProviderItem LItem = ViewProviders[i];
-                if (LItem.MasterIndex >= 0 && LItem.MasterIndex < ViewProviders.Count && LItem.MasterIndex != i)
-                    continue;
                 IGSPView LView = LItem.View;
+                if (LItem.MasterIndex >= 0 && LItem.MasterIndex < ViewProviders.Count && LItem.MasterIndex != i)
+                {
+                    // a detail record that belongs to no master (e.g. a form added before any category) is a top row
+                    string LKey = LItem.ForeignKeyFieldName;
+                    if (LView != null && !string.IsNullOrEmpty(LKey) && LView.Table.TableSchema.FindFieldSchema(LKey) != null)
+                        AddRows(LRows, i, GSPHelper.ToList(LView).FindAll(r => r.GetIsNull(LKey)), 0, -1);
+                    continue;
+                }
                 if (LView == null)
                     continue;
                 List<IGSPRecord> LRoots = new List<IGSPRecord>();

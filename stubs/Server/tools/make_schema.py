@@ -380,6 +380,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
+# organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only)
+CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
@@ -740,6 +743,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''

@@ -7,7 +7,10 @@ using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.Business.Modules.FBZYRYMC;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.Business.Modules.JXJCD;
+using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -113,6 +116,78 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(6000, LShown.CurrentBill.DataRecord.GetAsFloat("JE"));
             LForm.Close();
             LFrame.Dispose();
+        }
+
+        /// <summary>ZLJXJSD 选择租赁机械设备 before a contract is chosen: the entry rows of bills with no contract are not the
+        /// contract's (MODULE.ZLJXJSD.ZCJX `~BillID.ZLHTID = @ZLHTID`, both null, is not a match).</summary>
+        [Fact]
+        public void SqlNullComparesToNothing()
+        {
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("GYSID", 22);
+                    LBill.SetAsString("JCRQ", "2026-12-01");
+                    IGSPTable LLines = LFrame.BizModel.TableByName("JX_JCD_MX", "");
+                    IGSPRecord LLine = LLines.NewRecord();
+                    LLine.SetAsInteger("JXID", LJXID);
+                    LLine.SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
+                    LLines.Append(LLine);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            Restart();
+            int LOffered = -1;
+            EventHandler LPicker = (o, e) => { LOffered = ((GEPSEditor)o).EditorFrame.GetSourceRecords().Count; ((GEPSEditor)o).Cancel(); };
+            GEPSEditor.FormShown += LPicker;
+            try
+            {
+                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+                {
+                    LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
+                    GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                    LPage.Active();
+                    LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                    Assert.Equal(0, LOffered);
+                    LFrame.Cancel();
+                }
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LPicker;
+            }
+        }
+
+        /// <summary>CZJXJSD: lines added with 增加 on 租赁明细 carry the bill's key as src reads it (CZJSDID), so 租赁汇总明细
+        /// (`where CZJSDID = {0}`, by exit row: typed lines have none) sums them after a restart.</summary>
+        [Fact]
+        public void PageLinesCarryTheBillsKey()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                foreach (double[] LLine in new[] { new[] { 72, 100.0 }, new[] { 73, 250.0 }, new[] { 72, 30.0 } })
+                {
+                    LPage.acAdd.Execute();
+                    IGSPRecord LRow = LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1];
+                    LRow.SetAsInteger("JXID", (int)LLine[0]);
+                    LRow.SetAsFloat("JE", LLine[1]);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                Braletor.GSP.WinForm.GSPView LView = (Braletor.GSP.WinForm.GSPView)LPage.GetType().GetField("vwZLHZMX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LPage);
+                Assert.Equal(new[] { 380.0 }, Enumerable.Range(0, LView.RecordCount).Select(i => LView[i].GetAsFloat("ZLF")));
+            }
         }
     }
 }

@@ -355,7 +355,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Rows going into a detail table of the module (DetailTables of its deploy record) without a BillID
-        /// or a bill key (the bill table's key field) belong to the current bill.</summary>
+        /// or a bill key (the bill table's key field, or a field of the row that refers to the bill table) belong to the
+        /// current bill.</summary>
         private void AttachDetailTriggers()
         {
             if (FBeforeInsertDetailHandler == null)
@@ -365,7 +366,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 IGSPTable LTable = BizModel.ModelIntf.FindTable(LName.Trim());
                 if (LTable == null || LTable == FTriggerTable || LTable.TableSchema.FindFieldSchema("BillID") == null
-                    && LTable.TableSchema.FindFieldSchema(FTriggerTable.TableSchema.PrimaryKey) == null || FDetailTriggerTables.Contains(LTable))
+                    && LTable.TableSchema.FindFieldSchema(FTriggerTable.TableSchema.PrimaryKey) == null && BillKeyFields(LTable).Count == 0
+                    || FDetailTriggerTables.Contains(LTable))
                     continue;
                 LTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertDetailHandler);
                 FDetailTriggerTables.Add(LTable);
@@ -376,9 +378,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (FCurrentBill == null || FCurrentBill.IsEmpty)
                 return;
-            foreach (string LField in new[] { "BillID", FTriggerTable.TableSchema.PrimaryKey })
+            List<string> LFields = BillKeyFields(ARecord.Table);
+            LFields.AddRange(new[] { "BillID", FTriggerTable.TableSchema.PrimaryKey });
+            foreach (string LField in LFields)
                 if (ARecord.FindField(LField) != null && ARecord.GetIsNull(LField))
                     ARecord.SetAsInteger(LField, FCurrentBill.ID);
+        }
+
+        /// <summary>The fields of ATable that refer to the bill table (its rows' bill key under the name src reads).</summary>
+        private List<string> BillKeyFields(IGSPTable ATable)
+        {
+            List<string> LResult = new List<string>();
+            foreach (IGSPFieldSchema LField in ATable.TableSchema.FieldSchemas)
+                if (LField is IGSPForeignKeyFieldSchema && string.Equals(((IGSPForeignKeyFieldSchema)LField).MasterTableName, FTriggerTable.TableSchema.Name, StringComparison.OrdinalIgnoreCase))
+                    LResult.Add(LField.FieldName);
+            return LResult;
         }
 
         /// <summary>Before a new bill record goes into the bill table: the base gives it its DJ row (type, number, org,

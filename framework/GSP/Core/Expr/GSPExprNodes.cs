@@ -19,16 +19,18 @@ namespace Braletor.GSP.Core
         public List<IGSPRecord> Group;
         /// <summary>Values of SQL select aliases (having, order by, group by); null elsewhere.</summary>
         public Dictionary<string, object> Aliases;
+        /// <summary>Inside an SQL statement: a comparison with null is not true (null = null neither).</summary>
+        public bool Sql;
 
         /// <summary>Environment of a [condition]: bare names read ARecord, ?names read the current record.</summary>
         public GSPExprEnv Inner(IGSPRecord ARecord)
         {
-            return new GSPExprEnv { Context = Context, Record = ARecord, Outer = Record ?? Outer, Model = Model, Table = Table };
+            return new GSPExprEnv { Context = Context, Record = ARecord, Outer = Record ?? Outer, Model = Model, Table = Table, Sql = Sql };
         }
 
         public GSPExprEnv WithRecord(IGSPRecord ARecord)
         {
-            return new GSPExprEnv { Context = Context, Record = ARecord, Outer = Outer, Model = Model, Table = Table };
+            return new GSPExprEnv { Context = Context, Record = ARecord, Outer = Outer, Model = Model, Table = Table, Sql = Sql };
         }
     }
 
@@ -165,8 +167,8 @@ namespace Braletor.GSP.Core
             object R = Right.Eval(AEnv);
             switch (Op)
             {
-                case "=": return GSPExprValues.Equal(L, R);
-                case "<>": return !GSPExprValues.Equal(L, R);
+                case "=": return (!AEnv.Sql || L != null && R != null) && GSPExprValues.Equal(L, R);
+                case "<>": return (!AEnv.Sql || L != null && R != null) && !GSPExprValues.Equal(L, R);
                 case "<": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c < 0; }
                 case ">": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c > 0; }
                 case "<=": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c <= 0; }

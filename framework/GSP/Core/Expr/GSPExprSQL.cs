@@ -128,7 +128,7 @@ namespace Braletor.GSP.Core
                 LTable = GSPExprData.FindTable(AEnv, Table);
                 if (LTable == null) throw new GSPExprException("Table not found: " + Table);
             }
-            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable };
+            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable, Sql = true };
             List<IGSPRecord> LRows = new List<IGSPRecord>();
             foreach (IGSPRecord LRecord in GSPExprData.Records(LTable))
                 if (Where == null || GSPExprValues.Truth(Where.Eval(LBase.WithRecord(LRecord))))
@@ -284,7 +284,7 @@ namespace Braletor.GSP.Core
         {
             IGSPTable LTable = GSPExprData.FindTable(AEnv, Table);
             if (LTable == null) throw new GSPExprException("Table not found: " + Table);
-            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable };
+            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable, Sql = true };
             // every new value is computed from the table as it was before the statement
             List<IGSPRecord> LRecords = new List<IGSPRecord>();
             List<object[]> LNew = new List<object[]>();
@@ -310,7 +310,7 @@ namespace Braletor.GSP.Core
         {
             IGSPTable LTable = GSPExprData.FindTable(AEnv, Table);
             if (LTable == null) throw new GSPExprException("Table not found: " + Table);
-            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable };
+            GSPExprEnv LBase = new GSPExprEnv { Context = AEnv.Context, Outer = AEnv.Record ?? AEnv.Outer, Model = AEnv.Model ?? LTable.Model, Table = LTable, Sql = true };
             List<IGSPRecord> LDelete = new List<IGSPRecord>();
             foreach (IGSPRecord LRecord in GSPExprData.Records(LTable))
                 if (Where == null || GSPExprValues.Truth(Where.Eval(LBase.WithRecord(LRecord))))

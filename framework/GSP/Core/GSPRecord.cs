@@ -127,8 +127,9 @@ namespace Braletor.GSP.Core
                 Fill();
         }
 
-        /// <summary>Fills each empty field whose schema gives a fill formula, once the formula has a value.</summary>
-        private void Fill()
+        /// <summary>Fills each empty field whose schema gives a fill formula, once the formula has a value (after a field
+        /// changed, and when the record goes into its table).</summary>
+        internal void Fill()
         {
             for (int LIndex = 0; LIndex < Schemas.Count; LIndex++)
                 if (!string.IsNullOrEmpty(Schemas.At(LIndex).FillExpr) && GetData(LIndex) == null)

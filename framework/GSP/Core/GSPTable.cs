@@ -301,6 +301,8 @@ namespace Braletor.GSP.Core
             if (Firing)
                 foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
                     LHandler.OnAfterInsertRecord(LRecord);
+            if (Firing)
+                LRecord.Fill();
             if (OwnerModel != null)
                 OwnerModel.Notify(this, LRecord);
         }

@@ -128,5 +128,79 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "废料收入 1200 61", "租赁收入 800 62" }, LFrame.BizModel.TableByName("SR_QTSRJZD_FYMX").CreateRecordList("BillID = " + LBillID)
                 .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsFloat("JE") + " " + r.GetAsInteger("CBKMID")).OrderBy(t => t));
         }
+
+        /// <summary>Answers the next file dialogs with AFiles, one each, as the user picking a file and pressing Open.</summary>
+        private static EventHandler AnswerFileDialogs(Queue<string> AFiles)
+        {
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
+                    if (LDialog is OpenFileDialog && AFiles.Count > 0)
+                    {   // Mono's file dialog: the name chosen, and its form closed as by its open button
+                        ((OpenFileDialog)LDialog).FileName = AFiles.Dequeue();
+                        typeof(FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
+                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
+                        LForm.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            Application.Idle += LIdle;
+            return LIdle;
+        }
+
+        [Fact]
+        public void EvaluationQualificationFilesGoWithTheUnitIntoTheDirectory()
+        {
+            // MODULE.GYSCPWithGCXX's 资质文件 (GEPSGYSCP_QYZZDetailFrame): two files added with 增加资质文件 (named after the file), kept
+            // over a restart; once the evaluation (rated pass) is in force, 加入名录 copies them with their files to the new unit's
+            // qualifications (HZDW_ZZ).
+            Queue<string> LFiles = new Queue<string>();
+            foreach (string LName in new[] { "营业执照.pdf", "资质证书.pdf" })
+            {
+                LFiles.Enqueue(Path.Combine(FRoot, LName));
+                File.WriteAllText(LFiles.Last(), LName);
+            }
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return DialogResult.Yes; };
+            GEPSBillFrame LFrame = Open("MODULE.GYSCPWithGCXX");
+            var LPage = Page<Braletor.GEPS.Business.Modules.SupplierProduct.GEPSGYSCP_QYZZDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            IGSPRecord LUnit = LBill.GetMasterRecord("~HZDWCPID");
+            LUnit.SetAsString("BM", "G201");
+            LUnit.SetAsString("MC", "戊建筑公司");
+            LUnit.SetAsInteger("PJZT", GEPSModelTypes.HZDW_PDZT_HG);
+            EventHandler LIdle = AnswerFileDialogs(LFiles);
+            try
+            {
+                LPage.acAdd.Execute();
+                LPage.acAdd.Execute();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.Equal(new[] { "营业执照", "资质证书" }, LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf.GetAsString("MC")).OrderBy(m => m));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.GYSCPWithGCXX");
+            LPage = Page<Braletor.GEPS.Business.Modules.SupplierProduct.GEPSGYSCP_QYZZDetailFrame>(LFrame);
+            Assert.Equal(2, LPage.dsBillDetail.RowNodes.Count());
+            LFrame.acFlowNext.Update();
+            LFrame.acFlowNext.Execute();
+            Braletor.GSP.WinForm.Actions.GSPAction LJRML = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acJRML");
+            LJRML.Update();
+            Assert.True(LJRML.Enabled);
+            LJRML.Execute();
+            Assert.Contains("加入名录成功", LMessage);
+            Restart();
+            GEPSFrame LDirectory = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.HZDWWithXYHZF", new GEPSModuleContext(3));
+            FOpened.Add(LDirectory);
+            IGSPRecord[] LCopies = LDirectory.smModule.TableByName("HZDW_ZZ").CreateRecordList("~HZDWID.BM = 'G201'").Cast<IGSPRecord>().OrderBy(r => r.GetAsString("MC")).ToArray();
+            Assert.Equal(new[] { "营业执照", "资质证书" }, LCopies.Select(r => r.GetAsString("MC")));
+            Assert.Equal("营业执照.pdf", File.ReadAllText(new GEPSFileService(LDirectory.smModule).LoadFile(LCopies[0].GetMasterRecord("~FileID"))));
+        }
     }
 }

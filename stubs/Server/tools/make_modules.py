@@ -66,6 +66,8 @@ MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's 
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
+for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF'):  # the qualification files' file records (资质文件, 加入名录's copies)
+    MORE_DETAILS[_x] = 'FileInfo'
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)

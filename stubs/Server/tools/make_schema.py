@@ -332,6 +332,12 @@ EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHand
 EXTRA['JG_ZLZJ_ML'] = 'DBGFFLZLID:int:JG_DBGF_FLZL ZLDJMXID:int:JG_ZLDJ_MX ZLTM LY YZLMC'
 EXTRA['QueryResult'] += ' ZJMLID:int:JG_DBGF_ZJML'
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
+# a first evaluation's qualification files (资质文件, GEPSGYSCP_QYZZDetailFrame) and a unit's, which 加入名录 copies them to (BH;MC;BZ)
+EXTRA['HZDW_CPZZ'] = 'FileID:int:FileInfo BH BZ'
+# a stored file's name as the pages that add files read it (GEPSGYSCP_QYZZDetailFrame, GEPSDBGFML_ZLFLDetailFrame ...: OriginalFileName)
+EXTRA['FileInfo'] = 'OriginalFileName'
+FORMULA['FileInfo'] = {'OriginalFileName': 'MC'}
+EXTRA['HZDW_ZZ'] = 'FileID:int:FileInfo BH BZ'
 # a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
 # the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
 EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
@@ -363,6 +369,7 @@ EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:in
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
+KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).

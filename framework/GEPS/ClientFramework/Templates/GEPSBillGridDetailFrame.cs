@@ -179,6 +179,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
                         tbxDetail.CommandLinks.Add(LLink);
                     }
             }
+            // a page with an add of its own (OnAdd overridden) adds through it
+            if (!acAdd.HasExecutingHandler && GetType().GetMethod("OnAdd", Type.EmptyTypes).DeclaringType != typeof(GEPSBillGridDetailFrame))
+            {
+                acAdd.AutoExecuteTarget = false;
+                acAdd.Executing += (s, e) => OnAdd();
+            }
             if (tblBillDetail.Database == null)
                 tblBillDetail.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))

@@ -366,6 +366,28 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        [Fact]
+        public void ProjectCostAnalysisShowsTheProjectsLedgerBySubject()
+        {
+            // XMCBZBFX 查询 (its page loads MODULE.XMCBZBFX): the project's ledger lines of the period by subject, each kind's
+            // amount and its share of the kind's total; another organisation's ledger is left out.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 2 } });
+            Store("CB_HSTZ", new ServerRow { { "CBHSTZID", 900011 }, { "DJID", 900001 }, { "NF", 2026 }, { "YF", 11 } },
+                new ServerRow { { "CBHSTZID", 900012 }, { "DJID", 900002 }, { "NF", 2026 }, { "YF", 11 } });
+            Store("CB_HSTZ_MX", new ServerRow { { "HSTZMXID", 900021 }, { "BillID", 900011 }, { "CBKMID", 61 }, { "JE", 1200.0 } },
+                new ServerRow { { "HSTZMXID", 900022 }, { "BillID", 900011 }, { "CBKMID", 62 }, { "JE", 500.0 } },
+                new ServerRow { { "HSTZMXID", 900023 }, { "BillID", 900012 }, { "CBKMID", 61 }, { "JE", 9000.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3)))
+            {
+                // the period filter: January to this month (December 2026)
+                ((Braletor.GEPS.Business.GEPSQueryFrame)LFrame).OnFilter();
+                var LPage = (Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame)LFrame.GetType().GetField("DetailFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
+                Assert.Equal(new[] { "人工费:500:29.41", "材料费:1200:70.59" }, Enumerable.Range(0, LRows.RecordCount)
+                    .Select(i => LRows[i].GetAsString("KM1") + ":" + LRows[i].GetAsFloat("SJCB") + ":" + Math.Round(LRows[i].GetAsFloat("SJCBBL"), 2)).OrderBy(t => t, StringComparer.Ordinal));
+            }
+        }
+
         /// <summary>The result of a query module's page (its smData) for the filter values AParams.</summary>
         private static IGSPTable Result(GEPSModuleFrame AFrame, string AFrameField, string ATable, params object[] AParams)
         {

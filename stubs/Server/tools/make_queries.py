@@ -93,13 +93,21 @@ CKZJJH_JH = ('ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) 
 CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month as YF, %s as JHJE, QT_FKSQD.SQJE[%s].Sum as SQJE, '
            'QT_FKSQD.FKJE[%s].Sum as PFJE, %s - QT_FKSQD.FKJE[%s].Sum as SYJE from HZDW where HZDWID = @HZDWID'
            % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]
-def cbmx(name, flt):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
+CB_KINDS = (("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))
+CB_ORG = '((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID))'
+def cbmx(name, flt, org=CB_ORG):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
-            '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and ((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or '
-            'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID)) and %s' % (
+            '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and %s and %s' % (
                 name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
-                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in (
-                    ("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))), flt))
+                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in CB_KINDS), org, flt))
+# The project cost analysis (XMCBZBFX): the lines of the filter's organisation (else the module's), with those under it
+# when IncludeZXM, of the picked contracts (SelectHTIDs, all when none); each kind's share of the kind's total (..BL, %).
+XM_ORG = ('((~BillID.~DJID.BZJGID = IsNull(@SelectOrgID, @ContextOrgID)) or (IsNull(@IncludeZXM, False) and '
+          'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, IsNull(@SelectOrgID, @ContextOrgID))))')
+XM_HT = '(not HT.HTID[HTID in [@SelectHTIDs]].Exist or (~HSDXID.HTID in [@SelectHTIDs]))'
+XM_ALL = cbmx('CBKMID', XM_HT, XM_ORG).split(' where ', 1)[1]
+XMCBZBFX = cbmx(', '.join(["IIF(~BillID.~DJID.DJLX in [%s], JE * 100 / CB_HSTZ_MX.JE[(%s) and (~BillID.~DJID.DJLX in [%s])].Sum, 0) as %sBL"
+                           % (k, XM_ALL, k, a) for k, a in CB_KINDS] + ['CBKMID']), XM_HT, XM_ORG)
 HT_JS, HT_ZF = 'FB_JS.JE[~FBHTID.HTID = ?HTID].Sum', 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'
 HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
@@ -267,6 +275,7 @@ HAND = OrderedDict([
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
     ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
+    ('MODULE.XMCBZBFX', [('CB_CBKMZD', None, XMCBZBFX, None)]),
     # Query modules whose result page loads the module's own model (named by the module code): the subcontract workers
     # on site on CXRQ (an entry record without a later exit) by trade, unit and project, under SelectOrgID / SelectXMID
     # (地点, DD: src names no place of a worker or contract, so it stays empty);

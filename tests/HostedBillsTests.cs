@@ -152,6 +152,75 @@ namespace Braletor.GEPS.Tests
             return LRows.Select(r => r.ID).ToArray();
         }
 
+        /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
+        /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
+        private int[] ConcreteTickets(double[] AQuantities, int[] ALines)
+        {
+            GEPSBillFrame LContract = Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
+            LLines.Active();
+            LContract.NewBill();
+            foreach (double LPrice in new[] { 300.0, 320.0 })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("HTDJ", LPrice);
+            }
+            int[] LLine = LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf.ID).ToArray();
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LTickets = Open("MODULE.SHXP");
+            int[] LIDs = new int[AQuantities.Length];
+            for (int i = 0; i < AQuantities.Length; i++)
+            {
+                IGSPRecord LBill = LTickets.NewBill();
+                LBill.SetAsInteger("SHHTMXID", LLine[ALines[i]]);
+                LBill.SetAsFloat("SL", AQuantities[i]);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+                LIDs[i] = LBill.ID;
+                LTickets.LogCommand();
+                Assert.True(LTickets.Save(null));
+            }
+            return LIDs;
+        }
+
+        [Fact]
+        public void ConcreteStatementSumsItsTicketsAndTheSettlementTakesAndFlagsIt()
+        {
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0, 12.0 }, new[] { 0, 0, 1 });
+            Restart();
+
+            // MODULE.SHDZD (商混对账单): 选择单据 (edtrSelectSHXP) picks the three tickets; the material rows hold each price's quantity
+            GEPSBillFrame LFrame = Open("MODULE.SHDZD");
+            Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LFrame);
+            IGSPRecord LStatement = LFrame.NewBill();
+            Pick(LPage, "选择单据", r => "", LTickets);
+            Assert.Equal("23 300 12,23 320 12", RowsOf(LFrame, "CL_SHDZD_CLMX", "CLID HTDJ TJSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.SHDZD");
+            Assert.Equal("23 300 12,23 320 12", RowsOf(LFrame, "CL_SHDZD_CLMX", "CLID HTDJ TJSL"));
+            Assert.Equal(3, LFrame.BizModel.TableByName("CL_SHDZD_DJMX", "").RecordCount);
+
+            // MODULE.SHJSD: with 使用对账单 (SYDZD) its 商砼对账单明细 page shows; 选择单据 offers the statement; picked, its
+            // tickets become the settlement's ticket rows and the statement and its tickets are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LSettlement = Open("MODULE.SHJSD");
+            GEPSSHJSD_SHDZDMXFrame LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
+            int LBill = LSettlement.NewBill().ID;
+            LSettlement.CurrentBill.DataRecord.SetAsBoolean("SYDZD", true);
+            Assert.Equal(new[] { LStatement.ID.ToString() }, Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID"), LStatement.ID));
+            Assert.Equal(string.Join(",", LTickets.OrderBy(i => i.ToString())), RowsOf(LSettlement, "CL_SHJSD_SHXPMX", "SHXPID", "SHJSDID = " + LBill));
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = Open("MODULE.SHJSD");
+            Assert.Equal("True,True,True,True", RowsOf(LSettlement, "DJ", "JSBZ", "DJLX in ['SHDZD', 'SHXP']"));
+            LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
+            LSettlement.NewBill();
+            Assert.Empty(Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID")));
+        }
+
         [Fact]
         public void ReturnBillTakesIssuedRowsWithTheirSubjectAndOffersWhatIsLeft()
         {

@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
@@ -189,6 +189,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.SHDZD', '商混对账单', 'CL_SHDZD', 'CL_SHDZD_DJMX;CL_SHDZD_CLMX;CL_SHDZD_SHFJF;CL_SHXP;CL_SHXP_SHFJF;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD', 'Modules/SHDZD'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

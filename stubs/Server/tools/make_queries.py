@@ -382,6 +382,12 @@ HAND = OrderedDict([
                    "(IsNull(BWMC, '') = IsNull(@BWMC, ''))].Sum - IsNull(CL_CKD_MX.CKSL[(CLID = ?CLID) and (~BillID.DJID <> @DJID) and "
                    "(~BillID.~DJID.BZJGID = @OrgID) and (IsNull(~BillID.RWID, 0) = IsNull(@RWID, 0)) and (IsNull(~BillID.BWMC, '') = "
                    "IsNull(@BWMC, ''))].Sum, 0)) as SYSL from CL_CLZD where CLID in (@CLIDs)", None)]),
+    # the concrete statement's picked tickets (GEPSSHDZD_DJMXDetailFrame.DoHandleSelectBills: SHXPIDs), their surcharges and contract lines
+    ('MODULE.SHDZD.SHMX', [('CL_SHXP', None, 'SHXPID in [@SHXPIDs]', None), ('CL_SHXP_SHFJF', None, 'SHXPID in [@SHXPIDs]', None),
+                           ('CL_SHHT_MX', None, None, None)]),
+    # the concrete settlement's 商砼对账单明细 (edtrSelectDZDJ): the statements not yet settled (their DJ.JSBZ)
+    ('EDITOR.SHJSD.DZDJ', [('CL_SHDZD', 'CL_SHDZD', 'select SHDZDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_SHDZD '
+                            'where not IsNull(~DJID.JSBZ, False)', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

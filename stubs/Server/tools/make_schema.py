@@ -559,6 +559,11 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the concrete statement (MODULE.SHDZD): its picked tickets and their sums by material and by surcharge, each at its price
+    'CL_SHDZD': ('SHDZDID', None, 'DJID:int', '', None),
+    'CL_SHDZD_DJMX': (None, None, 'BillID:int SHDZDID:int SHXPID:int HTDJ:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_CLMX': (None, None, 'BillID:int CLID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_SHFJF': ('SHDZDSHFJFID', None, 'BillID:int SHFJFID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

@@ -17,7 +17,7 @@ from xml.sax.saxutils import quoteattr
 TABLES = sys.argv[1] if len(sys.argv) > 1 else '/work/shared/analysis/tables.tsv'
 ROLES = {'BZJGID': 'Org', 'JGID': 'Org', 'SSJGID': 'Org', 'OrgPID': 'Org', 'OrgID': 'Org', 'FBJGID': 'Org',
          'DJID': 'DJ', 'BZRID': 'Users', 'LYDWID': 'HZDW', 'SKDWID': 'HZDW', 'GYSID': 'HZDW', 'HZDWID': 'HZDW',
-         'HZDWPJID': 'HZDW_PJ'}  # GEPSGYSPJFrame sets HZDWPJID to the ID of its new HZDW_PJ record
+         'HZDWPJID': 'HZDW_PJ', 'FileID': 'FileInfo'}  # GEPSGYSPJFrame sets HZDWPJID to the ID of its new HZDW_PJ record
 # Tables the session and the bill machinery need, with their fields (name:type).
 FIXED = {
     'Org': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int XMID:int DeployID:int Visible:bool IsChildProject:bool _LevelCode:string _SeqNo:int Level:int'),
@@ -66,7 +66,8 @@ EXTRA = {
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
-    'HT_FJ': 'HasFullEditAttachRight:bool',
+    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
+    'FileInfo': 'OriginalFileName',  # the name of the file as it was added (src names rows after it: GEPSHTFBFrame.OnImportFJ ...)
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
@@ -82,7 +83,7 @@ EXTRA = {
     'HT_PJ': 'JSJE:float ZFJE:float',  # the contract's settled and paid amounts (MODULE.HTPJ.JSZF)
     # the plan and statistics amounts by organisation (MODULE.GEPSCZJHSJDBFX)
     'SC_YDSCJH_MX': 'BillID:int:SC_YDSCJH OrgID:int:Org JE:float', 'SC_YDSCTJ_MX': 'BillID:int:SC_YDSCTJ OrgID:int:Org JE:float', 'SC_YDSCTJ': 'YF:int',
-    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
+    'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date Validate:bool',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
@@ -321,7 +322,8 @@ EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' CBKMID:int:CB_CBKMZD
 EXTRA['CL_DBJSD_CLHZ'] = EXTRA.get('CL_DBJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 EXTRA['CL_DBJSD_PCMX'] = EXTRA.get('CL_DBJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_DWHSZD BZDJ:float SL:float BZSL:float DJLX ZCMXPID:int ZCLX:int'
-FORMULA['CL_DBJSD_DJMX'] = {'DJID': '~DBDID.DJID'}
+EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (GEPSCLTKD_CLMXDetailFrame: ~ZCMXID)
+FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
@@ -382,6 +384,10 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
+            # save check "进出场日期不允许重叠" refuses a row that is not)
+            'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '
+                                     'and (IsNull(CCRQ, 2958465) >= ?JCRQ)].Exist'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
             'JX_CZJSD_JBMX': {'JE': 'JSGZL * JSDJ'},  # a rental-out overtime line's amount (no src code sets it)
@@ -554,6 +560,14 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the concrete statement (MODULE.SHDZD): its picked tickets and their sums by material and by surcharge, each at its price
+    'CL_SHDZD': ('SHDZDID', None, 'DJID:int', '', None),
+    'CL_SHDZD_DJMX': (None, None, 'BillID:int SHDZDID:int SHXPID:int HTDJ:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_CLMX': (None, None, 'BillID:int CLID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_SHFJF': ('SHDZDSHFJFID', None, 'BillID:int SHFJFID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
+    'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
+    'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
     # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
     'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
     'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),
@@ -588,6 +602,7 @@ HOSTED = {
     'AQ_SGGL': ('SGGLID', None, 'DJID:int', '', None),
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
+refs[('CL_TKD', 'TLDWID')] = 'HZDW'
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]
@@ -662,6 +677,13 @@ def bound_fields():
             add(vpi.get(c, c), f)
         for c, f in re.findall(r'SetInsertRecordOrderNo\((?:this\.)?(\w+)(?:\.View)?\s*,[^,]*,[^,]*,\s*"(\w*)"\)', t):
             add(vpi.get(c, c), f or '_SeqNo')  # the order field ("" = the default order field)
+        for a in re.findall(r'this\.(\w+)\s*=\s*new\s+[\w.]*GSPMove(?:Up|Down)Action\(', t):  # 上移/下移 swap the order field of each table of their data source
+            d = re.search(r'this\.%s\.DataSource\s*=\s*this\.(\w+);' % a, t)
+            f = re.search(r'this\.%s\.OrderFieldName\s*=\s*"(\w+)";' % a, t)
+            for p in re.findall(r'this\.%s\.ViewProviders\.(?:Add|Insert)\((?:\d+,\s*)?this\.(\w+)\)' % d.group(1), t) if d else []:
+                add(p, f.group(1) if f else '_SeqNo')
+            if d and d.group(1) in ds:
+                add(d.group(1), f.group(1) if f else '_SeqNo')
         for c, e in re.findall(r'this\.(\w+)\.Filter\s*=\s*"([^"]*)"', t):
             for f in re.findall(r'(?<![@?.~\w])([A-Za-z_]\w*)\s*(?:=|<>|>=|<=|<|>|\b[Ii][Nn]\b|\b[Ll][Ii][Kk][Ee]\b|\b[Ii][Ss]\b)', e):
                 add(vpi.get(c, c), f)

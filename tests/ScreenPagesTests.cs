@@ -202,5 +202,38 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "营业执照", "资质证书" }, LCopies.Select(r => r.GetAsString("MC")));
             Assert.Equal("营业执照.pdf", File.ReadAllText(new GEPSFileService(LDirectory.smModule).LoadFile(LCopies[0].GetMasterRecord("~FileID"))));
         }
+
+        [Fact]
+        public void StandardVolumeSuggestionsAddedMovedAndImported()
+        {
+            // MODULE.DBGFML's 竣工组卷立卷建议 (GEPSDBGFML_JGZJLJJYDetailFrame on JG_DBGF_ZJMB, the rows a completion archive's 参考规范立卷
+            // 建议 offers): two volumes added with 新增案卷, the second moved up with 上移, a third from a sheet through the page's 导入Excel;
+            // kept in that order over a restart.
+            string LFile = Path.Combine(FRoot, "立卷建议.xls");
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            LBook.Sheets[0][0, 0].Value = "案卷题名";
+            LBook.Sheets[0][1, 0].Value = "竣工图";
+            LBook.Save(LFile);
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSBillFrame LFrame = Open("MODULE.DBGFML");
+            var LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_JGZJLJJYDetailFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            foreach (string LTitle in new[] { "施工文件", "监理文件" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LTitle);
+            }
+            Braletor.GSP.WinForm.Actions.Action LUp = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "上移");
+            LUp.Update();
+            LUp.Execute();
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.DBGFML");
+            Assert.Equal(new[] { "监理文件", "施工文件", "竣工图" }, LFrame.BizModel.TableByName("JG_DBGF_ZJMB").CreateRecordList("BillID = " + LBillID)
+                .Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("_SeqNo")).Select(r => r.GetAsString("MC")));
+        }
     }
 }

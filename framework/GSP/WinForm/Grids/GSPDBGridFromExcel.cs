@@ -121,6 +121,8 @@ namespace Braletor.GSP.WinForm.Grids
             for (int i = 0; i < LRecords.Count; i++)
                 if (OnBeforeInsertRecord(i, LExcelRecords[i], LRecords[i]) && !OnExecuteInsertRecord(LExcelRecords[i], LRecords[i]))
                 {
+                    if (LRecords[i].FindField("_SeqNo") != null && LRecords[i].GetIsNull("_SeqNo"))
+                        GSPHelper.SetInsertRecordOrderNo(LView, LRecords[i], -1, null); // an imported row goes after the last
                     LView.Append(LRecords[i]);
                     LCount++;
                 }

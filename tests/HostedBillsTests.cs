@@ -152,6 +152,45 @@ namespace Braletor.GEPS.Tests
             return LRows.Select(r => r.ID).ToArray();
         }
 
+        [Fact]
+        public void RepairSettlementTakesTheRepairBillsItemsAndFlagsThemSettled()
+        {
+            // MODULE.CLWXD: two repair bills, each with its material row and a repair item of 200 and of 150 (its page's 增加)
+            GEPSBillFrame LRepairs = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LItems = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LRepairs);
+            int[] LBills = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                IGSPRecord LBill = LRepairs.NewBill();
+                LBills[i] = LBill.ID;
+                LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+                LItems.dsBillDetail.CurrentRecord = LRepairs.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("WXDID = " + LBill.ID, null).Single();
+                LItems.acAdd.Execute();
+                LRepairs.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsFloat("JE", i == 0 ? 200 : 150);
+                LRepairs.LogCommand();
+                Assert.True(LRepairs.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLWXJSD (维修结算单): 选择单据 (edtrSelectWXDJ) offers both; picked, their material rows and items come in
+            // (TGEPSCLWXJSD_DJMXFrame, TGEPSCLWXJSD_WXMXFrame) and the bills are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLWXJSD");
+            Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()), Pick(LPage, "选择单据", r => r.GetAsString("WXDID"), LBills));
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_WXJSD_WXMX", "").RecordCount);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLWXJSD");
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLWXD'"));
+            LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Empty(Pick(LPage, "选择单据", r => r.GetAsString("WXDID")));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

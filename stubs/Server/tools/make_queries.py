@@ -388,6 +388,8 @@ HAND = OrderedDict([
     # the concrete settlement's 商砼对账单明细 (edtrSelectDZDJ): the statements not yet settled (their DJ.JSBZ)
     ('EDITOR.SHJSD.DZDJ', [('CL_SHDZD', 'CL_SHDZD', 'select SHDZDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_SHDZD '
                             'where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the repair settlement's 选择单据 (edtrSelectWXDJ): the repair bills not yet settled (their DJ.JSBZ)
+    ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False)', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

@@ -565,6 +565,11 @@ HOSTED = {
     'CL_SHDZD_DJMX': (None, None, 'BillID:int SHDZDID:int SHXPID:int HTDJ:float', '', 'CL_SHDZD'),
     'CL_SHDZD_CLMX': (None, None, 'BillID:int CLID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
     'CL_SHDZD_SHFJF': ('SHDZDSHFJFID', None, 'BillID:int SHFJFID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    # the repair settlement (MODULE.CLWXJSD): its picked repair bills (CLWXD), their material rows and repair items
+    'CL_WXJSD': ('WXJSDID', None, 'DJID:int', '', None),
+    'CL_WXJSD_DJMX': (None, None, 'BillID:int WXJSDID:int WXDID:int', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXMX': (None, None, 'BillID:int WXJSDID:int WXDMXID:int _JE:float', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXXMX': (None, None, 'BillID:int WXJSDWXMXID:int WXDMXWXMXID:int JE:float', '', 'CL_WXJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

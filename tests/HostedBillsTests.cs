@@ -191,6 +191,42 @@ namespace Braletor.GEPS.Tests
             Assert.Empty(Pick(LPage, "选择单据", r => r.GetAsString("WXDID")));
         }
 
+        [Fact]
+        public void FreightSettlementTakesTheRecordsFeesAndFlagsThemSettled()
+        {
+            // MODULE.CLYZFJLD (运杂费记录单, the plain grid page src's handler names): two records, fees of 500 and 300 + 120
+            GEPSBillFrame LRecords = Open("MODULE.CLYZFJLD");
+            GEPSBillGridDetailFrame LFees = Page<GEPSBillGridDetailFrame>(LRecords);
+            int[] LBills = new int[2];
+            foreach (double[] LAmounts in new[] { new[] { 500.0 }, new[] { 300.0, 120.0 } })
+            {
+                LBills[LAmounts.Length - 1] = LRecords.NewBill().ID;
+                foreach (double LAmount in LAmounts)
+                {
+                    LFees.acAdd.Execute();
+                    LFees.dsBillDetail.CurrentRecord.SetAsString("MC", "运费");
+                    LFees.dsBillDetail.CurrentRecord.SetAsFloat("JE", LAmount);
+                }
+                LRecords.LogCommand();
+                Assert.True(LRecords.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLYZFJSD (运杂费结算单): 选择单据 (edtrSelectYZFDJ) offers both; picked, their fees are its fee rows and the
+            // records are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLYZFJSD");
+            Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "420", "500" }, Pick(LPage, "选择单据", r => r.GetAsString("JE"), LBills));
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLYZFJSD");
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLYZFJLD'"));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

@@ -193,6 +193,9 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.SHDZD', '商混对账单', 'CL_SHDZD', 'CL_SHDZD_DJMX;CL_SHDZD_CLMX;CL_SHDZD_SHFJF;CL_SHXP;CL_SHXP_SHFJF;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD', 'Modules/SHDZD'),
           ('MODULE.CLWXJSD', '维修结算单', 'CL_WXJSD', 'CL_WXJSD_DJMX;CL_WXJSD_WXMX;CL_WXJSD_WXXMX;CL_WXD;CL_WXD_MX;CL_WXD_MX_WXMX', 'Modules/CLWXJSD'),
+          # the freight records (src names MODULE.CLYZFJLD and its Detail.GSF, but has no page: the plain bill grid page) and their settlement
+          ('MODULE.CLYZFJLD', '运杂费记录单', 'CL_YZFJLD', 'CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          ('MODULE.CLYZFJSD', '运杂费结算单', 'CL_YZFJSD', 'CL_YZFJSD_DJMX;CL_YZFJSD_FYMX;CL_YZFJLD;CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -399,6 +399,9 @@ HAND = OrderedDict([
                             'where not IsNull(~DJID.JSBZ, False)', None)]),
     # the repair settlement's 选择单据 (edtrSelectWXDJ): the repair bills not yet settled (their DJ.JSBZ)
     ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the freight settlement's 选择单据 (edtrSelectYZFDJ): the freight records not yet settled (their DJ.JSBZ)
+    ('EDITOR.CLYZFJSD.YZFDJ', [('CL_YZFJLD', 'CL_YZFJLD', 'select YZFJLDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, '
+                               'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False)', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

@@ -577,6 +577,12 @@ HOSTED = {
     'CL_WXJSD_DJMX': (None, None, 'BillID:int WXJSDID:int WXDID:int', '', 'CL_WXJSD'),
     'CL_WXJSD_WXMX': (None, None, 'BillID:int WXJSDID:int WXDMXID:int _JE:float', '', 'CL_WXJSD'),
     'CL_WXJSD_WXXMX': (None, None, 'BillID:int WXJSDWXMXID:int WXDMXWXMXID:int JE:float', '', 'CL_WXJSD'),
+    # the freight records (MODULE.CLYZFJLD: a fee's name, amount and cost subject) and their settlement (MODULE.CLYZFJSD)
+    'CL_YZFJLD': ('YZFJLDID', None, 'DJID:int', '', None),
+    'CL_YZFJLD_MX': ('YZFJLDMXID', None, 'BillID:int YZFJLDID:int MC:string JE:float CBKMID:int', '', 'CL_YZFJLD'),
+    'CL_YZFJSD': ('YZFJSDID', None, 'DJID:int', '', None),
+    'CL_YZFJSD_DJMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDID:int', '', 'CL_YZFJSD'),
+    'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float', '', 'CL_YZFJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

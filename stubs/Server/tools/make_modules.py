@@ -196,6 +196,11 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           # the freight records (src names MODULE.CLYZFJLD and its Detail.GSF, but has no page: the plain bill grid page) and their settlement
           ('MODULE.CLYZFJLD', '运杂费记录单', 'CL_YZFJLD', 'CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
           ('MODULE.CLYZFJSD', '运杂费结算单', 'CL_YZFJSD', 'CL_YZFJSD_DJMX;CL_YZFJSD_FYMX;CL_YZFJLD;CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          # the temporary machine use bill (src names MODULE.LSJXSYD and its Detail.GSF, FYXMX.GSF, but has no page: the plain bill
+          # grid pages) and its settlement
+          ('MODULE.LSJXSYD', '临时机械设备使用单', 'JX_LSSYD', 'JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD', 'Modules/LSJXJSD'),
+          ('MODULE.LSJXJSD', '临时机械设备结算单', 'JX_LSJSD', 'JX_LSJSD_DJMX;JX_LSJSD_JXMX;JX_LSJSD_QTFYMX;JX_LSSYD;JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD',
+           'Modules/LSJXJSD'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

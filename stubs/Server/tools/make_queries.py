@@ -402,6 +402,9 @@ HAND = OrderedDict([
     # the freight settlement's 选择单据 (edtrSelectYZFDJ): the freight records not yet settled (their DJ.JSBZ)
     ('EDITOR.CLYZFJSD.YZFDJ', [('CL_YZFJLD', 'CL_YZFJLD', 'select YZFJLDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, '
                                'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
+    ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
+                             'where not IsNull(~DJID.JSBZ, False)', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

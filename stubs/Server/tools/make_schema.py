@@ -583,6 +583,14 @@ HOSTED = {
     'CL_YZFJSD': ('YZFJSDID', None, 'DJID:int', '', None),
     'CL_YZFJSD_DJMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDID:int', '', 'CL_YZFJSD'),
     'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float', '', 'CL_YZFJSD'),
+    # the temporary machine use bill (MODULE.LSJXSYD: machine lines and other fees) and its settlement (MODULE.LSJXJSD)
+    'JX_LSSYD': ('LSSYDID', None, 'DJID:int', '', None),
+    'JX_LSSYD_MX': (None, None, 'BillID:int LSSYDID:int JXID:int GZNR:string JFDW:string GZL:float DJ:float CBKMID:int', 'JSGZL LSJSDID TJGZL', 'JX_LSSYD'),
+    'JX_LSSYD_FYMX': (None, None, 'BillID:int LSSYDID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSSYD'),
+    'JX_LSJSD': ('LSJSDID', None, 'DJID:int', '', None),
+    'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
+    'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
+    'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

@@ -107,8 +107,9 @@ namespace Braletor.GEPS.Tests
             Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900026 }, { "BillID", 900022 }, { "JSSL", 10.0 }, { "BZRKDJ", 50.0 } },
                 new ServerRow { { "CGJSDCLMXID", 900027 }, { "BillID", 900023 }, { "JSSL", 1.0 }, { "BZRKDJ", 7.0 } });
             // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
-            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
+            Store("DJ", new ServerRow { { "DJID", 900012 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "DJID", 900012 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "SZJHID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
             MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.Yes;
             GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
             IGSPRecord LBill = LFrame.NewBill();

@@ -288,8 +288,9 @@ namespace Braletor.GEPS.Tests
         public void RequestShowsItsContractsSettlementsAndRequestsAndTheFundPlan()
         {
             ChangeList LPlan = new ChangeList();
-            LPlan.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 900201 }, { "NF", DateTime.Today.Year }, { "YF", DateTime.Today.Month } });
-            LPlan.Table("ZJ_SZJH_FGFZFMX").Inserts.Add(new ServerRow { { "SZJHFGFZFMXID", 900202 }, { "BillID", 900201 }, { "GYSID", 55 }, { "ZJZFLXID", 1 }, { "JHJE", 50000.0 } });
+            LPlan.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900203 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 1 } });
+            LPlan.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 900201 }, { "DJID", 900203 }, { "NF", DateTime.Today.Year }, { "YF", DateTime.Today.Month } });
+            LPlan.Table("ZJ_SZJH_FGFZFMX").Inserts.Add(new ServerRow { { "SZJHFGFZFMXID", 900202 }, { "BillID", 900201 }, { "SZJHID", 900201 }, { "GYSID", 55 }, { "ZJZFLXID", 1 }, { "JHJE", 50000.0 } });
             GEPSServiceAgent.Server.Save(LPlan);
             GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
             IGSPRecord LContract = NewContract(LHT, 300000);

@@ -470,6 +470,66 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>A fund plan's payee picked on 分供方明细 (its line names its type by BTID only) is what the payment request of
+        /// the month to that payee and type plans (本月计划 BYJHJE) and what 查看资金计划 shows, less the requests made.</summary>
+        [Fact]
+        public void PaymentRequestReadsTheFundPlanOfItsPayee()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.Yes; };
+            GEPSZJSZJHFrame LPlan = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            WithPeriod(2026, 11, () => LPlan.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            foreach (int LID in new[] { 51, 55 })
+                LPayees.Add(LPlan.BizModel.TableByName("HZDW", "").FindByID(LID) ?? GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(LID));
+            GEPSDetailFrame.FramesOf(LPlan).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+            IGSPTable LLines = LPlan.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "");
+            LLines.Locate("GYSID", 55).SetAsFloat("JHJE", 80000);
+            LLines.Locate("GYSID", 51).SetAsFloat("JHJE", 20000);
+            LPlan.LogCommand();
+            Assert.True(LPlan.Save(null), LMessages);
+            LPlan.Dispose();
+            var LFrame = (Braletor.GEPS.Business.Modules.FKSQD.GEPSFKSQDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FKSQD", new GEPSModuleContext(3));
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZJZFLXID", 3);
+                LBill.SetAsFloat("SQRQ", new DateTime(2026, 11, 20).ToOADate());
+                LBill.SetAsInteger("SKDWID", 55);
+                Assert.Equal(80000, LBill.GetAsFloat("BYJHJE"));
+                LBill.SetAsFloat("SQJE", 50000);
+                LBill.SetAsFloat("FKJE", 50000);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), LMessages);
+                double[] LPlanned = null;
+                EventHandler LIdle = (s, e) =>
+                {
+                    foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == "查看资金计划").ToList())
+                    {
+                        IGSPRecord LRow = ((Braletor.GSP.WinForm.GSPTable)LForm.GetType().GetField("tblCKZJJH", System.Reflection.BindingFlags.Instance
+                            | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(LForm)).TableIntf[0];
+                        LPlanned = new[] { LRow.GetAsFloat("JHJE"), LRow.GetAsFloat("PFJE"), LRow.GetAsFloat("SYJE") };
+                        LForm.Close();
+                    }
+                };
+                Application.Idle += LIdle;
+                try
+                {
+                    LFrame.alModule.UpdateActions();
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZJJH").Execute();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+                Assert.Equal(new[] { 80000.0, 50000.0, 30000.0 }, LPlanned);
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
         /// <summary>On the fund plan's payment page, 选择费用项目 of the other-cost payment type (其他费用) offers the fee items; the two
         /// ticked (each listed once) become lines of the bill and type the page shows, as does 新增费用项; the amounts keep once saved.</summary>
         [Fact]

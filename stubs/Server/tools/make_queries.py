@@ -47,11 +47,15 @@ FKSQD_CALC = [('CalcResult', None,
                '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
                % (js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
-# The month of the request date: the fund plans' planned payment to the payee of the type, and the other requests' amounts.
-FK_MONTH = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ))'
+# The month of the request date: the organisation's fund plans' planned payment to the payee of the type (a payee line
+# of the 分供方明细 page names its type by BTID only), and the organisation's other requests' amounts.
+def fp_plan(nf, yf, org):
+    return ('ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (IsNull(ZJZFLXID, ~BTID.ZJZFLXID) = @ZJZFLXID) and (~SZJHID.NF = %s) '
+            'and (~SZJHID.YF = %s) and (~SZJHID.~DJID.BZJGID = %s)].Sum' % (nf, yf, org))
+FK_MONTH = ('(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (FKSQDID <> @FKSQDID) and (Year(SQRQ) = Year(@SQRQ)) and (Month(SQRQ) = Month(@SQRQ)) '
+            'and (~DJID.BZJGID = @ContextOrgID)')
 FKSQD_BYJE = [('Result', None,
-               'select HZDWID as SKDWID, ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = Year(@SQRQ)) '
-               'and (~BillID.YF = Month(@SQRQ))].Sum as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
+               'select HZDWID as SKDWID, ' + fp_plan('Year(@SQRQ)', 'Month(@SQRQ)', '@ContextOrgID') + ' as BYJHJE, QT_FKSQD.FKJE[%s].Sum as BYPFJE, QT_FKSQD.DKJE[%s].Sum as BYDKJE '
                'from HZDW where HZDWID = @SKDWID' % (FK_MONTH, FK_MONTH), None)]
 # 结算支付明细 (GEPSJSZFMXForm): the contract (HT_GYSType 1: HTIDs) or the payee's contracts (0: GYSIDs; its requests of the
 # query type CXLX) from KSRQ to JSRQ: the summary (HTMX), each settlement with its amount (JSMX), each request (ZFMX, all
@@ -65,9 +69,11 @@ def jszf_rental(t, key):  # a rental settlement's amount, as its summary page ad
     return ('select %s as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, %s as JE from %s where %s and %s'
             % (key, ' + '.join('IsNull(%s%s[(ZLJSDID = ?%s)%s].Sum, 0)' % (p, f, key, ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
                                for p, fs in ZLJS if p == ('JX_ZLJSD_' if t == 'ZL_JXJSD' else 'JX_ZLJSDTB_') for f in fs.split()),
-               t, jszf_ht('~ZLHTID.~HTID.'), JSZF_RNG))
+               t, jszf_ht('~ZLHTID.~HTID.'), JSZF_RNG + ' and ' + JSZF_ORG))
 JSZF_FK = '(((@HT_GYSType = 1) and (HTID in [@HTIDs])) or ((@HT_GYSType = 0) and (SKDWID in [@GYSIDs]) and (IIF(LX = 6, 4, LX - 1) = @CXLX)))'
-JSZF_SQ = '(SQRQ >= @KSRQ) and (SQRQ <= @JSRQ)'
+# the bills of the request's organisation OrgID or under it
+JSZF_ORG = '((~DJID.BZJGID = @OrgID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @OrgID))'
+JSZF_SQ = '(SQRQ >= @KSRQ) and (SQRQ <= @JSRQ) and ' + JSZF_ORG
 JSZFMX = [(t, None, sql.replace('@TO', '@JSRQ'), None) for t, sql in (
     ('HTMX', 'select HTID as HTMXID, MC, ~YFID.MC as YFMC, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, '
              'QT_FKSQD.FKJE[(HTID = ?HTID) and %s].Sum as PFJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as ZFJE '
@@ -79,17 +85,17 @@ JSZFMX = [(t, None, sql.replace('@TO', '@JSRQ'), None) for t, sql in (
              % (jszf_sum('HTID = ?HTID'), JSZF_SQ, JSZF_SQ, jszf_sum('YFID = ?HZDWID'), JSZF_SQ, JSZF_SQ)),
     ('JSMX', ' union all '.join([
         'select JSID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, JE from FB_JS where %s and %s'
-        % (jszf_ht('~FBHTID.~HTID.'), JSZF_RNG),
+        % (jszf_ht('~FBHTID.~HTID.'), JSZF_RNG + ' and ' + JSZF_ORG),
         'select CGJSDID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, CL_CGJSD_CLMX.JE[(BillID = '
         '?CGJSDID) and %s].Sum as JE from CL_CGJSD where CL_CGJSD_CLMX.CGJSDCLMXID[(BillID = ?CGJSDID) and %s].Exist and %s'
-        % (jszf_ht('~HTID.'), jszf_ht('~HTID.'), JSZF_RNG),
+        % (jszf_ht('~HTID.'), jszf_ht('~HTID.'), JSZF_RNG + ' and ' + JSZF_ORG),
         jszf_rental('ZL_JXJSD', 'JXJSDID'), jszf_rental('JX_SBZLJSDTB', 'SBZLJSDTBID')])),
     ('ZFMX', 'select FKSQDID as ZFMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, 5 as FKDLX, SQRQ, SQJE, '
              'FKJE, YZF, FKRQ from QT_FKSQD where %s and %s' % (JSZF_FK, JSZF_SQ)))]
 # 查看资金计划 (GEPSCKZJJHForm): the payee HZDWID's fund plan for Year/Month and payment type ZJZFLXID (as the request's
 # BYJHJE reads it), the requests of the month to it of that type, and what is left of the plan.
-CKZJJH_FK = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (Year(SQRQ) = @Year) and (Month(SQRQ) = @Month)'
-CKZJJH_JH = ('ZJ_SZJH_FGFZFMX.JHJE[(GYSID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (~BillID.NF = @Year) and (~BillID.YF = @Month)].Sum')
+CKZJJH_FK = '(SKDWID = ?HZDWID) and (ZJZFLXID = @ZJZFLXID) and (Year(SQRQ) = @Year) and (Month(SQRQ) = @Month) and (~DJID.BZJGID = @OrgID)'
+CKZJJH_JH = fp_plan('@Year', '@Month', '@OrgID')
 CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month as YF, %s as JHJE, QT_FKSQD.SQJE[%s].Sum as SQJE, '
            'QT_FKSQD.FKJE[%s].Sum as PFJE, %s - QT_FKSQD.FKJE[%s].Sum as SYJE from HZDW where HZDWID = @HZDWID'
            % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]

@@ -71,7 +71,7 @@ EXTRA = {
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
-    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)

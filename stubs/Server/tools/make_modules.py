@@ -61,6 +61,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
+MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)

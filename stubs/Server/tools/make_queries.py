@@ -316,6 +316,9 @@ HAND = OrderedDict([
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
+    # The process records (ZLDJIDs) whose catalogue rows or documents a completion volume has taken: they stay (GCZLJL 删除).
+    ('Module.CanDeleteGCZL', [('Result', 'GCZLJL', 'select GCZLJLID, DWGCID from GCZLJL where (GCZLJLID in [@ZLDJIDs]) and '
+                               '(JG_ZLZJ_ML.ZLZJMLID[~ZLDJMXID.BillID = ?GCZLJLID].Exist or JG_ZLZJ_ZL.ZLZJZLID[~ZLDJZLID.~ZLDJMXID.BillID = ?GCZLJLID].Exist)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
     # organisations, the whole tree), the cost-item links, the options and the cost items (成本科目 by name) its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
@@ -492,6 +495,9 @@ HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Cod
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
 # The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+# The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
+HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
+    (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]
 HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]

@@ -495,8 +495,36 @@ namespace Braletor.GEPS.ClientFramework.Templates
             AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
         }
 
+        /// <summary>Deletes ASelectedRecords (bills) with their DJ rows and saves; overrides act before and after.</summary>
         protected virtual void OnDelete(IGSPRecordList ASelectedRecords)
         {
+            IGSPRecordList LRecords = ASelectedRecords;
+            List<IGSPRecord> LDJ = new List<IGSPRecord>();
+            foreach (IGSPRecord LRecord in LRecords)
+            {
+                IGSPRecord LBillDJ = CreateBill(LRecord).XTDJRecord;
+                if (LBillDJ != null)
+                    LDJ.Add(LBillDJ);
+            }
+            FTriggerTable?.TableSchema.RecordEventContainer.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
+            try
+            {
+                foreach (IGSPRecord LRecord in LRecords)
+                    LRecord.Delete();
+                foreach (IGSPRecord LRecord in LDJ)
+                    LRecord.Delete();
+            }
+            finally
+            {
+                if (FTriggerTable != null)
+                    FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+            }
+            LogCommand();
+            dsBillList.Rebuild();
+            FCurrentBill = null;
+            SetCurrentRecord(dsBillList.CurrentRecord);
+            dataStateModule = DataState.dsDelete;
+            Save(null);
         }
 
         /// <summary>Before the records are deleted; ACanDelete false refuses.</summary>
@@ -590,7 +618,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return true;
         }
 
-        /// <summary>Deletes the selected bills with their DJ rows and saves.</summary>
+        /// <summary>Deletes the selected bills (OnDelete).</summary>
         public void Delete()
         {
             if (!CanDelete())
@@ -603,32 +631,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (!LCanDelete)
                 return;
             OnDelete(LRecords);
-            List<IGSPRecord> LDJ = new List<IGSPRecord>();
-            foreach (IGSPRecord LRecord in LRecords)
-            {
-                IGSPRecord LBillDJ = CreateBill(LRecord).XTDJRecord;
-                if (LBillDJ != null)
-                    LDJ.Add(LBillDJ);
-            }
-            FTriggerTable?.TableSchema.RecordEventContainer.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
-            try
-            {
-                foreach (IGSPRecord LRecord in LRecords)
-                    LRecord.Delete();
-                foreach (IGSPRecord LRecord in LDJ)
-                    LRecord.Delete();
-            }
-            finally
-            {
-                if (FTriggerTable != null)
-                    FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
-            }
-            LogCommand();
-            dsBillList.Rebuild();
-            FCurrentBill = null;
-            SetCurrentRecord(dsBillList.CurrentRecord);
-            dataStateModule = DataState.dsDelete;
-            Save(null);
         }
 
         /// <summary>The bills selected in the list (the current bill when none is).</summary>

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Screens' actions that rest on their settings (queries, module models, pickers, pages), each reached
+    /// from the module as the main window opens it and read back after starting again.</summary>
+    [Collection("Server")]
+    public class ScreenSettingsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-screens-" + Guid.NewGuid().ToString("N"));
+        private string FMessages = "";
+
+        public ScreenSettingsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+            MsgBox.Hook = (c, t, b, i) => { FMessages += t + ";"; return b == System.Windows.Forms.MessageBoxButtons.YesNo ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK; };
+        }
+
+        public void Dispose()
+        {
+            MsgBox.Hook = null;
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static string Rows(string ATable, string AFields, Func<ServerRow, bool> AFilter = null)
+        {
+            return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows.Where(AFilter ?? (r => true))
+                .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ProcessRecordsDeleteUnlessAVolumeTookTheirRows()
+        {
+            // Two process records (一号楼, 二号楼), each making its unit's four volumes; 一号楼's volume takes a catalogue row of its record.
+            GEPSBillFrame LFrame = Open("MODULE.GCZLJL");
+            int[] LBills = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("DWGCID", i + 1);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null), FMessages);
+                LBills[i] = LBill.ID;
+            }
+            LFrame.Dispose();
+            ChangeList LRows = new ChangeList();
+            LRows.Table("JG_ZLDJ_MX").Inserts.Add(new ServerRow { { "ZLDJMXID", 9001 }, { "BillID", LBills[0] }, { "LX", 1 } });
+            LRows.Table("JG_ZLZJ_ML").Inserts.Add(new ServerRow { { "ZLZJMLID", 9002 }, { "ZLDJMXID", 9001 }, { "ZLTM", "开工报告" },
+                { "BillID", GEPSServiceAgent.Server.LoadTable("JG_ZLZJ").Rows.First(r => (int?)r.Get("DWGCID") == 1).Get("ZLZJID") } });
+            GEPSServiceAgent.Server.Save(LRows);
+
+            Restart();
+            LFrame = Open("MODULE.GCZLJL");
+            LFrame.ggBillList.SelectAll();
+            LFrame.Delete();
+            Assert.Contains("单位工程[一号楼]对应的竣工资料组卷已存在", FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal(LBills[0] + "/1", Rows("GCZLJL", "GCZLJLID,DWGCID"));
+            Assert.Equal("1/1;1/2;1/3;1/4", Rows("JG_ZLZJ", "DWGCID,ZLLX"));
+        }
+    }
+}

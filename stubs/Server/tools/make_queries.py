@@ -337,6 +337,9 @@ HAND = OrderedDict([
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
+    # The process records (ZLDJIDs) whose catalogue rows or documents a completion volume has taken: they stay (GCZLJL 删除).
+    ('Module.CanDeleteGCZL', [('Result', 'GCZLJL', 'select GCZLJLID, DWGCID from GCZLJL where (GCZLJLID in [@ZLDJIDs]) and '
+                               '(JG_ZLZJ_ML.ZLZJMLID[~ZLDJMXID.BillID = ?GCZLJLID].Exist or JG_ZLZJ_ZL.ZLZJZLID[~ZLDJZLID.~ZLDJMXID.BillID = ?GCZLJLID].Exist)', None)]),
     # The fee items dictionary's model: its tables and the organisations it filters by (OrgTree: the seeded user's
     # organisations, the whole tree), the cost-item links, the options and the cost items (成本科目 by name) its importer reads.
     ('MODULE.FYXMZD', [('CB_FYFL', None, None, None), ('CB_FYXM', None, None, None), ('OrgTree', 'Org', None, None),
@@ -403,6 +406,11 @@ HAND = OrderedDict([
     # the concrete settlement's 商砼对账单明细 (edtrSelectDZDJ): the statements not yet settled (their DJ.JSBZ)
     ('EDITOR.SHJSD.DZDJ', [('CL_SHDZD', 'CL_SHDZD', 'select SHDZDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_SHDZD '
                             'where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the repair settlement's 选择单据 (edtrSelectWXDJ): the repair bills not yet settled (their DJ.JSBZ)
+    ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the freight settlement's 选择单据 (edtrSelectYZFDJ): the freight records not yet settled (their DJ.JSBZ)
+    ('EDITOR.CLYZFJSD.YZFDJ', [('CL_YZFJLD', 'CL_YZFJLD', 'select YZFJLDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, '
+                               'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False)', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '
@@ -522,6 +530,9 @@ HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Cod
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
 # The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+# The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
+HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
+    (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]
 HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]

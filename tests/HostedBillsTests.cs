@@ -152,6 +152,131 @@ namespace Braletor.GEPS.Tests
             return LRows.Select(r => r.ID).ToArray();
         }
 
+        [Fact]
+        public void RepairSettlementTakesTheRepairBillsItemsAndFlagsThemSettled()
+        {
+            // MODULE.CLWXD: two repair bills, each with its material row and a repair item of 200 and of 150 (its page's 增加)
+            GEPSBillFrame LRepairs = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LItems = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LRepairs);
+            int[] LBills = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                IGSPRecord LBill = LRepairs.NewBill();
+                LBills[i] = LBill.ID;
+                LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+                LItems.dsBillDetail.CurrentRecord = LRepairs.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("WXDID = " + LBill.ID, null).Single();
+                LItems.acAdd.Execute();
+                LRepairs.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsFloat("JE", i == 0 ? 200 : 150);
+                LRepairs.LogCommand();
+                Assert.True(LRepairs.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLWXJSD (维修结算单): 选择单据 (edtrSelectWXDJ) offers both; picked, their material rows and items come in
+            // (TGEPSCLWXJSD_DJMXFrame, TGEPSCLWXJSD_WXMXFrame) and the bills are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLWXJSD");
+            Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()), Pick(LPage, "选择单据", r => r.GetAsString("WXDID"), LBills));
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_WXJSD_WXMX", "").RecordCount);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLWXJSD");
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLWXD'"));
+            LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Empty(Pick(LPage, "选择单据", r => r.GetAsString("WXDID")));
+        }
+
+        [Fact]
+        public void FreightSettlementTakesTheRecordsFeesAndFlagsThemSettled()
+        {
+            // MODULE.CLYZFJLD (运杂费记录单, the plain grid page src's handler names): two records, fees of 500 and 300 + 120
+            GEPSBillFrame LRecords = Open("MODULE.CLYZFJLD");
+            GEPSBillGridDetailFrame LFees = Page<GEPSBillGridDetailFrame>(LRecords);
+            int[] LBills = new int[2];
+            foreach (double[] LAmounts in new[] { new[] { 500.0 }, new[] { 300.0, 120.0 } })
+            {
+                LBills[LAmounts.Length - 1] = LRecords.NewBill().ID;
+                foreach (double LAmount in LAmounts)
+                {
+                    LFees.acAdd.Execute();
+                    LFees.dsBillDetail.CurrentRecord.SetAsString("MC", "运费");
+                    LFees.dsBillDetail.CurrentRecord.SetAsFloat("JE", LAmount);
+                }
+                LRecords.LogCommand();
+                Assert.True(LRecords.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLYZFJSD (运杂费结算单): 选择单据 (edtrSelectYZFDJ) offers both; picked, their fees are its fee rows and the
+            // records are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLYZFJSD");
+            Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "420", "500" }, Pick(LPage, "选择单据", r => r.GetAsString("JE"), LBills));
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLYZFJSD");
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLYZFJLD'"));
+        }
+
+        [Fact]
+        public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
+        {
+            // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane
+            // at 1200, 2 of the truck crane at 900 and an entry fee of 500; a second of 1 台班 of the tower crane at 1200
+            GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
+            GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
+            int[] LBills = new int[2];
+            foreach (double[][] LLines in new[] { new[] { new[] { 72, 3, 1200.0 }, new[] { 73, 2, 900.0 } }, new[] { new[] { 72, 1, 1200.0 } } })
+            {
+                LBills[2 - LLines.Length] = LUses.NewBill().ID;
+                LPages[0].Active();
+                foreach (double[] LLine in LLines)
+                {
+                    LPages[0].acAdd.Execute();
+                    IGSPRecord LRow = LPages[0].dsBillDetail.CurrentRecord;
+                    LRow.SetAsInteger("JXID", (int)LLine[0]);
+                    LRow.SetAsString("GZNR", "吊装");
+                    LRow.SetAsString("JFDW", "台班");
+                    LRow.SetAsFloat("GZL", LLine[1]);
+                    LRow.SetAsFloat("DJ", LLine[2]);
+                }
+                if (LLines.Length == 2)
+                {
+                    LPages[1].Active();
+                    LPages[1].acAdd.Execute();
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsString("MC", "进出场费");
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsFloat("JE", 500);
+                }
+                LUses.LogCommand();
+                Assert.True(LUses.Save(null));
+            }
+            Restart();
+
+            // MODULE.LSJXJSD (临时机械设备结算单): 选择单据 (edtrSelectBill) offers both; picked (GEPSLSJXJSDMXBuilder), the work is
+            // summed by machine, content, unit and price, the fee copied, and the use bills flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.LSJXJSD");
+            Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("LSSYDID"), LBills));
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("进出场费 500", RowsOf(LFrame, "JX_LSJSD_QTFYMX", "MC JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.LSJXJSD");
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'LSJXSYD'"));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

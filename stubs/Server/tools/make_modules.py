@@ -61,6 +61,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
+MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
@@ -192,6 +193,15 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.SHDZD', '商混对账单', 'CL_SHDZD', 'CL_SHDZD_DJMX;CL_SHDZD_CLMX;CL_SHDZD_SHFJF;CL_SHXP;CL_SHXP_SHFJF;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD', 'Modules/SHDZD'),
+          ('MODULE.CLWXJSD', '维修结算单', 'CL_WXJSD', 'CL_WXJSD_DJMX;CL_WXJSD_WXMX;CL_WXJSD_WXXMX;CL_WXD;CL_WXD_MX;CL_WXD_MX_WXMX', 'Modules/CLWXJSD'),
+          # the freight records (src names MODULE.CLYZFJLD and its Detail.GSF, but has no page: the plain bill grid page) and their settlement
+          ('MODULE.CLYZFJLD', '运杂费记录单', 'CL_YZFJLD', 'CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          ('MODULE.CLYZFJSD', '运杂费结算单', 'CL_YZFJSD', 'CL_YZFJSD_DJMX;CL_YZFJSD_FYMX;CL_YZFJLD;CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          # the temporary machine use bill (src names MODULE.LSJXSYD and its Detail.GSF, FYXMX.GSF, but has no page: the plain bill
+          # grid pages) and its settlement
+          ('MODULE.LSJXSYD', '临时机械设备使用单', 'JX_LSSYD', 'JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD', 'Modules/LSJXJSD'),
+          ('MODULE.LSJXJSD', '临时机械设备结算单', 'JX_LSJSD', 'JX_LSJSD_DJMX;JX_LSJSD_JXMX;JX_LSJSD_QTFYMX;JX_LSSYD;JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD',
+           'Modules/LSJXJSD'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

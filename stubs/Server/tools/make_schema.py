@@ -71,7 +71,7 @@ EXTRA = {
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
-    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
@@ -572,6 +572,25 @@ HOSTED = {
     'CL_SHDZD_DJMX': (None, None, 'BillID:int SHDZDID:int SHXPID:int HTDJ:float', '', 'CL_SHDZD'),
     'CL_SHDZD_CLMX': (None, None, 'BillID:int CLID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
     'CL_SHDZD_SHFJF': ('SHDZDSHFJFID', None, 'BillID:int SHFJFID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    # the repair settlement (MODULE.CLWXJSD): its picked repair bills (CLWXD), their material rows and repair items
+    'CL_WXJSD': ('WXJSDID', None, 'DJID:int', '', None),
+    'CL_WXJSD_DJMX': (None, None, 'BillID:int WXJSDID:int WXDID:int', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXMX': (None, None, 'BillID:int WXJSDID:int WXDMXID:int _JE:float', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXXMX': (None, None, 'BillID:int WXJSDWXMXID:int WXDMXWXMXID:int JE:float', '', 'CL_WXJSD'),
+    # the freight records (MODULE.CLYZFJLD: a fee's name, amount and cost subject) and their settlement (MODULE.CLYZFJSD)
+    'CL_YZFJLD': ('YZFJLDID', None, 'DJID:int', '', None),
+    'CL_YZFJLD_MX': ('YZFJLDMXID', None, 'BillID:int YZFJLDID:int MC:string JE:float CBKMID:int', '', 'CL_YZFJLD'),
+    'CL_YZFJSD': ('YZFJSDID', None, 'DJID:int', '', None),
+    'CL_YZFJSD_DJMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDID:int', '', 'CL_YZFJSD'),
+    'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float', '', 'CL_YZFJSD'),
+    # the temporary machine use bill (MODULE.LSJXSYD: machine lines and other fees) and its settlement (MODULE.LSJXJSD)
+    'JX_LSSYD': ('LSSYDID', None, 'DJID:int', '', None),
+    'JX_LSSYD_MX': (None, None, 'BillID:int LSSYDID:int JXID:int GZNR:string JFDW:string GZL:float DJ:float CBKMID:int', 'JSGZL LSJSDID TJGZL', 'JX_LSSYD'),
+    'JX_LSSYD_FYMX': (None, None, 'BillID:int LSSYDID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSSYD'),
+    'JX_LSJSD': ('LSJSDID', None, 'DJID:int', '', None),
+    'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
+    'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
+    'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

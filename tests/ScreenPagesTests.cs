@@ -235,5 +235,37 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "监理文件", "施工文件", "竣工图" }, LFrame.BizModel.TableByName("JG_DBGF_ZJMB").CreateRecordList("BillID = " + LBillID)
                 .Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("_SeqNo")).Select(r => r.GetAsString("MC")));
         }
+
+        [Fact]
+        public void NoticeLinesAreKeptByAccountingObject()
+        {
+            // The settlement adjustment notices' page by accounting object (GEPSJSTZDWithHSDXDetailFrame, here MODULE.LWFBJSTZD): the
+            // objects listed on its left (the row for lines without one only while there are such lines); two lines added under
+            // object 5 take it (HSDXID) and are kept.
+            GEPSBillFrame LFrame = Open("MODULE.LWFBJSTZD");
+            var LPage = Page<Braletor.GEPS.Business.Modules.JSTZD.GEPSJSTZDWithHSDXDetailFrame>(LFrame);
+            GSPDBDataSource LObjects = GSPComponent.OwnedBy(LPage).OfType<GSPDBDataSource>().Single(d => d.Name == "dsHSDX");
+            int LBillID = LFrame.NewBill().ID;
+            LObjects.Rebuild();
+            Assert.Equal(new[] { "材料费" }, LObjects.RowNodes.Select(n => n.RecordIntf.GetAsString("MC")));
+            LObjects.CurrentRecord = LObjects.RowNodes.First().RecordIntf;
+            foreach (var LLine in new[] { new { KM = 61, TZJE = 1500.0 }, new { KM = 62, TZJE = -300.0 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", LLine.KM);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("TZJE", LLine.TZJE);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.LWFBJSTZD");
+            LPage = Page<Braletor.GEPS.Business.Modules.JSTZD.GEPSJSTZDWithHSDXDetailFrame>(LFrame);
+            LObjects = GSPComponent.OwnedBy(LPage).OfType<GSPDBDataSource>().Single(d => d.Name == "dsHSDX");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+            LObjects.CurrentRecord = LObjects.RowNodes.First().RecordIntf;
+            LPage.dsBillDetail.Rebuild();
+            Assert.Equal(new[] { "5 61 1500", "5 62 -300" }, LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf)
+                .Select(r => r.GetAsInteger("HSDXID") + " " + r.GetAsInteger("CBKMID") + " " + r.GetAsFloat("TZJE")).OrderBy(t => t));
+        }
     }
 }

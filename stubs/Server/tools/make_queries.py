@@ -517,6 +517,10 @@ JSTZ_NEW = [('CBMX', None, ' union all '.join(
             ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
 for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
     HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
+    # the notice's tables; its page's accounting objects (HSDX: each object, and a row for lines with none), shown, never saved
+    HAND['MODULE.' + _m] = [(t, None, None, None) for t in 'CB_JSTZD CB_JSTZD_MX DJJZMX CB_HSDX CB_CBKMZD HT DJ Org'.split()] + [
+        ('HSDX', None, "select HSDXID as ID, HSDXID, IsNull(~HTID.MC, ~CBKMID.MC) as MC from CB_HSDX union all "
+                       "select -1 as ID, NullInteger as HSDXID, '无核算对象' as MC from Org where OrgID = @ContextOrgID", None)]
 # The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
@@ -720,7 +724,7 @@ HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, None, None), ('ZY_GZMB', None, Non
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
-TEMP = {('OrgShow', 'Org'), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -340,6 +340,8 @@ EXTRA['HZDW_CPZZ'] = 'FileID:int:FileInfo BH BZ'
 EXTRA['FileInfo'] = 'OriginalFileName'
 FORMULA['FileInfo'] = {'OriginalFileName': 'MC'}
 EXTRA['HZDW_ZZ'] = 'FileID:int:FileInfo BH BZ'
+# the notice page's accounting objects (HSDX, computed: make_queries.py), one row with no object (HSDXID null)
+EXTRA['HSDX'] = 'ID:int HSDXID:int:CB_HSDX MC -BillID'
 # a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
 # the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
 EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
@@ -372,6 +374,7 @@ KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an 
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
+KEYS_MORE['HSDX'] = 'ID'  # the notice page's accounting objects (GEPSJSTZDWithHSDXDetailFrame): a row per object, one without
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).

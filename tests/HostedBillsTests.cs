@@ -347,6 +347,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AuditedConcreteSettlementSumsItsTicketsAndTakesBackARemovedOne()
+        {
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0, 12.0 }, new[] { 0, 0, 1 });
+            Restart();
+
+            // MODULE.SHDBJSD (审核定标结算单, TGEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the three tickets; picked,
+            // the material rows hold each price's quantity (MODULE.SHDBJSD.Sum); removing the 4 takes it off the 300 row
+            GEPSBillFrame LFrame = Open("MODULE.SHDBJSD");
+            Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Assert.Equal(LTickets.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("SHXPID"), LTickets));
+            Assert.Equal("23 300 12 12,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_SHDBJSD_DJMX", "").CreateRecordList("SHXPID = " + LTickets[1], null).Single();
+            LPage.dsBillDetail.CurrentRecord.Delete();
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.SHDBJSD");
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL", "BillID = " + LBill));
+            LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { LTickets[1].ToString() }, Pick(LPage, "选择单据", r => r.GetAsString("SHXPID")));
+        }
+
+        [Fact]
         public void ReturnBillTakesIssuedRowsWithTheirSubjectAndOffersWhatIsLeft()
         {
             int[] LIssued = IssueSteelAndRoundBar();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Braletor.GSP.Core
 {
@@ -21,8 +22,8 @@ namespace Braletor.GSP.Core
         public IGSPRecord Locate(string AFieldNames, params object[] AValues)
         {
             string[] LNames = (AFieldNames ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            if (AValues != null && AValues.Length == 1 && AValues[0] is object[] LInner && LNames.Length > 1)
-                AValues = LInner;
+            if (AValues != null && AValues.Length == 1 && AValues[0] is Array LInner && LNames.Length > 1) // also a double[] of values
+                AValues = LInner.Cast<object>().ToArray();
             GSPFieldSchemas LSchemas = ((GSPMemTable)Table).TableSchema.FieldSchemas;
             int[] LIndexes = new int[LNames.Length];
             for (int LIndex = 0; LIndex < LNames.Length; LIndex++)

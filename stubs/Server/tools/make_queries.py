@@ -414,6 +414,17 @@ HAND = OrderedDict([
     # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
                              'where not IsNull(~DJID.JSBZ, False)', None)]),
+    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement
+    # has taken; a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
+    # with the surcharge's subject); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
+    ('EDITOR.SHDBJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ from CL_SHXP '
+                            'where not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
+    ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
+                             'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
+                            ('FJFHZ', 'FJFHZ', 'select SHFJFID, CBKMID, HTDJ, Sum(SL) as SL from (select SHFJFID, ~SHFJFID.CBKMID as CBKMID, DJ as HTDJ, '
+                             '~SHXPID.SL as SL from CL_SHXP_SHFJF where %s) group by SHFJFID, CBKMID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', '~SHXPID.DJID'), None),
+                            ('CB_CBKMZD', None, None, None), ('SHFJF', 'CL_SHFJFZD', 'select * from CL_SHFJFZD', None)]),
+    ('MODULE.SHDBJSD.DeleteFJF', [('SHFJFMX', 'SHFJFMX', 'select SHFJFID, ~SHXPID.SL as SL from CL_SHXP_SHFJF where AsString(SHXPID) = @SHXPDJID', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

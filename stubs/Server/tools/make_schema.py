@@ -591,6 +591,11 @@ HOSTED = {
     'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
     'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
     'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
+    # the audited concrete settlement (MODULE.SHDBJSD): its picked tickets, their sums by material and by surcharge at each price
+    'CL_SHDBJSD': ('SHDBJSDID', None, 'DJID:int', '', None),
+    'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

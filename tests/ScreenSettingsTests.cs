@@ -60,6 +60,42 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void IssueLineDeletedTakesItsStockRows()
+        {
+            // A saved issue bill with two lines, each with a stock row (CL_ZKMX.MXID); 删除材料 on the first one.
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+            int LBillID = LFrame.NewBill().ID;
+            int[] LLines = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21 + i);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("CKSL", 5 - i);
+                LLines[i] = LPage.dsBillDetail.CurrentRecord.ID;
+            }
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+            ChangeList LRows = new ChangeList();
+            LRows.Table("CL_ZKMX").Inserts.AddRange(new[] { new ServerRow { { "ZKMXID", 9101 }, { "MXID", LLines[0] } }, new ServerRow { { "ZKMXID", 9102 }, { "MXID", LLines[1] } } });
+            GEPSServiceAgent.Server.Save(LRows);
+
+            Restart();
+            LFrame = Open("MODULE.CLCKD");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_CKD_MX").FindByID(LLines[0]);
+            LPage.acDelete.Update();
+            LPage.acDelete.Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal(LLines[1] + "/22/4", Rows("CL_CKD_MX", "CKDMXID,CLID,CKSL", r => (int?)r.Get("BillID") == LBillID));
+            Assert.Equal("9102/" + LLines[1], Rows("CL_ZKMX", "ZKMXID,MXID"));
+        }
+
+        [Fact]
         public void ProcessRecordsDeleteUnlessAVolumeTookTheirRows()
         {
             // Two process records (一号楼, 二号楼), each making its unit's four volumes; 一号楼's volume takes a catalogue row of its record.

@@ -305,6 +305,8 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
+EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open

@@ -184,7 +184,7 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
-          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption;CL_ZKMX', 'Modules'),  # CL_ZKMX: DoAfterDeleteRecord
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
@@ -202,6 +202,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.LSJXSYD', '临时机械设备使用单', 'JX_LSSYD', 'JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD', 'Modules/LSJXJSD'),
           ('MODULE.LSJXJSD', '临时机械设备结算单', 'JX_LSJSD', 'JX_LSJSD_DJMX;JX_LSJSD_JXMX;JX_LSJSD_QTFYMX;JX_LSSYD;JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD',
            'Modules/LSJXJSD'),
+          ('MODULE.SHDBJSD', '审核定标结算单', 'CL_SHDBJSD', 'CL_SHDBJSD_DJMX;CL_SHDBJSD_CLMX;CL_SHDBJSD_SHFJF;CL_SHXP;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD;CB_CBKMZD',
+           'Modules/JSD/SHDB'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

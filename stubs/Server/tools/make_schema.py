@@ -305,6 +305,8 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
+EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -594,6 +596,11 @@ HOSTED = {
     'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
     'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
     'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
+    # the audited concrete settlement (MODULE.SHDBJSD): its picked tickets, their sums by material and by surcharge at each price
+    'CL_SHDBJSD': ('SHDBJSDID', None, 'DJID:int', '', None),
+    'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

@@ -107,8 +107,9 @@ namespace Braletor.GEPS.Tests
             Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900026 }, { "BillID", 900022 }, { "JSSL", 10.0 }, { "BZRKDJ", 50.0 } },
                 new ServerRow { { "CGJSDCLMXID", 900027 }, { "BillID", 900023 }, { "JSSL", 1.0 }, { "BZRKDJ", 7.0 } });
             // The month's fund plan: 30,000 to the payee 甲钢铁贸易公司 for material (type 1).
-            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
+            Store("DJ", new ServerRow { { "DJID", 900012 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+            Store("ZJ_SZJH", new ServerRow { { "SZJHID", 900010 }, { "DJID", 900012 }, { "NF", 2026 }, { "YF", 5 } });
+            Store("ZJ_SZJH_FGFZFMX", new ServerRow { { "SZJHFGFZFMXID", 900011 }, { "BillID", 900010 }, { "SZJHID", 900010 }, { "GYSID", 51 }, { "ZJZFLXID", 1 }, { "JHJE", 30000.0 } });
             MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.Yes;
             GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");
             IGSPRecord LBill = LFrame.NewBill();
@@ -363,6 +364,28 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(1500, LAll.Sum(r => r.GetAsFloat("JHCB")));
                 Assert.Equal(new[] { "机械使用费/", "材料费/", "材料费/钢材" }, LAll.Select(r => r.GetAsString("KM1") + "/" + r.GetAsString("KM2")).OrderBy(t => t, StringComparer.Ordinal));
                 Assert.All(LAll, r => Assert.Equal("示范项目", r.GetAsString("XMMC")));
+            }
+        }
+
+        [Fact]
+        public void ProjectCostAnalysisShowsTheProjectsLedgerBySubject()
+        {
+            // XMCBZBFX 查询 (its page loads MODULE.XMCBZBFX): the project's ledger lines of the period by subject, each kind's
+            // amount and its share of the kind's total; another organisation's ledger is left out.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 2 } });
+            Store("CB_HSTZ", new ServerRow { { "CBHSTZID", 900011 }, { "DJID", 900001 }, { "NF", 2026 }, { "YF", 11 } },
+                new ServerRow { { "CBHSTZID", 900012 }, { "DJID", 900002 }, { "NF", 2026 }, { "YF", 11 } });
+            Store("CB_HSTZ_MX", new ServerRow { { "HSTZMXID", 900021 }, { "BillID", 900011 }, { "CBKMID", 61 }, { "JE", 1200.0 } },
+                new ServerRow { { "HSTZMXID", 900022 }, { "BillID", 900011 }, { "CBKMID", 62 }, { "JE", 500.0 } },
+                new ServerRow { { "HSTZMXID", 900023 }, { "BillID", 900012 }, { "CBKMID", 61 }, { "JE", 9000.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3)))
+            {
+                // the period filter: January to this month (December 2026)
+                ((Braletor.GEPS.Business.GEPSQueryFrame)LFrame).OnFilter();
+                var LPage = (Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame)LFrame.GetType().GetField("DetailFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
+                Assert.Equal(new[] { "人工费:500:29.41", "材料费:1200:70.59" }, Enumerable.Range(0, LRows.RecordCount)
+                    .Select(i => LRows[i].GetAsString("KM1") + ":" + LRows[i].GetAsFloat("SJCB") + ":" + Math.Round(LRows[i].GetAsFloat("SJCBBL"), 2)).OrderBy(t => t, StringComparer.Ordinal));
             }
         }
 

@@ -153,6 +153,226 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairSettlementTakesTheRepairBillsItemsAndFlagsThemSettled()
+        {
+            // MODULE.CLWXD: two repair bills, each with its material row and a repair item of 200 and of 150 (its page's 增加)
+            GEPSBillFrame LRepairs = Open("MODULE.CLWXD");
+            Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LItems = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LRepairs);
+            int[] LBills = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                IGSPRecord LBill = LRepairs.NewBill();
+                LBills[i] = LBill.ID;
+                LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+                LItems.dsBillDetail.CurrentRecord = LRepairs.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("WXDID = " + LBill.ID, null).Single();
+                LItems.acAdd.Execute();
+                LRepairs.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsFloat("JE", i == 0 ? 200 : 150);
+                LRepairs.LogCommand();
+                Assert.True(LRepairs.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLWXJSD (维修结算单): 选择单据 (edtrSelectWXDJ) offers both; picked, their material rows and items come in
+            // (TGEPSCLWXJSD_DJMXFrame, TGEPSCLWXJSD_WXMXFrame) and the bills are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLWXJSD");
+            Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()), Pick(LPage, "选择单据", r => r.GetAsString("WXDID"), LBills));
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("CL_WXJSD_WXMX", "").RecordCount);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLWXJSD");
+            Assert.Equal("150,200", RowsOf(LFrame, "CL_WXJSD_WXXMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLWXD'"));
+            LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Empty(Pick(LPage, "选择单据", r => r.GetAsString("WXDID")));
+        }
+
+        [Fact]
+        public void FreightSettlementTakesTheRecordsFeesAndFlagsThemSettled()
+        {
+            // MODULE.CLYZFJLD (运杂费记录单, the plain grid page src's handler names): two records, fees of 500 and 300 + 120
+            GEPSBillFrame LRecords = Open("MODULE.CLYZFJLD");
+            GEPSBillGridDetailFrame LFees = Page<GEPSBillGridDetailFrame>(LRecords);
+            int[] LBills = new int[2];
+            foreach (double[] LAmounts in new[] { new[] { 500.0 }, new[] { 300.0, 120.0 } })
+            {
+                LBills[LAmounts.Length - 1] = LRecords.NewBill().ID;
+                foreach (double LAmount in LAmounts)
+                {
+                    LFees.acAdd.Execute();
+                    LFees.dsBillDetail.CurrentRecord.SetAsString("MC", "运费");
+                    LFees.dsBillDetail.CurrentRecord.SetAsFloat("JE", LAmount);
+                }
+                LRecords.LogCommand();
+                Assert.True(LRecords.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLYZFJSD (运杂费结算单): 选择单据 (edtrSelectYZFDJ) offers both; picked, their fees are its fee rows and the
+            // records are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.CLYZFJSD");
+            Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "420", "500" }, Pick(LPage, "选择单据", r => r.GetAsString("JE"), LBills));
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLYZFJSD");
+            Assert.Equal("120,300,500", RowsOf(LFrame, "CL_YZFJSD_FYMX", "JE"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLYZFJLD'"));
+        }
+
+        [Fact]
+        public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
+        {
+            // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane
+            // at 1200, 2 of the truck crane at 900 and an entry fee of 500; a second of 1 台班 of the tower crane at 1200
+            GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
+            GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
+            int[] LBills = new int[2];
+            foreach (double[][] LLines in new[] { new[] { new[] { 72, 3, 1200.0 }, new[] { 73, 2, 900.0 } }, new[] { new[] { 72, 1, 1200.0 } } })
+            {
+                LBills[2 - LLines.Length] = LUses.NewBill().ID;
+                LPages[0].Active();
+                foreach (double[] LLine in LLines)
+                {
+                    LPages[0].acAdd.Execute();
+                    IGSPRecord LRow = LPages[0].dsBillDetail.CurrentRecord;
+                    LRow.SetAsInteger("JXID", (int)LLine[0]);
+                    LRow.SetAsString("GZNR", "吊装");
+                    LRow.SetAsString("JFDW", "台班");
+                    LRow.SetAsFloat("GZL", LLine[1]);
+                    LRow.SetAsFloat("DJ", LLine[2]);
+                }
+                if (LLines.Length == 2)
+                {
+                    LPages[1].Active();
+                    LPages[1].acAdd.Execute();
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsString("MC", "进出场费");
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsFloat("JE", 500);
+                }
+                LUses.LogCommand();
+                Assert.True(LUses.Save(null));
+            }
+            Restart();
+
+            // MODULE.LSJXJSD (临时机械设备结算单): 选择单据 (edtrSelectBill) offers both; picked (GEPSLSJXJSDMXBuilder), the work is
+            // summed by machine, content, unit and price, the fee copied, and the use bills flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.LSJXJSD");
+            Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("LSSYDID"), LBills));
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("进出场费 500", RowsOf(LFrame, "JX_LSJSD_QTFYMX", "MC JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.LSJXJSD");
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'LSJXSYD'"));
+        }
+
+        /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
+        /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
+        private int[] ConcreteTickets(double[] AQuantities, int[] ALines)
+        {
+            GEPSBillFrame LContract = Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame LLines = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single(f => f.Caption == "材料明细");
+            LLines.Active();
+            LContract.NewBill();
+            foreach (double LPrice in new[] { 300.0, 320.0 })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("HTDJ", LPrice);
+            }
+            int[] LLine = LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf.ID).ToArray();
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LTickets = Open("MODULE.SHXP");
+            int[] LIDs = new int[AQuantities.Length];
+            for (int i = 0; i < AQuantities.Length; i++)
+            {
+                IGSPRecord LBill = LTickets.NewBill();
+                LBill.SetAsInteger("SHHTMXID", LLine[ALines[i]]);
+                LBill.SetAsFloat("SL", AQuantities[i]);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+                LIDs[i] = LBill.ID;
+                LTickets.LogCommand();
+                Assert.True(LTickets.Save(null));
+            }
+            return LIDs;
+        }
+
+        [Fact]
+        public void ConcreteStatementSumsItsTicketsAndTheSettlementTakesAndFlagsIt()
+        {
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0, 12.0 }, new[] { 0, 0, 1 });
+            Restart();
+
+            // MODULE.SHDZD (商混对账单): 选择单据 (edtrSelectSHXP) picks the three tickets; the material rows hold each price's quantity
+            GEPSBillFrame LFrame = Open("MODULE.SHDZD");
+            Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LFrame);
+            IGSPRecord LStatement = LFrame.NewBill();
+            Pick(LPage, "选择单据", r => "", LTickets);
+            Assert.Equal("23 300 12,23 320 12", RowsOf(LFrame, "CL_SHDZD_CLMX", "CLID HTDJ TJSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.SHDZD");
+            Assert.Equal("23 300 12,23 320 12", RowsOf(LFrame, "CL_SHDZD_CLMX", "CLID HTDJ TJSL"));
+            Assert.Equal(3, LFrame.BizModel.TableByName("CL_SHDZD_DJMX", "").RecordCount);
+
+            // MODULE.SHJSD: with 使用对账单 (SYDZD) its 商砼对账单明细 page shows; 选择单据 offers the statement; picked, its
+            // tickets become the settlement's ticket rows and the statement and its tickets are flagged settled (DJ.JSBZ)
+            GEPSBillFrame LSettlement = Open("MODULE.SHJSD");
+            GEPSSHJSD_SHDZDMXFrame LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
+            int LBill = LSettlement.NewBill().ID;
+            LSettlement.CurrentBill.DataRecord.SetAsBoolean("SYDZD", true);
+            Assert.Equal(new[] { LStatement.ID.ToString() }, Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID"), LStatement.ID));
+            Assert.Equal(string.Join(",", LTickets.OrderBy(i => i.ToString())), RowsOf(LSettlement, "CL_SHJSD_SHXPMX", "SHXPID", "SHJSDID = " + LBill));
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = Open("MODULE.SHJSD");
+            Assert.Equal("True,True,True,True", RowsOf(LSettlement, "DJ", "JSBZ", "DJLX in ['SHDZD', 'SHXP']"));
+            LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
+            LSettlement.NewBill();
+            Assert.Empty(Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID")));
+        }
+
+        [Fact]
+        public void AuditedConcreteSettlementSumsItsTicketsAndTakesBackARemovedOne()
+        {
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0, 12.0 }, new[] { 0, 0, 1 });
+            Restart();
+
+            // MODULE.SHDBJSD (审核定标结算单, TGEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the three tickets; picked,
+            // the material rows hold each price's quantity (MODULE.SHDBJSD.Sum); removing the 4 takes it off the 300 row
+            GEPSBillFrame LFrame = Open("MODULE.SHDBJSD");
+            Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Assert.Equal(LTickets.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("SHXPID"), LTickets));
+            Assert.Equal("23 300 12 12,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_SHDBJSD_DJMX", "").CreateRecordList("SHXPID = " + LTickets[1], null).Single();
+            LPage.dsBillDetail.CurrentRecord.Delete();
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.SHDBJSD");
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL", "BillID = " + LBill));
+            LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { LTickets[1].ToString() }, Pick(LPage, "选择单据", r => r.GetAsString("SHXPID")));
+        }
+
+        [Fact]
         public void ReturnBillTakesIssuedRowsWithTheirSubjectAndOffersWhatIsLeft()
         {
             int[] LIssued = IssueSteelAndRoundBar();

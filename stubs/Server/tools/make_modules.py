@@ -54,18 +54,21 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
+MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
+for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF'):  # the qualification files' file records (资质文件, 加入名录's copies)
+    MORE_DETAILS[_x] = 'FileInfo'
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
@@ -181,7 +184,7 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
-          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption', 'Modules'),
+          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption;CL_ZKMX', 'Modules'),  # CL_ZKMX: DoAfterDeleteRecord
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),
@@ -189,6 +192,18 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.CLTHD', '材料退货单', 'CL_THD', 'CL_THD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFBSD', '库房报损单', 'CL_KFBSD', 'CL_KFBSD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
           ('MODULE.CLKFDBD', '库房调拨单', 'CL_KFDBD', 'CL_KFDBD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CL'),
+          ('MODULE.SHDZD', '商混对账单', 'CL_SHDZD', 'CL_SHDZD_DJMX;CL_SHDZD_CLMX;CL_SHDZD_SHFJF;CL_SHXP;CL_SHXP_SHFJF;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD', 'Modules/SHDZD'),
+          ('MODULE.CLWXJSD', '维修结算单', 'CL_WXJSD', 'CL_WXJSD_DJMX;CL_WXJSD_WXMX;CL_WXJSD_WXXMX;CL_WXD;CL_WXD_MX;CL_WXD_MX_WXMX', 'Modules/CLWXJSD'),
+          # the freight records (src names MODULE.CLYZFJLD and its Detail.GSF, but has no page: the plain bill grid page) and their settlement
+          ('MODULE.CLYZFJLD', '运杂费记录单', 'CL_YZFJLD', 'CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          ('MODULE.CLYZFJSD', '运杂费结算单', 'CL_YZFJSD', 'CL_YZFJSD_DJMX;CL_YZFJSD_FYMX;CL_YZFJLD;CL_YZFJLD_MX;CB_CBKMZD', 'Modules/CLYZFJSD'),
+          # the temporary machine use bill (src names MODULE.LSJXSYD and its Detail.GSF, FYXMX.GSF, but has no page: the plain bill
+          # grid pages) and its settlement
+          ('MODULE.LSJXSYD', '临时机械设备使用单', 'JX_LSSYD', 'JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD', 'Modules/LSJXJSD'),
+          ('MODULE.LSJXJSD', '临时机械设备结算单', 'JX_LSJSD', 'JX_LSJSD_DJMX;JX_LSJSD_JXMX;JX_LSJSD_QTFYMX;JX_LSSYD;JX_LSSYD_MX;JX_LSSYD_FYMX;JX_JXZD;CB_CBKMZD',
+           'Modules/LSJXJSD'),
+          ('MODULE.SHDBJSD', '审核定标结算单', 'CL_SHDBJSD', 'CL_SHDBJSD_DJMX;CL_SHDBJSD_CLMX;CL_SHDBJSD_SHFJF;CL_SHXP;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD;CB_CBKMZD',
+           'Modules/JSD/SHDB'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -71,7 +71,7 @@ EXTRA = {
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
     'FB_JS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
-    'ZJ_SZJH_FGFZFMX': 'JHJE:float',
+    'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
@@ -305,6 +305,8 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
+EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -334,6 +336,14 @@ EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHand
 EXTRA['JG_ZLZJ_ML'] = 'DBGFFLZLID:int:JG_DBGF_FLZL ZLDJMXID:int:JG_ZLDJ_MX ZLTM LY YZLMC'
 EXTRA['QueryResult'] += ' ZJMLID:int:JG_DBGF_ZJML'
 EXTRA['XM'] += ' XXGZID:int:XM_XXGZ'  # the project information lead a project was made from (GEPSXMJBXXFrame.AddFromXMXXGZ)
+# a first evaluation's qualification files (资质文件, GEPSGYSCP_QYZZDetailFrame) and a unit's, which 加入名录 copies them to (BH;MC;BZ)
+EXTRA['HZDW_CPZZ'] = 'FileID:int:FileInfo BH BZ'
+# a stored file's name as the pages that add files read it (GEPSGYSCP_QYZZDetailFrame, GEPSDBGFML_ZLFLDetailFrame ...: OriginalFileName)
+EXTRA['FileInfo'] = 'OriginalFileName'
+FORMULA['FileInfo'] = {'OriginalFileName': 'MC'}
+EXTRA['HZDW_ZZ'] = 'FileID:int:FileInfo BH BZ'
+# the notice page's accounting objects (HSDX, computed: make_queries.py), one row with no object (HSDXID null)
+EXTRA['HSDX'] = 'ID:int HSDXID:int:CB_HSDX MC -BillID'
 # a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
 # the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
 EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
@@ -365,6 +375,8 @@ EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:in
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
+KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
+KEYS_MORE['HSDX'] = 'ID'  # the notice page's accounting objects (GEPSJSTZDWithHSDXDetailFrame): a row per object, one without
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -563,6 +575,35 @@ HOSTED = {
     'CL_THD_MX': ('THDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_THD'),
     'CL_KFBSD_MX': ('BSDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFBSD'),
     'CL_KFDBD_MX': ('DBDMXID', None, 'BillID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_KFDBD'),
+    # the concrete statement (MODULE.SHDZD): its picked tickets and their sums by material and by surcharge, each at its price
+    'CL_SHDZD': ('SHDZDID', None, 'DJID:int', '', None),
+    'CL_SHDZD_DJMX': (None, None, 'BillID:int SHDZDID:int SHXPID:int HTDJ:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_CLMX': (None, None, 'BillID:int CLID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    'CL_SHDZD_SHFJF': ('SHDZDSHFJFID', None, 'BillID:int SHFJFID:int HTDJ:float TJSL:float', '', 'CL_SHDZD'),
+    # the repair settlement (MODULE.CLWXJSD): its picked repair bills (CLWXD), their material rows and repair items
+    'CL_WXJSD': ('WXJSDID', None, 'DJID:int', '', None),
+    'CL_WXJSD_DJMX': (None, None, 'BillID:int WXJSDID:int WXDID:int', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXMX': (None, None, 'BillID:int WXJSDID:int WXDMXID:int _JE:float', '', 'CL_WXJSD'),
+    'CL_WXJSD_WXXMX': (None, None, 'BillID:int WXJSDWXMXID:int WXDMXWXMXID:int JE:float', '', 'CL_WXJSD'),
+    # the freight records (MODULE.CLYZFJLD: a fee's name, amount and cost subject) and their settlement (MODULE.CLYZFJSD)
+    'CL_YZFJLD': ('YZFJLDID', None, 'DJID:int', '', None),
+    'CL_YZFJLD_MX': ('YZFJLDMXID', None, 'BillID:int YZFJLDID:int MC:string JE:float CBKMID:int', '', 'CL_YZFJLD'),
+    'CL_YZFJSD': ('YZFJSDID', None, 'DJID:int', '', None),
+    'CL_YZFJSD_DJMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDID:int', '', 'CL_YZFJSD'),
+    'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float', '', 'CL_YZFJSD'),
+    # the temporary machine use bill (MODULE.LSJXSYD: machine lines and other fees) and its settlement (MODULE.LSJXJSD)
+    'JX_LSSYD': ('LSSYDID', None, 'DJID:int', '', None),
+    'JX_LSSYD_MX': (None, None, 'BillID:int LSSYDID:int JXID:int GZNR:string JFDW:string GZL:float DJ:float CBKMID:int', 'JSGZL LSJSDID TJGZL', 'JX_LSSYD'),
+    'JX_LSSYD_FYMX': (None, None, 'BillID:int LSSYDID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSSYD'),
+    'JX_LSJSD': ('LSJSDID', None, 'DJID:int', '', None),
+    'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
+    'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
+    'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
+    # the audited concrete settlement (MODULE.SHDBJSD): its picked tickets, their sums by material and by surcharge at each price
+    'CL_SHDBJSD': ('SHDBJSDID', None, 'DJID:int', '', None),
+    'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

@@ -61,7 +61,7 @@ namespace Braletor.GEPS.Data
     public enum DataState
     {
         None, Browse, dsBrowse = Browse, DataStateBrowse = Browse, dsView = Browse, Insert, dsInsert = Insert,
-        Inserted = Insert, Edit, Inedit = Edit, dsEntry = Edit, Delete, dsDelete = Delete, Deleted = Delete, Draft,
-        Output, dsCopyData, MultiCheck, MultiOperate, Expand, Pream
+        Inserted = Insert, Edit, Inedit = Edit, dsEntry = Edit, Delete, dsDelete = Delete, Deleted = Delete, Pream = Delete, Draft,
+        Output, dsCopyData, MultiCheck, MultiOperate, Expand
     }
 }

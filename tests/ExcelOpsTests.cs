@@ -343,7 +343,8 @@ namespace Braletor.GEPS.Tests
                 Run(LFrame, "acExportExcel");
                 C1XLBook LBook = new C1XLBook();
                 LBook.Load(LOut);
-                Assert.Equal(new[] { "王五", "电工证", "焊工证" }, new[] { LBook.Sheets[0][1, 0].Text, LBook.Sheets[0][1, 14].Text, LBook.Sheets[0][2, 14].Text });
+                int LRow = System.Linq.Enumerable.First(System.Linq.Enumerable.Range(1, 10), r => LBook.Sheets[0][r, 0].Text == "王五"); // after the seeded workers of the roster
+                Assert.Equal(new[] { "电工证", "焊工证" }, new[] { LBook.Sheets[0][LRow, 14].Text, LBook.Sheets[0][LRow + 1, 14].Text });
             }
             finally
             {

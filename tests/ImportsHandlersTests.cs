@@ -463,6 +463,48 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ConcreteTicketTakesTheCostSubjectOfItsUse()
+        {
+            // YTZD: two uses with their cost subjects; SHXP: a ticket's 用途 gives its 成本科目 (GEPSAssignDefaultCBKMTrigger,
+            // the use's CBKMID), shown by name on its bill info and read back after a restart.
+            MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.OK;
+            GEPSModuleGridFrame LUses = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YTZD", new GEPSModuleContext(3));
+            int[] LUseIDs = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                LUses.c1CommandInsert.PerformClick();
+                LUses.dsData.SetAsString("BM", "Y" + (i + 1));
+                LUses.dsData.SetAsString("MC", i == 0 ? "墙体浇筑" : "基础浇筑");
+                LUses.dsData.SetAsInteger("CBKMID", 62 - i);
+                LUseIDs[i] = LUses.dsData.GetAsInteger("YTID");
+            }
+            LUses.LogCommand();
+            Assert.True(LUses.Save(null));
+            LUses.Dispose();
+            GEPSBillFrame LFrame = Open("MODULE.SHXP");
+            foreach (int LUseID in LUseIDs)
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("YTID", LUseID);
+                LBill.SetAsFloat("SL", 12);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame.Dispose();
+            Restart();
+            LFrame = Open("MODULE.SHXP");
+            try
+            {
+                Assert.Equal(new[] { "基础浇筑:61:材料费", "墙体浇筑:62:人工费" }, LFrame.BizModel.TableByName("CL_SHXP").CreateRecordList("").Cast<IGSPRecord>()
+                    .Select(r => r.EvalExpr("~YTID.MC").AsString + ":" + r.GetAsInteger("CBKMID") + ":" + r.EvalExpr("~CBKMID.MC").AsString).OrderBy(t => t, StringComparer.Ordinal));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
         public void ContractRulesMergedAfterTheSettingsAreRead()
         {
             // GEPSHTFrame merges MODULE.HT's BillInfoRules.RGF/BillListRules.GSF into its grids as they begin binding,

@@ -184,7 +184,7 @@ HAND = OrderedDict([
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),
     ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, None, None)]),
-    ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, None, None)]),
+    ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, '(JGID is null) or (JGID = @OrgID)', None)]),  # the system template and the org's own (CopyTemplate)
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; its flag: organisations are under it.
     # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
@@ -711,9 +711,11 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 # The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
 # here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).
 # the wage template editor (WorkerTemplateFrame) keeps each person's wage items (RY_GZ, GetDetailRecords of RY) in step:
-# the persons that have wage items (GEPSZYGRHelper.InsertRecord adds to a person's existing ones; subcontract staff have
-# none), filtered once RY_GZ is loaded
-HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, None, None), ('ZY_GZMB', None, None, None), ('RY', None, 'RY_GZ.GZID[RYID = ?RYID].Exist', None)]
+# the persons of the organisation's roster (FB_ZYGR) that have wage items (GEPSZYGRHelper.InsertRecord adds to a person's
+# existing ones; subcontract staff have none), filtered once RY_GZ is loaded; the system template and the org's own
+_ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
+HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
+                              ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
@@ -741,6 +743,10 @@ for m in modules:
     if m['FrameKey'] == 'TGEPSGYSWithLBFrame':
         HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# The own-worker rosters (GEPSZYGRMCFrame): the workers of the module's organisation (FB_ZYGR.JGID, as a new one takes).
+for m in modules:
+    if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):
+        HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:

@@ -60,6 +60,56 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ScheduleTaskNamedByABillStays()
+        {
+            // A plan with two tasks; an issue bill names the first (RWID). Deleting both is refused with src's message.
+            GEPSBillFrame LFrame = Open("MODULE.JDJH");
+            var LPage = (Braletor.GEPS.Business.Modules.JD.GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            int[] LTasks = new int[2];
+            foreach (int i in new[] { 0, 1 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", new[] { "基础施工", "主体施工" }[i]);
+                LTasks[i] = LPage.dsBillDetail.CurrentRecord.ID;
+            }
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+            ChangeList LRows = new ChangeList();
+            LRows.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9201 }, { "DJBH", "CK-001" }, { "ModuleCode", "MODULE.CLCKD" }, { "BZJGID", 3 } });
+            LRows.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 9202 }, { "DJID", 9201 }, { "RWID", LTasks[0] } });
+            GEPSServiceAgent.Server.Save(LRows);
+
+            Restart();
+            LFrame = Open("MODULE.JDJH");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+            LPage = (Braletor.GEPS.Business.Modules.JD.GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            foreach (int LTask in LTasks)
+                LFrame.BizModel.TableByName("JD_RW").FindByID(LTask).Delete();
+            LFrame.LogCommand();
+            Exception LError = Record.Exception(() => LFrame.Save(null));
+            Assert.Contains("任务\"", (LError == null ? "" : LError.Message) + FMessages);
+            Assert.Contains("基础施工\"被出库单引用,单据编号CK-001", (LError == null ? "" : LError.Message) + FMessages);
+            LFrame.Dispose();
+
+            // The save was refused: both tasks stay; the second alone deletes.
+            Restart();
+            Assert.Equal(LTasks[0] + "/基础施工;" + LTasks[1] + "/主体施工", Rows("JD_RW", "RWID,MC", r => (int?)r.Get("BillID") == LBillID));
+            LFrame = Open("MODULE.JDJH");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+            LFrame.DetailFrames.Single().Active();
+            LFrame.BizModel.TableByName("JD_RW").FindByID(LTasks[1]).Delete();
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal(LTasks[0] + "/基础施工", Rows("JD_RW", "RWID,MC", r => (int?)r.Get("BillID") == LBillID));
+        }
+
+        [Fact]
         public void IssueLineDeletedTakesItsStockRows()
         {
             // A saved issue bill with two lines, each with a stock row (CL_ZKMX.MXID); 删除材料 on the first one.

@@ -533,6 +533,12 @@ HAND['MODULE.CBZWithLB'] = [('ModuleList', None, "select ID as ModuleListID, Cod
                                                  "where FrameKey in ['TGEPSCBZFrame', 'TGEPSTXCBZFrame']", None),
                             ('ZQ', 'SystemOption', None, 'SystemOptionID;NF;YF;ZQ')]
 # The subcontract price dictionary lists the current entries; the copies a version keeps (FBJGZDBBID) stay in the version.
+# The bills that name the schedule tasks JDIDs (RWID): the task's outline number and name, the module and the bill number
+# (GEPSJDDetailFrame.ProcessDeleteRecord keeps those tasks).
+HAND['Module.JDJH.QueryRelationData'] = [('Result', None, ' union all '.join(
+    "select RWID, ~RWID.XSWBS as XSWBS, ~RWID.MC as RWMC, '%s' as MKMC, %sDJBH as DJBH from %s where RWID in [@JDIDs]" % a for a in (
+        ('出库单', '~DJID.', 'CL_CKD'), ('材料部件计划', '~BillID.~DJID.', 'CL_JDJH_MX'), ('材料需要计划', '~DJID.', 'CL_XYJH_MX'),
+        ('商混小票模块', '~DJID.', 'CL_SHXP'))), None)]
 # The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
 HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
     (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]

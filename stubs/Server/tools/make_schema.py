@@ -342,6 +342,8 @@ EXTRA['HZDW_CPZZ'] = 'FileID:int:FileInfo BH BZ'
 EXTRA['FileInfo'] = 'OriginalFileName'
 FORMULA['FileInfo'] = {'OriginalFileName': 'MC'}
 EXTRA['HZDW_ZZ'] = 'FileID:int:FileInfo BH BZ'
+# the notice page's accounting objects (HSDX, computed: make_queries.py), one row with no object (HSDXID null)
+EXTRA['HSDX'] = 'ID:int HSDXID:int:CB_HSDX MC -BillID'
 # a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
 # the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
 EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
@@ -374,6 +376,7 @@ KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an 
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
 KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
+KEYS_MORE['HSDX'] = 'ID'  # the notice page's accounting objects (GEPSJSTZDWithHSDXDetailFrame): a row per object, one without
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
@@ -389,6 +392,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
+# organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only)
+CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
@@ -593,6 +599,11 @@ HOSTED = {
     'JX_LSJSD_DJMX': (None, None, 'BillID:int LSJSDID:int LSSYDID:int', 'DJID DJLX', 'JX_LSJSD'),
     'JX_LSJSD_JXMX': (None, None, 'BillID:int LSJSDID:int JXID:int GZNR:string JFDW:string DJ:float JSDJ:float TJGZL:float JSGZL:float CBKMID:int', '', 'JX_LSJSD'),
     'JX_LSJSD_QTFYMX': (None, None, 'BillID:int LSJSDID:int LSSYDFYMXID:int BM:string MC:string DW:string DJ:float SL:float JE:float CBKMID:int', '', 'JX_LSJSD'),
+    # the audited concrete settlement (MODULE.SHDBJSD): its picked tickets, their sums by material and by surcharge at each price
+    'CL_SHDBJSD': ('SHDBJSDID', None, 'DJID:int', '', None),
+    'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -773,6 +784,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''

@@ -227,6 +227,56 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'CLYZFJLD'"));
         }
 
+        [Fact]
+        public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
+        {
+            // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane
+            // at 1200, 2 of the truck crane at 900 and an entry fee of 500; a second of 1 台班 of the tower crane at 1200
+            GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
+            GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
+            int[] LBills = new int[2];
+            foreach (double[][] LLines in new[] { new[] { new[] { 72, 3, 1200.0 }, new[] { 73, 2, 900.0 } }, new[] { new[] { 72, 1, 1200.0 } } })
+            {
+                LBills[2 - LLines.Length] = LUses.NewBill().ID;
+                LPages[0].Active();
+                foreach (double[] LLine in LLines)
+                {
+                    LPages[0].acAdd.Execute();
+                    IGSPRecord LRow = LPages[0].dsBillDetail.CurrentRecord;
+                    LRow.SetAsInteger("JXID", (int)LLine[0]);
+                    LRow.SetAsString("GZNR", "吊装");
+                    LRow.SetAsString("JFDW", "台班");
+                    LRow.SetAsFloat("GZL", LLine[1]);
+                    LRow.SetAsFloat("DJ", LLine[2]);
+                }
+                if (LLines.Length == 2)
+                {
+                    LPages[1].Active();
+                    LPages[1].acAdd.Execute();
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsString("MC", "进出场费");
+                    LPages[1].dsBillDetail.CurrentRecord.SetAsFloat("JE", 500);
+                }
+                LUses.LogCommand();
+                Assert.True(LUses.Save(null));
+            }
+            Restart();
+
+            // MODULE.LSJXJSD (临时机械设备结算单): 选择单据 (edtrSelectBill) offers both; picked (GEPSLSJXJSDMXBuilder), the work is
+            // summed by machine, content, unit and price, the fee copied, and the use bills flagged settled (DJ.JSBZ)
+            GEPSBillFrame LFrame = Open("MODULE.LSJXJSD");
+            Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(LBills.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("LSSYDID"), LBills));
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("进出场费 500", RowsOf(LFrame, "JX_LSJSD_QTFYMX", "MC JE"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.LSJXJSD");
+            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'LSJXSYD'"));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)
@@ -294,6 +344,32 @@ namespace Braletor.GEPS.Tests
             LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
             LSettlement.NewBill();
             Assert.Empty(Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID")));
+        }
+
+        [Fact]
+        public void AuditedConcreteSettlementSumsItsTicketsAndTakesBackARemovedOne()
+        {
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0, 12.0 }, new[] { 0, 0, 1 });
+            Restart();
+
+            // MODULE.SHDBJSD (审核定标结算单, TGEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the three tickets; picked,
+            // the material rows hold each price's quantity (MODULE.SHDBJSD.Sum); removing the 4 takes it off the 300 row
+            GEPSBillFrame LFrame = Open("MODULE.SHDBJSD");
+            Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Assert.Equal(LTickets.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("SHXPID"), LTickets));
+            Assert.Equal("23 300 12 12,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_SHDBJSD_DJMX", "").CreateRecordList("SHXPID = " + LTickets[1], null).Single();
+            LPage.dsBillDetail.CurrentRecord.Delete();
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.SHDBJSD");
+            Assert.Equal("23 300 8 8,23 320 12 12", RowsOf(LFrame, "CL_SHDBJSD_CLMX", "CLID HTDJ TJSL JSSL", "BillID = " + LBill));
+            LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Assert.Equal(new[] { LTickets[1].ToString() }, Pick(LPage, "选择单据", r => r.GetAsString("SHXPID")));
         }
 
         [Fact]

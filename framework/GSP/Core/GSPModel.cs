@@ -165,6 +165,32 @@ namespace Braletor.GSP.Core
             Truncate();
         }
 
+        /// <summary>The place of the next change (the open group stays open): the position and the open group's size.</summary>
+        internal KeyValuePair<int, int> Mark()
+        {
+            return new KeyValuePair<int, int>(FPosition, FOpen.Count);
+        }
+
+        /// <summary>Reverts and forgets the changes made since AMark (the changes open before it stay).</summary>
+        internal void Drop(KeyValuePair<int, int> AMark)
+        {
+            if (FPosition != AMark.Key || FOpen.Count < AMark.Value)
+            {
+                Close();
+                Position = AMark.Key + (AMark.Value > 0 ? 1 : 0);
+                Truncate();
+                if (AMark.Value == 0)
+                    return;
+                FOpen = FCommands[AMark.Key]; // the group that was open at the mark is open again
+                FCommands.RemoveAt(AMark.Key);
+                FPosition = AMark.Key;
+            }
+            Truncate();
+            List<GSPCommandItem> LAfter = FOpen.GetRange(AMark.Value, FOpen.Count - AMark.Value);
+            FOpen.RemoveRange(AMark.Value, LAfter.Count);
+            Replay(LAfter, true);
+        }
+
         public void Undo() { Position = Position - 1; }
         public void Redo() { Position = Position + 1; }
         public void MakeSavePoint()
@@ -261,7 +287,7 @@ namespace Braletor.GSP.Core
     public class GSPMemModel : IGSPModel
     {
         private readonly List<IGSPDatabase> FDatabases = new List<IGSPDatabase>();
-        private readonly Stack<int> FMarks = new Stack<int>();
+        private readonly Stack<KeyValuePair<int, int>> FMarks = new Stack<KeyValuePair<int, int>>();
         private int FPauseCommand;
         private int FPauseEvents;
         private int FLockObservers;
@@ -441,8 +467,8 @@ namespace Braletor.GSP.Core
             }
         }
 
-        /// <summary>Marks the log position; Rollback/CancelUpdate undo to it and forget what follows.</summary>
-        public void BeginTransaction() { FMarks.Push(Log_.Position); }
+        /// <summary>Marks the log's place (changes still open stay open); Rollback/CancelUpdate undo to it and forget what follows.</summary>
+        public void BeginTransaction() { FMarks.Push(Log_.Mark()); }
         public void EndTransaction() { if (FMarks.Count > 0) FMarks.Pop(); }
         public void Rollback() { if (FMarks.Count > 0) Log_.Drop(FMarks.Pop()); }
         public void BeginUpdate() { BeginTransaction(); }

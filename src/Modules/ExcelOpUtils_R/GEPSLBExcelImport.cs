@@ -636,8 +636,9 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
         }
 
         /// <summary>
-        /// Removes error-marked records from the category table when categories are imported,
-        /// otherwise from the dictionary table. Returns the imported-row count minus removed
+        /// Removes the error-marked imported records (those with an error-info row; a row already
+        /// there that a rule also marked stays) from the category table when categories are
+        /// imported, otherwise from the dictionary table. Returns the imported-row count minus removed
         /// records. Example: 50 rows with 3 marked give 47. An exception rolls back and is not
         /// rethrown.
         /// </summary>
@@ -655,7 +656,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                 for (int i = 0; i < table2.RecordCount; i++)
                 {
                     IGSPRecord record = table2[i];
-                    if (this.RecordErrorMarked(record))
+                    if (this.RecordErrorMarked(record) && (this.FCWXXInfo.Locate("WJID", record.ID) != null))
                     {
                         aRecords.Add(record);
                     }

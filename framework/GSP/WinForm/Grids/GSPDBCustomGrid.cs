@@ -358,6 +358,19 @@ namespace Braletor.GSP.WinForm.Grids
             return true;
         }
 
+        /// <summary>Whether the settings leave the column ACol (of field setting ASetting, rules ARules) read-only for ARecord:
+        /// the field setting's ReadonlyExpr or a read-only rule (an import writes no such cell).</summary>
+        public bool IsReadonlySetting(GSPDBGridRules ARules, GSPDBFieldSetting ASetting, IGSPRecord ARecord, int ACol)
+        {
+            if (!string.IsNullOrEmpty(ASetting.ReadonlyExpr) && EvaluateBool(ASetting.ReadonlyExpr, ARecord))
+                return true;
+            if (ARules != null)
+                foreach (GSPDBGridRule LRule in ARules)
+                    if (LRule is GSPDBReadonlyRule && RuleMatches(LRule, ARecord, ASetting.EditFieldName, ColNoOf(ACol)))
+                        return ((GSPDBReadonlyRule)LRule).Readonly;
+            return false;
+        }
+
         /// <summary>Whether the rule applies to the cell: RecordCondition on the record, FieldCondition with FieldName
         /// (or EditFieldName) and ColNo standing for the cell's field name and column.</summary>
         protected bool RuleMatches(GSPDBGridRule ARule, IGSPRecord ARecord, string AFieldName, int AColNo)

@@ -23,7 +23,7 @@ namespace Braletor.GSP.WinForm.Grids
 
     /// <summary>Imports the rows of an Excel sheet into a grid's data: after the title rows (IncludeTitle), each row
     /// becomes a new record of the grid's view, its cells written to the fields of the grid's visible columns in order
-    /// (without the fixed columns unless IncludeFixedCol). The events let the caller write fields, skip rows or insert
+    /// (without the fixed columns unless IncludeFixedCol; columns the settings make read-only are left to the events). The events let the caller write fields, skip rows or insert
     /// the records itself.</summary>
     public class GSPDBGridFromExcel
     {
@@ -97,11 +97,16 @@ namespace Braletor.GSP.WinForm.Grids
                         LExcelRecord.list.Add(new TGSPExcelField { Field = LKey, FieldValue = LText });
                         continue;
                     }
-                    if (LField == null || string.IsNullOrEmpty(LText) || LSetting.EditFieldName == LView.Table.TableSchema.PrimaryKey)
+                    if (LField == null || LSetting.EditFieldName == LView.Table.TableSchema.PrimaryKey)
                         continue; // a new record keeps its own ID
+                    if (string.IsNullOrEmpty(LText))
+                    {   // an empty cell keeps its place among the row's values
+                        LExcelRecord.list.Add(new TGSPExcelField { Field = LField, FieldValue = "" });
+                        continue;
+                    }
                     LEmpty = false;
-                    if (!OnUpdateFieldValue(LField, LSetting, LText))
-                        GSPDBCustomGrid.WriteField(LField, LText);
+                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i]))
+                        GSPDBCustomGrid.WriteField(LField, LText); // a read-only column (a name shown for a key) is not written
                     LExcelRecord.list.Add(new TGSPExcelField { Field = LField, FieldValue = LText });
                 }
                 if (!LEmpty)

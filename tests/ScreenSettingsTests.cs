@@ -59,6 +59,50 @@ namespace Braletor.GEPS.Tests
                 .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
         }
 
+        /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>
+        private static string[] GridTitles(System.Windows.Forms.Control AFrame)
+        {
+            Func<System.Windows.Forms.Control, System.Collections.Generic.IEnumerable<System.Windows.Forms.Control>> LAll = null;
+            LAll = c => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            return LAll(AFrame).OfType<Braletor.GSP.WinForm.Grids.GSPDBGrid>().Select(g => { g.ReBind(false, false); return g; })
+                .Select(g => g.PersistentValue + ":" + string.Join("|", Enumerable.Range(0, g.ColCount).Select(c => g.GetCellValue(c, 0)))).OrderBy(t => t).ToArray();
+        }
+
+        [Fact]
+        public void RosterAndPriceGuideGridsShowTheirColumns()
+        {
+            // The roster's list and pages and the price guide's pages name their columns; two price rows of an entry are kept by name.
+            GEPSFrame LRoster = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMZYGRMC", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "JCC.GSF:进场日期|出场日期|备注", "YFGZ.GSF:工资项目|金额", "ZS.GSF:证书编号|证书名称|发证机关|执业证书|发证日期|有效日期|备注",
+                "ZYGR.GSF:编号|姓名|性别|身份证号|工种|年龄|籍贯|劳动合同号|健康状况|备注" }, GridTitles(LRoster));
+            LRoster.Dispose();
+            var LGuide = (Braletor.GEPS.Business.Modules.FBJGZD.GEPSFBJGZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBJGZD", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "GDJ.GSF:名称|单位|数量|单价", "JGZD.GSF:编码|名称|单位", "KTJ.GSF:名称|单位|数量|单价", "XMMX.GSF:项目编码|项目名称|单位" }, GridTitles(LGuide));
+            LGuide.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNew").Execute();
+            IGSPRecord LEntry = LGuide.GetFBJGRecords()[0];
+            LEntry.SetAsString("MC", "钢筋绑扎");
+            Func<string, GEPSModuleGridDetailFrame> LPage = n => (GEPSModuleGridDetailFrame)LGuide.GetType()
+                .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LGuide);
+            GEPSModuleGridDetailFrame LItems = LPage("XMMXDetailFrame"), LPrices = LPage("KTJDetailFrame");
+            LItems.acAdd.Execute();
+            LItems.dsModuleDetail.CurrentRecord.SetAsString("MC", "一层");
+            foreach (string LName in new[] { "人工", "机械" })
+            {
+                LPrices.acAdd.Execute();
+                LPrices.dsModuleDetail.CurrentRecord.SetAsString("MC", LName);
+                LPrices.dsModuleDetail.CurrentRecord.SetAsFloat("DJ", LName.Length * 10);
+            }
+            LGuide.LogCommand();
+            Assert.True(LGuide.Save(null), FMessages);
+            LGuide.Dispose();
+
+            Restart();
+            Assert.Equal("钢筋绑扎", Rows("FB_JGZD", "MC"));
+            Assert.Equal("一层", Rows("FB_JGZD_XMMX", "MC", r => Equals(r.Get("FBJGID"), LEntry.ID)));
+            Assert.Equal("1/人工;1/机械", Rows("FB_JGZD_JGMX", "LX,MC", r => Equals(r.Get("FBJGID"), LEntry.ID)));
+            Assert.Equal("20;20", Rows("FB_JGZD_XMJGMX", "DJ"));
+        }
+
         [Fact]
         public void ScheduleTaskNamedByABillStays()
         {

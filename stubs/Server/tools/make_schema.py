@@ -445,6 +445,10 @@ FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
 FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
+# the price guide's entries, subcontract items and price rows by name (names chosen here: src reads none; the pages' grids show them)
+for _t, _f in (('FB_JGZD', ' BM:string MC:string DW:string'), ('FB_JGZD_XMMX', ' BM:string MC:string DW:string'), ('FB_JGZD_JGMX', ' MC:string DW:string')):
+    EXTRA[_t] += _f
+EXTRA['FB_JGZD_XMJGMX'] += ' DJ:float SL:float'  # an item's price and quantity of a price row (GEPSFBJGZDSyncStrategy.DoUpdateXMJGMXRecord)
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)

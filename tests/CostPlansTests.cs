@@ -144,6 +144,38 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>The group's annual plan: 一季度产值 typed on 示范项目's row of the plan's grid goes to its organisation row and
+        /// its parent's (GEPSJTNDSCJHStrategy); after a restart the organisation rows show their stored area and amounts.</summary>
+        [Fact]
+        public void AnnualPlanOrganisationRowsShowTheirAmountsAfterRestart()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSNDSCJHFrame LFrame = NewAnnualPlan();
+            Func<GEPSNDSCJHFrame, int, int, Tuple<Braletor.GEPS.Controls.GEPSGrid, int>> LCell = (AFrame, AOrgID, ACol) =>
+            {
+                Braletor.GEPS.Controls.GEPSGrid LGrid = GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSSCJHTJDetailFrame>().Single().BillDetailGrid;
+                LGrid.ExpandAll(-1);
+                return Tuple.Create(LGrid, LGrid.FindRow(AFrame.BizModel.TableByName("OrgShow", "").Locate("OrgID", AOrgID)));
+            };
+            var LProject = LCell(LFrame, 3, 2);
+            LProject.Item1.FieldOf(2, LProject.Item2 - LProject.Item1.DataRowOffset).AsFloat = 1.5;
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), LMessages);
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSNDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDSCJH", new GEPSModuleContext(1));
+            try
+            {
+                Assert.Equal(new[] { "示范项目 350 1.5", "示范项目部 350 1.5" }, new[] { 3, 5 }.Select(o => LCell(LFrame, o, 0))
+                    .Select(c => string.Join(" ", new[] { 0, 1, 2 }.Select(k => c.Item1.GetCellValue(k, c.Item2)))));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
         /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>
         private static void WithPeriod(int AYear, int AMonth, Action AAction)
         {

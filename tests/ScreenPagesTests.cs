@@ -267,5 +267,46 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "5 61 1500", "5 62 -300" }, LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf)
                 .Select(r => r.GetAsInteger("HSDXID") + " " + r.GetAsInteger("CBKMID") + " " + r.GetAsFloat("TZJE")).OrderBy(t => t));
         }
+
+        [Fact]
+        public void IssueBatchesFollowTheBillsPricing()
+        {
+            // A receipt of material 21 in two rows (10 at 100, then 20 at 110); an issue bill (MODULE.CLCKD) of 25 priced first in,
+            // first out (JJFS 2): its 批次明细 (GEPSCLCKPCMXDetailFrame) shows the line with the batches the save posted, 10 from the
+            // first row and 15 from the second, at their prices, also after a restart.
+            GEPSBillFrame LReceipt = Open("MODULE.CLRK");
+            GEPSBillGridDetailFrame LRows = GEPSDetailFrame.FramesOf(LReceipt).OfType<GEPSBillGridDetailFrame>().First(p => p.BillDetail.TableName == "CL_RKD_MX");
+            LReceipt.NewBill();
+            foreach (double[] LRow in new[] { new[] { 10.0, 100 }, new[] { 20.0, 110 } })
+            {
+                LRows.acAdd.Execute();
+                LRows.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("SL", LRow[0]);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow[1]);
+            }
+            LReceipt.LogCommand();
+            Assert.True(LReceipt.Save(null));
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            var LLines = Page<Braletor.GEPS.Business.Modules.GEPSCLCKDDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            Assert.Equal(1, LBill.GetAsInteger("JJFS"));
+            LBill.SetAsInteger("JJFS", 2);
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("CKSL", 25);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Func<GEPSBillFrame, string> LTree = AFrame =>
+            {
+                var LPage = Page<Braletor.GEPS.Business.Modules.GEPSCLCKPCMXDetailFrame>(AFrame);
+                return string.Join(",", LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf.Table.Name == "CL_CKD_MX" ? n.RecordIntf.GetAsFloat("CKSL").ToString()
+                    : n.RecordIntf.GetAsFloat("SL") + "@" + n.RecordIntf.GetAsFloat("DJ")));
+            };
+            Assert.Equal("25,10@100,15@110", LTree(LFrame));
+            Restart();
+            LFrame = Open("MODULE.CLCKD");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("25,10@100,15@110", LTree(LFrame));
+        }
     }
 }

@@ -93,13 +93,64 @@ namespace Braletor.GEPS.Server
             }
         }
 
+        /// <summary>Posts the stock an issue bill (CL_CKD) takes out: its batch rows (CL_ZKMX: DJID the bill, MXID the line,
+        /// ZKMXPID the receipt row, CLID, SL, DJ), made again for each bill whose header or lines the save changes. Priced by
+        /// batch (JJFS 1) a line takes the receipt row it names (ZKMXID); first in, first out (JJFS 2) its quantity comes from
+        /// the material's receipt rows in the order they were entered, each less what other batch rows took of it.</summary>
+        private void PostIssueBatches(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            Func<string, ServerTable> LAfter = n => AChanged.Find(t => string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase)) ?? GetTable(n);
+            ServerTable LBills = LAfter("CL_CKD"), LLines = LAfter("CL_CKD_MX"), LReceipts = GetTable("CL_RKD_MX");
+            HashSet<object> LTouched = new HashSet<object>();
+            foreach (TableChange LChange in AChanges.Tables)
+                foreach (ServerRow LSet in LChange.Inserts.Concat(LChange.Updates))
+                    if (string.Equals(LChange.TableName, "CL_CKD", StringComparison.OrdinalIgnoreCase))
+                        LTouched.Add(KeyOf(LBills, LSet));
+                    else if (string.Equals(LChange.TableName, "CL_CKD_MX", StringComparison.OrdinalIgnoreCase) && LLines.IndexOf(KeyOf(LLines, LSet)) >= 0)
+                        LTouched.Add(LLines.Rows[LLines.IndexOf(KeyOf(LLines, LSet))].Get("BillID"));
+            ServerTable LBatches = LTouched.Count == 0 ? null : AChanged.Find(t => string.Equals(t.Name, "CL_ZKMX", StringComparison.OrdinalIgnoreCase));
+            if (LTouched.Count > 0 && LBatches == null)
+                AChanged.Add(LBatches = GetTable("CL_ZKMX").Clone());
+            Func<ServerRow, string, double> LNumber = (r, f) => r.Get(f) == null ? 0 : System.Convert.ToDouble(r.Get(f));
+            foreach (object LBillID in LTouched)
+            {
+                int LIndex = LBillID is int ? LBills.IndexOf((int)LBillID) : -1;
+                object LDJID = LIndex < 0 ? null : LBills.Rows[LIndex].Get("DJID");
+                if (LDJID == null)
+                    continue;
+                bool LFirstIn = Equals(ServerSchema.Convert(LBills.Rows[LIndex].Get("JJFS"), "int"), 2);
+                LBatches.Rows.RemoveAll(r => Equals(r.Get("DJID"), LDJID));
+                foreach (ServerRow LLine in LLines.Rows.Where(r => Equals(r.Get("BillID"), LBillID)))
+                {
+                    double LLeft = LNumber(LLine, "CKSL");
+                    foreach (ServerRow LReceipt in LReceipts.Rows.Where(r => LFirstIn ? Equals(r.Get("CLID"), LLine.Get("CLID")) : Equals(r.Get(LReceipts.Key), LLine.Get("ZKMXID")))
+                        .OrderBy(r => System.Convert.ToInt32(r.Get(LReceipts.Key))))
+                    {
+                        double LTaken = !LFirstIn ? LLeft : Math.Min(LLeft, LNumber(LReceipt, "SL")
+                            - LBatches.Rows.Where(b => Equals(b.Get("ZKMXPID"), LReceipt.Get(LReceipts.Key))).Sum(b => LNumber(b, "SL")));
+                        if (LTaken <= 0)
+                            continue;
+                        ServerRow LBatch = new ServerRow();
+                        LBatches.SetValue(LBatch, LBatches.Key, FetchNewRecordID());
+                        foreach (KeyValuePair<string, object> LValue in new Dictionary<string, object> { { "DJID", LDJID }, { "MXID", LLine.Get(LLines.Key) },
+                            { "ZKMXPID", LReceipt.Get(LReceipts.Key) }, { "CLID", LLine.Get("CLID") }, { "SL", LTaken }, { "DJ", LFirstIn ? LReceipt.Get("DJ") : LLine.Get("DJ") } })
+                            LBatches.SetValue(LBatch, LValue.Key, LValue.Value);
+                        LBatches.Rows.Add(LBatch);
+                        if ((LLeft -= LTaken) <= 0)
+                            break;
+                    }
+                }
+            }
+        }
+
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
         /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill); a project (XM) made
         /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS); the bills of cost
-        /// ledgers (PostCostLedgerBills).</summary>
+        /// ledgers (PostCostLedgerBills); the batches of issue bills (PostIssueBatches).</summary>
         private void Post(ChangeList AChanges, List<ServerTable> AChanged)
         {
             PostCostLedgerBills(AChanges, AChanged);
+            PostIssueBatches(AChanges, AChanged);
             foreach (TableChange LChange in AChanges.Tables)
                 foreach (ServerRow LProject in string.Equals(LChange.TableName, "XM", StringComparison.OrdinalIgnoreCase) ? LChange.Inserts : new List<ServerRow>())
                 {

@@ -130,6 +130,12 @@ namespace Braletor.GSP.Core
             });
         }
 
+        /// <summary>Forgets the open group: its changes stay in the data and out of the change list.</summary>
+        public void Forget()
+        {
+            FOpen = new List<GSPCommandItem>();
+        }
+
         /// <summary>Reverts the open group and forgets it.</summary>
         public void Discard()
         {

@@ -677,6 +677,10 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
+# posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
+HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \
+    + [(t, None, 'False', None) for t in ('HZDW', 'DJ', 'CL_CLZD', 'CL_DWHSZD', 'CL_JGTCD_MX')]
 # The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
 HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
     + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]

@@ -307,6 +307,10 @@ EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
+# an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
+# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -428,6 +432,7 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
 DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}

@@ -502,9 +502,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             UpdateModuleState();
         }
 
+        /// <summary>Forgets the changes not yet logged: they stay and are not saved (the rows a screen reads in again after its
+        /// save, GEPSCLCKDDetailFrame.OnAfterSave).</summary>
         public void DiscardCommand()
         {
-            smModule.DiscardCommand();
+            GSPMemCommandLog LLog = smModule.ModelIntf.CommandLog as GSPMemCommandLog;
+            if (LLog != null)
+                LLog.Forget();
+            else
+                smModule.DiscardCommand();
             UpdateModuleState();
         }
 

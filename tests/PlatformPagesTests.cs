@@ -6,17 +6,20 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.Business.Modules.FBZYRYMC;
 using Braletor.GEPS.Business.Modules.FKSQD;
+using Braletor.GEPS.Business.Modules.FYXMZD;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.JXJCD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using C1.C1Excel;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -187,6 +190,49 @@ namespace Braletor.GEPS.Tests
                 object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
                 Braletor.GSP.WinForm.GSPView LView = (Braletor.GSP.WinForm.GSPView)LPage.GetType().GetField("vwZLHZMX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LPage);
                 Assert.Equal(new[] { 380.0 }, Enumerable.Range(0, LView.RecordCount).Select(i => LView[i].GetAsFloat("ZLF")));
+            }
+        }
+
+        /// <summary>FYXMZD 导入Excel: a sheet whose first row is an item is refused with src's message (DoImport logs no
+        /// command) and none of its rows stays or is saved; the sheet put right imports its category and both items.</summary>
+        [Fact]
+        public void RefusedImportRowsAreNotSaved()
+        {
+            string LFileName = Path.Combine(FRoot, "fyxm.xls");
+            ExcelOpUtils.FileHook = AImport => LFileName;
+            try
+            {
+                GEPSFYXMZDFrame LFrame = Open<GEPSFYXMZDFrame>("MODULE.FYXMZD");
+                Braletor.GSP.WinForm.Actions.Action LImport = (Braletor.GSP.WinForm.Actions.Action)typeof(GEPSFYXMZDFrame)
+                    .GetField("acFYXMZDImport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                foreach (bool LRight in new[] { false, true })
+                {
+                    string[][] LRows = { new[] { "级别", "类型", "编码", "费用分类/费用项目", "备注" }, new[] { "1", "分类", "01", "管理费", "" },
+                        new[] { "", "项目", "0101", "差旅费", "" }, new[] { "", "项目", "0102", "办公费", "" } };
+                    C1XLBook LBook = new C1XLBook();
+                    int[] LOrder = LRight ? new[] { 0, 1, 2, 3 } : new[] { 0, 2, 3, 1 };
+                    for (int r = 0; r < 4; r++)
+                        for (int c = 0; c < 5; c++)
+                            LBook.Sheets[0][r, c].Value = LRows[LOrder[r]][c];
+                    LBook.Save(LFileName);
+                    if (LRight)
+                        LImport.Execute();
+                    else
+                        Assert.StartsWith("第2行的的费用项目找不到对应的费用分类", Assert.Throws<GEPSException>(() => LImport.Execute()).Message);
+                    Assert.Equal(LRight, LFrame.HasDataChanged());
+                    Assert.Equal(LRight ? 2 : 0, LFrame.smModule.TableByName("CB_FYXM").RecordCount);
+                    Assert.True(LFrame.Save(null));
+                }
+                LFrame.Dispose();
+                Restart();
+                LFrame = Open<GEPSFYXMZDFrame>("MODULE.FYXMZD");
+                IGSPTable LItems = LFrame.smModule.TableByName("CB_FYXM");
+                Assert.Equal(new[] { "差旅费:管理费", "办公费:管理费" }, Enumerable.Range(0, LItems.RecordCount).Select(i => LItems[i].GetAsString("MC") + ":" + LItems[i].GetMasterRecord("~FYFLID").GetAsString("MC")));
+                LFrame.Dispose();
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
             }
         }
     }

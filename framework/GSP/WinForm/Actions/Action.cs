@@ -173,12 +173,32 @@ namespace Braletor.GSP.WinForm.Actions
                 ExecuteTarget(this);
                 Successed = true;
             }
-            Executing?.Invoke(this, EventArgs.Empty);
+            try
+            {
+                Executing?.Invoke(this, EventArgs.Empty);
+            }
+            catch
+            {
+                DiscardOpenCommands();
+                throw;
+            }
             if (CheckOnClick)
                 Checked = LChecked;
             Successed = true;
             GSPDataEvents.Notify(this);
             return true;
+        }
+
+        /// <summary>A handler that failed leaves nothing it changed without logging it (its owner's models drop their
+        /// open commands: the rows of an import refused midway are not saved).</summary>
+        private void DiscardOpenCommands()
+        {
+            foreach (GSPComponent LComponent in GSPComponent.OwnedBy(Owner))
+            {
+                GSPModelProvider LModel = LComponent as GSPModelProvider;
+                if (LModel != null && LModel.Actived && LModel.ModelIntf.HasCommand())
+                    LModel.ModelIntf.DiscardCommand();
+            }
         }
 
         /// <summary>The action's own work (insert, delete, move...); nothing for a plain action.</summary>

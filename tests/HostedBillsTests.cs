@@ -122,7 +122,7 @@ namespace Braletor.GEPS.Tests
         private static string RowsOf(GEPSBillFrame AFrame, string ATable, string AFields, string AFilter = "")
         {
             return string.Join(",", AFrame.BizModel.TableByName(ATable, "").CreateRecordList(AFilter, null)
-                .Select(r => string.Join(" ", AFields.Split(' ').Select(f => r.GetAsString(f)))).OrderBy(x => x));
+                .Select(r => string.Join(" ", AFields.Split(' ').Select(f => r.EvalExpr(f).AsString))).OrderBy(x => x));
         }
 
         /// <summary>A receipt of 10 螺纹钢 at 4000 and 30 圆钢 at 450 (MODULE.CLRK, 选择字典材料), then an issue bill
@@ -275,6 +275,43 @@ namespace Braletor.GEPS.Tests
             LFrame = Open("MODULE.LSJXJSD");
             Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
             Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'LSJXSYD'"));
+        }
+
+        [Fact]
+        public void RiskAnalysisNumbersCategoriesAndTheirItems()
+        {
+            // MODULE.XMFXFX (项目风险分析, TGEPSXMFXFXDetailFrame): 增加风险分类 twice numbers 1, 2; on the first, 增加评估内容
+            // twice numbers its items 1, 2, and from an item a third item of the same category is 3
+            GEPSBillFrame LFrame = Open("MODULE.XMFXFX");
+            Braletor.GEPS.Business.Modules.XMFXFX.GEPSXMFXFXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.XMFXFX.GEPSXMFXFXDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Braletor.GSP.WinForm.Actions.Action LAdd = LPage.acAdd, LItem = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>()
+                .Single(a => a.Name == "acInsertChild");
+            IGSPRecord[] LCategories = new IGSPRecord[2];
+            for (int i = 0; i < 2; i++)
+            {
+                LAdd.Execute();
+                LCategories[i] = LPage.dsBillDetail.CurrentRecord;
+                LCategories[i].SetAsString("MC", i == 0 ? "技术风险" : "经济风险");
+            }
+            LPage.dsBillDetail.CurrentRecord = LCategories[0];
+            for (int i = 0; i < 2; i++)
+            {
+                LItem.Update();
+                LItem.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "评估" + i);
+                LPage.dsBillDetail.CurrentRecord = LCategories[0];
+            }
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("XM_FXFX_MX", "").CreateRecordList("MC = '评估1'", null).Single();
+            LItem.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "评估2");
+            string LTree = "技术风险 1 ,经济风险 2 ,评估0 1 技术风险,评估1 2 技术风险,评估2 3 技术风险";
+            Assert.Equal(LTree, RowsOf(LFrame, "XM_FXFX_MX", "MC XH ~XM_FXFX_MXPID.MC", "BillID = " + LBill));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.XMFXFX");
+            Assert.Equal(LTree, RowsOf(LFrame, "XM_FXFX_MX", "MC XH ~XM_FXFX_MXPID.MC", "BillID = " + LBill));
         }
 
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets

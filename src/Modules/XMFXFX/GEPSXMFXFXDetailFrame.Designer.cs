@@ -57,7 +57,7 @@ namespace Braletor.GEPS.Business.Modules.XMFXFX
         private void acAdd_BeforeInsert(object sender, Braletor.GSP.WinForm.Actions.Operators.TGSPDataSourceBeforeOperateEventArgs e)
         {
             Braletor.GSP.Core.IGSPRecord Record = ((GSPDBDataSource)dsBillDetail).CurrentRecord;
-            Braletor.GSP.Core.IGSPTable itable = BizDB.TableByName("XM_FXFX_MX").ExecuteSQL("select XH from XM_FXFX_MX where (XMFXFXID=" + Record.GetAsInteger("XMFXFXID") + ") and (XM_FXFX_MXPID=null) order by XH asc", false);
+            Braletor.GSP.Core.IGSPTable itable = BizDB.TableByName("XM_FXFX_MX").ExecuteSQL("select XH from XM_FXFX_MX where (XMFXFXID=" + CurrentBill.ID + ") and (XM_FXFX_MXPID=null) order by XH asc", false);
             if (itable.RecordCount != 0)
             {
                 Braletor.GSP.Core.IGSPRecord xy = itable.GetRecords(itable.RecordCount - 1);

@@ -598,6 +598,10 @@ HOSTED = {
     'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    # the project risk analysis (MODULE.XMFXFX): risk categories (no parent) and their assessment items, numbered (XH)
+    # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
+    'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
+    'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -636,6 +640,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]

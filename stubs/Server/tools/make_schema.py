@@ -392,6 +392,9 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
            'ZDYDJ': 'HTID:int'}  # ZDYDJ: the contract key MODULE.FBWDGL's config names (HTPKFieldName)
 # Fields a saved row must fill (the server refuses the save with the message src gives for a required field).
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
+# Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
+# organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only)
+CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID'}
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
@@ -601,6 +604,10 @@ HOSTED = {
     'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    # the project risk analysis (MODULE.XMFXFX): risk categories (no parent) and their assessment items, numbered (XH)
+    # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
+    'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
+    'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -639,6 +646,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]
@@ -781,6 +789,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             elif f.upper() not in (key.upper(), 'ID'):
                 ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
+            req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''

@@ -302,6 +302,8 @@ namespace Braletor.GSP.Core
             if (Firing)
                 foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
                     LHandler.OnAfterInsertRecord(LRecord);
+            if (Firing)
+                LRecord.Fill();
             if (OwnerModel != null)
                 OwnerModel.Notify(this, LRecord);
         }
@@ -325,6 +327,11 @@ namespace Braletor.GSP.Core
             if (Firing)
                 foreach (IGSPAfterDeleteRecordEvent LHandler in new List<IGSPAfterDeleteRecordEvent>(TableSchema.AfterDeleteEventList))
                     LHandler.OnAfterDeleteRecord(LRecord);
+            foreach (IGSPForeignKeyFieldSchema LKey in TableSchema.DirectDetailTableForeignKeys)
+                if (((GSPFieldSchema)LKey).CascadeDelete) // the detail records it owns go with it
+                    foreach (GSPMemRecord LDetail in new List<GSPMemRecord>(((GSPTableSchema)LKey.TableSchema).Table.RecordArray()))
+                        if (LDetail.Attached && !LDetail.GetIsNull(LKey.FieldName) && LDetail.GetAsInteger(LKey.FieldName) == LRecord.ID)
+                            LDetail.Delete();
             if (OwnerModel != null)
                 OwnerModel.Notify(this, null);
         }

@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX',  # the tickets' contract lines (their material)
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger)
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
@@ -204,6 +204,7 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
            'Modules/LSJXJSD'),
           ('MODULE.SHDBJSD', '审核定标结算单', 'CL_SHDBJSD', 'CL_SHDBJSD_DJMX;CL_SHDBJSD_CLMX;CL_SHDBJSD_SHFJF;CL_SHXP;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD;CB_CBKMZD',
            'Modules/JSD/SHDB'),
+          ('MODULE.XMFXFX', '项目风险分析', 'XM_FXFX', 'XM_FXFX_MX', 'Modules/XMFXFX'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -307,6 +307,10 @@ EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
+# an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
+# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -431,6 +435,7 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
 DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
@@ -604,6 +609,10 @@ HOSTED = {
     'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    # the project risk analysis (MODULE.XMFXFX): risk categories (no parent) and their assessment items, numbered (XH)
+    # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
+    'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
+    'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -642,6 +651,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]

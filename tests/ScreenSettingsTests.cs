@@ -59,6 +59,32 @@ namespace Braletor.GEPS.Tests
                 .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
         }
 
+        [Fact]
+        public void CostLedgerCarryForwardPageShowsItsRows()
+        {
+            // A ledger of 2026/12 with two carry-forward rows (61: 300, 62: 500): 结转 shows them; 删除成本科目 on the first.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9301 }, { "DJLX", "CBZ" }, { "ModuleCode", "MODULE.CBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9300 }, { "DJID", 9301 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_JZMX").Inserts.AddRange(new[] { new ServerRow { { "CBZJZMXID", 9302 }, { "BillID", 9300 }, { "CBKMID", 61 }, { "JE", 300.0 } },
+                new ServerRow { { "CBZJZMXID", 9303 }, { "BillID", 9300 }, { "CBKMID", 62 }, { "JE", 500.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.CBZ");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9300);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_JZDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
+            Assert.Equal("9302:材料费:300;9303:人工费:500", string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsInteger("CBZJZMXID") + ":" + LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("JE")).OrderBy(t => t)));
+            LPage.dsData.CurrentRecord = LRows.Locate("CBZJZMXID", 9302);
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDelete").Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("9303/62/500", Rows("CB_CBZ_JZMX", "CBZJZMXID,CBKMID,JE"));
+        }
+
         /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>
         private static string[] GridTitles(System.Windows.Forms.Control AFrame)
         {

@@ -283,6 +283,9 @@ HAND = OrderedDict([
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
                       ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None)]),
+    # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
+    ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),
     # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),

@@ -89,6 +89,7 @@ EXTRA = {
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
+    'CB_CBZ_JZMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',  # the carry-forward rows (GEPSCBZFrame.InitMXData: JZMX)
     'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
     'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',

@@ -1072,6 +1072,61 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PriceAdjustmentTakesTheSettledReceiptRows()
+        {
+            // MODULE.CLRK: 10 螺纹钢 at 4000, 30 圆钢 at 450; MODULE.CLCGJSD settles them on 2026-11-20, 螺纹钢 at 4100.
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            int LReceipt = LReceipts.NewBill().ID;
+            Pick(LLines, "选择字典材料", 21, 22);
+            IGSPRecord[] LRows = Rows(LLines).OrderBy(r => r.GetAsInteger("CLID")).ToArray();
+            LRows[0].SetAsFloat("SL", 10);
+            LRows[0].SetAsFloat("DJ", 4000);
+            LRows[1].SetAsFloat("SL", 30);
+            LRows[1].SetAsFloat("DJ", 450);
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            LSettlements.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+            Pick(Page<PurchaseSettlementBillDetailFrame>(LSettlements), "选择单据", LReceipt);
+            LSettlements.BizModel.TableByName("CL_CGJSD_CLMX", "").Locate("CLID", 21).SetAsFloat("BZRKDJ", 4100);
+            LSettlements.LogCommand();
+            Assert.True(LSettlements.Save(null));
+
+            // MODULE.CLJGDCD: 新增 on the settlement gives a bill of its settled receipt rows (单据明细), read back after a restart;
+            // an adjustment date before the settlement's is refused.
+            GEPSBillFrame LFrame = Open("MODULE.CLJGDCD");
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSSelectDetailFrame LPick = ((GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame;
+                LPick.dsData.CurrentRecord = LPick.GetSourceRecords()[0];
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Braletor.GSP.WinForm.Actions.Action LNew = GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewJSD");
+                LNew.Update();
+                LNew.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Restart();
+            LFrame = Open("MODULE.CLJGDCD");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            Assert.Equal(new[] { "圆钢 30 450 450", "螺纹钢 10 4000 4100" }, Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i])
+                .Select(r => string.Join(" ", new[] { "~CLID.MC", "~RKDMXID.SL", "~RKDMXID.DJ", "SJDJ" }.Select(f => r.EvalExpr(f).AsString))).OrderBy(t => t, StringComparer.Ordinal));
+            string LMessage = null;
+            MsgBox.Hook = (c, t, b, i) => { LMessage = t; return DialogResult.OK; };
+            LFrame.CurrentBill.DataRecord.SetAsFloat("TCRQ", new DateTime(2026, 11, 10).ToOADate());
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(null));
+            Assert.Equal("调差日期不能小于结算日期", LMessage);
+        }
+
+        [Fact]
         public void PurchaseSettlementPicksAReceiptAndSettlesItsRows()
         {
             // MODULE.CLRK: a receipt of 10 螺纹钢 at 4000 and 30 圆钢 at 450.

@@ -72,6 +72,7 @@ for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF'):  # the qua
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
+MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, materials and settlement its lines and date read
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)

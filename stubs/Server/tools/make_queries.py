@@ -388,6 +388,12 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # A price adjustment of the settlement CGJSDID (GEPSCLJGTCDFrame.InitDetailData): its batches' receipt rows at the price
+    # the settlement settles them; 统一新增 (BatchInsert): the organisation's settlements with no adjustment yet.
+    ('MODULE.CLJGDCD.InitNewData', [('JZDJ', None, 'select ZKMXID as RKDMXID, ~CGJSDCLMXID.CLID as CLID, ~CGJSDCLMXID.BZRKDJ as SJDJ from CL_CGJSD_PCMX '
+                                     'where ~CGJSDCLMXID.BillID = @CGJSDID', None)]),
+    ('MODULE.CLJGDCD.BatchInsert', [('QueryResult', None, 'select CGJSDID, DJID, JSRQ, ~DJID.BZRID as BZRID from CL_CGJSD where '
+                                     '(~DJID.BZJGID = @OrgID) and not CL_JGTCD.JGTCDID[CGJSDID = ?CGJSDID].Exist', None)]),
     # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
     # quantities are kept by no plan here).
     ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '

@@ -305,6 +305,11 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a price adjustment's lines (GEPSCLJGTCDFrame.InitDetailData copies them from JZDJ, the settled receipt rows; its 单据明细
+# page lists them by BillID) and the settlement date its save check compares the adjustment date with
+EXTRA['JZDJ'] = 'RKDMXID:int:CL_RKD_MX ZRZCDMXID:int SJDJ:float CLID:int:CL_CLZD BZ'
+EXTRA['CL_JGTCD_MX'] = EXTRA['JZDJ'] + ' CLJGTCDID:int BillID:int:CL_JGTCD'
+FORMULA['CL_JGTCD'] = {'JSRQ': '~CGJSDID.JSRQ'}
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row

@@ -314,6 +314,57 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LTree, RowsOf(LFrame, "XM_FXFX_MX", "MC XH ~XM_FXFX_MXPID.MC", "BillID = " + LBill));
         }
 
+        [Fact]
+        public void BackgroundSurveyCopiesTheOwnerToTheCustomerDirectory()
+        {
+            // MODULE.XMBJQKDC (项目背景情况调查): the owner's particulars on 业主基本情况 (the bill's record), saved; 同步到客户名录
+            // adds the owner to the customer directory (HZDWModuleCode: MODULE.GYSWithLB) under the category 客户
+            GEPSBillFrame LFrame = Open("MODULE.XMBJQKDC");
+            Braletor.GEPS.Business.Modules.XMBJQKDC.GEPSXMBJQKDCYZQKDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.XMBJQKDC.GEPSXMBJQKDCYZQKDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            foreach (string LPair in new[] { "DWBM=K001", "DWMC=丁置业公司", "FRDB=张三", "LXDH=0571-1234567", "JSDWQYXZ=民营" })
+                LBill.SetAsString(LPair.Split('=')[0], LPair.Split('=')[1]);
+            LBill.SetAsInteger("HZDWLBID", 444);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            LPage.grgDetail.CurrentCell = LPage.grgDetail[1, 0];  // a cell of the owner's record
+            Braletor.GSP.WinForm.Actions.Action LSync = ActionOf(LPage, "同步到客户名录");
+            LSync.Update();
+            Assert.True(LSync.Enabled);
+            LSync.Execute();
+            Assert.Equal("已同步到客户名录", LAsked);
+            Restart();
+            LFrame = Open("MODULE.XMBJQKDC");
+            Assert.Equal("K001 丁置业公司 张三 444", RowsOf(LFrame, "XM_BJQKDC", "DWBM DWMC FRDB HZDWLBID"));
+            ServerRow LOwner = GEPSServiceAgent.Server.LoadTable("HZDW").Rows.Single(r => "丁置业公司".Equals(r.Get("MC")));
+            Assert.Equal("K001 张三 民营", string.Join(" ", new[] { "BM", "FZR", "QYXZ" }.Select(f => LOwner.Get(f))));
+            Assert.Equal(444, GEPSServiceAgent.Server.LoadTable("HZDW_LB").Rows.Single(r => LOwner.Get("HZDWID").Equals(r.Get("HZDWID"))).Get("HZDWLBID"));
+        }
+
+        [Fact]
+        public void LeaseRequestPicksDictionaryMachinesAndANewLeaseModeClearsTheLessor()
+        {
+            // MODULE.JXZLSQ (租赁申请单, TGEPSJXZLSQDetailFrame): 选择字典机械设备 (TGEPSJXMultiSelectEditor) picks two machines;
+            // a line's lessor goes when its lease mode changes
+            GEPSBillFrame LFrame = Open("MODULE.JXZLSQ");
+            Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Pick(LPage, "选择字典机械设备", r => "", 72, 73);
+            IGSPRecord LCrane = LFrame.BizModel.TableByName("JX_ZLSQ_MX", "").CreateRecordList("JXID = 72", null).Single();
+            LCrane.SetAsFloat("SL", 1);
+            LCrane.SetAsInteger("ZLDWID", 51);
+            LCrane.SetAsInteger("ZLFS", 1);
+            Assert.True(LCrane.GetIsNull("ZLDWID"));
+            LCrane.SetAsInteger("ZLDWID", 52);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.JXZLSQ");
+            Assert.Equal("72 1 52,73  ", RowsOf(LFrame, "JX_ZLSQ_MX", "JXID SL ZLDWID", "BillID = " + LBill));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

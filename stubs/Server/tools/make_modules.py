@@ -205,6 +205,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.SHDBJSD', '审核定标结算单', 'CL_SHDBJSD', 'CL_SHDBJSD_DJMX;CL_SHDBJSD_CLMX;CL_SHDBJSD_SHFJF;CL_SHXP;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD;CB_CBKMZD',
            'Modules/JSD/SHDB'),
           ('MODULE.XMFXFX', '项目风险分析', 'XM_FXFX', 'XM_FXFX_MX', 'Modules/XMFXFX'),
+          ('MODULE.XMBJQKDC', '项目背景情况调查', 'XM_BJQKDC', 'ZY_HZDWLBZD', 'Modules/XMBJQKDC'),
+          ('MODULE.JXZLSQ', '租赁申请单', 'JX_ZLSQ', 'JX_ZLSQ_MX;JX_JXZD;HZDW', 'Modules/JXZLSQ'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -608,6 +608,14 @@ HOSTED = {
     # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
     'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
     'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
+    # the project background survey (MODULE.XMBJQKDC): the owner's particulars its 业主基本情况 page shows and 同步到客户名录
+    # copies to a customer (GEPSXMBJQKDCYZQKDetailFrame: DWBM, DWMC, FRDB, LXDH, ZCZJ, GSGM, JSDWQYXZ; the category HZDWLBID)
+    'XM_BJQKDC': ('XMBJQKDCID', None, 'DJID:int DWMC:string DWBM:string FRDB:string LXDH:string ZCZJ:string GSGM:string JSDWQYXZ:string '
+                  'HZDWLBID:int ZCDID:int', '', None),
+    # the lease request (MODULE.JXZLSQ): its machine lines (GEPSJXZLSQDetailFrame: a new lease mode ZLFS clears the lessor ZLDWID);
+    # quantity, dates and remark chosen here
+    'JX_ZLSQ': ('ZLSQID', None, 'DJID:int', '', None),
+    'JX_ZLSQ_MX': ('ZLSQMXID', None, 'BillID:int ZLSQID:int JXID:int SL:float ZLFS:int ZLDWID:int JCRQ:date CCRQ:date BZ:string', '', 'JX_ZLSQ'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -646,6 +654,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])

@@ -307,6 +307,10 @@ EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
+# an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
+# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -431,6 +435,7 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
 DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
@@ -445,6 +450,10 @@ FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
 FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
+# the price guide's entries, subcontract items and price rows by name (names chosen here: src reads none; the pages' grids show them)
+for _t, _f in (('FB_JGZD', ' BM:string MC:string DW:string'), ('FB_JGZD_XMMX', ' BM:string MC:string DW:string'), ('FB_JGZD_JGMX', ' MC:string DW:string')):
+    EXTRA[_t] += _f
+EXTRA['FB_JGZD_XMJGMX'] += ' DJ:float SL:float'  # an item's price and quantity of a price row (GEPSFBJGZDSyncStrategy.DoUpdateXMJGMXRecord)
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)

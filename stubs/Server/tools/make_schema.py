@@ -455,6 +455,10 @@ FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
 FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
+# the price guide's entries, subcontract items and price rows by name (names chosen here: src reads none; the pages' grids show them)
+for _t, _f in (('FB_JGZD', ' BM:string MC:string DW:string'), ('FB_JGZD_XMMX', ' BM:string MC:string DW:string'), ('FB_JGZD_JGMX', ' MC:string DW:string')):
+    EXTRA[_t] += _f
+EXTRA['FB_JGZD_XMJGMX'] += ' DJ:float SL:float'  # an item's price and quantity of a price row (GEPSFBJGZDSyncStrategy.DoUpdateXMJGMXRecord)
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -618,6 +622,14 @@ HOSTED = {
     # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
     'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
     'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
+    # the project background survey (MODULE.XMBJQKDC): the owner's particulars its 业主基本情况 page shows and 同步到客户名录
+    # copies to a customer (GEPSXMBJQKDCYZQKDetailFrame: DWBM, DWMC, FRDB, LXDH, ZCZJ, GSGM, JSDWQYXZ; the category HZDWLBID)
+    'XM_BJQKDC': ('XMBJQKDCID', None, 'DJID:int DWMC:string DWBM:string FRDB:string LXDH:string ZCZJ:string GSGM:string JSDWQYXZ:string '
+                  'HZDWLBID:int ZCDID:int', '', None),
+    # the lease request (MODULE.JXZLSQ): its machine lines (GEPSJXZLSQDetailFrame: a new lease mode ZLFS clears the lessor ZLDWID);
+    # quantity, dates and remark chosen here
+    'JX_ZLSQ': ('ZLSQID', None, 'DJID:int', '', None),
+    'JX_ZLSQ_MX': ('ZLSQMXID', None, 'BillID:int ZLSQID:int JXID:int SL:float ZLFS:int ZLDWID:int JCRQ:date CCRQ:date BZ:string', '', 'JX_ZLSQ'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -656,6 +668,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])

@@ -72,6 +72,7 @@ for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF'):  # the qua
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)
+MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, materials and settlement its lines and date read
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
@@ -205,6 +206,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.SHDBJSD', '审核定标结算单', 'CL_SHDBJSD', 'CL_SHDBJSD_DJMX;CL_SHDBJSD_CLMX;CL_SHDBJSD_SHFJF;CL_SHXP;CL_SHHT_MX;CL_CLZD;CL_SHFJFZD;CB_CBKMZD',
            'Modules/JSD/SHDB'),
           ('MODULE.XMFXFX', '项目风险分析', 'XM_FXFX', 'XM_FXFX_MX', 'Modules/XMFXFX'),
+          ('MODULE.XMBJQKDC', '项目背景情况调查', 'XM_BJQKDC', 'ZY_HZDWLBZD', 'Modules/XMBJQKDC'),
+          ('MODULE.JXZLSQ', '租赁申请单', 'JX_ZLSQ', 'JX_ZLSQ_MX;JX_JXZD;HZDW', 'Modules/JXZLSQ'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -283,6 +283,9 @@ HAND = OrderedDict([
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
                       ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None)]),
+    # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
+    ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),
     # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
@@ -388,6 +391,12 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # A price adjustment of the settlement CGJSDID (GEPSCLJGTCDFrame.InitDetailData): its batches' receipt rows at the price
+    # the settlement settles them; 统一新增 (BatchInsert): the organisation's settlements with no adjustment yet.
+    ('MODULE.CLJGDCD.InitNewData', [('JZDJ', None, 'select ZKMXID as RKDMXID, ~CGJSDCLMXID.CLID as CLID, ~CGJSDCLMXID.BZRKDJ as SJDJ from CL_CGJSD_PCMX '
+                                     'where ~CGJSDCLMXID.BillID = @CGJSDID', None)]),
+    ('MODULE.CLJGDCD.BatchInsert', [('QueryResult', None, 'select CGJSDID, DJID, JSRQ, ~DJID.BZRID as BZRID from CL_CGJSD where '
+                                     '(~DJID.BZJGID = @OrgID) and not CL_JGTCD.JGTCDID[CGJSDID = ?CGJSDID].Exist', None)]),
     # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
     # quantities are kept by no plan here).
     ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
@@ -683,6 +692,10 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
+# posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
+HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \
+    + [(t, None, 'False', None) for t in ('HZDW', 'DJ', 'CL_CLZD', 'CL_DWHSZD', 'CL_JGTCD_MX')]
 # The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
 HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
     + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]

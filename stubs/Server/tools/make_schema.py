@@ -89,6 +89,7 @@ EXTRA = {
     'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
+    'CB_CBZ_JZMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',  # the carry-forward rows (GEPSCBZFrame.InitMXData: JZMX)
     'CB_CBZ_MX': 'BillID:int:CB_CBZ CBZID:int:CB_CBZ CBKMID HSDXID JE:float BL:float BZSL:float JLDW:string',
     'CBKMZD_IsNotZero': 'CBKMID IsNotZero:bool',
     'CL_CLLBZD': 'CurOrgVisible:bool ChildOrgVisible:bool',
@@ -305,8 +306,17 @@ EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
+# a price adjustment's lines (GEPSCLJGTCDFrame.InitDetailData copies them from JZDJ, the settled receipt rows; its 单据明细
+# page lists them by BillID) and the settlement date its save check compares the adjustment date with
+EXTRA['JZDJ'] = 'RKDMXID:int:CL_RKD_MX ZRZCDMXID:int SJDJ:float CLID:int:CL_CLZD BZ'
+EXTRA['CL_JGTCD_MX'] = EXTRA['JZDJ'] + ' CLJGTCDID:int BillID:int:CL_JGTCD'
+FORMULA['CL_JGTCD'] = {'JSRQ': '~CGJSDID.JSRQ'}
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
+# an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
+# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
 # what the settlement's sync (PurchaseSettlementBillDetailFrame.SynPCCLMX/SynHZCLMX) writes: a line's price, a batch's open
@@ -431,6 +441,7 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # What a new row's field starts with: a day sheet is the month's (GEPSJXRTJBFrame.OnBeforeInsertBill moves only YF,
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'}}
+DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
 DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
@@ -445,6 +456,10 @@ FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
 FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}
+# the price guide's entries, subcontract items and price rows by name (names chosen here: src reads none; the pages' grids show them)
+for _t, _f in (('FB_JGZD', ' BM:string MC:string DW:string'), ('FB_JGZD_XMMX', ' BM:string MC:string DW:string'), ('FB_JGZD_JGMX', ' MC:string DW:string')):
+    EXTRA[_t] += _f
+EXTRA['FB_JGZD_XMJGMX'] += ' DJ:float SL:float'  # an item's price and quantity of a price row (GEPSFBJGZDSyncStrategy.DoUpdateXMJGMXRecord)
 FORMULAS.update({'FB_JGZD': {'NeedCopy': _JGZD_COPY}, 'FB_JGZD_XMMX': {'NeedCopy': '~FBJGID.NeedCopy'},
                  'FB_JGZD_JGMX': {'NeedCopy': '~FBJGID.NeedCopy'}, 'FB_JGZD_XMJGMX': {'NeedCopy': '~XMMXID.NeedCopy'}})
 FORMULAS.update(FORMULA)
@@ -604,6 +619,18 @@ HOSTED = {
     'CL_SHDBJSD_DJMX': (None, None, 'BillID:int SHDBJSDID:int SHXPID:int', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_CLMX': (None, None, 'BillID:int SHDBJSDID:int CLID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
     'CL_SHDBJSD_SHFJF': ('SHDBJSDSHFJFID', None, 'BillID:int SHDBJSDID:int SHFJFID:int CBKMID:int HTDJ:float JSDJ:float TJSL:float JSSL:float', '', 'CL_SHDBJSD'),
+    # the project risk analysis (MODULE.XMFXFX): risk categories (no parent) and their assessment items, numbered (XH)
+    # under their parent; PID is the parent as the page's views filter it; MC, FXDJ (risk level) and CS (measures) chosen here
+    'XM_FXFX': ('XMFXFXID', None, 'DJID:int', '', None),
+    'XM_FXFX_MX': ('XM_FXFX_MXID', 'XM_FXFX_MXPID', 'BillID:int XMFXFXID:int XM_FXFX_MXPID:int XH:int PID:int MC:string FXDJ:string CS:string', 'FXFXMXID', 'XM_FXFX'),
+    # the project background survey (MODULE.XMBJQKDC): the owner's particulars its 业主基本情况 page shows and 同步到客户名录
+    # copies to a customer (GEPSXMBJQKDCYZQKDetailFrame: DWBM, DWMC, FRDB, LXDH, ZCZJ, GSGM, JSDWQYXZ; the category HZDWLBID)
+    'XM_BJQKDC': ('XMBJQKDCID', None, 'DJID:int DWMC:string DWBM:string FRDB:string LXDH:string ZCZJ:string GSGM:string JSDWQYXZ:string '
+                  'HZDWLBID:int ZCDID:int', '', None),
+    # the lease request (MODULE.JXZLSQ): its machine lines (GEPSJXZLSQDetailFrame: a new lease mode ZLFS clears the lessor ZLDWID);
+    # quantity, dates and remark chosen here
+    'JX_ZLSQ': ('ZLSQID', None, 'DJID:int', '', None),
+    'JX_ZLSQ_MX': ('ZLSQMXID', None, 'BillID:int ZLSQID:int JXID:int SL:float ZLFS:int ZLDWID:int JCRQ:date CCRQ:date BZ:string', '', 'JX_ZLSQ'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -642,6 +669,8 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
+FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
     fs = [tuple(x.split(':')) for x in spec.split()]

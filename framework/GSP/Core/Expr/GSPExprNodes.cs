@@ -165,6 +165,8 @@ namespace Braletor.GSP.Core
                     }
             }
             object R = Right.Eval(AEnv);
+            if (!AEnv.Sql && (L == null) != (R == null) && (L ?? R) as string == "")
+                L = R = ""; // outside SQL an empty text field reads as '' (GEPSCLExcelImportHelper: GGXH='' finds a material with no spec)
             switch (Op)
             {
                 case "=": return (!AEnv.Sql || L != null && R != null) && GSPExprValues.Equal(L, R);

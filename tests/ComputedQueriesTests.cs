@@ -255,7 +255,8 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.Save(null));
                 GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
                 LGeneral.ReloadMirrorModel();
-                Assert.Equal(new[] { 61, 63, 611 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
+                Assert.Equal(new[] { "611:1200", "61:1200", "63:800" }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE"))
+                    .OrderBy(t => t, StringComparer.Ordinal));
             }
         }
 

@@ -373,6 +373,9 @@ namespace Braletor.GEPS.Tests
                 LParts.Append(LPart);
                 LPart.SetAsFloat("JE", 300);
                 Assert.True(LFrame.Save(null), LMessages);
+                // 分摊明细 lists the allocation's subjects with their amounts
+                GEPSSRFTDDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single();
+                Assert.Equal(new[] { "61:500", "62:300" }, LPage.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
             }
             finally
             {

@@ -542,6 +542,15 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
                                                                      'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
+# The accounting ledgers' 总账 (GEPSHSTZFrame's GEPSHSTZBillMirrorGridDetailFrame on CB_CBKMZD: Mirror.smi) and the income
+# allocation's 分摊明细 (GEPSSRFTDDetailFrame): each subject with the sum of the bill's lines of it or under it, those with
+# amounts marked (CBKMZD_IsNotZero, the pages' filter); the allocation's lines and parts as the shared definition gives them.
+def km_mirror(t):
+    return [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, %s.JE[%s].Sum as JE from CB_CBKMZD' % (t, MIRROR_KM), None),
+            ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None)]
+for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
+    HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
+HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
 # The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '

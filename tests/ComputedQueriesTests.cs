@@ -294,6 +294,37 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ConsumedMaterialLedgerTakesTheMonthsIssueBills()
+        {
+            // Two November issue bills of org 3 (21: 5 at 4000 and 23: 12 at 450 on 材料费; 22: 3 at 3800 on 人工费): the
+            // leased-machine ledger takes neither, the consumed-material ledger both (its lines to apportion) and books them
+            // (DJ.CBZJZBZ, which makes the issue bill's 成本科目 read-only: GEPSCLCKCBKMGJReadOnlyRuleHandler).
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLCKD" }, { "ModuleCode", "MODULE.CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "CLCKD" }, { "ModuleCode", "MODULE.CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("CL_CKD", new ServerRow { { "CKDID", 900011 }, { "DJID", 900001 } }, new ServerRow { { "CKDID", 900012 }, { "DJID", 900002 } });
+            Store("CL_CKD_MX", new ServerRow { { "CKDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "CKSL", 5.0 }, { "DJ", 4000.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "CKDMXID", 900022 }, { "BillID", 900011 }, { "CLID", 23 }, { "CKSL", 12.0 }, { "DJ", 450.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "CKDMXID", 900023 }, { "BillID", 900012 }, { "CLID", 22 }, { "CKSL", 3.0 }, { "DJ", 3800.0 }, { "CBKMID", 62 } });
+            Func<GEPSCBZFrame, string> LLines = f => string.Join(" ", f.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + f.CurrentBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZLJXCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("", LLines(LFrame));
+                LFrame.Delete();
+            }
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("61:17:25400 62:3:11400", LLines(LFrame));
+            }
+            Assert.Equal(new[] { 900001, 900002 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

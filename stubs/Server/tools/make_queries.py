@@ -121,6 +121,12 @@ def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF an
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
 def cb_org(p):  # the same, of the ledger's organisation
     return '%s and (%sBZJGID = @ContextOrgID)' % (cb_month(p), p)
+# The bills' cost lines a cost ledger takes: table, key, path to the bill (DJ), quantity, amount, the ledger kind (BizType)
+# that takes them besides the plain and amortised ledgers.
+CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'JE', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
+          ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ')]
+def cb_kind(k):
+    return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
@@ -245,16 +251,17 @@ HAND = OrderedDict([
     ('Module.CKZJJH', CKZJJH),
     ('MODULE.ZJJH.FGFXX', FGFXX),
     ('Module.GCJS.SumData', GCJS_SUM),
-    # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
-    # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
-    # one as DTMX (to apportion); and the cost items.
-    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
-                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_org(''), None),
+    # A new cost bill of the month NF/YF: the organisation's bills of the month not yet in a cost bill that hold cost lines
+    # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP and issue lines CL_CKD_MX, the
+    # leased-machine ledger the machine entry fees JX_JCD_FYMX; the plain and amortised ledgers every one), their lines by
+    # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
+                                     '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)].Exist)' % (cb_kind(k), t, key, p) for t, key, p, q, je, k in CB_SRC)), None),
                                 ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_org('~DJID.'), None),
-                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
-                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_org('~DJID.'), cb_org('~JCDID.~DJID.')), None),
+                                 '(HSDXID is not null) and %s and %s group by CBKMID, HSDXID' % (cb_org('~DJID.'), cb_kind('XHCLCBZ')), None),
+                                ('DTMX', 'CB_CBZ_DTMX', ' union all '.join('select CBKMID, Sum(%s) as BZSL, Sum(%s) as JE from %s where (CBKMID is not null) and %s%s '
+                                 'and %s group by CBKMID' % (q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k))
+                                 for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),

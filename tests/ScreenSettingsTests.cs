@@ -85,6 +85,42 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("9303/62/500", Rows("CB_CBZ_JZMX", "CBZJZMXID,CBKMID,JE"));
         }
 
+        /// <summary>Runs the page action named AAction of the first page of module AModuleCode with a row of its own; returns
+        /// the price platform it opened (its rows as "name:price:type") and closes it.</summary>
+        private static string PricePlatformOf(string AModuleCode, string AAction)
+        {
+            GEPSBillFrame LFrame = Open(AModuleCode);
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            var LAction = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction);
+            LAction.Update();
+            Assert.True(LAction.Enabled);
+            LAction.Execute();
+            System.Windows.Forms.Form LForm = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+            var LPlatform = LForm.Controls.OfType<Braletor.GEPS.Business.Modules.GEPSWebModuleFrame>().Single();
+            IGSPTable LRows = LPlatform.BizModel.TableByName("JGPT", "");
+            string LResult = LPlatform.ModuleCode + " " + string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("DJ") + ":" + LRows[i].GetAsInteger("JGLX")).OrderBy(t => t));
+            LForm.Close();
+            LFrame.Dispose();
+            return LResult;
+        }
+
+        [Fact]
+        public void PricePagesOpenThePricePlatforms()
+        {
+            // Two receipt prices of materials and two rental prices of machines of the lease contracts.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_RKD_MX").Inserts.AddRange(new[] { new ServerRow { { "RKDMXID", 9401 }, { "CLID", 21 }, { "DJ", 4200.0 } },
+                new ServerRow { { "RKDMXID", 9402 }, { "CLID", 23 }, { "DJ", 520.0 } }, new ServerRow { { "RKDMXID", 9403 }, { "CLID", 22 } } });
+            LData.Table("JX_ZLHT_MX").Inserts.AddRange(new[] { new ServerRow { { "ZLHTMXID", 9411 }, { "JXID", 73 }, { "ZLDJ", 1500.0 } },
+                new ServerRow { { "ZLHTMXID", 9412 }, { "JXID", 73 }, { "ZLDJ", 1450.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Assert.Equal("MODULE.CLJGPT 普通硅酸盐水泥:520:0;螺纹钢:4200:0", PricePlatformOf("MODULE.CLCGJH", "acBrowseJGPT"));
+            Assert.Equal("MODULE.JXJGPT 汽车起重机:1450:1;汽车起重机:1500:1", PricePlatformOf("MODULE.JXGZSQ", "acCKJGPT"));
+        }
+
         /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>
         private static string[] GridTitles(System.Windows.Forms.Control AFrame)
         {

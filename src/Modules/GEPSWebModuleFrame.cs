@@ -30,7 +30,7 @@ namespace Braletor.GEPS.Business.Modules
             GSPViewProviderItem LItem = new GSPViewProviderItem { Name = "vpiPage", ViewProvider = tblPage, Filter = "" };
             dsPage.ViewProviders.Insert(0, LItem);
             LItem.Owner = dsPage.ViewProviders;
-            ggPage = new GEPSGrid { Name = "ggPage", Owner = this, DataSource = dsPage, Dock = DockStyle.Fill };
+            ggPage = new GEPSGrid { Name = "ggPage", Owner = this, DataSource = dsPage, Dock = DockStyle.Fill, PersistentValue = "Page.GSF" };
             ggPage.DoubleClick += (s, e) => ViewCurrentDetail();
             txtUrl = new TextBox { Name = "txtUrl", Dock = DockStyle.Top, ReadOnly = true, BorderStyle = BorderStyle.FixedSingle };
             Controls.Add(ggPage);

@@ -229,6 +229,10 @@ WEB = [('MODULE.CKCBZHSDJ', '成本账核算单据'),  # GEPSCBZFrame.acCKHSDJ, 
        ('MODULE.CKSJHSDJ', '实际成本核算单据')]  # GEPSSJCBHSTZFrame / GEPSYSHSTZFrame 查看全部核算单据
 for code, name in WEB:
     rows.append((code, name, 'TGEPSWebModuleFrame', '', '', 'Web', 'HSTZ', 'Modules/HSTZ'))
+# The price platforms the material and machine pages open first (CLCGJH/CLZLJH 查看物资价格平台: MODULE.CLJGPT; JXGZSQ/JXZLSQ
+# 查看机械设备价格平台: MODULE.JXJGPT), query pages over the prices (queries of the same names).
+for code, name in (('MODULE.CLJGPT', '物资价格平台'), ('MODULE.JXJGPT', '机械设备价格平台')):
+    rows.append((code, name, 'TGEPSWebModuleFrame', '', '', 'Web', 'JGPT', 'Modules'))
 for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 

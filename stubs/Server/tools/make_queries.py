@@ -563,6 +563,12 @@ HAND['Module.JDJH.QueryRelationData'] = [('Result', None, ' union all '.join(
     "select RWID, ~RWID.XSWBS as XSWBS, ~RWID.MC as RWMC, '%s' as MKMC, %sDJBH as DJBH from %s where RWID in [@JDIDs]" % a for a in (
         ('出库单', '~DJID.', 'CL_CKD'), ('材料部件计划', '~BillID.~DJID.', 'CL_JDJH_MX'), ('材料需要计划', '~DJID.', 'CL_XYJH_MX'),
         ('商混小票模块', '~DJID.', 'CL_SHXP'))), None)]
+# The price platforms: the materials' prices of the receipts (with the receipt's date and the purchase contract's supplier),
+# the machines' rental prices of the lease contracts (with the contract's date and lessor); JGLX the price type (GEPSPriceType).
+HAND['MODULE.CLJGPT'] = [('JGPT', None, 'select RKDMXID, ~CLID.BM as BM, ~CLID.MC as MC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DJ, '
+                          '~BillID.~DJID.BZRQ as RQ, ~BillID.~CGHTID.~HTID.~YFID.MC as GYSMC, 0 as JGLX from CL_RKD_MX where DJ is not null', None)]
+HAND['MODULE.JXJGPT'] = [('JGPT', None, 'select ZLHTMXID, ~JXID.BM as BM, ~JXID.MC as MC, ~JXID.GGXH as GGXH, ~JXID.JLDW as JLDW, ZLDJ as DJ, '
+                          '~BillID.~DJID.BZRQ as RQ, ~BillID.~HTID.~YFID.MC as GYSMC, 1 as JGLX from JX_ZLHT_MX where ZLDJ is not null', None)]
 # The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
 HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
     (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GSP.WinForm;
@@ -61,14 +62,18 @@ namespace Braletor.GEPS.ClientFramework.Report
             SubModel = ASubModel;
         }
 
-        /// <summary>Writes every grid (visible columns, shown rows, after a title row) to a sheet of AFileName.</summary>
+        /// <summary>Writes every grid (visible columns, shown rows, after a title row) to a sheet of AFileName, named by its
+        /// caption (numbered when another grid has it).</summary>
         public void Export(string AFileName)
         {
             C1XLBook LBook = new C1XLBook();
             for (int g = 0; g < Grids.Count; g++)
             {
                 XLSheet LSheet = g == 0 ? LBook.Sheets[0] : LBook.Sheets.Add();
-                LSheet.Name = Grids[g].Caption;
+                string LName = Grids[g].Caption;
+                for (int n = 2; LBook.Sheets.Any(LOther => LOther != LSheet && string.Equals(LOther.Name, LName, System.StringComparison.OrdinalIgnoreCase)); n++)
+                    LName = Grids[g].Caption + "(" + n + ")"; // two pages' grids of one name (ZLZZCLCCD's 出场汇总, 报损汇总)
+                LSheet.Name = LName;
                 GSPDBGrid LGrid = Grids[g].Grid;
                 int LCol = 0;
                 for (int c = 0; c < LGrid.ColumnCount; c++)

@@ -4,6 +4,7 @@ using System.Linq;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -83,6 +84,55 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             Assert.Equal("9303/62/500", Rows("CB_CBZ_JZMX", "CBZJZMXID,CBKMID,JE"));
+        }
+
+        [Fact]
+        public void LeaseSettlementPicksTheContractsEntryExitBills()
+        {
+            // A lease contract (9500) with an entry bill (9510, machine row with entry fee 800) and an exit bill (9520, fee 300);
+            // another contract's bill (9530) is not offered. 单据明细 选择单据 takes both, whose rows become the fee rows.
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_ZLHT").Inserts.AddRange(new[] { new ServerRow { { "ZLHTID", 9500 } }, new ServerRow { { "ZLHTID", 9501 } } });
+            foreach (int LBill in new[] { 9510, 9520, 9530 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LBill + 1 }, { "DJLX", "JXJCD" }, { "DJBH", "JC-" + LBill }, { "BZJGID", 3 } });
+                LData.Table("JX_JCD").Inserts.Add(new ServerRow { { "JCDID", LBill }, { "DJID", LBill + 1 }, { "ZLHTID", LBill == 9530 ? 9501 : 9500 }, { "LX", LBill == 9520 ? 2 : 1 } });
+                LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", LBill + 2 }, { "BillID", LBill }, { "JCDID", LBill }, { "JXID", 73 }, { "JCCF", LBill == 9510 ? 800.0 : 300.0 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZLJXJSD");
+            IGSPRecord LBillRow = LFrame.NewBill();
+            LBillRow.SetAsInteger("ZLHTID", 9500);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_DJMXFrame>().Single();
+            string LOffered = null;
+            EventHandler LShown = (o, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)o;
+                var LPick = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = string.Join(",", LPick.GetSourceRecords().Select(r => r.GetAsString("DJBH")).OrderBy(t => t));
+                LPick.acMoveInAll.Execute();
+                LEditor.Ok();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LShown;
+            try
+            {
+                var LSelect = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                LSelect.Update();
+                Assert.True(LSelect.Enabled);
+                LSelect.Execute();
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("JC-9510,JC-9520", LOffered);
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("9510;9520", Rows("JX_ZLJSD_JCCDJ", "ZLJCDID", r => Equals(r.Get("BillID"), LBillRow.ID)));
+            Assert.Equal("9512/800;9522/300", Rows("JX_ZLJSD_JCCFMX", "JCDMXID,JSJE", r => Equals(r.Get("ZLJSDID"), LBillRow.ID)));
+            Assert.Equal("9511/True;9521/True;9531/", Rows("DJ", "DJID,JSBZ", r => (int)r.Get("DJID") > 9500 && (int)r.Get("DJID") < 9540));
         }
 
         /// <summary>Runs the page action named AAction of the first page of module AModuleCode with a row of its own; returns

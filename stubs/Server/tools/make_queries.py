@@ -572,6 +572,11 @@ HAND['Module.JDJH.QueryRelationData'] = [('Result', None, ' union all '.join(
     "select RWID, ~RWID.XSWBS as XSWBS, ~RWID.MC as RWMC, '%s' as MKMC, %sDJBH as DJBH from %s where RWID in [@JDIDs]" % a for a in (
         ('出库单', '~DJID.', 'CL_CKD'), ('材料部件计划', '~BillID.~DJID.', 'CL_JDJH_MX'), ('材料需要计划', '~DJID.', 'CL_XYJH_MX'),
         ('商混小票模块', '~DJID.', 'CL_SHXP'))), None)]
+# The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);
+# the picked bills' machine rows and fees (FYMX.sml, IDs: their JCDIDs).
+HAND['EDITOR.ZLJS.JCDJ'] = [('JCDJ', None, 'select JCDID as ZLJCDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, JCRQ, LX from JX_JCD '
+                             'where (ZLHTID = @ZLHTID) and (IsNull(~DJID.JSBZ, False) = False)', None)]
+HAND['MODULE.ZLJXJSD.FYMX.sml'] = [('FYMX', 'JX_JCD_FYMX', 'JCDID in [@IDs]', None), ('JCMX', 'JX_JCD_MX', 'JCDID in [@IDs]', None)]
 # The price platforms: the materials' prices of the receipts (with the receipt's date and the purchase contract's supplier),
 # the machines' rental prices of the lease contracts (with the contract's date and lessor); JGLX the price type (GEPSPriceType).
 HAND['MODULE.CLJGPT'] = [('JGPT', None, 'select RKDMXID, ~CLID.BM as BM, ~CLID.MC as MC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DJ, '

@@ -311,6 +311,11 @@ FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 EXTRA['JZDJ'] = 'RKDMXID:int:CL_RKD_MX ZRZCDMXID:int SJDJ:float CLID:int:CL_CLZD BZ'
 EXTRA['CL_JGTCD_MX'] = EXTRA['JZDJ'] + ' CLJGTCDID:int BillID:int:CL_JGTCD'
 FORMULA['CL_JGTCD'] = {'JSRQ': '~CGJSDID.JSRQ'}
+# the lease settlement's picked entry/exit bills (GEPSZLJXJSD_DJMXFrame: ~ZLJCDID.DJID) and the cost subject of their machine
+# rows that the settlement's entry fee rows take (OnSynQTFYAfterInsertDJMX)
+EXTRA['JX_ZLJSD_JCCDJ'] = EXTRA.get('JX_ZLJSD_JCCDJ', '') + ' ZLJCDID:int:JX_JCD'
+EXTRA['JX_JCD_MX'] = EXTRA.get('JX_JCD_MX', '') + ' CBKMID:int:CB_CBKMZD'
+EXTRA['JX_ZLJSD_JCCFMX'] = EXTRA.get('JX_ZLJSD_JCCFMX', '') + ' CBKMID:int:CB_CBKMZD'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row

@@ -7,6 +7,7 @@ using Braletor.GEPS.Business.Common;
 using Braletor.GEPS.Business.Modules.FBZYRYMC;
 using Braletor.GEPS.Business.Modules.FKSQD;
 using Braletor.GEPS.Business.Modules.FYXMZD;
+using Braletor.GEPS.Business.Modules.GYSML;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.Business.Modules.JXJCD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
@@ -234,6 +235,32 @@ namespace Braletor.GEPS.Tests
             {
                 ExcelOpUtils.FileHook = null;
             }
+        }
+
+        /// <summary>CLGYSML: the list screen shows the pages its settings list; on 评定信息 (GEPSHZDW_PDXXDetailFrame, the
+        /// unit's own evaluations while no evaluation module is deployed) two evaluations give the unit the newest one's
+        /// grade, read back after a restart.</summary>
+        [Fact]
+        public void ListScreenShowsItsConfiguredPages()
+        {
+            GEPSHZDWFrame LFrame = (GEPSHZDWFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLGYSML", new GEPSModuleContext(1));
+            Assert.Equal(new[] { "评定信息", "资质", "所属类别", "不良记录" }, LFrame.pcDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).Take(4));
+            LFrame.dsList.CurrentRecord = LFrame.dsList.RowNodes.Select(n => n.RecordIntf).First(r => r.GetAsInteger("HZDWID") == 51);
+            GEPSHZDW_PDXXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHZDW_PDXXDetailFrame>().Single();
+            foreach (object[] LRow in new[] { new object[] { 1, "B" }, new object[] { 10, "A" } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsModuleDetail.CurrentRecord.SetAsFloat("PDRQ", new DateTime(2026, 12, (int)LRow[0]).ToOADate());
+                LPage.dsModuleDetail.CurrentRecord.SetAsString("PDDJ", (string)LRow[1]);
+                LFrame.LogCommand();
+            }
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSHZDWFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLGYSML", new GEPSModuleContext(1));
+            Assert.Equal("A", LFrame.BizModel.TableByName("HZDW", "").Locate("HZDWID", 51).GetAsString("PDDJ"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("HZDW_SelfPJ", "").CreateRecordList("HZDWID = 51").Count);
+            LFrame.Dispose();
         }
     }
 }

@@ -385,6 +385,11 @@ for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
     EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
     EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
 EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS'
+# a partner unit's pages on the directories (GEPSHZDW_PDXXDetailFrame: its evaluations, its own ones (its 新增 sets HZDWIDID) while no evaluation
+# module is deployed, whose newest grade the unit takes; 不良记录's date and text: names chosen here)
+EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
+EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
+EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',

@@ -122,6 +122,8 @@ namespace Braletor.GEPS.ClientFramework.GEPSForm
             if (tbModule.CommandLinks.Count == 0)
                 tbModule.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] { btnSwitch, btnNew, btnDelete, tbnUndo, tbnRedo, tbnSave, tbnCancel, tbnRefresh, tbnClose });
             DetailFrames.ForEach(f => f.Init());
+            if (GetConfigNode("DetailPages") != null)
+                GEPSDetailFrame.CreateDetailPages(this, pcDetail); // set up when they load, after the module state
         }
 
         protected override void OnLoadData()

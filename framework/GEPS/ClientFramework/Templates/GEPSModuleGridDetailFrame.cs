@@ -56,7 +56,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acSummary = new GSPAction { Name = "acSummary", Owner = this, Text = "查看汇总", ToolTipText = "查看汇总" };
             acSummary.Executing += (s, e) => ShowSummary();
             c1CommandSummary = NewCommand(alModuleDetail, c1chModuleDetail, acSummary, out c1CommandLinkSummary);
-            tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
             tbxDetailPopupMenu.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkExportExcel, c1CommandLinkSummary });
             Controls.Add(ggModuleDetail);
             Controls.Add(tbxDetailToolbar);
@@ -106,6 +105,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInit();
             if (tblModuleDetail.Database == null)
                 tblModuleDetail.Database = BizDB;
+            if (tbxDetailToolbar.CommandLinks.Count == 0) // a page's designer lists the whole toolbar
+                tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
         }
 
         protected internal override void OnLoadData()

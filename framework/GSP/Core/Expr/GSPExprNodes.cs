@@ -19,7 +19,7 @@ namespace Braletor.GSP.Core
         public List<IGSPRecord> Group;
         /// <summary>Values of SQL select aliases (having, order by, group by); null elsewhere.</summary>
         public Dictionary<string, object> Aliases;
-        /// <summary>Inside an SQL statement: a comparison with null is not true (null = null neither).</summary>
+        /// <summary>Inside an SQL statement: a comparison with a null value is not true (null = null neither).</summary>
         public bool Sql;
 
         /// <summary>Environment of a [condition]: bare names read ARecord, ?names read the current record.</summary>
@@ -167,8 +167,8 @@ namespace Braletor.GSP.Core
             object R = Right.Eval(AEnv);
             switch (Op)
             {
-                case "=": return (!AEnv.Sql || L != null && R != null) && GSPExprValues.Equal(L, R);
-                case "<>": return (!AEnv.Sql || L != null && R != null) && !GSPExprValues.Equal(L, R);
+                case "=": return Compares(AEnv, L, R) && GSPExprValues.Equal(L, R);
+                case "<>": return Compares(AEnv, L, R) && !GSPExprValues.Equal(L, R);
                 case "<": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c < 0; }
                 case ">": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c > 0; }
                 case "<=": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c <= 0; }
@@ -176,6 +176,14 @@ namespace Braletor.GSP.Core
                 case "like": return L != null && R != null && GSPExprValues.Like(GSPExprValues.ToStr(L), GSPExprValues.ToStr(R));
                 default: return GSPExprValues.Arith(Op[0], L, R);
             }
+        }
+
+        /// <summary>Whether = and &lt;&gt; compare L and R: in SQL a null value matches nothing, but a comparison with the
+        /// word null stays the null test it is everywhere (XM_FXFX_MXPID=null).</summary>
+        private bool Compares(GSPExprEnv AEnv, object L, object R)
+        {
+            return !AEnv.Sql || L != null && R != null || Left is GSPExprConst && ((GSPExprConst)Left).Value == null
+                || Right is GSPExprConst && ((GSPExprConst)Right).Value == null;
         }
 
         public override TGSPExprType TypeHint(GSPExprEnv AEnv)

@@ -60,6 +60,112 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void CostLedgerCarryForwardPageShowsItsRows()
+        {
+            // A ledger of 2026/12 with two carry-forward rows (61: 300, 62: 500): 结转 shows them; 删除成本科目 on the first.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9301 }, { "DJLX", "CBZ" }, { "ModuleCode", "MODULE.CBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9300 }, { "DJID", 9301 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_JZMX").Inserts.AddRange(new[] { new ServerRow { { "CBZJZMXID", 9302 }, { "BillID", 9300 }, { "CBKMID", 61 }, { "JE", 300.0 } },
+                new ServerRow { { "CBZJZMXID", 9303 }, { "BillID", 9300 }, { "CBKMID", 62 }, { "JE", 500.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.CBZ");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9300);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_JZDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
+            Assert.Equal("9302:材料费:300;9303:人工费:500", string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsInteger("CBZJZMXID") + ":" + LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("JE")).OrderBy(t => t)));
+            LPage.dsData.CurrentRecord = LRows.Locate("CBZJZMXID", 9302);
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDelete").Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("9303/62/500", Rows("CB_CBZ_JZMX", "CBZJZMXID,CBKMID,JE"));
+        }
+
+        /// <summary>Runs the page action named AAction of the first page of module AModuleCode with a row of its own; returns
+        /// the price platform it opened (its rows as "name:price:type") and closes it.</summary>
+        private static string PricePlatformOf(string AModuleCode, string AAction)
+        {
+            GEPSBillFrame LFrame = Open(AModuleCode);
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            var LAction = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction);
+            LAction.Update();
+            Assert.True(LAction.Enabled);
+            LAction.Execute();
+            System.Windows.Forms.Form LForm = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+            var LPlatform = LForm.Controls.OfType<Braletor.GEPS.Business.Modules.GEPSWebModuleFrame>().Single();
+            IGSPTable LRows = LPlatform.BizModel.TableByName("JGPT", "");
+            string LResult = LPlatform.ModuleCode + " " + string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("DJ") + ":" + LRows[i].GetAsInteger("JGLX")).OrderBy(t => t));
+            LForm.Close();
+            LFrame.Dispose();
+            return LResult;
+        }
+
+        [Fact]
+        public void PricePagesOpenThePricePlatforms()
+        {
+            // Two receipt prices of materials and two rental prices of machines of the lease contracts.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_RKD_MX").Inserts.AddRange(new[] { new ServerRow { { "RKDMXID", 9401 }, { "CLID", 21 }, { "DJ", 4200.0 } },
+                new ServerRow { { "RKDMXID", 9402 }, { "CLID", 23 }, { "DJ", 520.0 } }, new ServerRow { { "RKDMXID", 9403 }, { "CLID", 22 } } });
+            LData.Table("JX_ZLHT_MX").Inserts.AddRange(new[] { new ServerRow { { "ZLHTMXID", 9411 }, { "JXID", 73 }, { "ZLDJ", 1500.0 } },
+                new ServerRow { { "ZLHTMXID", 9412 }, { "JXID", 73 }, { "ZLDJ", 1450.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Assert.Equal("MODULE.CLJGPT 普通硅酸盐水泥:520:0;螺纹钢:4200:0", PricePlatformOf("MODULE.CLCGJH", "acBrowseJGPT"));
+            Assert.Equal("MODULE.JXJGPT 汽车起重机:1450:1;汽车起重机:1500:1", PricePlatformOf("MODULE.JXGZSQ", "acCKJGPT"));
+        }
+
+        /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>
+        private static string[] GridTitles(System.Windows.Forms.Control AFrame)
+        {
+            Func<System.Windows.Forms.Control, System.Collections.Generic.IEnumerable<System.Windows.Forms.Control>> LAll = null;
+            LAll = c => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            return LAll(AFrame).OfType<Braletor.GSP.WinForm.Grids.GSPDBGrid>().Select(g => { g.ReBind(false, false); return g; })
+                .Select(g => g.PersistentValue + ":" + string.Join("|", Enumerable.Range(0, g.ColCount).Select(c => g.GetCellValue(c, 0)))).OrderBy(t => t).ToArray();
+        }
+
+        [Fact]
+        public void RosterAndPriceGuideGridsShowTheirColumns()
+        {
+            // The roster's list and pages and the price guide's pages name their columns; two price rows of an entry are kept by name.
+            GEPSFrame LRoster = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMZYGRMC", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "JCC.GSF:进场日期|出场日期|备注", "YFGZ.GSF:工资项目|金额", "ZS.GSF:证书编号|证书名称|发证机关|执业证书|发证日期|有效日期|备注",
+                "ZYGR.GSF:编号|姓名|性别|身份证号|工种|年龄|籍贯|劳动合同号|健康状况|备注" }, GridTitles(LRoster));
+            LRoster.Dispose();
+            var LGuide = (Braletor.GEPS.Business.Modules.FBJGZD.GEPSFBJGZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBJGZD", new GEPSModuleContext(3));
+            Assert.Equal(new[] { "GDJ.GSF:名称|单位|数量|单价", "JGZD.GSF:编码|名称|单位", "KTJ.GSF:名称|单位|数量|单价", "XMMX.GSF:项目编码|项目名称|单位" }, GridTitles(LGuide));
+            LGuide.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNew").Execute();
+            IGSPRecord LEntry = LGuide.GetFBJGRecords()[0];
+            LEntry.SetAsString("MC", "钢筋绑扎");
+            Func<string, GEPSModuleGridDetailFrame> LPage = n => (GEPSModuleGridDetailFrame)LGuide.GetType()
+                .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LGuide);
+            GEPSModuleGridDetailFrame LItems = LPage("XMMXDetailFrame"), LPrices = LPage("KTJDetailFrame");
+            LItems.acAdd.Execute();
+            LItems.dsModuleDetail.CurrentRecord.SetAsString("MC", "一层");
+            foreach (string LName in new[] { "人工", "机械" })
+            {
+                LPrices.acAdd.Execute();
+                LPrices.dsModuleDetail.CurrentRecord.SetAsString("MC", LName);
+                LPrices.dsModuleDetail.CurrentRecord.SetAsFloat("DJ", LName.Length * 10);
+            }
+            LGuide.LogCommand();
+            Assert.True(LGuide.Save(null), FMessages);
+            LGuide.Dispose();
+
+            Restart();
+            Assert.Equal("钢筋绑扎", Rows("FB_JGZD", "MC"));
+            Assert.Equal("一层", Rows("FB_JGZD_XMMX", "MC", r => Equals(r.Get("FBJGID"), LEntry.ID)));
+            Assert.Equal("1/人工;1/机械", Rows("FB_JGZD_JGMX", "LX,MC", r => Equals(r.Get("FBJGID"), LEntry.ID)));
+            Assert.Equal("20;20", Rows("FB_JGZD_XMJGMX", "DJ"));
+        }
+
+        [Fact]
         public void ScheduleTaskNamedByABillStays()
         {
             // A plan with two tasks; an issue bill names the first (RWID). Deleting both is refused with src's message.

@@ -74,6 +74,7 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
+    'ZJ_SZJH_BMZC': 'Week1:float Week2:float Week3:float Week4:float HJ:float',  # a department's fee item: its weeks' amounts and their total (the plan's 收支汇总 sums HJ)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -425,6 +426,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
                                      'and (IsNull(CCRQ, 2958465) >= ?JCRQ)].Exist'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
+            'ZJ_SZJH_BMZC': {'HJ': 'IsNull(Week1, 0) + IsNull(Week2, 0) + IsNull(Week3, 0) + IsNull(Week4, 0)'},  # src recomputes the sums when a week changes
             'JX_CZJSD_JBMX': {'JE': 'JSGZL * JSDJ'},  # a rental-out overtime line's amount (no src code sets it)
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)

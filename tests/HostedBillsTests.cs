@@ -365,6 +365,62 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("72 1 52,73  ", RowsOf(LFrame, "JX_ZLSQ_MX", "JXID SL ZLDWID", "BillID = " + LBill));
         }
 
+        [Fact]
+        public void TestEquipmentTakesItsUserFromTransfersAndItsParticularsFromTheLatestCheck()
+        {
+            // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 rows chain (each sends from the unit the last received); the bill's user
+            // is the last one's receiving unit
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.JYSYSBGL");
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame LTransfers = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsString("MC", "万能试验机");
+            LTransfers.acAdd.Execute();
+            LTransfers.acAdd.Execute();
+            Assert.Equal("上一条的记录没有选择“调入单位/部门”！不能添加新记录！", LAsked);
+            LTransfers.dsBillDetail.CurrentRecord.SetAsFloat("DBRQ", new DateTime(2026, 11, 1).ToOADate());
+            LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", 2);
+            Assert.Equal(2, LBill.GetAsInteger("SYDWID"));
+            LTransfers.acAdd.Execute();
+            LTransfers.dsBillDetail.CurrentRecord.SetAsFloat("DBRQ", new DateTime(2026, 11, 20).ToOADate());
+            LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", 5);
+            Assert.Equal("3 2,2 5", string.Join(",", LTransfers.vwBillDetail.ViewIntf.CreateRecordList("", null).OrderBy(r => r.GetAsFloat("DBRQ"))
+                .Select(r => r.GetAsInteger("DCDWID") + " " + r.GetAsInteger("DRDWID"))));
+            Assert.Equal(5, LBill.GetAsInteger("SYDWID"));
+
+            // 封存/启封: only the last row can be deleted
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_FCQFDetailFrame LSeals = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_FCQFDetailFrame>(LFrame);
+            for (int i = 0; i < 2; i++)
+            {
+                LSeals.acAdd.Execute();
+                LSeals.dsBillDetail.CurrentRecord.SetAsInteger("LX", i);
+            }
+            LSeals.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("ZL_JYSYSBGLFCQFMX", "").CreateRecordList("LX = 0", null).Single();
+            LAsked = null;
+            LSeals.acDelete.Execute();
+            Assert.Equal("存在后期数据，不能删除！", LAsked);
+            Assert.Equal(2, LFrame.BizModel.TableByName("ZL_JYSYSBGLFCQFMX", "").RecordCount);
+
+            // 检/校明细: the latest check's particulars are the equipment's
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_JXDetailFrame LChecks = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_JXDetailFrame>(LFrame);
+            foreach (int LDay in new[] { 5, 25 })
+            {
+                LChecks.OnAdd();
+                IGSPRecord LCheck = LFrame.BizModel.TableByName("ZL_JYSYSBGLJJMX", "").CreateRecordList("ZSBH is null", null).Single();
+                LCheck.SetAsString("ZSBH", "JX-" + LDay);
+                LCheck.SetAsFloat("BCJXRQ", new DateTime(2026, 11, LDay).ToOADate());
+            }
+            Assert.Equal("JX-25", LBill.GetAsString("ZSBH"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.JYSYSBGL");
+            Assert.Equal("万能试验机 5 JX-25", RowsOf(LFrame, "ZL_JYSYSBGL", "MC SYDWID ZSBH"));
+            Assert.Equal("JX-25,JX-5", RowsOf(LFrame, "ZL_JYSYSBGLJJMX", "ZSBH"));
+            Assert.Equal(2, LFrame.BizModel.TableByName("ZL_JYSYSBGLDBMX", "").RecordCount);
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

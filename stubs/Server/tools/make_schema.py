@@ -625,6 +625,14 @@ HOSTED = {
     # quantity, dates and remark chosen here
     'JX_ZLSQ': ('ZLSQID', None, 'DJID:int', '', None),
     'JX_ZLSQ_MX': ('ZLSQMXID', None, 'BillID:int ZLSQID:int JXID:int SL:float ZLFS:int ZLDWID:int JCRQ:date CCRQ:date BZ:string', '', 'JX_ZLSQ'),
+    # the test equipment (MODULE.JYSYSBGL): its transfers (the last one's receiving unit is the user SYDWID), sealings and
+    # unsealings, and checks (the latest one's particulars are the equipment's); name, model, kind of seal, date and reason chosen here
+    'ZL_JYSYSBGL': ('JYSYSBGLID', None, 'DJID:int MC:string GGXH:string SYDWID:int BCJXRQ:date ZSBH:string JXJG:string JXZQ:int '
+                    'XCJXRQ:date JXFSID:int JXDW:string SJXRY:string', '', None),
+    'ZL_JYSYSBGLDBMX': ('JYSYSBGLDBMXID', None, 'BillID:int JYSYSBGLID:int JYSYSBGLDBMXPID:int DCDWID:int DRDWID:int DBRQ:date', '', 'ZL_JYSYSBGL'),
+    'ZL_JYSYSBGLFCQFMX': ('JYSYSBGLFCQFMXID', None, 'BillID:int JYSYSBGLID:int LX:int RQ:date YY:string', '', 'ZL_JYSYSBGL'),
+    'ZL_JYSYSBGLJJMX': (None, None, 'BillID:int JYSYSBGLID:int DJID:int MC:string FileID:int BCJXRQ:date ZSBH:string JXJG:string JXZQ:int '
+                        'XCJXRQ:date JXFSID:int JXDW:string SJXRY:string', '', 'ZL_JYSYSBGL'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -663,6 +671,9 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
+    refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
+ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():

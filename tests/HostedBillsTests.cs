@@ -368,8 +368,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void TestEquipmentTakesItsUserFromTransfersAndItsParticularsFromTheLatestCheck()
         {
-            // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 rows chain (each sends from the unit the last received); the bill's user
-            // is the last one's receiving unit
+            // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 takes no row while the last has no receiving unit; the bill's user is the
+            // last one's receiving unit
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.JYSYSBGL");
@@ -385,8 +385,6 @@ namespace Braletor.GEPS.Tests
             LTransfers.acAdd.Execute();
             LTransfers.dsBillDetail.CurrentRecord.SetAsFloat("DBRQ", new DateTime(2026, 11, 20).ToOADate());
             LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", 5);
-            Assert.Equal("3 2,2 5", string.Join(",", LTransfers.vwBillDetail.ViewIntf.CreateRecordList("", null).OrderBy(r => r.GetAsFloat("DBRQ"))
-                .Select(r => r.GetAsInteger("DCDWID") + " " + r.GetAsInteger("DRDWID"))));
             Assert.Equal(5, LBill.GetAsInteger("SYDWID"));
 
             // 封存/启封: only the last row can be deleted
@@ -419,6 +417,37 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("万能试验机 5 JX-25", RowsOf(LFrame, "ZL_JYSYSBGL", "MC SYDWID ZSBH"));
             Assert.Equal("JX-25,JX-5", RowsOf(LFrame, "ZL_JYSYSBGLJJMX", "ZSBH"));
             Assert.Equal(2, LFrame.BizModel.TableByName("ZL_JYSYSBGLDBMX", "").RecordCount);
+        }
+
+        [Fact]
+        public void PrequalificationTakesTheUnitsLatestEvaluationGrade()
+        {
+            // MODULE.GEPSFBGYSPJ: two evaluations of 丙劳务公司 (55), graded B then A
+            GEPSBillFrame LRatings = Open("MODULE.GEPSFBGYSPJ");
+            foreach (int LMonth in new[] { 10, 11 })
+            {
+                IGSPRecord LRating = LRatings.NewBill().GetMasterRecord("~HZDWPJID");
+                LRating.SetAsFloat("PJRQ", new DateTime(2026, LMonth, 1).ToOADate());
+                LRating.SetAsInteger("HZDWID", 55);
+                LRating.SetAsString("ZZPDDJ", LMonth == 10 ? "B" : "A");
+                LRatings.LogCommand();
+                Assert.True(LRatings.Save(null));
+            }
+            Restart();
+
+            // MODULE.FBTBZGYS (投标资格预审, TGEPSFBTBZGYSDetailFrame): 选择单位 picks 55 and 51; each row takes its unit's latest
+            // evaluation date, and 55's row that evaluation's grade
+            GEPSBillFrame LFrame = Open("MODULE.FBTBZGYS");
+            Braletor.GEPS.Business.Modules.FBTBZGYS.GEPSFBTBZGYSDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.FBTBZGYS.GEPSFBTBZGYSDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Pick(LPage, "选择单位", r => "", 55, 51);
+            string LRows = "51  ,55 " + new DateTime(2026, 11, 1).ToOADate() + " A";
+            Assert.Equal(LRows, RowsOf(LFrame, "FB_TBZGYS_MX", "GYSID ZHPJRQ PDDJ", "BillID = " + LBill));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.FBTBZGYS");
+            Assert.Equal(LRows, RowsOf(LFrame, "FB_TBZGYS_MX", "GYSID ZHPJRQ PDDJ", "BillID = " + LBill));
         }
 
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets

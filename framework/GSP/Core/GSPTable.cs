@@ -281,10 +281,6 @@ namespace Braletor.GSP.Core
 
         private bool Firing { get { return FPauseEvents == 0 && (OwnerModel == null || !OwnerModel.EventsPaused); } }
 
-        /// <summary>The record whose after-insert handlers run: the table's views show it once they are done (as a view
-        /// learns of a new record when it is told), so a handler sees the view's rows before it.</summary>
-        internal GSPMemRecord Inserting { get; private set; }
-
         public void Insert(int AIndex, IGSPRecord ARecord)
         {
             GSPMemRecord LRecord = ARecord as GSPMemRecord;
@@ -304,18 +300,8 @@ namespace Braletor.GSP.Core
             if (OwnerModel != null)
                 OwnerModel.Log(new GSPCommandItem(GSPChangeType.Insert, LRecord, FRecords.IndexOf(LRecord), -1, null, null));
             if (Firing)
-            {
-                Inserting = LRecord;
-                try
-                {
-                    foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
-                        LHandler.OnAfterInsertRecord(LRecord);
-                }
-                finally
-                {
-                    Inserting = null;
-                }
-            }
+                foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
+                    LHandler.OnAfterInsertRecord(LRecord);
             if (Firing)
                 LRecord.Fill();
             if (OwnerModel != null)
@@ -438,13 +424,6 @@ namespace Braletor.GSP.Core
 
         public override IList<GSPMemRecord> RecordArray()
         {
-            if (FTable.Inserting != null && FStatic == null)
-            {
-                List<GSPMemRecord> LRecords = Select(FTable.RecordArray(), FFilter, FFilterEvent);
-                LRecords.Remove(FTable.Inserting);
-                SortList(LRecords, FSort);
-                return LRecords;
-            }
             int LVersion = FTable.OwnerModel != null ? FTable.OwnerModel.Version : FTable.Version;
             if (FCache == null || FCacheVersion != LVersion)
             {

@@ -633,6 +633,10 @@ HOSTED = {
     'ZL_JYSYSBGLFCQFMX': ('JYSYSBGLFCQFMXID', None, 'BillID:int JYSYSBGLID:int LX:int RQ:date YY:string', '', 'ZL_JYSYSBGL'),
     'ZL_JYSYSBGLJJMX': (None, None, 'BillID:int JYSYSBGLID:int DJID:int MC:string FileID:int BCJXRQ:date ZSBH:string JXJG:string JXZQ:int '
                         'XCJXRQ:date JXFSID:int JXDW:string SJXRY:string', '', 'ZL_JYSYSBGL'),
+    # the pre-qualification (MODULE.FBTBZGYS): its units (GYSID) with their latest evaluation's date and grade (GEPSFBTBZGYSDetailFrame)
+    'FB_TBZGYS': ('TBZGYSID', None, 'DJID:int', '', None),
+    'FB_TBZGYS_MX': ('TBZGYSMXID', None, 'BillID:int TBZGYSID:int GYSID:int ZHPJRQ:date PDDJ:string BZ:string', '', 'FB_TBZGYS'),
+    'HZDW_PJ': (None, None, 'HZDWID:int PJRQ:date ZZPDDJ:string', 'GYSID PDDJ ZHPJRQ', None),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -671,6 +675,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
 for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
@@ -683,6 +688,7 @@ for name, (key, parent, spec, drop, master) in HOSTED.items():
     schema[name] = [key or old[0], parent or old[1], fs + [(f, t) for f, t in old[2] if f.upper() not in names]]
     if master:
         refs[(name.upper(), 'BILLID')] = master
+schema['ZL_JYSYSBGLDBMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

@@ -145,6 +145,12 @@ namespace Braletor.GSP.Core
 
         public override bool HasAggregate { get { return Left.HasAggregate || Right.HasAggregate; } }
 
+        /// <summary>A comparison with the word null ("F = null", "F <> Null") asks whether the value is null, in SQL too.</summary>
+        private bool IsNullLiteral
+        {
+            get { return Left is GSPExprConst && ((GSPExprConst)Left).Value == null || Right is GSPExprConst && ((GSPExprConst)Right).Value == null; }
+        }
+
         public override object Eval(GSPExprEnv AEnv)
         {
             object L = Left.Eval(AEnv);
@@ -167,8 +173,8 @@ namespace Braletor.GSP.Core
             object R = Right.Eval(AEnv);
             switch (Op)
             {
-                case "=": return (!AEnv.Sql || L != null && R != null) && GSPExprValues.Equal(L, R);
-                case "<>": return (!AEnv.Sql || L != null && R != null) && !GSPExprValues.Equal(L, R);
+                case "=": return (!AEnv.Sql || L != null && R != null || IsNullLiteral) && GSPExprValues.Equal(L, R);
+                case "<>": return (!AEnv.Sql || L != null && R != null || IsNullLiteral) && !GSPExprValues.Equal(L, R);
                 case "<": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c < 0; }
                 case ">": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c > 0; }
                 case "<=": { int? c = GSPExprValues.Compare(L, R); return c.HasValue && c <= 0; }

@@ -4,6 +4,7 @@ using System.Linq;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -57,6 +58,117 @@ namespace Braletor.GEPS.Tests
         {
             return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows.Where(AFilter ?? (r => true))
                 .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void CostLedgerCarryForwardPageShowsItsRows()
+        {
+            // A ledger of 2026/12 with two carry-forward rows (61: 300, 62: 500): 结转 shows them; 删除成本科目 on the first.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9301 }, { "DJLX", "CBZ" }, { "ModuleCode", "MODULE.CBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9300 }, { "DJID", 9301 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_JZMX").Inserts.AddRange(new[] { new ServerRow { { "CBZJZMXID", 9302 }, { "BillID", 9300 }, { "CBKMID", 61 }, { "JE", 300.0 } },
+                new ServerRow { { "CBZJZMXID", 9303 }, { "BillID", 9300 }, { "CBKMID", 62 }, { "JE", 500.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.CBZ");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9300);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_JZDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
+            Assert.Equal("9302:材料费:300;9303:人工费:500", string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsInteger("CBZJZMXID") + ":" + LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("JE")).OrderBy(t => t)));
+            LPage.dsData.CurrentRecord = LRows.Locate("CBZJZMXID", 9302);
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDelete").Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("9303/62/500", Rows("CB_CBZ_JZMX", "CBZJZMXID,CBKMID,JE"));
+        }
+
+        [Fact]
+        public void LeaseSettlementPicksTheContractsEntryExitBills()
+        {
+            // A lease contract (9500) with an entry bill (9510, machine row with entry fee 800) and an exit bill (9520, fee 300);
+            // another contract's bill (9530) is not offered. 单据明细 选择单据 takes both, whose rows become the fee rows.
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_ZLHT").Inserts.AddRange(new[] { new ServerRow { { "ZLHTID", 9500 } }, new ServerRow { { "ZLHTID", 9501 } } });
+            foreach (int LBill in new[] { 9510, 9520, 9530 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LBill + 1 }, { "DJLX", "JXJCD" }, { "DJBH", "JC-" + LBill }, { "BZJGID", 3 } });
+                LData.Table("JX_JCD").Inserts.Add(new ServerRow { { "JCDID", LBill }, { "DJID", LBill + 1 }, { "ZLHTID", LBill == 9530 ? 9501 : 9500 }, { "LX", LBill == 9520 ? 2 : 1 } });
+                LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", LBill + 2 }, { "BillID", LBill }, { "JCDID", LBill }, { "JXID", 73 }, { "JCCF", LBill == 9510 ? 800.0 : 300.0 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZLJXJSD");
+            IGSPRecord LBillRow = LFrame.NewBill();
+            LBillRow.SetAsInteger("ZLHTID", 9500);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_DJMXFrame>().Single();
+            string LOffered = null;
+            EventHandler LShown = (o, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)o;
+                var LPick = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = string.Join(",", LPick.GetSourceRecords().Select(r => r.GetAsString("DJBH")).OrderBy(t => t));
+                LPick.acMoveInAll.Execute();
+                LEditor.Ok();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LShown;
+            try
+            {
+                var LSelect = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                LSelect.Update();
+                Assert.True(LSelect.Enabled);
+                LSelect.Execute();
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("JC-9510,JC-9520", LOffered);
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("9510;9520", Rows("JX_ZLJSD_JCCDJ", "ZLJCDID", r => Equals(r.Get("BillID"), LBillRow.ID)));
+            Assert.Equal("9512/800;9522/300", Rows("JX_ZLJSD_JCCFMX", "JCDMXID,JSJE", r => Equals(r.Get("ZLJSDID"), LBillRow.ID)));
+            Assert.Equal("9511/True;9521/True;9531/", Rows("DJ", "DJID,JSBZ", r => (int)r.Get("DJID") > 9500 && (int)r.Get("DJID") < 9540));
+        }
+
+        /// <summary>Runs the page action named AAction of the first page of module AModuleCode with a row of its own; returns
+        /// the price platform it opened (its rows as "name:price:type") and closes it.</summary>
+        private static string PricePlatformOf(string AModuleCode, string AAction)
+        {
+            GEPSBillFrame LFrame = Open(AModuleCode);
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            var LAction = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction);
+            LAction.Update();
+            Assert.True(LAction.Enabled);
+            LAction.Execute();
+            System.Windows.Forms.Form LForm = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+            var LPlatform = LForm.Controls.OfType<Braletor.GEPS.Business.Modules.GEPSWebModuleFrame>().Single();
+            IGSPTable LRows = LPlatform.BizModel.TableByName("JGPT", "");
+            string LResult = LPlatform.ModuleCode + " " + string.Join(";", Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => LRows[i].GetAsString("MC") + ":" + LRows[i].GetAsFloat("DJ") + ":" + LRows[i].GetAsInteger("JGLX")).OrderBy(t => t));
+            LForm.Close();
+            LFrame.Dispose();
+            return LResult;
+        }
+
+        [Fact]
+        public void PricePagesOpenThePricePlatforms()
+        {
+            // Two receipt prices of materials and two rental prices of machines of the lease contracts.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_RKD_MX").Inserts.AddRange(new[] { new ServerRow { { "RKDMXID", 9401 }, { "CLID", 21 }, { "DJ", 4200.0 } },
+                new ServerRow { { "RKDMXID", 9402 }, { "CLID", 23 }, { "DJ", 520.0 } }, new ServerRow { { "RKDMXID", 9403 }, { "CLID", 22 } } });
+            LData.Table("JX_ZLHT_MX").Inserts.AddRange(new[] { new ServerRow { { "ZLHTMXID", 9411 }, { "JXID", 73 }, { "ZLDJ", 1500.0 } },
+                new ServerRow { { "ZLHTMXID", 9412 }, { "JXID", 73 }, { "ZLDJ", 1450.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Assert.Equal("MODULE.CLJGPT 普通硅酸盐水泥:520:0;螺纹钢:4200:0", PricePlatformOf("MODULE.CLCGJH", "acBrowseJGPT"));
+            Assert.Equal("MODULE.JXJGPT 汽车起重机:1450:1;汽车起重机:1500:1", PricePlatformOf("MODULE.JXGZSQ", "acCKJGPT"));
         }
 
         /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>

@@ -121,6 +121,12 @@ def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF an
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
 def cb_org(p):  # the same, of the ledger's organisation
     return '%s and (%sBZJGID = @ContextOrgID)' % (cb_month(p), p)
+# The bills' cost lines a cost ledger takes: table, key, path to the bill (DJ), quantity, amount, the ledger kind (BizType)
+# that takes them besides the plain and amortised ledgers.
+CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'JE', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
+          ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ')]
+def cb_kind(k):
+    return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
@@ -245,16 +251,17 @@ HAND = OrderedDict([
     ('Module.CKZJJH', CKZJJH),
     ('MODULE.ZJJH.FGFXX', FGFXX),
     ('Module.GCJS.SumData', GCJS_SUM),
-    # A new cost bill of the month NF/YF: the month's bills not yet in a cost bill that hold cost lines (concrete slips
-    # CL_SHXP, machine entry fees JX_JCD_FYMX), their lines by cost subject: with an accounting object as MX, without
-    # one as DTMX (to apportion); and the cost items.
-    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is not null)].Exist '
-                                 'or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and (CBKMID is not null)].Exist)' % cb_org(''), None),
+    # A new cost bill of the month NF/YF: the organisation's bills of the month not yet in a cost bill that hold cost lines
+    # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP and issue lines CL_CKD_MX, the
+    # leased-machine ledger the machine entry fees JX_JCD_FYMX; the plain and amortised ledgers every one), their lines by
+    # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
+    ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
+                                     '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)].Exist)' % (cb_kind(k), t, key, p) for t, key, p, q, je, k in CB_SRC)), None),
                                 ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is not null) and %s group by CBKMID, HSDXID' % cb_org('~DJID.'), None),
-                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
-                                 '(HSDXID is null) and %s group by CBKMID union all select CBKMID, Sum(SL) as BZSL, Sum(JE) as JE from JX_JCD_FYMX '
-                                 'where (CBKMID is not null) and %s group by CBKMID' % (cb_org('~DJID.'), cb_org('~JCDID.~DJID.')), None),
+                                 '(HSDXID is not null) and %s and %s group by CBKMID, HSDXID' % (cb_org('~DJID.'), cb_kind('XHCLCBZ')), None),
+                                ('DTMX', 'CB_CBZ_DTMX', ' union all '.join('select CBKMID, Sum(%s) as BZSL, Sum(%s) as JE from %s where (CBKMID is not null) and %s%s '
+                                 'and %s group by CBKMID' % (q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k))
+                                 for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
@@ -283,6 +290,9 @@ HAND = OrderedDict([
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
                       ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None)]),
+    # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
+    ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
+                       'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),
     # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
     # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
@@ -388,6 +398,12 @@ HAND = OrderedDict([
                               'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
+    # A price adjustment of the settlement CGJSDID (GEPSCLJGTCDFrame.InitDetailData): its batches' receipt rows at the price
+    # the settlement settles them; 统一新增 (BatchInsert): the organisation's settlements with no adjustment yet.
+    ('MODULE.CLJGDCD.InitNewData', [('JZDJ', None, 'select ZKMXID as RKDMXID, ~CGJSDCLMXID.CLID as CLID, ~CGJSDCLMXID.BZRKDJ as SJDJ from CL_CGJSD_PCMX '
+                                     'where ~CGJSDCLMXID.BillID = @CGJSDID', None)]),
+    ('MODULE.CLJGDCD.BatchInsert', [('QueryResult', None, 'select CGJSDID, DJID, JSRQ, ~DJID.BZRID as BZRID from CL_CGJSD where '
+                                     '(~DJID.BZJGID = @OrgID) and not CL_JGTCD.JGTCDID[CGJSDID = ?CGJSDID].Exist', None)]),
     # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
     # quantities are kept by no plan here).
     ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
@@ -538,6 +554,15 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
                                                                      'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
+# The accounting ledgers' 总账 (GEPSHSTZFrame's GEPSHSTZBillMirrorGridDetailFrame on CB_CBKMZD: Mirror.smi) and the income
+# allocation's 分摊明细 (GEPSSRFTDDetailFrame): each subject with the sum of the bill's lines of it or under it, those with
+# amounts marked (CBKMZD_IsNotZero, the pages' filter); the allocation's lines and parts as the shared definition gives them.
+def km_mirror(t):
+    return [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, %s.JE[%s].Sum as JE from CB_CBKMZD' % (t, MIRROR_KM), None),
+            ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None)]
+for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
+    HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
+HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
 # The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
@@ -556,6 +581,17 @@ HAND['Module.JDJH.QueryRelationData'] = [('Result', None, ' union all '.join(
     "select RWID, ~RWID.XSWBS as XSWBS, ~RWID.MC as RWMC, '%s' as MKMC, %sDJBH as DJBH from %s where RWID in [@JDIDs]" % a for a in (
         ('出库单', '~DJID.', 'CL_CKD'), ('材料部件计划', '~BillID.~DJID.', 'CL_JDJH_MX'), ('材料需要计划', '~DJID.', 'CL_XYJH_MX'),
         ('商混小票模块', '~DJID.', 'CL_SHXP'))), None)]
+# The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);
+# the picked bills' machine rows and fees (FYMX.sml, IDs: their JCDIDs).
+HAND['EDITOR.ZLJS.JCDJ'] = [('JCDJ', None, 'select JCDID as ZLJCDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, JCRQ, LX from JX_JCD '
+                             'where (ZLHTID = @ZLHTID) and (IsNull(~DJID.JSBZ, False) = False)', None)]
+HAND['MODULE.ZLJXJSD.FYMX.sml'] = [('FYMX', 'JX_JCD_FYMX', 'JCDID in [@IDs]', None), ('JCMX', 'JX_JCD_MX', 'JCDID in [@IDs]', None)]
+# The price platforms: the materials' prices of the receipts (with the receipt's date and the purchase contract's supplier),
+# the machines' rental prices of the lease contracts (with the contract's date and lessor); JGLX the price type (GEPSPriceType).
+HAND['MODULE.CLJGPT'] = [('JGPT', None, 'select RKDMXID, ~CLID.BM as BM, ~CLID.MC as MC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DJ, '
+                          '~BillID.~DJID.BZRQ as RQ, ~BillID.~CGHTID.~HTID.~YFID.MC as GYSMC, 0 as JGLX from CL_RKD_MX where DJ is not null', None)]
+HAND['MODULE.JXJGPT'] = [('JGPT', None, 'select ZLHTMXID, ~JXID.BM as BM, ~JXID.MC as MC, ~JXID.GGXH as GGXH, ~JXID.JLDW as JLDW, ZLDJ as DJ, '
+                          '~BillID.~DJID.BZRQ as RQ, ~BillID.~HTID.~YFID.MC as GYSMC, 1 as JGLX from JX_ZLHT_MX where ZLDJ is not null', None)]
 # The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
 HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
     (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]

@@ -65,6 +65,38 @@ namespace Braletor.GSP.WinForm
             ARecord.SetAsInteger(LField, LSeqNo);
         }
 
+        /// <summary>Gives a record of a tree table with a level code (_LevelCode) its code: its parent's code and three digits,
+        /// one more than its siblings' highest; its children get theirs below it. Nothing for another table.</summary>
+        public static void SetLevelCode(IGSPRecord ARecord)
+        {
+            IGSPTable LTable = ARecord.Table;
+            string LParentKey = LTable == null ? null : LTable.TableSchema.ParentKey;
+            if (string.IsNullOrEmpty(LParentKey) || ARecord.FindField("_LevelCode") == null)
+                return;
+            object LParentID = ARecord.GetIsNull(LParentKey) ? null : ARecord.GetValue(LParentKey);
+            IGSPRecord LParent = LParentID == null ? null : LTable.FindByID(Convert.ToInt32(LParentID));
+            if (LParent != null && LParent.GetIsNull("_LevelCode"))
+                SetLevelCode(LParent);
+            string LPrefix = LParent == null ? "" : LParent.GetAsString("_LevelCode");
+            int LLast = 0, LNumber;
+            List<IGSPRecord> LChildren = new List<IGSPRecord>();
+            for (int i = 0; i < LTable.RecordCount; i++)
+            {
+                IGSPRecord LOther = LTable[i];
+                string LCode = LOther.GetAsString("_LevelCode") ?? "";
+                if (LOther != ARecord && Equals(LOther.GetIsNull(LParentKey) ? null : LOther.GetValue(LParentKey), LParentID) && LCode.Length == LPrefix.Length + 3
+                    && LCode.StartsWith(LPrefix, StringComparison.Ordinal) && int.TryParse(LCode.Substring(LPrefix.Length), out LNumber))
+                    LLast = Math.Max(LLast, LNumber);
+                if (!LOther.GetIsNull(LParentKey) && Convert.ToInt32(LOther.GetValue(LParentKey)) == ARecord.ID && LOther != ARecord)
+                    LChildren.Add(LOther);
+            }
+            ARecord.SetAsString("_LevelCode", LPrefix + (LLast + 1).ToString("000"));
+            foreach (IGSPRecord LChild in LChildren)
+                LChild.SetIsNull("_LevelCode", true);
+            foreach (IGSPRecord LChild in LChildren)
+                SetLevelCode(LChild);
+        }
+
         /// <summary>The records of ARecords in their order.</summary>
         public static List<IGSPRecord> ToList(IGSPRecordSet ARecords)
         {

@@ -118,7 +118,11 @@ namespace Braletor.GSP.Core
                             : GSPExprData.IsAbove(LRecord, LField, GSPExprValues.ToDouble(LID));
                     }
                 case "pos":
-                    return GSPExprValues.ToStr(LArgs[1].Eval(AEnv)).IndexOf(GSPExprValues.ToStr(LArgs[0].Eval(AEnv)), StringComparison.Ordinal) + 1;
+                    {
+                        // Pos(Sub, S): the 1-based place of Sub in S, 0 when not there (an empty Sub is nowhere)
+                        string LSub = GSPExprValues.ToStr(LArgs[0].Eval(AEnv));
+                        return LSub.Length == 0 ? 0 : GSPExprValues.ToStr(LArgs[1].Eval(AEnv)).IndexOf(LSub, StringComparison.Ordinal) + 1;
+                    }
                 case "copy":
                     {
                         // Copy(S, Index, Count): Count characters of S from the 1-based Index on

@@ -195,6 +195,8 @@ namespace Braletor.GSP.WinForm.Actions
             if (LRecord.FindField(OrderField) != null)
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
+            if (LRecord.FindField("_LevelCode") != null && LRecord.GetIsNull("_LevelCode"))
+                GSPHelper.SetLevelCode(LRecord);
             if (DataSource.CurrentRecord != LRecord)
                 DataSource.MoveTo(LRecord);
             Done();
@@ -358,6 +360,7 @@ namespace Braletor.GSP.WinForm.Actions
                 List<IGSPRecord> LSiblings = Siblings(LParent);
                 GSPHelper.SetOrderNo(LSiblings, LRecord, LSiblings.IndexOf(LParent) + 1, OrderField);
             }
+            GSPHelper.SetLevelCode(LRecord);
             Done();
         }
     }
@@ -399,6 +402,7 @@ namespace Braletor.GSP.WinForm.Actions
             LRecord.SetValue(LItem.ParentKeyFieldName, LParent.GetValue(LItem.PrimaryKeyFieldName));
             if (LRecord.FindField(OrderField) != null)
                 GSPHelper.SetOrderNo(LChildren, LRecord, -1, OrderField);
+            GSPHelper.SetLevelCode(LRecord);
             Done();
         }
     }

@@ -375,8 +375,9 @@ HAND = OrderedDict([
     ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
     # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
-    ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or ((Pos(@CLBM, BM) > 0) and (Pos(@CLMC, MC) > 0) and '
-                                             '(Pos(@GGXH, GGXH) > 0) and (Pos(@GLJB, GLJB) > 0))', None), ('CL_CLLBZD', None, None, None)]),
+    ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or (%s)' % ' and '.join(
+        "((IsNull(@%s, '') = '') or (Pos(@%s, %s) > 0))" % (p, p, f) for p, f in (('CLBM', 'BM'), ('CLMC', 'MC'), ('GGXH', 'GGXH'), ('GLJB', 'GLJB'))),
+        None), ('CL_CLLBZD', None, None, None)]),  # (an empty text is in no text: Pos('', s) = 0)
     # The dictionary machine pickers (TGEPSZDJXSelectPopupFrame): the machines and their categories (its kind page).
     ('EDITOR.ZDJX.MULTI', [('JX_JXZD', None, None, None), ('JX_JXLBZD', None, None, None)]),
     # The budget's category picker (GEPSMultiCLLBPopupSelectEditor from GEPSCSMXDetailFrameEx): the material categories.
@@ -395,7 +396,7 @@ HAND = OrderedDict([
     # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGDCD), by the popup's
     # bill number and dates.
     ('MODULE.CLJGTCD.CGJSD', [('CL_CGJSD', None, 'select CGJSDID, DJID, JSRQ, ~DJID.DJBH as DJBH, ~DJID.BZRID as BZRID, ~DJID.BZRQ as BZRQ '
-                              'from CL_CGJSD where (Pos(IsNull(@DJBH, \'\'), ~DJID.DJBH) > 0) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
+                              'from CL_CGJSD where ((IsNull(@DJBH, \'\') = \'\') or (Pos(@DJBH, ~DJID.DJBH) > 0)) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and '
                               '((@BZJSRQ is null) or (~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and '
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
     # A price adjustment of the settlement CGJSDID (GEPSCLJGTCDFrame.InitDetailData): its batches' receipt rows at the price

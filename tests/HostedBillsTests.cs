@@ -450,6 +450,39 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LRows, RowsOf(LFrame, "FB_TBZGYS_MX", "GYSID ZHPJRQ PDDJ", "BillID = " + LBill));
         }
 
+        [Fact]
+        public void SubstitutionBillPutsSubstitutesUnderTheRestrictedPlanLine()
+        {
+            // MODULE.CLXYJH: a need plan of 10 螺纹钢 and 30 圆钢 (选择字典材料)
+            GEPSBillFrame LPlans = Open("MODULE.CLXYJH");
+            Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame LPlan = Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LPlans);
+            LPlans.NewBill();
+            Pick(LPlan, "选择字典材料", r => "", 21, 22);
+            int[] LLines = LPlan.dsBillDetail.RowNodes.Select(n => n.RecordIntf).OrderBy(r => r.GetAsInteger("CLID")).Select(r => r.ID).ToArray();
+            LPlans.LogCommand();
+            Assert.True(LPlans.Save(null));
+            Restart();
+
+            // MODULE.CLDYD (材料代用单): the steel line restricted (受限材料); on it, 选择代用材料 of TGEPSCLDYD_CLMXDetailFrame
+            // picks 圆钢 and 普通硅酸盐水泥, which go under the restricted line (DYDXYMXID)
+            GEPSBillFrame LFrame = Open("MODULE.CLDYD");
+            GEPSBillGridDetailFrame LRestricted = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "受限材料");
+            LRestricted.Active();
+            int LBill = LFrame.NewBill().ID;
+            LRestricted.acAdd.Execute();
+            IGSPRecord LLine = LRestricted.dsBillDetail.CurrentRecord;
+            LLine.SetAsInteger("XYJHMXID", LLines[0]);
+            Braletor.GEPS.Business.Modules.CLDYD.GEPSCLDYD_CLMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLDYD.GEPSCLDYD_CLMXDetailFrame>(LFrame);
+            LPage.dsBillDetail.CurrentRecord = LLine;
+            Pick(LPage, "选择代用材料", r => "", 22, 23);
+            Assert.Equal("22 " + LLine.ID + ",23 " + LLine.ID, RowsOf(LFrame, "CL_DYD_MX", "CLID DYDXYMXID", "BillID = " + LBill));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLDYD");
+            Assert.Equal("21 22,21 23", RowsOf(LFrame, "CL_DYD_MX", "~DYDXYMXID.~XYJHMXID.CLID CLID", "BillID = " + LBill));
+        }
+
         /// <summary>A concrete supply contract (MODULE.SHGYHT, its 材料明细) of 普通硅酸盐水泥 at 300 and at 320, and tickets
         /// (MODULE.SHXP) of the given quantities on its lines (ALines: the line of each); the tickets' IDs.</summary>
         private int[] ConcreteTickets(double[] AQuantities, int[] ALines)

@@ -210,6 +210,8 @@ HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/J
           ('MODULE.JXZLSQ', '租赁申请单', 'JX_ZLSQ', 'JX_ZLSQ_MX;JX_JXZD;HZDW', 'Modules/JXZLSQ'),
           ('MODULE.JYSYSBGL', '检验试验设备管理', 'ZL_JYSYSBGL', 'ZL_JYSYSBGLDBMX;ZL_JYSYSBGLFCQFMX;ZL_JYSYSBGLJJMX', 'Modules/JYSYSBGL'),
           ('MODULE.FBTBZGYS', '投标资格预审', 'FB_TBZGYS', 'FB_TBZGYS_MX;HZDW;HZDW_PJ', 'Modules/FBTBZGYS'),
+          # the substitution bill (src's page 代用明细; its restricted need-plan lines, which src makes nowhere, on a plain grid page)
+          ('MODULE.CLDYD', '材料代用单', 'CL_DYD', 'CL_DYD_MX;CL_DYD_XYMX;CL_XYJH_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD', 'Modules/CLDYD'),
           ('MODULE.CLTKD', '材料退库单', 'CL_TKD', 'CL_TKD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Modules/CL'),
           ('MODULE.CLZLJH', '周转材料租赁计划', 'CL_ZLJH', 'CL_ZLJH_MX;CL_CLZD;CL_DWHSZD', 'Modules/CLZLJH'),
           ('MODULE.CLZLHT', '周转材料租赁合同', 'CL_ZLHT', 'CL_ZLHT_CLMX;CL_ZLHT_WXXMX;CL_CLZD;CL_CLLBZD;CL_DWHSZD', 'Modules/CLZLHT'),

@@ -655,6 +655,10 @@ HOSTED = {
     'FB_TBZGYS': ('TBZGYSID', None, 'DJID:int', '', None),
     'FB_TBZGYS_MX': ('TBZGYSMXID', None, 'BillID:int TBZGYSID:int GYSID:int ZHPJRQ:date PDDJ:string BZ:string', '', 'FB_TBZGYS'),
     'HZDW_PJ': (None, None, 'HZDWID:int PJRQ:date ZZPDDJ:string', 'GYSID PDDJ ZHPJRQ', None),
+    # the substitution bill (MODULE.CLDYD): the need-plan lines it restricts (XYJHMXID) and the substitutes under each (DYDXYMXID)
+    'CL_DYD': ('DYDID', None, 'DJID:int', '', None),
+    'CL_DYD_XYMX': (None, None, 'BillID:int DYDID:int XYJHMXID:int', '', 'CL_DYD'),
+    'CL_DYD_MX': (None, None, 'BillID:int DYDID:int DYDXYMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_DYD'),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),

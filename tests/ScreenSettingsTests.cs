@@ -87,6 +87,54 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void FundPlanSumsTheLowerUnitsPlans()
+        {
+            // The project's plan of 2026/12: payees of 材料费 1000 and 机械使用费 500, other fees (其他费用) 200. The branch's plan of
+            // 2026/12: 收支汇总细表 自动汇总 gives the branch's row and the project's under it, with the project's payments by type.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9601 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+            LData.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 9600 }, { "DJID", 9601 }, { "BZJGID", 3 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("ZJ_SZJH_FGFZFMX").Inserts.AddRange(new[] { new ServerRow { { "SZJHFGFZFMXID", 9602 }, { "SZJHID", 9600 }, { "BillID", 9600 }, { "BTID", 1 }, { "JHJE", 1000.0 } },
+                new ServerRow { { "SZJHFGFZFMXID", 9603 }, { "SZJHID", 9600 }, { "BillID", 9600 }, { "BTID", 2 }, { "JHJE", 500.0 } } });
+            LData.Table("ZJ_SZJH_QTFYZFMX").Inserts.Add(new ServerRow { { "SZJHQTFYZFMXID", 9604 }, { "BillID", 9600 }, { "ZJZFLXID", 5 }, { "JHJE", 200.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
+            EventHandler LAnswer = (o, e) =>
+            {
+                foreach (var LForm in System.Windows.Forms.Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 12;
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            System.Windows.Forms.Application.Idle += LAnswer;
+            int LPlan;
+            try
+            {
+                LPlan = LFrame.NewBill().ID;
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LAnswer;
+            }
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZFrame>().Single();
+            var LSum = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSum");
+            LSum.Update();
+            Assert.True(LSum.Enabled);
+            LSum.Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            var LRows = GEPSServiceAgent.Server.LoadTable("ZJ_SZJH_SZHZ").Rows.Where(r => Equals(r.Get("SZJHID"), LPlan)).ToList();
+            ServerRow LBranch = LRows.Single(r => Equals(r.Get("ZZJGID"), 2)), LProject = LRows.Single(r => Equals(r.Get("ZZJGID"), 3));
+            Assert.Equal(new object[] { 1700.0, 1000.0, 500.0, 0.0, 200.0 }, new[] { "JHZCJE", "CLF", "SBF", "FBF", "QTF" }.Select(f => (object)Convert.ToDouble(LBranch.Get(f))));
+            Assert.Equal(new object[] { LBranch.Get("SZJHSZHZID"), 1700.0 }, new[] { LProject.Get("PID"), (object)Convert.ToDouble(LProject.Get("JHZCJE")) });
+            Assert.Equal("1/1000;2/500;5/200", Rows("ZJ_SZJH_SZHZ_MX", "ZJZFLXID,JHFK", r => Equals(r.Get("SZJHSZHZID"), LProject.Get("SZJHSZHZID"))));
+        }
+
+        [Fact]
         public void LeaseSettlementPicksTheContractsEntryExitBills()
         {
             // A lease contract (9500) with an entry bill (9510, machine row with entry fee 800) and an exit bill (9520, fee 300);

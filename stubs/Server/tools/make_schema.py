@@ -74,6 +74,7 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
+    'ZJ_SZJH_BMZC': 'Week1:float Week2:float Week3:float Week4:float HJ:float',  # a department's fee item: its weeks' amounts and their total (the plan's 收支汇总 sums HJ)
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -425,6 +426,7 @@ FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHX
                                      'and (IsNull(CCRQ, 2958465) >= ?JCRQ)].Exist'},
             # a lease settlement's repair items belong to their bill (GEPSZLZZCLJSDFrame.CopyDetailData locates them by ZLJSDID)
             'CL_ZLJSD_WXXMX': {'ZLJSDID': 'BillID'}, 'CL_CZJSD_WXXMX': {'CZJSDID': 'BillID'},
+            'ZJ_SZJH_BMZC': {'HJ': 'IsNull(Week1, 0) + IsNull(Week2, 0) + IsNull(Week3, 0) + IsNull(Week4, 0)'},  # src recomputes the sums when a week changes
             'JX_CZJSD_JBMX': {'JE': 'JSGZL * JSDJ'},  # a rental-out overtime line's amount (no src code sets it)
             # a price adjustment's bill row is the bill of the return, loss or transfer bill it took
             'JG_DBGF_FLMX': {'LX': '0'}, 'JG_DBGF_FLZL': {'LX': '1'},  # the standard's categories and forms (LX_FL, LX_BD)
@@ -645,6 +647,18 @@ HOSTED = {
     # quantity, dates and remark chosen here
     'JX_ZLSQ': ('ZLSQID', None, 'DJID:int', '', None),
     'JX_ZLSQ_MX': ('ZLSQMXID', None, 'BillID:int ZLSQID:int JXID:int SL:float ZLFS:int ZLDWID:int JCRQ:date CCRQ:date BZ:string', '', 'JX_ZLSQ'),
+    # the test equipment (MODULE.JYSYSBGL): its transfers (the last one's receiving unit is the user SYDWID), sealings and
+    # unsealings, and checks (the latest one's particulars are the equipment's); name, model, kind of seal, date and reason chosen here
+    'ZL_JYSYSBGL': ('JYSYSBGLID', None, 'DJID:int MC:string GGXH:string SYDWID:int BCJXRQ:date ZSBH:string JXJG:string JXZQ:int '
+                    'XCJXRQ:date JXFSID:int JXDW:string SJXRY:string', '', None),
+    'ZL_JYSYSBGLDBMX': ('JYSYSBGLDBMXID', None, 'BillID:int JYSYSBGLID:int JYSYSBGLDBMXPID:int DCDWID:int DRDWID:int DBRQ:date', '', 'ZL_JYSYSBGL'),
+    'ZL_JYSYSBGLFCQFMX': ('JYSYSBGLFCQFMXID', None, 'BillID:int JYSYSBGLID:int LX:int RQ:date YY:string', '', 'ZL_JYSYSBGL'),
+    'ZL_JYSYSBGLJJMX': (None, None, 'BillID:int JYSYSBGLID:int DJID:int MC:string FileID:int BCJXRQ:date ZSBH:string JXJG:string JXZQ:int '
+                        'XCJXRQ:date JXFSID:int JXDW:string SJXRY:string', '', 'ZL_JYSYSBGL'),
+    # the pre-qualification (MODULE.FBTBZGYS): its units (GYSID) with their latest evaluation's date and grade (GEPSFBTBZGYSDetailFrame)
+    'FB_TBZGYS': ('TBZGYSID', None, 'DJID:int', '', None),
+    'FB_TBZGYS_MX': ('TBZGYSMXID', None, 'BillID:int TBZGYSID:int GYSID:int ZHPJRQ:date PDDJ:string BZ:string', '', 'FB_TBZGYS'),
+    'HZDW_PJ': (None, None, 'HZDWID:int PJRQ:date ZZPDDJ:string', 'GYSID PDDJ ZHPJRQ', None),
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
@@ -683,6 +697,10 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
+for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
+    refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
+ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
@@ -692,6 +710,7 @@ for name, (key, parent, spec, drop, master) in HOSTED.items():
     schema[name] = [key or old[0], parent or old[1], fs + [(f, t) for f, t in old[2] if f.upper() not in names]]
     if master:
         refs[(name.upper(), 'BILLID')] = master
+schema['ZL_JYSYSBGLDBMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

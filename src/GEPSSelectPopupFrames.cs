@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -75,7 +76,8 @@ namespace Braletor.GEPS.Business
             return LAction;
         }
 
-        /// <summary>The filter of the query page (its BasicFilter record; settings Filter.GSP under ConfigPath), made on first use.</summary>
+        /// <summary>The filter of the query page (its BasicFilter record; settings Filter.GSP under ConfigPath), made on first use,
+        /// on the query panel (pnlQuery), where designers order it.</summary>
         public GEPSFilterRecordGridDetailFrame FilterFrame
         {
             get
@@ -83,7 +85,8 @@ namespace Braletor.GEPS.Business
                 if (FFilterFrame == null)
                 {
                     FFilterFrame = new GEPSFilterRecordGridDetailFrame { ConfigPath = ConfigPath, Name = "FilterFrame", Owner = this, Dock = DockStyle.Fill };
-                    pnlFilter.Controls.Add(FFilterFrame);
+                    pnlQuery.Controls.Add(FFilterFrame);
+                    FFilterFrame.BringToFront();
                 }
                 return FFilterFrame;
             }
@@ -220,7 +223,7 @@ namespace Braletor.GEPS.Business
         public GEPSSelectWithKindPopupFrame()
         {
             smRemoteData = new GEPSSubModel(components) { Name = "smRemoteData", Owner = this };
-            tblKind = new GSPTable(components) { Name = "tblKind", Owner = this, Database = dbModule };
+            tblKind = new GSPTable(components) { Name = "tblKind", Owner = this, Database = new GSPDatabase(components) { Name = "dbKind", Owner = this, Model = smModule, DatabaseName = "Kind" } };
             vpiKind = new GSPViewProviderItem { ViewProvider = tblKind, Filter = "" };
             dsKind = new GEPSDataSource(components) { Name = "dsKind", Owner = this };
             dsKind.ViewProviders.Add(vpiKind);
@@ -275,10 +278,35 @@ namespace Braletor.GEPS.Business
         protected override void OnAfterLoadData()
         {
             base.OnAfterLoadData();
+            CopyKindTable();
             OnMergeRemoteData();
             dsKind.Active();
             ggKind.Active = true;
             ApplyKindFilter();
+        }
+
+        /// <summary>The kinds are a table of their own (database Kind of the model) holding the rows of the module's table of
+        /// that name, so a subclass may clear it and fill it again from any table (GEPSJHJXSelectPopupFrame: that very one).</summary>
+        private void CopyKindTable()
+        {
+            GSPMemModel LModel = smModule.ModelIntf as GSPMemModel;
+            IGSPDatabase LKinds = LModel == null ? null : LModel.GetDatabases("Kind");
+            IGSPTable LSource = LModel == null || string.IsNullOrEmpty(tblKind.TableName) ? null
+                : LModel.Databases.Where(d => d != LKinds).Select(d => d.FindTable(tblKind.TableName)).FirstOrDefault(t => t != null);
+            if (LSource == null)
+                return;
+            IGSPTable LKind = (LKinds == null ? null : LKinds.FindTable(tblKind.TableName))
+                ?? LModel.AddTable(Braletor.GEPS.ServiceAgent.GEPSServiceAgent.CreateTableSchema(LSource.Name), "Kind", true);
+            LModel.BeginPauseCommand();
+            try
+            {
+                LKind.Clear();
+                LKind.AppendFrom(LSource);
+            }
+            finally
+            {
+                LModel.EndPauseCommand();
+            }
         }
 
         /// <summary>Brings extra data (smRemoteData) into the model.</summary>

@@ -87,6 +87,50 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairBillsTakeAMachineOfAPlan()
+        {
+            // A machine plan (9700) with two ledger machines (9702, 9703): JXWXD 参考维修保养计划 takes the second, JXDXSQ
+            // 选择年度大修计划机械设备 the first.
+            ChangeList LData = new ChangeList();
+            LData.Table("JXJH").Inserts.Add(new ServerRow { { "JXJHID", 9700 }, { "MC", "2026年计划" } });
+            LData.Table("JX_TZ").Inserts.AddRange(new[] { new ServerRow { { "TZID", 9702 }, { "JXID", 73 }, { "ZCBH", "A-1" } }, new ServerRow { { "TZID", 9703 }, { "JXID", 73 }, { "ZCBH", "A-2" } } });
+            LData.Table("JXJH_MX").Inserts.AddRange(new[] { new ServerRow { { "MXID", 9704 }, { "JXJHID", 9700 }, { "TZID", 9702 } }, new ServerRow { { "MXID", 9705 }, { "JXJHID", 9700 }, { "TZID", 9703 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LBills = new System.Collections.Generic.Dictionary<string, int>();
+            foreach (string[] LCase in new[] { new[] { "MODULE.JXWXD", "acRefWXBYJH", "9705" }, new[] { "MODULE.JXDXSQ", "acRefNDDXJH", "9704" } })
+            {
+                GEPSBillFrame LFrame = Open(LCase[0]);
+                LBills[LCase[0]] = LFrame.NewBill().ID;
+                string LOffered = null;
+                EventHandler LShown = (o, e) =>
+                {
+                    var LEditor = (GEPSEditor)o;
+                    var LPick = ((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                    LOffered = string.Join(",", LPick.GetSourceRecords().Select(r => r.ID).OrderBy(i => i));
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(int.Parse(LCase[2]));
+                    ((GEPSMultiSelectDetailFrame)LPick).acMoveIn.Execute();
+                    LEditor.Ok();
+                };
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == LCase[1]).Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+                Assert.Equal("9704,9705", LOffered);
+                Assert.True(LFrame.Save(null), FMessages);
+                LFrame.Dispose();
+            }
+
+            Restart();
+            Assert.Equal("9703", Rows("JX_WXD", "TZID", r => Equals(r.Get("WXDID"), LBills["MODULE.JXWXD"])));
+            Assert.Equal("9702", Rows("JX_DXSQ", "TZID", r => Equals(r.Get("DXSQID"), LBills["MODULE.JXDXSQ"])));
+        }
+
+        [Fact]
         public void FundPlanSumsTheLowerUnitsPlans()
         {
             // The project's plan of 2026/12: payees of 材料费 1000 and 机械使用费 500, other fees (其他费用) 200. The branch's plan of

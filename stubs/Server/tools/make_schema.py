@@ -317,6 +317,10 @@ FORMULA['CL_JGTCD'] = {'JSRQ': '~CGJSDID.JSRQ'}
 EXTRA['JX_ZLJSD_JCCDJ'] = EXTRA.get('JX_ZLJSD_JCCDJ', '') + ' ZLJCDID:int:JX_JCD'
 EXTRA['JX_JCD_MX'] = EXTRA.get('JX_JCD_MX', '') + ' CBKMID:int:CB_CBKMZD'
 EXTRA['JX_ZLJSD_JCCFMX'] = EXTRA.get('JX_ZLJSD_JCCFMX', '') + ' CBKMID:int:CB_CBKMZD'
+# the machine plans the plan pickers list (TGEPSJHJXSelectPopupFrame: a plan, JXJH, and its ledger machines, JXJH_MX by JXJHID;
+# the picked row's TZID goes to the bill): a plan's name (chosen here); no screen writes them
+EXTRA['JXJH'] = EXTRA.get('JXJH', '') + ' MC:string'
+EXTRA['JXJH_MX'] = EXTRA.get('JXJH_MX', '') + ' JXJHID:int:JXJH TZID:int:JX_TZ'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row

@@ -109,7 +109,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Reads CanSelectExpr (and TableName and Filter of the offered records when the frame has none).</summary>
+        /// <summary>Reads CanSelectExpr (and TableName and Filter of the offered records when the frame has none), and
+        /// DataGridSetting (the form of a .GSF file): the columns of the offered records.</summary>
         protected virtual void OnLoadConfig()
         {
             CanSelectExpr = GetConfigStrVal("CanSelectExpr", CanSelectExpr);
@@ -117,6 +118,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 tblData.TableName = GetConfigStrVal("TableName", "");
             if (string.IsNullOrEmpty(vwData.Filter))
                 vwData.Filter = GetConfigStrVal("Filter", "");
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 
         /// <summary>Shows the records (of the model's first table when no table is named).</summary>

@@ -325,6 +325,40 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LedgersTakeTheMonthsSettlementsOfTheirKind()
+        {
+            // November settlements of org 3 whose items carry a subject: a purchase settlement (61: 10 at 4000, 62: 30 at 450)
+            // and a temporary machine settlement (63: 8 at 150 and a fee of 200): the leased-machine ledger takes the machine
+            // lines, the consumed-material ledger the materials; each books its bill (GEPSJSDCBKMGJReadOnlyRuleHandler's CBZJZBZ).
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLCGJSD" }, { "ModuleCode", "MODULE.CLCGJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "LSJXJSD" }, { "ModuleCode", "MODULE.LSJXJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("CL_CGJSD", new ServerRow { { "CGJSDID", 900011 }, { "DJID", 900001 } });
+            Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "JSSL", 10.0 }, { "BZRKDJ", 4000.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "CGJSDCLMXID", 900022 }, { "BillID", 900011 }, { "CLID", 23 }, { "JSSL", 30.0 }, { "BZRKDJ", 450.0 }, { "CBKMID", 62 } });
+            Store("JX_LSJSD", new ServerRow { { "LSJSDID", 900012 }, { "DJID", 900002 } });
+            Store("JX_LSJSD_JXMX", new ServerRow { { "LSJSDJXMXID", 900023 }, { "BillID", 900012 }, { "JSGZL", 8.0 }, { "JSDJ", 150.0 }, { "CBKMID", 63 } });
+            Store("JX_LSJSD_QTFYMX", new ServerRow { { "LSJSDQTFYMXID", 900024 }, { "BillID", 900012 }, { "SL", 1.0 }, { "JE", 200.0 }, { "CBKMID", 63 } });
+            Func<GEPSCBZFrame, string> LLines = f => string.Join(" ", f.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + f.CurrentBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            Func<int[]> LBooked = () => GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i).ToArray();
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZLJXCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("63:1:200 63:8:1200", LLines(LFrame));
+            }
+            Assert.Equal(new[] { 900002 }, LBooked());
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("61:10:40000 62:30:13500", LLines(LFrame));
+            }
+            Assert.Equal(new[] { 900001, 900002 }, LBooked());
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

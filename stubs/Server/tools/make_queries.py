@@ -124,7 +124,14 @@ def cb_org(p):  # the same, of the ledger's organisation
 # The bills' cost lines a cost ledger takes: table, key, path to the bill (DJ), quantity, amount, the ledger kind (BizType)
 # that takes them besides the plain and amortised ledgers.
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'JE', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
-          ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ')]
+          ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ'),
+          # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
+          # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
+          ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
+          ('CL_SHJSD_SHFJF', 'SHJSDSHFJFID', '~SHJSDID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
+          ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
+          ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
+          ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ')]
 def cb_kind(k):
     return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '

@@ -74,7 +74,10 @@ EXTRA = {
     'ZJ_SZJH_FGFZFMX': 'JHJE:float BTID:int:FGFZFMXBT',
     'ZJSZJHZFHZ': 'MC LJFSJE:float LJJSJE:float LJZFJE:float QKJE:float JHFK:float',  # the plan's payment summary (GEPSZJSZJHFrame.SumZFHZ)
     'FGFZFMXBT': 'ZFLX:string LJGJJE:float LJJSJE:float LJZFJE:float AHTQKJE:float JHFK:float',  # a payment type's header row of the plan's payment page (seeded per type, retargeted to the plan shown)
-    'ZJ_SZJH_BMZC': 'Week1:float Week2:float Week3:float Week4:float HJ:float',  # a department's fee item: its weeks' amounts and their total (the plan's 收支汇总 sums HJ)
+    'ZJ_SZJH_BMZC': 'Week1:float Week2:float Week3:float Week4:float HJ:float MC:string SZJHBMID:int:ZJ_SZJH_BM',  # a department's fee item: its weeks' amounts and their total (the plan's 收支汇总 sums HJ)
+    # 部门支出's names (chosen here: src names no field of a department or its fee items); SZJHBMID: the department a fee
+    # item was added under (新增费用项 inserts it as the current department's child, the reference takes that row)
+    'ZJ_SZJH_BM': 'MC:string',
     'ZJ_SZJH_QTFYZFMX': 'BillID:int:ZJ_SZJH FYXMID:int:CB_FYXM JHJE:float',  # a fee item the plan's other-cost tab picked (edtrSelectFYXMZD)
     # the business plan's organisation rows (GEPSJYJHDetailFrame: a row per organisation, PID the parent organisation's row)
     'NDJYJH_MX': 'BillID:int:NDJYJH OrgID:int:Org PID:int:NDJYJH_MX XQHTE:float JHCZ:float _XQHTE:float _JHCZ:float',
@@ -419,7 +422,7 @@ DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': '
 REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
 # organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only)
-CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID'}
+CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'ZJ_SZJH_BMZC': 'SZJHBMID'}  # and a department's fee items
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org

@@ -95,9 +95,20 @@ namespace Braletor.GEPS.Business
             base.OnAfterReloadMirrorModel();
             if (string.IsNullOrEmpty(TableName) && MirrorQuery() != null)
                 TableName = MirrorQuery().Tables[0].Name; // a page that names no table shows its definition's first
+            if (string.IsNullOrEmpty(ggData.PersistentValue) && !string.IsNullOrEmpty(smData.PersistentValue))
+                ggData.PersistentValue = System.IO.Path.ChangeExtension(smData.PersistentValue, ".GSF"); // the definition's grid settings
             dsData.Active();
             dsData.Rebuild();
             ggData.Active = true;
+            // a further table of the grid settings shows its rows under the rows of the one before (by the field referring to it)
+            for (int i = dsData.ViewProviders.Count; i < ggData.GridSetting.TableSettings.Count && smData.ModelIntf.FindTable(ggData.GridSetting.TableSettings[i].RefTableName ?? "") != null; i++)
+            {
+                GSPTable LTable = new GSPTable { Owner = this, Database = dbData, TableName = ggData.GridSetting.TableSettings[i].RefTableName };
+                dsData.ViewProviders.Add(new GSPViewProviderItem { ViewProvider = LTable, MasterIndex = i - 1 });
+                dsData.Active();
+                dsData.Rebuild();
+                ggData.ReBind(true, true);
+            }
             alModuleDetail.Active();
         }
     }

@@ -277,7 +277,7 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "62:1000" }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("").Cast<IGSPRecord>()
                     .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
                 Assert.True(LFrame.Save(null), LMessages);
-                Assert.Equal(new[] { 62 }, GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single().dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")));
+                Assert.Equal(new[] { 62 }, GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single().dsData.RowNodes.Where(n => n.Level == 0).Select(n => n.RecordIntf.GetAsInteger("CBKMID")));
             }
             Assert.Equal("", LMessages);
         }

@@ -375,7 +375,7 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.Save(null), LMessages);
                 // 分摊明细 lists the allocation's subjects with their amounts
                 GEPSSRFTDDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single();
-                Assert.Equal(new[] { "61:500", "62:300" }, LPage.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
+                Assert.Equal(new[] { "61:500", "62:300" }, LPage.dsData.RowNodes.Where(n => n.Level == 0).Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")).OrderBy(t => t));
             }
             finally
             {
@@ -385,6 +385,28 @@ namespace Braletor.GEPS.Tests
             GSPMemModel LModel = new GSPMemModel();
             GEPSServiceAgent.LoadTable(LModel, "CB_SRFTD_MX", null, null);
             Assert.Equal("61:5:200:0.8 61:6:300:1.2 62:5:300:1", LRows(GEPSServiceAgent.LoadTable(LModel, "CB_SRFTD_FTMX", null, null)));
+        }
+
+        /// <summary>分摊明细 shows under each subject its parts per accounting object (CB_SRFTD_FTMX); a part's amount changed
+        /// there goes to the bill with its quantity in the line's proportion, and Save refuses while the parts do not sum.</summary>
+        [Fact]
+        public void IncomeAllocationPageShowsAndChangesThePartsPerObject()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            using (GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                WithPeriod(2026, 11, () => LFrame.NewBill());
+                Assert.True(LFrame.Save(null), LMessages);
+                GEPSSRFTDDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single();
+                Assert.Equal("0:61:500 1:5:500 0:62:300 1:5:300", string.Join(" ", LPage.dsData.RowNodes.Select(n => n.Level + ":" +
+                    n.RecordIntf.GetAsInteger(n.Level == 0 ? "CBKMID" : "HSDXID") + ":" + n.RecordIntf.GetAsFloat("JE"))));
+                LPage.dsData.RowNodes[1].RecordIntf.SetAsFloat("JE", 200);
+                IGSPRecord LPart = LFrame.BizModel.TableByName("CB_SRFTD_FTMX", "").FindByID(LPage.dsData.RowNodes[1].RecordIntf.ID);
+                Assert.Equal("200:0.8", LPart.GetAsFloat("JE") + ":" + LPart.GetAsFloat("SL"));
+                Assert.False(LFrame.Save(null));
+                Assert.Equal("待分摊金额和已分摊金额不等，不能保存;", LMessages);
+            }
         }
 
         /// <summary>The hazard rectification bill has its 附件 page; its hazard date is not taken from the bill date; a

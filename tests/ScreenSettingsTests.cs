@@ -179,6 +179,62 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void FundPlanSummaryPageListsItsOrganisations()
+        {
+            // The project's plan of 2026/12 (payees 材料费 1000, other fees 200). The branch's plan of 2026/12: 收支汇总 自动汇总
+            // gives the branch's row and the project's (1200); a remark typed on the project's row goes to its summary row.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9611 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+            LData.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 9610 }, { "DJID", 9611 }, { "BZJGID", 3 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("ZJ_SZJH_FGFZFMX").Inserts.Add(new ServerRow { { "SZJHFGFZFMXID", 9612 }, { "SZJHID", 9610 }, { "BillID", 9610 }, { "BTID", 1 }, { "JHJE", 1000.0 } });
+            LData.Table("ZJ_SZJH_QTFYZFMX").Inserts.Add(new ServerRow { { "SZJHQTFYZFMXID", 9614 }, { "BillID", 9610 }, { "ZJZFLXID", 5 }, { "JHJE", 200.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
+            EventHandler LAnswer = (o, e) =>
+            {
+                foreach (var LForm in System.Windows.Forms.Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 12;
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            System.Windows.Forms.Application.Idle += LAnswer;
+            int LPlan;
+            try
+            {
+                LPlan = LFrame.NewBill().ID;
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LAnswer;
+            }
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZDetailFrame>().Single();
+            var LSum = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "自动汇总");
+            LSum.Update();
+            Assert.True(LSum.Enabled);
+            LSum.Execute();
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Open("MODULE.ZJSZJH", 2);
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LPlan);
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            Func<string> LShown = () => string.Join(";", Enumerable.Range(0, LPage.ggData.RowCount)
+                .Select(r => string.Join("/", Enumerable.Range(0, 5).Select(c => LPage.ggData.GetCellText(c, r)))));
+            Assert.Equal("第一分公司/0/0/0/;示范项目/0/1200/0/", LShown());
+            int LRow = Enumerable.Range(0, LPage.ggData.RowCount).Single(r => LPage.ggData.GetCellText(2, r) != "0");
+            Assert.True(LPage.ggData.SetCellText(4, LRow, "项目部"));
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+
+            Restart();
+            Assert.Equal("2//0;3/项目部/1200", Rows("ZJ_SZJH_SZHZ", "ZZJGID,BZ,JHZCJE", r => Equals(r.Get("SZJHID"), LPlan)));
+        }
+
+        [Fact]
         public void LeaseSettlementPicksTheContractsEntryExitBills()
         {
             // A lease contract (9500) with an entry bill (9510, machine row with entry fee 800) and an exit bill (9520, fee 300);

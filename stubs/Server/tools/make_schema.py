@@ -351,6 +351,8 @@ EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (G
 FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
+# the fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame shows the rows with EXISTHZ: the organisation has a summary row)
+EXTRA['OrgShow'] += ' EXISTHZ:bool'
 EXTRA['BasicFilter'] = EXTRA.get('BasicFilter', '') + ' IncludeZXM:bool CXWD:int'  # with sub-projects (GEPSXMCBZBFXDetailFrame's IncludeZXM)
 EXTRA['XM'] += ' Name'  # a project picked as a unit (GEPSDWSelect: DWXMXM offers XM) is named by its name
 EXTRA['R_JG_ZLZJ_AJ'] = 'AJTM'  # a volume's title (GEPSJGZLZJDetailFrame.DoHandleGFLJJYSelectedRecord: AJTM=MC)

@@ -368,8 +368,9 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void TestEquipmentTakesItsUserFromTransfersAndItsParticularsFromTheLatestCheck()
         {
-            // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 takes no row while the last has no receiving unit; the bill's user is the
-            // last one's receiving unit
+            // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 takes no row while the last has no receiving unit; a row sends from the
+            // organisation (the first) or from the unit the row before it received, which is its previous row; the bill's user
+            // is the last one's receiving unit
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.JYSYSBGL");
@@ -382,7 +383,11 @@ namespace Braletor.GEPS.Tests
             LTransfers.dsBillDetail.CurrentRecord.SetAsFloat("DBRQ", new DateTime(2026, 11, 1).ToOADate());
             LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", 2);
             Assert.Equal(2, LBill.GetAsInteger("SYDWID"));
+            IGSPRecord LFirst = LTransfers.dsBillDetail.CurrentRecord;
+            Assert.Equal(LFrame.ModuleContext.OrgID, LFirst.GetAsInteger("DCDWID"));
             LTransfers.acAdd.Execute();
+            Assert.Equal(LFirst.ID + " 2", LTransfers.dsBillDetail.CurrentRecord.GetAsInteger("JYSYSBGLDBMXPID") + " "
+                + LTransfers.dsBillDetail.CurrentRecord.GetAsInteger("DCDWID"));
             LTransfers.dsBillDetail.CurrentRecord.SetAsFloat("DBRQ", new DateTime(2026, 11, 20).ToOADate());
             LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", 5);
             Assert.Equal(5, LBill.GetAsInteger("SYDWID"));
@@ -416,7 +421,7 @@ namespace Braletor.GEPS.Tests
             LFrame = Open("MODULE.JYSYSBGL");
             Assert.Equal("万能试验机 5 JX-25", RowsOf(LFrame, "ZL_JYSYSBGL", "MC SYDWID ZSBH"));
             Assert.Equal("JX-25,JX-5", RowsOf(LFrame, "ZL_JYSYSBGLJJMX", "ZSBH"));
-            Assert.Equal(2, LFrame.BizModel.TableByName("ZL_JYSYSBGLDBMX", "").RecordCount);
+            Assert.Equal("2 5,3 2", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DCDWID DRDWID"));
         }
 
         [Fact]

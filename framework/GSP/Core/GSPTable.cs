@@ -281,6 +281,14 @@ namespace Braletor.GSP.Core
 
         private bool Firing { get { return FPauseEvents == 0 && (OwnerModel == null || !OwnerModel.EventsPaused); } }
 
+        /// <summary>Counts views made and inserts begun: a view made before an insert learns of the new record once the
+        /// record's after-insert handlers ran (a view made by a handler sees it).</summary>
+        internal static long Stamp;
+
+        /// <summary>The record whose after-insert handlers run, and the stamp of its insert.</summary>
+        internal GSPMemRecord Inserting { get; private set; }
+        internal long InsertingStamp { get; private set; }
+
         public void Insert(int AIndex, IGSPRecord ARecord)
         {
             GSPMemRecord LRecord = ARecord as GSPMemRecord;
@@ -300,8 +308,22 @@ namespace Braletor.GSP.Core
             if (OwnerModel != null)
                 OwnerModel.Log(new GSPCommandItem(GSPChangeType.Insert, LRecord, FRecords.IndexOf(LRecord), -1, null, null));
             if (Firing)
-                foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
-                    LHandler.OnAfterInsertRecord(LRecord);
+            {
+                GSPMemRecord LOuter = Inserting;
+                long LOuterStamp = InsertingStamp;
+                Inserting = LRecord;
+                InsertingStamp = ++Stamp;
+                try
+                {
+                    foreach (IGSPAfterInsertRecordEvent LHandler in new List<IGSPAfterInsertRecordEvent>(TableSchema.AfterInsertEventList))
+                        LHandler.OnAfterInsertRecord(LRecord);
+                }
+                finally
+                {
+                    Inserting = LOuter;
+                    InsertingStamp = LOuterStamp;
+                }
+            }
             if (Firing)
                 LRecord.Fill();
             if (OwnerModel != null)
@@ -405,6 +427,7 @@ namespace Braletor.GSP.Core
         private int FCacheVersion = -1;
         private string FFilter;
         private string FSort;
+        private readonly long FMade = ++GSPMemTable.Stamp;
 
         public GSPMemView(GSPMemTable ATable, string AFilter, GSPFilterRecordEvent AFilterEvent, List<GSPMemRecord> AStaticRecords)
         {
@@ -424,6 +447,13 @@ namespace Braletor.GSP.Core
 
         public override IList<GSPMemRecord> RecordArray()
         {
+            if (FTable.Inserting != null && FStatic == null && FMade < FTable.InsertingStamp)
+            {
+                List<GSPMemRecord> LRecords = Select(FTable.RecordArray(), FFilter, FFilterEvent);
+                LRecords.Remove(FTable.Inserting);
+                SortList(LRecords, FSort);
+                return LRecords;
+            }
             int LVersion = FTable.OwnerModel != null ? FTable.OwnerModel.Version : FTable.Version;
             if (FCache == null || FCacheVersion != LVersion)
             {

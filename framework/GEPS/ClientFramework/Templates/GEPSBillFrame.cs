@@ -349,7 +349,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 return;
             IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
             LEvents.BeforeInsertEventList.Add(FBeforeInsertHandler);
-            LEvents.AfterInsertEventList.Add(FAfterInsertHandler);
+            LEvents.AfterInsertEventList.Insert(0, FAfterInsertHandler); // a new bill is current before its table's other handlers run
             LEvents.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
             AttachDetailTriggers();
         }

@@ -130,6 +130,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("9702", Rows("JX_DXSQ", "TZID", r => Equals(r.Get("DXSQID"), LBills["MODULE.JXDXSQ"])));
         }
 
+        /// <summary>新增 on the fund plan AFrame, its period dialog answered with 2026/12; the new plan's ID.</summary>
+        private static int NewDecemberPlan(GEPSBillFrame AFrame)
+        {
+            EventHandler LAnswer = (o, e) =>
+            {
+                foreach (var LForm in System.Windows.Forms.Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 12;
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            System.Windows.Forms.Application.Idle += LAnswer;
+            try
+            {
+                return AFrame.NewBill().ID;
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LAnswer;
+            }
+        }
+
         [Fact]
         public void FundPlanSumsTheLowerUnitsPlans()
         {
@@ -143,25 +166,7 @@ namespace Braletor.GEPS.Tests
             LData.Table("ZJ_SZJH_QTFYZFMX").Inserts.Add(new ServerRow { { "SZJHQTFYZFMXID", 9604 }, { "BillID", 9600 }, { "ZJZFLXID", 5 }, { "JHJE", 200.0 } });
             GEPSServiceAgent.Server.Save(LData);
             GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
-            EventHandler LAnswer = (o, e) =>
-            {
-                foreach (var LForm in System.Windows.Forms.Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
-                {
-                    LForm.Year = 2026;
-                    LForm.Month = 12;
-                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
-            };
-            System.Windows.Forms.Application.Idle += LAnswer;
-            int LPlan;
-            try
-            {
-                LPlan = LFrame.NewBill().ID;
-            }
-            finally
-            {
-                System.Windows.Forms.Application.Idle -= LAnswer;
-            }
+            int LPlan = NewDecemberPlan(LFrame);
             var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZFrame>().Single();
             var LSum = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSum");
             LSum.Update();
@@ -190,25 +195,7 @@ namespace Braletor.GEPS.Tests
             LData.Table("ZJ_SZJH_QTFYZFMX").Inserts.Add(new ServerRow { { "SZJHQTFYZFMXID", 9614 }, { "BillID", 9610 }, { "ZJZFLXID", 5 }, { "JHJE", 200.0 } });
             GEPSServiceAgent.Server.Save(LData);
             GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
-            EventHandler LAnswer = (o, e) =>
-            {
-                foreach (var LForm in System.Windows.Forms.Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
-                {
-                    LForm.Year = 2026;
-                    LForm.Month = 12;
-                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
-            };
-            System.Windows.Forms.Application.Idle += LAnswer;
-            int LPlan;
-            try
-            {
-                LPlan = LFrame.NewBill().ID;
-            }
-            finally
-            {
-                System.Windows.Forms.Application.Idle -= LAnswer;
-            }
+            int LPlan = NewDecemberPlan(LFrame);
             var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZDetailFrame>().Single();
             var LSum = Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "自动汇总");
             LSum.Update();

@@ -263,7 +263,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PurchaseSettlementShowsItsPagesAndIsOfferedToThePriceAdjustment()
         {
-            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved.
+            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved (the option making its adjustment bill off).
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("AutoCreateCLJGTCD", false);
             GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
             Assert.Equal(new[] { "PurchaseSettlementBillDetailFrame", "GEPSCLCGJSD_CLMXFrame", "GEPSCLCGJSD_PCMXFrame" },
                 LSettlements.DetailFrames.Select(f => f.GetType().Name));

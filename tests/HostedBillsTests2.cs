@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The bills' settings, seed and schema (issue 47): each job through its src class from a fresh data folder,
+    /// read back after a restart.</summary>
+    [Collection("Server")]
+    public class BillSettingsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-billsettings-" + Guid.NewGuid().ToString("N"));
+        private readonly List<Control> FOpened = new List<Control>();
+
+        public BillSettingsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            CloseAll();
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void CloseAll()
+        {
+            foreach (Control LFrame in FOpened)
+                LFrame.Dispose();
+            FOpened.Clear();
+        }
+
+        private void Restart()
+        {
+            CloseAll();
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+            FOpened.Add(LFrame);
+            return LFrame;
+        }
+
+        private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
+        {
+            T LPage = AFrame.DetailFrames.OfType<T>().Single();
+            LPage.Active();
+            return LPage;
+        }
+
+        /// <summary>Runs the page action named AText; its editor picks the offered records with the given IDs, then OK.</summary>
+        private static void Pick(Control APage, string AText, params int[] AIDs)
+        {
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                foreach (int LID in AIDs)
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
+                    LPick.acMoveIn.Execute();
+                }
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+        }
+
+        private static string Show(GSPView AView, params string[] AFields)
+        {
+            return string.Join(";", Enumerable.Range(0, AView.RecordCount).Select(i => string.Join(" ", AFields.Select(f => AView[i].EvalExpr(f).AsString)))
+                .OrderBy(t => t, StringComparer.Ordinal));
+        }
+
+        /// <summary>Bullet 7: the seeded system option AutoCreateCLJGTCD is on, so a new purchase settlement's save makes
+        /// its price adjustment bill (GEPSCLCGJSDFrame.OnSave) of the settled receipt rows.</summary>
+        [Fact]
+        public void SettlementMakesItsPriceAdjustmentBill()
+        {
+            GEPSBillFrame LReceipts = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipts);
+            int LReceipt = LReceipts.NewBill().ID;
+            Pick(LLines, "选择字典材料", 21, 22);
+            foreach (IGSPRecord LRow in LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf))
+            {
+                LRow.SetAsFloat("SL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                LRow.SetAsFloat("DJ", LRow.GetAsInteger("CLID") == 21 ? 4000 : 450);
+            }
+            LReceipts.LogCommand();
+            Assert.True(LReceipts.Save(null));
+            GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            LSettlements.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+            Pick(Page<PurchaseSettlementBillDetailFrame>(LSettlements), "选择单据", LReceipt);
+            LSettlements.BizModel.TableByName("CL_CGJSD_CLMX", "").Locate("CLID", 21).SetAsFloat("BZRKDJ", 4100);
+            LSettlements.LogCommand();
+            Assert.True(LSettlements.Save(null));
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLJGDCD");
+            Assert.Equal("圆钢 30 450 450;螺纹钢 10 4000 4100", Show(Page<GEPSBillGridDetailFrame>(LFrame).vwBillDetail, "~CLID.MC", "~RKDMXID.SL", "~RKDMXID.DJ", "SJDJ"));
+        }
+    }
+}

@@ -66,7 +66,7 @@ EXTRA = {
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
-    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
+    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int SJC:date', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
     'FileInfo': 'OriginalFileName',  # the name of the file as it was added (src names rows after it: GEPSHTFBFrame.OnImportFJ ...)
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
@@ -401,6 +401,7 @@ EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:in
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
+KEYS_MORE['HT_FJ'] = 'HTFJID'  # GEPSHTFrame.OnBeforeSave finds a changed attachment by HTFJID to stamp SJC
 KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
 KEYS_MORE['HSDX'] = 'ID'  # the notice page's accounting objects (GEPSJSTZDWithHSDXDetailFrame): a row per object, one without
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Settings and schema of existing screens (issue 47), each reached from the module as the main window
+    /// opens it and read back after starting again.</summary>
+    [Collection("Server")]
+    public class ScreenSchemaTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-schema-" + Guid.NewGuid().ToString("N"));
+
+        public ScreenSchemaTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+            MsgBox.Hook = (c, t, b, i) => b == System.Windows.Forms.MessageBoxButtons.YesNo ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK;
+        }
+
+        public void Dispose()
+        {
+            MsgBox.Hook = null;
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static string Rows(string ATable, string AFields, Func<ServerRow, bool> AFilter = null)
+        {
+            return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows.Where(AFilter ?? (r => true))
+                .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void SavedContractsAttachmentsAreReorderedAndStamped()
+        {
+            // A contract with attachments A and B, saved; after a restart 下移 on A and 保存: B, A and A's SJC stamped.
+            GEPSHTFrame LFrame = (GEPSHTFrame)Open("MODULE.CLCGHT");
+            LFrame.NewBill();
+            var LPage = (GEPSDJFJDetailFrame)LFrame.FJDetailFrame;
+            foreach (string LName in new[] { "A", "B" })
+            {
+                File.WriteAllText(Path.Combine(FRoot, LName + ".txt"), LName);
+                LPage.AddAttachment(Path.Combine(FRoot, LName + ".txt"));
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSHTFrame)Open("MODULE.CLCGHT");
+            LPage = (GEPSDJFJDetailFrame)LFrame.FJDetailFrame;
+            LPage.DataSource.CurrentRecord = LFrame.BizModel.TableByName("HT_FJ", "").CreateRecordList("MC = 'A'", null).Single();
+            LPage.acMoveDown.Execute();
+            Assert.True(LFrame.Save(null));
+            var LRows = GEPSServiceAgent.Server.LoadTable("HT_FJ").Rows.OrderBy(r => Convert.ToInt32(r.Get("_SeqNo"))).ToList();
+            Assert.Equal("B;A", string.Join(";", LRows.Select(r => r.Get("MC"))));
+            Assert.True(Convert.ToDouble(LRows[1].Get("SJC")) > 46000);
+        }
+    }
+}

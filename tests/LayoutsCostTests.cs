@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm.Grids;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The cost, ledger and budget screens' pages show their columns by name (their grid settings under
+    /// Config/Module), read after starting again.</summary>
+    [Collection("Server")]
+    public class LayoutsCostTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
+
+        public LayoutsCostTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
+        private static string Shown(GSPDBGrid AGrid)
+        {
+            return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
+                Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
+        }
+
+        [Fact]
+        public void LedgerApportionPageShowsSubjectsAndObjectsByName()
+        {
+            // A 消耗材料成本账 of 2026/12 with a line of 材料费 (1000) apportioned to the object of 材料费 (HSDX 5): its
+            // 成本分摊 page lists the subject and under it the object by name, 汇总 the subject's sum.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9401 }, { "DJLX", "XHCLCBZ" }, { "ModuleCode", "MODULE.XHCLCBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9400 }, { "DJID", 9401 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_DTMX").Inserts.Add(new ServerRow { { "CBZDTMXID", 9402 }, { "BillID", 9400 }, { "CBZID", 9400 }, { "CBKMID", 61 }, { "BZSL", 2.0 }, { "JE", 1000.0 } });
+            LData.Table("CB_CBZ_MX").Inserts.Add(new ServerRow { { "CBZMXID", 9403 }, { "BillID", 9400 }, { "CBZID", 9400 }, { "CBZDTMXID", 9402 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "BZSL", 2.0 }, { "JE", 1000.0 }, { "BL", 100.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XHCLCBZ", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9400);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_FTDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            Assert.Equal("科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||2|1000|;材料费|||2|1000|100", Shown(LPage.ggData));
+            var LSum = ((Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)LFrame).HZDetailFrame;
+            LSum.ReloadMirrorModel();
+            Assert.Equal("科目编码|科目名称|金额;01|材料费|1000", Shown(LSum.ggData));
+        }
+    }
+}

@@ -300,6 +300,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnLoadData();
             if (BizModel.ModelIntf.FindTable(tblBillDetail.TableName) == null)
                 Braletor.GEPS.ServiceAgent.GEPSServiceAgent.LoadTable(BizModel.ModelIntf, tblBillDetail.TableName, null, null);
+            // a page whose rows are reached through their master items (DBGFML's categories) and no filter: rows of no master are the bill's own
+            if (string.IsNullOrEmpty(vwBillDetail.Filter) && vpiBillDetail.HasMaster && !string.IsNullOrEmpty(vpiBillDetail.ForeignKeyFieldName))
+                vwBillDetail.Filter = string.Format("not IsNull({0}) or {1} = @dsBillList.{1}", vpiBillDetail.ForeignKeyFieldName, GetForeignKeyForMasterTable());
             IGSPTable LFiles = FileService.FileTable;
             vwBillDetail.Rebuild();
             dsBillDetail.Active();

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>What the platform's data sources, tables and actions show of the data: page tables, rows of no master,
+    /// value lists with a condition, commands src hides; each through the src screen that uses it, read back after a restart.</summary>
+    [Collection("Server")]
+    public class PlatformDataTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-data-" + Guid.NewGuid().ToString("N"));
+
+        public PlatformDataTests()
+        {
+            string LFrom = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LFrom, "*", SearchOption.AllDirectories))
+            {
+                string LTo = Path.Combine(FRoot, "Config", LFile.Substring(LFrom.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTo));
+                File.Copy(LFile, LTo);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode) where T : class
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+        }
+
+        /// <summary>Runs AAction, answering its file dialog with the file AName (written in the test's folder).</summary>
+        private void WithFile(string AName, System.Action AAction)
+        {
+            string LFile = Path.Combine(FRoot, AName);
+            File.WriteAllText(LFile, AName);
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    FileDialog LDialog = LForm.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .Select(f => f.GetValue(LForm)).OfType<FileDialog>().FirstOrDefault();
+                    if (LDialog == null)
+                        continue;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LDialog)).Text = LFile;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LDialog)).PerformClick();
+                }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                AAction();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+        }
+
+        /// <summary>DBGFML 资料分类: forms added from disk on two new standards (no categories) each show on their own
+        /// standard's page only, also after a restart.</summary>
+        [Fact]
+        public void FormsOfNoCategoryShowOnTheirOwnStandardOnly()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.DBGFML");
+            GEPSDJFJDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSDJFJDetailFrame>().First(p => p.tblBillDetail.TableName == "JG_DBGF_FLZL");
+            IGSPRecord LFirst = LFrame.NewBill();
+            foreach (string LName in new[] { "StartReport.txt", "HiddenWorks.txt" })
+                WithFile(LName, () => LPage.acAddFromDisk.Execute());
+            Assert.True(LFrame.Save(null));
+            LFrame.NewBill();
+            Assert.Empty(LPage.dsBillDetail.RowNodes);
+            WithFile("Second.txt", () => LPage.acAddFromDisk.Execute());
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.DBGFML");
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSDJFJDetailFrame>().First(p => p.tblBillDetail.TableName == "JG_DBGF_FLZL");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.FindByID(LFirst.ID);
+            Assert.Equal(new[] { "StartReport", "HiddenWorks" }, LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf.GetAsString("MC")));
+            LFrame.Dispose();
+        }
+    }
+}

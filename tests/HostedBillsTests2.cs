@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLZLHT;
+using Braletor.GEPS.Business.Modules.CLZZCCD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -133,6 +135,42 @@ namespace Braletor.GEPS.Tests
             Restart();
             GEPSBillFrame LFrame = Open("MODULE.CLJGDCD");
             Assert.Equal("圆钢 30 450 450;螺纹钢 10 4000 4100", Show(Page<GEPSBillGridDetailFrame>(LFrame).vwBillDetail, "~CLID.MC", "~RKDMXID.SL", "~RKDMXID.DJ", "SJDJ"));
+        }
+        /// <summary>Bullet 8: ZLZZCLCCD's material page lists its material rows only; the repair row each new bill gets
+        /// (GEPSZLZZCLCCDFrame.OnAfterInsertBill, LX 1) is on 维修项明细 with the contract items picked under it.</summary>
+        [Fact]
+        public void LeaseExitBillKeepsItsRepairRowOffTheMaterialPage()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LMaterials = Page<GEPSBillCLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LMaterials, "选择字典材料", 21, 22);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.ZLZZCLCCD");
+            Assert.Equal("圆钢;螺纹钢", Show(Page<GEPSBillCLDetailFrame>(LFrame).vwBillDetail, "~CLID.MC"));
+            Assert.Equal("1", Show(Page<GEPSZLZZCLCCD_WXXMXDetailFrame>(LFrame).vwBillDetail, "LX"));
+        }
+
+        /// <summary>Bullet 11: CLZLHT's 维修项明细 (GEPSCLZLHT_WXXMXFrame) has its own grid: 增加维修项 adds items, saved.</summary>
+        [Fact]
+        public void LeaseContractTakesRepairItems()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.CLZLHT");
+            GEPSCLZLHT_WXXMXFrame LPage = Page<GEPSCLZLHT_WXXMXFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (string LName in new[] { "Weld", "Paint" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLZLHT");
+            LPage = Page<GEPSCLZLHT_WXXMXFrame>(LFrame);
+            Assert.Equal(new[] { "Paint", "Weld" }, Enumerable.Range(0, 2).Select(r => LPage.ggBillDetail.GetCellText(1, r)).OrderBy(t => t));
         }
     }
 }

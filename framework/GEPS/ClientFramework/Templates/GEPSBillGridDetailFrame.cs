@@ -208,13 +208,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return LIndex >= 0 && LIndex < LTables.Length ? LTables[LIndex].Trim() : null;
         }
 
-        /// <summary>The page's own element of the module's settings may name its Excel import helper (ExcelImportHelper).</summary>
+        /// <summary>The page's own element of the module's settings may name its Excel import helper (ExcelImportHelper)
+        /// and the filter of its rows (Filter).</summary>
         protected internal override void OnLoadConfig()
         {
             base.OnLoadConfig();
             Braletor.Common.Xml.IXMLNode LOwn = GetConfigNode(GetDefaultConfigNodePath());
             if (LOwn != null && LOwn.GetAttribute("ExcelImportHelper") != null)
                 ExcelImportHelperName = LOwn.GetAttribute("ExcelImportHelper");
+            if (LOwn != null && LOwn.GetAttribute("Filter") != null)
+                vwBillDetail.Filter = LOwn.GetAttribute("Filter");
         }
 
         protected internal override void OnLoadData()

@@ -723,8 +723,8 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Func<string, string[]> LShow = ACaption =>
             {
-                IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
+                IGSPTable LSum = ((GEPSModuleGridDetailFrame)LFrame.DetailFrameOfPage(ACaption)).tblModuleDetail.TableIntf;
                 return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
             };
             Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));

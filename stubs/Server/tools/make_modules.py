@@ -67,7 +67,8 @@ MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's 
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
-for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF'):  # the qualification files' file records (资质文件, 加入名录's copies)
+for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
+           'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)
     MORE_DETAILS[_x] = 'FileInfo'
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
@@ -174,7 +175,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     area = parts[1] if parts[0] == 'Modules' and len(parts) > 1 else parts[0]
     row = (code, name, key, main or '', ';'.join(details), k, area, folder)
     if key in DEPLOYED_AS:
-        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3]), ';'.join([row[4]] + MORE_DETAILS.get(c[7:].upper(), '').split()))
+        rows += [(c, n, key, MAIN_BY_CODE.get(c[7:].upper(), row[3]), ';'.join([row[4]] + [t for t in MORE_DETAILS.get(c[7:].upper(), '').split() if t not in details]))
                  + row[5:] for c, n in DEPLOYED_AS[key]]
     else:
         rows.append(row)

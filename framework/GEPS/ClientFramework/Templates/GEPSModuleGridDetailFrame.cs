@@ -4,6 +4,7 @@ using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
 using C1.Win.C1Command;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Braletor.GEPS.ClientFramework.Templates
@@ -107,11 +108,27 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 tblModuleDetail.Database = BizDB;
             if (tbxDetailToolbar.CommandLinks.Count == 0) // a page's designer lists the whole toolbar
                 tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
+            // a page with an add of its own (OnAdd overridden) adds through it
+            if (!acAdd.HasExecutingHandler && GetType().GetMethod("OnAdd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+                null, System.Type.EmptyTypes, null).DeclaringType != typeof(GEPSModuleGridDetailFrame))
+            {
+                acAdd.AutoExecuteTarget = false;
+                acAdd.Executing += (s, e) => OnAdd();
+            }
         }
 
         protected internal override void OnLoadData()
         {
             base.OnLoadData();
+            // a page on the same client-only table as an earlier page of the owner (ZLZZCLCCD's 出场汇总 and 报损汇总) keeps its rows
+            // in a table of its own
+            IGSPTable LTable = tblModuleDetail.TableIntf;
+            if (LTable != null && LTable.TableKind == TGSPTableKind.dtkTemp && MasterFrame != null && FramesOf(MasterFrame).TakeWhile(f => f != this)
+                .OfType<GEPSModuleGridDetailFrame>().Any(f => f.tblModuleDetail.TableIntf == LTable))
+            {
+                tblModuleDetail.Database = new GSPDatabase { Model = BizDB.Model, DatabaseName = Caption };
+                ((GSPMemModel)LTable.Model).AddTable((GSPTableSchema)LTable.TableSchema, Caption, true); // with its definition and triggers
+            }
             vwModuleDetail.Rebuild();
             dsModuleDetail.Active();
             ggModuleDetail.Active = true;

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.GYSML;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Report;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Faults of the platform's pages (issue 46), each through the src page that met it, opened as the main window opens it.</summary>
+    [Collection("Server")]
+    public class PlatformPageFaultsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-faults-" + Guid.NewGuid().ToString("N"));
+
+        public PlatformPageFaultsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            MsgBox.Hook = null;
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode) where T : GEPSFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+        }
+
+        [Fact]
+        public void ModuleGridPageAddsThroughItsOwnAdd()
+        {
+            // MODULE.HZDW's 资质 (GEPSHZDW_QYZZDetailFrame): 增加资质文件 runs src's OnAdd, which asks for a file; two files make two
+            // qualifications named after them, whose 文件 column shows the file, also after a restart.
+            Queue<string> LFiles = new Queue<string>();
+            foreach (string LName in new[] { "License.pdf", "Grade.pdf" })
+            {
+                LFiles.Enqueue(Path.Combine(FRoot, LName));
+                File.WriteAllText(LFiles.Last(), LName);
+            }
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    FileDialog LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm) as FileDialog;
+                    if (LDialog != null && LFiles.Count > 0)
+                    {
+                        LDialog.FileName = LFiles.Dequeue();
+                        typeof(FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
+                        LForm.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            GEPSHZDWFrame LFrame = Open<GEPSHZDWFrame>("MODULE.HZDW");
+            GEPSHZDW_QYZZDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSHZDW_QYZZDetailFrame>().Single();
+            LPage.Active();
+            LFrame.acNew.Execute();
+            IGSPRecord LUnit = LFrame.dsList.CurrentRecord.GetMasterRecord("~HZDWID");
+            LUnit.SetAsString("BM", "G020");
+            LUnit.SetAsString("MC", "Unit20");
+            Application.Idle += LIdle;
+            try
+            {
+                LPage.c1CommandAdd.PerformClick();
+                LPage.c1CommandAdd.PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open<GEPSHZDWFrame>("MODULE.HZDW");
+            LPage = LFrame.DetailFrames.OfType<GEPSHZDW_QYZZDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(LUnit.ID, LFrame.ListDataSource.GetAsInteger("HZDWID"));
+            Assert.Equal(new[] { "Grade Grade.pdf", "License License.pdf" }, Enumerable.Range(0, LPage.ggModuleDetail.RowCount)
+                .Select(r => LPage.ggModuleDetail.GetCellText(0, r) + " " + LPage.ggModuleDetail.GetCellText(2, r)).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void PagesOnOneTableNameKeepTheirOwnRows()
+        {
+            // MODULE.ZLZZCLCCD: 出场 12 and 8, 报损 1 and 1 of two materials; 出场汇总 and 报损汇总 (GEPSZLZZCL_CLHZDetailFrame, both on
+            // CLHZ) each keep their own sums after both were shown, on the page and on the report's sheets, also after a restart.
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZLZZCLCCD");
+            GEPSBillCLDetailFrame LLines = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LLines.Active();
+            LFrame.NewBill();
+            foreach (var LRow in new[] { new { CL = 21, CC = 12.0 }, new { CL = 22, CC = 8.0 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("CCSL", LRow.CC);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", 1);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.ZLZZCLCCD");
+            foreach (string LCaption in new[] { "出场汇总", "报损汇总" })
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == LCaption);
+            GEPSReportDefine LReport = new GEPSReportDefine();
+            foreach (GEPSDetailFrame LPage in LFrame.DetailFrames.OfType<GEPSZLZZCL_CLHZDetailFrame>())
+                LPage.DefineReport(LReport);
+            Assert.Equal(new[] { "圆钢 8,螺纹钢 12", "圆钢 1,螺纹钢 1" }, LReport.Grids.Select(g => string.Join(",", Enumerable.Range(0, g.Grid.RowCount)
+                .Select(r => g.Grid.GetCellText(1, r) + " " + g.Grid.GetCellText(4, r)).OrderBy(t => t))));
+        }
+    }
+}

@@ -1,14 +1,17 @@
 using System;
 using System.IO;
 using System.Linq;
+using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 using Xunit;
 using MsgBox = Braletor.GSP.WinForm.MsgBox;
 
@@ -59,6 +62,28 @@ namespace Braletor.GEPS.Tests
                 .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
         }
 
+        /// <summary>The records the picker that page action AText opens offers (as AShow gives them); closed with Cancel.</summary>
+        private static string Offered(System.Windows.Forms.Control APage, string AText, Func<IGSPRecord, string> AShow)
+        {
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                LOffered = string.Join(";", ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords().Select(AShow).OrderBy(x => x));
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LOffered;
+        }
+
         [Fact]
         public void SavedContractsAttachmentsAreReorderedAndStamped()
         {
@@ -83,6 +108,30 @@ namespace Braletor.GEPS.Tests
             var LRows = GEPSServiceAgent.Server.LoadTable("HT_FJ").Rows.OrderBy(r => Convert.ToInt32(r.Get("_SeqNo"))).ToList();
             Assert.Equal("B;A", string.Join(";", LRows.Select(r => r.Get("MC"))));
             Assert.True(Convert.ToDouble(LRows[1].Get("SJC")) > 46000);
+        }
+
+        [Fact]
+        public void TicketPickersOfferWhatTheBillCanStillTake()
+        {
+            // Tickets 9401..9403: 9401 on a statement, 9402 settled (DJ.JSBZ). SHDZD offers 9403, SHJSD 9401 and 9403.
+            ChangeList LData = new ChangeList();
+            for (int i = 1; i <= 3; i++)
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9410 + i }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "JSBZ", i == 2 } });
+                LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9400 + i }, { "DJID", 9410 + i }, { "SL", 5.0 } });
+            }
+            LData.Table("CL_SHDZD_DJMX").Inserts.Add(new ServerRow { { "SHDZDDJMXID", 9420 }, { "SHXPID", 9401 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.SHDZD");
+            LFrame.NewBill();
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal("9403", Offered(LPage, "选择单据", r => r.GetAsString("SHXPID")));
+            LFrame = Open("MODULE.SHJSD");
+            LFrame.NewBill();
+            var LTickets = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.GEPSSHJSD_SHXPMXFrame>().Single();
+            LTickets.Active();
+            Assert.Equal("9401;9403", Offered(LTickets, "选择单据", r => r.GetAsString("SHXPID")));
         }
     }
 }

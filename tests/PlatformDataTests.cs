@@ -10,6 +10,7 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -101,6 +102,34 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.FindByID(LFirst.ID);
             Assert.Equal(new[] { "StartReport", "HiddenWorks" }, LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf.GetAsString("MC")));
             LFrame.Dispose();
+        }
+
+        /// <summary>CZJXJSD 租赁汇总明细 (GEPSCZJXJSD_ZLHZMXFrame.LoadTempData fills its temporary table): the page's grid
+        /// shows the summed row of two lines, after a restart.</summary>
+        [Fact]
+        public void PageTemporaryTableShowsItsRows()
+        {
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                foreach (double LJE in new[] { 100.0, 250.0 })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("JE", LJE);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CZJXJSD"))
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                GSPDataSource LSource = (GSPDataSource)LPage.GetType().GetField("dsZLHZMX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LPage);
+                Assert.Equal(new[] { 350.0 }, LSource.RowNodes.Select(n => n.RecordIntf.GetAsFloat("ZLF")));
+            }
         }
     }
 }

@@ -326,8 +326,7 @@ namespace Braletor.GSP.Core
             }
             if (Firing)
                 LRecord.Fill();
-            if (OwnerModel != null)
-                OwnerModel.Notify(this, LRecord);
+            Notify(LRecord);
         }
 
         public void Remove(IGSPRecord ARecord)
@@ -354,8 +353,7 @@ namespace Braletor.GSP.Core
                     foreach (GSPMemRecord LDetail in new List<GSPMemRecord>(((GSPTableSchema)LKey.TableSchema).Table.RecordArray()))
                         if (LDetail.Attached && !LDetail.GetIsNull(LKey.FieldName) && LDetail.GetAsInteger(LKey.FieldName) == LRecord.ID)
                             LDetail.Delete();
-            if (OwnerModel != null)
-                OwnerModel.Notify(this, null);
+            Notify(null);
         }
 
         /// <summary>Empties the table (a reload): no events, not logged.</summary>
@@ -365,16 +363,25 @@ namespace Braletor.GSP.Core
                 LRecord.Attached = false;
             FRecords.Clear();
             Touch(true);
+            Notify(null);
+        }
+
+        /// <summary>Raised on a change of a table of no model (a page's temporary table); a model's table tells its model.</summary>
+        public event GSPDataChangedEvent DataChanged;
+
+        private void Notify(IGSPRecord ARecord)
+        {
             if (OwnerModel != null)
-                OwnerModel.Notify(this, null);
+                OwnerModel.Notify(this, ARecord);
+            else if (DataChanged != null)
+                DataChanged(this, ARecord);
         }
 
         public override void Sort(string ASortFields)
         {
             SortList(FRecords, ASortFields);
             Touch(false);
-            if (OwnerModel != null)
-                OwnerModel.Notify(this, null);
+            Notify(null);
         }
 
         public void AppendFrom(IGSPTable ASource) { AppendFrom(ASource == null ? null : ASource.CreateRecordList()); }

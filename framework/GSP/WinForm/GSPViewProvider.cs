@@ -309,6 +309,7 @@ namespace Braletor.GSP.WinForm
             else if (FTable == null)
             {
                 FTable = GSPEngine.Instance().CreateTempTable(string.IsNullOrEmpty(TableName) ? Name : TableName, null, null);
+                ((GSPMemTable)FTable).DataChanged += (t, r) => GSPDataEvents.Changed(this); // the grids over it follow its rows
                 GSPDataEvents.Notify(this);
             }
         }

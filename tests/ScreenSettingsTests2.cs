@@ -133,5 +133,32 @@ namespace Braletor.GEPS.Tests
             LTickets.Active();
             Assert.Equal("9401;9403", Offered(LTickets, "选择单据", r => r.GetAsString("SHXPID")));
         }
+
+        [Fact]
+        public void TicketsSurchargeIsPricedFromItsContractLineAndTakesItsSubject()
+        {
+            // Contract 9500: concrete line 9501 at 300, surcharge line 9502 (F01, subject 63) at 20. A ticket on 9501 with
+            // 9502 on its 附加费明细, then its date: the surcharge's price 20 and subject 63 (DoSyncDJ, the subject trigger).
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_SHFJFZD").Inserts.Add(new ServerRow { { "SHFJFID", 9503 }, { "BM", "F01" }, { "MC", "F01" }, { "CBKMID", 63 } });
+            LData.Table("CL_SHHT").Inserts.Add(new ServerRow { { "SHHTID", 9500 } });
+            LData.Table("CL_SHHT_MX").Inserts.Add(new ServerRow { { "SHHTMXID", 9501 }, { "BillID", 9500 }, { "CLID", 23 }, { "HTDJ", 300.0 } });
+            LData.Table("CL_SHHT_FJF").Inserts.Add(new ServerRow { { "SHHTFJFID", 9502 }, { "BillID", 9500 }, { "SHFJFID", 9503 }, { "HTDJ", 20.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.SHXP");
+            IGSPRecord LTicket = LFrame.NewBill();
+            LTicket.SetAsInteger("SHHTMXID", 9501);
+            LTicket.SetAsFloat("SL", 6);
+            var LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "附加费明细");
+            LPage.Active();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsInteger("SHHTFJFID", 9502);
+            LTicket.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(LTicket.ID + "/9503/20/63", Rows("CL_SHXP_SHFJF", "SHXPID,SHFJFID,DJ,CBKMID"));
+            Assert.Equal("300", Rows("CL_SHXP", "DJ"));
+        }
     }
 }

@@ -66,6 +66,7 @@ EXTRA = {
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
+    'HT_ZY': 'TKMC:string TKZY:string',  # a contract's clause and its summary (合同条款摘要, TKZY.GSF; src names no field of HT_ZY)
     'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
     'FileInfo': 'OriginalFileName',  # the name of the file as it was added (src names rows after it: GEPSHTFBFrame.OnImportFJ ...)
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',

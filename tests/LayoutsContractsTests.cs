@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The grid layouts of the contract, fund-plan, worker, safety, supplier and archive screens: each page
+    /// opened from its module names its columns, and rows entered there are read back after starting again.</summary>
+    [Collection("Server")]
+    public class LayoutsContractsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
+
+        public LayoutsContractsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static T Open<T>(string AModuleCode) where T : GEPSFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+        }
+
+        /// <summary>The captions of AFrame's grids that read the settings file AFile ("caption|caption").</summary>
+        private static string Titles(Control AFrame, string AFile)
+        {
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            GSPDBGrid LGrid = LAll(AFrame).OfType<GSPDBGrid>().First(g => string.Equals(g.PersistentValue, AFile, StringComparison.OrdinalIgnoreCase));
+            LGrid.ReBind(true, false);
+            return string.Join("|", Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellValue(c, 0)));
+        }
+
+        private static string Rows(string ATable, string AFields)
+        {
+            return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows
+                .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ContractPaymentPlanAndClausesShowTheirColumnsAfterRestart()
+        {
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.HT");
+            LFrame.NewBill().SetAsFloat("JE", 1000);
+            foreach (string LTerm in new[] { "预付款", "竣工款" })
+            {
+                LFrame.gepshT_ZFFSDetailFrame1.acAdd.Execute();
+                LFrame.gepshT_ZFFSDetailFrame1.dsBillDetail.CurrentRecord.SetAsString("ZFTJ", LTerm);
+                LFrame.gepshT_ZFFSDetailFrame1.dsBillDetail.CurrentRecord.SetAsFloat("ZFBL", LTerm.Length * 20);
+                LFrame.gepshT_TKZYDetailFrame1.acAdd.Execute();
+                LFrame.gepshT_TKZYDetailFrame1.dsBillDetail.CurrentRecord.SetAsString("TKMC", LTerm);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSHTFrame>("MODULE.SGHT");
+            Assert.Equal("支付比例(%)|金额|支付条件", Titles(LFrame, "ZFFS.gsf"));
+            Assert.Equal("条款|摘要", Titles(LFrame, "tkzy.gsf"));
+            Assert.Equal("60/600/竣工款;60/600/预付款", Rows("HT_ZFFS", "ZFBL,JE,ZFTJ"));
+            Assert.Equal("竣工款;预付款", Rows("HT_ZY", "TKMC"));
+        }
+    }
+}

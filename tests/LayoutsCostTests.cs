@@ -73,5 +73,39 @@ namespace Braletor.GEPS.Tests
             LSum.ReloadMirrorModel();
             Assert.Equal("科目编码|科目名称|金额;01|材料费|1000", Shown(LSum.ggData));
         }
+    
+
+        [Fact]
+        public void SubcontractSettlementPagesShowBillsAndFeesByName()
+        {
+            // A 劳务分包结算 (9410) that took a task order (RWD-1, 800): 任务单明细 shows it by its number; two fees typed
+            // on 其他费用 (新增费用项) come back by name after starting again.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9411 }, { "DJLX", "LWFBJS" }, { "ModuleCode", "MODULE.LWFBJS" }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 9412 }, { "DJLX", "LWFBRWD" }, { "DJBH", "RWD-1" }, { "BZJGID", 3 } } });
+            LData.Table("FB_JS").Inserts.Add(new ServerRow { { "JSID", 9410 }, { "DJID", 9411 } });
+            LData.Table("FB_JS_DJMX").Inserts.Add(new ServerRow { { "JSDJMXID", 9413 }, { "BillID", 9410 }, { "DJID", 9412 }, { "DJLX", "LWFBRWD" }, { "JE", 800.0 }, { "DJJE", 800.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9410);
+            var LFees = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.JS.FB.GEPSFBJSQTFYDetailFrame>().Single();
+            foreach (var LFee in new[] { new object[] { "运输费", 120.0, 61 }, new object[] { "检测费", 80.0, 62 } })
+            {
+                LFees.acAdd.Execute();
+                LFees.dsBillDetail.SetAsString("MC", (string)LFee[0]);
+                LFees.dsBillDetail.SetAsFloat("JE", (double)LFee[1]);
+                LFees.dsBillDetail.SetAsInteger("CBKMID", (int)LFee[2]);
+            }
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9410);
+            var LTasks = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.TJ.FB.GEPSFBJSRWDDetailFrame>().Single();
+            Assert.Equal("单据编号|单据日期|单据金额|金额;RWD-1||800|800", Shown(LTasks.ggBillDetail));
+            LFees = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.JS.FB.GEPSFBJSQTFYDetailFrame>().Single();
+            Assert.Equal("费用名称|金额|成本科目;运输费|120|材料费;检测费|80|人工费", Shown(LFees.ggBillDetail));
+        }
     }
 }

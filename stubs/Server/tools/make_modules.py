@@ -63,6 +63,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
+for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
+    MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)

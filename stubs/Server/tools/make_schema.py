@@ -410,7 +410,9 @@ for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
     EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float' % _t
     EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
     EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
-EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS'
+# the settlements' other fees (GEPSFBJSQTFYDetailFrame, 新增费用项; QTFY.GSF's cost subject GEPSJSDCBKMGJReadOnlyRuleHandler rules on): names chosen here
+EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS MC JE:float CBKMID:int:CB_CBKMZD'
+EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 # a partner unit's pages on the directories (GEPSHZDW_PDXXDetailFrame: its evaluations, its own ones (its 新增 sets HZDWIDID) while no evaluation
 # module is deployed, whose newest grade the unit takes; 不良记录's date and text: names chosen here)
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'

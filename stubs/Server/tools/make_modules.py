@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger)
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
@@ -63,6 +63,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
+for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
+    MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)

@@ -8,6 +8,7 @@ using Braletor.GEPS.Business.Modules;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLZLHT;
 using Braletor.GEPS.Business.Modules.CLZZCCD;
+using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -171,6 +172,46 @@ namespace Braletor.GEPS.Tests
             LFrame = Open("MODULE.CLZLHT");
             LPage = Page<GEPSCLZLHT_WXXMXFrame>(LFrame);
             Assert.Equal(new[] { "Paint", "Weld" }, Enumerable.Range(0, 2).Select(r => LPage.ggBillDetail.GetCellText(1, r)).OrderBy(t => t));
+        }
+        /// <summary>Bullet 10: an entry bill's date (JX_JCD.JCRQ) is a date: ZLJXJSD's 单据明细 (GEPSZLJXJSD_DJMXFrame) shows it so.</summary>
+        [Fact]
+        public void LeaseSettlementShowsTheEntryBillsDates()
+        {
+            ChangeList LContract = new ChangeList();
+            LContract.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 9500 } });
+            GEPSServiceAgent.Server.Save(LContract);
+            GEPSBillFrame LFrame = Open("MODULE.JXJCD");
+            foreach (int LDay in new[] { 10, 12 })
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("LX", 1);
+                LBill.SetAsInteger("ZLHTID", 9500);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, LDay).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame = Open("MODULE.ZLJXJSD");
+            LFrame.NewBill().SetAsInteger("ZLHTID", 9500);
+            EventHandler LShown = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).acMoveInAll.Execute();
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(Page<GEPSZLJXJSD_DJMXFrame>(LFrame)).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            GEPSZLJXJSD_DJMXFrame LPage = Page<GEPSZLJXJSD_DJMXFrame>(Open("MODULE.ZLJXJSD"));
+            Assert.Equal(new[] { "2026-12-10", "2026-12-12" }, Enumerable.Range(0, 2).Select(r => LPage.ggBillDetail.GetCellText(2, r)).OrderBy(t => t));
         }
     }
 }

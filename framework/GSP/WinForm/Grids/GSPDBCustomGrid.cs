@@ -285,7 +285,7 @@ namespace Braletor.GSP.WinForm.Grids
             }
             string LName = LSetting.EditFieldName ?? "";
             if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
-                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
+                return FormatValue(Evaluate(LName, LRecord), FieldOf(ACol, ARow), LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }

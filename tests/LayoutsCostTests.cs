@@ -52,6 +52,11 @@ namespace Braletor.GEPS.Tests
                 Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
         }
 
+        private static GSPDBGrid Grid(Control APage, string AName)
+        {
+            return (GSPDBGrid)APage.Controls.Find(AName, true).Single();
+        }
+
         [Fact]
         public void LedgerApportionPageShowsSubjectsAndObjectsByName()
         {
@@ -106,6 +111,34 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("单据编号|单据日期|单据金额|金额;RWD-1||800|800", Shown(LTasks.ggBillDetail));
             LFees = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.JS.FB.GEPSFBJSQTFYDetailFrame>().Single();
             Assert.Equal("费用名称|金额|成本科目;运输费|120|材料费;检测费|80|人工费", Shown(LFees.ggBillDetail));
+        }
+    
+
+        [Fact]
+        public void SystemOptionsPagesShowPaymentTypesAndCostKindsByName()
+        {
+            // 资金支付类型设置: a payment type added (新增, named 保证金) comes back by name after starting again, beside the six
+            // seeded ones and their attributes; 成本测算方式设置 names its cost kinds' and fee items' columns.
+            var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(3));
+            var LTypes = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_ZJZFLXSZDetailFrame>().Single();
+            LTypes.Active();
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LTypes).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNew").Execute();
+            Grid(LTypes, "ggZJZFLX").DataSource.SetAsString("MC", "保证金");
+            Grid(LTypes, "ggZJZFLX").DataSource.SetAsInteger("ZFLXSX", 5);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(3));
+            LTypes = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_ZJZFLXSZDetailFrame>().Single();
+            LTypes.Active();
+            Assert.Equal("支付类型|支付类型属性;材料费|材料费;机械使用费|机械使用费;人工费|人工费;专业分包费|专业分包费;其他费用|其他费用;其他单位|其他单位;保证金|其他费用",
+                Shown(Grid(LTypes, "ggZJZFLX")));
+            var LWays = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_CBBZCSFSDetailFrame>().Single();
+            LWays.Active();
+            Assert.Equal("成本科目类型|名称|名称|名称|分类/材料编码|分类/材料名称|规格型号", string.Join("|", new[] { "ggCBKMLX", "ggDJSLFS", "ggZFFS", "ggFYFS", "ggDJSLCLZDFS" }
+                .SelectMany(g => Grid(LWays, g).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText))));
         }
     }
 }

@@ -419,6 +419,7 @@ EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
+EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',

@@ -30,12 +30,12 @@ namespace Braletor.GEPS.Business.Modules.YS
         }
 
         /// <summary>A save that changes the budget's cost items (the module's detail tables) has its statistics
-        /// computed again; a delete has no budget left to compute.</summary>
+        /// computed again.</summary>
         protected override void OnBeforeSave(GEPSArguments AArguments, ref bool ACanSave)
         {
             base.OnBeforeSave(AArguments, ref ACanSave);
             string LDetails = ";" + (ModuleRecord == null ? "" : ModuleRecord.GetAsString("DetailTables")) + ";";
-            NeedCalcTJ = DataStateModulePream != DataState.dsDelete && BizModel.ModelIntf.CommandLog.GetChanges().Any(c => LDetails.Contains(";" + c.TableName + ";"));
+            NeedCalcTJ = BizModel.ModelIntf.CommandLog.GetChanges().Any(c => LDetails.Contains(";" + c.TableName + ";"));
         }
 
         public bool Save()

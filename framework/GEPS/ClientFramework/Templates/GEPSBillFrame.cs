@@ -32,6 +32,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private TGSPBeforeInsertRecordHandler FBeforeInsertDetailHandler;
         private IGSPRecord FInsertingDJ;
         private bool FInserted;
+        private bool FDeleting;
         private GEPSFileService FFileService;
 
         public GEPSBillFrame()
@@ -54,7 +55,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acNew.EnableExpr = "@dsModule.CanAdd";
             acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
             acDelete.ConfirmMsg = "确定要删除当前单据吗？";
-            dsBillList.RecordChanged += (s, e) => SetCurrentRecord(e.Record);
+            dsBillList.RecordChanged += (s, e) =>
+            {
+                if (!FDeleting) // a deleted bill stays the current one while its delete is saved
+                    SetCurrentRecord(e.Record);
+            };
             dsBillList.RecordChanging += (s, e) =>
             {
                 bool LCanChange = e.AllowChange;
@@ -509,7 +514,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
         }
 
-        /// <summary>Deletes ASelectedRecords (bills) with their DJ rows and saves; overrides act before and after.</summary>
+        /// <summary>Deletes ASelectedRecords (bills) with their lines and DJ rows and saves, the deleted bill still the
+        /// current one; a refused save takes the delete back. Overrides act before and after.</summary>
         protected virtual void OnDelete(IGSPRecordList ASelectedRecords)
         {
             IGSPRecordList LRecords = ASelectedRecords;
@@ -520,25 +526,61 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 if (LBillDJ != null)
                     LDJ.Add(LBillDJ);
             }
-            FTriggerTable?.TableSchema.RecordEventContainer.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
+            List<IGSPRecord> LLines = BillLines(LRecords);
+            FDeleting = true;
             try
             {
-                foreach (IGSPRecord LRecord in LRecords)
-                    LRecord.Delete();
-                foreach (IGSPRecord LRecord in LDJ)
-                    LRecord.Delete();
+                FTriggerTable?.TableSchema.RecordEventContainer.BeforeDeleteEventList.Remove(FBeforeDeleteHandler);
+                try
+                {
+                    for (int i = LLines.Count - 1; i >= 0; i--)
+                        LLines[i].Delete();
+                    foreach (IGSPRecord LRecord in LRecords)
+                        LRecord.Delete();
+                    foreach (IGSPRecord LRecord in LDJ)
+                        LRecord.Delete();
+                }
+                finally
+                {
+                    if (FTriggerTable != null)
+                        FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+                }
+                LogCommand();
+                dataStateModule = DataState.dsDelete;
+                if (!Save(null))
+                    Undo();
             }
             finally
             {
-                if (FTriggerTable != null)
-                    FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
+                FDeleting = false;
             }
-            LogCommand();
-            dsBillList.Rebuild();
-            FCurrentBill = null;
-            SetCurrentRecord(dsBillList.CurrentRecord);
-            dataStateModule = DataState.dsDelete;
-            Save(null);
+            AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
+        }
+
+        /// <summary>The lines of the bills ARecords: rows of the module's detail tables that refer to a bill (by its key,
+        /// BillID or a field referring to the bill table), and rows of them that refer to such a line, lines first.</summary>
+        private List<IGSPRecord> BillLines(IGSPRecordList ARecords)
+        {
+            List<IGSPRecord> LRows = new List<IGSPRecord>();
+            foreach (IGSPRecord LRecord in ARecords)
+                LRows.Add(LRecord);
+            string LNames = ModuleRecord != null && ModuleRecord.FindField("DetailTables") != null ? ModuleRecord.GetAsString("DetailTables") : "";
+            for (int i = 0; i < LRows.Count; i++)
+                foreach (string LName in LNames.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    IGSPTable LTable = BizModel.ModelIntf.FindTable(LName.Trim());
+                    if (LTable == null)
+                        continue;
+                    List<string> LFields = new List<string>();
+                    foreach (IGSPFieldSchema LField in LTable.TableSchema.FieldSchemas)
+                        if (LField is IGSPForeignKeyFieldSchema && string.Equals(((IGSPForeignKeyFieldSchema)LField).MasterTableName, LRows[i].Table.Name, StringComparison.OrdinalIgnoreCase)
+                            || i < ARecords.Count && (LField.FieldName == "BillID" || LField.FieldName == LRows[i].Table.TableSchema.PrimaryKey))
+                            LFields.Add(LField.FieldName);
+                    for (int j = 0; j < LTable.RecordCount && LFields.Count > 0; j++)
+                        if (!LRows.Contains(LTable[j]) && LFields.Exists(f => !LTable[j].GetIsNull(f) && LTable[j].GetAsInteger(f) == LRows[i].ID))
+                            LRows.Add(LTable[j]);
+                }
+            return LRows.GetRange(ARecords.Count, LRows.Count - ARecords.Count);
         }
 
         /// <summary>Before the records are deleted; ACanDelete false refuses.</summary>

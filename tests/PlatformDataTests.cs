@@ -131,5 +131,36 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { 350.0 }, LSource.RowNodes.Select(n => n.RecordIntf.GetAsFloat("ZLF")));
             }
         }
+        /// <summary>HZDW 评定信息 查看历史评价信息 (GEPSHZDWLSXXSubForm): the history is asked for the organisations ticked in
+        /// its tree (`@dsPJJG.PJJG.OrgID[Selected]`), and 查询 runs.</summary>
+        [Fact]
+        public void ValueListWithAConditionTakesTheTickedRows()
+        {
+            object LJGIDs = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                Form LForm = Application.OpenForms.OfType<Braletor.GEPS.Business.Editors.GEPSHZDWLSXXSubForm>().FirstOrDefault();
+                if (LForm == null || LJGIDs != null)
+                    return;
+                Func<string, object> LField = n => LForm.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm);
+                GSPDataSource LTree = (GSPDataSource)LField("dsPJJG");
+                foreach (int LOrg in new[] { 2, 3 })
+                    LTree.RowNodes.First(n => n.RecordIntf.GetAsInteger("OrgID") == LOrg).RecordIntf.SetAsBoolean("Selected", true);
+                ((Braletor.GSP.WinForm.Actions.Action)LField("acFilter")).Execute();
+                LJGIDs = ((GSPModelProvider)LField("smData")).Parameters.Find("JGIDs").Evaluate(LForm);
+                LForm.Close();
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                using (GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HZDW"))
+                    Braletor.GEPS.Business.Editors.GEPSHZDWLSXXSubForm.Execute(LFrame, 60);
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.Equal(new[] { "2", "3" }, (string[])LJGIDs);
+        }
     }
 }

@@ -297,18 +297,20 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>Value of APath ("F", "~FK.F", "" for the record itself) on the current record; null without one.
-        /// "F[]" or "T.F[]": the values of F on the records shown (of table T), nulls left out.</summary>
+        /// "F[]" or "T.F[]": the values of F on the records shown (of table T), nulls left out; "T.F[C]": of those for which C holds.</summary>
         public object ReadValue(string APath)
         {
-            if (APath != null && APath.EndsWith("[]"))
+            if (APath != null && APath.EndsWith("]") && APath.IndexOf('[') > 0)
             {
-                string LPath = APath.Substring(0, APath.Length - 2);
+                string LPath = APath.Substring(0, APath.IndexOf('['));
+                string LCondition = APath.Substring(LPath.Length + 1, APath.Length - LPath.Length - 2).Trim();
                 int LDot = LPath.LastIndexOf('.');
                 string LField = LPath.Substring(LDot + 1);
                 List<object> LValues = new List<object>();
                 foreach (GSPRowNode LRow in RowNodes)
                     if ((LDot < 0 || string.Equals(LRow.RecordIntf.Table.Name, LPath.Substring(0, LDot), StringComparison.OrdinalIgnoreCase))
-                        && !LRow.RecordIntf.GetIsNull(LField))
+                        && !LRow.RecordIntf.GetIsNull(LField)
+                        && (LCondition.Length == 0 || GSPExprEngine.EvaluateBool(LCondition, new GSPScopeContext(Owner, LRow.RecordIntf, null))))
                         LValues.Add(LRow.RecordIntf.GetValue(LField));
                 return LValues;
             }

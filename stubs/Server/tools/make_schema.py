@@ -605,6 +605,8 @@ HOSTED = {
               'JZJS:date BSH:int ProjectUniqueID:int GJLJ:bool BZJGID:int _SeqNo:int Deleted:bool Level:int', '', 'JD_JH'),
     'JG_DBGF_ZJML': ('ZJMLID', None, '_BeRefed:bool _SeqNo:int', 'DBGFZJMLID', None),
     'JG_DBGF_ZJML_MX': (None, None, 'BTMC:string BTZDM:string _SeqNo:int', '', None),
+    # the organisations HZDW's 查看历史评价信息 ticks (GEPSHZDWLSXXSubForm: a copy of Org, the history of the ticked OrgIDs)
+    'PJJG': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int Selected:bool', '', None),
     'SR_GCKSQ': (None, None, 'SQRQ:date YFJE:float', '', None),
     'CB_CLTXD': ('CLTXDID', None, 'DJID:int TXRQ:date', '', None),
     'CB_CLTXD_MX': (None, None, 'BillID:int PCMXID:int BZ:string', '', 'CB_CLTXD'),

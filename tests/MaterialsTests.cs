@@ -263,7 +263,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PurchaseSettlementShowsItsPagesAndIsOfferedToThePriceAdjustment()
         {
-            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved.
+            // MODULE.CLCGJSD shows its own pages; a settlement of 2026-11-20 is saved (the option making its adjustment bill off).
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("AutoCreateCLJGTCD", false);
             GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
             Assert.Equal(new[] { "PurchaseSettlementBillDetailFrame", "GEPSCLCGJSD_CLMXFrame", "GEPSCLCGJSD_PCMXFrame" },
                 LSettlements.DetailFrames.Select(f => f.GetType().Name));
@@ -723,8 +724,8 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Func<string, string[]> LShow = ACaption =>
             {
-                IGSPTable LSum = LFrame.BizModel.TableByName("CLHZ", "");
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == ACaption);
+                IGSPTable LSum = ((GEPSModuleGridDetailFrame)LFrame.DetailFrameOfPage(ACaption)).tblModuleDetail.TableIntf;
                 return Enumerable.Range(0, LSum.RecordCount).Select(i => LSum.GetRecords(i).GetAsInteger("CLID") + " " + LSum.GetRecords(i).GetAsFloat("SL")).OrderBy(x => x).ToArray();
             };
             Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));

@@ -66,7 +66,8 @@ EXTRA = {
     'FB_YJS': 'FBHTID:int:FB_HT JSRQ:date JE:float',
     'FB_CZTJ': 'FBHTID:int:FB_HT NF:int YF:int',
     'HT_ZFFS': 'ZFBL:float JE:float ZFTJ:string',
-    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
+    'HT_ZY': 'TKMC:string TKZY:string',  # a contract's clause and its summary (合同条款摘要, TKZY.GSF; src names no field of HT_ZY)
+    'HT_FJ': 'HasFullEditAttachRight:bool _SeqNo:int SJC:date', 'DJ_FJ': '_SeqNo:int',  # the attachment page's 上移/下移 order (GEPSDJFJDetailFrame)
     'FileInfo': 'OriginalFileName',  # the name of the file as it was added (src names rows after it: GEPSHTFBFrame.OnImportFJ ...)
     'QT_FKSQD': 'ZJZFLXID:int:System_ZJZFLXOption YZF:bool OldSQJE:float',
     # what the computed queries sum (make_queries.py): a subcontract settlement's amount, a fund plan's payment to a payee
@@ -236,7 +237,7 @@ EXTRA = {
     'CL_SJZ_CLMX': 'SJZID:int:CL_SJZ CLID:int:CL_CLZD DJID:int:DJ ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CLMX': 'ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CL_SJZ_SHFJFMX': 'SJZID:int:CL_SJZ SJZCLMXID:int:CL_SJZ_CLMX SHFJFID:int:CL_SHFJFZD DJ:float SL:float JE:float',
-    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP', 'DJJZMX': 'JZDJID:int:DJ',
+    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP BillID:int:CL_SHXP SHHTFJFID:int:CL_SHHT_FJF SHFJFID:int:CL_SHFJFZD DJ:float CBKMID:int:CB_CBKMZD', 'DJJZMX': 'JZDJID:int:DJ',
     'CL_ZYZZCLTZ_KFMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ', 'CL_ZYZZCLTZ_XCMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ',
     'TZML_Result': 'NF:int ZQMS:int CLLBMC:string Name:string',
     'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
@@ -401,6 +402,7 @@ EXTRA['YS_DXTJ'] = 'YSDXTJID:int YSID:int:YS DJLX YSFYXID:int:YSFYX MC CBKMID:in
 KEYS_MORE = {'OrgShow': 'OrgID', 'HT_FY': 'HTFYID', 'CLLBTree': 'CLLBID'}  # an organisation shown is the organisation (its rows take the Org rows' IDs)
 KEYS_MORE['RYGZ'] = 'GZID'  # the wage calculation's scratch rows take the IDs of the worker's wage items (GEPSZYGRHelper.CalcZYGRGZ)
 KEYS_MORE.update({'FB_JGZD_XMMX': 'XMMXID', 'FB_JGZD_JGMX': 'JGMXID', 'FB_JGZD_XMJGMX': 'XMJGMXID'})  # as DoSaveVersion names them
+KEYS_MORE['HT_FJ'] = 'HTFJID'  # GEPSHTFrame.OnBeforeSave finds a changed attachment by HTFJID to stamp SJC
 KEYS_MORE['FileInfo'] = 'FileID'  # a file record's key as the code copies it (GEPSHZDWWithXYHZFFrame.AddGYS: !FileID)
 KEYS_MORE['HSDX'] = 'ID'  # the notice page's accounting objects (GEPSJSTZDWithHSDXDetailFrame): a row per object, one without
 KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the standards (@dsBillList.DBGFID, DBGFID=@dsBillList.ID)
@@ -410,7 +412,9 @@ for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
     EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float' % _t
     EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
     EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
-EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS'
+# the settlements' other fees (GEPSFBJSQTFYDetailFrame, 新增费用项; QTFY.GSF's cost subject GEPSJSDCBKMGJReadOnlyRuleHandler rules on): names chosen here
+EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS MC JE:float CBKMID:int:CB_CBKMZD'
+EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 # a partner unit's pages on the directories (GEPSHZDW_PDXXDetailFrame: its evaluations, its own ones (its 新增 sets HZDWIDID) while no evaluation
 # module is deployed, whose newest grade the unit takes; 不良记录's date and text: names chosen here)
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
@@ -494,6 +498,8 @@ FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM
 EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float'
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
+# a ticket's surcharge (src's tblFJF): the ticket of the page (BillID) and src's (SHXPID); the surcharge of its contract line
+FILLS['CL_SHXP_SHFJF'] = {'SHXPID': 'BillID', 'BillID': 'SHXPID', 'SHFJFID': '~SHHTFJFID.SHFJFID'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -604,6 +610,8 @@ HOSTED = {
               'JZJS:date BSH:int ProjectUniqueID:int GJLJ:bool BZJGID:int _SeqNo:int Deleted:bool Level:int', '', 'JD_JH'),
     'JG_DBGF_ZJML': ('ZJMLID', None, '_BeRefed:bool _SeqNo:int', 'DBGFZJMLID', None),
     'JG_DBGF_ZJML_MX': (None, None, 'BTMC:string BTZDM:string _SeqNo:int', '', None),
+    # the organisations HZDW's 查看历史评价信息 ticks (GEPSHZDWLSXXSubForm: a copy of Org, the history of the ticked OrgIDs)
+    'PJJG': ('OrgID', 'OrgPID', 'OrgID:int OrgPID:int Code:string Name:string Type:int Selected:bool', '', None),
     'SR_GCKSQ': (None, None, 'SQRQ:date YFJE:float', '', None),
     'CB_CLTXD': ('CLTXDID', None, 'DJID:int TXRQ:date', '', None),
     'CB_CLTXD_MX': (None, None, 'BillID:int PCMXID:int BZ:string', '', 'CB_CLTXD'),

@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules.HT;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+using MsgBox = Braletor.GSP.WinForm.MsgBox;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Settings and schema of existing screens (issue 47), each reached from the module as the main window
+    /// opens it and read back after starting again.</summary>
+    [Collection("Server")]
+    public class ScreenSchemaTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-schema-" + Guid.NewGuid().ToString("N"));
+
+        public ScreenSchemaTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+            MsgBox.Hook = (c, t, b, i) => b == System.Windows.Forms.MessageBoxButtons.YesNo ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK;
+        }
+
+        public void Dispose()
+        {
+            MsgBox.Hook = null;
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static string Rows(string ATable, string AFields, Func<ServerRow, bool> AFilter = null)
+        {
+            return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows.Where(AFilter ?? (r => true))
+                .Select(r => string.Join("/", AFields.Split(',').Select(f => Convert.ToString(r.Get(f))))).OrderBy(s => s));
+        }
+
+        /// <summary>The records the picker that page action AText opens offers (as AShow gives them); closed with Cancel.</summary>
+        private static string Offered(System.Windows.Forms.Control APage, string AText, Func<IGSPRecord, string> AShow)
+        {
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                LOffered = string.Join(";", ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame.GetSourceRecords().Select(AShow).OrderBy(x => x));
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LOffered;
+        }
+
+        [Fact]
+        public void SavedContractsAttachmentsAreReorderedAndStamped()
+        {
+            // A contract with attachments A and B, saved; after a restart 下移 on A and 保存: B, A and A's SJC stamped.
+            GEPSHTFrame LFrame = (GEPSHTFrame)Open("MODULE.CLCGHT");
+            LFrame.NewBill();
+            var LPage = (GEPSDJFJDetailFrame)LFrame.FJDetailFrame;
+            foreach (string LName in new[] { "A", "B" })
+            {
+                File.WriteAllText(Path.Combine(FRoot, LName + ".txt"), LName);
+                LPage.AddAttachment(Path.Combine(FRoot, LName + ".txt"));
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = (GEPSHTFrame)Open("MODULE.CLCGHT");
+            LPage = (GEPSDJFJDetailFrame)LFrame.FJDetailFrame;
+            LPage.DataSource.CurrentRecord = LFrame.BizModel.TableByName("HT_FJ", "").CreateRecordList("MC = 'A'", null).Single();
+            LPage.acMoveDown.Execute();
+            Assert.True(LFrame.Save(null));
+            var LRows = GEPSServiceAgent.Server.LoadTable("HT_FJ").Rows.OrderBy(r => Convert.ToInt32(r.Get("_SeqNo"))).ToList();
+            Assert.Equal("B;A", string.Join(";", LRows.Select(r => r.Get("MC"))));
+            Assert.True(Convert.ToDouble(LRows[1].Get("SJC")) > 46000);
+        }
+
+        [Fact]
+        public void TicketPickersOfferWhatTheBillCanStillTake()
+        {
+            // Tickets 9401..9403: 9401 on a statement, 9402 settled (DJ.JSBZ). SHDZD offers 9403, SHJSD 9401 and 9403.
+            ChangeList LData = new ChangeList();
+            for (int i = 1; i <= 3; i++)
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9410 + i }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "JSBZ", i == 2 } });
+                LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9400 + i }, { "DJID", 9410 + i }, { "SL", 5.0 } });
+            }
+            LData.Table("CL_SHDZD_DJMX").Inserts.Add(new ServerRow { { "SHDZDDJMXID", 9420 }, { "SHXPID", 9401 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.SHDZD");
+            LFrame.NewBill();
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal("9403", Offered(LPage, "选择单据", r => r.GetAsString("SHXPID")));
+            LFrame = Open("MODULE.SHJSD");
+            LFrame.NewBill();
+            var LTickets = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.GEPSSHJSD_SHXPMXFrame>().Single();
+            LTickets.Active();
+            Assert.Equal("9401;9403", Offered(LTickets, "选择单据", r => r.GetAsString("SHXPID")));
+        }
+
+        [Fact]
+        public void TicketsSurchargeIsPricedFromItsContractLineAndTakesItsSubject()
+        {
+            // Contract 9500: concrete line 9501 at 300, surcharge line 9502 (F01, subject 63) at 20. A ticket on 9501 with
+            // 9502 on its 附加费明细, then its date: the surcharge's price 20 and subject 63 (DoSyncDJ, the subject trigger).
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_SHFJFZD").Inserts.Add(new ServerRow { { "SHFJFID", 9503 }, { "BM", "F01" }, { "MC", "F01" }, { "CBKMID", 63 } });
+            LData.Table("CL_SHHT").Inserts.Add(new ServerRow { { "SHHTID", 9500 } });
+            LData.Table("CL_SHHT_MX").Inserts.Add(new ServerRow { { "SHHTMXID", 9501 }, { "BillID", 9500 }, { "CLID", 23 }, { "HTDJ", 300.0 } });
+            LData.Table("CL_SHHT_FJF").Inserts.Add(new ServerRow { { "SHHTFJFID", 9502 }, { "BillID", 9500 }, { "SHFJFID", 9503 }, { "HTDJ", 20.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.SHXP");
+            IGSPRecord LTicket = LFrame.NewBill();
+            LTicket.SetAsInteger("SHHTMXID", 9501);
+            LTicket.SetAsFloat("SL", 6);
+            var LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "附加费明细");
+            LPage.Active();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsInteger("SHHTFJFID", 9502);
+            LTicket.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(LTicket.ID + "/9503/20/63", Rows("CL_SHXP_SHFJF", "SHXPID,SHFJFID,DJ,CBKMID"));
+            Assert.Equal("300", Rows("CL_SHXP", "DJ"));
+        }
+    }
+}

@@ -140,5 +140,30 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("成本科目类型|名称|名称|名称|分类/材料编码|分类/材料名称|规格型号", string.Join("|", new[] { "ggCBKMLX", "ggDJSLFS", "ggZFFS", "ggFYFS", "ggDJSLCLZDFS" }
                 .SelectMany(g => Grid(LWays, g).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText))));
         }
+    
+
+        [Fact]
+        public void OrganisationOptionPagesShowTheirOptionsByName()
+        {
+            // JGCSSZ 管控参数设置: 不允许超计划付款 ticked and saved is ticked after starting again, each option by its name;
+            // 科目挂接方式设置 names its options too.
+            var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(3));
+            var LControl = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_GKCSSZDetailFrame>().Single();
+            LControl.Active();
+            LControl.DataSource.SetAsBoolean("BYXCJHFK", true);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(3));
+            Func<GEPSModuleRecordGridDetailFrame, string> LShown = p =>
+            {
+                p.Active();
+                return string.Join(";", Enumerable.Range(0, p.grgDetail.RowCount).Select(r => p.grgDetail.GetCellText(0, r) + ":" + p.grgDetail.GetCellText(1, r)));
+            };
+            Assert.Contains(";所有采购材料不允许无合同入库:;不允许超计划付款:√;累计批复金额不能超过累计结算金额:", LShown(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_GKCSSZDetailFrame>().Single()));
+            Assert.StartsWith("物资资源直接挂接科目:;物资单据直接挂接科目:;", LShown(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_KMGJFSSZDetailFrame>().Single()));
+        }
     }
 }

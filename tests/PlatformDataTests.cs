@@ -162,5 +162,17 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal(new[] { "2", "3" }, (string[])LJGIDs);
         }
+        /// <summary>JSTZD hides the generic 新增 (GEPSJSTZDFrame: c1commandNew.Visible = false, its own 新增 asks for the
+        /// settlement): it stays hidden while the actions are shown again.</summary>
+        [Fact]
+        public void CommandHiddenBySrcStaysHidden()
+        {
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JSTZD"))
+            {
+                LFrame.alModule.UpdateActions();
+                Assert.True(LFrame.acNew.Visible);
+                Assert.False(LFrame.c1commandNew.Visible);
+            }
+        }
     }
 }

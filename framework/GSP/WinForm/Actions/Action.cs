@@ -366,13 +366,19 @@ namespace Braletor.GSP.WinForm.Actions
                 LCommand.Click += (s, e) => Run(s);
         }
 
-        private static void ShowState(object ATarget, Action AAction)
+        /// <summary>The Visible each command was last given here: a command whose Visible code changed since (src hides
+        /// JSTZD's c1commandNew) keeps it until code gives it back.</summary>
+        private readonly Dictionary<C1Command, bool> FShownVisible = new Dictionary<C1Command, bool>();
+
+        private void ShowState(object ATarget, Action AAction)
         {
             C1Command LCommand = ATarget as C1Command;
             if (LCommand != null)
             {
                 LCommand.Enabled = AAction.Enabled;
-                LCommand.Visible = AAction.Visible;
+                bool LShown;
+                if (!FShownVisible.TryGetValue(LCommand, out LShown) || LShown == LCommand.Visible)
+                    LCommand.Visible = FShownVisible[LCommand] = AAction.Visible;
                 LCommand.Checked = AAction.Checked;
             }
             Control LControl = ATarget as Control;

@@ -55,11 +55,14 @@ namespace Braletor.GEPS.Tests
         /// <summary>The captions of AFrame's grids that read the settings file AFile ("caption|caption").</summary>
         private static string Titles(Control AFrame, string AFile)
         {
-            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
-            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
-            GSPDBGrid LGrid = LAll(AFrame).OfType<GSPDBGrid>().First(g => string.Equals(g.PersistentValue, AFile, StringComparison.OrdinalIgnoreCase));
+            GSPDBGrid LGrid = Grids(AFrame).First(g => string.Equals(g.PersistentValue, AFile, StringComparison.OrdinalIgnoreCase));
             LGrid.ReBind(true, false);
             return string.Join("|", Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellValue(c, 0)));
+        }
+
+        private static System.Collections.Generic.IEnumerable<GSPDBGrid> Grids(Control AFrame)
+        {
+            return AFrame.Controls.Cast<Control>().SelectMany(c => Grids(c).Concat(new[] { c as GSPDBGrid })).Where(g => g != null);
         }
 
         private static string Rows(string ATable, string AFields)
@@ -90,6 +93,30 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("条款|摘要", Titles(LFrame, "tkzy.gsf"));
             Assert.Equal("60/600/竣工款;60/600/预付款", Rows("HT_ZFFS", "ZFBL,JE,ZFTJ"));
             Assert.Equal("竣工款;预付款", Rows("HT_ZY", "TKMC"));
+        }
+
+        [Fact]
+        public void FundPlanPagesShowTheirColumnsAndPaymentTypesByName()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH");
+            EventHandler LAnswer = (o, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 12;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            LFrame.NewBill();
+            Application.Idle -= LAnswer;
+            Assert.Equal("支付类型|累计发生|累计结算|累计支付|欠款|本月计划付款", Titles(LFrame, "ZJZFLX.GSF"));
+            Assert.Equal("分供方/合同|合同金额|累计结算|累计支付|本月计划付款", Titles(LFrame, "FGFMX.GSF"));
+            Assert.Equal("费用项目|本月计划付款", Titles(LFrame, "QTFYMX.GSF"));
+            Assert.Equal("组织机构|计划收入|计划支出|材料费|设备费|分包费|其他费|部门费用|备注", Titles(LFrame, "Detail.GSF"));
+            GSPDBGrid LTypes = Grids(LFrame).Single(g => g.PersistentValue == "ZJZFLX.GSF");
+            Assert.Contains("材料费", Enumerable.Range(0, LTypes.RowCount).Select(r => LTypes.GetCellText(0, r)));
         }
     }
 }

@@ -495,7 +495,7 @@ FORMULAS.update(FORMULA)
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 # a machine rental settlement's line amount: its settled quantity (days) times its settled price
 # amounts the fund plan's summary adds up (GEPSZJSZJHSZHZFrame.CalcuCurrentOrg sums them with the departments' totals HJ)
-EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float'
+EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float ZZJGID:int:Org'  # ZZJGID: the row's organisation (收支汇总细表 names it)
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})

@@ -420,6 +420,7 @@ EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
+EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -495,7 +496,7 @@ FORMULAS.update(FORMULA)
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 # a machine rental settlement's line amount: its settled quantity (days) times its settled price
 # amounts the fund plan's summary adds up (GEPSZJSZJHSZHZFrame.CalcuCurrentOrg sums them with the departments' totals HJ)
-EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float'
+EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float ZZJGID:int:Org'  # ZZJGID: the row's organisation (收支汇总细表 names it)
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 # a ticket's surcharge (src's tblFJF): the ticket of the page (BillID) and src's (SHXPID); the surcharge of its contract line

@@ -165,5 +165,17 @@ namespace Braletor.GEPS.Tests
             Assert.Contains(";所有采购材料不允许无合同入库:;不允许超计划付款:√;累计批复金额不能超过累计结算金额:", LShown(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_GKCSSZDetailFrame>().Single()));
             Assert.StartsWith("物资资源直接挂接科目:;物资单据直接挂接科目:;", LShown(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_KMGJFSSZDetailFrame>().Single()));
         }
+    
+
+        [Fact]
+        public void BillKindListsShowTheKindsByName()
+        {
+            // 带单据类别的成本账 (its list file from MODULE.CBZ, the path src gives) and 物资成本科目挂接 list their kinds by name.
+            foreach (string LCode in new[] { "MODULE.CBZWithLB", "MODULE.DJCBKMGJ" })
+                using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(3)))
+                    Assert.StartsWith("单据类别;", Shown(Grid(LFrame, "ggModuleList")));
+            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3)))
+                Assert.Contains(";消耗材料成本账;", Shown(Grid(LFrame, "ggModuleList")) + ";");
+        }
     }
 }

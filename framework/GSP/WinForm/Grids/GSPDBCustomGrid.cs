@@ -172,6 +172,8 @@ namespace Braletor.GSP.WinForm.Grids
         {
             if (string.IsNullOrEmpty(PersistentValue))
                 return null;
+            if (Path.IsPathRooted(PersistentValue)) // a file the code found itself (GEPSClientUtils.GetConfigFile)
+                return File.Exists(PersistentValue) ? PersistentValue : null;
             string LPath = ConfigPath;
             for (Control LControl = Owner as Control ?? Parent; string.IsNullOrEmpty(LPath) && LControl != null; LControl = LControl.Parent)
             {

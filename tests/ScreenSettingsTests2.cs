@@ -113,7 +113,7 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void TicketPickersOfferWhatTheBillCanStillTake()
         {
-            // Tickets 9401..9403: 9401 on a statement, 9402 settled (DJ.JSBZ). SHDZD offers 9403, SHJSD 9401 and 9403.
+            // Tickets 9401..9403: 9401 on a statement, 9402 settled (DJ.JSBZ). SHDZD and SHJSD offer 9403.
             ChangeList LData = new ChangeList();
             for (int i = 1; i <= 3; i++)
             {
@@ -131,7 +131,7 @@ namespace Braletor.GEPS.Tests
             LFrame.NewBill();
             var LTickets = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.GEPSSHJSD_SHXPMXFrame>().Single();
             LTickets.Active();
-            Assert.Equal("9401;9403", Offered(LTickets, "选择单据", r => r.GetAsString("SHXPID")));
+            Assert.Equal("9403", Offered(LTickets, "选择单据", r => r.GetAsString("SHXPID")));
         }
 
         [Fact]
@@ -151,6 +151,7 @@ namespace Braletor.GEPS.Tests
             LTicket.SetAsFloat("SL", 6);
             var LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "附加费明细");
             LPage.Active();
+            Assert.False(LFrame.spStrech.Panel2Collapsed);
             LPage.acAdd.Execute();
             LPage.dsBillDetail.CurrentRecord.SetAsInteger("SHHTFJFID", 9502);
             LTicket.SetAsFloat("JCRQ", new DateTime(2026, 11, 20).ToOADate());

@@ -448,8 +448,6 @@ HAND = OrderedDict([
     ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
                           'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist', None),
                          ('CL_SHXP_SHFJF', None, None, None)]),
-    ('EDITOR.SHJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
-                          'where not IsNull(~DJID.JSBZ, False)', None), ('CL_SHXP_SHFJF', None, None, None)]),
     ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
                              'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
                             ('FJFHZ', 'FJFHZ', 'select SHFJFID, CBKMID, HTDJ, Sum(SL) as SL from (select SHFJFID, ~SHFJFID.CBKMID as CBKMID, DJ as HTDJ, '

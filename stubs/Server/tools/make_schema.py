@@ -237,7 +237,7 @@ EXTRA = {
     'CL_SJZ_CLMX': 'SJZID:int:CL_SJZ CLID:int:CL_CLZD DJID:int:DJ ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CLMX': 'ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CL_SJZ_SHFJFMX': 'SJZID:int:CL_SJZ SJZCLMXID:int:CL_SJZ_CLMX SHFJFID:int:CL_SHFJFZD DJ:float SL:float JE:float',
-    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP BillID:int:CL_SHXP SHHTFJFID:int:CL_SHHT_FJF SHFJFID:int:CL_SHFJFZD DJ:float CBKMID:int:CB_CBKMZD', 'DJJZMX': 'JZDJID:int:DJ',
+    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP SHHTFJFID:int:CL_SHHT_FJF SHFJFID:int:CL_SHFJFZD DJ:float CBKMID:int:CB_CBKMZD', 'DJJZMX': 'JZDJID:int:DJ',
     'CL_ZYZZCLTZ_KFMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ', 'CL_ZYZZCLTZ_XCMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ',
     'TZML_Result': 'NF:int ZQMS:int CLLBMC:string Name:string',
     'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
@@ -498,8 +498,7 @@ FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM
 EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float'
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
-# a ticket's surcharge (src's tblFJF): the ticket of the page (BillID) and src's (SHXPID); the surcharge of its contract line
-FILLS['CL_SHXP_SHFJF'] = {'SHXPID': 'BillID', 'BillID': 'SHXPID', 'SHFJFID': '~SHHTFJFID.SHFJFID'}
+FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

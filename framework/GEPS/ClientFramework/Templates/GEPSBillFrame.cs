@@ -876,8 +876,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// the attachment page when the bill needs one.</summary>
         public virtual void DetectDetailFrames()
         {
-            if (!FDetailPagesCreated)
-                GEPSDetailFrame.CreateDetailPages(this, pcBillDetail);
+            // pages the module's settings list are shown, also where the designer hides the detail panel (SHXP)
+            if (!FDetailPagesCreated && GEPSDetailFrame.CreateDetailPages(this, pcBillDetail).Count > 0 && spStrech.PanelVisibility == DevExpress.XtraEditors.SplitPanelVisibility.Panel1)
+                spStrech.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Both;
             FDetailPagesCreated = true;
             if (FJDetailFrame == null && NeedFJDetailFrame())
             {

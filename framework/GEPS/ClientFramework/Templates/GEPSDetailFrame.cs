@@ -305,7 +305,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
             AFrame.Dock = DockStyle.Fill;
             GEPSBillGridDetailFrame LGrid = AFrame as GEPSBillGridDetailFrame;
             if (LGrid != null && !string.IsNullOrEmpty(ATableName))
+            {
                 LGrid.tblBillDetail.TableName = ATableName;
+                // a table without BillID holds the bill's rows under its reference to the bill's table (SHXP's CL_SHXP_SHFJF)
+                IGSPTableSchema LSchema = Braletor.GEPS.ServiceAgent.GEPSServiceAgent.CreateTableSchema(ATableName);
+                IGSPForeignKeyFieldSchema LFK = LSchema.FindFieldSchema("BillID") == null && AOwner.ModuleRecord != null
+                    ? LSchema.FindForeignKey(AOwner.ModuleRecord.GetAsString("MainTable")) : null;
+                if (LFK != null)
+                {
+                    LGrid.vwBillDetail.Filter = LFK.FieldName + " = @dsBillList.ID";
+                    LGrid.gspFieldValueItem1.FieldName = LFK.FieldName;
+                }
+            }
             APages.TabPages.Add(ACaption).Controls.Add(AFrame);
             AFrame.Caption = ACaption;
             return AFrame;

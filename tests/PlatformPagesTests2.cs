@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.GYSML;
+using Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Report;
@@ -49,9 +50,9 @@ namespace Braletor.GEPS.Tests
             FrameworkAuthorization.SignIn();
         }
 
-        private static T Open<T>(string AModuleCode) where T : GEPSFrame
+        private static T Open<T>(string AModuleCode, GEPSModuleContext AContext = null) where T : GEPSFrame
         {
-            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, AContext ?? new GEPSModuleContext(3));
         }
 
         [Fact]
@@ -133,6 +134,18 @@ namespace Braletor.GEPS.Tests
                 LPage.DefineReport(LReport);
             Assert.Equal(new[] { "圆钢 8,螺纹钢 12", "圆钢 1,螺纹钢 1" }, LReport.Grids.Select(g => string.Join(",", Enumerable.Range(0, g.Grid.RowCount)
                 .Select(r => g.Grid.GetCellText(1, r) + " " + g.Grid.GetCellText(4, r)).OrderBy(t => t))));
+        }
+
+        [Fact]
+        public void HostedPageShowsItsHostsToolbarOnly()
+        {
+            // MODULE.YDSCJH as xm: 产值规模明细 (GEPSSCJHTJDetailFrame, inside GEPSSCJHTJDetailFrames) gets its rows from the
+            // host's 选择项目/单位工程; it shows no 增加 and 删除 of its own (a row of no unit work fails the save's checks).
+            GEPSModuleContext LContext = new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID);
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.YDSCJH", LContext);
+            GEPSSCJHTJDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrame>().Single();
+            LPage.Active();
+            Assert.Empty(LPage.tbxDetail.CommandLinks);
         }
     }
 }

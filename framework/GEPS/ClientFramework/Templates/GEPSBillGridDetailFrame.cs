@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
@@ -167,7 +168,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected internal override void OnInit()
         {
             base.OnInit();
-            if (tbxDetail.CommandLinks.Count == 0)
+            // a page src puts inside another page with a toolbar of its own (the production plans' 产值规模明细 in
+            // GEPSSCJHTJDetailFrames, whose 选择单位工程 and 删除单位工程 add and delete its rows) shows that toolbar only
+            Control LHost = Parent;
+            while (LHost != null && !(LHost is GEPSDetailFrame) && !(LHost is GEPSFrame))
+                LHost = LHost.Parent;
+            if (tbxDetail.CommandLinks.Count == 0 && !(LHost is GEPSDetailFrame && LHost.Controls.OfType<C1ToolBar>().Any(t => t.CommandLinks.Count > 0)))
             {
                 tbxDetail.CommandLinks.AddRange(DefaultLinks.ToArray());
                 // the page's own actions that no command shows get buttons of their own

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.ZD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The material, machine, dictionary, schedule and rental screens' pages show their columns by name (their
+    /// grid settings under Config/Module), read after starting again.</summary>
+    [Collection("Server")]
+    public class LayoutsMaterialsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
+
+        public LayoutsMaterialsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
+        private static string Shown(GSPDBGrid AGrid)
+        {
+            return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
+                Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
+        }
+
+        private static GSPDBGrid Grid(Control APage, string AName)
+        {
+            return (GSPDBGrid)APage.Controls.Find(AName, true).Single();
+        }
+
+        private static T Member<T>(object AFrame, string AName)
+        {
+            return (T)typeof(GEPSCLJXZDBaseFrame).GetField(AName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AFrame);
+        }
+
+        [Fact]
+        public void MaterialDictionaryShowsCategoriesAndMaterialsByName()
+        {
+            // 材料字典: two materials typed under 钢材 come back by code, name and unit after starting again.
+            var LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            Member<GSPDBDataSource>(LFrame, "dsLB").CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            foreach (string LName in new[] { "0103 角钢", "0104 扁钢" })
+            {
+                Member<GSPInsertAction>(LFrame, "acNew").Execute();
+                var LRecord = Member<GSPDBDataSource>(LFrame, "dsData").CurrentRecord;
+                LRecord.SetAsString("BM", LName.Split(' ')[0]);
+                LRecord.SetAsString("MC", LName.Split(' ')[1]);
+                LRecord.SetAsString("JLDW", "吨");
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            Member<GSPDBDataSource>(LFrame, "dsLB").CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            Assert.StartsWith("编码|名称;01|钢材;", Shown(Grid(LFrame, "ggLB")));
+            Assert.Equal("编码|名称|规格型号|单位|材质|成本科目|备注;0101|螺纹钢|HRB400 Φ20|吨|||;0102|圆钢|HPB300 Φ8|吨|||;0103|角钢||吨|||;0104|扁钢||吨|||",
+                Shown(Grid(LFrame, "ggData")));
+            Assert.Equal("换算单位|换算系数|标准单位", Shown(Grid(LFrame, "ggHSDW")).TrimEnd(';'));
+            LFrame.Dispose();
+        }
+    }
+}

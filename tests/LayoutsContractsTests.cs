@@ -6,6 +6,8 @@ using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.Business;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -55,14 +57,14 @@ namespace Braletor.GEPS.Tests
         /// <summary>The captions of AFrame's grids that read the settings file AFile ("caption|caption").</summary>
         private static string Titles(Control AFrame, string AFile)
         {
-            GSPDBGrid LGrid = Grids(AFrame).First(g => string.Equals(g.PersistentValue, AFile, StringComparison.OrdinalIgnoreCase));
+            GSPDBGrid LGrid = All<GSPDBGrid>(AFrame).First(g => string.Equals(g.PersistentValue, AFile, StringComparison.OrdinalIgnoreCase));
             LGrid.ReBind(true, false);
             return string.Join("|", Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellValue(c, 0)));
         }
 
-        private static System.Collections.Generic.IEnumerable<GSPDBGrid> Grids(Control AFrame)
+        private static System.Collections.Generic.IEnumerable<T> All<T>(Control AFrame) where T : class
         {
-            return AFrame.Controls.Cast<Control>().SelectMany(c => Grids(c).Concat(new[] { c as GSPDBGrid })).Where(g => g != null);
+            return AFrame.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(new[] { c as T })).Where(g => g != null);
         }
 
         private static string Rows(string ATable, string AFields)
@@ -115,8 +117,50 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("分供方/合同|合同金额|累计结算|累计支付|本月计划付款", Titles(LFrame, "FGFMX.GSF"));
             Assert.Equal("费用项目|本月计划付款", Titles(LFrame, "QTFYMX.GSF"));
             Assert.Equal("组织机构|计划收入|计划支出|材料费|设备费|分包费|其他费|部门费用|备注", Titles(LFrame, "Detail.GSF"));
-            GSPDBGrid LTypes = Grids(LFrame).Single(g => g.PersistentValue == "ZJZFLX.GSF");
+            GSPDBGrid LTypes = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "ZJZFLX.GSF");
             Assert.Contains("材料费", Enumerable.Range(0, LTypes.RowCount).Select(r => LTypes.GetCellText(0, r)));
+        }
+
+        [Fact]
+        public void WageBillPagesNameThePickedPersonsAfterRestart()
+        {
+            var LFrame = Open<Braletor.GEPS.Business.Modules.SelfWorkerWage.GEPSZYGRGZFrame>("MODULE.ZYGRGZ");
+            LFrame.NewBill();
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    var LPopup = All<GEPSSelectPopupFrame>(LForm).FirstOrDefault();
+                    var LDetail = LPopup == null ? null : LPopup.PopupSelectDetailFrame as GEPSMultiSelectDetailFrame;
+                    if (LDetail != null && LDetail.GetSourceRecords().Count > 0)
+                    {
+                        LDetail.acMoveInAll.Execute();
+                        LPopup.acOK.Execute();
+                    }
+                    else
+                        LForm.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += LIdle;
+            foreach (GEPSDetailFrame LPage in GEPSDetailFrame.FramesOf(LFrame).Where(f => f.Caption == "工资明细" || f.Caption == "进出场明细"))
+            {
+                for (Type LType = LPage.GetType(); LType != null; LType = LType.BaseType)
+                    ((Braletor.GSP.WinForm.Actions.GSPAction)LType.GetField("acSelect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
+                        | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)?.GetValue(LPage))?.Execute();
+            }
+            Application.Idle -= LIdle;
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<Braletor.GEPS.Business.Modules.SelfWorkerWage.GEPSZYGRGZFrame>("MODULE.ZYGRGZ");
+            Assert.Equal("姓名|身份证号|实领金额", Titles(LFrame, "GZMX.GSF"));
+            Assert.Equal("编号|姓名|身份证号", Titles(LFrame, "JJMX.GSF"));
+            foreach (string LFile in new[] { "GZMX.GSF", "JJMX.GSF" })
+            {
+                GSPDBGrid LGrid = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == LFile);
+                Assert.Contains("张三", Enumerable.Range(0, LGrid.RowCount).SelectMany(r => Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellText(c, r))));
+            }
         }
     }
 }

@@ -132,6 +132,7 @@ EXTRA = {
     # the project's workers: the roster's fields (GEPSXMZYGRMCFrame sets tblZYGR.TableName = "XM_GLRY")
     # the wage bill's entry/exit rows: the person picked (GEPSZYGRGZJJMXDetailFrame's 选择人员 copies the fields both have)
     'RY_GZD_JJMX': 'RYID:int:RY',
+    'AQ_JZFBRY': 'RYID:int:RY',  # a direct subcontractor's worker is a person (GEPSXMZYRYMCDetailFrame sets the row's RYID)
     # the standard's category page is an attachment page (rows by DJID, GEPSDBGFML_ZLFLDetailFrame); the archive's
     # catalogue rows are categories (LX 0) or forms (LX 1) (GEPSGCZLJLDetailFrame); 导入Excel (GEPSDBGFMLGridFromExcel)
     # numbers categories (_SeqNo) under PID or the bill, forms under their category, a form's style (ZJMLID) and the

@@ -46,13 +46,20 @@ namespace Braletor.GEPS.Tests
             return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
         }
 
-        /// <summary>Runs AAction, answering the modal forms it shows (a new bill's period) with OK.</summary>
-        private static T WithDialogs<T>(Func<T> AAction)
+        /// <summary>Runs AAction, answering the modal forms it shows (a new bill's period, AMonth of 2026 when given) with OK.</summary>
+        private static T WithDialogs<T>(Func<T> AAction, int AMonth = 0)
         {
             EventHandler LIdle = (s, e) =>
             {
                 foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (AMonth > 0 && LForm is Braletor.GEPS.Data.GEPSSelectCycleForm)
+                    {
+                        ((Braletor.GEPS.Data.GEPSSelectCycleForm)LForm).Year = 2026;
+                        ((Braletor.GEPS.Data.GEPSSelectCycleForm)LForm).Month = AMonth;
+                    }
                     LForm.DialogResult = DialogResult.OK;
+                }
             };
             Application.Idle += LIdle;
             try
@@ -128,6 +135,62 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal(0, Count("SC_JDSCJH", "JDSCJHID = " + LBill.ID));
             Assert.Equal("0 " + LRows, Count("SC_JDSCJH_MX", "BillID = " + LBill.ID) + " " + LRows);
+        }
+    
+        /// <summary>ZJSZJH as the branch: 收支汇总细表 自动汇总, then 收支汇总 shown and its 自动汇总 on the same plan: that
+        /// page works on the rows the first added, so the plan keeps one summary row per organisation (the project's
+        /// December plan: payees 1000 and 300).</summary>
+        [Fact]
+        public void FundPlanSummaryPageReadsTheOtherPagesRows()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9611 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+            LData.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 9610 }, { "DJID", 9611 }, { "BZJGID", 3 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("ZJ_SZJH_FGFZFMX").Inserts.AddRange(new[] { new ServerRow { { "SZJHFGFZFMXID", 9612 }, { "SZJHID", 9610 }, { "BillID", 9610 }, { "BTID", 1 }, { "JHJE", 1000.0 } },
+                new ServerRow { { "SZJHFGFZFMXID", 9613 }, { "SZJHID", 9610 }, { "BillID", 9610 }, { "BTID", 2 }, { "JHJE", 300.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH", 2);
+            int LPlan = WithDialogs(() => LFrame.NewBill(), 12).ID;
+            foreach (string LCaption in new[] { "收支汇总细表", "收支汇总" })
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(t => t.Text == LCaption);
+                Control LPage = LFrame.pcBillDetail.SelectedTabPage.Controls[0];
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "自动汇总").Execute();
+            }
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal("2:0 3:1300", string.Join(" ", GEPSServiceAgent.Server.LoadTable("ZJ_SZJH_SZHZ").Rows.Where(r => Equals(r.Get("SZJHID"), LPlan))
+                .Select(r => r.Get("ZZJGID") + ":" + r.Get("JHZCJE")).OrderBy(t => t)));
+        }
+    
+        /// <summary>DJCBKMGJ's summary (DJCBKMGJHZ) as the project: a subject set on a material's row reaches the items the
+        /// screen lists (this month's issue bills of the project), not those of a bill of the branch or of last year.</summary>
+        [Fact]
+        public void SummaryCostSubjectLinkReachesOnlyTheListedItems()
+        {
+            double LToday = DateTime.Today.ToOADate();
+            ChangeList LBills = new ChangeList();
+            int[] LOrgs = { 3, 3, 2, 3 };
+            for (int i = 0; i < 4; i++)
+            {
+                LBills.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9701 + i }, { "DJLX", "CLCKD" }, { "BZJGID", LOrgs[i] }, { "BZRQ", i == 3 ? LToday - 400 : LToday } });
+                LBills.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 9711 + i }, { "DJID", 9701 + i } });
+                LBills.Table("CL_CKD_MX").Inserts.Add(new ServerRow { { "CKDMXID", 9721 + i }, { "CKDID", 9711 + i }, { "CLID", 21 }, { "CKSL", 2.0 } });
+            }
+            GEPSServiceAgent.Server.Save(LBills);
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.DJCBKMGJ");
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            IGSPRecord LRow = LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJHZFrame>().Single()
+                .BizModel.TableByName("DJCBKMGJHZ", "").CreateRecordList("").Cast<IGSPRecord>().Single();
+            Assert.Equal(4, LRow.GetAsFloat("CKSL"));
+            LRow.SetAsInteger("CBKMID", 62);
+            Assert.True(LFrame.Save(null), FMessages);
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal("62 62 0 0", string.Join(" ", GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "CL_CKD_MX", "CKDMXID >= 9721", null)
+                .Records.Cast<IGSPRecord>().OrderBy(r => r.ID).Select(r => r.GetAsInteger("CBKMID"))));
         }
     }
 }

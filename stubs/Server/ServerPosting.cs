@@ -38,7 +38,9 @@ namespace Braletor.GEPS.Server
         /// summary columns as string arrays, MasterName, DetailNames, MasterFieldName) stores none of its own rows: for each
         /// changed summary row i, the items of DetailNames whose columns hold the row's values and whose subject (CBKMID) is
         /// CBKMOldID[i] (-1: none) take CBKMNewID[i] (-1: none), unless their bill (MasterName through MasterFieldName) is
-        /// entered in a cost ledger (DJ.CBZJZBZ). False for any other save.</summary>
+        /// entered in a cost ledger (DJ.CBZJZBZ) or the screen did not list it: the screen's parameters name the bills'
+        /// organisation (ContextOrgID), their dates (FSKSRQ..FSJSRQ, DJ.BZRQ) and whether all their items are linked
+        /// (KMGJBZ 1: all, 2: not all). False for any other save.</summary>
         private bool PostCostSubjectLinks(ChangeList AChanges, List<ServerTable> AChanged)
         {
             object LNewIDs, LOldIDs;
@@ -48,15 +50,25 @@ namespace Braletor.GEPS.Server
             List<KeyValuePair<string, object>> LColumns = AChanges.Arguments.Where(p => p.Value is string[]).ToList();
             ServerTable LMasters = GetTable((string)AChanges.Arguments["MasterName"]), LDJs = GetTable("DJ");
             Func<ServerTable, object, ServerRow> LFind = (t, id) => id is int && t.IndexOf((int)id) >= 0 ? t.Rows[t.IndexOf((int)id)] : null;
+            Func<string, string, object> LParam = (n, t) => AChanges.Arguments.ContainsKey(n) ? ServerSchema.Convert(AChanges.Arguments[n], t) : null;
+            object LOrg = LParam("ContextOrgID", "int"), LFrom = LParam("FSKSRQ", "date"), LTo = LParam("FSJSRQ", "date"), LLinked = LParam("KMGJBZ", "int");
+            string LBillField = (string)AChanges.Arguments["MasterFieldName"];
             foreach (string LName in ((string)AChanges.Arguments["DetailNames"]).Split(';').Where(n => n.Trim().Length > 0))
             {
-                ServerTable LItems = GetTable(LName.Trim()).Clone();
+                ServerTable LStored = GetTable(LName.Trim()), LItems = LStored.Clone();
                 int LCount = 0;
                 foreach (ServerRow LItem in LItems.Rows)
                 {
-                    ServerRow LMaster = LFind(LMasters, LItem.Get((string)AChanges.Arguments["MasterFieldName"]));
+                    ServerRow LMaster = LFind(LMasters, LItem.Get(LBillField));
                     ServerRow LDJ = LMaster == null ? null : LFind(LDJs, LMaster.Get("DJID"));
                     if (LDJ != null && true.Equals(ServerSchema.Convert(LDJ.Get("CBZJZBZ"), "bool")))
+                        continue;
+                    // not listed on the screen: another organisation's bill, dated outside the period, not of the linked kind
+                    double? LDate = LDJ == null ? null : (double?)ServerSchema.Convert(LDJ.Get("BZRQ"), "date");
+                    if (LOrg != null && (LDJ == null || !Equals(ServerSchema.Convert(LDJ.Get("BZJGID"), "int"), LOrg))
+                        || LFrom != null && !(LDate >= (double)LFrom) || LTo != null && !(LDate <= (double)LTo))
+                        continue;
+                    if ((Equals(LLinked, 1) || Equals(LLinked, 2)) && Equals(LLinked, 1) == LStored.Rows.Exists(r => Equals(r.Get(LBillField), LItem.Get(LBillField)) && r.Get("CBKMID") == null))
                         continue;
                     int i = Enumerable.Range(0, LNew.Length).Where(n => LNew[n] != LOld[n] && Equals(LItem.Get("CBKMID"), LOld[n] < 0 ? null : (object)LOld[n])
                         && LColumns.All(c => ((string[])c.Value)[n] == System.Convert.ToString(LItem.Get(c.Key), System.Globalization.CultureInfo.InvariantCulture))).DefaultIfEmpty(-1).First();

@@ -245,6 +245,15 @@ namespace Braletor.GEPS.Data
             ReloadMirrorModel();
         }
 
+        /// <summary>Shown (its tab selected, or its owner shown): the page reads the bill as it stands, other pages may
+        /// have changed it.</summary>
+        protected override void OnVisibleChanged(System.EventArgs AArgs)
+        {
+            base.OnVisibleChanged(AArgs);
+            if (Visible && Actived && BillFrame != null)
+                ReloadMirrorModel();
+        }
+
         /// <summary>After the bill's save: the definition's computed tables read the rows as now stored.</summary>
         protected internal override void OnAfterSave(IGEPSArguments AResponseArguments)
         {

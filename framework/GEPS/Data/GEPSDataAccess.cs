@@ -159,7 +159,13 @@ namespace Braletor.GEPS.Data
         public IGEPSArguments Save(GSPModelProvider AProvider, DataState AState, IGEPSArguments AArguments)
         {
             IGSPCommandLog LLog = AProvider.ModelIntf.CommandLog;
-            IGEPSArguments LResult = CheckedService.Save(AProvider.ModuleCode, AProvider.PersistentValue, AState, LLog.GetChanges(), AArguments ?? new GEPSArguments());
+            // the server gets the parameters the model was loaded with (the rows its screen lists) under the save's own
+            GEPSArguments LArguments = new GEPSArguments();
+            foreach (KeyValuePair<string, object> LPair in Merge(AProvider.Arguments, null))
+                LArguments.SetValue(LPair.Key, LPair.Value);
+            foreach (KeyValuePair<string, object> LPair in Merge(AArguments, null))
+                LArguments.SetValue(LPair.Key, LPair.Value);
+            IGEPSArguments LResult = CheckedService.Save(AProvider.ModuleCode, AProvider.PersistentValue, AState, LLog.GetChanges(), LArguments);
             LLog.MakeSavePoint();
             GSPDataEvents.Notify(AProvider);
             return LResult ?? new GEPSArguments();

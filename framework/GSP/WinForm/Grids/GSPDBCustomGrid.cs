@@ -42,6 +42,9 @@ namespace Braletor.GSP.WinForm.Grids
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             BackgroundColor = SystemColors.Window;
             GSPDataEvents.Listen(this);
+            FDropDown = new ListBox { IntegralHeight = false, TabStop = false, Visible = false }; // added here: Mono's grid moves its current cell when a control is added
+            FDropDown.MouseClick += (s, a) => PickDropDownItem(FDropDown.IndexFromPoint(a.Location));
+            Controls.Add(FDropDown);
         }
 
         /// <summary>Folder of the settings files (Config beside the program by default).</summary>
@@ -280,14 +283,22 @@ namespace Braletor.GSP.WinForm.Grids
                 if (string.Equals(LExpr.Trim(), "@RowNo", StringComparison.OrdinalIgnoreCase))
                     return (ARow + 1).ToString();
                 if (LExpr.Length > 0 && LExpr[0] != '\'')
-                    return FormatValue(Evaluate(LExpr, LRecord), null, LSetting.DisplayFormat);
+                    return FormatValue(Evaluate(LExpr, LRecord), PathField(LRecord, LExpr), LSetting.DisplayFormat);
                 return LExpr.Trim('\'');
             }
             string LName = LSetting.EditFieldName ?? "";
             if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
-                return FormatValue(Evaluate(LName, LRecord), null, LSetting.DisplayFormat);
+                return FormatValue(Evaluate(LName, LRecord), PathField(LRecord, LName), LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
+        }
+
+        /// <summary>The field a path ~FK.~FK2.F reaches from ARecord (shown as that field is); null for other expressions.</summary>
+        private static IGSPField PathField(IGSPRecord ARecord, string AExpr)
+        {
+            Match LMatch = Regex.Match(AExpr.Trim(), @"^((?:~\w+\.)+)(\w+)$");
+            IGSPRecord LMaster = LMatch.Success ? ARecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.')) : null;
+            return LMaster == null ? null : LMaster.FindField(LMatch.Groups[2].Value);
         }
 
         private static string FormatValue(object AValue, IGSPField AField, string AFormat)
@@ -537,6 +548,80 @@ namespace Braletor.GSP.WinForm.Grids
         protected void DoDropDownListSelected(IGSPField AField, object AItem)
         {
             DropDownListSelectedEvents?.Invoke(this, new GridDropDownListSelectedEventArgs { Field = AField, Record = AField == null ? null : AField.Record, SelItem = AItem });
+        }
+
+        private readonly ListBox FDropDown;
+        private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
+
+        /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
+        /// refers to, each named by the cell's DisplayExpr (a path ending ~Field.X: X read on the row); none for other cells.</summary>
+        public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
+        {
+            List<KeyValuePair<string, int>> LItems = new List<KeyValuePair<string, int>>();
+            IGSPField LField = FieldOf(ACol, ARow);
+            IGSPTable LTable = LField == null ? null : GSPExcelHelper.MasterTable(LField);
+            Match LMatch = LTable == null ? Match.Empty : Regex.Match((FieldSettingAt(ACol, ARow).DisplayExpr ?? "").TrimStart('=').Trim(),
+                @"^(?:~\w+\.)*~" + LField.FieldName + @"\.(\w+)$", RegexOptions.IgnoreCase);
+            if (LMatch.Success)
+                foreach (IGSPRecord LRecord in LTable.CreateRecordList())
+                    LItems.Add(new KeyValuePair<string, int>(LRecord.GetAsString(LMatch.Groups[1].Value), LRecord.ID));
+            return LItems;
+        }
+
+        /// <summary>A reference cell's editor opens with the list of its rows under it (Up/Down choose, Enter or a click picks).</summary>
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            base.OnEditingControlShowing(e);
+            FDropDownItems = GetDropDownItems(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+            if (FDropDownItems.Count == 0)
+                return;
+            FDropDown.Items.Clear();
+            foreach (KeyValuePair<string, int> LItem in FDropDownItems)
+                FDropDown.Items.Add(LItem.Key);
+            Rectangle LCell = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, false);
+            int LHeight = Math.Min(FDropDownItems.Count, 8) * FDropDown.ItemHeight + 4, LBelow = ClientSize.Height - LCell.Bottom;
+            bool LUp = LBelow < LHeight && LCell.Top > LBelow; // above the cell where there is more room
+            LHeight = Math.Min(LHeight, LUp ? LCell.Top : LBelow);
+            FDropDown.SetBounds(LCell.Left, LUp ? LCell.Top - LHeight : LCell.Bottom, Math.Max(LCell.Width, 160), LHeight);
+            FDropDown.Visible = true;
+            FDropDown.BringToFront();
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            FDropDown.Visible = false;
+            base.OnCellEndEdit(e);
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (FDropDown.Visible && IsCurrentCellInEditMode)
+            {
+                if (keyData == Keys.Down || keyData == Keys.Up)
+                {
+                    FDropDown.SelectedIndex = Math.Max(0, Math.Min(FDropDown.Items.Count - 1, FDropDown.SelectedIndex + (keyData == Keys.Down ? 1 : -1)));
+                    return true;
+                }
+                int LIndex = FDropDown.SelectedIndex >= 0 ? FDropDown.SelectedIndex : FDropDown.Items.IndexOf(EditingControl.Text); // a name typed
+                if (keyData == Keys.Enter && LIndex >= 0)
+                {
+                    PickDropDownItem(LIndex);
+                    return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>Picks item AIndex of the open list: DropDownListSelectedEvents gets its key (the field still holding
+        /// the old one), then the key is written as if typed.</summary>
+        private void PickDropDownItem(int AIndex)
+        {
+            if (AIndex < 0 || AIndex >= FDropDownItems.Count || !IsCurrentCellInEditMode)
+                return;
+            string LKey = FDropDownItems[AIndex].Value.ToString(CultureInfo.InvariantCulture);
+            DoDropDownListSelected(GetCurField(), LKey);
+            EditingControl.Text = LKey;
+            EndEdit();
         }
 
         /// <summary>Refreshes on data changes (records inserted, deleted or changed; current record moved).</summary>

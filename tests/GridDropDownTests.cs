@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.Common;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Reference cells of grids and record grids (framework/GSP/WinForm/Grids/GSPDBCustomGrid.cs): the rows
+    /// offered by name, and fields reached through a reference shown as their own.</summary>
+    [Collection("Server")]
+    public class GridDropDownTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-dropdown-" + Guid.NewGuid().ToString("N"));
+
+        public GridDropDownTests()
+        {
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The module's frame in a shown form (cells are edited in a shown grid).</summary>
+        private static GEPSBillFrame Open(string AModuleCode)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            Form LForm = new Form { Width = 1000, Height = 700 };
+            LFrame.Dock = DockStyle.Fill;
+            LForm.Controls.Add(LFrame);
+            LForm.Show();
+            return LFrame;
+        }
+
+        private static void Press(Control AControl, Keys AKey)
+        {
+            Message LMessage = Message.Create(AControl.Handle, 0x100, (IntPtr)(int)AKey, IntPtr.Zero); // WM_KEYDOWN
+            AControl.PreProcessMessage(ref LMessage);
+        }
+
+        [Fact]
+        public void FeeRowsPickTheirCostSubjectByName()
+        {
+            // QTSRJZD 费用项明细 (src's GEPSBillFYDetailFrame, Fymx.GSF: 成本科目 CBKMID shown as ~CBKMID.MC): the subject's cell
+            // lists the subjects by name; Down to 人工费 and Enter tells DropDownListSelectedEvents its key while the row still
+            // has none, then stores it; the second row picks 材料费; both are read back after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.QTSRJZD");
+            GEPSBillFYDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillFYDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            string LSelected = "";
+            LPage.ggBillDetail.DropDownListSelectedEvents += (s, e) => LSelected += e.SelItem + (e.Field.IsNull ? " was empty;" : ";");
+            foreach (string LName in new[] { "人工费", "材料费" })
+            {
+                LPage.acAdd.Execute();
+                LPage.ggBillDetail.SetCellText(0, LPage.ggBillDetail.RowCount - 1, "fee " + LName);
+                LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[2, LPage.ggBillDetail.RowCount - 1];
+                Assert.True(LPage.ggBillDetail.BeginEdit(true), "edit");
+                int LIndex = LPage.ggBillDetail.GetDropDownItems(2, LPage.ggBillDetail.RowCount - 1).FindIndex(i => i.Key == LName);
+                for (int i = 0; i <= LIndex; i++)
+                    Press(LPage.ggBillDetail.EditingControl, Keys.Down);
+                Press(LPage.ggBillDetail.EditingControl, Keys.Enter);
+                Assert.Equal(LName, LPage.ggBillDetail.GetCellText(2, LPage.ggBillDetail.RowCount - 1));
+            }
+            Assert.Equal("62 was empty;61 was empty;", LSelected);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.QTSRJZD");
+            Assert.Equal(new[] { "fee 材料费 61", "fee 人工费 62" }, LFrame.BizModel.TableByName("SR_QTSRJZD_FYMX").CreateRecordList("BillID = " + LBillID)
+                .Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("CBKMID")).Select(r => r.GetAsString("MC") + " " + r.GetAsInteger("CBKMID")));
+        }
+
+        [Fact]
+        public void DateThroughReferenceShowsAsDate()
+        {
+            // AQTR's bill info (BillInfo.LEF: 编制日期 DisplayExpr ~DJID.BZRQ): a new bill shows its bill's date, today, as a date.
+            GEPSBillFrame LFrame = Open("MODULE.AQTR");
+            LFrame.NewBill();
+            int LRow = Enumerable.Range(0, LFrame.grgBillInfo.RowCount).Single(r => LFrame.grgBillInfo.GetCellText(0, r) == "编制日期");
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), LFrame.grgBillInfo.GetCellText(1, LRow));
+        }
+    }
+}

@@ -175,6 +175,8 @@ namespace Braletor.GSP.WinForm.Grids
         {
             if (string.IsNullOrEmpty(PersistentValue))
                 return null;
+            if (Path.IsPathRooted(PersistentValue)) // a file the code found itself (GEPSClientUtils.GetConfigFile)
+                return File.Exists(PersistentValue) ? PersistentValue : null;
             string LPath = ConfigPath;
             for (Control LControl = Owner as Control ?? Parent; string.IsNullOrEmpty(LPath) && LControl != null; LControl = LControl.Parent)
             {
@@ -288,7 +290,7 @@ namespace Braletor.GSP.WinForm.Grids
             }
             string LName = LSetting.EditFieldName ?? "";
             if (LName.StartsWith("~") || LName.IndexOf('.') > 0)
-                return FormatValue(Evaluate(LName, LRecord), PathField(LRecord, LName), LSetting.DisplayFormat);
+                return FormatValue(Evaluate(LName, LRecord), FieldOf(ACol, ARow), LSetting.DisplayFormat);
             IGSPField LField = FieldOf(ACol, ARow);
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }

@@ -174,7 +174,7 @@ EXTRA = {
     # the lease settlements' summary (GEPSZLJXJSD_ZLHZMXFrame / GEPSCZJXJSD_ZLHZMXFrame FHZSQL): the rows it sums by machine
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
-    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH',
+    'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH', 'JX_JCD': 'JCRQ:date',  # the entry date (ZLJXJSD 单据明细's 日期)
     # the rental, stop and overtime lines the rental page takes from its picker (GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs)
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float KSRQ:date JSRQ:date TJGZL:float '
                      'ZLDJ:float JFDW XZ:int JSGZL:float JSDJ:float',
@@ -237,7 +237,7 @@ EXTRA = {
     'CL_SJZ_CLMX': 'SJZID:int:CL_SJZ CLID:int:CL_CLZD DJID:int:DJ ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CLMX': 'ModuleCode:string RQ:date DJ:float ZJSL:float ZJJE:float JSSL:float JSJE:float',
     'CL_SJZ_SHFJFMX': 'SJZID:int:CL_SJZ SJZCLMXID:int:CL_SJZ_CLMX SHFJFID:int:CL_SHFJFZD DJ:float SL:float JE:float',
-    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP BillID:int:CL_SHXP SHHTFJFID:int:CL_SHHT_FJF SHFJFID:int:CL_SHFJFZD DJ:float CBKMID:int:CB_CBKMZD', 'DJJZMX': 'JZDJID:int:DJ',
+    'SHFJFMX': 'DJ:float JE:float', 'CL_SHXP_SHFJF': 'SHXPID:int:CL_SHXP SHHTFJFID:int:CL_SHHT_FJF SHFJFID:int:CL_SHFJFZD DJ:float CBKMID:int:CB_CBKMZD', 'DJJZMX': 'JZDJID:int:DJ',
     'CL_ZYZZCLTZ_KFMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ', 'CL_ZYZZCLTZ_XCMX': 'ZYZZCLTZID:int:CL_ZYZZCLTZ DJID:int:DJ',
     'TZML_Result': 'NF:int ZQMS:int CLLBMC:string Name:string',
     'CLLBs': 'BM:string MC:string LevelCLLBID:int', 'LBMXZ': 'CLLBID:int:CLLBTree', 'CLLBTree': 'CLLBID:int CLLBPID:int Level:int IsShow:bool Type:int', 'DJMXZ': 'RQ:date DJ:float',
@@ -420,6 +420,7 @@ EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
+EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
            'CB_CBKMZD': 'CBKMPID:int BM MC', 'HZDW': 'BM MC', 'RY': 'BM XM XB', 'CL_KFZD': 'BM MC', 'ZY_SXZD': 'MC',
@@ -495,11 +496,10 @@ FORMULAS.update(FORMULA)
 FILLS = {'CL_CLZD': {'BCBM': 'IIF(~CLLBID.BM is null, NullString, Pos(~CLLBID.BM, BM) = 1, Copy(BM, Length(~CLLBID.BM) + 1, Length(BM)), NullString)'}}
 # a machine rental settlement's line amount: its settled quantity (days) times its settled price
 # amounts the fund plan's summary adds up (GEPSZJSZJHSZHZFrame.CalcuCurrentOrg sums them with the departments' totals HJ)
-EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float'
+EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FBF:float QTF:float ZZJGID:int:Org'  # ZZJGID: the row's organisation (收支汇总细表 names it)
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
-# a ticket's surcharge (src's tblFJF): the ticket of the page (BillID) and src's (SHXPID); the surcharge of its contract line
-FILLS['CL_SHXP_SHFJF'] = {'SHXPID': 'BillID', 'BillID': 'SHXPID', 'SHFJFID': '~SHHTFJFID.SHFJFID'}
+FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -90,6 +91,26 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("编码|名称|规格型号|单位|材质|成本科目|备注;0101|螺纹钢|HRB400 Φ20|吨|||;0102|圆钢|HPB300 Φ8|吨|||;0103|角钢||吨|||;0104|扁钢||吨|||",
                 Shown(Grid(LFrame, "ggData")));
             Assert.Equal("换算单位|换算系数|标准单位", Shown(Grid(LFrame, "ggHSDW")).TrimEnd(';'));
+            LFrame.Dispose();
+        }
+        [Fact]
+        public void GridDictionaryShowsItsRowsByName()
+        {
+            // 用途字典 (a module grid page, Data.GSF): two uses typed in come back by code and name after starting again.
+            var LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YTZD", new GEPSModuleContext(1));
+            foreach (string LName in new[] { "01 基础", "02 主体" })
+            {
+                LFrame.acInsert.Execute();
+                LFrame.dsData.CurrentRecord.SetAsString("BM", LName.Split(' ')[0]);
+                LFrame.dsData.CurrentRecord.SetAsString("MC", LName.Split(' ')[1]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YTZD", new GEPSModuleContext(1));
+            Assert.Equal("编码|名称|成本科目;01|基础|;02|主体|", Shown(LFrame.ggData));
             LFrame.Dispose();
         }
     }

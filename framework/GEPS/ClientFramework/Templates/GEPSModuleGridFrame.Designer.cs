@@ -48,6 +48,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             this.ggData.Location = new System.Drawing.Point(0, 48);
             this.ggData.Size = new System.Drawing.Size(766, 402);
             this.ggData.TabIndex = 1;
+            this.ggData.PersistentValue = "Data.GSF";
             this.c1pmGrid.Name = "c1pmGrid";
             this.acInsert.Name = "acInsert";
             this.acInsert.Owner = this;

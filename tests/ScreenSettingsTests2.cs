@@ -161,5 +161,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LTicket.ID + "/9503/20/63", Rows("CL_SHXP_SHFJF", "SHXPID,SHFJFID,DJ,CBKMID"));
             Assert.Equal("300", Rows("CL_SHXP", "DJ"));
         }
+
+        [Fact]
+        public void RepairSettlementsItemsShowTheirAmounts()
+        {
+            // A settlement with two repaired rows, items 200 and 150 (as 选择单据 stores them): 维修明细 shows each row with
+            // its items' amount, then the items (src's second view of the page's data source).
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9601 }, { "DJLX", "CLWXJSD" }, { "BZJGID", 3 } });
+            LData.Table("CL_WXJSD").Inserts.Add(new ServerRow { { "WXJSDID", 9600 }, { "DJID", 9601 } });
+            LData.Table("CL_WXD_MX_WXMX").Inserts.AddRange(new[] { new ServerRow { { "WXDMXWXMXID", 9602 }, { "CLMX", "Weld" }, { "JE", 200.0 } },
+                new ServerRow { { "WXDMXWXMXID", 9603 }, { "CLMX", "Paint" }, { "JE", 150.0 } } });
+            for (int i = 0; i < 2; i++)
+            {
+                LData.Table("CL_WXJSD_WXMX").Inserts.Add(new ServerRow { { "WXJSDWXMXID", 9610 + i }, { "BillID", 9600 }, { "WXJSDID", 9600 } });
+                LData.Table("CL_WXJSD_WXXMX").Inserts.Add(new ServerRow { { "WXJSDWXXMXID", 9620 + i }, { "BillID", 9600 }, { "WXJSDWXMXID", 9610 + i },
+                    { "WXDMXWXMXID", 9602 + i }, { "JE", i == 0 ? 200.0 : 150.0 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.CLWXJSD");
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_WXMXFrame>().Single();
+            LPage.Active();
+            Assert.Equal("200;150;Weld 200;Paint 150", string.Join(";", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                .Select(r => (LPage.ggBillDetail.GetCellText(0, r) + " " + LPage.ggBillDetail.GetCellText(2, r)).Trim())));
+        }
     }
 }

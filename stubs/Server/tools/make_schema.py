@@ -481,6 +481,8 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
+FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
 FORMULAS['AQ_DBJC_JCX'] = {'JCGFJCXID': '~ZRHFJCXID.JCGFJCXID', 'JCGFJCXPID': '~ZRHFJCXID.JCGFJCXPID'}

@@ -185,5 +185,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("200;150;Weld 200;Paint 150", string.Join(";", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
                 .Select(r => (LPage.ggBillDetail.GetCellText(0, r) + " " + LPage.ggBillDetail.GetCellText(2, r)).Trim())));
         }
+
+        [Fact]
+        public void ProcessRecordsFormRowShowsItsDocumentsPage()
+        {
+            // A process record with a form row whose style 9700 has a layout (JMPZ): choosing the row shows 资料明细
+            // (GEPSGCZLJL_GCZLDetailFrame); a document added there is saved under the row.
+            ChangeList LData = new ChangeList();
+            LData.Table("JG_DBGF_ZJML").Inserts.Add(new ServerRow { { "ZJMLID", 9700 }, { "MC", "S" }, { "JMPZ", "<GridSetting />" } });
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9702 }, { "DJLX", "GCZLJL" }, { "BZJGID", 3 } });
+            LData.Table("GCZLJL").Inserts.Add(new ServerRow { { "GCZLJLID", 9701 }, { "DJID", 9702 }, { "BZJGID", 3 }, { "DWGCID", 1 } });
+            LData.Table("JG_ZLDJ_MX").Inserts.Add(new ServerRow { { "ZLDJMXID", 9703 }, { "BillID", 9701 }, { "LX", 1 }, { "ZJMLID", 9700 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.GCZLJL");
+            var LCatalogue = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.ClientFramework.Components.GEPSGCZLJL_ZLMLDetailFrame>().Single();
+            LCatalogue.Active();
+            LCatalogue.dsBillDetail.CurrentRecord = null;
+            LCatalogue.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("JG_ZLDJ_MX", "").FindByID(9703);
+            var LDocuments = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.GCZLJL.GEPSGCZLJL_GCZLDetailFrame>().Single();
+            LDocuments.acAdd.Execute();
+            LDocuments.dsBillDetail.CurrentRecord.SetAsString("MC", "D1");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Equal("9703/D1", Rows("JG_ZLDJ_ZL", "ZLDJMXID,MC"));
+        }
     }
 }

@@ -162,5 +162,45 @@ namespace Braletor.GEPS.Tests
                 Assert.Contains("张三", Enumerable.Range(0, LGrid.RowCount).SelectMany(r => Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellText(c, r))));
             }
         }
+
+        /// <summary>The captions and shown values of AFrame's record grid that reads AFile ("caption:value;...").</summary>
+        private static string Record(Control AFrame, string AFile)
+        {
+            var LGrid = All<Braletor.GEPS.Controls.GEPSRecordGrid>(AFrame).First(g => g.PersistentValue == AFile);
+            LGrid.ReBind(true, false);
+            return string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + ":" + LGrid.GetCellText(1, r)));
+        }
+
+        [Fact]
+        public void SurveyAndRatingPagesShowTheirFieldsByNameAfterRestart()
+        {
+            // 项目背景情况调查 业主基本情况 (its unit category by name) and 质量等级评定 外部评定 (the unit work by name).
+            GEPSBillFrame LSurvey = Open<GEPSBillFrame>("MODULE.XMBJQKDC");
+            IGSPRecord LBill = LSurvey.NewBill();
+            LBill.SetAsString("DWMC", "业主公司");
+            LBill.SetAsInteger("HZDWLBID", 441);
+            LSurvey.LogCommand();
+            Assert.True(LSurvey.Save(null));
+            GEPSBillFrame LRating = Open<GEPSBillFrame>("MODULE.ZLDJPD");
+            LRating.NewBill();
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LRating).OfType<GEPSBillGridDetailFrame>().Single();
+            foreach (int LDWGCID in new[] { 1, 2 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("DWGCID", LDWGCID);
+                LPage.dsBillDetail.CurrentRecord.SetAsString("PDDW", "质监站");
+            }
+            LRating.LogCommand();
+            Assert.True(LRating.Save(null));
+
+            Restart();
+            LSurvey = Open<GEPSBillFrame>("MODULE.XMBJQKDC");
+            Assert.StartsWith("单位编码:;单位名称:业主公司;单位类别:机械供应商;法人代表:", Record(LSurvey, "YZQK.LEF"));
+            LRating = Open<GEPSBillFrame>("MODULE.ZLDJPD");
+            Assert.Equal("单位工程|评定单位|评定日期", Titles(LRating, "Detail.GSF"));
+            GSPDBGrid LGrid = All<GSPDBGrid>(LRating).Single(g => g.PersistentValue == "Detail.GSF");
+            Assert.Equal("一号楼/质监站;二号楼/质监站", string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + "/" + LGrid.GetCellText(1, r))
+                .Where(t => t != "/")));
+        }
     }
 }

@@ -62,6 +62,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
+MORE_DETAILS['ZLDJPD'] += ' XM_DWGC'  # the unit works its external ratings name (Detail.GSF: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'

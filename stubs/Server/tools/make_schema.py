@@ -91,7 +91,7 @@ EXTRA = {
     'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date Validate:bool',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
-    'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
+    'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID AQMB:string',  # AQMB: the project's safety target (安全目标设定, AQMBSD.RGF)
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
     'CB_CBZ_JZMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',  # the carry-forward rows (GEPSCBZFrame.InitMXData: JZMX)

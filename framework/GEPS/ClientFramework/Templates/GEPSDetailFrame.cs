@@ -267,7 +267,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>Creates the detail pages of AOwner on APages: one page per DetailPages/DetailPage element of the
         /// module's settings (ClassName: registration key of the frame, Caption, TableName: detail table of a grid
-        /// page, PersistentValue: the settings file of a grid, module grid or attachment page's grid, a mirror page's definition); without such settings, a bill grid
+        /// page, PersistentValue: the settings file of a grid, module grid or attachment page's grid, a record grid page's settings, a mirror page's definition); without such settings, a bill grid
         /// page per detail table of the module (deploy record's DetailTables that have a BillID field) when AOwner has no
         /// detail frame yet (other than its attachment page). Returns the frames created.</summary>
         public static List<GEPSDetailFrame> CreateDetailPages(GEPSFrame AOwner, GEPSTabControl APages)
@@ -288,6 +288,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                             LGrid.PersistentValue = LPage.GetAttribute("PersistentValue", null);
                         else if (LFrame is Braletor.GEPS.Data.GEPSBillMirrorDetailFrame && LPage.GetAttribute("PersistentValue", null) != null)
                             ((Braletor.GEPS.Data.GEPSBillMirrorDetailFrame)LFrame).PersistentValue = LPage.GetAttribute("PersistentValue", null);
+                        else if (LFrame is Braletor.GEPS.Controls.GEPSBillRecordGridDetailFrame && LPage.GetAttribute("PersistentValue", null) != null)
+                            ((Braletor.GEPS.Controls.GEPSBillRecordGridDetailFrame)LFrame).grgDetail.PersistentValue = LPage.GetAttribute("PersistentValue", null);
                         LResult.Add(LFrame);
                     }
             }

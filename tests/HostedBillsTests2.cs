@@ -213,5 +213,33 @@ namespace Braletor.GEPS.Tests
             GEPSZLJXJSD_DJMXFrame LPage = Page<GEPSZLJXJSD_DJMXFrame>(Open("MODULE.ZLJXJSD"));
             Assert.Equal(new[] { "2026-12-10", "2026-12-12" }, Enumerable.Range(0, 2).Select(r => LPage.ggBillDetail.GetCellText(2, r)).OrderBy(t => t));
         }
+        /// <summary>Bullet 9: GYSCPWithGCXX's header (BillInfo.LEF) takes the unit's code, name and rating that
+        /// GEPSGYSCPFrame's 加入名录 reads: both units reach the list (HZDW) with their rating.</summary>
+        [Fact]
+        public void SupplierPreEvaluationHeaderFeedsTheList()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.GYSCPWithGCXX", 1);
+            foreach (string[] LUnit in new[] { new[] { "G01", "UnitG", "1" }, new[] { "G02", "UnitH", "2" } })
+            {
+                LFrame.NewBill();
+                LFrame.grgBillInfo.ReBind(true, true);
+                for (int r = 0; r < LFrame.grgBillInfo.RowCount; r++)
+                {
+                    int LIndex = Array.IndexOf(new[] { "编码", "名称", "评定状态" }, LFrame.grgBillInfo.GetCellText(0, r));
+                    if (LIndex >= 0)
+                        Assert.True(LFrame.grgBillInfo.SetCellText(1, r, LUnit[LIndex]));
+                }
+                LFrame.CurrentBill.DataRecord.SetAsBoolean("SXBZ", true);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acJRML").Execute();
+            }
+            Assert.Equal("初评编码为[G01]分供商加入名录成功！初评编码为[G02]分供商加入名录成功！", LMessages);
+            Restart();
+            Assert.Equal("G01 UnitG 1;G02 UnitH 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).CreateRecordList("HZDWCPID > 0", null)
+                .Select(r => r.GetAsString("BM") + " " + r.GetAsString("MC") + " " + r.GetAsString("PDZT")).OrderBy(t => t)));
+        }
     }
 }

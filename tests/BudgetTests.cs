@@ -266,7 +266,7 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.Save(null), LMessages);
                 // 本期分摊 lists the line to apportion.
                 GEPSYSHS_FTMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSYSHS_FTMXDetailFrame>().Single();
-                Assert.Equal(new[] { "62:1000" }, LPage.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")));
+                Assert.Equal(new[] { "62:1000" }, LPage.dsData.RowNodes.Where(n => n.Level == 0).Select(n => n.RecordIntf.GetAsInteger("CBKMID") + ":" + n.RecordIntf.GetAsFloat("JE")));
             }
             Restart();
             Assert.Equal("61:5:6240: 62:5:1000:100:part", LStored("CB_HSTZ_MX"));

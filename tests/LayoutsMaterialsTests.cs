@@ -113,5 +113,50 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("编码|名称|成本科目;01|基础|;02|主体|", Shown(LFrame.ggData));
             LFrame.Dispose();
         }
+        [Fact]
+        public void RentalSummaryShowsTheMachinesByName()
+        {
+            // 机械设备租赁结算单 9500 with a rental line of 汽车起重机 (file number ZL-001, 5000): its 租赁汇总明细 lists it
+            // by name after starting again.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9501 }, { "DJLX", "ZLJXJSD" }, { "ModuleCode", "MODULE.ZLJXJSD" }, { "BZJGID", 3 } });
+            LData.Table("ZL_JXJSD").Inserts.Add(new ServerRow { { "JXJSDID", 9500 }, { "DJID", 9501 } });
+            LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", 9502 }, { "JXID", 73 }, { "GLBH", "ZL-001" } });
+            LData.Table("JX_ZLJSD_ZLMX").Inserts.Add(new ServerRow { { "ZLJSDZLMXID", 9503 }, { "BillID", 9500 }, { "ZLJSDID", 9500 }, { "JCDMXID", 9502 }, { "JXID", 73 }, { "JSGZL", 2.0 }, { "JSDJ", 2500.0 }, { "JE", 5000.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLJXJSD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9500);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_ZLHZMXFrame>().Single();
+            LPage.GetType().GetMethod("LoadTempData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LPage, null);
+            Assert.StartsWith("管理编号|机械编码|机械名称|规格型号|单位|租赁费|赔偿费|进出场费|进场费其他费|其他费|合计;ZL-001|0102|汽车起重机|25t|台|5000|",
+                Shown(Grid(LPage, "ggBillDetail")));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void MachinePurchaseRequestShowsItsMachinesByName()
+        {
+            // 机械购置申请: two machines (塔式起重机 ×1, 汽车起重机 ×2) come back by name after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXGZSQ", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single();
+            foreach (int LMachine in new[] { 72, 73 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("JXID", LMachine);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("SL", LMachine - 71);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXGZSQ", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single();
+            Assert.Equal("机械名称|规格型号|单位|数量|机械编码;塔式起重机|QTZ80|台|1|0101;汽车起重机|25t|台|2|0102", Shown(LPage.ggBillDetail));
+            LFrame.Dispose();
+        }
     }
 }

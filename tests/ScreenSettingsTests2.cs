@@ -209,5 +209,20 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Assert.Equal("9703/D1", Rows("JG_ZLDJ_ZL", "ZLDJMXID,MC"));
         }
+
+        [Fact]
+        public void LedgersAreMadeByHandWhereTheOrganisationTicksTheirKind()
+        {
+            // JGCSSZ: 物资成本帐 ticked for 示范项目 (its material ledgers follow) and saved; after a restart 消耗材料成本账 is made
+            // by hand, 租赁机械成本账 is not.
+            var LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(3));
+            GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZDetailFrame>().Single().Active();
+            LOptions.BizModel.TableByName("OrgOption", "").Locate("OrgID", 3).SetAsBoolean("SGBZWZCBZ", true);
+            LOptions.LogCommand();
+            Assert.True(LOptions.Save(null));
+            Restart();
+            Assert.True(((Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.XHCLCBZ")).ManualMode);
+            Assert.False(((Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.ZLJXCBZ")).ManualMode);
+        }
     }
 }

@@ -111,6 +111,7 @@ CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转�
 MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
+CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
@@ -254,8 +255,8 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
-        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_FILE.get(code, "")), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

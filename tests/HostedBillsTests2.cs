@@ -9,6 +9,7 @@ using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLZLHT;
 using Braletor.GEPS.Business.Modules.CLZZCCD;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.Business.Modules.YS.BZ.CS;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -240,6 +241,28 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal("G01 UnitG 1;G02 UnitH 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).CreateRecordList("HZDWCPID > 0", null)
                 .Select(r => r.GetAsString("BM") + " " + r.GetAsString("MC") + " " + r.GetAsString("PDZT")).OrderBy(t => t)));
+        }
+        /// <summary>Bullet 12: the subcontract budgets show src's 测算明细 (GEPSCSMXDetailFrameEx over YSFYX) as SRYS does.</summary>
+        [Fact]
+        public void SubcontractBudgetKeepsItsCostItems()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+            GEPSCSMXDetailFrameEx LPage = Page<GEPSCSMXDetailFrameEx>(LFrame);
+            LFrame.NewBill();
+            LPage.acAddFL.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "Earth");
+            foreach (string LName in new[] { "Dig", "Fill" })
+            {
+                LPage.dsBillDetail.CurrentRecord = LPage.vwBillDetail.ViewIntf.CreateRecordList("MC = 'Earth'", null)[0];
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", LName.Length * 100);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LPage = Page<GEPSCSMXDetailFrameEx>(Open("MODULE.ZYFBYS"));
+            Assert.Equal("Dig 300 Earth;Earth  ;Fill 400 Earth", Show(LPage.vwBillDetail, "MC", "JE", "~PID.MC"));
         }
     }
 }

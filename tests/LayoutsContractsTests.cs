@@ -67,6 +67,19 @@ namespace Braletor.GEPS.Tests
             return AFrame.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(new[] { c as T })).Where(g => g != null);
         }
 
+        /// <summary>The frame's own action AName (declared private in its src class).</summary>
+        private static Braletor.GSP.WinForm.Actions.GSPAction ActionOf(object AFrame, string AName)
+        {
+            for (Type LType = AFrame.GetType(); LType != null; LType = LType.BaseType)
+            {
+                var LField = LType.GetField(AName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+                    | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (LField != null)
+                    return (Braletor.GSP.WinForm.Actions.GSPAction)LField.GetValue(AFrame);
+            }
+            return null;
+        }
+
         private static string Rows(string ATable, string AFields)
         {
             return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows
@@ -143,11 +156,7 @@ namespace Braletor.GEPS.Tests
             };
             Application.Idle += LIdle;
             foreach (GEPSDetailFrame LPage in GEPSDetailFrame.FramesOf(LFrame).Where(f => f.Caption == "工资明细" || f.Caption == "进出场明细"))
-            {
-                for (Type LType = LPage.GetType(); LType != null; LType = LType.BaseType)
-                    ((Braletor.GSP.WinForm.Actions.GSPAction)LType.GetField("acSelect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
-                        | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)?.GetValue(LPage))?.Execute();
-            }
+                ActionOf(LPage, "acSelect").Execute();
             Application.Idle -= LIdle;
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
@@ -201,6 +210,35 @@ namespace Braletor.GEPS.Tests
             GSPDBGrid LGrid = All<GSPDBGrid>(LRating).Single(g => g.PersistentValue == "Detail.GSF");
             Assert.Equal("一号楼/质监站;二号楼/质监站", string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + "/" + LGrid.GetCellText(1, r))
                 .Where(t => t != "/")));
+        }
+
+        [Fact]
+        public void ArchiveVolumesAndFormStylesShowTheirColumnsAfterRestart()
+        {
+            // 竣工资料组卷 案卷明细: two volumes typed in; 规范目录 表单目录样式 lists the built-in style by name.
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JGZLZJ");
+            int LBill = LFrame.NewBill().ID;
+            var LVolumes = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGZLZJ.GEPSJGZLZJDetailFrame>().Single();
+            LFrame.alModule.UpdateActions();
+            foreach (string LTitle in new[] { "施工管理资料", "施工技术资料" })
+            {
+                ActionOf(LVolumes, "acAdd").Execute();
+                LFrame.BizModel.TableByName("R_JG_ZLZJ_AJ").CreateRecordList("(BillID = " + LBill + ") and (AJTM is null)")[0].SetAsString("AJTM", LTitle);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.JGZLZJ");
+            Assert.Equal("序号|案卷题名", Titles(LFrame, "AJMX.gsf"));
+            Assert.Equal("序号|资料题名|样式|来源|原资料名称", Titles(LFrame, "ZJML.GSF"));
+            Assert.Equal("施工技术资料;施工管理资料", Rows("R_JG_ZLZJ_AJ", "AJTM"));
+            LFrame = Open<GEPSBillFrame>("MODULE.DBGFML");
+            LFrame.NewBill();
+            Assert.Equal("样式名称|系统内置", Titles(LFrame, "BDMLYS.GSF"));
+            Assert.Equal("标题名称|标题字段", Titles(LFrame, "BDMLYSMX.GSF"));
+            GSPDBGrid LStyles = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "BDMLYS.GSF");
+            Assert.Contains("系统内置样式", Enumerable.Range(0, LStyles.RowCount).Select(r => LStyles.GetCellText(0, r)));
         }
     }
 }

@@ -79,6 +79,7 @@ MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's materia
 MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, materials and settlement its lines and date read
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its roster grid shows (ZYGR.GSF: ~RYID.XM, ~RYID.~GZID.MC)
+MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

@@ -79,6 +79,7 @@ MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's materia
 MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, materials and settlement its lines and date read
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its roster grid shows (ZYGR.GSF: ~RYID.XM, ~RYID.~GZID.MC)
+MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -97,7 +98,7 @@ DEPLOYED_AS = {
 # The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
 MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
-MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
+MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
 # (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code

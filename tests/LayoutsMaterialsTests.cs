@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -157,6 +158,31 @@ namespace Braletor.GEPS.Tests
             LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single();
             Assert.Equal("机械名称|规格型号|单位|数量|机械编码;塔式起重机|QTZ80|台|1|0101;汽车起重机|25t|台|2|0102", Shown(LPage.ggBillDetail));
             LFrame.Dispose();
+        }
+        [Fact]
+        public void DictionaryMaterialPickerShowsTheCategoriesByName()
+        {
+            // CLJDJH 选择字典材料: the picker's category tree (Editor.LBCL/CLLB.GSF) names its columns and categories.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLJDJH", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            string LShown = null;
+            EventHandler LOnShown = (s, e) =>
+            {
+                LShown = Shown(Grid((Control)((GEPSEditor)s).EditorFrame, "ggKind"));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            try
+            {
+                var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择字典材料").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+                LFrame.Dispose();
+            }
+            Assert.StartsWith("编码|名称;01|钢材;", LShown);
         }
     }
 }

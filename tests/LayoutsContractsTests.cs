@@ -240,5 +240,21 @@ namespace Braletor.GEPS.Tests
             GSPDBGrid LStyles = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "BDMLYS.GSF");
             Assert.Contains("系统内置样式", Enumerable.Range(0, LStyles.RowCount).Select(r => LStyles.GetCellText(0, r)));
         }
+
+        [Fact]
+        public void PaymentRequestHeaderNamesItsPayeeAfterRestart()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("SKDWID", 52);
+            LBill.SetAsFloat("SQJE", 800);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.FKSQD");
+            Assert.Contains(";资金支付类型:材料费;收款单位:乙建材公司;合同名称:;申请日期:", Record(LFrame, "BillInfo.LEF"));
+            Assert.Contains(";申请金额:800", Record(LFrame, "BillInfo.LEF"));
+        }
     }
 }

@@ -32,7 +32,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
-                'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
+                'FKSQD': 'HT HZDW',  # the contract whose payment plan 查看合同支付计划 opens; the payees its header names (BillInfo.LEF)
                 'FBBGD': 'FB_HT HT',  # the subcontract 查看合同 opens (~FBHTID.~HTID.~DJID)
                 'SGHT': 'HT_FY GEPSSGHTPS',  # the fee items HTJE sums; the review 参考施工合同评审 links
                 # the statistics bills' pages (Module.xml DetailPages): bill rows, material accounting, other fees

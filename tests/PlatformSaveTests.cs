@@ -79,7 +79,7 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>JDJH 删除 of two saved plans of two tasks each, a task of the first named by an issue bill: src's
-        /// page refuses the first (its message), which stays with both tasks; the second goes with its tasks.</summary>
+        /// page refuses the first (its message), which stays listed and stored with both tasks; the second goes with its tasks.</summary>
         [Fact]
         public void PlanDeletesWithItsTasksUnlessOneIsNamed()
         {
@@ -111,6 +111,8 @@ namespace Braletor.GEPS.Tests
                 LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LPlan);
                 Exception LError = Record.Exception(() => LFrame.Delete());
                 FMessages += LError == null ? "" : LError.Message;
+                // the refused delete is taken back on the screen too
+                Assert.Equal(LPlan == LPlans[0] ? 2 : 1, LFrame.dsBillList.RowNodes.Count);
                 LFrame.Dispose();
             }
             Restart();

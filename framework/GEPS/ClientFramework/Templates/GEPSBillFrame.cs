@@ -515,7 +515,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Deletes ASelectedRecords (bills) with their lines and DJ rows and saves, the deleted bill still the
-        /// current one; a refused save takes the delete back. Overrides act before and after.</summary>
+        /// current one; a refused (or thrown) save takes the delete back. Overrides act before and after.</summary>
         protected virtual void OnDelete(IGSPRecordList ASelectedRecords)
         {
             IGSPRecordList LRecords = ASelectedRecords;
@@ -527,6 +527,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     LDJ.Add(LBillDJ);
             }
             List<IGSPRecord> LLines = BillLines(LRecords);
+            DataState? LState = null;
+            DataState LPream = DataStateModulePream;
+            bool LSaved = false;
             FDeleting = true;
             try
             {
@@ -546,15 +549,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
                         FTriggerTable.TableSchema.RecordEventContainer.BeforeDeleteEventList.Add(FBeforeDeleteHandler);
                 }
                 LogCommand();
+                LState = dataStateModule;
                 dataStateModule = DataState.dsDelete;
-                if (!Save(null))
-                    Undo();
+                LSaved = Save(null);
             }
             finally
             {
                 FDeleting = false;
+                if (!LSaved && LState != null) // refused or thrown: the delete is taken back
+                {
+                    dataStateModule = LState.Value;
+                    DataStateModulePream = LPream;
+                    Undo();
+                }
+                AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
             }
-            AfterModelMoved(FCurrentBill == null ? 0 : FCurrentBill.ID);
         }
 
         /// <summary>The lines of the bills ARecords: rows of the module's detail tables that refer to a bill (by its key,

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.ZD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm;
+using Braletor.GSP.WinForm.Actions;
+using Braletor.GSP.WinForm.Grids;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The material, machine, dictionary, schedule and rental screens' pages show their columns by name (their
+    /// grid settings under Config/Module), read after starting again.</summary>
+    [Collection("Server")]
+    public class LayoutsMaterialsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
+
+        public LayoutsMaterialsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
+        private static string Shown(GSPDBGrid AGrid)
+        {
+            return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
+                Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
+        }
+
+        private static GSPDBGrid Grid(Control APage, string AName)
+        {
+            return (GSPDBGrid)APage.Controls.Find(AName, true).Single();
+        }
+
+        private static T Member<T>(object AFrame, string AName)
+        {
+            return (T)typeof(GEPSCLJXZDBaseFrame).GetField(AName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AFrame);
+        }
+
+        [Fact]
+        public void MaterialDictionaryShowsCategoriesAndMaterialsByName()
+        {
+            // 材料字典: two materials typed under 钢材 come back by code, name and unit after starting again.
+            var LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            Member<GSPDBDataSource>(LFrame, "dsLB").CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            foreach (string LName in new[] { "0103 角钢", "0104 扁钢" })
+            {
+                Member<GSPInsertAction>(LFrame, "acNew").Execute();
+                var LRecord = Member<GSPDBDataSource>(LFrame, "dsData").CurrentRecord;
+                LRecord.SetAsString("BM", LName.Split(' ')[0]);
+                LRecord.SetAsString("MC", LName.Split(' ')[1]);
+                LRecord.SetAsString("JLDW", "吨");
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            Member<GSPDBDataSource>(LFrame, "dsLB").CurrentRecord = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(11);
+            Assert.StartsWith("编码|名称;01|钢材;", Shown(Grid(LFrame, "ggLB")));
+            Assert.Equal("编码|名称|规格型号|单位|材质|成本科目|备注;0101|螺纹钢|HRB400 Φ20|吨|||;0102|圆钢|HPB300 Φ8|吨|||;0103|角钢||吨|||;0104|扁钢||吨|||",
+                Shown(Grid(LFrame, "ggData")));
+            Assert.Equal("换算单位|换算系数|标准单位", Shown(Grid(LFrame, "ggHSDW")).TrimEnd(';'));
+            LFrame.Dispose();
+        }
+        [Fact]
+        public void GridDictionaryShowsItsRowsByName()
+        {
+            // 用途字典 (a module grid page, Data.GSF): two uses typed in come back by code and name after starting again.
+            var LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YTZD", new GEPSModuleContext(1));
+            foreach (string LName in new[] { "01 基础", "02 主体" })
+            {
+                LFrame.acInsert.Execute();
+                LFrame.dsData.CurrentRecord.SetAsString("BM", LName.Split(' ')[0]);
+                LFrame.dsData.CurrentRecord.SetAsString("MC", LName.Split(' ')[1]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSModuleGridFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YTZD", new GEPSModuleContext(1));
+            Assert.Equal("编码|名称|成本科目;01|基础|;02|主体|", Shown(LFrame.ggData));
+            LFrame.Dispose();
+        }
+        [Fact]
+        public void RentalSummaryShowsTheMachinesByName()
+        {
+            // 机械设备租赁结算单 9500 with a rental line of 汽车起重机 (file number ZL-001, 5000): its 租赁汇总明细 lists it
+            // by name after starting again.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9501 }, { "DJLX", "ZLJXJSD" }, { "ModuleCode", "MODULE.ZLJXJSD" }, { "BZJGID", 3 } });
+            LData.Table("ZL_JXJSD").Inserts.Add(new ServerRow { { "JXJSDID", 9500 }, { "DJID", 9501 } });
+            LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", 9502 }, { "JXID", 73 }, { "GLBH", "ZL-001" } });
+            LData.Table("JX_ZLJSD_ZLMX").Inserts.Add(new ServerRow { { "ZLJSDZLMXID", 9503 }, { "BillID", 9500 }, { "ZLJSDID", 9500 }, { "JCDMXID", 9502 }, { "JXID", 73 }, { "JSGZL", 2.0 }, { "JSDJ", 2500.0 }, { "JE", 5000.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLJXJSD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9500);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_ZLHZMXFrame>().Single();
+            LPage.GetType().GetMethod("LoadTempData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LPage, null);
+            Assert.StartsWith("管理编号|机械编码|机械名称|规格型号|单位|租赁费|赔偿费|进出场费|进场费其他费|其他费|合计;ZL-001|0102|汽车起重机|25t|台|5000|",
+                Shown(Grid(LPage, "ggBillDetail")));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void MachinePurchaseRequestShowsItsMachinesByName()
+        {
+            // 机械购置申请: two machines (塔式起重机 ×1, 汽车起重机 ×2) come back by name after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXGZSQ", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single();
+            foreach (int LMachine in new[] { 72, 73 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("JXID", LMachine);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("SL", LMachine - 71);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXGZSQ", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single();
+            Assert.Equal("机械名称|规格型号|单位|数量|机械编码;塔式起重机|QTZ80|台|1|0101;汽车起重机|25t|台|2|0102", Shown(LPage.ggBillDetail));
+            LFrame.Dispose();
+        }
+        [Fact]
+        public void DictionaryMaterialPickerShowsTheCategoriesByName()
+        {
+            // CLJDJH 选择字典材料: the picker's category tree (Editor.LBCL/CLLB.GSF) names its columns and categories.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLJDJH", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            string LShown = null;
+            EventHandler LOnShown = (s, e) =>
+            {
+                LShown = Shown(Grid((Control)((GEPSEditor)s).EditorFrame, "ggKind"));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            try
+            {
+                var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择字典材料").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+                LFrame.Dispose();
+            }
+            Assert.StartsWith("编码|名称;01|钢材;", LShown);
+        }
+    }
+}

@@ -184,5 +184,25 @@ namespace Braletor.GEPS.Tests
             }
             Assert.StartsWith("编码|名称;01|钢材;", LShown);
         }
+        [Fact]
+        public void MachineEntryBillHeaderShowsItsSupplierAndDateByName()
+        {
+            // JXJCD's bill info: the supplier and entry date typed in come back by name after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            int LID = LBill.ID;
+            LBill.SetAsInteger("GYSID", 52);
+            LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("供应商:乙建材公司;进场日期:2026-12-01;租赁合同:", string.Join(";", Enumerable.Range(2, LFrame.grgBillInfo.RowCount - 2)
+                .Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
     }
 }

@@ -256,5 +256,17 @@ namespace Braletor.GEPS.Tests
             Assert.Contains(";资金支付类型:材料费;收款单位:乙建材公司;合同名称:;申请日期:", Record(LFrame, "BillInfo.LEF"));
             Assert.Contains(";申请金额:800", Record(LFrame, "BillInfo.LEF"));
         }
+
+        [Fact]
+        public void CategoryTreesShowTheCategoriesByName()
+        {
+            // 合同分类 and the supplier directories' category tree name their categories.
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTFL");
+            Assert.Equal("分类编码|分类名称", Titles(LFrame, "Data.GSF"));
+            GSPDBGrid LGrid = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "Data.GSF");
+            Assert.Contains("材料采购合同", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(1, r)));
+            LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+            Assert.Equal("类别编码|类别名称", Titles(LFrame, "GYSLB.GSF"));
+        }
     }
 }

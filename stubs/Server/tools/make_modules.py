@@ -41,7 +41,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
-                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores
+                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM AQ_JCGF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores; the standard its header names
                 'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
@@ -80,6 +80,7 @@ MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, mate
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its roster grid shows (ZYGR.GSF: ~RYID.XM, ~RYID.~GZID.MC)
 MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
+MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDWPJID.~HZDWID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.

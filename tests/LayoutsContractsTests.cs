@@ -106,6 +106,7 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSHTFrame>("MODULE.SGHT");
             Assert.Equal("支付比例(%)|金额|支付条件", Titles(LFrame, "ZFFS.gsf"));
             Assert.Equal("条款|摘要", Titles(LFrame, "tkzy.gsf"));
+            Assert.Equal("预算编号|预算类型|编制日期", Titles(LFrame, "Detail.GSF"));
             Assert.Equal("60/600/竣工款;60/600/预付款", Rows("HT_ZFFS", "ZFBL,JE,ZFTJ"));
             Assert.Equal("竣工款;预付款", Rows("HT_ZY", "TKMC"));
         }

@@ -264,5 +264,45 @@ namespace Braletor.GEPS.Tests
             LPage = Page<GEPSCSMXDetailFrameEx>(Open("MODULE.ZYFBYS"));
             Assert.Equal("Dig 300 Earth;Earth  ;Fill 400 Earth", Show(LPage.vwBillDetail, "MC", "JE", "~PID.MC"));
         }
+        /// <summary>Bullet 13: MODULE.CLZRZCD (GEPSCLZRZCDDetailFrame) takes its material rows; CLCGJSD's 选择入库单 offers the
+        /// direct in/out bill not yet settled (GetDJMXModuleCode), and its rows become the settlement's lines.</summary>
+        [Fact]
+        public void PurchaseSettlementSettlesADirectInOutBill()
+        {
+            GEPSBillFrame LFrame = Open("MODULE.CLZRZCD");
+            GEPSCLZRZCDDetailFrame LLines = Page<GEPSCLZRZCDDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            Pick(LLines, "选择字典材料", 21, 22);
+            foreach (IGSPRecord LRow in LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf))
+            {
+                LRow.SetAsFloat("BZSL", LRow.GetAsInteger("CLID") == 21 ? 10 : 30);
+                LRow.SetAsFloat("DJ", LRow.GetAsInteger("CLID") == 21 ? 4000 : 450);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal("圆钢 30 450;螺纹钢 10 4000", Show(Page<GEPSCLZRZCDDetailFrame>(Open("MODULE.CLZRZCD")).vwBillDetail, "~CLID.MC", "BZSL", "DJ"));
+            LFrame = Open("MODULE.CLCGJSD");
+            LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 11, 20).ToOADate());
+            string LOffered = null;
+            EventHandler LShown = (o, e) => LOffered = string.Join(",", ((GEPSEditor)o).EditorFrame.GetSourceRecords().Select(r => r.GetAsString("ZRZCDID")));
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                Pick(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", LBill);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(LBill.ToString(), LOffered);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal("21 10 4000;22 30 450", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CGJSD_CLMX", null, null).CreateRecordList("", null)
+                .Select(r => r.GetAsInteger("CLID") + " " + r.GetAsFloat("JSSL") + " " + r.GetAsFloat("BZRKDJ")).OrderBy(t => t)));
+            // the price adjustment the settlement made (AutoCreateCLJGTCD) takes its rows as direct in/out rows
+            Assert.Equal(2, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_JGTCD_MX", null, null).CreateRecordList("ZRZCDMXID > 0", null).Count);
+        }
     }
 }

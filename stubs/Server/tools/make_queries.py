@@ -173,8 +173,11 @@ TKD_ZC = ('select CKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as C
           "(CKSL - %s > 0) and ((@CLID is null) or (CLID = @CLID))" % (TKD_OUT, TKD_OUT))
 # the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
-CGJS_PC = ('select RKDMXID as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?RKDMXID) and '
-           '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from CL_RKD_MX where ' + CGJS_DJ)
+# (GetDJMXModuleCode: the receipts, the returns of MODULE.CLTHD, taken off, and the direct in/out bills' rows)
+CGJS_MX = (('RKDMXID', 'CL_RKD_MX', 'SL'), ('THDMXID', 'CL_THD_MX', '0 - SL'), ('ZRZCDMXID', 'CL_ZRZCD_MX', 'BZSL'))
+CGJS_PC = ' union all '.join('select %s as ID, %s as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, %s as SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?%s) and '
+                             '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, %s as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, q, k, q, t, CGJS_DJ)
+                             for k, t, q in CGJS_MX)
 # the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
 DBJS_DJ = CGJS_DJ
 DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
@@ -408,8 +411,11 @@ HAND = OrderedDict([
                               '((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))', None)]),
     # A price adjustment of the settlement CGJSDID (GEPSCLJGTCDFrame.InitDetailData): its batches' receipt rows at the price
     # the settlement settles them; 统一新增 (BatchInsert): the organisation's settlements with no adjustment yet.
-    ('MODULE.CLJGDCD.InitNewData', [('JZDJ', None, 'select ZKMXID as RKDMXID, ~CGJSDCLMXID.CLID as CLID, ~CGJSDCLMXID.BZRKDJ as SJDJ from CL_CGJSD_PCMX '
-                                     'where ~CGJSDCLMXID.BillID = @CGJSDID', None)]),
+    # (a direct in/out bill's row goes to ZRZCDMXID; a return's rows are not adjusted)
+    ('MODULE.CLJGDCD.InitNewData', [('JZDJ', None, ' union all '.join('select %s, ~CGJSDCLMXID.CLID as CLID, ~CGJSDCLMXID.BZRKDJ as SJDJ from CL_CGJSD_PCMX '
+                                     'where (~CGJSDCLMXID.BillID = @CGJSDID) and %s.%s[%s = ?ZKMXID].Exist' % (c, t, k, k) for c, t, k in (
+                                     ('ZKMXID as RKDMXID, NullInteger as ZRZCDMXID', 'CL_RKD_MX', 'RKDMXID'),
+                                     ('NullInteger as RKDMXID, ZKMXID as ZRZCDMXID', 'CL_ZRZCD_MX', 'ZRZCDMXID'))), None)]),
     ('MODULE.CLJGDCD.BatchInsert', [('QueryResult', None, 'select CGJSDID, DJID, JSRQ, ~DJID.BZRID as BZRID from CL_CGJSD where '
                                      '(~DJID.BZJGID = @OrgID) and not CL_JGTCD.JGTCDID[CGJSDID = ?CGJSDID].Exist', None)]),
     # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
@@ -467,12 +473,13 @@ HAND = OrderedDict([
     # The purchase settlement's 选择单据 (edtrSelectRKDJ): the receipts no settlement has taken; what a pick brings
     # (PurchaseSettlementBillDetailFrame.SynPCCLMX, SynHZCLMX): the picked receipts' rows as batches (RKDMXID the ZKMXID,
     # BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
-    ('EDITOR.CGJS.RKDJ', [('RKDJ', 'CL_RKD', "select RKDID, NullInteger as THDID, NullInteger as ZRZCDID, DJID, ~DJID.DJLX as DJLX, "
-                          "~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_RKD where CL_CGJSD_DJMX.CGJSDDJMXID[RKDID = ?RKDID].Count = 0", None)]),
+    ('EDITOR.CGJS.RKDJ', [('RKDJ', None, ' union all '.join("select %s as ID, %s, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ "
+                          "from %s where CL_CGJSD_DJMX.CGJSDDJMXID[%s = ?%s].Count = 0" % (k, ', '.join(f if f == k else 'NullInteger as ' + f
+                          for f in ('RKDID', 'THDID', 'ZRZCDID')), t, k, k) for k, t in (('RKDID', 'CL_RKD'), ('THDID', 'CL_THD'), ('ZRZCDID', 'CL_ZRZCD'))), None)]),
     ('MODULE.CLCGJSD.Batch.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None)]),
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
-                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from CL_RKD_MX where %s '
-                                 'group by CLID, CBKMID, DWHSID, DJ' % CGJS_DJ, None)]),
+                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from (%s) '
+                                 'group by CLID, CBKMID, DWHSID, DJ' % CGJS_PC, None)]),
     # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer and return (MODULE.CLTKD) bills no settlement has
     # taken; what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
     # the ZCMXID, BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
@@ -817,8 +824,9 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 _ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
 HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
                               ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
-HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD DJ Org'.split()] \
-    + [('CL_ZKMX', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, SL from CL_RKD_MX', None)]
+HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org'.split()] \
+    + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, %s as SL from %s' % (k, k, q, t)
+                                                     for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
 TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown

@@ -688,6 +688,10 @@ HOSTED = {
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
+    # the direct in/out bill (MODULE.CLZRZCD): its supplying unit, task and part (the quantity check), its material rows
+    'CL_ZRZCD': ('ZRZCDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
+    'CL_ZRZCD_MX': ('ZRZCDMXID', None, 'BillID:int ZRZCDID:int CLID:int DWHSID:int CBKMID:int SL:float BZSL:float DJ:float XYJHMXID:int '
+                    'WTCGDMXID:int CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_ZRZCD'),
     # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
     'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
     'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),

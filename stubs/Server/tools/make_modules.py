@@ -32,7 +32,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
-                'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
+                'FKSQD': 'HT HZDW',  # the contract whose payment plan 查看合同支付计划 opens; the payees its header names (BillInfo.LEF)
                 'FBBGD': 'FB_HT HT',  # the subcontract 查看合同 opens (~FBHTID.~HTID.~DJID)
                 'SGHT': 'HT_FY GEPSSGHTPS',  # the fee items HTJE sums; the review 参考施工合同评审 links
                 # the statistics bills' pages (Module.xml DetailPages): bill rows, material accounting, other fees
@@ -41,7 +41,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
-                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores
+                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM AQ_JCGF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores; the standard its header names
                 'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
@@ -80,6 +80,7 @@ MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, mate
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its roster grid shows (ZYGR.GSF: ~RYID.XM, ~RYID.~GZID.MC)
 MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
+MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDWPJID.~HZDWID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -112,6 +113,7 @@ CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转�
 MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
+CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
@@ -257,8 +259,8 @@ with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
-        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_FILE.get(code, "")), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

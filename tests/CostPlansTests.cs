@@ -1025,10 +1025,14 @@ namespace Braletor.GEPS.Tests
             try
             {
                 IGSPRecord LBill = LFrame.NewBill();
-                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                // src's 测算明细 (GEPSCSMXDetailFrameEx): the items under a category
+                var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().First();
+                LPage.acAddFL.Execute();
+                IGSPRecord LCategory = LPage.dsBillDetail.CurrentRecord;
                 IGSPRecord[] LItems = new IGSPRecord[3];
                 for (int i = 0; i < 3; i++)
                 {
+                    LPage.dsBillDetail.CurrentRecord = LCategory;
                     LPage.acAdd.Update();
                     LPage.acAdd.Execute();
                     LItems[i] = LPage.dsBillDetail.CurrentRecord;

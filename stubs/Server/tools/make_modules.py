@@ -95,8 +95,9 @@ DEPLOYED_AS = {
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 # The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
 MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
-# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
-MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
+# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves); the
+# subject links also the subjects their items are linked to (Detail.GSF, by name)
+MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CB_CBKMZD' if 'CBKMGJ' in c else 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
 # (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code

@@ -66,6 +66,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             ggZFFS.PersistentValue = "ZFFS.GSF";
             ggFYFS.PersistentValue = "FYFS.GSF";
             ggDJSLCLZDFS.PersistentValue = "DJSLCLZDFS.GSF";
+            ggCBKMLX.PersistentValue = "CSCBKMLX.GSF"; // the cost kinds, as XTCSSZ's 成本测算方式设置 lists them
             tpDJSLFS = NewPage("tpDJSLFS", "单价数量方式", ggCSFYX);
             tpZFFS = NewPage("tpZFFS", "租费方式", ggZFFS);
             tpFYFS = NewPage("tpFYFS", "费用方式", ggFYFS);

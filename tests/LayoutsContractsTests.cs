@@ -67,6 +67,19 @@ namespace Braletor.GEPS.Tests
             return AFrame.Controls.Cast<Control>().SelectMany(c => All<T>(c).Concat(new[] { c as T })).Where(g => g != null);
         }
 
+        /// <summary>The frame's own action AName (declared private in its src class).</summary>
+        private static Braletor.GSP.WinForm.Actions.GSPAction ActionOf(object AFrame, string AName)
+        {
+            for (Type LType = AFrame.GetType(); LType != null; LType = LType.BaseType)
+            {
+                var LField = LType.GetField(AName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+                    | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (LField != null)
+                    return (Braletor.GSP.WinForm.Actions.GSPAction)LField.GetValue(AFrame);
+            }
+            return null;
+        }
+
         private static string Rows(string ATable, string AFields)
         {
             return string.Join(";", GEPSServiceAgent.Server.LoadTable(ATable).Rows
@@ -93,6 +106,7 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSHTFrame>("MODULE.SGHT");
             Assert.Equal("支付比例(%)|金额|支付条件", Titles(LFrame, "ZFFS.gsf"));
             Assert.Equal("条款|摘要", Titles(LFrame, "tkzy.gsf"));
+            Assert.Equal("预算编号|预算类型|编制日期", Titles(LFrame, "Detail.GSF"));
             Assert.Equal("60/600/竣工款;60/600/预付款", Rows("HT_ZFFS", "ZFBL,JE,ZFTJ"));
             Assert.Equal("竣工款;预付款", Rows("HT_ZY", "TKMC"));
         }
@@ -143,11 +157,7 @@ namespace Braletor.GEPS.Tests
             };
             Application.Idle += LIdle;
             foreach (GEPSDetailFrame LPage in GEPSDetailFrame.FramesOf(LFrame).Where(f => f.Caption == "工资明细" || f.Caption == "进出场明细"))
-            {
-                for (Type LType = LPage.GetType(); LType != null; LType = LType.BaseType)
-                    ((Braletor.GSP.WinForm.Actions.GSPAction)LType.GetField("acSelect", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
-                        | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)?.GetValue(LPage))?.Execute();
-            }
+                ActionOf(LPage, "acSelect").Execute();
             Application.Idle -= LIdle;
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
@@ -161,6 +171,103 @@ namespace Braletor.GEPS.Tests
                 GSPDBGrid LGrid = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == LFile);
                 Assert.Contains("张三", Enumerable.Range(0, LGrid.RowCount).SelectMany(r => Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellText(c, r))));
             }
+        }
+
+        /// <summary>The captions and shown values of AFrame's record grid that reads AFile ("caption:value;...").</summary>
+        private static string Record(Control AFrame, string AFile)
+        {
+            var LGrid = All<Braletor.GEPS.Controls.GEPSRecordGrid>(AFrame).First(g => g.PersistentValue == AFile);
+            LGrid.ReBind(true, false);
+            return string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + ":" + LGrid.GetCellText(1, r)));
+        }
+
+        [Fact]
+        public void SurveyAndRatingPagesShowTheirFieldsByNameAfterRestart()
+        {
+            // 项目背景情况调查 业主基本情况 (its unit category by name) and 质量等级评定 外部评定 (the unit work by name).
+            GEPSBillFrame LSurvey = Open<GEPSBillFrame>("MODULE.XMBJQKDC");
+            IGSPRecord LBill = LSurvey.NewBill();
+            LBill.SetAsString("DWMC", "业主公司");
+            LBill.SetAsInteger("HZDWLBID", 441);
+            LSurvey.LogCommand();
+            Assert.True(LSurvey.Save(null));
+            GEPSBillFrame LRating = Open<GEPSBillFrame>("MODULE.ZLDJPD");
+            LRating.NewBill();
+            GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LRating).OfType<GEPSBillGridDetailFrame>().Single();
+            foreach (int LDWGCID in new[] { 1, 2 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("DWGCID", LDWGCID);
+                LPage.dsBillDetail.CurrentRecord.SetAsString("PDDW", "质监站");
+            }
+            LRating.LogCommand();
+            Assert.True(LRating.Save(null));
+
+            Restart();
+            LSurvey = Open<GEPSBillFrame>("MODULE.XMBJQKDC");
+            Assert.StartsWith("单位编码:;单位名称:业主公司;单位类别:机械供应商;法人代表:", Record(LSurvey, "YZQK.LEF"));
+            LRating = Open<GEPSBillFrame>("MODULE.ZLDJPD");
+            Assert.Equal("单位工程|评定单位|评定日期", Titles(LRating, "Detail.GSF"));
+            GSPDBGrid LGrid = All<GSPDBGrid>(LRating).Single(g => g.PersistentValue == "Detail.GSF");
+            Assert.Equal("一号楼/质监站;二号楼/质监站", string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + "/" + LGrid.GetCellText(1, r))
+                .Where(t => t != "/")));
+        }
+
+        [Fact]
+        public void ArchiveVolumesAndFormStylesShowTheirColumnsAfterRestart()
+        {
+            // 竣工资料组卷 案卷明细: two volumes typed in; 规范目录 表单目录样式 lists the built-in style by name.
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JGZLZJ");
+            int LBill = LFrame.NewBill().ID;
+            var LVolumes = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JGZLZJ.GEPSJGZLZJDetailFrame>().Single();
+            LFrame.alModule.UpdateActions();
+            foreach (string LTitle in new[] { "施工管理资料", "施工技术资料" })
+            {
+                ActionOf(LVolumes, "acAdd").Execute();
+                LFrame.BizModel.TableByName("R_JG_ZLZJ_AJ").CreateRecordList("(BillID = " + LBill + ") and (AJTM is null)")[0].SetAsString("AJTM", LTitle);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.JGZLZJ");
+            Assert.Equal("序号|案卷题名", Titles(LFrame, "AJMX.gsf"));
+            Assert.Equal("序号|资料题名|样式|来源|原资料名称", Titles(LFrame, "ZJML.GSF"));
+            Assert.Equal("施工技术资料;施工管理资料", Rows("R_JG_ZLZJ_AJ", "AJTM"));
+            LFrame = Open<GEPSBillFrame>("MODULE.DBGFML");
+            LFrame.NewBill();
+            Assert.Equal("样式名称|系统内置", Titles(LFrame, "BDMLYS.GSF"));
+            Assert.Equal("标题名称|标题字段", Titles(LFrame, "BDMLYSMX.GSF"));
+            GSPDBGrid LStyles = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "BDMLYS.GSF");
+            Assert.Contains("系统内置样式", Enumerable.Range(0, LStyles.RowCount).Select(r => LStyles.GetCellText(0, r)));
+        }
+
+        [Fact]
+        public void PaymentRequestHeaderNamesItsPayeeAfterRestart()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("SKDWID", 52);
+            LBill.SetAsFloat("SQJE", 800);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.FKSQD");
+            Assert.Contains(";资金支付类型:材料费;收款单位:乙建材公司;合同名称:;申请日期:", Record(LFrame, "BillInfo.LEF"));
+            Assert.Contains(";申请金额:800", Record(LFrame, "BillInfo.LEF"));
+        }
+
+        [Fact]
+        public void CategoryTreesShowTheCategoriesByName()
+        {
+            // 合同分类 and the supplier directories' category tree name their categories.
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTFL");
+            Assert.Equal("分类编码|分类名称", Titles(LFrame, "Data.GSF"));
+            GSPDBGrid LGrid = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "Data.GSF");
+            Assert.Contains("材料采购合同", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(1, r)));
+            LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+            Assert.Equal("类别编码|类别名称", Titles(LFrame, "GYSLB.GSF"));
         }
     }
 }

@@ -32,7 +32,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
-                'FKSQD': 'HT',  # the contract whose payment plan 查看合同支付计划 opens
+                'FKSQD': 'HT HZDW',  # the contract whose payment plan 查看合同支付计划 opens; the payees its header names (BillInfo.LEF)
                 'FBBGD': 'FB_HT HT',  # the subcontract 查看合同 opens (~FBHTID.~HTID.~DJID)
                 'SGHT': 'HT_FY GEPSSGHTPS',  # the fee items HTJE sums; the review 参考施工合同评审 links
                 # the statistics bills' pages (Module.xml DetailPages): bill rows, material accounting, other fees
@@ -41,7 +41,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
                 'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
-                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores
+                'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM AQ_JCGF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores; the standard its header names
                 'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
@@ -61,7 +61,8 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
-MORE_DETAILS['GCZLJL'] = 'XM_DWGC'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC)
+MORE_DETAILS['GCZLJL'] = 'XM_DWGC JG_DBGF_ZJML'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC); the form styles (JMPZ) of its catalogue rows' ZJMLID (GEPSGCZLJLDetailFrame.ChangeZLDetailFrame)
+MORE_DETAILS['ZLDJPD'] += ' XM_DWGC'  # the unit works its external ratings name (Detail.GSF: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
 for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
@@ -78,6 +79,8 @@ MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's materia
 MORE_DETAILS['CLJGDCD'] = 'CL_RKD_MX CL_CLZD CL_CGJSD'  # the receipt rows, materials and settlement its lines and date read
 MORE_DETAILS['FBRYMC'] = 'HT HZDW'  # the subcontracts' contract names and units its contract grid shows (HT.GSF)
 MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its roster grid shows (ZYGR.GSF: ~RYID.XM, ~RYID.~GZID.MC)
+MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
+MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDWPJID.~HZDWID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
@@ -95,9 +98,8 @@ DEPLOYED_AS = {
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 # The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
 MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS')]
-# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves); the
-# subject links also the subjects their items are linked to (Detail.GSF, by name)
-MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CB_CBKMZD' if 'CBKMGJ' in c else 'YSFYX', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
+# the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
+MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
 # (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code
@@ -111,6 +113,7 @@ CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转�
 MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
+CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
@@ -249,13 +252,15 @@ for code, name, key, main in EDITORS:
 PAGES = [('MODULE.XTCSSZ', '系统参数设置', 'SystemOption;CBLXCSFSOption;CB_CBKMLXZD;System_ZJZFLXOption', 'Modules/XTCSSZ')]
 for code, name, details, folder in PAGES:
     rows.append((code, name, 'TGEPSModulePagesFrame', '', details, 'Module', folder.split('/')[-1], folder))
+# the direct in/out bill (src's page TGEPSCLZRZCDDetailFrame 直入直出单-材料明细; its handler names MODULE.CLZRZCD)
+rows.append(('MODULE.CLZRZCD', '直入直出单', 'TGEPSBillFrame', 'CL_ZRZCD', 'CL_ZRZCD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Bill', 'CL', 'Modules/CL'))
 
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')
     for i, (code, name, key, main, details, k, area, folder) in enumerate(rows, 1):
         bill = k == 'Bill'
-        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile="" ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
+        out.write('  <Module ID="%d" Code=%s Name=%s FrameKey=%s MainTable=%s DetailTables=%s Kind="%s" BizTypeCode=%s ConfigFile=%s ConfigPath=%s CanAudit="%d" BrowseMode="0" Area=%s Folder=%s />\n' % (
             i, quoteattr(code), quoteattr(name), quoteattr(key), quoteattr(main), quoteattr(details), k,
-            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
+            quoteattr(BIZ_TYPE.get(code, code[7:]) if bill else ""), quoteattr(CONFIG_FILE.get(code, "")), quoteattr(CONFIG_PATH.get(code, code)), 1 if bill else 0, quoteattr(area), quoteattr(folder)))
     out.write('</Modules>\n')
 print(len(rows), 'modules')

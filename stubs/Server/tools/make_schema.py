@@ -91,7 +91,7 @@ EXTRA = {
     'CB_HSTZ_MX': 'BillID:int:CB_HSTZ CBHSTZID:int JLDW:string BZSL:float', 'CB_HSDX': 'HTID:int:HT', 'RY_JCCJL': 'JCRQ:date Validate:bool',  # a ledger line's ledger, an accounting object's contract (XMDB/HTDBData.sml)
     # the review copies the project's fields (GEPSSGHTPSFrame psFields <- xmFields)
     'GEPSSGHTPS': 'XMJBXXID:int:XM XMID:int:XM GCLBID:int:ZY_GCLB JGLXID GCYTID JZMJ CS YG CKD BDQC DYID',
-    'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID',
+    'XM': 'HTJGRQ:date GCXZID JGLXID XMYTID JZMJ CS YG KD BDQC DYID AQMB:string',  # AQMB: the project's safety target (安全目标设定, AQMBSD.RGF)
     'ZY_GCLB': 'MC',
     'CB_CBZ_DTMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',
     'CB_CBZ_JZMX': 'BillID:int:CB_CBZ CBKMID JE:float BZSL:float JLDW:string',  # the carry-forward rows (GEPSCBZFrame.InitMXData: JZMX)
@@ -482,6 +482,8 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
+# JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
+EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
@@ -688,6 +690,10 @@ HOSTED = {
     # the return bill (MODULE.CLTKD): its returning unit (TLDWID, a partner unit), its rows of the on-site (issued) rows
     'CL_TKD': ('TKDID', None, 'DJID:int TLDWID:int', '', None),
     'CL_TKD_MX': ('TKDMXID', None, 'BillID:int TKDID:int ZCMXID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float', '', 'CL_TKD'),
+    # the direct in/out bill (MODULE.CLZRZCD): its supplying unit, task and part (the quantity check), its material rows
+    'CL_ZRZCD': ('ZRZCDID', None, 'DJID:int LYDWID:int RWID:int BWMC:string', '', None),
+    'CL_ZRZCD_MX': ('ZRZCDMXID', None, 'BillID:int ZRZCDID:int CLID:int DWHSID:int CBKMID:int SL:float BZSL:float DJ:float XYJHMXID:int '
+                    'WTCGDMXID:int CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_ZRZCD'),
     # the revolving-material lease plan and contract (MODULE.CLZLJH, MODULE.CLZLHT): the rows their pages bind
     'CL_ZLJH': ('ZLJHID', None, 'DJID:int', '', None),
     'CL_ZLJH_MX': (None, None, 'BillID:int CLID:int DWHSID:int SL:float DJ:float JE:float JCRQ:date CCRQ:date', '', 'CL_ZLJH'),

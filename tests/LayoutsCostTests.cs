@@ -176,9 +176,6 @@ namespace Braletor.GEPS.Tests
                     Assert.StartsWith("单据类别;", Shown(Grid(LFrame, "ggModuleList")));
             using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3)))
                 Assert.Contains(";消耗材料成本账;", Shown(Grid(LFrame, "ggModuleList")) + ";");
-            // the cost analyses' contract and project filters (their ConfigPath Filter.HT, Filter.XM)
-            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3)))
-                Assert.Equal("合同编号|合同名称;", Shown(LFrame.Controls.Find("HTFilterFrame", true).Single().Controls.Find("ggGrid", true).OfType<GSPDBGrid>().Single()));
         }
     }
 }

@@ -214,14 +214,22 @@ namespace Braletor.GEPS.Tests
         public void LedgersAreMadeByHandWhereTheOrganisationTicksTheirKind()
         {
             // JGCSSZ: 物资成本帐 ticked for 示范项目 (its material ledgers follow) and saved; after a restart 消耗材料成本账 is made
-            // by hand, 租赁机械成本账 is not.
+            // by hand (结转's 选择成本科目 offers the subjects), 租赁机械成本账 is not.
             var LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(3));
             GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZDetailFrame>().Single().Active();
             LOptions.BizModel.TableByName("OrgOption", "").Locate("OrgID", 3).SetAsBoolean("SGBZWZCBZ", true);
             LOptions.LogCommand();
             Assert.True(LOptions.Save(null));
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9801 }, { "DJLX", "XHCLCBZ" }, { "ModuleCode", "MODULE.XHCLCBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9800 }, { "DJID", 9801 }, { "NF", 2026 }, { "YF", 12 } });
+            GEPSServiceAgent.Server.Save(LData);
             Restart();
-            Assert.True(((Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.XHCLCBZ")).ManualMode);
+            var LLedger = (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.XHCLCBZ");
+            Assert.True(LLedger.ManualMode);
+            var LCarried = GEPSDetailFrame.FramesOf(LLedger).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_JZDetailFrame>().Single();
+            LCarried.Active();
+            Assert.Equal("61;62;63", Offered(LCarried, "选择成本科目", r => r.GetAsString("CBKMID")));
             Assert.False(((Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.ZLJXCBZ")).ManualMode);
         }
     }

@@ -106,6 +106,7 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSHTFrame>("MODULE.SGHT");
             Assert.Equal("支付比例(%)|金额|支付条件", Titles(LFrame, "ZFFS.gsf"));
             Assert.Equal("条款|摘要", Titles(LFrame, "tkzy.gsf"));
+            Assert.Equal("预算编号|预算类型|编制日期", Titles(LFrame, "Detail.GSF"));
             Assert.Equal("60/600/竣工款;60/600/预付款", Rows("HT_ZFFS", "ZFBL,JE,ZFTJ"));
             Assert.Equal("竣工款;预付款", Rows("HT_ZY", "TKMC"));
         }
@@ -255,6 +256,18 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSBillFrame>("MODULE.FKSQD");
             Assert.Contains(";资金支付类型:材料费;收款单位:乙建材公司;合同名称:;申请日期:", Record(LFrame, "BillInfo.LEF"));
             Assert.Contains(";申请金额:800", Record(LFrame, "BillInfo.LEF"));
+        }
+
+        [Fact]
+        public void CategoryTreesShowTheCategoriesByName()
+        {
+            // 合同分类 and the supplier directories' category tree name their categories.
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTFL");
+            Assert.Equal("分类编码|分类名称", Titles(LFrame, "Data.GSF"));
+            GSPDBGrid LGrid = All<GSPDBGrid>(LFrame).Single(g => g.PersistentValue == "Data.GSF");
+            Assert.Contains("材料采购合同", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(1, r)));
+            LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+            Assert.Equal("类别编码|类别名称", Titles(LFrame, "GYSLB.GSF"));
         }
     }
 }

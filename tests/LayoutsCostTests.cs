@@ -176,6 +176,9 @@ namespace Braletor.GEPS.Tests
                     Assert.StartsWith("单据类别;", Shown(Grid(LFrame, "ggModuleList")));
             using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZWithLB", new GEPSModuleContext(3)))
                 Assert.Contains(";消耗材料成本账;", Shown(Grid(LFrame, "ggModuleList")) + ";");
+            // 物资成本科目挂接's summary (its hosted MODULE.DJCBKMGJHZ, Data.GSF)
+            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3)))
+                Assert.Equal("材料名称|规格型号|单位|出库数量|成本科目;", Shown((GSPDBGrid)LFrame.Controls.Find("ggData", true).Single()));
         }
     }
 }

@@ -128,7 +128,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 c1CommandLinkFirst, c1CommandLinkPrior, c1CommandLinkNext, c1CommandLinkLast, tbnRefresh, c1CommandLinkExportExcel,
                 tbnFlow, c1tbxsOrgFlow, c1tbxiDistribute, tbnReport, tbnClose });
 
-            ggBillList = new GEPSGrid { Name = "ggBillList", Owner = this, DataSource = dsBillList, Dock = DockStyle.Fill, ReadonlyExpr = "true", GridName = "单据列表" };
+            ggBillList = new GEPSGrid { Name = "ggBillList", Owner = this, DataSource = dsBillList, Dock = DockStyle.Fill, ReadonlyExpr = "true", GridName = "单据列表", PersistentValue = "BillInfo.LEF" };
             c1CommandHolder1.SetC1ContextMenu(ggBillList, c1pmBillList);
             lblBillState = new Label { Name = "lblBillState", AutoSize = true, ForeColor = Color.Red, Location = new Point(8, 6) };
             pnlBillTitle = new Panel { Name = "pnlBillTitle", Dock = DockStyle.Top, Height = 28 };

@@ -71,7 +71,7 @@ MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its mate
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
-               'ZLZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
+               'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
                'ZLJXJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT', 'JXYSD': 'HZDW JX_JXZD',
                'JXSGBG': 'JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD', 'JXDXSQ': 'JX_TZ', 'JXWXD': 'JX_TZ'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)

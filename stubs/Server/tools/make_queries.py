@@ -818,13 +818,14 @@ HAND['MODULE.CLSJZ'] = wztz_model(
     'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
 # The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
 # here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).
+# The materials, cost subjects and units its pages name (CLMX.GSF: ~CLID.MC, ~CBKMID.MC; GEPSCLCGJSD_CLMXFrame: ~DWHSID.HSXS).
 # the wage template editor (WorkerTemplateFrame) keeps each person's wage items (RY_GZ, GetDetailRecords of RY) in step:
 # the persons of the organisation's roster (FB_ZYGR) that have wage items (GEPSZYGRHelper.InsertRecord adds to a person's
 # existing ones; subcontract staff have none), filtered once RY_GZ is loaded; the system template and the org's own
 _ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
 HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
                               ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
-HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org'.split()] \
+HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org CL_CLZD CB_CBKMZD CL_DWHSZD'.split()] \
     + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, %s as SL from %s' % (k, k, q, t)
                                                      for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The material bills' headers (BillInfo.LEF) and material pages show their fields by name, read after starting again.</summary>
+    [Collection("Server")]
+    public class HeadersMaterialsTests : IDisposable
+    {
+        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-headers-" + Guid.NewGuid().ToString("N"));
+
+        public HeadersMaterialsTests()
+        {
+            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
+            {
+                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
+                File.Copy(LFile, LTarget);
+            }
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FRoot))
+                Directory.Delete(FRoot, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
+            FrameworkAuthorization.SignIn();
+        }
+
+        private static GEPSBillFrame Reopen(string AModule, int AID)
+        {
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(AID);
+            return LFrame;
+        }
+
+        [Fact]
+        public void DirectBillHeaderShowsItsUnitByName()
+        {
+            // 直入直出单: the receiving unit picked and the part typed come back by name after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZRZCD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            int LID = LBill.ID;
+            LBill.SetAsInteger("LYDWID", 52);
+            LBill.SetAsString("BWMC", "3#");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Reopen("MODULE.CLZRZCD", LID);
+            Assert.Equal("单据编号;编制日期;领用单位:乙建材公司;部位名称:3#", string.Join(";", Enumerable.Range(0, LFrame.grgBillInfo.RowCount)
+                .Select(r => LFrame.grgBillInfo.GetCellText(0, r) + (r < 2 ? "" : ":" + LFrame.grgBillInfo.GetCellText(1, r)))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void PurchaseSettlementMaterialPageShowsTheMaterialName()
+        {
+            // 材料采购结算单 材料明细: a row's material shows by name, not empty, after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCGJSD", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            LPage.Active();
+            LPage.acAdd.Execute();
+            LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("CLID", 21);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Reopen("MODULE.CLCGJSD", LID);
+            LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            LPage.Active();
+            Assert.Equal("螺纹钢|HRB400 Φ20", LPage.ggBillDetail.GetCellText(0, 0) + "|" + LPage.ggBillDetail.GetCellText(1, 0));
+            LFrame.Dispose();
+        }
+    }
+}

@@ -88,6 +88,10 @@ MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list name
 MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDWPJID.~HZDWID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
+for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',
+               'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
+               'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

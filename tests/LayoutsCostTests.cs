@@ -83,12 +83,15 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void SubcontractSettlementPagesShowBillsAndFeesByName()
         {
-            // A 劳务分包结算 (9410) that took a task order (RWD-1, 800): 任务单明细 shows it by its number; two fees typed
+            // A 劳务分包结算 (9410) of a subcontract that took a task order (RWD-1, 800): its bill info names the contract, 任务单明细
+            // the order by its number; two fees typed
             // on 其他费用 (新增费用项) come back by name after starting again.
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9411 }, { "DJLX", "LWFBJS" }, { "ModuleCode", "MODULE.LWFBJS" }, { "BZJGID", 3 } },
                 new ServerRow { { "DJID", 9412 }, { "DJLX", "LWFBRWD" }, { "DJBH", "RWD-1" }, { "BZJGID", 3 } } });
-            LData.Table("FB_JS").Inserts.Add(new ServerRow { { "JSID", 9410 }, { "DJID", 9411 } });
+            LData.Table("FB_JS").Inserts.Add(new ServerRow { { "JSID", 9410 }, { "DJID", 9411 }, { "FBHTID", 9415 }, { "JE", 900.0 } });
+            LData.Table("FB_HT").Inserts.Add(new ServerRow { { "FBHTID", 9415 }, { "HTID", 9416 } });
+            LData.Table("HT").Inserts.Add(new ServerRow { { "HTID", 9416 }, { "MC", "主体劳务分包" } });
             LData.Table("FB_JS_DJMX").Inserts.Add(new ServerRow { { "JSDJMXID", 9413 }, { "BillID", 9410 }, { "DJID", 9412 }, { "DJLX", "LWFBRWD" }, { "JE", 800.0 }, { "DJJE", 800.0 } });
             GEPSServiceAgent.Server.Save(LData);
             var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
@@ -111,6 +114,8 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("单据编号|单据日期|单据金额|金额;RWD-1||800|800", Shown(LTasks.ggBillDetail));
             LFees = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.JS.FB.GEPSFBJSQTFYDetailFrame>().Single();
             Assert.Equal("费用名称|金额|成本科目;运输费|120|材料费;检测费|80|人工费", Shown(LFees.ggBillDetail));
+            var LInfo = ((GEPSBillFrame)LFrame).grgBillInfo;
+            Assert.Equal("单据编号:;分包合同:主体劳务分包;结算日期:;结算金额:900", string.Join(";", Enumerable.Range(0, LInfo.RowCount).Select(r => LInfo.GetCellText(0, r) + ":" + LInfo.GetCellText(1, r))));
         }
     
 

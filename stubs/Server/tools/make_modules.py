@@ -64,8 +64,8 @@ MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJD
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC JG_DBGF_ZJML'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC); the form styles (JMPZ) of its catalogue rows' ZJMLID (GEPSGCZLJLDetailFrame.ChangeZLDetailFrame)
 MORE_DETAILS['ZLDJPD'] += ' XM_DWGC'  # the unit works its external ratings name (Detail.GSF: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
-for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
-    MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
+for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids and bill info name (CLHSMX.GSF, QTFY.GSF, BillInfo.LEF)
+    MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD FB_HT'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)

@@ -70,6 +70,11 @@ MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's 
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
+for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
+               'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
+               'ZLJXJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT', 'JXYSD': 'HZDW JX_JXZD',
+               'JXSGBG': 'JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD', 'JXDXSQ': 'JX_TZ', 'JXWXD': 'JX_TZ'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)
 for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
            'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)
     MORE_DETAILS[_x] = 'FileInfo'
@@ -84,6 +89,10 @@ MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDW
 MORE_DETAILS['GEPSFBGYSPJ'] = 'HZDW'  # the subcontractor its header names (BillInfo.LEF)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
+for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',
+               'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
+               'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

@@ -205,5 +205,19 @@ namespace Braletor.GEPS.Tests
             Assert.Contains("|乙建材公司|2026-12-01|", Shown(LFrame.ggBillList));
             LFrame.Dispose();
         }
+        [Fact]
+        public void AssetLedgerShowsItsMachinesAndTransferInfoByName()
+        {
+            // 资产台账: a machine on the ledger (ZC-001, 塔式起重机, owned by 集团公司) is listed by name; 调拨信息 names it too.
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9600 }, { "JXID", 72 }, { "ZCBH", "ZC-001" }, { "GLBH", "GL-1" }, { "SSJGID", 3 }, { "CQDWID", 1 }, { "BZJGID", 3 }, { "DQZCZK", true }, { "XYBZ", true }, { "SYZT", 1 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZCTZ", new GEPSModuleContext(3));
+            Assert.Contains("ZC-001|GL-1|塔式起重机|QTZ80|", Shown(Grid(LFrame, "ggList")));
+            var LTransfer = (GEPSModuleRecordGridDetailFrame)LFrame.Controls.Find("DBXXDetailFrame", true).Single();
+            Assert.Equal("资产编号:ZC-001;机械名称:塔式起重机;所属机构:示范项目;产权单位:集团公司", string.Join(";", Enumerable.Range(0, 4).Select(r => LTransfer.grgDetail.GetCellText(0, r) + ":" + LTransfer.grgDetail.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
     }
 }

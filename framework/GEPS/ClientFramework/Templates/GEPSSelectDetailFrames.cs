@@ -211,7 +211,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
     /// <summary>
     /// Select frame for several records: the records offered (ggData) above, the picked ones (ggResultData, a result
-    /// table of the same fields, tblResultData) below, and buttons (and context menus) to move records in and out.
+    /// table of the same fields and columns, tblResultData) below, and buttons (and context menus) to move records in and out.
     /// </summary>
     public class GEPSMultiSelectDetailFrame : GEPSSelectDetailFrame
     {
@@ -317,7 +317,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             base.OnLoadData();
             if (tblResultData.TableIntf == null && tblData.TableIntf != null)
+            {
                 tblResultData.TableName = GetSelectResultTable().Name;
+                GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggResultData);
+            }
             dsResultData.Active();
             ggResultData.Active = true;
             ggResultData.ReBind(true, true);
@@ -326,13 +329,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>A new result table (kind dtkResult; named by the setting ResultTableName, default the data table's
-        /// name with "_Result") with the fields of the data table, in BizModel's model.</summary>
+        /// name with "_Result") with the fields (and references) of the data table, in BizModel's model.</summary>
         protected virtual IGSPTable GetSelectResultTable()
         {
             IGSPTableSchema LSource = tblData.TableIntf.TableSchema;
             GSPTableSchema LSchema = new GSPTableSchema(GetConfigStrVal("ResultTableName", LSource.Name + "_Result")) { PrimaryKey = LSource.PrimaryKey };
             foreach (IGSPFieldSchema LField in LSource.FieldSchemas)
-                LSchema.AddField(LField.FieldName, LField.DataType);
+                LSchema.AddField(LField.FieldName, LField.DataType, LField is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LField).MasterTableName : null);
             IGSPTable LTable = GSPEngine.Instance().CreateTempTable(LSchema.Name, BizModel.ModelIntf, LSchema);
             LTable.TableKind = TGSPTableKind.dtkResult;
             return LTable;

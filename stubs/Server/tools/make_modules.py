@@ -90,7 +90,8 @@ for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, orga
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',
                'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
-               'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD'}.items():
+               'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD',
+               'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_JXZD', 'FBWDGL': 'HT'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {

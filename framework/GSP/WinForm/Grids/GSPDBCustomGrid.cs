@@ -556,17 +556,21 @@ namespace Braletor.GSP.WinForm.Grids
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
-        /// refers to, each named by the cell's DisplayExpr (a path ending ~Field.X: X read on the row); none for other cells.</summary>
+        /// refers to, each named by the cell's DisplayExpr (a path ending ~Field.X or ~Field.~FK.X: X read on the row or on
+        /// the record its FK points to); none for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
         {
             List<KeyValuePair<string, int>> LItems = new List<KeyValuePair<string, int>>();
             IGSPField LField = FieldOf(ACol, ARow);
             IGSPTable LTable = LField == null ? null : GSPExcelHelper.MasterTable(LField);
             Match LMatch = LTable == null ? Match.Empty : Regex.Match((FieldSettingAt(ACol, ARow).DisplayExpr ?? "").TrimStart('=').Trim(),
-                @"^(?:~\w+\.)*~" + LField.FieldName + @"\.(\w+)$", RegexOptions.IgnoreCase);
+                @"^(?:~\w+\.)*~" + LField.FieldName + @"\.((?:~\w+\.)*)(\w+)$", RegexOptions.IgnoreCase);
             if (LMatch.Success)
                 foreach (IGSPRecord LRecord in LTable.CreateRecordList())
-                    LItems.Add(new KeyValuePair<string, int>(LRecord.GetAsString(LMatch.Groups[1].Value), LRecord.ID));
+                {
+                    IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
+                    LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));
+                }
             return LItems;
         }
 

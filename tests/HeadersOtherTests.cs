@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The subcontract, income, plan, budget, ledger and other bills' headers (BillInfo.LEF under their
+    /// module's folder): fields by name, read after starting again.</summary>
+    [Collection("Server")]
+    public class HeadersOtherTests : IDisposable
+    {
+        private readonly string FData = Path.Combine(Path.GetTempPath(), "geps-headers-" + Guid.NewGuid().ToString("N"));
+
+        public HeadersOtherTests()
+        {
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GEPSServiceAgent.Connect(null);
+            if (Directory.Exists(FData))
+                Directory.Delete(FData, true);
+        }
+
+        private void Restart()
+        {
+            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), FData));
+            FrameworkAuthorization.SignIn();
+        }
+
+        [Fact]
+        public void ContractReviewHeaderShowsItsFieldsAndPickedCategoryByName()
+        {
+            // GEPSSGHTPS's bill info: the category picked by name from its cell's list comes back by name after starting again.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSSGHTPS", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            int LID = LBill.ID;
+            Assert.Equal("工程类别", LFrame.grgBillInfo.GetCellText(0, 3));
+            LBill.SetAsInteger("GCLBID", LFrame.grgBillInfo.GetDropDownItems(1, 3).Single(i => i.Key == "铁路").Value);
+            LBill.SetAsInteger("XMID", 1);
+            LBill.SetAsFloat("JZMJ", 1200);
+            LBill.SetAsString("CS", "6");
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSSGHTPS", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("项目:示范项目;工程类别:铁路;建筑面积:1200;层数:6;用工:;跨度:;部队驻地:;地域:", string.Join(";", Enumerable.Range(2,
+                LFrame.grgBillInfo.RowCount - 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
+    }
+}

@@ -621,6 +621,8 @@ HAND['MODULE.ZJJH.SZHZ'] = [('SZHZ', None, 'select OrgID as ZZJGID, 0.0 as JHSRJ
                             ('ZY_SXZD', None, None, None), ('XM', None, None, None), ('Org', None, None, None)]
 # The machine plans and their ledger machines (JXWXD 参考维修保养计划, JXDXSQ 选择年度大修计划机械设备: TGEPSJHJXSelectPopupFrame).
 HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
+# The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备): the ledger and the machines' names (JX_TZ/Module.xml)
+HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
 # 工资明细 (SelfWorkerWageDetailFrame, a mirror page): the persons of the bill's model besides its rows, for their names (GZMX.GSF)
 HAND['MODULE.ZYGRGZ.GZMX'] = [('RY', None, 'false', None)]
 # The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);

@@ -73,7 +73,8 @@ MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHD
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
                'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
                'ZLJXJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT', 'JXYSD': 'HZDW JX_JXZD',
-               'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD', 'JXDXSQ': 'JX_TZ', 'JXWXD': 'JX_TZ'}.items():
+               'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD', 'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
+               'JXZHJCZG': 'JX_TZ JX_JXZD', 'JXZXJCZG': 'JX_TZ JX_JXZD', 'JXDXSQ': 'JX_TZ JX_JXZD', 'JXWXD': 'JX_TZ JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)
 for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
            'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)

@@ -74,7 +74,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             tbdDetail = new GEPSToolbarDock { Name = "tbdDetail", Dock = DockStyle.Top, Height = 24 };
             tbxDetail = new GEPSToolBar { Name = "tbxDetail", Dock = DockStyle.Fill, CommandHolder = c1chModuleDetail };
             gepsPanel1 = new GEPSPanel { Name = "gepsPanel1", Dock = DockStyle.Fill };
-            ggBillDetail = new GSPDBGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail };
+            ggBillDetail = new GSPDBGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail, PersistentValue = "FJ.GSF" };
             pmBillDetail = new C1ContextMenuPlus { Name = "pmBillDetail" };
 
             acAdd = NewAction(new GSPInsertAction { DataSource = dsBillDetail, ViewProvider = vwBillDetail }, "acAdd", "增加附件", "@dsModule.CanModify and not IsNull(@dsBillList)");

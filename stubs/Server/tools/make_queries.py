@@ -621,8 +621,11 @@ HAND['MODULE.ZJJH.SZHZ'] = [('SZHZ', None, 'select OrgID as ZZJGID, 0.0 as JHSRJ
                             ('ZY_SXZD', None, None, None), ('XM', None, None, None), ('Org', None, None, None)]
 # The machine plans and their ledger machines (JXWXD 参考维修保养计划, JXDXSQ 选择年度大修计划机械设备: TGEPSJHJXSelectPopupFrame).
 HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
-# The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备): the ledger and the machines' names (JX_TZ/Module.xml)
+# The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备) and the contract / request line pickers (JXJCD, JXYSD):
+# their rows and the machines' names (JX_TZ/Module.xml, JX_ZLHT_MX/Module.xml, the JXYSD editor's setting)
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
+HAND['JX_ZLHT_MX'] = [('JX_ZLHT_MX', None, None, None), ('JX_JXZD', None, None, None)]
+HAND['JX_GZSQ_MX'] = [('JX_GZSQ_MX', None, None, None), ('JX_JXZD', None, None, None)]
 # 工资明细 (SelfWorkerWageDetailFrame, a mirror page): the persons of the bill's model besides its rows, for their names (GZMX.GSF)
 HAND['MODULE.ZYGRGZ.GZMX'] = [('RY', None, 'false', None)]
 # The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);
@@ -735,10 +738,10 @@ HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX wher
                                ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
                                 'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '
                                 'from JX_JCD_MX where (~BillID.ZLHTID = @ZLHTID) and (%s <= @JSRQ)' % (_JSKS, _JSKS, _JSKS), None)] \
-    + [(t, None, None, None) for t in ('JBMX', 'TZKJ', 'TZBC', 'DJMX')]
+    + [(t, None, None, None) for t in ('JBMX', 'TZKJ', 'TZBC', 'DJMX', 'JX_JXZD')]
 # The rental-out settlement's picker (GEPSCZJXJSD_ZLMXFrame.DoHandleSelectJXs): the rental-out exit lines (no screen
 # stores them or their rental lines).
-HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX')]
+HAND['MODULE.CZJXJSD.CZJX'] = [(t, None, None, None) for t in ('JX_CZCCD_MX', 'ZLMX', 'JBMX', 'TZKJ', 'TZBC', 'DJMX', 'JX_JXZD')]
 HAND['MODULE.XMSWSGTJ.XJJG'] = [('Org', None, '(%s = @ContextOrgID) and (Type <> Org.PROJDEPART)' % up_org(''), 'OrgID;OrgPID;Code;Name;Type')]
 HAND['MODULE.XMSWSGTJ.FBDW'] = [('HZDW', None, 'GLJGID is null', 'HZDWID;BM;MC;LX;GLJGID')]  # (the filter reads the fields returned)
 # the process-documents catalogue rows of the unit project DWGCID (of BZJGID when given), named by their standard form,

@@ -1,14 +1,19 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.GYSML;
 using Braletor.GEPS.Business.Modules.HT;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -70,6 +75,53 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("附件名称|文件|修改时间", string.Join("|", Enumerable.Range(0, LFJ.ggBillDetail.ColCount).Select(c => LFJ.ggBillDetail.GetCellValue(c, 0))));
             Assert.Equal(new[] { "甲.txt", "乙.doc" }, Enumerable.Range(1, 2).Select(r => Convert.ToString(LFJ.ggBillDetail.GetCellValue(1, r))));
             LFrame.Dispose();
+        }
+
+        /// <summary>CLGYSML 导入Excel of a good row and one without its code: the error list names its columns and the
+        /// problem; 继续导入 imports the good row only, which is there after a restart.</summary>
+        [Fact]
+        public void SupplierImportListsTheProblemRowByName()
+        {
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            string[] LTitles = { "供应商编码", "供应商名称", "营业执照号", "经营范围", "法定代表人", "法人联系电话", "注册资金(万元)", "企业性质", "资质等级", "成立日期",
+                "开户银行", "银行账号", "联系人", "联系人电话", "委托代理人", "委托代理人电话", "地址", "邮编", "评价等级", "政府备案编号", "备注" };
+            string[][] LRows = { LTitles, new[] { "G401", "甲供应商", "YY1" }, new[] { "", "乙供应商", "YY2" } };
+            for (int r = 0; r < LRows.Length; r++)
+                for (int c = 0; c < LRows[r].Length; c++)
+                    LBook.Sheets[0][r, c].Value = LRows[r][c];
+            string LFile = Path.Combine(FRoot, "gys.xls");
+            LBook.Save(LFile);
+            ExcelOpUtils.FileHook = AImport => LFile;
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                GYSMLExcelInfo LForm = Application.OpenForms.OfType<GYSMLExcelInfo>().FirstOrDefault();
+                if (LForm == null || LShown != null)
+                    return;
+                GSPDBGrid LGrid = (GSPDBGrid)typeof(GYSMLExcelInfo).GetField("ggGYSMLErro", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm);
+                LShown = string.Join("|", Enumerable.Range(0, LGrid.ColCount).Select(c => LGrid.GetCellValue(c, 0) + "=" + LGrid.GetCellValue(c, 1)));
+                LForm.btnOK.PerformClick();
+            };
+            Application.Idle += LIdle;
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(GEPSHZDWFrame).GetField("acExcelImport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+                Assert.Equal("编码=|名称=乙供应商|营业执照号=YY2|队长姓名=|Excel位置=第3行第1列|错误原因=字段【供应商编码】为必填字段，不能为空", LShown);
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+                Restart();
+                LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+                IGSPTable LUnits = LFrame.BizModel.TableByName("HZDW");
+                Assert.NotNull(LUnits.Locate("BM", "G401"));
+                Assert.Null(LUnits.Locate("MC", "乙供应商"));
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                ExcelOpUtils.FileHook = null;
+                LFrame.Dispose();
+            }
         }
     }
 }

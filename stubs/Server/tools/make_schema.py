@@ -326,6 +326,11 @@ EXTRA['JX_ZLJSD_JCCFMX'] = EXTRA.get('JX_ZLJSD_JCCFMX', '') + ' CBKMID:int:CB_CB
 # the picked row's TZID goes to the bill): a plan's name (chosen here); no screen writes them
 EXTRA['JXJH'] = EXTRA.get('JXJH', '') + ' MC:string'
 EXTRA['JXJH_MX'] = EXTRA.get('JXJH_MX', '') + ' JXJHID:int:JXJH TZID:int:JX_TZ'
+# the supplier import's problem rows (GEPSHZDWExcelImPort.DoSetErrInf, listed by GYSMLExcelInfo) and its per-row check of
+# the units a rule matches (ValidateData)
+EXTRA['HZDWErro'] = ('BM:string MC:string YYZZH:string LXR:string IsNeedSelect:bool CLFS:int NeedSWBJG:bool NeedZJSY:bool '
+                     'ExcelStation:string ErrorString:string importRecordID:int HZDWID:int HZDWBZJGID:int')
+EXTRA['MemorySeverCheck'] = 'FieldName:string OrgName:string LX:int ExcelCol:string HZDWID:int BZJGID:int'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row

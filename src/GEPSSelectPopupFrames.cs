@@ -391,6 +391,7 @@ namespace Braletor.GEPS.Business
     }
 
     /// <summary>Select detail frame for one record: the current row.</summary>
+    [Braletor.GEPS.ClientFramework.Core.GEPSTypeRegister(Braletor.GEPS.ClientFramework.Core.GEPSType.SubFrame, Key = "TGEPSSingleSelectDetailFrame", DisplayName = "单选明细")]
     public class GEPSSingleSelectDetailFrame : GEPSSelectDetailFrame
     {
     }

@@ -248,6 +248,8 @@ EDITORS = [('EDITOR.ZYGR.MULTI', '选择自有工人', 'TGEPSAQZYRYSelectPopupEd
 EDITORS += [('EDITOR.JXZHJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ'), ('EDITOR.JXZXJC', '选择检查项', 'TGEPSAppendRecordsEditor', 'ZDYDJ')]
 # the category a material moves to (GEPSCLZDFrame.DoMoveLB: a modify-field editor, the first checked category)
 EDITORS += [('EDITOR.CLLB.SINGLECHECK', '移动到新类别', 'TGEPSModuleGridMultiCheckBoxModifyEditor', 'CL_CLLBZD')]
+# the unit a material converts to (GEPSCLZDFrame.acSelectHSDW: its MC stored as CL_DWHSZD.HSDW)
+EDITORS += [('EDITOR.JLDWZD.SINGLE', '选择换算单位', 'TGEPSAppendRecordsEditor', 'JLDWZD')]
 # Query pages the ledgers open (GEPSModuleUtils.CreatePopupModule): code, name; the plain query page frame.
 WEB = [('MODULE.CKCBZHSDJ', '成本账核算单据'),  # GEPSCBZFrame.acCKHSDJ, the ledger pages' 查看当前科目核算单据
        ('MODULE.CKSJHSDJ', '实际成本核算单据')]  # GEPSSJCBHSTZFrame / GEPSYSHSTZFrame 查看全部核算单据

@@ -399,6 +399,7 @@ HAND = OrderedDict([
                                      'from CL_CLLBZD', None), ('CB_CBKMZD', None, None, None)]),
     ('EDITOR.CLLB.CHECKANDSYNC', [('CL_CLLBZD', None, None, None)]),
     ('EDITOR.CLLB.SINGLECHECK', [('CL_CLLBZD', None, None, None)]),
+    ('EDITOR.JLDWZD.SINGLE', [('JLDWZD', None, None, None)]),  # the units of measure (GEPSCLZDFrame.acSelectHSDW)
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
     ('EDITOR.HT.MULTI', [('HT', None, None, None)]),

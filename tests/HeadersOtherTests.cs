@@ -58,5 +58,22 @@ namespace Braletor.GEPS.Tests
                 LFrame.grgBillInfo.RowCount - 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void SubcontractCellOffersContractsByTheirContractName()
+        {
+            // FBBGD's 分包合同 (~FBHTID.~HTID.MC): the subcontracts are offered by the name of the contract each points to.
+            var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
+            var LContract = LContracts.NewBill();
+            LContract.GetMasterRecord("~HTID").SetAsString("MC", "LW-A");
+            Assert.True(LContracts.Save(null));
+            LContracts.Dispose();
+
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBBGD", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            Assert.Equal("分包合同", LFrame.grgBillInfo.GetCellText(0, 2));
+            Assert.Equal(new[] { "LW-A" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+            LFrame.Dispose();
+        }
     }
 }

@@ -326,6 +326,11 @@ EXTRA['JX_ZLJSD_JCCFMX'] = EXTRA.get('JX_ZLJSD_JCCFMX', '') + ' CBKMID:int:CB_CB
 # the picked row's TZID goes to the bill): a plan's name (chosen here); no screen writes them
 EXTRA['JXJH'] = EXTRA.get('JXJH', '') + ' MC:string'
 EXTRA['JXJH_MX'] = EXTRA.get('JXJH_MX', '') + ' JXJHID:int:JXJH TZID:int:JX_TZ'
+# the supplier import's problem rows (GEPSHZDWExcelImPort.DoSetErrInf, listed by GYSMLExcelInfo) and its per-row check of
+# the units a rule matches (ValidateData)
+EXTRA['HZDWErro'] = ('BM:string MC:string YYZZH:string LXR:string IsNeedSelect:bool CLFS:int NeedSWBJG:bool NeedZJSY:bool '
+                     'ExcelStation:string ErrorString:string importRecordID:int HZDWID:int HZDWBZJGID:int')
+EXTRA['MemorySeverCheck'] = 'FieldName:string OrgName:string LX:int ExcelCol:string HZDWID:int BZJGID:int'
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
@@ -352,6 +357,7 @@ EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_D
 EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (GEPSCLTKD_CLMXDetailFrame: ~ZCMXID)
 FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
+EXTRA['JLDWZD'] = 'JLDWID:int MC:string'  # the units of measure CLZD's 选择换算单位 offers (EDITOR.JLDWZD.SINGLE)
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 # the fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame shows the rows with EXISTHZ: the organisation has a summary row)
 EXTRA['OrgShow'] += ' EXISTHZ:bool'

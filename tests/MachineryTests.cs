@@ -540,6 +540,7 @@ namespace Braletor.GEPS.Tests
                     LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
                     LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsFloat("ZLDJ", LJXID == 72 ? 100 : 80);
                 }
+                Assert.Equal("塔式起重机", LPage.vwBillDetail[0].EvalExpr("~JXID.MC").AsString); // the machines its rows name are loaded
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }

@@ -63,7 +63,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC JG_DBGF_ZJML'  # the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC); the form styles (JMPZ) of its catalogue rows' ZJMLID (GEPSGCZLJLDetailFrame.ChangeZLDetailFrame)
 MORE_DETAILS['ZLDJPD'] += ' XM_DWGC'  # the unit works its external ratings name (Detail.GSF: ~DWGCID.MC)
-MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml)
+MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX JX_JXZD'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml) and the machines they name (Detail.GSF: ~JXID.MC)
 for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)

@@ -1,12 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -74,6 +77,49 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("分包合同", LFrame.grgBillInfo.GetCellText(0, 2));
             Assert.Equal(new[] { "LW-A" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
             LFrame.Dispose();
+        }
+
+        /// <summary>The picker AAction opens on the first page of AModule's new bill: its grid AGrid's column captions
+        /// and first row.</summary>
+        private static string PickerGrid(string AModule, string AAction, string AGrid)
+        {
+            string LShown = null;
+            EventHandler LOnShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                DataGridView LGrid = (DataGridView)LEditor.Frame.Controls.Find(AGrid, true).First(c => c.Visible);
+                LShown = string.Join(",", LGrid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText))
+                    + (LGrid.RowCount > 0 ? "|" + string.Join(",", LGrid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)) : "");
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(3)))
+                try
+                {
+                    LFrame.NewBill();
+                    GEPSDetailFrame LPage = LFrame.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == AAction));
+                    LPage.Active();
+                    GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction).Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LOnShown;
+                }
+            return LShown;
+        }
+
+        [Fact]
+        public void StaffPickerListsPersonsByName()
+        {
+            // AQPXJL 选择人员 (the own-staff picker, EDITOR.AQ.ZYRY.POPUP): the seeded persons by name, not by field.
+            Assert.Equal("姓名,身份证号,性别|张三,110101199001011234,男", PickerGrid("MODULE.AQPXJL", "acSelectRY", "ggData"));
+        }
+
+        [Fact]
+        public void CheckBoxPickerTakesItsGridSetting()
+        {
+            // CLCZFCD 选择维修项 (a check-box picker, CL_ZLHT_WXXMX): the repair items' columns by name.
+            Assert.Equal("选择,编号,维修项名称,单位,单价", PickerGrid("MODULE.CLCZFCD", "acSelectWXX", "ggData"));
         }
     }
 }

@@ -122,6 +122,7 @@ namespace Braletor.GEPS.ClientFramework
                 tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
             if (string.IsNullOrEmpty(vpiData.Filter))
                 vpiData.Filter = GetConfigStrVal("Filter", ""); // of the rows offered (may read the host module: @Module.ds...)
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 
         protected override void OnLoadData()
@@ -149,7 +150,7 @@ namespace Braletor.GEPS.ClientFramework
             c1CLSelectAll.Visible = c1CLDeSelectAll.Visible = CheckAllVisible();
             c1edtFocus.Visible = c1CLFocus.Visible = !string.IsNullOrEmpty(FocusFieldName());
             ShowData();
-            if (LAdded)
+            if (LAdded && GetConfigNode("DataGridSetting") == null)
             {
                 ggData.GridSetting.Clear();
                 ggData.ReBind(true, true);

@@ -219,5 +219,36 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("资产编号:ZC-001;机械名称:塔式起重机;所属机构:示范项目;产权单位:集团公司", string.Join(";", Enumerable.Range(0, 4).Select(r => LTransfer.grgDetail.GetCellText(0, r) + ":" + LTransfer.grgDetail.GetCellText(1, r))));
             LFrame.Dispose();
         }
+        [Fact]
+        public void LeaseSettlementStopAndFeeRowsShowByName()
+        {
+            // 周转材料租赁结算单: two stop rows (钢管, 螺纹钢) on 停租明细 and two fees on 进出场费用明细 come back by name.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LStops = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细");
+            var LFees = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细");
+            foreach (int LMaterial in new[] { 24, 21 })
+            {
+                LStops.acAdd.Execute();
+                LStops.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LMaterial);
+                LStops.dsBillDetail.CurrentRecord.SetAsFloat("KSRQ", new DateTime(2026, 11, LMaterial - 12).ToOADate());
+                LStops.dsBillDetail.CurrentRecord.SetAsFloat("TZSL", LMaterial - 20);
+                LStops.dsBillDetail.CurrentRecord.SetAsFloat("JSDJ", 0.5);
+                LFees.acAdd.Execute();
+                LFees.dsBillDetail.CurrentRecord.SetAsString("MC", LMaterial == 24 ? "进场运费" : "出场运费");
+                LFees.dsBillDetail.CurrentRecord.SetAsFloat("JSSL", LMaterial - 20);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|停租数量|停租单价|结算天数|结算单价;钢管|Φ48×3.5||2026-11-12||4|||0.5;"
+                + "螺纹钢|HRB400 Φ20||2026-11-09||1|||0.5", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细")).ggBillDetail));
+            Assert.Equal("费用名称|结算数量|结算单价;进场运费|4|;出场运费|1|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细")).ggBillDetail));
+            LFrame.Dispose();
+        }
     }
 }

@@ -260,7 +260,14 @@ EXTRA = {
     'CL_CZFCD_MX': '_WXJE:float', 'CL_CZFCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     # the same for the filled-in lease settlement's rows (GEPSZLZZCLJSDTB_WXMXFrame.SelectWXXMX)
     'CL_ZLJSD_WXXMX_TB': 'BillID:int:ZL_ZZCLJSDTB ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
-    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    # the lease settlement's stop rows and entry/exit fee rows (GEPSZLZZCLJSDFrame.CopyDetailData: TZKJ, JCCFYMX); MC: the
+    # fee's name (chosen here: no table in src holds the entry and exit bills' fee rows ZLJCDFYMXID/ZLCCDFYMXID point to)
+    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date TZDJ:float '
+                     'TZSL:float JSSJ:float JSDJ:float JLDW:string',
+    'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD ZLJCDFYMXID:int ZLCCDFYMXID:int MC:string JSSL:float JSDJ:float',
+    # the filled-in settlement's rental rows (src names only LX: 1 the repair row, GEPSZLZZCLJSDTBFrame): typed in as the
+    # settlement's ZLMX rows (CopyDetailData)
+    'CL_ZLJSD_ZLMX_TB': 'CLID:int:CL_CLZD KSRQ:date JSRQ:date ZLSL:float JFSJ:float ZLDJ:float JLDW:string',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
     'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',

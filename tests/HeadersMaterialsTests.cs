@@ -90,5 +90,32 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("螺纹钢|HRB400 Φ20", LPage.ggBillDetail.GetCellText(0, 0) + "|" + LPage.ggBillDetail.GetCellText(1, 0));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void LedgerSealingPageShowsItsRowsByName()
+        {
+            // 资产台账 封存/启封信息: two rows (封存 then 启封, set by the page) with their dates and reasons come back by name.
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9600 }, { "JXID", 72 }, { "ZCBH", "ZC-001" }, { "SSJGID", 3 }, { "BZJGID", 3 }, { "DQZCZK", true }, { "XYBZ", true }, { "SYZT", 2 } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZCTZ", new GEPSModuleContext(3));
+            var LPage = (GEPSModuleGridDetailFrame)LFrame.Controls.Find("FQXXDetailFrame", true).Single();
+            foreach (string LReason in new[] { "雨季停用", "复工" })
+            {
+                LPage.acAdd.Execute();
+                LPage.vwModuleDetail[LPage.vwModuleDetail.RecordCount - 1].SetAsFloat("RQ", new DateTime(2026, 12, LReason.Length).ToOADate());
+                LPage.vwModuleDetail[LPage.vwModuleDetail.RecordCount - 1].SetAsString("YY", LReason);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZCTZ", new GEPSModuleContext(3));
+            var LGrid = ((GEPSModuleGridDetailFrame)LFrame.Controls.Find("FQXXDetailFrame", true).Single()).ggModuleDetail;
+            Assert.Equal("资产编号|类型|日期|原因;ZC-001|封存|2026-12-04|雨季停用;ZC-001|启封|2026-12-02|复工", string.Join("|", LGrid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Select(c => c.HeaderText))
+                + ";" + string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, 4).Select(c => LGrid.GetCellText(c, r))))));
+            LFrame.Dispose();
+        }
     }
 }

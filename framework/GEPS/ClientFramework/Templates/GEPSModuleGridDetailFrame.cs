@@ -106,6 +106,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInit();
             if (tblModuleDetail.Database == null)
                 tblModuleDetail.Database = BizDB;
+            if (string.IsNullOrEmpty(ggModuleDetail.PersistentValue) && !string.IsNullOrEmpty(tblModuleDetail.TableName))
+                ggModuleDetail.PersistentValue = tblModuleDetail.TableName + ".GSF"; // a page whose code names no settings file reads its table's
             if (tbxDetailToolbar.CommandLinks.Count == 0) // a page's designer lists the whole toolbar
                 tbxDetailToolbar.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
             // a page with an add of its own (OnAdd overridden) adds through it

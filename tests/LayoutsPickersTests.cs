@@ -72,5 +72,34 @@ namespace Braletor.GEPS.Tests
             Assert.StartsWith("材料编码,材料名称,规格型号,单位,材料类别|", LOffered);
             Assert.Equal("材料编码,材料名称,规格型号,单位,材料类别|0101,螺纹钢,HRB400 Φ20,吨,钢材", LPicked);
         }
+
+        [Fact]
+        public void RepairItemPickerShowsTheContractsItemsByName()
+        {
+            // MODULE.CLCZFCD 选择维修项 (edtrSelectCZHTCLWXX, a check-box picker): a contract's repair item by name.
+            ChangeList LItems = new ChangeList();
+            LItems.Table("CL_ZLHT_WXXMX").Inserts.Add(new ServerRow { { "ZLHTWXXMXID", 900001 }, { "BH", "W01" }, { "MC", "钢管维修" }, { "JLDW", "根" }, { "DJ", 15.0 } });
+            GEPSServiceAgent.Server.Save(LItems);
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                LOffered = Show(((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).EditorFrame).ggData);
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            using (GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCZFCD", new GEPSModuleContext(3)))
+                try
+                {
+                    GEPSDetailFrame LPage = LFrame.DetailFrames.Single();
+                    LPage.Active();
+                    LFrame.NewBill();
+                    GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择维修项").Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+            Assert.Equal("选择,编号,维修项名称,单位,单价|False,W01,钢管维修,根,15", LOffered);
+        }
     }
 }

@@ -154,6 +154,7 @@ namespace Braletor.GEPS.ClientFramework
                 ggData.GridSetting.Clear();
                 ggData.ReBind(true, true);
             }
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData); // the columns (the form of a .GSF file)
         }
 
         /// <summary>A click on a check box cell the grid does not edit itself toggles it.</summary>

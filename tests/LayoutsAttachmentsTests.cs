@@ -77,6 +77,96 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>GCZLJL 资料明细 of a form row whose style DBGFML made (标题 记录人): its columns by the style's titles, two
+        /// documents' numbers, names and 记录人 read back after a restart.</summary>
+        [Fact]
+        public void ProcessDocumentsShowTheirFormStylesColumns()
+        {
+            GEPSBillFrame LStandard = Open<GEPSBillFrame>("MODULE.DBGFML");
+            Braletor.GEPS.Business.Modules.GFMLSZ.GEPSDBGFML_BDMLYSDetailFrame LStyles = GEPSDetailFrame.FramesOf(LStandard).OfType<Braletor.GEPS.Business.Modules.GFMLSZ.GEPSDBGFML_BDMLYSDetailFrame>().Single();
+            LStyles.Active();
+            LStandard.NewBill();
+            Func<string, Braletor.GSP.WinForm.GSPComponent> LPart = n => Braletor.GSP.WinForm.GSPComponent.OwnedBy(LStyles).Single(c => c.Name == n || (c as Braletor.GSP.WinForm.Actions.Action)?.Text == n);
+            ((Braletor.GSP.WinForm.Actions.Action)LPart("新增样式")).Execute();
+            IGSPRecord LStyle = ((Braletor.GSP.WinForm.GSPDataSource)LPart("dsZJML")).CurrentRecord;
+            ((Braletor.GSP.WinForm.Actions.Action)LPart("新增标题")).Execute();
+            ((Braletor.GSP.WinForm.GSPDataSource)LPart("dsZJMLMX")).CurrentRecord.SetAsString("BTMC", "记录人");
+            Assert.True(LStandard.Save(null));
+            LStandard.Dispose();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9602 }, { "DJLX", "GCZLJL" }, { "BZJGID", 3 } });
+            LData.Table("GCZLJL").Inserts.Add(new ServerRow { { "GCZLJLID", 9601 }, { "DJID", 9602 }, { "BZJGID", 3 }, { "DWGCID", 1 } });
+            LData.Table("JG_ZLDJ_MX").Inserts.Add(new ServerRow { { "ZLDJMXID", 9603 }, { "BillID", 9601 }, { "LX", 1 }, { "ZJMLID", LStyle.ID } });
+            GEPSServiceAgent.Server.Save(LData);
+            for (int i = 0; i < 2; i++)
+            {
+                GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GCZLJL");
+                var LCatalogue = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.ClientFramework.Components.GEPSGCZLJL_ZLMLDetailFrame>().Single();
+                LCatalogue.Active();
+                LCatalogue.dsBillDetail.CurrentRecord = null;
+                LCatalogue.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("JG_ZLDJ_MX", "").FindByID(9603);
+                var LDocuments = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.GCZLJL.GEPSGCZLJL_GCZLDetailFrame>().Single();
+                foreach (string LNo in i == 0 ? new[] { "01", "02" } : new string[0])
+                {
+                    LDocuments.acAdd.Execute();
+                    LDocuments.dsBillDetail.CurrentRecord.SetAsString("WJBH", LNo);
+                    LDocuments.dsBillDetail.CurrentRecord.SetAsString("WJMC", "日志" + LNo);
+                    LDocuments.dsBillDetail.CurrentRecord.SetAsString("S1", "张" + LNo);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                GSPDBGrid LGrid = LDocuments.ggBillDetail;
+                Assert.Equal("文件编号|文件名称|记录人;01|日志01|张01;02|日志02|张02", string.Join(";", new[] { 0, LGrid.TitleRowCount, LGrid.TitleRowCount + 1 }
+                    .Select(r => string.Join("|", Enumerable.Range(2, 3).Select(c => LGrid.GetCellValue(c, r))))));
+                LFrame.Dispose();
+                Restart();
+            }
+        }
+
+        /// <summary>Two GYSPJ ratings of unit 60 by 示范项目; after a restart HZDW's 查看历史评价信息 with the project ticked
+        /// lists both by name.</summary>
+        [Fact]
+        public void RatingHistoryListsTheTickedOrganisationsRatings()
+        {
+            GEPSBillFrame LBills = Open<GEPSBillFrame>("MODULE.GYSPJ");
+            foreach (string LGrade in new[] { "A", "B" })
+            {
+                IGSPRecord LRating = LBills.NewBill().GetMasterRecord("~HZDWPJID");
+                LRating.SetAsInteger("HZDWID", 60);
+                LRating.SetAsFloat("PJRQ", new DateTime(2026, LGrade == "A" ? 3 : 6, 1).ToOADate());
+                LRating.SetAsString("ZZPDDJ", LGrade);
+                LBills.LogCommand();
+                Assert.True(LBills.Save(null));
+            }
+            LBills.Dispose();
+            Restart();
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                Form LForm = Application.OpenForms.OfType<Braletor.GEPS.Business.Editors.GEPSHZDWLSXXSubForm>().FirstOrDefault();
+                if (LForm == null || LShown != null)
+                    return;
+                Func<string, object> LField = n => LForm.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm);
+                ((Braletor.GSP.WinForm.GSPDataSource)LField("dsPJJG")).RowNodes.First(n => n.RecordIntf.GetAsInteger("OrgID") == 3).RecordIntf.SetAsBoolean("Selected", true);
+                ((Braletor.GSP.WinForm.Actions.Action)LField("acFilter")).Execute();
+                GSPDBGrid LGrid = (GSPDBGrid)LField("ggData");
+                LShown = string.Join(";", new[] { string.Join("|", Enumerable.Range(1, 3).Select(c => LGrid.Columns[c].HeaderText)) }
+                    .Concat(Enumerable.Range(0, LGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(1, 3).Select(c => LGrid.GetCellText(c, r))))));
+                LForm.Close();
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                using (GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HZDW"))
+                    Braletor.GEPS.Business.Editors.GEPSHZDWLSXXSubForm.Execute(LFrame, 60);
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.Equal("评价机构|评定日期|评定等级;示范项目|2026-03-01|A;示范项目|2026-06-01|B", LShown);
+        }
+
         /// <summary>CLGYSML 导入Excel of a good row and one without its code: the error list names its columns and the
         /// problem; 继续导入 imports the good row only, which is there after a restart.</summary>
         [Fact]

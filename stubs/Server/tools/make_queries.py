@@ -328,6 +328,10 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # 查看历史评价信息 (GEPSHZDWLSXXSubForm): the unit's ratings (GYSPJ, GEPSFBGYSPJ) by the ticked organisations in the dates
+    ('EDITOR.HZDWLSXX', [('Data', None, 'select HZDWPJID, ~DJID.DJBH as DJBH, ~DJID.~BZJGID.Name as PJJG, PJRQ as PJRQ:[DataType=9], ZZPDDJ, ZZZHPD '
+                          'from HZDW_PJ where (HZDWID = @HZDWID) and (~DJID.BZJGID in [@JGIDs]) and ((@KSRQ is null) or (PJRQ >= @KSRQ)) '
+                          'and ((@JSRQ is null) or (PJRQ <= @JSRQ))', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
     # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)

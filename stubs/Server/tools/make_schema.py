@@ -31,6 +31,7 @@ FIXED = {
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
     'XM': ('XMID', 'XMPID', 'XMID:int XMPID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
+JMPZ_FIELDS = 'WJBH:string WJMC:string ' + ' '.join('S%d:string' % i for i in range(1, 21))
 # Keys, tables and fields the jobs need that the rules here miss (found by trying the modules): table -> fields
 # (name, name:type or name:type:ref; the type defaults to the rule's; a listed type wins over the rule's; -name drops it).
 EXTRA = {
@@ -144,9 +145,11 @@ EXTRA = {
     'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 
     # a process-documents catalogue row's standard form (~DBGFFLZLID.~FileID: GEPSGCZLJL_GCZLDetailFrame, GEPSJGZLZJZLDetailFrame)
     # and bill; its documents (attachments: MC, FileID) and their copies in a volume, which keep the document copied
-    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
-    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
-    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
+    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC); a document's columns
+    # of its form style (JMPZ: 文件编号 WJBH, 文件名称 WJMC and the titles S1..S20, GEPSDBGFML_BDMLYSDetailFrame.FillFieldName),
+    # which a volume's copy keeps ("*", GEPSJGZLZJMLDetailFrame)
+    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo ' + JMPZ_FIELDS,
+    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC ' + JMPZ_FIELDS,  # (no field CurMLRecord.ID: the code's interpolation)
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org;
     # PID: the parent row an item added to the template later gets (GEPSZYGRHelper.InsertRecord)
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float PID:int', 'RYGZ': 'BDS:float',

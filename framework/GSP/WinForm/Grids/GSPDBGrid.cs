@@ -205,10 +205,12 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override void LoadSetting()
         {
-            string LFile = FindSettingFile();
-            if (LFile != null)
+            string LFile = PersistentStyle == PersistentStyle.UseRegistryValue ? null : FindSettingFile();
+            if (PersistentStyle == PersistentStyle.UseRegistryValue && !string.IsNullOrEmpty(PersistentValue)) // the setting itself (a form style's JMPZ)
+                GSPDBGridSettingXMLReader.Read(System.Xml.Linq.XElement.Parse(PersistentValue), FGridSetting);
+            else if (LFile != null)
                 GSPDBGridSettingXMLReader.Read(LFile, FGridSetting);
-            else if (FGridSetting.ColSettings.Count == 0)
+            if (FGridSetting.ColSettings.Count == 0)
                 BuildDefaultSetting();
             BindTables();
         }

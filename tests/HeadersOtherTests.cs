@@ -116,10 +116,10 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void CheckBoxPickerTakesItsGridSetting()
+        public void VolumePickerListsCategoriesByName()
         {
-            // CLCZFCD 选择维修项 (a check-box picker, CL_ZLHT_WXXMX): the repair items' columns by name.
-            Assert.Equal("选择,编号,维修项名称,单位,单价", PickerGrid("MODULE.CLCZFCD", "acSelectWXX", "ggData"));
+            // JGZLZJ 参考规范立卷建议 (a check-box picker, its DataGridSetting in its editor's element): names, not fields.
+            Assert.Equal("选择,名称", PickerGrid("MODULE.JGZLZJ", "acSelect", "ggData"));
         }
     }
 }

@@ -122,7 +122,6 @@ namespace Braletor.GEPS.ClientFramework
                 tblData.TableName = GetConfigStrVal("TableName", ""); // the rows offered, where the frame names none
             if (string.IsNullOrEmpty(vpiData.Filter))
                 vpiData.Filter = GetConfigStrVal("Filter", ""); // of the rows offered (may read the host module: @Module.ds...)
-            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData);
         }
 
         protected override void OnLoadData()
@@ -150,11 +149,12 @@ namespace Braletor.GEPS.ClientFramework
             c1CLSelectAll.Visible = c1CLDeSelectAll.Visible = CheckAllVisible();
             c1edtFocus.Visible = c1CLFocus.Visible = !string.IsNullOrEmpty(FocusFieldName());
             ShowData();
-            if (LAdded && GetConfigNode("DataGridSetting") == null)
+            if (LAdded)
             {
                 ggData.GridSetting.Clear();
                 ggData.ReBind(true, true);
             }
+            GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData); // the columns (the form of a .GSF file)
         }
 
         /// <summary>A click on a check box cell the grid does not edit itself toggles it.</summary>

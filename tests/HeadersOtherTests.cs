@@ -7,6 +7,7 @@ using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.WinForm;
@@ -79,9 +80,9 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>The picker AAction opens on the first page of AModule's new bill: its grid AGrid's column captions
-        /// and first row.</summary>
-        private static string PickerGrid(string AModule, string AAction, string AGrid)
+        /// <summary>The picker AAction of AFrame's page opens: its grid AGrid's column captions and first row; all its rows
+        /// picked (APick: a check-box picker's) and accepted, else cancelled.</summary>
+        private static string Picker(GEPSBillFrame AFrame, string AAction, string AGrid, bool APick = false)
         {
             string LShown = null;
             EventHandler LOnShown = (s, e) =>
@@ -90,22 +91,31 @@ namespace Braletor.GEPS.Tests
                 DataGridView LGrid = (DataGridView)LEditor.Frame.Controls.Find(AGrid, true).First(c => c.Visible);
                 LShown = string.Join(",", LGrid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText))
                     + (LGrid.RowCount > 0 ? "|" + string.Join(",", LGrid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)) : "");
-                LEditor.Cancel();
+                if (APick)
+                    ((GEPSModuleGridCheckBoxPopupFrame)LEditor.Frame).dsData.RowNodes.ForEach(n => n.RecordIntf.SetAsBoolean("Checked", true));
+                if (APick) LEditor.Ok(); else LEditor.Cancel();
             };
             GEPSEditor.FormShown += LOnShown;
-            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(3)))
-                try
-                {
-                    LFrame.NewBill();
-                    GEPSDetailFrame LPage = LFrame.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == AAction));
-                    LPage.Active();
-                    GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction).Execute();
-                }
-                finally
-                {
-                    GEPSEditor.FormShown -= LOnShown;
-                }
+            try
+            {
+                GEPSDetailFrame LPage = AFrame.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == AAction));
+                LPage.Active();
+                GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+            }
             return LShown;
+        }
+
+        private static string PickerGrid(string AModule, string AAction, string AGrid)
+        {
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(3)))
+            {
+                LFrame.NewBill();
+                return Picker(LFrame, AAction, AGrid);
+            }
         }
 
         [Fact]
@@ -120,6 +130,42 @@ namespace Braletor.GEPS.Tests
         {
             // JGZLZJ 参考规范立卷建议 (a check-box picker, its DataGridSetting in its editor's element): names, not fields.
             Assert.Equal("选择,名称", PickerGrid("MODULE.JGZLZJ", "acSelect", "ggData"));
+        }
+
+        [Fact]
+        public void FundPlanFeeItemsPickedAndReadByName()
+        {
+            // FYXMZD: 管理费 with the fee items 办公费 and 差旅费; ZJSZJH 选择费用项目 offers them by name and picks both; after
+            // starting again 其他费用明细 names them (the plan's model holds CB_FYXM).
+            var LDict = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FYXMZD", new GEPSModuleContext(3));
+            var LCat = LDict.smModule.TableByName("CB_FYFL").NewRecord();
+            LCat.SetAsString("MC", "管理费");
+            LDict.smModule.TableByName("CB_FYFL").Append(LCat);
+            foreach (string LName in new[] { "办公费", "差旅费" })
+            {
+                var LItem = LDict.smModule.TableByName("CB_FYXM").NewRecord();
+                LItem.SetAsInteger("FYFLID", LCat.ID);
+                LItem.SetAsString("MC", LName);
+                LDict.smModule.TableByName("CB_FYXM").Append(LItem);
+            }
+            LDict.LogCommand();
+            Assert.True(LDict.Save(null));
+            LDict.Dispose();
+            EventHandler LPeriod = (s, e) => Application.OpenForms.OfType<GEPSSelectYearForm>().ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+            Application.Idle += LPeriod;
+            var LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            int LID = LPlan.NewBill().ID;
+            Application.Idle -= LPeriod;
+            Assert.Equal("选择,编码,费用项目,费用分类|False,,办公费,管理费", Picker(LPlan, "acSelectFYXMZD", "ggData", true));
+            Assert.True(LPlan.Save(null));
+            LPlan.Dispose();
+
+            Restart();
+            LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            LPlan.dsBillList.CurrentRecord = LPlan.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("办公费 差旅费", string.Join(" ", LPlan.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("BillID = " + LID, null)
+                .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~FYXMID.MC").AsString).OrderBy(n => n)));
+            LPlan.Dispose();
         }
     }
 }

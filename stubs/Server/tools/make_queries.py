@@ -869,11 +869,12 @@ for m in modules:
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
+# The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).
 for m in modules:
     if m['Code'] == 'MODULE.ZJSZJH':
         HAND[m['Code']] = [(t, None, None, None) if t != 'OrgShow' else (t, None, 'select ZZJGID as OrgID, ~PID.ZZJGID as OrgPID, '
                            'Org.Name[OrgID = ?ZZJGID].Max as Name, SZJHID as BillID, BZ, True as EXISTHZ from ZJ_SZJH_SZHZ', None)
-                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;CB_FYXM').split(';')]
         TEMP.add(('OrgShow', None))
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves

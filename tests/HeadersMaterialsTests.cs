@@ -117,5 +117,25 @@ namespace Braletor.GEPS.Tests
                 + ";" + string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, 4).Select(c => LGrid.GetCellText(c, r))))));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void SpecialInspectionMachinesShowByName()
+        {
+            // 机械专项检查 and its 整改: the inspected ledger machines are listed by asset number, name and spec.
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9600 }, { "JXID", 72 }, { "ZCBH", "ZC-001" }, { "BZJGID", 3 } });
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9601 }, { "JXID", 73 }, { "ZCBH", "ZC-002" }, { "BZJGID", 3 } });
+            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9700 }, { "TZID", 9600 }, { "JXID", 72 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
+            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9701 }, { "TZID", 9601 }, { "JXID", 73 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            foreach (string LModule in new[] { "MODULE.JXZXJC", "MODULE.JXZXJCZG" })
+            {
+                var LFrame = (Braletor.GEPS.ClientFramework.Triggers.GEPSZDYFLWDDJFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(3));
+                Assert.Equal("资产编号|机械名称|规格型号;ZC-001|塔式起重机|QTZ80;ZC-002|汽车起重机|25t", string.Join("|", LFrame.ggKind.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Select(c => c.HeaderText))
+                    + ";" + string.Join(";", Enumerable.Range(0, LFrame.ggKind.RowCount).Select(r => string.Join("|", Enumerable.Range(0, 3).Select(c => LFrame.ggKind.GetCellText(c, r))))));
+                LFrame.Dispose();
+            }
+        }
     }
 }

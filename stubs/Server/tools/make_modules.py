@@ -93,8 +93,9 @@ for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, orga
 for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',
                'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
                'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD',
-               'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_JXZD'}.items():
-    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine)
+               'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
+               'JXZXJCZG': 'JX_TZ JX_JXZD'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

@@ -32,7 +32,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             dsKind = new GEPSDataSource { Name = "dsKind", Owner = this };
             vpiKind = new GSPViewProviderItem { Name = "vpiKind", ViewProvider = tblKind, Owner = dsKind.ViewProviders };
             dsKind.ViewProviders.Insert(0, vpiKind);
-            ggKind = new GEPSGrid { Name = "ggKind", Owner = this, DataSource = dsKind, Dock = DockStyle.Fill, ReadonlyExpr = "true" };
+            ggKind = new GEPSGrid { Name = "ggKind", Owner = this, DataSource = dsKind, Dock = DockStyle.Fill, ReadonlyExpr = "true", PersistentValue = "Kind.GSF" };
             tbKind = new GEPSToolBar { Name = "tbKind", CommandHolder = c1CommandHolder1, Dock = DockStyle.Top };
             dkKind = new GEPSToolbarDock { Name = "dkKind", Dock = DockStyle.Top, Height = 24 };
             dkKind.Controls.Add(tbKind);

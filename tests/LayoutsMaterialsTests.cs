@@ -250,5 +250,31 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("费用名称|结算数量|结算单价;进场运费|4|;出场运费|1|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细")).ggBillDetail));
             LFrame.Dispose();
         }
+        [Fact]
+        public void FilledLeaseSettlementRentalRowsShowByName()
+        {
+            // 周转材料租赁结算单(填报) 租赁明细: two rows typed in (钢管, 螺纹钢) come back by name; the bill's repair row (LX 1)
+            // stays on 维修明细.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSDTB", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+            foreach (int LMaterial in new[] { 24, 21 })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LMaterial);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("ZLSL", LMaterial * 2);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("ZLDJ", 0.5);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSDTB", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|租赁数量|计费时间|租赁单价;钢管|Φ48×3.5||||48||0.5;螺纹钢|HRB400 Φ20||||42||0.5",
+                Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细")).ggBillDetail));
+            LFrame.Dispose();
+        }
     }
 }

@@ -147,5 +147,40 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             Assert.Empty(LPage.tbxDetail.CommandLinks);
         }
+        [Fact]
+        public void MirrorPageComputesItsTableFromTheBillAsItStands()
+        {
+            // MODULE.ZJSZJH: a new plan, 自动汇总 on 收支汇总 (GEPSZJSZJHSZHZDetailFrame, OrgShow, which the module's definition
+            // computes from the summary rows) lists the organisation's summary row at once and after the save, not only after a
+            // restart; its remark typed on the page is saved with the row.
+            GEPSModuleContext LContext = new GEPSModuleContext(1);
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH", LContext);
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (Braletor.GEPS.Data.GEPSSelectCycleForm LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2026;
+                    LForm.Month = 11;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            LFrame.NewBill();
+            Application.Idle -= LAnswer;
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "收支汇总");
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZDetailFrame>().Single();
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "自动汇总").Execute();
+            Assert.Equal("集团公司", LPage.ggData.GetCellText(0, 0));
+            LPage.dsData.CurrentRecord.SetAsString("BZ", "Note1");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Equal("集团公司 Note1", LPage.ggData.GetCellText(0, 0) + " " + LPage.ggData.GetCellText(4, 0));
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH", LContext);
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "收支汇总");
+            LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZDetailFrame>().Single();
+            Assert.Equal("集团公司 Note1", LPage.ggData.GetCellText(0, 0) + " " + LPage.ggData.GetCellText(4, 0));
+        }
+
     }
 }

@@ -108,6 +108,11 @@ namespace Braletor.GEPS.Data
             IGSPTable LSource = BizModel == null ? null : BizModel.ModelIntf.FindTable(ATableName);
             if (LSource == null)
                 return;
+            // a table the bill's definition computes (ZJSZJH's OrgShow from its summary rows) is computed from the bill's rows as they stand
+            QueryTable LComputed = string.IsNullOrEmpty(ConfigPath) || GEPSServiceAgent.Server.FindQuery(ConfigPath) == null ? null
+                : GEPSServiceAgent.Server.FindQuery(ConfigPath).Tables.Find(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, ATableName, System.StringComparison.OrdinalIgnoreCase));
+            if (LComputed != null)
+                LSource = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, LComputed.Sql, new GEPSParamExprContext(null, BizModel.ModelIntf, null));
             IGSPModel LModel = smData.ModelIntf;
             IGSPTable LMirror = LModel.FindTable(ATableName) ?? GEPSServiceAgent.LoadTable(LModel, ATableName, "false", null);
             LModel.BeginPauseCommand();
@@ -162,11 +167,11 @@ namespace Braletor.GEPS.Data
             FSyncTables.Clear();
         }
 
-        /// <summary>The copy of a row keeps its ID, so that the bill's row and its mirror find each other.</summary>
+        /// <summary>The copy of a row keeps its ID (a computed row's key field), so that the bill's row and its mirror find each other.</summary>
         private static IGSPRecord SameID(IGSPTable ATable, IGSPRecord ASource)
         {
             IGSPRecord LRecord = ATable.NewRecord();
-            LRecord.ID = ASource.ID;
+            LRecord.ID = ASource.FindField(ATable.TableSchema.PrimaryKey) != null ? ASource.GetAsInteger(ATable.TableSchema.PrimaryKey) : ASource.ID;
             return LRecord;
         }
 

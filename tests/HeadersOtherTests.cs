@@ -10,6 +10,7 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
+using Braletor.GEPS.Business;
 using Braletor.GSP.WinForm;
 using Xunit;
 
@@ -91,8 +92,10 @@ namespace Braletor.GEPS.Tests
                 DataGridView LGrid = (DataGridView)LEditor.Frame.Controls.Find(AGrid, true).First(c => c.Visible);
                 LShown = string.Join(",", LGrid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText))
                     + (LGrid.RowCount > 0 ? "|" + string.Join(",", LGrid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)) : "");
-                if (APick)
+                if (APick && LEditor.Frame is GEPSModuleGridCheckBoxPopupFrame)
                     ((GEPSModuleGridCheckBoxPopupFrame)LEditor.Frame).dsData.RowNodes.ForEach(n => n.RecordIntf.SetAsBoolean("Checked", true));
+                if (APick && LEditor.Frame is GEPSSelectPopupFrame)
+                    ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.Frame).PopupSelectDetailFrame).acMoveInAll.Execute();
                 if (APick) LEditor.Ok(); else LEditor.Cancel();
             };
             GEPSEditor.FormShown += LOnShown;
@@ -166,6 +169,38 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("办公费 差旅费", string.Join(" ", LPlan.BizModel.TableByName("ZJ_SZJH_QTFYZFMX", "").CreateRecordList("BillID = " + LID, null)
                 .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~FYXMID.MC").AsString).OrderBy(n => n)));
             LPlan.Dispose();
+        }
+
+        [Fact]
+        public void SettlementPicksTheContractsBudgetsByNumber()
+        {
+            // GCJS 选择已有预算 (edtrSelectYYYS): the contract's two budgets by number and kind; its 预算书 (Detail.GSF) names
+            // the picked ones after starting again.
+            ChangeList LData = new ChangeList();
+            LData.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 } });
+            foreach (int i in new[] { 1, 2 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900010 + i }, { "DJBH", "YS-" + i } });
+                LData.Table("YS").Inserts.Add(new ServerRow { { "YSID", 900020 + i }, { "BillID", 900001 }, { "LX", i }, { "DJID", 900010 + i } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(3));
+            EventHandler LContract = (s, e) => ((GEPSEditor)s).Ok();
+            GEPSEditor.FormShown += LContract;
+            int LID = LFrame.NewBill().ID;
+            GEPSEditor.FormShown -= LContract;
+            Assert.Equal("预算编号,预算类型,编制日期|YS-1,中标预算,", Picker(LFrame, "acSelectYS", "ggData", true));
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            Assert.Equal("预算编号,预算类型|YS-1,中标预算|YS-2,核量预算", string.Join("|", new[] { "预算编号,预算类型" }.Concat(Enumerable.Range(0,
+                LPage.vwBillDetail.RecordCount).Select(i => LPage.ggBillDetail.Rows[i].Cells[0].FormattedValue + "," + LPage.ggBillDetail.Rows[i].Cells[1].FormattedValue))));
+            LFrame.Dispose();
         }
     }
 }

@@ -122,13 +122,7 @@ namespace Braletor.GEPS.Tests
         public void SpecialInspectionMachinesShowByName()
         {
             // 机械专项检查 and its 整改: the inspected ledger machines are listed by asset number, name and spec.
-            ChangeList LData = new ChangeList();
-            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9600 }, { "JXID", 72 }, { "ZCBH", "ZC-001" }, { "BZJGID", 3 } });
-            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9601 }, { "JXID", 73 }, { "ZCBH", "ZC-002" }, { "BZJGID", 3 } });
-            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9700 }, { "TZID", 9600 }, { "JXID", 72 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
-            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9701 }, { "TZID", 9601 }, { "JXID", 73 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
-            GEPSServiceAgent.Server.Save(LData);
-            Restart();
+            SeedInspectedMachines();
             foreach (string LModule in new[] { "MODULE.JXZXJC", "MODULE.JXZXJCZG" })
             {
                 var LFrame = (Braletor.GEPS.ClientFramework.Triggers.GEPSZDYFLWDDJFrame)GEPSModuleUtils.OpenModule(null, LModule, new GEPSModuleContext(3));
@@ -136,6 +130,64 @@ namespace Braletor.GEPS.Tests
                     + ";" + string.Join(";", Enumerable.Range(0, LFrame.ggKind.RowCount).Select(r => string.Join("|", Enumerable.Range(0, 3).Select(c => LFrame.ggKind.GetCellText(c, r))))));
                 LFrame.Dispose();
             }
+        }
+
+        /// <summary>Two ledger machines (ZC-001 塔式起重机, ZC-002 汽车起重机) taken into 机械专项检查.</summary>
+        private void SeedInspectedMachines()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9600 }, { "JXID", 72 }, { "ZCBH", "ZC-001" }, { "BZJGID", 3 } });
+            LData.Table("JX_TZ").Inserts.Add(new ServerRow { { "TZID", 9601 }, { "JXID", 73 }, { "ZCBH", "ZC-002" }, { "BZJGID", 3 } });
+            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9700 }, { "TZID", 9600 }, { "JXID", 72 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
+            LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", 9701 }, { "TZID", 9601 }, { "JXID", 73 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+        }
+
+        [Fact]
+        public void SpecialInspectionBillsAreMadeByAddingTheirDocument()
+        {
+            // 机械专项检查 hides New: 增加检查项 makes the bill under the current machine; 整改's 选择检查项 makes its own (under its
+            // start machine, the second).
+            SeedInspectedMachines();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZXJC", new GEPSModuleContext(3));
+            var LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+            LPage.Active();
+            LPage.acAddEmpty.Update();
+            Assert.True(LPage.acAddEmpty.Enabled);
+            LPage.acAddEmpty.Execute();
+            LFrame.CurrentBill.DataRecord.SetAsString("JCXM", "制动器");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            EventHandler LPick = (o, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)o;
+                Braletor.GSP.Core.IGSPRecord LMoved = null;
+                ((GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
+                LEditor.Ok();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LPick;
+            try
+            {
+                LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZXJCZG", new GEPSModuleContext(3));
+                LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LPick;
+            }
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZXJCZG", new GEPSModuleContext(3));
+            Assert.Equal("制动器|汽车起重机", LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCID.JCXM").AsString + "|" + LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCJXID.~JXID.MC").AsString);
+            LFrame.Dispose();
         }
     }
 }

@@ -554,7 +554,8 @@ HAND = OrderedDict([
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
                        "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
-                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None)]),
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None),
+                       ('JX_AQJCJX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]),  # the machines it names
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
     ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])

@@ -170,12 +170,20 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Adding and changing attachments
 
+        /// <summary>A custom document bill is made by adding its document (新建一条检查项记录): without a current bill, a new one.</summary>
+        private void NewDocumentBill()
+        {
+            if (BillFrame is GEPSZDYWDDJFrame && CurrentBill.IsEmpty)
+                BillFrame.NewBill();
+        }
+
         /// <summary>Adds an attachment row for the file AFileName to the current bill; returns the row.</summary>
         public IGSPRecord AddAttachment(string AFileName)
         {
             IGSPRecord LFile;
             if (!FileService.AddFile(AFileName, out LFile))
                 return null;
+            NewDocumentBill();
             acAdd.Execute();
             IGSPRecord LRow = dsBillDetail.CurrentRecord;
             LRow.SetAsString("MC", Path.GetFileNameWithoutExtension(AFileName));
@@ -196,6 +204,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Adds an attachment row without a file (acAddEmpty).</summary>
         public void OnAdd()
         {
+            NewDocumentBill();
             acAdd.Execute();
             LogCommand();
             Added?.Invoke(this, EventArgs.Empty);

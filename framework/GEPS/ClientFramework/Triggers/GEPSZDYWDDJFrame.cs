@@ -13,6 +13,23 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             return true;
         }
 
+        /// <summary>Without a current bill the frame may change what it may add: a bill is made by adding its document
+        /// (the attachment page's add), and the rows kept beside the bills (JXZXJC's machines) are saved without one.</summary>
+        public override bool CanModify()
+        {
+            return CurrentBill.IsEmpty ? CanAdd() : base.CanModify();
+        }
+
+        /// <summary>The attachment page's 从磁盘增加 (an item of its add menu) adds when the menu may (src gives the menu, e.g.
+        /// JXZXJC's 增加检查项, its rule).</summary>
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            GEPSDJFJDetailFrame LPage = FJDetailFrame as GEPSDJFJDetailFrame;
+            if (LPage != null)
+                LPage.acAddFromDisk.EnableExpr = LPage.acAddEmpty.EnableExpr;
+        }
+
         /// <summary>Bills not grouped by kinds are each their own kind: @dsKind (which the attachment pages' rules read)
         /// is the bill list; the grouped frame (GEPSZDYFLWDDJFrame) has its own dsKind.</summary>
         public bool TryGetVariable(string AName, out object AValue)

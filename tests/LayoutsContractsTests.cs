@@ -269,5 +269,49 @@ namespace Braletor.GEPS.Tests
             LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
             Assert.Equal("类别编码|类别名称", Titles(LFrame, "GYSLB.GSF"));
         }
+
+        /// <summary>CLGYSML 导入Excel of a unit the directory holds already and a new one: the error list names the
+        /// repeat (its check reads the units' sharing, HZDW_LS); 继续导入 imports the new one, there after a restart.</summary>
+        [Fact]
+        public void SupplierImportNamesAUnitTheDirectoryHolds()
+        {
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            string[] LTitles = { "供应商编码", "供应商名称", "营业执照号", "经营范围", "法定代表人", "法人联系电话", "注册资金(万元)", "企业性质", "资质等级", "成立日期",
+                "开户银行", "银行账号", "联系人", "联系人电话", "委托代理人", "委托代理人电话", "地址", "邮编", "评价等级", "政府备案编号", "备注" };
+            string[][] LRows = { LTitles, new[] { "G001", "甲钢铁贸易公司", "YY1" }, new[] { "J503", "己木材公司", "YY2" } };
+            for (int r = 0; r < LRows.Length; r++)
+                for (int c = 0; c < LRows[r].Length; c++)
+                    LBook.Sheets[0][r, c].Value = LRows[r][c];
+            LBook.Save(Path.Combine(FRoot, "gys.xls"));
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => Path.Combine(FRoot, "gys.xls");
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                var LForm = Application.OpenForms.OfType<Braletor.GEPS.Business.Modules.GYSML.GYSMLExcelInfo>().FirstOrDefault();
+                if (LForm == null || LShown != null)
+                    return;
+                GSPDBGrid LGrid = All<GSPDBGrid>(LForm).Single();
+                LShown = LGrid.GetCellValue(0, 1) + "|" + LGrid.GetCellValue(LGrid.ColCount - 1, 1);
+                LForm.btnOK.PerformClick();
+            };
+            Application.Idle += LIdle;
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+            try
+            {
+                ActionOf(LFrame, "acExcelImport").Execute();
+                Assert.Equal("G001|相同【供应商编码,供应商名称】的分供商已被本上级共用", LShown);
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+                Restart();
+                LFrame = Open<GEPSFrame>("MODULE.CLGYSML");
+                Assert.NotNull(LFrame.BizModel.TableByName("HZDW").Locate("BM", "J503"));
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = null;
+                LFrame.Dispose();
+            }
+        }
     }
 }

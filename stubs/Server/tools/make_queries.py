@@ -232,7 +232,9 @@ HAND = OrderedDict([
     ('MODULE.GFML.ImportExcel', [('JG_DBGF_ZJML', None, 'DBGFID = @DBGFID', None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
-    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
+    # the supplier import's check (GEPSHZDWExcelImPort.ValidateData): a unit a row repeats, where it is shared (HZDW_LS) and held (Org)
+    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None),
+                                      ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
     # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
     ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['

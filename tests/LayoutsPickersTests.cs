@@ -9,6 +9,7 @@ using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.WinForm;
@@ -100,6 +101,44 @@ namespace Braletor.GEPS.Tests
                     GEPSEditor.FormShown -= LShown;
                 }
             Assert.Equal("选择,编号,维修项名称,单位,单价|False,W01,钢管维修,根,15", LOffered);
+        }
+
+        [Fact]
+        public void FeeItemPickerAndTheFundPlanNameTheFeeItems()
+        {
+            // MODULE.ZJSZJH 支付汇总, 其他费用: 选择费用项目字典 (edtrSelectFYXMZD, a check-box picker) offers the fee item by
+            // name; the picked item's row names it (the plan's model loads CB_FYXM).
+            ChangeList LItems = new ChangeList();
+            LItems.Table("CB_FYFL").Inserts.Add(new ServerRow { { "FYFLID", 900001 }, { "BCBM", "01" }, { "MC", "管理费" } });
+            LItems.Table("CB_FYXM").Inserts.Add(new ServerRow { { "FYXMID", 900002 }, { "FYFLID", 900001 }, { "BM", "0101" }, { "MC", "差旅费" } });
+            GEPSServiceAgent.Server.Save(LItems);
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                var LPopup = (Braletor.GEPS.Business.Editors.FYXM.GEPSFYXMMultiCheckPopupFrame)((GEPSEditor)s).EditorFrame;
+                LOffered = Show(LPopup.ggData);
+                LPopup.tblFYXM.TableIntf[0].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            EventHandler LPeriod = (s, e) => Application.OpenForms.OfType<GEPSSelectYearForm>().ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+            GEPSEditor.FormShown += LShown;
+            Application.Idle += LPeriod;
+            using (GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3)))
+                try
+                {
+                    GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHZFMXDetailFrame>().Single();
+                    LPage.Active();
+                    LFrame.NewBill();
+                    LPage.dsBillDetail.CurrentRecord = LPage.tblBillDetail.TableIntf.CreateRecordList("ZFLXSX = 5", null)[0];
+                    GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择费用项目字典").Execute();
+                    Assert.Equal("选择,编码,费用项目,费用分类|False,0101,差旅费,管理费", LOffered);
+                    Assert.Equal("费用项目,本月计划付款|差旅费,", Show((DataGridView)LPage.Controls.Find("ggQTFYMX", true).Single()));
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                    Application.Idle -= LPeriod;
+                }
         }
     }
 }

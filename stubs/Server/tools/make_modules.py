@@ -88,6 +88,7 @@ MORE_DETAILS['ZYGRGL'] = 'RY ZY_SXZD'  # the workers' persons and trades its ros
 MORE_DETAILS['FBWDGL'] = 'HZDW'  # the contracts' party B its contract list names (ggData.GSF: ~YFID.MC)
 MORE_DETAILS['GYSPJ'] = 'HZDW'  # the unit its header names (BillInfo.LEF: ~HZDWPJID.~HZDWID.MC)
 MORE_DETAILS['GEPSFBGYSPJ'] = 'HZDW'  # the subcontractor its header names (BillInfo.LEF)
+MORE_DETAILS['ZJSZJH'] = (MORE_DETAILS.get('ZJSZJH', '') + ' CB_FYXM').strip()  # the fee items its 其他费用明细 names (QTFYMX.GSF: ~FYXMID.MC)
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, organisation rows and output rows (GEPSSCTJZQStrategy)
     MORE_DETAILS[_x] = 'SC_%s_MX SC_%s_JGMX SC_%s_CZMX ZY_SXZD' % (_x, _x, _x)
 for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',

@@ -69,6 +69,7 @@ for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  #
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
+MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
                'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
@@ -93,8 +94,9 @@ for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):  # a plan's unit works, orga
 for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', 'LWFFFD': 'FB_HT HT', 'LWFBCZTJ': 'FB_HT',
                'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
                'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD',
-               'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_JXZD'}.items():
-    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine)
+               'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
+               'JXZXJCZG': 'JX_TZ JX_JXZD'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

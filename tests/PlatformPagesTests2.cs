@@ -182,5 +182,26 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("集团公司 Note1", LPage.ggData.GetCellText(0, 0) + " " + LPage.ggData.GetCellText(4, 0));
         }
 
+        [Fact]
+        public void SaveWritesTheValueStillInACellEditor()
+        {
+            // MODULE.CLZD: 增加换算单位 twice on 螺纹钢, 换算系数 (DataHS.GSF) 0.001 and 2.5, the last still in its cell's editor when
+            // 保存 is clicked: both factors are saved, read back after a restart.
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLZD", new GEPSModuleContext(1));
+            Braletor.GEPS.Controls.GEPSGrid LGrid = LFrame.Controls.Find("ggHSDW", true).OfType<Braletor.GEPS.Controls.GEPSGrid>().Single();
+            foreach (string LUnit in new[] { "kg", "box" })
+            {
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewHSDW").Execute();
+                LGrid.SetCellText(0, LGrid.RowCount - 1, LUnit);
+            }
+            LGrid.SetCellText(1, 0, "0.001");
+            LGrid.CurrentCell = LGrid[1, 1];
+            Assert.True(LGrid.BeginEdit(true), "edit");
+            LGrid.EditingControl.Text = "2.5";
+            LFrame.acSave.Execute();
+            Restart();
+            Assert.Equal(new[] { "box 2.5", "kg 0.001" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_DWHSZD", "CLID = 21", null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("HSDW") + " " + r.GetAsFloat("HSXS")).OrderBy(t => t));
+        }
     }
 }

@@ -113,7 +113,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             EndEdit(this);
         }
 
-        private static void EndEdit(Control AControl)
+        internal static void EndEdit(Control AControl)
         {
             foreach (Control LChild in AControl.Controls)
             {

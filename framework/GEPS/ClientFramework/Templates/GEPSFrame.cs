@@ -552,6 +552,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (!Actived)
                 return true;
+            GEPSFilterDetailFrame.EndEdit(this); // a value still in a cell's editor is saved as it shows
             if (smModule.ModelIntf.HasCommand())
                 smModule.LogCommand();
             GEPSArguments LArguments = AArguments ?? new GEPSArguments();

@@ -330,6 +330,10 @@ HAND = OrderedDict([
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
     ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # 查看历史评价信息 (GEPSHZDWLSXXSubForm): the unit's ratings (GYSPJ, GEPSFBGYSPJ) by the ticked organisations in the dates
+    ('EDITOR.HZDWLSXX', [('Data', None, 'select HZDWPJID, ~DJID.DJBH as DJBH, ~DJID.~BZJGID.Name as PJJG, PJRQ as PJRQ:[DataType=9], ZZPDDJ, ZZZHPD '
+                          'from HZDW_PJ where (HZDWID = @HZDWID) and (~DJID.BZJGID in [@JGIDs]) and ((@KSRQ is null) or (PJRQ >= @KSRQ)) '
+                          'and ((@JSRQ is null) or (PJRQ <= @JSRQ))', None)]),
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
     # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)
@@ -867,11 +871,12 @@ for m in modules:
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
+# The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).
 for m in modules:
     if m['Code'] == 'MODULE.ZJSZJH':
         HAND[m['Code']] = [(t, None, None, None) if t != 'OrgShow' else (t, None, 'select ZZJGID as OrgID, ~PID.ZZJGID as OrgPID, '
                            'Org.Name[OrgID = ?ZZJGID].Max as Name, SZJHID as BillID, BZ, True as EXISTHZ from ZJ_SZJH_SZHZ', None)
-                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;CB_FYXM').split(';')]
         TEMP.add(('OrgShow', None))
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves

@@ -31,6 +31,7 @@ FIXED = {
     'OrgOption': ('OrgOptionID', None, 'OrgOptionID:int OrgID:int'),
     'XM': ('XMID', 'XMPID', 'XMID:int XMPID:int OrgID:int XMBM:string XMMC:string HTJE:float YSJE:float YSBL:float'),
 }
+JMPZ_FIELDS = 'WJBH:string WJMC:string ' + ' '.join('S%d:string' % i for i in range(1, 21))
 # Keys, tables and fields the jobs need that the rules here miss (found by trying the modules): table -> fields
 # (name, name:type or name:type:ref; the type defaults to the rule's; a listed type wins over the rule's; -name drops it).
 EXTRA = {
@@ -144,9 +145,11 @@ EXTRA = {
     'JG_DBGF_ZJMB': 'MC DBGFFLZLID:int:JG_DBGF_FLZL DBGFFLMXID:int:JG_DBGF_FLMX', 
     # a process-documents catalogue row's standard form (~DBGFFLZLID.~FileID: GEPSGCZLJL_GCZLDetailFrame, GEPSJGZLZJZLDetailFrame)
     # and bill; its documents (attachments: MC, FileID) and their copies in a volume, which keep the document copied
-    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC)
-    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo',
-    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC',  # (no field CurMLRecord.ID: the code's interpolation)
+    # (GEPSXZZJGCZLEditor locates the picker's key in the volume's rows) and their source (LY, YWJMC); a document's columns
+    # of its form style (JMPZ: 文件编号 WJBH, 文件名称 WJMC and the titles S1..S20, GEPSDBGFML_BDMLYSDetailFrame.FillFieldName),
+    # which a volume's copy keeps ("*", GEPSJGZLZJMLDetailFrame)
+    'JG_ZLDJ_MX': 'LX:int DBGFFLZLID:int:JG_DBGF_FLZL BillID:int:GCZLJL', 'JG_ZLDJ_ZL': 'MC FileID:int:FileInfo ' + JMPZ_FIELDS,
+    'JG_ZLZJ_ZL': '-CurMLRecord.ID MC FileID:int:FileInfo ZLDJZLID:int:JG_ZLDJ_ZL LY YWJMC ' + JMPZ_FIELDS,  # (no field CurMLRecord.ID: the code's interpolation)
     # a worker's wage items copied from the organisation's template (GEPSZYGRHelper.CopyTemplate): item, tree parent, org;
     # PID: the parent row an item added to the template later gets (GEPSZYGRHelper.InsertRecord)
     'RY_GZ': 'GZMBID:int:ZY_GZMB GZPID:int JGID:int:Org JE:float PID:int', 'RYGZ': 'BDS:float',
@@ -260,7 +263,14 @@ EXTRA = {
     'CL_CZFCD_MX': '_WXJE:float', 'CL_CZFCD_WXXMX': 'ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
     # the same for the filled-in lease settlement's rows (GEPSZLZZCLJSDTB_WXMXFrame.SelectWXXMX)
     'CL_ZLJSD_WXXMX_TB': 'BillID:int:ZL_ZZCLJSDTB ZLHTWXXMXID:int:CL_ZLHT_WXXMX DJ:float',
-    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD', 'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD',
+    # the lease settlement's stop rows and entry/exit fee rows (GEPSZLZZCLJSDFrame.CopyDetailData: TZKJ, JCCFYMX); MC: the
+    # fee's name (chosen here: no table in src holds the entry and exit bills' fee rows ZLJCDFYMXID/ZLCCDFYMXID point to)
+    'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date TZDJ:float '
+                     'TZSL:float JSSJ:float JSDJ:float JLDW:string',
+    'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD ZLJCDFYMXID:int ZLCCDFYMXID:int MC:string JSSL:float JSDJ:float',
+    # the filled-in settlement's rental rows (src names only LX: 1 the repair row, GEPSZLZZCLJSDTBFrame): typed in as the
+    # settlement's ZLMX rows (CopyDetailData)
+    'CL_ZLJSD_ZLMX_TB': 'CLID:int:CL_CLZD KSRQ:date JSRQ:date ZLSL:float JFSJ:float ZLDJ:float JLDW:string',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
     # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
     'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',
@@ -427,6 +437,7 @@ EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
+EXTRA['JX_FQXX'] = 'RQ:date YY'  # a ledger machine's 封存/启封信息 (JXZCTZ, JX_FQXX.GSF): its date and reason, named as JYSYSBGL's
 EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',

@@ -254,9 +254,13 @@ namespace Braletor.GEPS.Tests
         public void FilledLeaseSettlementRentalRowsShowByName()
         {
             // 周转材料租赁结算单(填报) 租赁明细: two rows typed in (钢管, 螺纹钢) come back by name; the bill's repair row (LX 1)
-            // stays on 维修明细.
+            // stays on 维修明细, with the contract's repair item put under it.
+            SeedLeaseRepairs();
             var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSDTB", new GEPSModuleContext(3));
             int LID = LFrame.NewBill().ID;
+            var LItem = LFrame.BizModel.TableByName("CL_ZLJSD_WXXMX_TB", "").NewRecord("BillID; ZLHTWXXMXID; DJ", new object[] { LID, 9702, 15.0 });
+            LItem.SetAsInteger("ZLJSDZLMXTBID", LFrame.BizModel.TableByName("CL_ZLJSD_ZLMX_TB", "").CreateRecordList("LX = 1", null).Single().ID);
+            LFrame.BizModel.TableByName("CL_ZLJSD_WXXMX_TB", "").Append(LItem);
             var LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
             foreach (int LMaterial in new[] { 24, 21 })
             {
@@ -274,6 +278,49 @@ namespace Braletor.GEPS.Tests
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
             Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|租赁数量|计费时间|租赁单价;钢管|Φ48×3.5||||48||0.5;螺纹钢|HRB400 Φ20||||42||0.5",
                 Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细")).ggBillDetail));
+            Assert.Equal("维修项名称|编号|单位|单价;维修及其他|||;钢管维修|W1|米|15", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("维修明细")).ggBillDetail));
+            LFrame.Dispose();
+        }
+
+        /// <summary>A lease contract HT-1 (9700) with the repair item 钢管维修 (9702), an exit bill of it of 2026-11-20 (9703)
+        /// whose repair row (LX 1) took that item for 30.</summary>
+        private void SeedLeaseRepairs()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9701 }, { "DJBH", "HT-1" }, { "ModuleCode", "MODULE.CLZLHT" }, { "BZJGID", 3 } });
+            LData.Table("CL_ZLHT").Inserts.Add(new ServerRow { { "CLZLHTID", 9700 }, { "DJID", 9701 } });
+            LData.Table("CL_ZLHT_WXXMX").Inserts.Add(new ServerRow { { "ZLHTWXXMXID", 9702 }, { "BillID", 9700 }, { "MC", "钢管维修" }, { "BH", "W1" }, { "JLDW", "米" }, { "DJ", 15.0 } });
+            LData.Table("CL_ZLCCD").Inserts.Add(new ServerRow { { "ZLCCDID", 9703 }, { "ZLHTID", 9700 }, { "CCRQ", new DateTime(2026, 11, 20).ToOADate() } });
+            LData.Table("CL_ZLCCD_MX").Inserts.Add(new ServerRow { { "ZLCCDMXID", 9704 }, { "BillID", 9703 }, { "ZLCCDID", 9703 }, { "LX", 1 } });
+            LData.Table("CL_ZLCCD_WXXMX").Inserts.Add(new ServerRow { { "ZLCCDWXXMXID", 9705 }, { "ZLCCDMXID", 9704 }, { "ZLHTWXXMXID", 9702 }, { "DJ", 15.0 }, { "_WXJE", 30.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+        }
+
+        [Fact]
+        public void LeaseSettlementRepairsShowByName()
+        {
+            // 周转材料出租出场单 offers the lease contract HT-1 by number; 周转材料租赁结算单 of it to 2026-11-30 takes the exit
+            // bill's repair row and item: 维修明细 names them after starting again.
+            SeedLeaseRepairs();
+            var LExit = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLCCD", new GEPSModuleContext(3));
+            LExit.NewBill();
+            int LRow = Enumerable.Range(0, LExit.grgBillInfo.RowCount).Single(r => LExit.grgBillInfo.GetCellText(0, r) == "租赁合同");
+            Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("HT-1", 9700), LExit.grgBillInfo.GetDropDownItems(1, LRow));
+            LExit.Dispose();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 9700);
+            LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("维修项名称|编号|单位|单价|维修金额|出场日期;维修及其他||||30|2026-11-20;钢管维修|W1|米|15|30|",
+                Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("维修明细")).ggBillDetail));
             LFrame.Dispose();
         }
     }

@@ -768,11 +768,12 @@ HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX
 HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \
     + [('CL_ZCMX', 'CL_CKD_MX', "select CKDMXID as ZCMXID, ~BillID.DJID as DJID, 'CLCKD' as DJLX, CLID, DWHSID, CBKMID, DJ as BZDJ, "
         "CKSL as SL, CKSL as BZSL from CL_CKD_MX", None)]
-# The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
-HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+# The revolving-material exit bill: its tables and the lease contracts its header picks (BillInfo.LEF), and the summary its
+# pages rebuild (CLHZ: shown, filled by the client).
+HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
-# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
-HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
 # posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
 HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \

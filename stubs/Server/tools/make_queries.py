@@ -232,7 +232,9 @@ HAND = OrderedDict([
     ('MODULE.GFML.ImportExcel', [('JG_DBGF_ZJML', None, 'DBGFID = @DBGFID', None)]),
     ('MODULE.CheckHZDWUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     ('MODULE.CheckHZDWCPUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDW_CP', None, 'False', None)]),
-    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None)]),
+    # the supplier import's check (GEPSHZDWExcelImPort.ValidateData): a unit a row repeats, where it is shared (HZDW_LS) and held (Org)
+    ('Module.GYSMLExcelCheckUnique', [('HZDW', None, '@CheckUniqueFilter', None), ('HZDWErro', None, None, None), ('MemorySeverCheck', None, None, None),
+                                      ('HZDW_LS', None, None, None), ('Org', None, None, None)]),
     # the unit work picker (GEPSDWGCMultiSelectPopupFrame): the organisations of OrgID down, the unit works of their
     # projects not in the plan (ExistDWGCIDs) and not completed by the period date (TJRQ)
     ('SQLData.sml', [('Org', None, '(OrgID = @OrgID) or IsChildRecord(OrgPID, @OrgID)', None), ('XM_DWGC', None, '(XMID in Org.XMID['
@@ -769,11 +771,12 @@ HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX
 HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \
     + [('CL_ZCMX', 'CL_CKD_MX', "select CKDMXID as ZCMXID, ~BillID.DJID as DJID, 'CLCKD' as DJLX, CLID, DWHSID, CBKMID, DJ as BZDJ, "
         "CKSL as SL, CKSL as BZSL from CL_CKD_MX", None)]
-# The revolving-material exit bill: its tables, and the summary its pages rebuild (CLHZ: shown, filled by the client).
-HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+# The revolving-material exit bill: its tables and the lease contracts its header picks (BillInfo.LEF), and the summary its
+# pages rebuild (CLHZ: shown, filled by the client).
+HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
-# The stop notice: its contract's lines, whose materials on site its page 材料汇总 sums.
-HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
+HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
 # posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
 HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \
@@ -870,11 +873,12 @@ for m in modules:
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
+# The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).
 for m in modules:
     if m['Code'] == 'MODULE.ZJSZJH':
         HAND[m['Code']] = [(t, None, None, None) if t != 'OrgShow' else (t, None, 'select ZZJGID as OrgID, ~PID.ZZJGID as OrgPID, '
                            'Org.Name[OrgID = ?ZZJGID].Max as Name, SZJHID as BillID, BZ, True as EXISTHZ from ZJ_SZJH_SZHZ', None)
-                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;CB_FYXM').split(';')]
         TEMP.add(('OrgShow', None))
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves

@@ -202,5 +202,32 @@ namespace Braletor.GEPS.Tests
                 LPage.vwBillDetail.RecordCount).Select(i => LPage.ggBillDetail.Rows[i].Cells[0].FormattedValue + "," + LPage.ggBillDetail.Rows[i].Cells[1].FormattedValue))));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void MachineLocateFilterNamesItsFields()
+        {
+            // JXZD 定位机械 (GEPSLocateResourceForm): its filter panel names the fields 查询 tests (LocateFilter.LEF).
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "GEPSLocateResourceForm").ToList())
+                {
+                    var LGrid = (Braletor.GEPS.Controls.GEPSRecordGrid)LForm.Controls.Find("grgFilter", true).Single();
+                    LShown = string.Join(",", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r)));
+                    LForm.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += LIdle;
+            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZD", new GEPSModuleContext(3)))
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acFocus").Execute();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            Assert.Equal("编码,名称,规格型号", LShown);
+        }
     }
 }

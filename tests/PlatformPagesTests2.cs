@@ -203,5 +203,40 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "box 2.5", "kg 0.001" }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_DWHSZD", "CLID = 21", null).CreateRecordList("")
                 .Cast<IGSPRecord>().Select(r => r.GetAsString("HSDW") + " " + r.GetAsFloat("HSXS")).OrderBy(t => t));
         }
+
+        [Fact]
+        public void PayeesPickedByTypeRowShowUnderTheirTypeInThePaymentSummary()
+        {
+            // MODULE.ZJSZJH: two payees picked on 分供方明细 under 材料费 (their lines name the type's row BTID only), 1000 and 300
+            // planned; 支付汇总 lists them under 材料费 (its payee grid takes the lines of the selected type, ZJZFLXID), also
+            // after a restart.
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH");
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (Braletor.GEPS.Data.GEPSSelectCycleForm LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                    LForm.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += LAnswer;
+            LFrame.NewBill();
+            Application.Idle -= LAnswer;
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHFGFDetailFrame>().Single();
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            foreach (int LID in new[] { 51, 52 })
+                LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(LID));
+            LPage.Active();
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("FGFZFMXBT", "").FindByID(1);
+            LPage.DoHandleSelectedGYS(LPayees, null);
+            LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").Locate("GYSID", 51).SetAsFloat("JHJE", 1000);
+            LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "").Locate("GYSID", 52).SetAsFloat("JHJE", 300);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.ZJSZJH");
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "支付汇总");
+            var LSummary = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHZFMXDetailFrame>().Single();
+            LSummary.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("FGFZFMXBT", "").FindByID(1);
+            Braletor.GEPS.Controls.GEPSGrid LGrid = LSummary.Controls.Find("ggFGFMX", true).OfType<Braletor.GEPS.Controls.GEPSGrid>().Single();
+            Assert.Equal(new[] { "乙建材公司 300", "甲钢铁贸易公司 1000" }, Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + " " + LGrid.GetCellText(4, r)).OrderBy(t => t));
+        }
     }
 }

@@ -229,5 +229,32 @@ namespace Braletor.GEPS.Tests
                 }
             Assert.Equal("编码,名称,规格型号", LShown);
         }
+
+        [Fact]
+        public void EntryBillNamesTheContractMachinesAfterRestart()
+        {
+            // JXJCD 选择合同机械设备: the lease contract's two machines by name; after starting again its rows name them
+            // (the bill's model holds JX_JXZD).
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 900001 } });
+            foreach (int LJX in new[] { 72, 73 })
+                LData.Table("JX_ZLHT_MX").Inserts.Add(new ServerRow { { "ZLHTMXID", 900000 + LJX }, { "ZLHTID", 900001 }, { "BillID", 900001 }, { "JXID", LJX } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 900001);
+            LBill.SetAsInteger("GYSID", 51);
+            LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+            Assert.Equal("机械名称,规格型号,单位,租赁单价|塔式起重机,QTZ80,台,", Picker(LFrame, "acSelect", "ggData", true));
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("塔式起重机 汽车起重机", string.Join(" ", LFrame.BizModel.TableByName("JX_JCD_MX", "").CreateRecordList("BillID = " + LBill.ID, null)
+                .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~JXID.MC").AsString).OrderBy(n => n)));
+            LFrame.Dispose();
+        }
     }
 }

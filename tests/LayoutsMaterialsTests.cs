@@ -323,5 +323,44 @@ namespace Braletor.GEPS.Tests
                 Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("维修明细")).ggBillDetail));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void LeaseOutSettlementPagesShowByName()
+        {
+            // 周转材料出租结算单 of HT-1 to 2026-11-30 takes the return bill FC-1's repair row and item (钢管维修, 45); two losses
+            // typed in (钢管, 螺纹钢): 报损明细 and 维修明细 name them after starting again.
+            SeedLeaseRepairs();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9711 }, { "DJBH", "FC-1" }, { "ModuleCode", "MODULE.CLCZFCD" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 25).ToOADate() } });
+            LData.Table("CL_CZFCD").Inserts.Add(new ServerRow { { "CZFCDID", 9710 }, { "DJID", 9711 } });
+            LData.Table("CL_CZFCD_MX").Inserts.Add(new ServerRow { { "CZFCDMXID", 9712 }, { "BillID", 9710 }, { "CZFCDID", 9710 }, { "LX", 1 } });
+            LData.Table("CL_CZFCD_WXXMX").Inserts.Add(new ServerRow { { "CZFCDWXXMXID", 9713 }, { "CZFCDMXID", 9712 }, { "ZLHTWXXMXID", 9702 }, { "DJ", 15.0 }, { "_WXJE", 45.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CZZZCLJSD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 9700);
+            LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            var LLosses = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CLCZJSD.GEPSCZZZCLJSD_BSMXFrame>().Single();
+            foreach (int LMaterial in new[] { 24, 21 })
+            {
+                LLosses.acAdd.Execute();
+                LLosses.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LMaterial);
+                LLosses.dsBillDetail.CurrentRecord.SetAsFloat("BSSL", LMaterial - 20);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CZZZCLJSD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("材料名称|规格型号|单位|报损数量|赔偿单价|结算数量|结算单价;钢管|Φ48×3.5||4|||;螺纹钢|HRB400 Φ20||1|||",
+                Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("报损明细")).ggBillDetail));
+            Assert.Equal("维修项名称|编号|单位|单价|维修金额|返场单;维修及其他||||45|FC-1;钢管维修|W1|米|15|45|",
+                Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("维修明细")).ggBillDetail));
+            Assert.StartsWith("材料名称|规格型号|单位|开始日期|结束日期|停租数量|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细")).ggBillDetail));
+            LFrame.Dispose();
+        }
     }
 }

@@ -256,5 +256,38 @@ namespace Braletor.GEPS.Tests
                 .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~JXID.MC").AsString).OrderBy(n => n)));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void PlanLineOpensItsSubstitutionBill()
+        {
+            // CLXYJH 查看代用单: the substitution bill (CLDYD) that names the plan line opens (the plan's model holds
+            // CL_DYD_XYMX and CL_DYD; was 'Table not found: CL_DYD_XYMX').
+            var LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            int LID = LPlan.NewBill().ID;
+            GEPSDetailFrame LPage = LPlan.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == "acBrowseDYD"));
+            LPage.Active();
+            GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acAdd").Execute();
+            LPlan.BizModel.TableByName("CL_XYJH_MX", "").CreateRecordList("", null)[0].SetAsInteger("CLID", 21);
+            LPlan.LogCommand();
+            Assert.True(LPlan.Save(null));
+            int LLine = LPlan.BizModel.TableByName("CL_XYJH_MX", "").CreateRecordList("", null)[0].ID;
+            LPlan.Dispose();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900011 }, { "DJLX", "CLDYD" }, { "DJBH", "DYD-1" }, { "BZJGID", 3 } });
+            LData.Table("CL_DYD").Inserts.Add(new ServerRow { { "DYDID", 900012 }, { "DJID", 900011 } });
+            LData.Table("CL_DYD_XYMX").Inserts.Add(new ServerRow { { "DYDXYMXID", 900013 }, { "BillID", 900012 }, { "DYDID", 900012 }, { "XYJHMXID", LLine } });
+            GEPSServiceAgent.Server.Save(LData);
+
+            LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            LPlan.dsBillList.CurrentRecord = LPlan.tblBillList.TableIntf.FindByID(LID);
+            LPage = LPlan.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == "acBrowseDYD"));
+            LPage.Active();
+            ((GEPSBillGridDetailFrame)LPage).dsBillDetail.CurrentRecord = LPlan.BizModel.TableByName("CL_XYJH_MX", "").FindByID(LLine);
+            GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acBrowseDYD").Execute();
+            Form LShown = Application.OpenForms.Cast<Form>().Single(f => f.Controls.OfType<GEPSBillFrame>().Any());
+            Assert.Equal(900011, LShown.Controls.OfType<GEPSBillFrame>().Single().CurrentBill.DataRecord.GetAsInteger("DJID"));
+            LShown.Close();
+            LPlan.Dispose();
+        }
     }
 }

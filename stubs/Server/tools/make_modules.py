@@ -57,7 +57,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
-                'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
+                'CLXYJH': 'CL_CLZD CL_CLLBZD CL_DYD_XYMX CL_DYD',  # the materials and categories the summary groups by; the substitutions 查看代用单 lists
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)

@@ -189,5 +189,57 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("制动器|汽车起重机", LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCID.JCXM").AsString + "|" + LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCJXID.~JXID.MC").AsString);
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void ComprehensiveInspectionIsPickedByName()
+        {
+            // 综合检查整改's 选择检查项 (EDITOR.JXZHJC: the bills of 综合检查, each on its ledger machine) offers them by name; the
+            // picked one comes back in the rectification's header after starting again.
+            SeedInspectedMachines();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZHJC", new GEPSModuleContext(3));
+            var LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+            LPage.Active();
+            foreach (var LItem in new[] { Tuple.Create("制动器", 9600), Tuple.Create("吊钩", 9601) })
+            {
+                LFrame.NewBill();
+                LPage.acAddEmpty.Execute();
+                LFrame.CurrentBill.DataRecord.SetAsString("JCXM", LItem.Item1);
+                LFrame.CurrentBill.DataRecord.SetAsInteger("TZID", LItem.Item2);
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame.Dispose();
+
+            string LOffered = null;
+            EventHandler LPick = (o, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)o;
+                var LList = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = string.Join("|", LList.ggData.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Skip(1).Select(c => c.HeaderText)) + ";" + string.Join(";",
+                    Enumerable.Range(0, LList.ggData.RowCount).Select(r => string.Join("|", Enumerable.Range(1, 3).Select(c => LList.ggData.GetCellText(c, r)))));
+                Braletor.GSP.Core.IGSPRecord LMoved = null;
+                LList.MoveInRecord(LList.tblData.TableIntf.Locate("JCXM", "吊钩"), ref LMoved);
+                LEditor.Ok();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LPick;
+            try
+            {
+                LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZHJCZG", new GEPSModuleContext(3));
+                LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LPick;
+            }
+            Assert.Equal("检查项目|资产编号|机械名称;制动器|ZC-001|塔式起重机;吊钩|ZC-002|汽车起重机", LOffered);
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZHJCZG", new GEPSModuleContext(3));
+            Assert.Equal("检查项目:吊钩;机械名称:汽车起重机", string.Join(";", Enumerable.Range(3, 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
     }
 }

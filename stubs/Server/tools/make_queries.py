@@ -554,7 +554,8 @@ HAND = OrderedDict([
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from, each as the AQJCID its pick gives
     # the rectification (DoSelectRecord)
     ('EDITOR.JXZHJC', [('DJ', None, "ModuleCode = 'MODULE.JXZHJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
-                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None)]),
+                       "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZHJC']", None),
+                       ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]),  # the machines it names
     ('EDITOR.JXZXJC', [('DJ', None, "ModuleCode = 'MODULE.JXZXJC'", None), ('ZDYDJ', None, "select ZDYDJID, DJID, JCXM, MC, TZID, AQJCJXID, "
                        "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None),
                        ('JX_AQJCJX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]),  # the machines it names

@@ -202,5 +202,59 @@ namespace Braletor.GEPS.Tests
                 LPage.vwBillDetail.RecordCount).Select(i => LPage.ggBillDetail.Rows[i].Cells[0].FormattedValue + "," + LPage.ggBillDetail.Rows[i].Cells[1].FormattedValue))));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void MachineLocateFilterNamesItsFields()
+        {
+            // JXZD 定位机械 (GEPSLocateResourceForm): its filter panel names the fields 查询 tests (LocateFilter.LEF).
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "GEPSLocateResourceForm").ToList())
+                {
+                    var LGrid = (Braletor.GEPS.Controls.GEPSRecordGrid)LForm.Controls.Find("grgFilter", true).Single();
+                    LShown = string.Join(",", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r)));
+                    LForm.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += LIdle;
+            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZD", new GEPSModuleContext(3)))
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acFocus").Execute();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            Assert.Equal("编码,名称,规格型号", LShown);
+        }
+
+        [Fact]
+        public void EntryBillNamesTheContractMachinesAfterRestart()
+        {
+            // JXJCD 选择合同机械设备: the lease contract's two machines by name; after starting again its rows name them
+            // (the bill's model holds JX_JXZD).
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 900001 } });
+            foreach (int LJX in new[] { 72, 73 })
+                LData.Table("JX_ZLHT_MX").Inserts.Add(new ServerRow { { "ZLHTMXID", 900000 + LJX }, { "ZLHTID", 900001 }, { "BillID", 900001 }, { "JXID", LJX } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 900001);
+            LBill.SetAsInteger("GYSID", 51);
+            LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+            Assert.Equal("机械名称,规格型号,单位,租赁单价|塔式起重机,QTZ80,台,", Picker(LFrame, "acSelect", "ggData", true));
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("塔式起重机 汽车起重机", string.Join(" ", LFrame.BizModel.TableByName("JX_JCD_MX", "").CreateRecordList("BillID = " + LBill.ID, null)
+                .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~JXID.MC").AsString).OrderBy(n => n)));
+            LFrame.Dispose();
+        }
     }
 }

@@ -202,5 +202,92 @@ namespace Braletor.GEPS.Tests
                 LPage.vwBillDetail.RecordCount).Select(i => LPage.ggBillDetail.Rows[i].Cells[0].FormattedValue + "," + LPage.ggBillDetail.Rows[i].Cells[1].FormattedValue))));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void MachineLocateFilterNamesItsFields()
+        {
+            // JXZD 定位机械 (GEPSLocateResourceForm): its filter panel names the fields 查询 tests (LocateFilter.LEF).
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "GEPSLocateResourceForm").ToList())
+                {
+                    var LGrid = (Braletor.GEPS.Controls.GEPSRecordGrid)LForm.Controls.Find("grgFilter", true).Single();
+                    LShown = string.Join(",", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r)));
+                    LForm.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += LIdle;
+            using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZD", new GEPSModuleContext(3)))
+                try
+                {
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acFocus").Execute();
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            Assert.Equal("编码,名称,规格型号", LShown);
+        }
+
+        [Fact]
+        public void EntryBillNamesTheContractMachinesAfterRestart()
+        {
+            // JXJCD 选择合同机械设备: the lease contract's two machines by name; after starting again its rows name them
+            // (the bill's model holds JX_JXZD).
+            ChangeList LData = new ChangeList();
+            LData.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 900001 } });
+            foreach (int LJX in new[] { 72, 73 })
+                LData.Table("JX_ZLHT_MX").Inserts.Add(new ServerRow { { "ZLHTMXID", 900000 + LJX }, { "ZLHTID", 900001 }, { "BillID", 900001 }, { "JXID", LJX } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 900001);
+            LBill.SetAsInteger("GYSID", 51);
+            LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+            Assert.Equal("机械名称,规格型号,单位,租赁单价|塔式起重机,QTZ80,台,", Picker(LFrame, "acSelect", "ggData", true));
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
+            Assert.Equal("塔式起重机 汽车起重机", string.Join(" ", LFrame.BizModel.TableByName("JX_JCD_MX", "").CreateRecordList("BillID = " + LBill.ID, null)
+                .Cast<Braletor.GSP.Core.IGSPRecord>().Select(r => r.EvalExpr("~JXID.MC").AsString).OrderBy(n => n)));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void PlanLineOpensItsSubstitutionBill()
+        {
+            // CLXYJH 查看代用单: the substitution bill (CLDYD) that names the plan line opens (the plan's model holds
+            // CL_DYD_XYMX and CL_DYD; was 'Table not found: CL_DYD_XYMX').
+            var LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            int LID = LPlan.NewBill().ID;
+            GEPSDetailFrame LPage = LPlan.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == "acBrowseDYD"));
+            LPage.Active();
+            GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acAdd").Execute();
+            LPlan.BizModel.TableByName("CL_XYJH_MX", "").CreateRecordList("", null)[0].SetAsInteger("CLID", 21);
+            LPlan.LogCommand();
+            Assert.True(LPlan.Save(null));
+            int LLine = LPlan.BizModel.TableByName("CL_XYJH_MX", "").CreateRecordList("", null)[0].ID;
+            LPlan.Dispose();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900011 }, { "DJLX", "CLDYD" }, { "DJBH", "DYD-1" }, { "BZJGID", 3 } });
+            LData.Table("CL_DYD").Inserts.Add(new ServerRow { { "DYDID", 900012 }, { "DJID", 900011 } });
+            LData.Table("CL_DYD_XYMX").Inserts.Add(new ServerRow { { "DYDXYMXID", 900013 }, { "BillID", 900012 }, { "DYDID", 900012 }, { "XYJHMXID", LLine } });
+            GEPSServiceAgent.Server.Save(LData);
+
+            LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            LPlan.dsBillList.CurrentRecord = LPlan.tblBillList.TableIntf.FindByID(LID);
+            LPage = LPlan.DetailFrames.First(p => GSPComponent.OwnedBy(p).OfType<Braletor.GSP.WinForm.Actions.Action>().Any(a => a.Name == "acBrowseDYD"));
+            LPage.Active();
+            ((GEPSBillGridDetailFrame)LPage).dsBillDetail.CurrentRecord = LPlan.BizModel.TableByName("CL_XYJH_MX", "").FindByID(LLine);
+            GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acBrowseDYD").Execute();
+            Form LShown = Application.OpenForms.Cast<Form>().Single(f => f.Controls.OfType<GEPSBillFrame>().Any());
+            Assert.Equal(900011, LShown.Controls.OfType<GEPSBillFrame>().Single().CurrentBill.DataRecord.GetAsInteger("DJID"));
+            LShown.Close();
+            LPlan.Dispose();
+        }
     }
 }

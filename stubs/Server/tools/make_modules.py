@@ -57,7 +57,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
-                'CLXYJH': 'CL_CLZD CL_CLLBZD',  # the materials and categories the summary groups by
+                'CLXYJH': 'CL_CLZD CL_CLLBZD CL_DYD_XYMX CL_DYD',  # the materials and categories the summary groups by; the substitutions 查看代用单 lists
                 'CLJGCJD': 'CL_CLZD',  # the materials the price rows' Excel import matches (GEPSCLExcelImportHelper.CheckSql)
                 'CLJDJH': 'CL_JDJH_MX CL_CLZD JD_RW'}  # the part plan's material rows (Module.xml), their materials and tasks  # the lease and stop rows the settlement copies in (TBL_CL_CZJSD)  # the unit conversions a row's unit points to (GEPSCLDBJSDFrame, ~DWHSID)
 MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJDetailFrame.GetHintMessage: ~DWGCID.MC)
@@ -72,6 +72,7 @@ MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its ren
 MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
 MORE_DETAILS['ZLZZCLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
 MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items its repair rows name (WXMX.GSF)
+MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZLHT_WXXMX'  # what its pages name: materials, the return bills' repairs (WXMX.GSF)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
                'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
@@ -79,6 +80,7 @@ for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD
                'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD',
                'JXDXSQ': 'JX_TZ JX_JXZD', 'JXWXD': 'JX_TZ JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)
+MORE_DETAILS['JXJCD'] += ' JX_JXZD CB_CBKMZD'  # the machines and cost subjects its rows name (Detail.GSF)
 for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
            'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)
     MORE_DETAILS[_x] = 'FileInfo'
@@ -97,7 +99,7 @@ for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', '
                'ZYFBCZTJ': 'FB_HT', 'LWFBJS': 'FB_HT', 'ZYFBJS': 'FB_HT', 'LWFBYJS': 'FB_HT', 'ZYFBYJS': 'FB_HT', 'GCJS': 'SR_SGHT HT',
                'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD',
                'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
-               'JXZXJCZG': 'JX_TZ JX_JXZD'}.items():
+               'JXZXJCZG': 'JX_TZ JX_JXZD', 'JXZHJCZG': 'JX_TZ JX_JXZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {

@@ -198,7 +198,10 @@ namespace C1.Win.C1Command
             {
                 if (LHost.Control.AutoSize)
                     LHost.Control.Size = LHost.Control.PreferredSize;
-                return new ToolStripControlHost(LHost.Control);
+                // Mono's finalizer of a host disposes its control, which outlives a host the toolbar drops
+                ToolStripControlHost LHostItem = new ToolStripControlHost(LHost.Control);
+                GC.SuppressFinalize(LHostItem);
+                return LHostItem;
             }
             C1CommandMenu LMenu = ALink.Command as C1CommandMenu;
             if (LMenu != null)

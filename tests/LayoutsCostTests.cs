@@ -180,5 +180,16 @@ namespace Braletor.GEPS.Tests
             using (var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DJCBKMGJ", new GEPSModuleContext(3)))
                 Assert.Equal("材料名称|规格型号|单位|出库数量|成本科目;", Shown((GSPDBGrid)LFrame.Controls.Find("ggData", true).Single()));
         }
+    
+
+        [Fact]
+        public void SupplierDirectoriesFilterPanelShowsNoRawFields()
+        {
+            // The directories' 查询 reads no filter value (the organisation tree filters the list): their 筛选 panel
+            // shows no field rather than the schema's BasicFilter by field name.
+            foreach (string LCode in new[] { "MODULE.HZDW", "MODULE.LWFBSML", "MODULE.HZDWWithXYHZF" })
+                using (var LFrame = (Braletor.GEPS.Data.GEPSFilterListMasterFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(3)))
+                    Assert.Equal(0, LFrame.FilterFrame.FilterRecordGrid.RowCount);
+        }
     }
 }

@@ -337,7 +337,10 @@ HAND = OrderedDict([
     # the settlement bills an adjustment notice can be made for (EditModuleCode of MODULE.JSTZD): the subcontract settlements
     # (of the notice module's type: LWFBJS for LWFBJSTZD ...; every one for the plain MODULE.JSTZD)
     # QueryResult: those of them settled by @JSJSRQ that have no notice yet (统一新增, GEPSJSTZDFrame.AutoNewJSTZD)
-    ('MODULE.JSTZD.JSD', [('JSD', None, JSD_SQL % ('', ''), None),
+    # JSD: the popup's bill number, author and dates (its FilterFrame);
+    ('MODULE.JSTZD.JSD', [('JSD', None, JSD_SQL % ((' and ((IsNull(@DJBH, \'\') = \'\') or (Pos(@DJBH, ~DJID.DJBH) > 0)) and ((IsNull(@BZR, \'\') = \'\') '
+                          'or (Pos(@BZR, ~DJID.~BZRID.Name) > 0)) and ((@BZKSRQ is null) or (~DJID.BZRQ >= @BZKSRQ)) and ((@BZJSRQ is null) or '
+                          '(~DJID.BZRQ <= @BZJSRQ)) and ((@JSKSRQ is null) or (JSRQ >= @JSKSRQ)) and ((@JSJSRQ is null) or (JSRQ <= @JSJSRQ))',) * 2), None),
                           ('QueryResult', None, JSD_SQL % ((' and (JSRQ <= @JSJSRQ) and not CB_JSTZD.JSTID[JSDJID = ?DJID].Exist',) * 2), None)]),
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
@@ -629,7 +632,9 @@ HAND['MODULE.ZJJH.SZHZ'] = [('SZHZ', None, 'select OrgID as ZZJGID, 0.0 as JHSRJ
                              'JHJE from ZJ_SZJH_QTFYZFMX where %s) name a group by OrgID, ZJZFLXID' % (_szhz_plan('~SZJHID.'), _szhz_plan('~BillID.')), None),
                             ('ZY_SXZD', None, None, None), ('XM', None, None, None), ('Org', None, None, None)]
 # The machine plans and their ledger machines (JXWXD 参考维修保养计划, JXDXSQ 选择年度大修计划机械设备: TGEPSJHJXSelectPopupFrame).
-HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
+# JXJH_MX: by the popup's machine code, name and model (its FilterFrame).
+HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, ' and '.join("((IsNull(@%s, '') = '') or (Pos(@%s, ~TZID.~JXID.%s) > 0))" % (p, p, f)
+                       for p, f in (('JXBM', 'BM'), ('JXMC', 'MC'), ('GGXH', 'GGXH'))), None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
 # The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备) and the contract / request line pickers (JXJCD, JXYSD):
 # their rows and the machines' names (JX_TZ/Module.xml, JX_ZLHT_MX/Module.xml, the JXYSD editor's setting)
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]

@@ -186,7 +186,7 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZXJCZG", new GEPSModuleContext(3));
-            Assert.Equal("制动器|汽车起重机", LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCID.JCXM").AsString + "|" + LFrame.CurrentBill.DataRecord.EvalExpr("~AQJCJXID.~JXID.MC").AsString);
+            Assert.Equal("检查项目:制动器;机械名称:汽车起重机", string.Join(";", Enumerable.Range(3, 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
             LFrame.Dispose();
         }
 
@@ -239,6 +239,46 @@ namespace Braletor.GEPS.Tests
             Restart();
             LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZHJCZG", new GEPSModuleContext(3));
             Assert.Equal("检查项目:吊钩;机械名称:汽车起重机", string.Join(";", Enumerable.Range(3, 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void IssueBatchesNameTheirReceipts()
+        {
+            // 出库单 批次明细 (first in, first out): an issue of 15 takes 10 from one receipt and 5 from a second; each batch names
+            // its receipt (入库批次) by number after starting again.
+            var LReceipt = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLRK", new GEPSModuleContext(3));
+            var LRows = GEPSDetailFrame.FramesOf(LReceipt).OfType<GEPSBillGridDetailFrame>().First(p => p.BillDetail.TableName == "CL_RKD_MX");
+            var LNumbers = new System.Collections.Generic.List<string>();
+            foreach (double LPrice in new[] { 100.0, 110 })
+            {
+                LReceipt.NewBill();
+                LRows.acAdd.Execute();
+                LRows.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("SL", 10);
+                LRows.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LPrice);
+                LReceipt.LogCommand();
+                Assert.True(LReceipt.Save(null));
+                LNumbers.Add(LReceipt.CurrentBill.DataRecord.EvalExpr("~DJID.DJBH").AsString);
+            }
+            LReceipt.Dispose();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCKD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("JJFS", 2);
+            var LLines = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.GEPSCLCKDDetailFrame>().Single();
+            LLines.Active();
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("CKSL", 15);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Reopen("MODULE.CLCKD", LBill.ID);
+            var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.GEPSCLCKPCMXDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal("15:,10:" + LNumbers[0] + ",5:" + LNumbers[1], string.Join(",", Enumerable.Range(0, LPage.ggBillDetail.RowCount).Select(r => LPage.ggBillDetail.GetCellText(2, r) + ":" + LPage.ggBillDetail.GetCellText(4, r))));
             LFrame.Dispose();
         }
     }

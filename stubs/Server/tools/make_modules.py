@@ -211,7 +211,7 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
           ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
-          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption;CL_ZKMX;HZDW;CL_DWHSZD;CL_JGTCD_MX', 'Modules'),  # CL_ZKMX: DoAfterDeleteRecord; the rest: DoUpdatePC
+          ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption;CL_ZKMX;HZDW;CL_DWHSZD;CL_JGTCD_MX;CL_RKD_MX;CL_RKD', 'Modules'),  # CL_ZKMX: DoAfterDeleteRecord; CL_RKD_MX, CL_RKD: the batches' receipts (CLPCMX.GSF); the rest: DoUpdatePC
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),
           ('MODULE.QTSRJZD', '其他收入记账单', 'SR_QTSRJZD', 'SR_QTSRJZD_FYMX;CB_CBKMZD', 'Modules'),

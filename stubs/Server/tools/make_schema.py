@@ -346,8 +346,9 @@ EXTRA['MemorySeverCheck'] = 'FieldName:string OrgName:string LX:int ExcelCol:str
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
-# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
-EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+# taken (ZKMXPID, as an issue line's ZKMXID: the stock rows are the receipt rows, no tree of their own), material, quantity and
+# price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int:CL_RKD_MX CLID:int:CL_CLZD SL:float DJ:float'
 EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
@@ -749,6 +750,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('CL_CKD_MX', 'ZKMXID')] = 'CL_RKD_MX'
 refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
 for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
@@ -762,7 +764,8 @@ for name, (key, parent, spec, drop, master) in HOSTED.items():
     schema[name] = [key or old[0], parent or old[1], fs + [(f, t) for f, t in old[2] if f.upper() not in names]]
     if master:
         refs[(name.upper(), 'BILLID')] = master
-schema['ZL_JYSYSBGLDBMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
+schema['ZL_JYSYSBGLDBMX'][1] = False
+schema['CL_ZKMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

@@ -313,5 +313,65 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        [Fact]
+        public void LabourPaymentFormPicksTheSubcontractByNameAfterRestart()
+        {
+            // LWFFFD 新增's form (New.LEF): 分包合同 offers the organisation's labour subcontracts by name, 编制机构 is named.
+            GEPSBillFrame LContracts = Open<GEPSBillFrame>("MODULE.LWFBHT");
+            foreach (string LName in new[] { "LW-A", "LW-B" })
+                LContracts.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LName);
+            Assert.True(LContracts.Save(null));
+            LContracts.Dispose();
+            string LShown = null;
+            EventHandler LOnShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                var LGrid = (Braletor.GEPS.Controls.GEPSRecordGrid)LEditor.Frame.Controls.Find("grgData", true).Single();
+                var LItems = LGrid.GetDropDownItems(1, 0);
+                ((GEPSPopupFrame)LEditor.Frame).GetSourceRecords()[0].SetAsInteger("FBHTID", LItems.Single(i => i.Key == "LW-B").Value);
+                LShown = string.Join(",", LItems.Select(i => i.Key)) + "|" + Record(LEditor.Frame, "New.LEF");
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LWFFFD");
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+            }
+            Assert.StartsWith("LW-A,LW-B|分包合同:LW-B;发放日期:", LShown);
+            Assert.EndsWith(";编制机构:示范项目", LShown);
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Open<GEPSBillFrame>("MODULE.LWFFFD");
+            Assert.Contains(";分包合同:LW-B;", Record(LFrame, "BillInfo.LEF"));
+            LFrame.Dispose();
+        }
+
+        [Fact]
+        public void HandTypedRatingOpensNoBillAfterRestart()
+        {
+            // CLGYSML 评定信息 (HZDW_SelfPJ): 查看评价信息 reads the row's bill DJLX/DJID; a rating typed in by hand names none.
+            var LFrame = Open<Braletor.GEPS.Business.Modules.GYSML.GEPSHZDWFrame>("MODULE.CLGYSML");
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.GYSML.GEPSHZDW_PDXXDetailFrame>().Single();
+            LPage.acAdd.Execute();
+            LPage.dsModuleDetail.CurrentRecord.SetAsString("PDDJ", "A");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = Open<Braletor.GEPS.Business.Modules.GYSML.GEPSHZDWFrame>("MODULE.CLGYSML");
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.GYSML.GEPSHZDW_PDXXDetailFrame>().Single();
+            Assert.Equal("A", LPage.dsModuleDetail.CurrentRecord.GetAsString("PDDJ"));
+            Assert.Equal("单据类型[]没有部署的模块", Assert.Throws<GEPSModuleConfigException>(() => ActionOf(LPage, "acBrowsePDXX").Execute()).Message);
+            LFrame.Dispose();
+        }
     }
 }

@@ -435,8 +435,8 @@ for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
 EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 # a partner unit's pages on the directories (GEPSHZDW_PDXXDetailFrame: its evaluations, its own ones (its 新增 sets HZDWIDID) while no evaluation
-# module is deployed, whose newest grade the unit takes; 不良记录's date and text: names chosen here)
-EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
+# module is deployed, whose newest grade the unit takes; either one's 查看评价信息 opens the row's bill DJLX/DJID; 不良记录's date and text: names chosen here)
+EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int DJID:int DJLX'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
 EXTRA['JX_FQXX'] = 'RQ:date YY'  # a ledger machine's 封存/启封信息 (JXZCTZ, JX_FQXX.GSF): its date and reason, named as JYSYSBGL's

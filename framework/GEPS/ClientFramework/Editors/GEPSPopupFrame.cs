@@ -142,7 +142,7 @@ namespace Braletor.GEPS.ClientFramework.Editors
 
         /// <summary>A model of the frame's own (not smModule) whose PersistentValue names a settings file (X.GSP in the
         /// folder of its or the frame's ConfigPath; tables as in Schema.xml) gets those tables with one empty record
-        /// each, a parameter form the frame's OnInit fills; true when it was loaded.</summary>
+        /// each, a parameter form the frame's OnInit fills, beside the rows of the module's query of that name; true when it was loaded.</summary>
         private bool LoadSettingsModel()
         {
             GSPModelProvider LModel = dbModule.Model;
@@ -154,6 +154,9 @@ namespace Braletor.GEPS.ClientFramework.Editors
                 return false;
             IGSPModel LResult = GSPEngine.Instance().CreateModel();
             LResult.AllowLogCommand = false;
+            string LQuery = (LModel.ConfigPath ?? ConfigPath) + "." + LName;  // the module's query of that name: the stored rows its references offer
+            if (ServiceAgent.GEPSServiceAgent.Server.FindQuery(LQuery) != null)
+                ServiceAgent.GEPSServiceAgent.LoadModel(LResult, LQuery, new Dictionary<string, object> { { "ContextOrgID", Module.ModuleContext.OrgID } });
             foreach (Server.ServerTableSchema LSource in Server.ServerSchema.Load(LFile).Tables.Values)
             {
                 Server.ServerTable LRows = new Server.ServerTable(LSource.Name) { Key = LSource.Key };

@@ -138,7 +138,7 @@ namespace Braletor.GEPS.ClientFramework.Helpers
             string LPrefix = string.IsNullOrEmpty(AModuleCode) ? "" : AModuleCode.TrimEnd('*');
             IGSPTable LTable = FrameworkAuthorization.GetCurrentSession().ModuleDeployTable;
             for (int i = 0; i < LTable.RecordCount; i++)
-                if (string.Equals(LTable[i].GetAsString("BizTypeCode"), ADJLX, StringComparison.OrdinalIgnoreCase)
+                if (!string.IsNullOrEmpty(ADJLX) && string.Equals(LTable[i].GetAsString("BizTypeCode"), ADJLX, StringComparison.OrdinalIgnoreCase)
                     && LTable[i].GetAsString("Code").StartsWith(LPrefix, StringComparison.OrdinalIgnoreCase))
                     return LTable[i];
             return null;

@@ -346,8 +346,9 @@ EXTRA['MemorySeverCheck'] = 'FieldName:string OrgName:string LX:int ExcelCol:str
 # a stock row's bill line (GEPSCLCKCLMXDetailFrame.DoAfterDeleteRecord removes the rows of a deleted issue line)
 EXTRA['CL_ZKMX'] = EXTRA.get('CL_ZKMX', '') + ' MXID:int:CL_CKD_MX'
 # an issue bill's batch rows (the server's posting, ServerPosting.PostIssueBatches; 批次明细, GEPSCLCKPCMXDetailFrame): the receipt row
-# taken (ZKMXPID), material, quantity and price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
-EXTRA['CL_ZKMX'] += ' ZKMXPID:int CLID:int:CL_CLZD SL:float DJ:float'
+# taken (ZKMXPID, as an issue line's ZKMXID: the stock rows are the receipt rows, no tree of their own), material, quantity and
+# price; the bill's pricing (JJFS: 1 by batch, 2 first in, first out), by batch at first
+EXTRA['CL_ZKMX'] += ' ZKMXPID:int:CL_RKD_MX CLID:int:CL_CLZD SL:float DJ:float'
 EXTRA['CL_CKD'] = 'JJFS:int'
 # a material purchase settlement's line: its amount and the purchase contract of the receipts its bill settles (FKSQD's LJJSJE)
 EXTRA['CL_CGJSD_DJMX'] = EXTRA.get('CL_CGJSD_DJMX', '') + ' HTID:int:HT DJID:int:DJ'
@@ -435,8 +436,8 @@ for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
 EXTRA['FB_YJS_QTFY'] = 'BillID:int:FB_YJS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 # a partner unit's pages on the directories (GEPSHZDW_PDXXDetailFrame: its evaluations, its own ones (its 新增 sets HZDWIDID) while no evaluation
-# module is deployed, whose newest grade the unit takes; 不良记录's date and text: names chosen here)
-EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int'
+# module is deployed, whose newest grade the unit takes; either one's 查看评价信息 opens the row's bill DJLX/DJID; 不良记录's date and text: names chosen here)
+EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int DJID:int DJLX'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
 EXTRA['JX_FQXX'] = 'RQ:date YY'  # a ledger machine's 封存/启封信息 (JXZCTZ, JX_FQXX.GSF): its date and reason, named as JYSYSBGL's
@@ -749,6 +750,7 @@ HOSTED = {
     'AQ_SGGL_RYMX': ('SGGLRYMXID', None, 'BillID:int SGGLID:int XM:string SFZH:string', '', 'AQ_SGGL'),
 }
 refs[('CL_TKD', 'TLDWID')] = 'HZDW'
+refs[('CL_CKD_MX', 'ZKMXID')] = 'CL_RKD_MX'
 refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
 for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
@@ -762,7 +764,8 @@ for name, (key, parent, spec, drop, master) in HOSTED.items():
     schema[name] = [key or old[0], parent or old[1], fs + [(f, t) for f, t in old[2] if f.upper() not in names]]
     if master:
         refs[(name.upper(), 'BILLID')] = master
-schema['ZL_JYSYSBGLDBMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
+schema['ZL_JYSYSBGLDBMX'][1] = False
+schema['CL_ZKMX'][1] = False  # the transfers chain by JYSYSBGLDBMXPID but show as a list (no tree)
 owner = {}
 for n in sorted(schema, key=lambda n: (not n.upper().endswith('ZD'), '_' not in n, len(n))):
     owner.setdefault(schema[n][0].upper(), n)

@@ -172,7 +172,7 @@ namespace Braletor.GEPS.Business
                 FFilterFrame.EndEdit();
             base.OnLoadData();
             PopupSelectDetailFrame.Active();
-            if (pnlFilter.Controls.Count == 0 && pcQuery.TabPages.Count == 1)
+            if (pnlFilter.Controls.Count == 0 && FFilterFrame == null && pcQuery.TabPages.Count == 1)
                 spStrech.PanelVisibility = SplitPanelVisibility.Panel2;
         }
 

@@ -191,5 +191,40 @@ namespace Braletor.GEPS.Tests
                 using (var LFrame = (Braletor.GEPS.Data.GEPSFilterListMasterFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(3)))
                     Assert.Equal(0, LFrame.FilterFrame.FilterRecordGrid.RowCount);
         }
+    
+
+        [Fact]
+        public void SettlementPickerShowsItsFilterByNameAndAppliesIt()
+        {
+            // JSTZD 新增 offers two settlements; its query side shows the filter by name, and 单据编号 A1 leaves one.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9511 }, { "DJLX", "LWFBJS" }, { "DJBH", "JS-A1" } }, new ServerRow { { "DJID", 9512 }, { "DJLX", "LWFBJS" }, { "DJBH", "JS-B2" } } });
+            LData.Table("FB_JS").Inserts.AddRange(new[] { new ServerRow { { "JSID", 9510 }, { "DJID", 9511 } }, new ServerRow { { "JSID", 9513 }, { "DJID", 9512 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            string LShown = null;
+            EventHandler LOpened = (s, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)s;
+                var LPopup = (Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame;
+                var LFilter = LPopup.FilterFrame.FilterRecordGrid;
+                LShown = LPopup.spStrech.PanelVisibility + ":" + string.Join(",", Enumerable.Range(0, LFilter.RowCount).Select(r => LFilter.GetCellText(0, r)))
+                    + ":" + LPopup.GetSourceRecords().Count;
+                LPopup.BasicFilterRecord.SetAsString("DJBH", "A1");
+                LPopup.acFilter.Execute();
+                LShown += ":" + LPopup.GetSourceRecords().Count;
+                LEditor.Cancel();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LOpened;
+            try
+            {
+                using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3)))
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewTZD").Execute();
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LOpened;
+            }
+            Assert.Equal("Both:单据编号,编制人,编制开始日期,编制结束日期,结算开始日期,结算结束日期:2:1", LShown);
+        }
     }
 }

@@ -238,5 +238,54 @@ namespace Braletor.GEPS.Tests
             Braletor.GEPS.Controls.GEPSGrid LGrid = LSummary.Controls.Find("ggFGFMX", true).OfType<Braletor.GEPS.Controls.GEPSGrid>().Single();
             Assert.Equal(new[] { "乙建材公司 300", "甲钢铁贸易公司 1000" }, Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + " " + LGrid.GetCellText(4, r)).OrderBy(t => t));
         }
+
+        [Fact]
+        public void MachineCellKeepsItsMachineWhenTheTextNamesNone()
+        {
+            // MODULE.JXSZD 单据 (BillInfo.LEF: 机械 JXID shown as ~JXID.MC): Down and Enter pick 塔式起重机; then a typed text naming
+            // no machine and Enter keep it, with no message ("Input string was not in a correct format."); read back after a restart.
+            List<string> LShown = new List<string>();
+            EventHandler LClose = (s, e) =>
+            {
+                foreach (Form LModal in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    LShown.Add(LModal.GetType().Name);
+                    LModal.Close();
+                }
+            };
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXSZD");
+            using (Form LForm = new Form { Width = 1000, Height = 700 })
+            {
+                LFrame.Dock = DockStyle.Fill;
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                IGSPRecord LBill = LFrame.NewBill();
+                Braletor.GEPS.Controls.GEPSRecordGrid LGrid = LFrame.grgBillInfo;
+                Application.Idle += LClose;
+                foreach (string LText in new[] { null, "ZC-9" })
+                {
+                    LGrid.CurrentCell = LGrid[1, 3];
+                    Assert.True(LGrid.BeginEdit(true), "edit");
+                    if (LText == null)
+                        Press(LGrid.EditingControl, Keys.Down);
+                    else
+                        LGrid.EditingControl.Text = LText;
+                    Press(LGrid.EditingControl, Keys.Enter);
+                }
+                Application.Idle -= LClose;
+                Assert.Empty(LShown);
+                Assert.Equal("塔式起重机", LGrid.GetCellText(1, 3));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Restart();
+                Assert.Equal(72, GEPSServiceAgent.LoadTable(new GSPMemModel(), "JX_SZD", null, null).FindByID(LBill.ID).GetAsInteger("JXID"));
+            }
+        }
+
+        private static void Press(Control AControl, Keys AKey)
+        {
+            Message LMessage = Message.Create(AControl.Handle, 0x100, (IntPtr)(int)AKey, IntPtr.Zero); // WM_KEYDOWN
+            AControl.PreProcessMessage(ref LMessage);
+        }
     }
 }

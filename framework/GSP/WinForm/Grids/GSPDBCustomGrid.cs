@@ -614,6 +614,12 @@ namespace Braletor.GSP.WinForm.Grids
                     PickDropDownItem(LIndex);
                     return true;
                 }
+                string LText = EditingControl.Text.Trim(); // a text naming no row, and no key, picks none: the cell keeps the row it had
+                if (keyData == Keys.Enter && LText.Length > 0 && !int.TryParse(LText, NumberStyles.Any, CultureInfo.CurrentCulture, out LIndex))
+                {
+                    EditingControl.Text = GetCurField().IsNull ? "" : GetCurField().AsString;
+                    return EndEdit();
+                }
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }

@@ -373,5 +373,23 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("单据类型[]没有部署的模块", Assert.Throws<GEPSModuleConfigException>(() => ActionOf(LPage, "acBrowsePDXX").Execute()).Message);
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void ProjectSupplierDirectoryTreeShowsWhatItLists()
+        {
+            // LWFBSML as xm lists the project's own and shared units (none seeded): no tree node highlighted; 全部 and
+            // 集团公司 list the group's 丙劳务公司, 查询 keeps 集团公司.
+            FrameworkAuthorization.SignIn("xm");
+            var LFrame = Open<Braletor.GEPS.Business.Modules.GYSML.GEPSHZDWFrame>("MODULE.LWFBSML");
+            TreeView LTree = All<TreeView>(LFrame).Single();
+            Assert.Null(LTree.SelectedNode);
+            Assert.Equal(0, LFrame.DataSource.RowNodes.Count);
+            LFrame.ChangeFilterOrgCurNode(-1);
+            Assert.Equal("丙劳务公司", LFrame.DataSource.CurrentRecord.EvalExpr("~HZDWID.MC").AsString);
+            LFrame.ChangeFilterOrgCurNode(1);
+            ActionOf(LFrame, "acThisFilter").Execute();
+            Assert.Equal("集团公司 (7)|丙劳务公司", LTree.SelectedNode.Text + "|" + LFrame.DataSource.CurrentRecord.EvalExpr("~HZDWID.MC").AsString);
+            FrameworkAuthorization.SignIn();
+        }
     }
 }

@@ -133,7 +133,7 @@ namespace Braletor.GEPS.Data
                 }
                 LAll.ExpandAll();
                 object LCurrent = ModuleState == null ? null : GetModuleStateValue("FilterOrgID");
-                tvFilterOrg.SelectedNode = FindNode(tvFilterOrg.Nodes, LCurrent is int ? (int)LCurrent : -1) ?? LAll;
+                tvFilterOrg.SelectedNode = FindNode(tvFilterOrg.Nodes, LCurrent is int ? (int)LCurrent : -1); // none: an organisation without a node (no rows)
             }
             finally
             {

@@ -13,35 +13,8 @@ namespace Braletor.GEPS.Tests
 {
     /// <summary>The material bills' headers (BillInfo.LEF) and material pages show their fields by name, read after starting again.</summary>
     [Collection("Server")]
-    public class HeadersMaterialsTests : IDisposable
+    public class HeadersMaterialsTests : ServerTests
     {
-        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-headers-" + Guid.NewGuid().ToString("N"));
-
-        public HeadersMaterialsTests()
-        {
-            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
-            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
-            {
-                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
-                File.Copy(LFile, LTarget);
-            }
-            Restart();
-        }
-
-        public void Dispose()
-        {
-            GEPSServiceAgent.Connect(null);
-            if (Directory.Exists(FRoot))
-                Directory.Delete(FRoot, true);
-        }
-
-        private void Restart()
-        {
-            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
-            FrameworkAuthorization.SignIn();
-        }
-
         private static GEPSBillFrame Reopen(string AModule, int AID)
         {
             var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(3));

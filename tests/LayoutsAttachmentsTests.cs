@@ -20,35 +20,8 @@ namespace Braletor.GEPS.Tests
 {
     /// <summary>The attachment pages (FJ.GSF) and the supplier import's error list (HZDWERRO.GSF): by name.</summary>
     [Collection("Server")]
-    public class LayoutsAttachmentsTests : IDisposable
+    public class LayoutsAttachmentsTests : ServerTests
     {
-        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-fj-" + Guid.NewGuid().ToString("N"));
-
-        public LayoutsAttachmentsTests()
-        {
-            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
-            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
-            {
-                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
-                File.Copy(LFile, LTarget);
-            }
-            Restart();
-        }
-
-        public void Dispose()
-        {
-            GEPSServiceAgent.Connect(null);
-            if (Directory.Exists(FRoot))
-                Directory.Delete(FRoot, true);
-        }
-
-        private void Restart()
-        {
-            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
-            FrameworkAuthorization.SignIn();
-        }
-
         private static T Open<T>(string AModuleCode) where T : GEPSFrame
         {
             return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));

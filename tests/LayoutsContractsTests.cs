@@ -20,35 +20,8 @@ namespace Braletor.GEPS.Tests
     /// <summary>The grid layouts of the contract, fund-plan, worker, safety, supplier and archive screens: each page
     /// opened from its module names its columns, and rows entered there are read back after starting again.</summary>
     [Collection("Server")]
-    public class LayoutsContractsTests : IDisposable
+    public class LayoutsContractsTests : ServerTests
     {
-        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
-
-        public LayoutsContractsTests()
-        {
-            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
-            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
-            {
-                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
-                File.Copy(LFile, LTarget);
-            }
-            Restart();
-        }
-
-        public void Dispose()
-        {
-            GEPSServiceAgent.Connect(null);
-            if (Directory.Exists(FRoot))
-                Directory.Delete(FRoot, true);
-        }
-
-        private void Restart()
-        {
-            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
-            FrameworkAuthorization.SignIn();
-        }
-
         private static T Open<T>(string AModuleCode) where T : GEPSFrame
         {
             return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));

@@ -16,35 +16,8 @@ namespace Braletor.GEPS.Tests
     /// <summary>The cost, ledger and budget screens' pages show their columns by name (their grid settings under
     /// Config/Module), read after starting again.</summary>
     [Collection("Server")]
-    public class LayoutsCostTests : IDisposable
+    public class LayoutsCostTests : ServerTests
     {
-        private readonly string FRoot = Path.Combine(Path.GetTempPath(), "geps-layouts-" + Guid.NewGuid().ToString("N"));
-
-        public LayoutsCostTests()
-        {
-            string LSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
-            foreach (string LFile in Directory.GetFiles(LSource, "*", SearchOption.AllDirectories))
-            {
-                string LTarget = Path.Combine(FRoot, "Config", LFile.Substring(LSource.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(LTarget));
-                File.Copy(LFile, LTarget);
-            }
-            Restart();
-        }
-
-        public void Dispose()
-        {
-            GEPSServiceAgent.Connect(null);
-            if (Directory.Exists(FRoot))
-                Directory.Delete(FRoot, true);
-        }
-
-        private void Restart()
-        {
-            GEPSServiceAgent.Connect(new LocalServer(Path.Combine(FRoot, "Config"), Path.Combine(FRoot, "Data")));
-            FrameworkAuthorization.SignIn();
-        }
-
         /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
         private static string Shown(GSPDBGrid AGrid)
         {

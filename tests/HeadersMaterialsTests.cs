@@ -13,7 +13,7 @@ namespace Braletor.GEPS.Tests
 {
     /// <summary>The material bills' headers (BillInfo.LEF) and material pages show their fields by name, read after starting again.</summary>
     [Collection("Server")]
-    public class HeadersMaterialsTests : ServerTests
+    public class HeadersMaterialsTests : OwnServerTests
     {
         private static GEPSBillFrame Reopen(string AModule, int AID)
         {

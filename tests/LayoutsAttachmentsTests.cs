@@ -20,7 +20,7 @@ namespace Braletor.GEPS.Tests
 {
     /// <summary>The attachment pages (FJ.GSF) and the supplier import's error list (HZDWERRO.GSF): by name.</summary>
     [Collection("Server")]
-    public class LayoutsAttachmentsTests : ServerTests
+    public class LayoutsAttachmentsTests : OwnServerTests
     {
         private static T Open<T>(string AModuleCode) where T : GEPSFrame
         {

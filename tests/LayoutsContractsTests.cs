@@ -20,7 +20,7 @@ namespace Braletor.GEPS.Tests
     /// <summary>The grid layouts of the contract, fund-plan, worker, safety, supplier and archive screens: each page
     /// opened from its module names its columns, and rows entered there are read back after starting again.</summary>
     [Collection("Server")]
-    public class LayoutsContractsTests : ServerTests
+    public class LayoutsContractsTests : OwnServerTests
     {
         private static T Open<T>(string AModuleCode) where T : GEPSFrame
         {

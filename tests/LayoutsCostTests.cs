@@ -16,7 +16,7 @@ namespace Braletor.GEPS.Tests
     /// <summary>The cost, ledger and budget screens' pages show their columns by name (their grid settings under
     /// Config/Module), read after starting again.</summary>
     [Collection("Server")]
-    public class LayoutsCostTests : ServerTests
+    public class LayoutsCostTests : OwnServerTests
     {
         /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
         private static string Shown(GSPDBGrid AGrid)

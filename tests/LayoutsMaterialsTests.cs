@@ -21,7 +21,7 @@ namespace Braletor.GEPS.Tests
     /// <summary>The material, machine, dictionary, schedule and rental screens' pages show their columns by name (their
     /// grid settings under Config/Module), read after starting again.</summary>
     [Collection("Server")]
-    public class LayoutsMaterialsTests : ServerTests
+    public class LayoutsMaterialsTests : OwnServerTests
     {
         /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
         private static string Shown(GSPDBGrid AGrid)

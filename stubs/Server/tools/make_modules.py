@@ -73,6 +73,7 @@ MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the mater
 MORE_DETAILS['ZLZZCLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
 MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items its repair rows name (WXMX.GSF)
 MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZLHT_WXXMX'  # what its pages name: materials, the return bills' repairs (WXMX.GSF)
+MORE_DETAILS['GKCS_SKCL'] = 'CL_CLLBZD'  # the materials' categories its list names (Detail.GSF: ~CLLBID.MC)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
                'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',

@@ -118,7 +118,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             gepsPanel1.Controls.Add(tbdDetail);
             pnlCBKMLX = new Panel { Name = "pnlCBKMLX", Dock = DockStyle.Fill };
             pnlCBKMLX.Controls.Add(ggCBKMLX);
-            splitContainerControl1 = new SplitContainerControl { Name = "splitContainerControl1", Dock = DockStyle.Fill };
+            splitContainerControl1 = new SplitContainerControl { Name = "splitContainerControl1", Dock = DockStyle.Fill, SplitterPosition = 240 };
             splitContainerControl1.Panel1.Controls.Add(pnlCBKMLX);
             splitContainerControl1.Panel2.Controls.Add(gepsPanel1);
             Controls.Remove(ggBillDetail);

@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.WinForm.Grids;
+using C1.C1Excel;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Pages that read their grid settings from their module's folder (or the one src names) show their columns
+    /// by caption and their rows by name, after starting again.</summary>
+    [Collection("Server")]
+    public class LayoutsPagesTests : OwnServerTests
+    {
+        /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
+        private static string Shown(GSPDBGrid AGrid)
+        {
+            return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
+                Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
+        }
+
+        private static GSPDBGrid Grid(Control APage, string AName)
+        {
+            return (GSPDBGrid)APage.Controls.Find(AName, true).Single();
+        }
+
+        private static GEPSFrame Open(string ACode)
+        {
+            return (GEPSFrame)GEPSModuleUtils.OpenModule(null, ACode, new GEPSModuleContext(3));
+        }
+
+        [Fact]
+        public void SubcontractBudgetsListTheirCostKindsByName()
+        {
+            // 测算明细 of the four subcontract budgets reads CSCBKMLX.GSF from the budget's own folder.
+            foreach (string LCode in new[] { "MODULE.LWFBYS", "MODULE.ZYFBYS", "MODULE.LWFBYSCBKMGJ", "MODULE.ZYFBYSCBKMGJ" })
+                using (GEPSFrame LFrame = Open(LCode))
+                    Assert.Equal("成本科目类型;人工费;材料费", Shown(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single().ggCBKMLX));
+        }
+
+        [Fact]
+        public void NeedPlanSummaryShowsCategoriesAndMaterialsByName()
+        {
+            // CLXYJH: 螺纹钢 10 and 普通硅酸盐水泥 20 on 材料明细; after starting again 材料汇总 lists each category, its material below it.
+            var LFrame = (GEPSBillFrame)Open("MODULE.CLXYJH");
+            int LID = LFrame.NewBill().ID;
+            var LLines = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            foreach (int[] LRow in new[] { new[] { 21, 10 }, new[] { 23, 20 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow[0]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", LRow[1]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)Open("MODULE.CLXYJH");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            Assert.Equal("编码|名称|规格型号|单位|需用数量|累计需用计划量|累计部位计划量|累计总量计划量;01|钢材|||10|10|0|0;0101|螺纹钢|HRB400 Φ20|吨|10|10|0|;"
+                + "02|水泥|||20|20|0|0;0201|普通硅酸盐水泥|P.O 42.5|吨|20|20|0|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料汇总")).ggBillDetail));
+        }
+
+        [Fact]
+        public void RentalOutSettlementLinesShowTheirMachinesByName()
+        {
+            // CZJXJSD 租赁明细: two lines of rental-out exit rows (no screen makes those); the second's amount changed to 900 comes back
+            // after starting again, and the page's Excel export carries its columns.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9601 }, { "DJLX", "CZJXJSD" }, { "ModuleCode", "MODULE.CZJXJSD" }, { "BZJGID", 3 } });
+            LData.Table("CZJXJSD").Inserts.Add(new ServerRow { { "CZJXJSDID", 9600 }, { "DJID", 9601 } });
+            LData.Table("JX_CZCCD_MX").Inserts.AddRange(new[] { new ServerRow { { "CZCCDMXID", 9602 }, { "JXID", 72 }, { "GLBH", "CZ-01" } },
+                new ServerRow { { "CZCCDMXID", 9603 }, { "JXID", 73 }, { "GLBH", "CZ-02" } } });
+            LData.Table("JX_CZJSD_ZLMX").Inserts.AddRange(new[] {
+                new ServerRow { { "CZJSDZLMXID", 9604 }, { "CZCCDMXID", 9602 }, { "BillID", 9600 }, { "CZJSDID", 9600 }, { "JXID", 72 }, { "JE", 1200.0 } },
+                new ServerRow { { "CZJSDZLMXID", 9605 }, { "CZCCDMXID", 9603 }, { "BillID", 9600 }, { "CZJSDID", 9600 }, { "JXID", 73 }, { "JE", 800.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)Open("MODULE.CZJXJSD");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9600);
+            var LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+            LPage.dsBillDetail.CurrentRecord = LPage.vwBillDetail[1];
+            LPage.dsBillDetail.SetAsFloat("JE", 900);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)Open("MODULE.CZJXJSD");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9600);
+            LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+            Assert.Equal("管理编号|机械设备名称|规格型号|租赁金额;CZ-01|塔式起重机|QTZ80|1200;CZ-02|汽车起重机|25t|900", Shown(LPage.ggBillDetail));
+            string LFile = Path.Combine(FRoot, "租赁明细.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            try
+            {
+                LPage.acExportExcel.Execute();
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+            }
+            C1XLBook LBook = new C1XLBook();
+            LBook.Load(LFile);
+            Assert.Equal("管理编号|机械设备名称|规格型号|租赁金额;CZ-02|汽车起重机|25t|900", string.Join(";", new[] { 0, 2 }.Select(r =>
+                string.Join("|", Enumerable.Range(0, 4).Select(c => LBook.Sheets[0][r, c].Text)))));
+        }
+
+        [Fact]
+        public void CalendarAndControlledMaterialsShowTheirRowsByName()
+        {
+            // SBGLGZRL: two exceptions typed in; GKCS_SKCL lists the materials by code, name and category.
+            GEPSModuleGridFrame LCalendar = (GEPSModuleGridFrame)Open("MODULE.SBGLGZRL");
+            foreach (DateTime LStart in new[] { new DateTime(2026, 10, 1), new DateTime(2026, 12, 26) })
+            {
+                Braletor.GSP.Core.IGSPRecord LRow = LCalendar.tblData.TableIntf.NewRecord();
+                LRow.SetAsFloat("KSRQ", LStart.ToOADate());
+                LRow.SetAsFloat("JSRQ", LStart.AddDays(1).ToOADate());
+                LCalendar.tblData.TableIntf.Append(LRow);
+            }
+            Assert.True(LCalendar.Save(null));
+            LCalendar.Dispose();
+
+            Restart();
+            using (GEPSFrame LFrame = Open("MODULE.SBGLGZRL"))
+                Assert.Equal("开始日期|结束日期;2026-10-01|2026-10-02;2026-12-26|2026-12-27", Shown(Grid(LFrame, "ggData")));
+            using (GEPSFrame LFrame = Open("MODULE.GKCS_SKCL"))
+                Assert.StartsWith("材料编码|材料名称|规格型号|材质|单位|材料类别;0101|螺纹钢|HRB400 Φ20||吨|钢材;", Shown(Grid(LFrame, "ggData")));
+        }
+
+        [Fact]
+        public void QueryScreensShowTheirColumnsByName()
+        {
+            // GEPSHTWeb (合同查询模板): two contracts by name, organisation and party B; ZYZZCLTZ's 明细账 names its columns.
+            ChangeList LData = new ChangeList();
+            foreach (object[] LContract in new[] { new object[] { 9611, "Contract A", 51, 1000.0 }, new object[] { 9612, "Contract B", 52, 2500.0 } })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", (int)LContract[0] + 10 }, { "DJLX", "QTZCHT" }, { "BZJGID", 1 } });
+                LData.Table("HT").Inserts.Add(new ServerRow { { "HTID", LContract[0] }, { "DJID", (int)LContract[0] + 10 }, { "MC", LContract[1] },
+                    { "YFID", LContract[2] }, { "BZJGID", 1 }, { "HTJE", LContract[3] } });
+            }
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9631 }, { "BZJGID", 3 } });
+            LData.Table("CL_ZYZZCLTZ").Inserts.Add(new ServerRow { { "ZYZZCLTZID", 9630 }, { "DJID", 9631 }, { "NF", 2026 }, { "ZQ", 12 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            using (GEPSFrame LFrame = Open("MODULE.GEPSHTWeb"))
+                Assert.Equal("合同名称|机构|乙方|合同金额|变更后合同金额|结算金额|已支付金额;Contract A|集团公司|甲钢铁贸易公司|1000|1000|0|0;"
+                    + "Contract B|集团公司|乙建材公司|2500|2500|0|0", Shown(Grid(LFrame, "ggPage")));
+            using (GEPSFrame LFrame = Open("MODULE.ZYZZCLTZ"))
+            {
+                // the ledger of 2026/12, then its category 钢材 in the tree
+                TreeView LTree = (TreeView)LFrame.Controls.Find("tvTZTree", true).Single();
+                LTree.SelectedNode = LTree.Nodes[0].Nodes[0];
+                LTree.SelectedNode = LTree.Nodes[0].Nodes[0].Nodes[0];
+                Control LPage = LFrame.Controls.Find("tsDetail", true).Single();
+                Assert.Equal("钢材:材料编码|材料名称|规格型号|单位|期初数量|期初金额;|单据编号|日期|单价|增加数量|增加金额|减少数量|减少金额|结存数量|结存金额;",
+                    LTree.SelectedNode.Text + ":" + Shown(Grid(LPage, "ggMaster")) + "|" + Shown(Grid(LPage, "ggDetail")));
+            }
+        }
+    }
+}

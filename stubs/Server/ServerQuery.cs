@@ -30,6 +30,8 @@ namespace Braletor.GEPS.Server
     {
         public string Name;
         public List<QueryTable> Tables = new List<QueryTable>();
+        /// <summary>Parameters its callers' code sets (Params="A;B"): a mirror page's model has them before it loads.</summary>
+        public List<string> Params = new List<string>();
 
         /// <summary>Reads &lt;Queries&gt;&lt;Query Name&gt;&lt;Table Name Source Filter Fields="A;B"/&gt;...</summary>
         public static Dictionary<string, QueryDefinition> Load(string AFileName)
@@ -38,6 +40,7 @@ namespace Braletor.GEPS.Server
             foreach (XElement LNode in XDocument.Load(AFileName).Root.Elements("Query"))
             {
                 QueryDefinition LQuery = new QueryDefinition { Name = (string)LNode.Attribute("Name") };
+                LQuery.Params.AddRange(((string)LNode.Attribute("Params") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
                 foreach (XElement LTableNode in LNode.Elements("Table"))
                 {
                     QueryTable LTable = new QueryTable();

@@ -79,6 +79,10 @@ namespace Braletor.GEPS.Data
         /// <summary>Fills the mirror again from the bill (OnBeforeReloadMirrorModel, load, OnAfterReloadMirrorModel).</summary>
         public void ReloadMirrorModel()
         {
+            // the parameters the definition names (Params) are there for the page's code to set
+            foreach (string LName in MirrorQuery() == null ? new List<string>() : MirrorQuery().Params)
+                if (smData.Parameters.Find(LName) == null)
+                    smData.Parameters.Add(new GSPDBParam { Code = LName });
             OnBeforeReloadMirrorModel();
             DetachSyncTables();
             if (smData.SourceModel == null)

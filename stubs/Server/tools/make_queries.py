@@ -292,8 +292,9 @@ HAND = OrderedDict([
     ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and ((@CXFilterOrgID is null) or (BZJGID = AsFloat(@CXFilterOrgID))) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
                                           '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
-    ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
-                                ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
+    # (the ledger's pages, GEPSSJHSTZ_CBZMXDetailFrame, find the organisation's cost ledger of the month by its bill's DJLX)
+    ('MODULE.HSTZ.SJ.CBZData', [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
+                                ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
@@ -598,6 +599,10 @@ def km_mirror(t):
 for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
 HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
+# SJHSTZ's page of a cost ledger (GEPSSJHSTZ_CBZMXDetailFrame, one per cost-sheet type: HZMirror.smi, its code sets BillID to
+# the month's cost ledger of its type): the subjects with amounts on that ledger, each with the sum of its lines, as 汇总 of CBZ.
+HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi']]
+PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's callers set in their code (Params)
 # The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
@@ -1006,12 +1011,13 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
               '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
               '     are read as @Name), FilterParam (a parameter whose value is a further filter), Sql (a select over the stored tables\n'
-              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all); a query\'s Params names\n'
+              '     parameters its callers\' code sets (a mirror page\'s model has them before it loads). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
     # A module code loads the module's model, never a query of that name.
     skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
     names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
     for name in names:
-        out.write('  <Query Name=%s>\n' % quoteattr(name))
+        out.write('  <Query Name=%s%s>\n' % (quoteattr(name), ' Params=%s' % quoteattr(PARAMS[name]) if name in PARAMS else ''))
         if name in HAND:
             rows = HAND[name]
         else:

@@ -359,8 +359,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return MasterFrame == null ? null : MasterFrame.GetConfigNode(AName, ARequired);
         }
 
+        /// <summary>A setting of this page's own DetailPage element (by its caption), else of the owner's module settings.</summary>
         public string GetConfigStrVal(string AName, string ADefault = "")
         {
+            IXMLNode LOwn = string.IsNullOrEmpty(Caption) ? null : GetConfigNode("DetailPages/DetailPage[@Caption='" + Caption + "']/" + AName);
+            if (LOwn != null)
+                return LOwn.AsString;
             return MasterFrame == null ? ADefault : MasterFrame.GetConfigStrVal(AName, ADefault);
         }
 

@@ -345,7 +345,7 @@ namespace DevExpress.XtraTab
                     foreach (XtraTabPage LPage in TabPages)
                         if (LPage.PageVisible)
                             LBand = Math.Max(LBand, TextRenderer.MeasureText(LPage.Text ?? "", Font).Width + 16);
-                int LPos = 2;
+                int LPos = 2, LRows = 0;
                 foreach (XtraTabPage LPage in TabPages)
                 {
                     if (!LPage.PageVisible)
@@ -359,11 +359,24 @@ namespace DevExpress.XtraTab
                     }
                     else
                     {
-                        int LY = FHeaderLocation == TabHeaderLocation.Bottom ? LClient.Height - LBand : 0;
-                        LRect = new Rectangle(LPos, LY, TextRenderer.MeasureText(LPage.Text ?? "", Font).Width + 16, LBand);
+                        // a header that does not fit in the width starts a further row
+                        int LWidth = TextRenderer.MeasureText(LPage.Text ?? "", Font).Width + 16;
+                        if (LPos > 2 && LPos + LWidth > LClient.Width)
+                        {
+                            LPos = 2;
+                            LRows++;
+                        }
+                        LRect = new Rectangle(LPos, LRows * LBand, LWidth, LBand);
                         LPos += LRect.Width;
                     }
                     FHeaders.Add(new KeyValuePair<XtraTabPage, Rectangle>(LPage, LRect));
+                }
+                if (!LVertical)
+                {
+                    int LShift = FHeaderLocation == TabHeaderLocation.Bottom ? LClient.Height - (LRows + 1) * LBand : 0;
+                    LBand *= LRows + 1;
+                    for (int i = 0; i < FHeaders.Count; i++)
+                        FHeaders[i] = new KeyValuePair<XtraTabPage, Rectangle>(FHeaders[i].Key, new Rectangle(FHeaders[i].Value.X, FHeaders[i].Value.Y + LShift, FHeaders[i].Value.Width, FHeaders[i].Value.Height));
                 }
                 switch (FHeaderLocation)
                 {

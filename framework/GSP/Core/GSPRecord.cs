@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace Braletor.GSP.Core
 {
@@ -124,20 +125,26 @@ namespace Braletor.GSP.Core
             if (Attached && LModel != null)
                 LModel.Notify(OwnerTable, this);
             if (LEvents)
-                Fill();
+                Fill(AIndex);
         }
 
         /// <summary>Fills each empty field whose schema gives a fill formula, once the formula has a value (after a field
-        /// changed, and when the record goes into its table).</summary>
-        internal void Fill()
+        /// changed, and when the record goes into its table, AChanged -1). An amount (a float field) follows its formula:
+        /// it is computed again when a field of the row the formula names changes.</summary>
+        internal void Fill(int AChanged)
         {
             for (int LIndex = 0; LIndex < Schemas.Count; LIndex++)
-                if (!string.IsNullOrEmpty(Schemas.At(LIndex).FillExpr) && GetData(LIndex) == null)
+            {
+                string LExpr = Schemas.At(LIndex).FillExpr;
+                bool LFollow = !string.IsNullOrEmpty(LExpr) && AChanged >= 0 && Schemas.At(LIndex).DataType == TGSPDataType.dtFloat
+                    && Regex.IsMatch(LExpr, @"(?<![\w.])" + Regex.Escape(Schemas.At(AChanged).FieldName) + @"(?!\w)", RegexOptions.IgnoreCase);
+                if (!string.IsNullOrEmpty(LExpr) && (GetData(LIndex) == null || LFollow))
                 {
-                    object LValue = GSPValue.ToStored(GSPExprEngine.Evaluate(Schemas.At(LIndex).FillExpr, new GSPExprContext(this, null, OwnerTable.Model)), Schemas.At(LIndex).DataType);
-                    if (LValue != null)
+                    object LValue = GSPValue.ToStored(GSPExprEngine.Evaluate(LExpr, new GSPExprContext(this, null, OwnerTable.Model)), Schemas.At(LIndex).DataType);
+                    if (LValue != null || LFollow)
                         SetFieldValue(LIndex, LValue, false);
                 }
+            }
         }
 
         public IGSPField this[int AIndex] { get { return new GSPMemField(this, AIndex); } }

@@ -325,7 +325,7 @@ namespace Braletor.GSP.Core
                 }
             }
             if (Firing)
-                LRecord.Fill();
+                LRecord.Fill(-1);
             Notify(LRecord);
         }
 

@@ -1,0 +1,57 @@
+using System.Linq;
+using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Issue 53: JDJH's second plan, amounts filled from a formula, JXZHJCZG's 新增.</summary>
+    [Collection("Server")]
+    public class PlansFormulasTests : OwnServerTests
+    {
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        /// <summary>ZLJXJSD's 加班明细: an amount (JE = JSGZL * JSDJ) follows its quantity typed again; src's 租赁汇总明细
+        /// sums it after a restart.</summary>
+        [Fact]
+        public void LeaseSettlementAmountFollowsItsQuantity()
+        {
+            ChangeList LContract = new ChangeList();
+            LContract.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 9500 }, { "JSJB", true } });
+            GEPSServiceAgent.Server.Save(LContract);
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LFrame.NewBill().SetAsInteger("ZLHTID", 9500);
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("加班明细");
+                LPage.Active();
+                foreach (string[] LRow in new[] { new[] { "31", "50", "20" }, new[] { "4", "10", "6" } })
+                {
+                    LPage.acAdd.Execute();
+                    int LIndex = LPage.ggBillDetail.RowCount - 1;
+                    Assert.True(LPage.ggBillDetail.SetCellText(5, LIndex, LRow[0]));
+                    Assert.True(LPage.ggBillDetail.SetCellText(6, LIndex, LRow[1]));
+                    Assert.True(LPage.ggBillDetail.SetCellText(5, LIndex, LRow[2]));
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                IGSPTable LHZ = ((Braletor.GSP.WinForm.GSPTempTable)LPage.GetType().GetField("tblHZSQL", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage)).TableIntf;
+                Assert.Equal(1060.0, LHZ[0].GetAsFloat("ZLF"));
+            }
+        }
+    }
+}

@@ -120,8 +120,9 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
-# (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code
-NAMES = {'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
+# (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code; GCZLJL's
+# class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)
+NAMES = {'MODULE.GCZLJL': '过程资料', 'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
          'MODULE.GYSPJ': '供应商评价', 'MODULE.GEPSFBGYSPJ': '分包商评价', 'MODULE.HZDW': '合作单位'}
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
@@ -182,7 +183,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
-    name = NAMES.get(code, name) if name in ('单据', code[7:]) else name
+    name = NAMES.get(code, name) if name in ('单据', code[7:]) or name.startswith('模板类') else name
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)

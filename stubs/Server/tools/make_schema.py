@@ -525,6 +525,7 @@ EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FB
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
+FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}

@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.GCZLJL;
+using Braletor.GEPS.Business.Modules.JGZLZJ;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Components;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+using GSPAction = Braletor.GSP.WinForm.Actions.Action;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Process documents picked into a completion volume, and the wage page's Excel round trip (issue 54), made
+    /// through the screens and read back after starting again.</summary>
+    [Collection("Server")]
+    public class DocumentsWagesTests : OwnServerTests
+    {
+        private static GSPAction ActionOf(Control AFrame, string AName)
+        {
+            return GSP.WinForm.GSPComponent.OwnedBy(AFrame).OfType<GSPAction>().First(a => a.Name == AName);
+        }
+
+        /// <summary>GCZLJL: two catalogue rows added on 资料分类 as standard forms, three documents under them; after a
+        /// restart JGZLZJ's 选择过程资料分类 offers both forms and copies them into the volume (src copies rows of kind LX
+        /// not 0, the forms).</summary>
+        [Fact]
+        public void ProcessRecordFormsMadeOnTheScreenArePickedIntoAVolume()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("JG_DBGF_FLZL").Inserts.AddRange(new[] { new ServerRow { { "DBGFFLZLID", 701 }, { "MC", "开工报告" } },
+                new ServerRow { { "DBGFFLZLID", 702 }, { "MC", "施工日志" } } });
+            LRows.Table("JG_DBGF_ZJML").Inserts.Add(new ServerRow { { "ZJMLID", 704 }, { "MC", "表单目录" }, { "JMPZ", "<GridSetting/>" } });
+            GEPSServiceAgent.Server.Save(LRows);
+            GEPSBillFrame LRecord = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCZLJL", new GEPSModuleContext(3));
+            try
+            {
+                ActionOf(LRecord, "acNew").Execute();
+                LRecord.CurrentBill.DataRecord.SetAsInteger("DWGCID", 1);
+                GEPSGCZLJL_ZLMLDetailFrame LCatalogue = GEPSDetailFrame.FramesOf(LRecord).OfType<GEPSGCZLJL_ZLMLDetailFrame>().Single();
+                LCatalogue.Active();
+                foreach (int LForm in new[] { 701, 702 })
+                {
+                    ActionOf(LCatalogue, "acAdd").Execute();
+                    LCatalogue.CurrentFLRecord.SetAsInteger("DBGFFLZLID", LForm);
+                    LCatalogue.CurrentFLRecord.SetAsInteger("ZJMLID", 704);
+                    GEPSGCZLJL_GCZLDetailFrame LDocuments = GEPSDetailFrame.FramesOf(LRecord).OfType<GEPSGCZLJL_GCZLDetailFrame>().Single();
+                    for (int i = LForm == 701 ? 2 : 1; i > 0; i--)
+                    {
+                        LDocuments.acAdd.Execute();
+                        LDocuments.dsBillDetail.CurrentRecord.SetAsString("MC", LForm + "-" + i);
+                    }
+                }
+                LRecord.LogCommand();
+                Assert.True(LRecord.Save(null));
+            }
+            finally
+            {
+                LRecord.Dispose();
+            }
+            Restart();
+            IGSPRecord LProcess = GEPSServiceAgent.LoadTable(new GSPMemModel(), "GCZLJL", null, null)[0];
+            GEPSJGZLZJFrame.CreateJGZLZJ(LProcess, new GEPSModuleContext(3));
+            GEPSJGZLZJFrame LVolume = (GEPSJGZLZJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGZLZJ", new GEPSModuleContext(3));
+            string LOffered = "";
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LData = ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).tblData.TableIntf;
+                LOffered = string.Join(",", Enumerable.Range(0, LData.RecordCount).Select(i => LData[i].GetAsString("MC")));
+                for (int i = 0; i < LData.RecordCount; i++)
+                    LData[i].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                ActionOf(LVolume, "acSwitch").Execute();
+                ActionOf(GEPSDetailFrame.FramesOf(LVolume).OfType<GEPSJGZLZJDetailFrame>().Single(), "acAdd").Execute();
+                GEPSJGZLZJMLDetailFrame LVolumeCatalogue = GEPSDetailFrame.FramesOf(LVolume).OfType<GEPSJGZLZJMLDetailFrame>().Single();
+                ActionOf(LVolumeCatalogue, "acSelectGCZL").Execute();
+                Assert.Equal("开工报告,施工日志", LOffered);
+                Assert.Equal("开工报告;施工日志", string.Join(";", LVolume.BizModel.TableByName("JG_ZLZJ_ML", "").CreateRecordList("", null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("ZLTM"))));
+                Assert.Equal(3, LVolume.BizModel.TableByName("JG_ZLZJ_ZL", "").RecordCount);
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                LVolume.Dispose();
+            }
+        }
+    }
+}

@@ -1,4 +1,5 @@
 using System.Linq;
+using Braletor.GEPS.Business.Modules.JXZHJCZG;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -51,6 +52,32 @@ namespace Braletor.GEPS.Tests
                 object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
                 IGSPTable LHZ = ((Braletor.GSP.WinForm.GSPTempTable)LPage.GetType().GetField("tblHZSQL", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage)).TableIntf;
                 Assert.Equal(1060.0, LHZ[0].GetAsFloat("ZLF"));
+            }
+        }
+
+        /// <summary>JXZHJCZG: a bill made by 新增 has its document row, so typing 名称 runs src's DoAfterUpdateMC (the
+        /// header's name onto the row); both bills' names read back after a restart.</summary>
+        [Fact]
+        public void InspectionFixNewBillTakesItsName()
+        {
+            using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                foreach (string LName in new[] { "Crane fix", "Hoist fix" })
+                {
+                    LFrame.acNew.Execute();
+                    LFrame.grgBillInfo.ReBind(true, true);
+                    Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, LName));
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            Restart();
+            using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                IGSPTable LBills = LFrame.BizModel.TableByName("ZDYDJ"), LRows = LFrame.BizModel.TableByName("DJ_FJ");
+                Assert.Equal("Crane fix;Hoist fix", string.Join(";", Enumerable.Range(0, LBills.RecordCount).Select(i => LBills[i].GetAsString("MC")).OrderBy(t => t)));
+                Assert.Equal("Crane fix;Hoist fix", string.Join(";", Enumerable.Range(0, LBills.RecordCount)
+                    .Select(i => LRows.Locate("DJID", LBills[i].GetAsInteger("DJID")).GetAsString("MC")).OrderBy(t => t)));
             }
         }
     }

@@ -170,11 +170,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         #region Adding and changing attachments
 
-        /// <summary>A custom document bill is made by adding its document (新建一条检查项记录): without a current bill, a new one.</summary>
-        private void NewDocumentBill()
+        /// <summary>A custom document bill is made by adding its document (新建一条检查项记录): without a current bill, a new one,
+        /// which comes with its document row (GEPSZDYWDDJFrame.OnNew); true when it did.</summary>
+        private bool NewDocumentBill()
         {
-            if (BillFrame is GEPSZDYWDDJFrame && CurrentBill.IsEmpty)
-                BillFrame.NewBill();
+            return BillFrame is GEPSZDYWDDJFrame && CurrentBill.IsEmpty && BillFrame.NewBill() != null;
         }
 
         /// <summary>Adds an attachment row for the file AFileName to the current bill; returns the row.</summary>
@@ -183,8 +183,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             IGSPRecord LFile;
             if (!FileService.AddFile(AFileName, out LFile))
                 return null;
-            NewDocumentBill();
-            acAdd.Execute();
+            if (!NewDocumentBill())
+                acAdd.Execute();
             IGSPRecord LRow = dsBillDetail.CurrentRecord;
             LRow.SetAsString("MC", Path.GetFileNameWithoutExtension(AFileName));
             LRow.SetAsInteger("FileID", LFile.ID);
@@ -204,8 +204,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>Adds an attachment row without a file (acAddEmpty).</summary>
         public void OnAdd()
         {
-            NewDocumentBill();
-            acAdd.Execute();
+            if (!NewDocumentBill())
+                acAdd.Execute();
             LogCommand();
             Added?.Invoke(this, EventArgs.Empty);
         }

@@ -20,6 +20,16 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             return CurrentBill.IsEmpty ? CanAdd() : base.CanModify();
         }
 
+        /// <summary>A bill made by 新增 gets its document row, as one made by adding its document (GEPSDJFJDetailFrame.OnAdd):
+        /// src's bills (JXZHJCZG's 名称) write onto the page's current row.</summary>
+        protected override void OnNew()
+        {
+            base.OnNew();
+            GEPSDJFJDetailFrame LPage = FJDetailFrame as GEPSDJFJDetailFrame;
+            if (LPage != null)
+                LPage.acAdd.Execute();
+        }
+
         /// <summary>The attachment page's 从磁盘增加 (an item of its add menu) adds when the menu may (src gives the menu, e.g.
         /// JXZXJC's 增加检查项, its rule).</summary>
         protected override void OnInitialize()

@@ -756,6 +756,8 @@ for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYS
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
+# the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them
+refs[('FGFZFMXBT', 'SZJHID')] = None
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
@@ -899,7 +901,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             if f == parent:
                 ref = name
             elif f.upper() not in (key.upper(), 'ID'):
-                ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
+                ref = refs[(name.upper(), f.upper())] if (name.upper(), f.upper()) in refs else ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''

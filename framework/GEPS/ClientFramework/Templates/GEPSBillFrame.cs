@@ -566,8 +566,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
         }
 
-        /// <summary>The lines of the bills ARecords: rows of the module's detail tables that refer to a bill (by its key,
-        /// BillID or a field referring to the bill table), and rows of them that refer to such a line, lines first.</summary>
+        /// <summary>The lines of the bills ARecords: rows of the module's detail tables that refer to a bill (by BillID or
+        /// a field referring to the bill table; not a field that only bears the bill key's name, as the fund plan's payment
+        /// types' SZJHID, the plan shown), and rows of them that refer to such a line, lines first.</summary>
         private List<IGSPRecord> BillLines(IGSPRecordList ARecords)
         {
             List<IGSPRecord> LRows = new List<IGSPRecord>();
@@ -583,7 +584,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     List<string> LFields = new List<string>();
                     foreach (IGSPFieldSchema LField in LTable.TableSchema.FieldSchemas)
                         if (LField is IGSPForeignKeyFieldSchema && string.Equals(((IGSPForeignKeyFieldSchema)LField).MasterTableName, LRows[i].Table.Name, StringComparison.OrdinalIgnoreCase)
-                            || i < ARecords.Count && (LField.FieldName == "BillID" || LField.FieldName == LRows[i].Table.TableSchema.PrimaryKey))
+                            || i < ARecords.Count && LField.FieldName == "BillID")
                             LFields.Add(LField.FieldName);
                     for (int j = 0; j < LTable.RecordCount && LFields.Count > 0; j++)
                         if (!LRows.Contains(LTable[j]) && LFields.Exists(f => !LTable[j].GetIsNull(f) && LTable[j].GetAsInteger(f) == LRows[i].ID))
@@ -783,10 +784,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 || !GSPExprEngine.EvaluateBool(ReadonlyExpr, new GSPScopeContext(this, CurrentBill.DataRecord, null)));
         }
 
-        /// <summary>The current bill may be edited.</summary>
+        /// <summary>The current bill may be edited (not while its delete is saved: the list may show no bill then).</summary>
         public override bool CanModify()
         {
-            return CanModuleModify() && CurrentBill.CanModify;
+            return !FDeleting && CanModuleModify() && CurrentBill.CanModify;
         }
 
         public override bool CanAdd()

@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD CL_CLZD CL_SHFJFZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines, their materials and surcharges (names); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD CL_DYD_XYMX CL_DYD',  # the materials and categories the summary groups by; the substitutions 查看代用单 lists

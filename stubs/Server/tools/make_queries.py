@@ -457,15 +457,18 @@ HAND = OrderedDict([
     # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
                              'where not IsNull(~DJID.JSBZ, False)', None)]),
-    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement
-    # has taken; a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
+    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement,
+    # no statement (SHDZD) has taken and not settled by SHJSD (DJ.JSBZ); a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
     # with the surcharge's subject); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
     ('EDITOR.SHDBJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ from CL_SHXP '
-                            'where not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
-    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement has taken and not yet
-    # settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement), with their surcharges
+                            'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
+                            'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
+    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement and no audited settlement
+    # (SHDBJSD) has taken and not yet settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement),
+    # with their surcharges
     ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
-                          'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist', None),
+                          'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
+                          'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None),
                          ('CL_SHXP_SHFJF', None, None, None)]),
     ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
                              'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
@@ -853,6 +856,13 @@ HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX
                                                      for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
 TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+# The surcharges' cost subject links (MODULE.SPHNTFJFZDCBKMGJ, ConcreteSurchargeCostMappingFrame): each surcharge with the
+# module's organisation's own link (SHFJFZDCBKMGJ, BZJGID) as its subject and remark, as SHJSD reads it (Module.SHFJF.
+# SyncFJFCBKM); shown, never saved: src's HandlKMGJ and DoAfterUpdateBZ write the link rows.
+_KMGJ = "SHFJFZDCBKMGJ.%s[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max as %s"
+HAND['MODULE.SPHNTFJFZDCBKMGJ'] = [('CL_SHFJFZD', 'CL_SHFJFZD', 'select SHFJFID, BM, MC, %s, %s from CL_SHFJFZD' % (_KMGJ % ('CBKMID', 'CBKMID'), _KMGJ % ('BZ', 'KMGJBZ')), None),
+                                   ('SHFJFZDCBKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None), ('Org', None, None, None)]
+TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

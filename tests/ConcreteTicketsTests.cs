@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Common;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Concrete tickets (MODULE.SHXP) and what takes them: the surcharges' cost subject links of an organisation,
+    /// a ticket's amounts, and the pickers of the statement (SHDZD) and the settlements (SHJSD, SHDBJSD).</summary>
+    [Collection("Server")]
+    public class ConcreteTicketsTests : OwnServerTests
+    {
+        private readonly List<Control> FOpened = new List<Control>();
+
+        private GEPSFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+            FOpened.Add(LFrame);
+            return LFrame;
+        }
+
+        private new void Restart()
+        {
+            FOpened.ForEach(f => f.Dispose());
+            FOpened.Clear();
+            base.Restart();
+        }
+
+        private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
+        {
+            T LPage = GEPSDetailFrame.FramesOf(AFrame).OfType<T>().Single();
+            LPage.Active();
+            return LPage;
+        }
+
+        /// <summary>Runs the page's 选择单据 (acSelectBill); its picker's offered IDs come back, those of AIDs are picked (OK).</summary>
+        private static int[] Pick(Control APage, params int[] AIDs)
+        {
+            int[] LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = LPick.GetSourceRecords().Select(r => r.ID).OrderBy(i => i).ToArray();
+                foreach (int LID in AIDs)
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
+                    LPick.acMoveIn.Execute();
+                }
+                if (AIDs.Length > 0)
+                    LEditor.Ok();
+                else
+                    LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(APage).OfType<GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                LAction.Update();
+                LAction.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LOffered;
+        }
+
+        private static string Rows(IGSPTable ATable, string AFields, string AFilter = "")
+        {
+            return string.Join(",", ATable.CreateRecordList(AFilter, null).Cast<IGSPRecord>()
+                .Select(r => string.Join(" ", AFields.Split(' ').Select(f => r.EvalExpr(f).AsString))).OrderBy(x => x));
+        }
+
+        /// <summary>admin's surcharge dictionary (MODULE.SPHNTFJFZD): 泵送费 and 超时费, both on the group's subject 材料费 (61).</summary>
+        private int[] Surcharges()
+        {
+            GEPSModuleGridFrame LFrame = (GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZD", 1);
+            foreach (string LName in new[] { "泵送费", "超时费" })
+            {
+                LFrame.c1CommandInsert.PerformClick();
+                LFrame.dsData.SetAsString("BM", LName == "泵送费" ? "01" : "02");
+                LFrame.dsData.SetAsString("MC", LName);
+                LFrame.dsData.SetAsInteger("CBKMID", 61);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            return new[] { "泵送费", "超时费" }.Select(n => LFrame.tblData.TableIntf.LocateEx("MC = '" + n + "'", 0).ID).ToArray();
+        }
+
+        /// <summary>xm's concrete supply contract (MODULE.SHGYHT): 普通硅酸盐水泥 at 300 and the given surcharges at their prices
+        /// (ASurcharges: surcharge ID, price); then a ticket (MODULE.SHXP) for each quantity on that line with each surcharge line,
+        /// dated 2026-12-05 (src's DoSyncDJ prices them); the tickets' IDs.</summary>
+        private int[] Tickets(double[] AQuantities, params double[] ASurcharges)
+        {
+            GEPSBillFrame LContract = (GEPSBillFrame)Open("MODULE.SHGYHT");
+            GEPSBillCLDetailFrame[] LPages = LContract.DetailFrames.OfType<GEPSBillCLDetailFrame>().ToArray();
+            LContract.NewBill();
+            LPages[0].Active();
+            LPages[0].acAdd.Execute();
+            LPages[0].dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
+            LPages[0].dsBillDetail.CurrentRecord.SetAsFloat("HTDJ", 300);
+            int LLine = LPages[0].dsBillDetail.CurrentRecord.ID;
+            List<int> LFJF = new List<int>();
+            LPages[1].Active();
+            for (int i = 0; i < ASurcharges.Length; i += 2)
+            {
+                LPages[1].acAdd.Execute();
+                LPages[1].dsBillDetail.CurrentRecord.SetAsInteger("SHFJFID", (int)ASurcharges[i]);
+                LPages[1].dsBillDetail.CurrentRecord.SetAsFloat("HTDJ", ASurcharges[i + 1]);
+                LFJF.Add(LPages[1].dsBillDetail.CurrentRecord.ID);
+            }
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LTickets = (GEPSBillFrame)Open("MODULE.SHXP");
+            IGSPTable LTicketFJF = LTickets.BizModel.TableByName("CL_SHXP_SHFJF");
+            int[] LIDs = new int[AQuantities.Length];
+            for (int i = 0; i < AQuantities.Length; i++)
+            {
+                IGSPRecord LBill = LTickets.NewBill();
+                LBill.SetAsInteger("SHHTMXID", LLine);
+                foreach (int LID in LFJF)
+                {
+                    IGSPRecord LRow = LTicketFJF.NewRecord();
+                    LRow.SetAsInteger("SHXPID", LBill.ID);
+                    LRow.SetAsInteger("SHHTFJFID", LID);
+                    LTicketFJF.Append(LRow);
+                }
+                LBill.SetAsFloat("SL", AQuantities[i]);
+                LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 5).ToOADate());
+                LIDs[i] = LBill.ID;
+                LTickets.LogCommand();
+                Assert.True(LTickets.Save(null));
+            }
+            return LIDs;
+        }
+
+        /// <summary>Each picker offers the tickets its bill can still take: a ticket on a statement (SHDZD), one settled by
+        /// SHJSD and one an audited settlement (SHDBJSD) took are offered by none of the others.</summary>
+        [Fact]
+        public void EachTicketPickerOffersWhatNoOtherBillTook()
+        {
+            int[] LTickets = Tickets(new[] { 8.0, 4.0, 12.0, 5.0 });
+            Restart();
+            GEPSBillFrame LStatement = (GEPSBillFrame)Open("MODULE.SHDZD");
+            GEPSDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LStatement);
+            LStatement.NewBill();
+            Assert.Equal(LTickets, Pick(LPage, LTickets[0]));
+            LStatement.LogCommand();
+            Assert.True(LStatement.Save(null));
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
+            LSettlement.NewBill();
+            Assert.Equal(LTickets.Skip(1), Pick(LPage, LTickets[1]));
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            GEPSBillFrame LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD");
+            LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited);
+            LAudited.NewBill();
+            Assert.Equal(LTickets.Skip(2), Pick(LPage, LTickets[2]));
+            LAudited.LogCommand();
+            Assert.True(LAudited.Save(null));
+            Restart();
+            LStatement = (GEPSBillFrame)Open("MODULE.SHDZD");
+            LStatement.NewBill();
+            Assert.Equal(LTickets.Skip(3), Pick(Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LStatement)));
+            LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD");
+            LAudited.NewBill();
+            Assert.Equal(LTickets.Skip(3), Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited)));
+        }
+
+        [Fact]
+        public void SurchargeLinksAreTheOrganisationsOwnAndTheSettlementTakesThem()
+        {
+            int[] LSurcharges = Surcharges();
+            // xm's links (ConcreteSurchargeCostMappingFrame): none yet, though the group's dictionary names 61
+            GEPSModuleGridFrame LLinks = (GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZDCBKMGJ");
+            Assert.Equal(",", Rows(LLinks.tblData.TableIntf, "CBKMID"));
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[0]).SetAsInteger("CBKMID", 63);
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[1]).SetAsInteger("CBKMID", 62);
+            LLinks.LogCommand();
+            Assert.True(LLinks.Save(null));
+            Restart();
+            LLinks = (GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZDCBKMGJ");
+            Assert.Equal("泵送费 机械使用费,超时费 人工费", Rows(LLinks.tblData.TableIntf, "MC ~CBKMID.MC"));
+            Assert.Equal("泵送费 材料费,超时费 材料费", Rows(((GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZDCBKMGJ", 1)).tblData.TableIntf, "MC ~CBKMID.MC"));
+
+            // SHJSD (xm): a surcharge row takes the organisation's link (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMIDAfterInsertBill)
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
+            int LBill = LSettlement.NewBill().ID;
+            IGSPTable LFJF = LSettlement.BizModel.TableByName("CL_SHJSD_SHFJF");
+            foreach (int LID in LSurcharges)
+            {
+                IGSPRecord LRow = LFJF.NewRecord();
+                LRow.SetAsInteger("SHJSDID", LBill);
+                LRow.SetAsInteger("SHFJFID", LID);
+                LFJF.Append(LRow);
+            }
+            Assert.Equal("泵送费 63,超时费 62", Rows(LFJF, "~SHFJFID.MC CBKMID"));
+        }
+    }
+}

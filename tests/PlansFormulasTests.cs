@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.JD;
 using Braletor.GEPS.Business.Modules.JXZHJCZG;
 using Braletor.GEPS.Business.Modules.JXZLJSD;
 using Braletor.GEPS.ClientFramework;
@@ -79,6 +81,34 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("Crane fix;Hoist fix", string.Join(";", Enumerable.Range(0, LBills.RecordCount)
                     .Select(i => LRows.Locate("DJID", LBills[i].GetAsInteger("DJID")).GetAsString("MC")).OrderBy(t => t)));
             }
+        }
+        /// <summary>JDJH: after a plan with tasks was shown, 新增 then 增加 (src's GEPSJDDetailFrame) gives the new plan's
+        /// tasks their outline codes 1, 2 as the first plan's, read back after a restart.</summary>
+        [Fact]
+        public void SecondScheduleGetsItsOutlineCodes()
+        {
+            for (int p = 0; p < 2; p++)
+            {
+                Restart();
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JDJH"))
+                {
+                    GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+                    LPage.Active();
+                    Application.DoEvents();
+                    LFrame.acNew.Execute();
+                    Application.DoEvents();
+                    foreach (string LName in new[] { "Dig", "Pour" })
+                    {
+                        LPage.acAdd.Execute();
+                        LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName + p);
+                    }
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            Restart();
+            IGSPTable LTasks = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null);
+            Assert.Equal("Dig0 1 1;Dig1 1 1;Pour0 2 2;Pour1 2 2", string.Join(";", Enumerable.Range(0, LTasks.RecordCount)
+                .Select(i => LTasks[i].GetAsString("MC") + " " + LTasks[i].GetAsString("DGH") + " " + LTasks[i].GetAsString("BSH")).OrderBy(t => t)));
         }
     }
 }

@@ -252,12 +252,15 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnDetachTriggers();
         }
 
-        /// <summary>Shows the new bill's rows.</summary>
+        /// <summary>Shows the new bill's rows: the grid binds them again (its AfterReBind, on which src's pages follow the
+        /// rows, e.g. JDJH's Gantt).</summary>
         protected internal override void OnBillChanged(IGSPRecord ARecord)
         {
             base.OnBillChanged(ARecord);
             vwBillDetail.Rebuild();
             dsBillDetail.Rebuild();
+            if (ggBillDetail.Actived)
+                ggBillDetail.ReBind(false, true);
         }
 
         /// <summary>Before a row goes into the detail table (any bill's); ACanInsert false refuses it.</summary>

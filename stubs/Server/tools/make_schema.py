@@ -285,7 +285,12 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
+    # and what its 材料汇总 sums (GEPSCLKFPDD_CLHZMXDetailFrame.GetCLHZSQL; formulas in FORMULAS)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string '
+                 'PDDID:int:CL_PDD BZZMSL:float ZMJE:float BZSJSL:float SJJE:float BZYKSL:float YKJE:float',
+    # the count's 材料汇总 rows (a material's sums, the columns of GetCLHZSQL; the table is the client's only)
+    'CLHZ': 'CLLBID:int:CL_CLLBZD CLBM CLMC GGXH CZ JLDW BZZMSL:float BZZMDJ:float ZMJE:float BZSJSL:float BZSJDJ:float SJJE:float '
+            'BZYKSL:float YKJE:float',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet (one machine a month): its page shows the bill's row as three lines, 台班 (TB), 备注 (BZ) and 完好
@@ -456,6 +461,11 @@ CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'ZJ_SZ
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a count row's bill, its book and counted quantities in the base unit (HSXS: a unit's base units), amounts and
+            # the surplus (counted less book) that the count's 材料汇总 sums by material
+            'CL_PDD_MX': {'PDDID': 'BillID', 'BZZMSL': 'ZMSL * IsNull(~DWHSID.HSXS, 1)', 'ZMJE': 'ZMSL * ZMDJ',
+                          'BZSJSL': 'SJSL * IsNull(~DWHSID.HSXS, 1)', 'SJJE': 'SJSL * SJDJ',
+                          'BZYKSL': '(SJSL - ZMSL) * IsNull(~DWHSID.HSXS, 1)', 'YKJE': 'SJSL * SJDJ - ZMSL * ZMDJ'},
             # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
             # save check "进出场日期不允许重叠" refuses a row that is not)
             'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '

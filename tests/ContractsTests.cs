@@ -179,9 +179,10 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Done(LFrame);
             LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBJS");
-            LParam.SetAsFloat("TJRQ", new DateTime(2026, 11, 30).ToOADate());
+            DateTime LMonthEnd = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(1).AddDays(-1);  // the statistics' month
+            LParam.SetAsFloat("TJRQ", LMonthEnd.ToOADate());
             Assert.NotNull(LFrame.NewYSTJBill(LParam));
-            Assert.Equal(new DateTime(2026, 11, 30).ToOADate(), LFrame.TJZQ);
+            Assert.Equal(LMonthEnd.ToOADate(), LFrame.TJZQ);
             AddMaterialRow(LFrame, "FB_JS_CLHSDJMX", 10, 6);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
@@ -212,7 +213,7 @@ namespace Braletor.GEPS.Tests
                 .Invoke(LTZD, new object[] { LSettlements, null });
             Assert.Equal(LSettlements[0].GetAsInteger("DJID"), LTZD.CurrentBill.DataRecord.GetAsInteger("JSDJID"));
             // its lines: the output statistics' material booked up to the notice's date reversed, the settlement's booked
-            Assert.Equal(DateTime.Today.ToOADate(), LTZD.CurrentBill.DataRecord.GetAsFloat("JSRQ"));
+            Assert.Equal(LMonthEnd.ToOADate(), LTZD.CurrentBill.DataRecord.GetAsFloat("JSRQ"));  // its settlement's date
             IGSPRecordList LLines = LTZD.BizModel.TableByName("CB_JSTZD_MX", "").CreateRecordList("BillID = " + LTZD.CurrentBill.DataRecord.ID);
             Assert.Equal(new[] { -50.0, 60.0 }, LLines.Cast<IGSPRecord>().Select(r => r.GetAsFloat("TZJE")).OrderBy(v => v));
             Assert.Equal(2, LTZD.BizModel.TableByName("DJJZMX", "").CreateRecordList("JZDJID = " + LTZD.CurrentBill.DJID).Count);

@@ -5,6 +5,10 @@ using Braletor.GEPS.Business.Modules.CLKFPDD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
@@ -21,6 +25,12 @@ namespace Braletor.GEPS.Tests
         {
             return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
                 Enumerable.Range(0, AGrid.RowCount).Select(r => string.Join("|", Enumerable.Range(0, AGrid.ColumnCount).Select(c => AGrid.GetCellText(c, r)))));
+        }
+
+        private static void Press(Control AControl, Keys AKey)
+        {
+            Message LMessage = Message.Create(AControl.Handle, 0x100, (IntPtr)(int)AKey, IntPtr.Zero); // WM_KEYDOWN
+            AControl.PreProcessMessage(ref LMessage);
         }
 
         private static GEPSBillFrame OpenSummary()
@@ -67,6 +77,91 @@ namespace Braletor.GEPS.Tests
                 LSum.DoSumCL();
                 Assert.Equal("材料编码|材料名称|规格型号|单位|账面数量|账面单价|账面金额|实盘数量|实盘单价|实盘金额|盈亏数量|盈亏金额;"
                     + "0101|螺纹钢|HRB400 Φ20|吨|15|4033|60500|15|4040|60600|0|100;0102|圆钢|HPB300 Φ8|吨|20|450|9000|20|450|9000|0|0", Shown(LSum.ggBillDetail));
+            }
+        }
+
+        [Fact]
+        public void NoticeTakesItsSettlementsDate()
+        {
+            // Two subcontract settlements, of 2026-12-05 and 2026-11-20: 新增 picks both; after starting again each
+            // notice's 结算日期 is its settlement's.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9611 }, { "DJLX", "LWFBJS" }, { "DJBH", "JS-1" } },
+                new ServerRow { { "DJID", 9612 }, { "DJLX", "LWFBJS" }, { "DJBH", "JS-2" } } });
+            LData.Table("FB_JS").Inserts.AddRange(new[] { new ServerRow { { "JSID", 9610 }, { "DJID", 9611 }, { "JSRQ", new DateTime(2026, 12, 5).ToOADate() } },
+                new ServerRow { { "JSID", 9613 }, { "DJID", 9612 }, { "JSRQ", new DateTime(2026, 11, 20).ToOADate() } } });
+            GEPSServiceAgent.Server.Save(LData);
+            EventHandler LShown = (s, e) =>
+            {
+                var LEditor = (GEPSEditor)s;
+                var LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                foreach (int LID in new[] { 9611, 9612 })
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.Locate("DJID", LID);
+                    LPick.acMoveIn.Execute();
+                }
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3)))
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewTZD").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+
+            Restart();
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3)))
+                Assert.Equal("9611:2026-12-05;9612:2026-11-20", string.Join(";", LFrame.tblBillList.TableIntf.CreateRecordList("").Cast<IGSPRecord>()
+                    .OrderBy(r => r.GetAsInteger("JSDJID")).Select(r => r.GetAsInteger("JSDJID") + ":" + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd"))));
+        }
+
+        [Fact]
+        public void NoticeLinesPickTheirSubjectByName()
+        {
+            // A notice's two lines of object 5 (调整明细): 成本科目 offers the subjects by name; 人工费 and 机械使用费 are
+            // picked and shown by name after starting again.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9621 }, { "DJLX", "JSTZD" }, { "ModuleCode", "MODULE.JSTZD" }, { "BZJGID", 3 } });
+            LData.Table("CB_JSTZD").Inserts.Add(new ServerRow { { "JSTID", 9620 }, { "DJID", 9621 } });
+            LData.Table("CB_JSTZD_MX").Inserts.AddRange(new[] { new ServerRow { { "JSTZDMXID", 9622 }, { "BillID", 9620 }, { "HSDXID", 5 }, { "TZJE", 100.0 } },
+                new ServerRow { { "JSTZDMXID", 9623 }, { "BillID", 9620 }, { "HSDXID", 5 }, { "TZJE", 200.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            for (int LRun = 0; LRun < 2; LRun++)
+            {
+                if (LRun == 1)
+                    Restart();
+                using (var LForm = new Form { Width = 1000, Height = 700 })
+                {
+                    var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3));
+                    LFrame.Dock = DockStyle.Fill;
+                    LForm.Controls.Add(LFrame);
+                    LForm.Show();
+                    LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9620);
+                    var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.JSTZD.GEPSJSTZDWithHSDXDetailFrame>().Single();
+                    LPage.Active();
+                    GSPDBGrid LGrid = LPage.ggBillDetail;
+                    if (LRun == 1)
+                    {
+                        Assert.Equal("成本科目|单位|发生数量|发生金额|结算数量|结算金额|调整数量|调整金额;人工费|||||||100;机械使用费|||||||200", Shown(LGrid));
+                        break;
+                    }
+                    foreach (string LName in new[] { "人工费", "机械使用费" })
+                    {
+                        int LRow = LName == "人工费" ? 0 : 1;
+                        LGrid.CurrentCell = LGrid[0, LRow];
+                        Assert.True(LGrid.BeginEdit(true), "edit");
+                        int LIndex = LGrid.GetDropDownItems(0, LRow).FindIndex(i => i.Key == LName);
+                        for (int i = 0; i <= LIndex; i++)
+                            Press(LGrid.EditingControl, Keys.Down);
+                        Press(LGrid.EditingControl, Keys.Enter);
+                    }
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
             }
         }
     }

@@ -581,8 +581,9 @@ JSTZ_NEW = [('CBMX', None, ' union all '.join(
             ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
 for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
     HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
-    # the notice's tables; its page's accounting objects (HSDX: each object, and a row for lines with none), shown, never saved
-    HAND['MODULE.' + _m] = [(t, None, None, None) for t in 'CB_JSTZD CB_JSTZD_MX DJJZMX CB_HSDX CB_CBKMZD HT DJ Org'.split()] + [
+    # the notice's tables (and the settlements, whose date a notice takes); its page's accounting objects (HSDX: each
+    # object, and a row for lines with none), shown, never saved
+    HAND['MODULE.' + _m] = [(t, None, None, None) for t in 'CB_JSTZD CB_JSTZD_MX DJJZMX CB_HSDX CB_CBKMZD HT DJ Org FB_JS FB_YJS'.split()] + [
         ('HSDX', None, "select HSDXID as ID, HSDXID, IsNull(~HTID.MC, ~CBKMID.MC) as MC from CB_HSDX union all "
                        "select -1 as ID, NullInteger as HSDXID, '无核算对象' as MC from Org where OrgID = @ContextOrgID", None)]
 # The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the

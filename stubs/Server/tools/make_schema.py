@@ -510,8 +510,6 @@ DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
-# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
-FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
@@ -536,6 +534,8 @@ EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float W
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
+# a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
+FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

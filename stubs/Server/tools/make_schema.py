@@ -533,6 +533,7 @@ EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FB
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
+FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
@@ -766,6 +767,8 @@ for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYS
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
+# the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them
+refs[('FGFZFMXBT', 'SZJHID')] = None
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
@@ -909,7 +912,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             if f == parent:
                 ref = name
             elif f.upper() not in (key.upper(), 'ID'):
-                ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
+                ref = refs[(name.upper(), f.upper())] if (name.upper(), f.upper()) in refs else ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''

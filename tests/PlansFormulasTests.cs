@@ -1,0 +1,114 @@
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.JD;
+using Braletor.GEPS.Business.Modules.JXZHJCZG;
+using Braletor.GEPS.Business.Modules.JXZLJSD;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Issue 53: JDJH's second plan, amounts filled from a formula, JXZHJCZG's 新增.</summary>
+    [Collection("Server")]
+    public class PlansFormulasTests : OwnServerTests
+    {
+        private static T Open<T>(string AModuleCode, int AOrgID = 3) where T : GEPSFrame
+        {
+            return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        /// <summary>ZLJXJSD's 加班明细: an amount (JE = JSGZL * JSDJ) follows its quantity typed again; src's 租赁汇总明细
+        /// sums it after a restart.</summary>
+        [Fact]
+        public void LeaseSettlementAmountFollowsItsQuantity()
+        {
+            ChangeList LContract = new ChangeList();
+            LContract.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 9500 }, { "JSJB", true } });
+            GEPSServiceAgent.Server.Save(LContract);
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LFrame.NewBill().SetAsInteger("ZLHTID", 9500);
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("加班明细");
+                LPage.Active();
+                foreach (string[] LRow in new[] { new[] { "31", "50", "20" }, new[] { "4", "10", "6" } })
+                {
+                    LPage.acAdd.Execute();
+                    int LIndex = LPage.ggBillDetail.RowCount - 1;
+                    Assert.True(LPage.ggBillDetail.SetCellText(5, LIndex, LRow[0]));
+                    Assert.True(LPage.ggBillDetail.SetCellText(6, LIndex, LRow[1]));
+                    Assert.True(LPage.ggBillDetail.SetCellText(5, LIndex, LRow[2]));
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
+                object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");
+                IGSPTable LHZ = ((Braletor.GSP.WinForm.GSPTempTable)LPage.GetType().GetField("tblHZSQL", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage)).TableIntf;
+                Assert.Equal(1060.0, LHZ[0].GetAsFloat("ZLF"));
+            }
+        }
+
+        /// <summary>JXZHJCZG: a bill made by 新增 has its document row, so typing 名称 runs src's DoAfterUpdateMC (the
+        /// header's name onto the row); both bills' names read back after a restart.</summary>
+        [Fact]
+        public void InspectionFixNewBillTakesItsName()
+        {
+            using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                foreach (string LName in new[] { "Crane fix", "Hoist fix" })
+                {
+                    LFrame.acNew.Execute();
+                    LFrame.grgBillInfo.ReBind(true, true);
+                    Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, LName));
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            Restart();
+            using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                IGSPTable LBills = LFrame.BizModel.TableByName("ZDYDJ"), LRows = LFrame.BizModel.TableByName("DJ_FJ");
+                Assert.Equal("Crane fix;Hoist fix", string.Join(";", Enumerable.Range(0, LBills.RecordCount).Select(i => LBills[i].GetAsString("MC")).OrderBy(t => t)));
+                Assert.Equal("Crane fix;Hoist fix", string.Join(";", Enumerable.Range(0, LBills.RecordCount)
+                    .Select(i => LRows.Locate("DJID", LBills[i].GetAsInteger("DJID")).GetAsString("MC")).OrderBy(t => t)));
+            }
+        }
+        /// <summary>JDJH: after a plan with tasks was shown, 新增 then 增加 (src's GEPSJDDetailFrame) gives the new plan's
+        /// tasks their outline codes 1, 2 as the first plan's, read back after a restart.</summary>
+        [Fact]
+        public void SecondScheduleGetsItsOutlineCodes()
+        {
+            for (int p = 0; p < 2; p++)
+            {
+                Restart();
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JDJH"))
+                {
+                    GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+                    LPage.Active();
+                    Application.DoEvents();
+                    LFrame.acNew.Execute();
+                    Application.DoEvents();
+                    foreach (string LName in new[] { "Dig", "Pour" })
+                    {
+                        LPage.acAdd.Execute();
+                        LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName + p);
+                    }
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            Restart();
+            IGSPTable LTasks = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null);
+            Assert.Equal("Dig0 1 1;Dig1 1 1;Pour0 2 2;Pour1 2 2", string.Join(";", Enumerable.Range(0, LTasks.RecordCount)
+                .Select(i => LTasks[i].GetAsString("MC") + " " + LTasks[i].GetAsString("DGH") + " " + LTasks[i].GetAsString("BSH")).OrderBy(t => t)));
+        }
+    }
+}

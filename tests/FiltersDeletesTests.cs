@@ -1,12 +1,15 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.ZJSZJH;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Xunit;
@@ -43,6 +46,34 @@ namespace Braletor.GEPS.Tests
             {
                 Application.Idle -= LAnswer;
             }
+        }
+
+        [Fact]
+        public void FilterOrganisationRowPicksTheOrganisationByName()
+        {
+            // ZYGRFBQK: a worker on site under a labour contract of 示范项目 (3, below 第一分公司), another under one of
+            // 集团公司 (1). The filter's 机构 row lists the organisations by name (项目 the projects); 第一分公司 picked
+            // there, 查询 shows the first worker only.
+            ChangeList LData = new ChangeList();
+            LData.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 9501 }, { "MC", "甲劳务公司" } });
+            LData.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 9502 }, { "BZJGID", 3 }, { "YFID", 9501 } }, new ServerRow { { "HTID", 9503 }, { "BZJGID", 1 }, { "YFID", 9501 } } });
+            LData.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 9504 }, { "HTID", 9502 } }, new ServerRow { { "FBHTID", 9505 }, { "HTID", 9503 } } });
+            LData.Table("RY").Inserts.AddRange(new[] { new ServerRow { { "RYID", 9506 }, { "GZID", 231 } }, new ServerRow { { "RYID", 9507 }, { "GZID", 232 } } });
+            LData.Table("FB_ZYRY").Inserts.AddRange(new[] { new ServerRow { { "ZYRYID", 9508 }, { "FBHTID", 9504 }, { "RYID", 9506 } }, new ServerRow { { "ZYRYID", 9509 }, { "FBHTID", 9505 }, { "RYID", 9507 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSQueryFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYGRFBQK", new GEPSModuleContext(1));
+            GEPSRecordGrid LGrid = ((GEPSFilterRecordGridDetailFrame)LFrame.FilterFrames.Single()).FilterRecordGrid;
+            Func<string, int> LRow = c => Enumerable.Range(0, LGrid.RowCount).Single(r => LGrid.GetCellText(0, r) == c);
+            Assert.Contains("示范项目", LGrid.GetDropDownItems(1, LRow("项目")).Select(i => i.Key));
+            var LOrgs = LGrid.GetDropDownItems(1, LRow("机构"));
+            Assert.Equal(new[] { "集团公司", "第一分公司", "示范项目" }, LOrgs.Select(i => i.Key).Where(n => n != "示范项目部"));
+            Assert.True(LGrid.SetCellText(1, LRow("机构"), LOrgs.Single(i => i.Key == "第一分公司").Value.ToString()));
+            Assert.Equal("第一分公司", LGrid.GetCellText(1, LRow("机构")));
+            LFrame.OnFilter();
+            IGSPTable LRows = LFrame.ResultFrames.OfType<GEPSQueryDetailFrame>().Single().smData.TableByName("QueryResult", "");
+            Assert.Equal(new[] { "木工:1:甲劳务公司:示范项目" }, Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[i].GetAsString(f)))));
         }
 
         [Fact]

@@ -93,6 +93,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GEPSFilterDetailFrame LChild in ChildFilters(this))
                 LChild.Active();
             OnLoadData();
+            LoadReferredTables(this);
             Actived = true;
             Enabled = true;
             alFilterDetail.Active();
@@ -157,6 +158,27 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         protected virtual void OnDetachTriggers()
         {
+        }
+
+        /// <summary>Loads into the filter's model the table a reference cell of AOwner's record grids lists (a field that refers
+        /// to it, shown as ~Field.X), so the cell drops down its rows by name; record grids of embedded filters load their own.</summary>
+        private static void LoadReferredTables(Control AOwner)
+        {
+            foreach (Control LChild in AOwner.Controls)
+            {
+                GEPSRecordGrid LGrid = LChild as GEPSRecordGrid;
+                if (LGrid == null && !(LChild is GEPSFilterDetailFrame))
+                    LoadReferredTables(LChild);
+                for (int i = 0; LGrid != null && i < LGrid.RowCount; i++)
+                {
+                    IGSPField LField = LGrid.FieldOf(1, i);
+                    IGSPForeignKeyFieldSchema LSchema = LField == null ? null : LField.FieldSchema as IGSPForeignKeyFieldSchema;
+                    IGSPModel LModel = LSchema == null ? null : LField.Record.Table.Model;
+                    if (LModel != null && LModel.FindTable(LSchema.MasterTableName) == null && (LGrid.GetFieldSetting(1, i).DisplayExpr ?? "")
+                        .TrimStart('=').Trim().StartsWith("~" + LField.FieldName + ".", StringComparison.OrdinalIgnoreCase))
+                        GEPSServiceAgent.LoadTable(LModel, LSchema.MasterTableName, null, null);
+                }
+            }
         }
 
         /// <summary>Puts the tables of the GSPTables of AOwner on ADatabase into its model when missing, each with its filter record

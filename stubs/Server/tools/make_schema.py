@@ -211,7 +211,7 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date SHJE:float FJFJE:float',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
     # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
     # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
@@ -527,6 +527,10 @@ FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of 
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
 FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
+# a ticket's amounts (src's 复制新增 leaves them out as computed): its concrete and its surcharges (FJFDJ: the sum of its
+# surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total the cost ledgers sum (stored)
+FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
+FILLS['CL_SHXP'] = {'JE': 'SL * (DJ + IsNull(FJFDJ, 0))'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using Braletor.Common.Xml;
+using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Controls;
 using Braletor.GSP.Core;
 
 namespace Braletor.GEPS.ClientFramework.Triggers
@@ -7,14 +10,16 @@ namespace Braletor.GEPS.ClientFramework.Triggers
     /// <summary>
     /// Keeps a master sum: master.AMasterSumField = sum of ADetailSumField over the records of the
     /// model's other tables that have ADetailKeyField = master.AMasterKeyField. Recomputed after any
-    /// insert, delete or change of those fields in such a table.
+    /// insert, delete or change of those fields in such a table. Made from a frame's config (Triggers/Trigger
+    /// Class="TGEPSDefSumJETrigger"), the fields are its elements MasterKeyField, DetailKeyField, MasterSumField, DetailSumField.
     /// </summary>
+    [GEPSTypeRegister(GEPSType.tpClientTableTrigger, Key = "TGEPSDefSumJETrigger", DisplayName = "汇总明细金额")]
     public class GEPSDefSumJETrigger : GEPSTableTrigger, IGSPAfterUpdateFieldEvent, IGSPAfterInsertRecordEvent, IGSPAfterDeleteRecordEvent
     {
-        private readonly string FMasterKeyField;
-        private readonly string FDetailKeyField;
-        private readonly string FMasterSumField;
-        private readonly string FDetailSumField;
+        private string FMasterKeyField;
+        private string FDetailKeyField;
+        private string FMasterSumField;
+        private string FDetailSumField;
         private readonly List<IGSPTable> FDetailTables = new List<IGSPTable>();
 
         public GEPSDefSumJETrigger(IGSPTable AMasterTable, string AMasterKeyField, string ADetailKeyField, string AMasterSumField, string ADetailSumField)
@@ -24,13 +29,32 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             FDetailKeyField = ADetailKeyField;
             FMasterSumField = AMasterSumField;
             FDetailSumField = ADetailSumField;
-            if (AMasterTable.Model != null)
-                foreach (IGSPDatabase LDatabase in AMasterTable.Model.Databases)
-                    foreach (IGSPTable LTable in LDatabase.Tables)
-                        if (LTable != AMasterTable && LTable.TableSchema.FindFieldSchema(ADetailKeyField) != null
-                            && LTable.TableSchema.FindFieldSchema(ADetailSumField) != null)
-                            FDetailTables.Add(LTable);
+            FindDetailTables();
             AttachTriggers();
+        }
+
+        public GEPSDefSumJETrigger(IGSPTable AMasterTable)
+            : base(AMasterTable)
+        {
+        }
+
+        public override void LoadFromConfigXML(IXMLNode ANode, GEPSTabControl ADetailPages)
+        {
+            FMasterKeyField = ANode.FindSingleChildByName("MasterKeyField").AsString;
+            FDetailKeyField = ANode.FindSingleChildByName("DetailKeyField").AsString;
+            FMasterSumField = ANode.FindSingleChildByName("MasterSumField").AsString;
+            FDetailSumField = ANode.FindSingleChildByName("DetailSumField").AsString;
+            FindDetailTables();
+        }
+
+        private void FindDetailTables()
+        {
+            if (TriggerTable.Model != null)
+                foreach (IGSPDatabase LDatabase in TriggerTable.Model.Databases)
+                    foreach (IGSPTable LTable in LDatabase.Tables)
+                        if (LTable != TriggerTable && LTable.TableSchema.FindFieldSchema(FDetailKeyField) != null
+                            && LTable.TableSchema.FindFieldSchema(FDetailSumField) != null)
+                            FDetailTables.Add(LTable);
         }
 
         public override void AttachTriggers()

@@ -8,8 +8,10 @@ using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Xunit;
@@ -178,6 +180,38 @@ namespace Braletor.GEPS.Tests
             LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD");
             LAudited.NewBill();
             Assert.Equal(LTickets.Skip(3), Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited)));
+        }
+
+        /// <summary>A ticket of 6 at 300 with surcharges at 20 and 15 (src's DoSyncDJ prices them) shows its concrete, surcharge
+        /// and total amounts on SHXP, on the settlement's ticket page (SHJSD) and in the month's cost ledger (MODULE.CBZ).</summary>
+        [Fact]
+        public void TicketAmountsShowOnTheTicketTheSettlementAndTheLedger()
+        {
+            int[] LSurcharges = Surcharges();
+            int LTicket = Tickets(new[] { 6.0 }, LSurcharges[0], 20, LSurcharges[1], 15)[0];
+            Restart();
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            IGSPRecord LRecord = LFrame.BizModel.TableByName("CL_SHXP").FindByID(LTicket);
+            Assert.Equal("300 35 1800 210 2010", string.Join(" ", "DJ FJFDJ SHJE FJFJE JE".Split(' ').Select(f => LRecord.GetAsString(f))));
+            LRecord.SetAsInteger("CBKMID", 61);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
+            LSettlement.NewBill();
+            Pick(LPage, LTicket);
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            Assert.Equal("普通硅酸盐水泥 6 300 35 1800 210 2010", Rows(LSettlement.BizModel.TableByName("CL_SHJSD_SHXPMX"),
+                "~SHXPID.~SHHTMXID.~CLID.MC SL HTDJ FJFDJ ~SHXPID.SHJE ~SHXPID.FJFJE ~SHXPID.JE"));
+
+            GEPSCBZFrame LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
+            LLedger.IsAutoNewTZ = true;
+            Assert.True(LLedger.AutoNewTZ(GEPSServiceAgent.ServerDateTime.Year, GEPSServiceAgent.ServerDateTime.Month).Success);
+            Assert.Equal("61 2010", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
         }
 
         [Fact]

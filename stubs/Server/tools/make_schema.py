@@ -285,7 +285,12 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
+    # and what its 材料汇总 sums (GEPSCLKFPDD_CLHZMXDetailFrame.GetCLHZSQL; formulas in FORMULAS)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string '
+                 'PDDID:int:CL_PDD BZZMSL:float ZMJE:float BZSJSL:float SJJE:float BZYKSL:float YKJE:float',
+    # the count's 材料汇总 rows (a material's sums, the columns of GetCLHZSQL; the table is the client's only)
+    'CLHZ': 'CLLBID:int:CL_CLLBZD CLBM CLMC GGXH CZ JLDW BZZMSL:float BZZMDJ:float ZMJE:float BZSJSL:float BZSJDJ:float SJJE:float '
+            'BZYKSL:float YKJE:float',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet (one machine a month): its page shows the bill's row as three lines, 台班 (TB), 备注 (BZ) and 完好
@@ -456,6 +461,11 @@ CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'ZJ_SZ
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a count row's bill, its book and counted quantities in the base unit (HSXS: a unit's base units), amounts and
+            # the surplus (counted less book) that the count's 材料汇总 sums by material
+            'CL_PDD_MX': {'PDDID': 'BillID', 'BZZMSL': 'ZMSL * IsNull(~DWHSID.HSXS, 1)', 'ZMJE': 'ZMSL * ZMDJ',
+                          'BZSJSL': 'SJSL * IsNull(~DWHSID.HSXS, 1)', 'SJJE': 'SJSL * SJDJ',
+                          'BZYKSL': '(SJSL - ZMSL) * IsNull(~DWHSID.HSXS, 1)', 'YKJE': 'SJSL * SJDJ - ZMSL * ZMDJ'},
             # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
             # save check "进出场日期不允许重叠" refuses a row that is not)
             'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '
@@ -500,8 +510,6 @@ DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
-# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
-FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
@@ -531,6 +539,8 @@ FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surchar
 # surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total the cost ledgers sum (stored)
 FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
 FILLS['CL_SHXP'] = {'JE': 'SL * (DJ + IsNull(FJFDJ, 0))'}
+# a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
+FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

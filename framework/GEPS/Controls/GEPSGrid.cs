@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Forms;
+using Braletor.GEPS.ClientFramework.Core;
 using Braletor.GSP.WinForm.Grids;
 using Braletor.GSP.WinForm.Grids.Settings;
 
@@ -17,6 +19,18 @@ namespace Braletor.GEPS.Controls
         public new GEPSGridSetting GridSetting
         {
             get { return (GEPSGridSetting)base.GridSetting; }
+        }
+
+        /// <summary>A bill's lines change no dictionary or other bill through a ~FK.Field cell (a grid of a bill frame).</summary>
+        protected override bool WritesReferredRows
+        {
+            get
+            {
+                for (Control LControl = Parent; LControl != null; LControl = LControl.Parent)
+                    if (LControl is IGEPSBillModule)
+                        return false;
+                return true;
+            }
         }
 
         protected override string RowNoText(int ARow)

@@ -255,7 +255,14 @@ namespace Braletor.GSP.WinForm.Grids
             return CurrentCell == null ? null : FieldOf(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
         }
 
-        /// <summary>Field edited in the cell (DataGridView indexes); a ~FK.Field path edits the field of the record FK points to.</summary>
+        /// <summary>Whether a ~FK.Field cell writes into the row FK points to (a bill's lines do not: GEPSGrid).</summary>
+        protected virtual bool WritesReferredRows
+        {
+            get { return true; }
+        }
+
+        /// <summary>Field edited in the cell (DataGridView indexes); a ~FK.Field path edits the field of the record FK points to,
+        /// or, where the grid writes no referred row, a ~FK.MC or ~FK.BM cell (naming that row) picks the row by FK.</summary>
         public IGSPField FieldOf(int ACol, int ARow)
         {
             IGSPRecord LRecord = RecordAt(ARow);
@@ -264,6 +271,9 @@ namespace Braletor.GSP.WinForm.Grids
                 return null;
             string LName = LSetting.EditFieldName;
             int LDot = LName.LastIndexOf('.');
+            IGSPField LKey = LName.StartsWith("~") && LDot > 0 && !WritesReferredRows ? LRecord.FindField(LName.Substring(1, LDot - 1)) : null;
+            if (LKey != null && LKey.FieldSchema is IGSPForeignKeyFieldSchema && Regex.IsMatch(LName.Substring(LDot + 1), "^(MC|BM)$", RegexOptions.IgnoreCase))
+                return LKey;
             if (LName.StartsWith("~") && LDot > 0)
             {
                 LRecord = LRecord.GetMasterRecord(LName.Substring(0, LDot));
@@ -356,6 +366,8 @@ namespace Braletor.GSP.WinForm.Grids
             if (LField == null || LField.Readonly || LField.FieldKind == TGSPFieldKind.fkCalculated || ReadOnly)
                 return false;
             IGSPRecord LRecord = RecordAt(ARow);
+            if (LField.Record != LRecord && !WritesReferredRows) // a bill's line changes no dictionary or other bill
+                return false;
             if (!string.IsNullOrEmpty(ReadonlyExpr) && EvaluateBool(ReadonlyExpr, LRecord))
                 return false;
             if (!string.IsNullOrEmpty(EnableExpr) && !EvaluateBool(EnableExpr, LRecord))
@@ -405,6 +417,12 @@ namespace Braletor.GSP.WinForm.Grids
             if (!CanEditCell(ACol, ARow))
                 return false;
             IGSPField LField = FieldOf(ACol, ARow);
+            List<KeyValuePair<string, int>> LItems = GetDropDownItems(ACol, ARow); // a reference cell takes a row's name as its key
+            int LItem = LItems.FindIndex(i => i.Key == AText);
+            if (LItem >= 0)
+                AText = LItems[LItem].Value.ToString(CultureInfo.InvariantCulture);
+            else if (LItems.Count > 0 && !string.IsNullOrEmpty(AText) && !int.TryParse(AText, NumberStyles.Any, CultureInfo.CurrentCulture, out LItem))
+                return false; // a text naming no row picks none: the cell keeps the row it had
             GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
             QueryEditHideEvents?.Invoke(this, LArgs);
             if (!LArgs.CanHide)
@@ -556,22 +574,40 @@ namespace Braletor.GSP.WinForm.Grids
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
-        /// refers to, each named by the cell's DisplayExpr (a path ending ~Field.X or ~Field.~FK.X: X read on the row or on
-        /// the record its FK points to); none for other cells.</summary>
+        /// refers to (those agreeing with the cell's row on the keys both have to one table: a unit of the row's material),
+        /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
+        /// ~Field.~FK.X: X read on the row or on the record its FK points to); none for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
         {
             List<KeyValuePair<string, int>> LItems = new List<KeyValuePair<string, int>>();
             IGSPField LField = FieldOf(ACol, ARow);
             IGSPTable LTable = LField == null ? null : GSPExcelHelper.MasterTable(LField);
-            Match LMatch = LTable == null ? Match.Empty : Regex.Match((FieldSettingAt(ACol, ARow).DisplayExpr ?? "").TrimStart('=').Trim(),
-                @"^(?:~\w+\.)*~" + LField.FieldName + @"\.((?:~\w+\.)*)(\w+)$", RegexOptions.IgnoreCase);
+            GSPDBFieldSetting LSetting = LTable == null ? null : FieldSettingAt(ACol, ARow);
+            Match LMatch = LTable == null ? Match.Empty : Regex.Match(string.IsNullOrEmpty(LSetting.DisplayExpr) ? LSetting.EditFieldName : LSetting.DisplayExpr,
+                @"~" + LField.FieldName + @"\.((?:~\w+\.)*)(\w+)", RegexOptions.IgnoreCase);
             if (LMatch.Success)
                 foreach (IGSPRecord LRecord in LTable.CreateRecordList())
                 {
+                    if (!SharesKeys(LRecord, LField.Record))
+                        continue;
                     IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
                     LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));
                 }
             return LItems;
+        }
+
+        /// <summary>Whether ARecord holds, in each key it has to a table that ALine also points to by that field, ALine's row.</summary>
+        private static bool SharesKeys(IGSPRecord ARecord, IGSPRecord ALine)
+        {
+            foreach (IGSPFieldSchema LSchema in ARecord.Table.TableSchema.FieldSchemas)
+            {
+                IGSPField LLine = LSchema is IGSPForeignKeyFieldSchema ? ALine.FindField(LSchema.FieldName) : null;
+                IGSPForeignKeyFieldSchema LKey = LLine == null ? null : LLine.FieldSchema as IGSPForeignKeyFieldSchema;
+                if (LKey != null && string.Equals(LKey.MasterTableName, ((IGSPForeignKeyFieldSchema)LSchema).MasterTableName, StringComparison.OrdinalIgnoreCase)
+                    && !LLine.IsNull && !ARecord.GetIsNull(LSchema.FieldName) && ARecord.GetAsInteger(LSchema.FieldName) != LLine.AsInteger)
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>A reference cell's editor opens with the list of its rows under it (Up/Down choose, Enter or a click picks).</summary>

@@ -1,0 +1,121 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>Cells of a bill's lines that show a field of a referred row (framework/GSP/WinForm/Grids/GSPDBCustomGrid.cs):
+    /// the name or code picks the row, the others change nothing; a material's unit cell lists its units.</summary>
+    [Collection("Server")]
+    public class GridCellsTests : OwnServerTests
+    {
+        /// <summary>The module's frame in a shown form (cells are edited in a shown grid).</summary>
+        private static GEPSBillFrame Open(string AModuleCode)
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(3));
+            Form LForm = new Form { Width = 1000, Height = 700 };
+            LFrame.Dock = DockStyle.Fill;
+            LForm.Controls.Add(LFrame);
+            LForm.Show();
+            return LFrame;
+        }
+
+        [Fact]
+        public void MaterialLineNamesItsMaterialAndRenamesNone()
+        {
+            // CLRK 入库明细 (GEPSBillCLDetailFrame, Detail.GSF: 材料名称 ~CLID.MC, 规格型号 ~CLID.GGXH): two lines take 螺纹钢 and
+            // 圆钢 by name; Rebar2 names no material and 规格型号 is the dictionary's, so neither is taken; the dictionary keeps
+            // its names after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            foreach (string LName in new[] { "螺纹钢", "圆钢" })
+            {
+                LPage.acAdd.Execute();
+                Assert.True(LPage.ggBillDetail.SetCellText(0, LPage.ggBillDetail.RowCount - 1, LName));
+                Assert.True(LPage.ggBillDetail.SetCellText(2, LPage.ggBillDetail.RowCount - 1, "10"));
+            }
+            Assert.False(LPage.ggBillDetail.SetCellText(0, 0, "Rebar2"));
+            Assert.False(LPage.ggBillDetail.SetCellText(1, 1, "Φ99"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(new[] { 21, 22 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+            Assert.Equal("螺纹钢 HRB400 Φ20", string.Join(" ", GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CLZD", "CLID = 21", null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsString("GGXH"))));
+        }
+
+        [Fact]
+        public void SettlementLinePicksItsMaterialsUnitAndRescales()
+        {
+            // 螺纹钢 converts to 千克 (0.001) and 根 (0.05); a transfer (CLKFDBD) of 10 螺纹钢 and 30 圆钢 is settled by material on
+            // CLDBJSD: the 螺纹钢 line's unit cell lists its two units, the 圆钢 line's none; 根 picked, GEPSCLDBJSDFrame makes
+            // the quantity 10 × 1 / 0.05 = 200, shown in 根 after a restart.
+            ChangeList LUnits = new ChangeList();
+            LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
+                new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
+            GEPSServiceAgent.Server.Save(LUnits);
+            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
+            GEPSBillCLDetailFrame LLines = LTransfers.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LLines.Active();
+            int LTransfer = LTransfers.NewBill().ID;
+            foreach (var LRow in new[] { new { CL = 21, SL = 10.0 }, new { CL = 22, SL = 30.0 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow.CL);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LRow.SL);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 400);
+            }
+            LTransfers.LogCommand();
+            Assert.True(LTransfers.Save(null));
+
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            LFrame.NewBill().SetAsInteger("JSFS", 1);
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame;
+                LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LTransfer);
+                LPick.acMoveIn.Execute();
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(LFrame.DetailFrames.OfType<GEPSDBJSD_DJMXFrame>().Single()).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择单据").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.Single(f => f.GetType() == typeof(GEPSBillGridDetailFrame)) as GEPSBillGridDetailFrame;
+            LPage.Active();
+            int LRebar = Enumerable.Range(0, LPage.ggBillDetail.RowCount).Single(r => LPage.ggBillDetail.GetCellText(0, r) == "螺纹钢");
+            Assert.Equal(new[] { "千克", "根" }, LPage.ggBillDetail.GetDropDownItems(2, LRebar).Select(i => i.Key).OrderBy(k => k == "根"));
+            Assert.Empty(LPage.ggBillDetail.GetDropDownItems(2, 1 - LRebar));
+            Assert.True(LPage.ggBillDetail.SetCellText(2, LRebar, "根"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLDBJSD");
+            LPage = LFrame.DetailFrames.Single(f => f.GetType() == typeof(GEPSBillGridDetailFrame)) as GEPSBillGridDetailFrame;
+            LPage.Active();
+            Assert.Equal(new[] { "圆钢 吨 30", "螺纹钢 根 200" }, Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                .Select(r => string.Join(" ", new[] { 0, 2, 5 }.Select(c => LPage.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t, StringComparer.Ordinal));
+        }
+    }
+}

@@ -71,7 +71,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             for (int c = 0; c < ggModuleDetail.ColumnCount; c++)
             {
                 IGSPField LField = ggModuleDetail.RowCount == 0 ? null : ggModuleDetail.FieldOf(c, 0);
-                if (!ggModuleDetail.Columns[c].Visible || LField == null || (LField.DataType != TGSPDataType.dtInteger && LField.DataType != TGSPDataType.dtFloat))
+                if (!ggModuleDetail.Columns[c].Visible || LField == null || (LField.DataType != TGSPDataType.dtInteger && LField.DataType != TGSPDataType.dtFloat)
+                    || !string.IsNullOrEmpty(((IGSPForeignKeyFieldSchema)LField.FieldSchema).MasterTableName)) // a reference cell's key is no number
                     continue;
                 double LSum = 0;
                 for (int r = 0; r < ggModuleDetail.RowCount; r++)

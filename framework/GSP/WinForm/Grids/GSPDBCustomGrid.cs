@@ -272,7 +272,7 @@ namespace Braletor.GSP.WinForm.Grids
             string LName = LSetting.EditFieldName;
             int LDot = LName.LastIndexOf('.');
             IGSPField LKey = LName.StartsWith("~") && LDot > 0 && !WritesReferredRows ? LRecord.FindField(LName.Substring(1, LDot - 1)) : null;
-            if (LKey != null && LKey.FieldSchema is IGSPForeignKeyFieldSchema && Regex.IsMatch(LName.Substring(LDot + 1), "^(MC|BM)$", RegexOptions.IgnoreCase))
+            if (LKey != null && GSPExcelHelper.MasterTable(LKey) != null && Regex.IsMatch(LName.Substring(LDot + 1), "^(MC|BM)$", RegexOptions.IgnoreCase))
                 return LKey;
             if (LName.StartsWith("~") && LDot > 0)
             {
@@ -601,10 +601,10 @@ namespace Braletor.GSP.WinForm.Grids
         {
             foreach (IGSPFieldSchema LSchema in ARecord.Table.TableSchema.FieldSchemas)
             {
-                IGSPField LLine = LSchema is IGSPForeignKeyFieldSchema ? ALine.FindField(LSchema.FieldName) : null;
-                IGSPForeignKeyFieldSchema LKey = LLine == null ? null : LLine.FieldSchema as IGSPForeignKeyFieldSchema;
-                if (LKey != null && string.Equals(LKey.MasterTableName, ((IGSPForeignKeyFieldSchema)LSchema).MasterTableName, StringComparison.OrdinalIgnoreCase)
-                    && !LLine.IsNull && !ARecord.GetIsNull(LSchema.FieldName) && ARecord.GetAsInteger(LSchema.FieldName) != LLine.AsInteger)
+                string LMaster = LSchema is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LSchema).MasterTableName : null;
+                IGSPField LLine = string.IsNullOrEmpty(LMaster) ? null : ALine.FindField(LSchema.FieldName);
+                if (LLine != null && LLine.FieldSchema is IGSPForeignKeyFieldSchema && string.Equals(((IGSPForeignKeyFieldSchema)LLine.FieldSchema).MasterTableName, LMaster,
+                    StringComparison.OrdinalIgnoreCase) && !LLine.IsNull && !ARecord.GetIsNull(LSchema.FieldName) && ARecord.GetAsInteger(LSchema.FieldName) != LLine.AsInteger)
                     return false;
             }
             return true;

@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX',  # its rental and stop pages (DetailFrameOfPage)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
-                'SHJSD': 'CL_SHHT_MX CL_SHDZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines (their material); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
+                'SHJSD': 'CL_SHHT_MX CL_SHDZD CL_CLZD CL_SHFJFZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines, their materials and surcharges (names); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
                 'CLDBJSD': 'CL_DWHSZD',
                 'CZZZCLJSD': 'CL_CZJSD_FCMX CL_CZJSD_TZMX',
                 'CLXYJH': 'CL_CLZD CL_CLLBZD CL_DYD_XYMX CL_DYD',  # the materials and categories the summary groups by; the substitutions 查看代用单 lists
@@ -120,8 +120,9 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
-# (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code
-NAMES = {'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
+# (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code; GCZLJL's
+# class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)
+NAMES = {'MODULE.GCZLJL': '过程资料', 'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
          'MODULE.GYSPJ': '供应商评价', 'MODULE.GEPSFBGYSPJ': '分包商评价', 'MODULE.HZDW': '合作单位'}
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
@@ -182,7 +183,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
-    name = NAMES.get(code, name) if name in ('单据', code[7:]) else name
+    name = NAMES.get(code, name) if name in ('单据', code[7:]) or name.startswith('模板类') else name
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)

@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules.ZJSZJH;
+using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
+using Braletor.GEPS.Data;
+using Braletor.GEPS.Server;
+using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The query filters' organisation rows by name; deleting the only bill of a list and a fund plan.</summary>
+    [Collection("Server")]
+    public class FiltersDeletesTests : OwnServerTests
+    {
+        private static int Stored(string ATable, string AFilter = null)
+        {
+            return GEPSServiceAgent.LoadTable(new GSPMemModel(), ATable, AFilter, null).RecordCount;
+        }
+
+        /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>
+        private static void WithPeriod(int AYear, int AMonth, Action AAction)
+        {
+            EventHandler LAnswer = (s, e) =>
+            {
+                foreach (GEPSSelectCycleForm LForm in Application.OpenForms.OfType<GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = AYear;
+                    LForm.Month = AMonth;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            Application.Idle += LAnswer;
+            try
+            {
+                AAction();
+            }
+            finally
+            {
+                Application.Idle -= LAnswer;
+            }
+        }
+
+        [Fact]
+        public void FilterOrganisationRowPicksTheOrganisationByName()
+        {
+            // ZYGRFBQK: a worker on site under a labour contract of 示范项目 (3, below 第一分公司), another under one of
+            // 集团公司 (1). The filter's 机构 row lists the organisations by name (项目 the projects); 第一分公司 picked
+            // there, 查询 shows the first worker only.
+            ChangeList LData = new ChangeList();
+            LData.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 9501 }, { "MC", "甲劳务公司" } });
+            LData.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 9502 }, { "BZJGID", 3 }, { "YFID", 9501 } }, new ServerRow { { "HTID", 9503 }, { "BZJGID", 1 }, { "YFID", 9501 } } });
+            LData.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 9504 }, { "HTID", 9502 } }, new ServerRow { { "FBHTID", 9505 }, { "HTID", 9503 } } });
+            LData.Table("RY").Inserts.AddRange(new[] { new ServerRow { { "RYID", 9506 }, { "GZID", 231 } }, new ServerRow { { "RYID", 9507 }, { "GZID", 232 } } });
+            LData.Table("FB_ZYRY").Inserts.AddRange(new[] { new ServerRow { { "ZYRYID", 9508 }, { "FBHTID", 9504 }, { "RYID", 9506 } }, new ServerRow { { "ZYRYID", 9509 }, { "FBHTID", 9505 }, { "RYID", 9507 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSQueryFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYGRFBQK", new GEPSModuleContext(1));
+            GEPSRecordGrid LGrid = ((GEPSFilterRecordGridDetailFrame)LFrame.FilterFrames.Single()).FilterRecordGrid;
+            Func<string, int> LRow = c => Enumerable.Range(0, LGrid.RowCount).Single(r => LGrid.GetCellText(0, r) == c);
+            Assert.Contains("示范项目", LGrid.GetDropDownItems(1, LRow("项目")).Select(i => i.Key));
+            var LOrgs = LGrid.GetDropDownItems(1, LRow("机构"));
+            Assert.Equal(new[] { "集团公司", "第一分公司", "示范项目" }, LOrgs.Select(i => i.Key).Where(n => n != "示范项目部"));
+            Assert.True(LGrid.SetCellText(1, LRow("机构"), LOrgs.Single(i => i.Key == "第一分公司").Value.ToString()));
+            Assert.Equal("第一分公司", LGrid.GetCellText(1, LRow("机构")));
+            LFrame.OnFilter();
+            IGSPTable LRows = LFrame.ResultFrames.OfType<GEPSQueryDetailFrame>().Single().smData.TableByName("QueryResult", "");
+            Assert.Equal(new[] { "木工:1:甲劳务公司:示范项目" }, Enumerable.Range(0, LRows.RecordCount)
+                .Select(i => string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[i].GetAsString(f)))));
+        }
+
+        [Fact]
+        public void DeletingTheOnlyBillOfTheListDeletesIt()
+        {
+            // JXSZD (设备进场): one bill saved, the module opened again, 删除: the list is empty, also after a restart.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXSZD", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXSZD", new GEPSModuleContext(3));
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            LFrame.Delete();
+            Assert.Empty(LFrame.dsBillList.RowNodes);
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal(0, Stored("JX_SZD"));
+            Assert.Equal(0, Stored("DJ", "DJLX = 'JXSZD'"));
+        }
+
+        [Fact]
+        public void DeletingAFundPlanKeepsThePaymentTypesAndTheOtherPlan()
+        {
+            // Two plans (November, December), each with a payee on 材料费; 删除 of December's: November's plan and its
+            // payee stay, and so do the six payment types, also after a restart.
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            foreach (int LMonth in new[] { 11, 12 })
+            {
+                WithPeriod(2026, LMonth, () => LFrame.NewBill());
+                IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+                LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(51));
+                GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.CreateRecordList("YF = 12").Cast<IGSPRecord>().Single();
+            LFrame.Delete();
+            Assert.Equal(1, LFrame.dsBillList.RowNodes.Count);
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal(new[] { 11 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "ZJ_SZJH", null, null).CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("YF")));
+            Assert.Equal(1, Stored("ZJ_SZJH_FGFZFMX"));
+            Assert.Equal(6, Stored("FGFZFMXBT"));
+        }
+    }
+}

@@ -1,14 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.Business.Modules.GKCS;
 using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Actions;
 using Braletor.GSP.WinForm.Grids;
 using C1.C1Excel;
 using Xunit;
@@ -116,9 +120,9 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void CalendarAndControlledMaterialsShowTheirRowsByName()
+        public void CalendarShowsItsRowsByName()
         {
-            // SBGLGZRL: two exceptions typed in; GKCS_SKCL lists the materials by code, name and category.
+            // SBGLGZRL: two exceptions typed in.
             GEPSModuleGridFrame LCalendar = (GEPSModuleGridFrame)Open("MODULE.SBGLGZRL");
             foreach (DateTime LStart in new[] { new DateTime(2026, 10, 1), new DateTime(2026, 12, 26) })
             {
@@ -133,8 +137,26 @@ namespace Braletor.GEPS.Tests
             Restart();
             using (GEPSFrame LFrame = Open("MODULE.SBGLGZRL"))
                 Assert.Equal("开始日期|结束日期;2026-10-01|2026-10-02;2026-12-26|2026-12-27", Shown(Grid(LFrame, "ggData")));
-            using (GEPSFrame LFrame = Open("MODULE.GKCS_SKCL"))
-                Assert.StartsWith("材料编码|材料名称|规格型号|材质|单位|材料类别;0101|螺纹钢|HRB400 Φ20||吨|钢材;", Shown(Grid(LFrame, "ggData")));
+        }
+
+        [Fact]
+        public void ControlledMaterialDeletedLeavesTheListNotTheDictionary()
+        {
+            // GKCS_SKCL: 螺纹钢 and 普通硅酸盐水泥 picked, 螺纹钢 deleted; after starting again the list holds the cement only
+            // (by code, name and category), the dictionary both.
+            var LFrame = (GEPSGKCS_SKCLFrame)Open("MODULE.GKCS_SKCL");
+            IGSPTable LPicked = GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "CL_CLZD", "CLID in [21, 23]", null);
+            LFrame.DoHandleCLZDSelectedRecords(LPicked.CreateRecordList("", null), null);
+            GSPDBGrid LGrid = Grid(LFrame, "ggData");
+            LGrid.DataSource.CurrentRecord = LFrame.smModule.TableByName("CL_CLZD").Locate("CLID", 21);
+            ((GSPAction)typeof(GEPSGKCS_SKCLFrame).GetField("acDelete", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            using (GEPSFrame LList = Open("MODULE.GKCS_SKCL"))
+                Assert.Equal("材料编码|材料名称|规格型号|材质|单位|材料类别;0201|普通硅酸盐水泥|P.O 42.5||吨|水泥", Shown(Grid(LList, "ggData")));
+            Assert.Equal(2, GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "CL_CLZD", "CLID in [21, 23]", null).RecordCount);
         }
 
         [Fact]

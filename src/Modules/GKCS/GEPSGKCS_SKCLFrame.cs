@@ -200,8 +200,8 @@ namespace Braletor.GEPS.Business.Modules.GKCS
                     row.Delete();
                     row = tblSKCLMX.Locate("CLID;OrgID", new Object[] { iCLId, base.ModuleContext.OrgID });
                     row.Delete();
-                    // The dictionary row leaves the grid only once no DesSZJG row for this CLID
-                    // remains, across all organizations.
+                    // The material leaves the list once no loaded DesSZJG row (the organization's own)
+                    // names it; the list's rows are never saved, so the dictionary keeps it.
                     IGSPRecordList rl = tblDesSZJG.CreateRecordList(string.Format("(CLID={0})", iCLId), null);
                     if (rl.Count <= 0)
                     {

@@ -869,6 +869,12 @@ _KMGJ = "SHFJFZDCBKMGJ.%s[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max
 HAND['MODULE.SPHNTFJFZDCBKMGJ'] = [('CL_SHFJFZD', 'CL_SHFJFZD', 'select SHFJFID, BM, MC, %s, %s from CL_SHFJFZD' % (_KMGJ % ('CBKMID', 'CBKMID'), _KMGJ % ('BZ', 'KMGJBZ')), None),
                                    ('SHFJFZDCBKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None), ('Org', None, None, None)]
 TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
+# 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
+# controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
+# saved: 删除 takes a material off the list, not out of the dictionary.
+HAND['MODULE.GKCS_SKCL'] = [(t, None, 'OrgID = @ContextOrgID' if t in ('DesSZJG', 'OrgOption_SKCLMX') else None, None)
+                            for t in 'DesSZJG OrgOption_SKCLMX OrgOption CL_CLLBZD DJ Org'.split()] + [('CL_CLZD', 'CL_CLZD', 'CLID in DesSZJG.CLID[OrgID = @ContextOrgID]', None)]
+TEMP.add(('CL_CLZD', 'CL_CLZD'))
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -75,6 +75,7 @@ namespace Braletor.GEPS.Tests
                 var LSum = LFrame.DetailFrames.OfType<GEPSCLKFPDD_CLHZMXDetailFrame>().Single();
                 LSum.Active();
                 LSum.DoSumCL();
+                Assert.False(LFrame.HasDataChanged());
                 Assert.Equal("材料编码|材料名称|规格型号|单位|账面数量|账面单价|账面金额|实盘数量|实盘单价|实盘金额|盈亏数量|盈亏金额;"
                     + "0101|螺纹钢|HRB400 Φ20|吨|15|4033|60500|15|4040|60600|0|100;0102|圆钢|HPB300 Φ8|吨|20|450|9000|20|450|9000|0|0", Shown(LSum.ggBillDetail));
             }

@@ -116,8 +116,8 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3)))
-                Assert.Equal("9611:2026-12-05;9612:2026-11-20", string.Join(";", LFrame.tblBillList.TableIntf.CreateRecordList("").Cast<IGSPRecord>()
-                    .OrderBy(r => r.GetAsInteger("JSDJID")).Select(r => r.GetAsInteger("JSDJID") + ":" + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd"))));
+                Assert.Equal("JS-2|2026-11-20;JS-1|2026-12-05", string.Join(";", Enumerable.Range(0, LFrame.ggBillList.RowCount)
+                    .Select(r => LFrame.ggBillList.GetCellText(2, r) + "|" + LFrame.ggBillList.GetCellText(3, r))));
         }
 
         [Fact]

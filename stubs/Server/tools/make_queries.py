@@ -483,11 +483,11 @@ HAND = OrderedDict([
     # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
-    # The purchase settlement's 选择单据 (edtrSelectRKDJ): the receipts no settlement has taken; what a pick brings
+    # The purchase settlement's 选择单据 (edtrSelectRKDJ): the organisation's receipts no settlement has taken; what a pick brings
     # (PurchaseSettlementBillDetailFrame.SynPCCLMX, SynHZCLMX): the picked receipts' rows as batches (RKDMXID the ZKMXID,
     # BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
     ('EDITOR.CGJS.RKDJ', [('RKDJ', None, ' union all '.join("select %s as ID, %s, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ "
-                          "from %s where CL_CGJSD_DJMX.CGJSDDJMXID[%s = ?%s].Count = 0" % (k, ', '.join(f if f == k else 'NullInteger as ' + f
+                          "from %s where (~DJID.BZJGID = @ContextOrgID) and CL_CGJSD_DJMX.CGJSDDJMXID[%s = ?%s].Count = 0" % (k, ', '.join(f if f == k else 'NullInteger as ' + f
                           for f in ('RKDID', 'THDID', 'ZRZCDID')), t, k, k) for k, t in (('RKDID', 'CL_RKD'), ('THDID', 'CL_THD'), ('ZRZCDID', 'CL_ZRZCD'))), None)]),
     ('MODULE.CLCGJSD.Batch.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None)]),
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
@@ -880,6 +880,12 @@ for m in modules:
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
+# The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
+# it (a settlement's save replaces its own adjustment only), else all.
+for m in modules:
+    if m['Code'] == 'MODULE.CLJGDCD':
+        HAND[m['Code']] = [(t, None, '(@CGJSDID is null) or (CGJSDID = @CGJSDID)' if t == 'CL_JGTCD' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
 # The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).

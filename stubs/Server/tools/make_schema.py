@@ -499,6 +499,10 @@ DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
+# the purchase and transfer settlements' mode (BillInfo.LEF): 0 by batch, 1 summed by material (CL_CGJSD_JSFS_ACLHZJS,
+# CL_DBJSD_JSFS_ACLHZJS: PurchaseSettlementBillDetailFrame, GEPSDBJSD_DJMXFrame); a new settlement's is by batch
+ITEMS['CL_CGJSD'] = ITEMS['CL_DBJSD'] = {'JSFS': '按批次结算;按材料汇总结算'}
+DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
 FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}

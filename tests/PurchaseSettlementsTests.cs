@@ -1,0 +1,204 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules;
+using Braletor.GEPS.Business.Modules.CL;
+using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.Helpers;
+using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.ClientFramework.Templates.Module.Bill;
+using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
+using Braletor.GSP.Core;
+using Braletor.GSP.WinForm;
+using Xunit;
+
+namespace Braletor.GEPS.Tests
+{
+    /// <summary>The purchase settlements (issue 54): each settlement's price adjustment bill, the bills its picker offers,
+    /// the settled price and the settlement mode, each through its src class, read back after a restart.</summary>
+    [Collection("Server")]
+    public class PurchaseSettlementsTests : OwnServerTests
+    {
+        private static GEPSBillFrame Open(string AModuleCode, int AOrgID = 3)
+        {
+            return (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
+        }
+
+        private static T Page<T>(GEPSBillFrame AFrame) where T : GEPSDetailFrame
+        {
+            T LPage = AFrame.DetailFrames.OfType<T>().Single();
+            LPage.Active();
+            return LPage;
+        }
+
+        /// <summary>Runs the page action AText; its editor shows what it offers (AShow of each), picks the records with the
+        /// given IDs and closes with OK (Cancel when none is given).</summary>
+        private static string Pick(Control APage, string AText, Func<IGSPRecord, string> AShow, params int[] AIDs)
+        {
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LOffered = string.Join(",", LPick.GetSourceRecords().Select(AShow).OrderBy(t => t));
+                foreach (int LID in AIDs)
+                {
+                    LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
+                    LPick.acMoveIn.Execute();
+                }
+                if (AIDs.Length > 0)
+                    LEditor.Ok();
+                else
+                    LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(APage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == AText).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            return LOffered;
+        }
+
+        /// <summary>A receipt (MODULE.CLRK) of the organisation's with the materials, quantities and prices given as (CLID, SL, DJ).</summary>
+        private static int Receipt(int AOrgID, params double[][] ARows)
+        {
+            GEPSBillFrame LFrame = Open("MODULE.CLRK", AOrgID);
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LFrame);
+            int LID = LFrame.NewBill().ID;
+            foreach (double[] LRow in ARows)
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", (int)LRow[0]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LRow[1]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow[2]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            return LID;
+        }
+
+        /// <summary>The rows of the model's table ATable, each by the values of AFields, sorted.</summary>
+        private static string Rows(GEPSBillFrame AFrame, string ATable, params string[] AFields)
+        {
+            return string.Join(";", AFrame.BizModel.TableByName(ATable, "").CreateRecordList("", null).Select(r => string.Join(" ", AFields.Select(f => r.EvalExpr(f).AsString)))
+                .OrderBy(t => t, StringComparer.Ordinal));
+        }
+
+        /// <summary>The header row captioned ACaption: its text, after writing AText to it when given.</summary>
+        private static string Header(GEPSBillFrame AFrame, string ACaption, string AText = null)
+        {
+            GEPSRecordGrid LGrid = AFrame.grgBillInfo;
+            int LRow = Enumerable.Range(0, LGrid.RowCount).Single(r => LGrid.GetCellText(0, r) == ACaption);
+            if (AText != null)
+                Assert.True(LGrid.SetCellText(1, LRow, AText));
+            return LGrid.GetCellText(1, LRow);
+        }
+
+        [Fact]
+        public void EachSettlementKeepsItsOwnPriceAdjustmentBill()
+        {
+            // xm: settlement 1 of CLRK 1 (螺纹钢 10@4000 settled at 4100, 圆钢 30@450), settlement 2 of CLRK 2 (水泥 5@300 at 310);
+            // each save makes its adjustment bill (GEPSCLCGJSDFrame.OnSave) and leaves the other's.
+            int[] LReceipts = { Receipt(3, new[] { 21, 10, 4000.0 }, new[] { 22, 30, 450.0 }), Receipt(3, new[] { 23, 5, 300.0 }) };
+            double[] LPrices = { 4100, 310 };
+            for (int i = 0; i < 2; i++)
+            {
+                GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
+                LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 12, 5).ToOADate());
+                Pick(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID"), LReceipts[i]);
+                LFrame.BizModel.TableByName("CL_CGJSD_CLMX", "").Locate("CLID", i == 0 ? 21 : 23).SetAsFloat("BZRKDJ", LPrices[i]);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+            }
+            Restart();
+            GEPSBillFrame LAdjustments = Open("MODULE.CLJGDCD");
+            Assert.Equal("001 圆钢 450;001 螺纹钢 4100;002 普通硅酸盐水泥 310", Rows(LAdjustments, "CL_JGTCD_MX", "Copy(~BillID.~DJID.DJBH, 16, 3)", "~CLID.MC", "SJDJ"));
+        }
+
+        [Fact]
+        public void SettlementPickerOffersItsOrganisationsBills()
+        {
+            // fgs's receipt and two of xm's: xm's settlement (选择单据, EDITOR.CGJS.RKDJ) is offered xm's two, and settles them.
+            Receipt(2, new[] { 21, 1, 4000.0 });
+            int[] LOwn = { Receipt(3, new[] { 21, 10, 4000.0 }), Receipt(3, new[] { 22, 30, 450.0 }) };
+            GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
+            LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 12, 5).ToOADate());
+            Assert.Equal(string.Join(",", LOwn), Pick(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID"), LOwn));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.CLCGJSD");
+            Assert.Equal("圆钢 30;螺纹钢 10", Rows(LFrame, "CL_CGJSD_CLMX", "~CLID.MC", "JSSL"));
+        }
+
+        [Fact]
+        public void SettledPriceIsTypedAndTheAdjustmentShowsTheDirectBillsRows()
+        {
+            // xm: a direct in/out bill (CLZRZCD) of 螺纹钢 10@4000 and 圆钢 30@450 settled, 螺纹钢's price typed on 材料明细 as 4100;
+            // the adjustment bill's 单据明细 shows each row's quantity, price and settled price.
+            GEPSBillFrame LFrame = Open("MODULE.CLZRZCD");
+            GEPSCLZRZCDDetailFrame LLines = Page<GEPSCLZRZCDDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            foreach (double[] LRow in new[] { new[] { 21, 10, 4000.0 }, new[] { 22, 30, 450.0 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", (int)LRow[0]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", LRow[1]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow[2]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLCGJSD");
+            LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 12, 5).ToOADate());
+            Pick(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("ZRZCDID"), LBill);
+            GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            LPage.Active();
+            Assert.True(LPage.ggBillDetail.SetCellText(4, Enumerable.Range(0, 2).Single(r => LPage.ggBillDetail.GetCellText(0, r) == "螺纹钢"), "4100"));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            GEPSBillGridDetailFrame LAdjustment = Page<GEPSBillGridDetailFrame>(Open("MODULE.CLJGDCD"));
+            Assert.Equal("圆钢 30 450 450;螺纹钢 10 4000 4100", string.Join(";", Enumerable.Range(0, 2).Select(r => string.Join(" ",
+                new[] { 0, 3, 4, 5 }.Select(c => LAdjustment.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t, StringComparer.Ordinal)));
+        }
+
+        [Fact]
+        public void SettlementModeIsChosenOnTheHeader()
+        {
+            // xm: two receipts of 螺纹钢 and 圆钢, one settled summed by material (结算方式 chosen on the header), one by batch.
+            int[] LReceipts = { Receipt(3, new[] { 21, 10, 4000.0 }, new[] { 22, 30, 450.0 }), Receipt(3, new[] { 21, 4, 4000.0 }, new[] { 22, 6, 450.0 }) };
+            int[] LBills = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                GEPSBillFrame LFrame = Open("MODULE.CLCGJSD");
+                LBills[i] = LFrame.NewBill().ID;
+                Assert.Equal("按批次结算", Header(LFrame, "结算方式"));
+                if (i == 0)
+                    Assert.Equal("按材料汇总结算", Header(LFrame, "结算方式", "按材料汇总结算"));
+                Pick(Page<PurchaseSettlementBillDetailFrame>(LFrame), "选择单据", r => r.GetAsString("RKDID"), LReceipts[i]);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.Dispose();
+            }
+            Restart();
+            GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            Assert.Equal(string.Format("{0} 按材料汇总结算 圆钢 30 1;{0} 按材料汇总结算 螺纹钢 10 1;{1} 按批次结算 圆钢 6 1;{1} 按批次结算 螺纹钢 4 1", LBills[0], LBills[1]),
+                string.Join(";", LBills.SelectMany(b =>
+                {
+                    LSettlements.dsBillList.CurrentRecord = LSettlements.tblBillList.TableIntf.FindByID(b);
+                    string LMode = Header(LSettlements, "结算方式");
+                    return LSettlements.BizModel.TableByName("CL_CGJSD_CLMX", "").CreateRecordList("BillID = " + b, null).Select(r => string.Format("{0} {1} {2} {3} {4}",
+                        b, LMode, r.EvalExpr("~CLID.MC").AsString, r.GetAsFloat("JSSL"), r.GetDetailRecords("CL_CGJSD_PCMX", "").Count));
+                }).OrderBy(t => t, StringComparer.Ordinal)));
+        }
+    }
+}

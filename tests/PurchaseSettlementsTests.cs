@@ -66,7 +66,8 @@ namespace Braletor.GEPS.Tests
             return LOffered;
         }
 
-        /// <summary>A receipt (MODULE.CLRK) of the organisation's with the materials, quantities and prices given as (CLID, SL, DJ).</summary>
+        /// <summary>A receipt (MODULE.CLRK) of the organisation's with the materials, quantities and prices given as (CLID, SL, DJ;
+        /// NaN: no price).</summary>
         private static int Receipt(int AOrgID, params double[][] ARows)
         {
             GEPSBillFrame LFrame = Open("MODULE.CLRK", AOrgID);
@@ -77,7 +78,8 @@ namespace Braletor.GEPS.Tests
                 LLines.acAdd.Execute();
                 LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", (int)LRow[0]);
                 LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LRow[1]);
-                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow[2]);
+                if (!double.IsNaN(LRow[2]))
+                    LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LRow[2]);
             }
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
@@ -174,8 +176,9 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void SettlementModeIsChosenOnTheHeader()
         {
-            // xm: two receipts of 螺纹钢 and 圆钢, one settled summed by material (结算方式 chosen on the header), one by batch.
-            int[] LReceipts = { Receipt(3, new[] { 21, 10, 4000.0 }, new[] { 22, 30, 450.0 }), Receipt(3, new[] { 21, 4, 4000.0 }, new[] { 22, 6, 450.0 }) };
+            // xm: two receipts of 螺纹钢 and 圆钢 (the first's 圆钢 without a price), one settled summed by material (结算方式
+            // chosen on the header), one by batch.
+            int[] LReceipts = { Receipt(3, new[] { 21, 10, 4000.0 }, new[] { 22, 30, double.NaN }), Receipt(3, new[] { 21, 4, 4000.0 }, new[] { 22, 6, 450.0 }) };
             int[] LBills = new int[2];
             for (int i = 0; i < 2; i++)
             {
@@ -191,6 +194,7 @@ namespace Braletor.GEPS.Tests
             }
             Restart();
             GEPSBillFrame LSettlements = Open("MODULE.CLCGJSD");
+            Assert.Equal("按批次结算,按材料汇总结算", string.Join(",", Enumerable.Range(0, 2).Select(r => LSettlements.ggBillList.GetCellText(3, r)).OrderBy(t => t)));
             Assert.Equal(string.Format("{0} 按材料汇总结算 圆钢 30 1;{0} 按材料汇总结算 螺纹钢 10 1;{1} 按批次结算 圆钢 6 1;{1} 按批次结算 螺纹钢 4 1", LBills[0], LBills[1]),
                 string.Join(";", LBills.SelectMany(b =>
                 {

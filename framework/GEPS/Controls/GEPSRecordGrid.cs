@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -12,8 +11,8 @@ namespace Braletor.GEPS.Controls
 {
     /// <summary>Form-style grid: for each data source of DataSourceList, the fields of its current record as rows of a
     /// caption cell and a value cell. Fields come from the .RGF settings file (a Record element per data source) or,
-    /// without one, from the data source's view in schema order. A field whose schema names its values (extra property
-    /// "Items=A;B": the captions of 0, 1 ...) shows the caption of its value and takes a caption typed as that value.</summary>
+    /// without one, from the data source's view in schema order. A field whose schema names its values (GSPDBGrid.ItemsOf)
+    /// shows the caption of its value and takes a caption typed as that value.</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
         private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
@@ -26,7 +25,7 @@ namespace Braletor.GEPS.Controls
             ColumnHeadersVisible = false;
             RowHeadersVisible = false;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
-            QueryEditHideEvents += DoQueryEditHide;
+            QueryEditHideEvents += GSPDBGrid.TakeItemCaption;
         }
 
         public DataSourceCollection DataSourceList { get; private set; }
@@ -142,26 +141,8 @@ namespace Braletor.GEPS.Controls
         {
             if (ACol == 0)
                 return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value.Caption : null;
-            IGSPField LField = FieldOf(ACol, ARow);
-            string[] LItems = string.IsNullOrEmpty(GetFieldSetting(ACol, ARow).DisplayExpr) ? ItemsOf(LField) : null;
-            if (LItems != null && !LField.IsNull && LField.AsInteger >= 0 && LField.AsInteger < LItems.Length)
-                return LItems[LField.AsInteger];
-            return base.GetCellText(ACol, ARow);
-        }
-
-        /// <summary>The captions the field's schema gives its values 0, 1 ...; null when it gives none.</summary>
-        private static string[] ItemsOf(IGSPField AField)
-        {
-            string LProps = AField == null ? null : AField.FieldSchema.ExtPropDefs.AsString;
-            return LProps != null && LProps.StartsWith("Items=") ? LProps.Substring(6).Split(';') : null;
-        }
-
-        private void DoQueryEditHide(object ASender, GridQueryEditHideEventArgs AArgs)
-        {
-            string[] LItems = ItemsOf(AArgs.Field);
-            int LIndex = LItems == null || string.IsNullOrEmpty(AArgs.EditText) ? -1 : Array.IndexOf(LItems, AArgs.EditText.Trim());
-            if (LIndex >= 0)
-                AArgs.EditText = LIndex.ToString(CultureInfo.InvariantCulture);
+            string LCaption = string.IsNullOrEmpty(GetFieldSetting(ACol, ARow).DisplayExpr) ? GSPDBGrid.ItemCaption(FieldOf(ACol, ARow)) : null;
+            return LCaption ?? base.GetCellText(ACol, ARow);
         }
 
         protected override bool IsReady()

@@ -171,16 +171,17 @@ TKD_OUT = 'IsNull(CL_TKD_MX.SL[(ZCMXID = ?CKDMXID) and (~BillID.DJID <> IsNull(@
 TKD_ZC = ('select CKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, ~CLID.MC as CLMC, ~CLID.GGXH as GGXH, '
           '~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, ~BillID.~DJID.BZRQ as RKRQ, CKSL - %s as BZSL from CL_CKD_MX where '
           "(CKSL - %s > 0) and ((@CLID is null) or (CLID = @CLID))" % (TKD_OUT, TKD_OUT))
-# the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches
+# the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches (a row without a price at 0, the
+# price src's summed mode locates its line by: SynHZCLMX, DeleteHZCLMX)
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
 # (GetDJMXModuleCode: the receipts, the returns of MODULE.CLTHD, taken off, and the direct in/out bills' rows)
 CGJS_MX = (('RKDMXID', 'CL_RKD_MX', 'SL'), ('THDMXID', 'CL_THD_MX', '0 - SL'), ('ZRZCDMXID', 'CL_ZRZCD_MX', 'BZSL'))
-CGJS_PC = ' union all '.join('select %s as ID, %s as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, %s as SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?%s) and '
+CGJS_PC = ' union all '.join('select %s as ID, %s as ZKMXID, CLID, CBKMID, IsNull(DJ, 0) as BZDJ, DWHSID, %s as SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?%s) and '
                              '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, %s as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, q, k, q, t, CGJS_DJ)
                              for k, t, q in CGJS_MX)
 # the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
 DBJS_DJ = CGJS_DJ
-DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
+DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, IsNull(DJ, 0) as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
                             '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, t, DBJS_DJ)
                             for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX')))  # and the return bills' (MODULE.CLTKD)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
@@ -491,7 +492,7 @@ HAND = OrderedDict([
                           for f in ('RKDID', 'THDID', 'ZRZCDID')), t, k, k) for k, t in (('RKDID', 'CL_RKD'), ('THDID', 'CL_THD'), ('ZRZCDID', 'CL_ZRZCD'))), None)]),
     ('MODULE.CLCGJSD.Batch.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None)]),
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
-                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from (%s) '
+                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, IsNull(DJ, 0) as BZDJ, Sum(SL) as SL, DJ from (%s) '
                                  'group by CLID, CBKMID, DWHSID, DJ' % CGJS_PC, None)]),
     # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer and return (MODULE.CLTKD) bills no settlement has
     # taken; what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
@@ -501,7 +502,7 @@ HAND = OrderedDict([
                           ('DBDID', 'DBDID, NullInteger as TKDID', 'CL_KFDBD'), ('TKDID', 'NullInteger as DBDID, TKDID', 'CL_TKD'))), None)]),
     ('MODULE.CLDBJSD.Batch.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None)]),
     ('MODULE.CLDBJSD.Sum.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None),
-                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from (%s) '
+                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, IsNull(DJ, 0) as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from (%s) '
                                  'group by CLID, CBKMID, DWHSID, DJ' % DBJS_PC, None)]),
     # after a save (GEPSCLDBJSDFrame.OnAfterSave): the bill's on-site rows with what all settlements took of them
     ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join('select %s as ID, %s as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?%s].Sum, 0) '
@@ -774,7 +775,7 @@ HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's paye
 # The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer and return rows (no stock
 # posting), shown and never saved.
 HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_TKD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
-    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
+    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, IsNull(DJ, 0) as BZDJ, SL, "
         "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from %s" % (k, k, t) for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX'))), None)]
 # The return bill: its tables; its on-site rows (CL_ZCMX) are the issue rows, shown and never saved.
 HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \
@@ -849,7 +850,7 @@ _ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
 HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
                               ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org CL_CLZD CB_CBKMZD CL_DWHSZD'.split()] \
-    + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, %s as SL from %s' % (k, k, q, t)
+    + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, IsNull(DJ, 0) as BZDJ, %s as SL from %s' % (k, k, q, t)
                                                      for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
 TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Braletor.Common.Xml;
 using Braletor.GSP.Core;
@@ -12,7 +13,9 @@ namespace Braletor.GSP.WinForm.Grids
 {
     /// <summary>Grid of the rows of a data source: one row per record (tree sources show children under their parent,
     /// with expand/collapse), columns from the settings file or, without one, the fields of the view in schema order.
-    /// Grid coordinates: Row = DataRowOffset (the title rows) + data row index; Col = column index.</summary>
+    /// Grid coordinates: Row = DataRowOffset (the title rows) + data row index; Col = column index. A field whose schema names
+    /// its values (extra property "Items=A;B": the captions of 0, 1 ...) shows its value's caption where its cell has no
+    /// DisplayExpr, and takes a caption typed as that value.</summary>
     public class GSPDBGrid : GSPDBCustomGrid, IGSPActionGrid
     {
         private const int CIndent = 14;
@@ -28,6 +31,36 @@ namespace Braletor.GSP.WinForm.Grids
             FGridSetting = CreateGridSetting();
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
+            QueryEditHideEvents += TakeItemCaption;
+        }
+
+        /// <summary>The captions the field's schema gives its values 0, 1 ... ("Items=A;B"); null when it gives none.</summary>
+        public static string[] ItemsOf(IGSPField AField)
+        {
+            string LProps = AField == null ? null : AField.FieldSchema.ExtPropDefs.AsString;
+            return LProps != null && LProps.StartsWith("Items=") ? LProps.Substring(6).Split(';') : null;
+        }
+
+        /// <summary>The caption of the field's value where its schema names it (ItemsOf), else null.</summary>
+        public static string ItemCaption(IGSPField AField)
+        {
+            string[] LItems = ItemsOf(AField);
+            return LItems == null || AField.IsNull || AField.AsInteger < 0 || AField.AsInteger >= LItems.Length ? null : LItems[AField.AsInteger];
+        }
+
+        /// <summary>QueryEditHideEvents handler: a caption of ItemsOf typed in the cell is written as its value.</summary>
+        public static void TakeItemCaption(object ASender, GridQueryEditHideEventArgs AArgs)
+        {
+            string[] LItems = ItemsOf(AArgs.Field);
+            int LIndex = LItems == null || string.IsNullOrEmpty(AArgs.EditText) ? -1 : Array.IndexOf(LItems, AArgs.EditText.Trim());
+            if (LIndex >= 0)
+                AArgs.EditText = LIndex.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public override string GetCellText(int ACol, int ARow)
+        {
+            GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
+            return (LSetting == null || !string.IsNullOrEmpty(LSetting.DisplayExpr) ? null : ItemCaption(FieldOf(ACol, ARow))) ?? base.GetCellText(ACol, ARow);
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>

@@ -293,8 +293,9 @@ HAND = OrderedDict([
     ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and ((@CXFilterOrgID is null) or (BZJGID = AsFloat(@CXFilterOrgID))) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
                                           '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
-    ('MODULE.HSTZ.SJ.CBZData', [('DJ', None, 'BZJGID = @BZJGID', None),
-                                ('CB_CBZ', None, '(NF = @NF) and (YF = @YF) and (DJID in DJ.DJID[BZJGID = @BZJGID])', None)]),
+    # (the ledger's pages, GEPSSJHSTZ_CBZMXDetailFrame, find the organisation's cost ledger of the month by its bill's DJLX)
+    ('MODULE.HSTZ.SJ.CBZData', [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
+                                ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
@@ -458,15 +459,18 @@ HAND = OrderedDict([
     # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
                              'where not IsNull(~DJID.JSBZ, False)', None)]),
-    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement
-    # has taken; a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
+    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement,
+    # no statement (SHDZD) has taken and not settled by SHJSD (DJ.JSBZ); a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
     # with the surcharge's subject); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
     ('EDITOR.SHDBJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ from CL_SHXP '
-                            'where not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
-    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement has taken and not yet
-    # settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement), with their surcharges
+                            'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
+                            'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
+    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement and no audited settlement
+    # (SHDBJSD) has taken and not yet settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement),
+    # with their surcharges
     ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
-                          'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist', None),
+                          'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
+                          'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None),
                          ('CL_SHXP_SHFJF', None, None, None)]),
     ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
                              'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
@@ -582,8 +586,9 @@ JSTZ_NEW = [('CBMX', None, ' union all '.join(
             ('CZTJJZDJ', None, 'select DJID from FB_CZTJ where (FBHTID = %s) and (NF * 100 + YF <= Year(@JSRQ) * 100 + Month(@JSRQ))' % JSTZ_HT, None)]
 for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
     HAND['MODULE.%s.InitNewData' % _m] = JSTZ_NEW
-    # the notice's tables; its page's accounting objects (HSDX: each object, and a row for lines with none), shown, never saved
-    HAND['MODULE.' + _m] = [(t, None, None, None) for t in 'CB_JSTZD CB_JSTZD_MX DJJZMX CB_HSDX CB_CBKMZD HT DJ Org'.split()] + [
+    # the notice's tables (and the settlements, whose date a notice takes); its page's accounting objects (HSDX: each
+    # object, and a row for lines with none), shown, never saved
+    HAND['MODULE.' + _m] = [(t, None, None, None) for t in 'CB_JSTZD CB_JSTZD_MX DJJZMX CB_HSDX CB_CBKMZD HT DJ Org FB_JS FB_YJS'.split()] + [
         ('HSDX', None, "select HSDXID as ID, HSDXID, IsNull(~HTID.MC, ~CBKMID.MC) as MC from CB_HSDX union all "
                        "select -1 as ID, NullInteger as HSDXID, '无核算对象' as MC from Org where OrgID = @ContextOrgID", None)]
 # The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
@@ -599,6 +604,10 @@ def km_mirror(t):
 for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
 HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
+# SJHSTZ's page of a cost ledger (GEPSSJHSTZ_CBZMXDetailFrame, one per cost-sheet type: HZMirror.smi, its code sets BillID to
+# the month's cost ledger of its type): the subjects with amounts on that ledger, each with the sum of its lines, as 汇总 of CBZ.
+HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi']]
+PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's callers set in their code (Params)
 # The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
@@ -787,6 +796,8 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The stock count: its tables (those of its module entry) and its 材料汇总 (CLHZ: shown, filled by the client).
+HAND['MODULE.CLKFPDD'] = [(t, None, None, None) for t in 'CL_PDD CL_PDD_MX CL_KFZD CB_CBKMZD CL_CLLBZD CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
 # posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
 HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \
@@ -854,6 +865,13 @@ HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX
                                                      for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
 TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
+# The surcharges' cost subject links (MODULE.SPHNTFJFZDCBKMGJ, ConcreteSurchargeCostMappingFrame): each surcharge with the
+# module's organisation's own link (SHFJFZDCBKMGJ, BZJGID) as its subject and remark, as SHJSD reads it (Module.SHFJF.
+# SyncFJFCBKM); shown, never saved: src's HandlKMGJ and DoAfterUpdateBZ write the link rows.
+_KMGJ = "SHFJFZDCBKMGJ.%s[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max as %s"
+HAND['MODULE.SPHNTFJFZDCBKMGJ'] = [('CL_SHFJFZD', 'CL_SHFJFZD', 'select SHFJFID, BM, MC, %s, %s from CL_SHFJFZD' % (_KMGJ % ('CBKMID', 'CBKMID'), _KMGJ % ('BZ', 'KMGJBZ')), None),
+                                   ('SHFJFZDCBKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None), ('Org', None, None, None)]
+TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
@@ -1013,12 +1031,13 @@ with open('src/Config/Queries.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Named queries and sub-models, by the name the code gives as PersistentValue/ModuleCode (case-insensitive).\n'
               '     Each result table: Source (stored table, default Name), Filter (expression over the source row; parameters\n'
               '     are read as @Name), FilterParam (a parameter whose value is a further filter), Sql (a select over the stored tables\n'
-              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
+              '     that computes the rows instead; parameters as @Name), Fields (returned fields, default all); a query\'s Params names\n'
+              '     parameters its callers\' code sets (a mirror page\'s model has them before it loads). Written by stubs/Server/tools/make_queries.py. -->\n<Queries>\n')
     # A module code loads the module's model, never a query of that name.
     skip = {h.upper() for h in HAND} | {m['Code'].upper() for m in modules}
     names = list(HAND) + sorted((n for n in defs if n.upper() not in skip), key=str.upper)
     for name in names:
-        out.write('  <Query Name=%s>\n' % quoteattr(name))
+        out.write('  <Query Name=%s%s>\n' % (quoteattr(name), ' Params=%s' % quoteattr(PARAMS[name]) if name in PARAMS else ''))
         if name in HAND:
             rows = HAND[name]
         else:

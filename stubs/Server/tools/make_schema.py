@@ -211,7 +211,7 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date SHJE:float FJFJE:float',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
     # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
     # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
@@ -285,7 +285,12 @@ EXTRA = {
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)
     'ZY_JXZJD_MX': 'JXZJDMXID:int BillID:int:ZY_JXZJD JXID:int:JX_JXZD YZ:float YTZJ:float JZ:float CBKMID',
     # the stock count's material rows, cleared outside a new category (TGEPSCLLBClearDataTrigger)
-    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string',
+    # and what its 材料汇总 sums (GEPSCLKFPDD_CLHZMXDetailFrame.GetCLHZSQL; formulas in FORMULAS)
+    'CL_PDD_MX': 'CLID:int:CL_CLZD FBJGID DWHSID:int:CL_DWHSZD ZMSL:float ZMDJ:float SJSL:float SJDJ:float BZ:string '
+                 'PDDID:int:CL_PDD BZZMSL:float ZMJE:float BZSJSL:float SJJE:float BZYKSL:float YKJE:float',
+    # the count's 材料汇总 rows (a material's sums, the columns of GetCLHZSQL; the table is the client's only)
+    'CLHZ': 'CLLBID:int:CL_CLLBZD CLBM CLMC GGXH CZ JLDW BZZMSL:float BZZMDJ:float ZMJE:float BZSJSL:float BZSJDJ:float SJJE:float '
+            'BZYKSL:float YKJE:float',
     # the machine lease contract's rows (MODULE.JXZLHT; its billing kinds RZJF, YZJF with YZTJFS, GCLJF are on JX_ZLHT)
     'JX_ZLHT_MX': 'BillID:int:JX_ZLHT JXID ZLDJ:float',
     # the day sheet (one machine a month): its page shows the bill's row as three lines, 台班 (TB), 备注 (BZ) and 完好
@@ -456,6 +461,11 @@ CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'ZJ_SZ
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
+            # a count row's bill, its book and counted quantities in the base unit (HSXS: a unit's base units), amounts and
+            # the surplus (counted less book) that the count's 材料汇总 sums by material
+            'CL_PDD_MX': {'PDDID': 'BillID', 'BZZMSL': 'ZMSL * IsNull(~DWHSID.HSXS, 1)', 'ZMJE': 'ZMSL * ZMDJ',
+                          'BZSJSL': 'SJSL * IsNull(~DWHSID.HSXS, 1)', 'SJJE': 'SJSL * SJDJ',
+                          'BZYKSL': '(SJSL - ZMSL) * IsNull(~DWHSID.HSXS, 1)', 'YKJE': 'SJSL * SJDJ - ZMSL * ZMDJ'},
             # a person's stay on site is valid when it overlaps no other of theirs (an open exit runs on; the roster pages'
             # save check "进出场日期不允许重叠" refuses a row that is not)
             'RY_JCCJL': {'Validate': 'not RY_JCCJL.JCCJLID[(RYID = ?RYID) and (JCCJLID <> ?JCCJLID) and (JCRQ <= IsNull(?CCRQ, 2958465)) '
@@ -504,8 +514,6 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 ITEMS['CL_CGJSD'] = ITEMS['CL_DBJSD'] = {'JSFS': '按批次结算;按材料汇总结算'}
 DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
-# a notice's date: InitBillRecord sets it as TZRQ, InitDetailData reads it as JSRQ
-FORMULAS['CB_JSTZD'] = {'JSRQ': 'TZRQ'}
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
@@ -529,7 +537,14 @@ EXTRA['ZJ_SZJH_SZHZ'] = EXTRA.get('ZJ_SZJH_SZHZ', '') + ' CLF:float SBF:float FB
 EXTRA['ZJ_SZJH_BMZC'] = EXTRA.get('ZJ_SZJH_BMZC', '') + ' HJ:float Week1:float Week2:float Week3:float Week4:float'
 FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of a summary row: the page's (BillID) and src's (SZJHID)
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
+FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
+# a ticket's amounts (src's 复制新增 leaves them out as computed): its concrete and its surcharges (FJFDJ: the sum of its
+# surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total the cost ledgers sum (stored)
+FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
+FILLS['CL_SHXP'] = {'JE': 'SL * (DJ + IsNull(FJFDJ, 0))'}
+# a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
+FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
@@ -760,6 +775,8 @@ for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYS
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
+# the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them
+refs[('FGFZFMXBT', 'SZJHID')] = None
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)
 for name, (key, parent, spec, drop, master) in HOSTED.items():
     old = schema.get(name, [key, None, []])
@@ -903,7 +920,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             if f == parent:
                 ref = name
             elif f.upper() not in (key.upper(), 'ID'):
-                ref = refs.get((name.upper(), f.upper())) or ROLES.get(f) or owner.get(f.upper())
+                ref = refs[(name.upper(), f.upper())] if (name.upper(), f.upper()) in refs else ROLES.get(f) or owner.get(f.upper())
             req = ' Required="1"' if f in REQUIRED.get(name, '').split() else ''
             req += ' Cascade="1"' if f == CASCADE.get(name) else ''
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''

@@ -125,6 +125,25 @@ MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKM
 # class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)
 NAMES = {'MODULE.GCZLJL': '过程资料', 'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
          'MODULE.GYSPJ': '供应商评价', 'MODULE.GEPSFBGYSPJ': '分包商评价', 'MODULE.HZDW': '合作单位'}
+# Screens whose src name is their code or a class word: the name src gives without it (its DisplayName, summary, page
+# caption, JGCSSZ's ledger box, a message), else one chosen after its neighbours (README)
+NAMES['MODULE.BGD'] = '变更单'  # DisplayName " 变更单Frame"
+NAMES['MODULE.FBBGD'] = '分包变更单'  # DisplayName "分包变更单Frame"
+NAMES['MODULE.GCJS'] = '工程结算单'  # summary
+NAMES['MODULE.DJCBKMGJBill'] = '单据成本科目挂接'  # summary 单据CBKMGJ, as CLCKDCBKMGJ and DJCBKMGJ spell CBKMGJ
+NAMES['MODULE.GDZCZZD'] = '固定资产增值单'  # its rows name an own machine's asset (固定资产编号)
+NAMES['MODULE.GSCBZBFX'] = '公司成本指标分析'  # as XMCBZBFX 项目成本指标分析
+NAMES['MODULE.SRYSHSTZ'] = '收入预算核算台帐'  # JGCSSZ's cbSRHSCBZ
+NAMES['MODULE.YSHSTZ'] = '预算核算台帐'  # as SRYSHSTZ and SJHSTZ
+NAMES['MODULE.JGCSSZ'] = '机构参数设置'  # its first page
+NAMES['MODULE.JXRTJB'] = '机械日统计表'  # XTCSSZ's 机械日统计设置 gives its period
+NAMES['MODULE.JXSZD'] = '机械上账单'  # 固定资产上账 (XTCSSZ), 加入固定资产台帐
+NAMES['MODULE.JXWXD'] = '机械维修单'  # as CLWXD 自有周转材料维修单
+NAMES['MODULE.JXYSD'] = '机械验收单'  # JXSZD's 选择验收单机械设备
+NAMES['MODULE.NDJYJH'] = '年度经营计划'  # its message 已存在同期年度经营计划
+NAMES['MODULE.SRFTD'] = '收入分摊单'  # its page 分摊明细
+NAMES['MODULE.XQHTETBFX'] = '新增合同额同比分析'  # its filter and detail frames' summaries
+NAMES['MODULE.ZYZZCLTZ'] = '自有周转材料台帐'  # its base GEPSWZTZFrame's 新建台帐, as ZYZZCLCBZ 自有周转材料成本账
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
 CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),
@@ -184,7 +203,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
-    name = NAMES.get(code, name) if name in ('单据', code[7:]) or name.startswith('模板类') else name
+    name = NAMES.get(code, name)
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)

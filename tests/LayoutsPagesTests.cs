@@ -160,6 +160,39 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ControlSettingsCellsKeepEachKindsControlledMaterials()
+        {
+            // JGCSSZ 管控参数设置: 设置受控材料 beside 部位计划 (cell 3,5) picks 螺纹钢 and 普通硅酸盐水泥, beside 总量计划 (3,4) 圆钢;
+            // after starting again each list holds its own.
+            Func<int, GEPSGKCS_SKCLFrame> LPopup = y =>
+            {
+                var LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(1));
+                var LPage = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_GKCSSZDetailFrame>().Single();
+                LPage.Active();
+                Assert.Equal("设置受控材料", LPage.grgDetail.GetCellText(3, y));
+                typeof(Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZ_GKCSSZDetailFrame).GetMethod("DoSelectSKCL", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LPage, new object[] { 3, y });
+                LOptions.Dispose();
+                return Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<GEPSGKCS_SKCLFrame>()).Last();
+            };
+            foreach (var LPick in new[] { new { Row = 5, CLIDs = "21, 23" }, new { Row = 4, CLIDs = "22" } })
+            {
+                GEPSGKCS_SKCLFrame LFrame = LPopup(LPick.Row);
+                LFrame.DoHandleCLZDSelectedRecords(GEPSServiceAgent.LoadTable(GSPEngine.Instance().CreateModel(), "CL_CLZD", "CLID in [" + LPick.CLIDs + "]", null).CreateRecordList("", null), null);
+                Assert.True(LFrame.Save(null));
+                LFrame.FindForm().Close();
+            }
+
+            Restart();
+            foreach (var LList in new[] { new { Row = 5, Shown = "0101|螺纹钢;0201|普通硅酸盐水泥" }, new { Row = 4, Shown = "0102|圆钢" } })
+            {
+                GEPSGKCS_SKCLFrame LFrame = LPopup(LList.Row);
+                GSPDBGrid LGrid = Grid(LFrame, "ggData");
+                Assert.Equal(LList.Shown, string.Join(";", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid.GetCellText(0, r) + "|" + LGrid.GetCellText(1, r))));
+                LFrame.FindForm().Close();
+            }
+        }
+
+        [Fact]
         public void QueryScreensShowTheirColumnsByName()
         {
             // GEPSHTWeb (合同查询模板): two contracts by name, organisation and party B; ZYZZCLTZ's 明细账 names its columns.

@@ -12,12 +12,14 @@ namespace Braletor.GEPS.Controls
     /// <summary>Form-style grid: for each data source of DataSourceList, the fields of its current record as rows of a
     /// caption cell and a value cell. Fields come from the .RGF settings file (a Record element per data source) or,
     /// without one, from the data source's view in schema order. A field whose schema names its values (GSPDBGrid.ItemsOf)
-    /// shows the caption of its value and takes a caption typed as that value.</summary>
+    /// shows the caption of its value and takes a caption typed as that value. A Cell element of the file (Col, Row, Caption)
+    /// puts a fixed caption at that cell beside the rows (GKCSSZ.RGF's 设置受控材料 cells).</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
         private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
         private readonly List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>> FRows = new List<KeyValuePair<DataSourceItem, GSPDBRecordFieldSetting>>();
         private readonly List<GSPDBRecordGridRules> FRowRules = new List<GSPDBRecordGridRules>();
+        private readonly Dictionary<Point, string> FCells = new Dictionary<Point, string>();
 
         public GEPSRecordGrid()
         {
@@ -59,6 +61,10 @@ namespace Braletor.GEPS.Controls
             string LFile = FindSettingFile();
             if (LFile != null)
                 GSPDBRecordGridSettingXMLReader.Read(LFile, FGridSetting);
+            FCells.Clear();
+            if (LFile != null)
+                foreach (System.Xml.Linq.XElement LCell in System.Xml.Linq.XElement.Load(LFile).Elements("Cell"))
+                    FCells[new Point((int)LCell.Attribute("Col"), (int)LCell.Attribute("Row"))] = (string)LCell.Attribute("Caption");
         }
 
         protected override void BuildColumns()
@@ -68,6 +74,9 @@ namespace Braletor.GEPS.Controls
             Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable,
                 DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control, SelectionBackColor = SystemColors.Control, SelectionForeColor = SystemColors.ControlText } });
             Columns.Add(new DataGridViewTextBoxColumn { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
+            foreach (Point LCell in FCells.Keys)
+                while (Columns.Count <= LCell.X)
+                    Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 100, SortMode = DataGridViewColumnSortMode.NotSortable });
             FRows.Clear();
             FRowRules.Clear();
             foreach (DataSourceItem LItem in DataSourceList)
@@ -141,6 +150,9 @@ namespace Braletor.GEPS.Controls
         {
             if (ACol == 0)
                 return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value.Caption : null;
+            string LText;
+            if (ACol > 1)
+                return FCells.TryGetValue(new Point(ACol, ARow), out LText) ? LText : null;
             string LCaption = string.IsNullOrEmpty(GetFieldSetting(ACol, ARow).DisplayExpr) ? GSPDBGrid.ItemCaption(FieldOf(ACol, ARow)) : null;
             return LCaption ?? base.GetCellText(ACol, ARow);
         }

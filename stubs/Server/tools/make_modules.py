@@ -153,6 +153,11 @@ MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
+# 设置受控材料 of 部位计划 and 总量计划 (GKLX 1 and 2 in GEPSGKCS_SKCLFrame.OnInitialize), the popups JGCSSZ's 管控参数设置 opens from
+# its cells (GEPSJGCSSZ_GKCSSZDetailFrame.DoSelectSKCL), with MODULE.GKCS_SKCL's settings (Detail.GSF, 选择字典材料).
+MORE_MODULES += [(c, '设置受控材料', 'TGEPSGKCS_SKCLFrame', '', 'CL_CLZD;DesSZJG;OrgOption_SKCLMX;OrgOption;CL_CLLBZD', 'Module', 'GKCS', 'Modules/GKCS')
+                 for c in ('MODULE.GKCSSKCL_BWJH', 'MODULE.GKCSSKCL_ZJH')]
+CONFIG_PATH.update({'MODULE.GKCSSKCL_BWJH': 'MODULE.GKCS_SKCL', 'MODULE.GKCSSKCL_ZJH': 'MODULE.GKCS_SKCL'})
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',

@@ -878,6 +878,11 @@ TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
 HAND['MODULE.GKCS_SKCL'] = [(t, None, 'OrgID = @ContextOrgID' if t in ('DesSZJG', 'OrgOption_SKCLMX') else None, None)
                             for t in 'DesSZJG OrgOption_SKCLMX OrgOption CL_CLLBZD DJ Org'.split()] + [('CL_CLZD', 'CL_CLZD', 'CLID in DesSZJG.CLID[OrgID = @ContextOrgID]', None)]
 TEMP.add(('CL_CLZD', 'CL_CLZD'))
+# 设置受控材料 of 部位计划 and 总量计划 (MODULE.GKCSSKCL_BWJH, MODULE.GKCSSKCL_ZJH: GKLX 1 and 2, GEPSGKCS_SKCLFrame.OnInitialize), the
+# popups of JGCSSZ's 管控参数设置: the list and controlled rows of the organisation's materials of that kind.
+for _c, _k in (('MODULE.GKCSSKCL_BWJH', 1), ('MODULE.GKCSSKCL_ZJH', 2)):
+    _f = '(OrgID = @ContextOrgID) and (GKLX = %d)' % _k
+    HAND[_c] = [(t, s, _f if t == 'OrgOption_SKCLMX' else f, x) for t, s, f, x in HAND['MODULE.GKCS_SKCL'][:-1]] + [('CL_CLZD', 'CL_CLZD', 'CLID in OrgOption_SKCLMX.CLID[%s]' % _f, None)]
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')

@@ -165,5 +165,60 @@ namespace Braletor.GEPS.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TickedProjectShowsItsUnitWorksTicked()
+        {
+            // xm's month plan (2027/1) without 二号楼: 选择项目/单位工程, a click on 示范项目's box ticks 二号楼's at once;
+            // 确定 adds it; after starting again the plan has both unit works.
+            Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSYDSCJHFrame LFrame = null;
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 1;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            string LShown = null;
+            EventHandler LPick = (s, e) =>
+            {
+                var LPicker = (GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame;
+                DataGridView LGrid = LPicker.ggData;
+                int LCol = Enumerable.Range(0, LGrid.ColumnCount).First(c => LPicker.ggData.FieldOf(c, 0).FieldName == "Selected");
+                System.Drawing.Rectangle LBox = LGrid.GetCellDisplayRectangle(LCol, 0, false);
+                var LArgs = new MouseEventArgs(MouseButtons.Left, 1, LBox.Left + LBox.Width / 2, LBox.Top + LBox.Height / 2, 0);
+                foreach (string LName in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(DataGridView).GetMethod(LName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(LGrid, new object[] { LArgs });
+                LShown = string.Join(",", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid[LCol, r].FormattedValue));
+                ((GEPSEditor)s).Ok();
+            };
+            Application.Idle += LPeriod;
+            GEPSEditor.FormShown += LPick;
+            try
+            {
+                LFrame = (Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH",
+                    new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID));
+                LFrame.NewBill();
+                LFrame.BizModel.TableByName("SC_YDSCJH_MX", "").Locate("DWGCID", 2).Delete();
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSSCJHTJDetailFrames>().Single())
+                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddDWGC").Execute();
+                Assert.Equal("True,True", LShown);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                Application.Idle -= LPeriod;
+                GEPSEditor.FormShown -= LPick;
+                if (LFrame != null)
+                    LFrame.Dispose();
+            }
+
+            Restart();
+            Assert.Equal("1,2", string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "SC_YDSCJH_MX", null, null)
+                .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID")).OrderBy(i => i)));
+        }
     }
 }

@@ -74,6 +74,11 @@ namespace Braletor.GEPS.ClientFramework
             tbxToolDock.Controls.Add(tbxToolBar);
             ggData = new GEPSGrid { Name = "ggData", Owner = this, DataSource = dsData, Dock = DockStyle.Fill };
             ggData.CellClick += ggData_CellClick;
+            ggData.CellContentClick += (s, e) =>
+            {
+                if (ggData.CurrentCell is DataGridViewCheckBoxCell)
+                    ggData.EndEdit(); // Mono's check box cell reports no dirty change: the tick is written now, so what it ticks below shows
+            };
             panel3 = new Panel { Name = "panel3", Dock = DockStyle.Fill };
             panel3.Controls.Add(ggData);
             btnOK = new Button { Name = "btnOK", Text = "确定", Anchor = AnchorStyles.Top | AnchorStyles.Right };

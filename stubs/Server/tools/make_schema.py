@@ -538,7 +538,7 @@ FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surchar
 # a ticket's amounts (src's 复制新增 leaves them out as computed): its concrete and its surcharges (FJFDJ: the sum of its
 # surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total the cost ledgers sum (stored)
 FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
-FILLS['CL_SHXP'] = {'JE': 'SL * (DJ + IsNull(FJFDJ, 0))'}
+FILLS['CL_SHXP'] = {'JE': 'IIF((SL is null) or (DJ is null), Null, SL * (DJ + IsNull(FJFDJ, 0)))'}
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})

@@ -35,7 +35,7 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>Runs the page action AText; its editor shows what it offers (AShow of each), picks the records with the
-        /// given IDs and closes with OK (Cancel when none is given).</summary>
+        /// given IDs (all when null) and closes with OK (Cancel when none is given).</summary>
         private static string Pick(Control APage, string AText, Func<IGSPRecord, string> AShow, params int[] AIDs)
         {
             string LOffered = null;
@@ -44,12 +44,14 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor LEditor = (GEPSEditor)s;
                 GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
                 LOffered = string.Join(",", LPick.GetSourceRecords().Select(AShow).OrderBy(t => t));
-                foreach (int LID in AIDs)
+                if (AIDs == null)
+                    LPick.acMoveInAll.Execute();
+                foreach (int LID in AIDs ?? new int[0])
                 {
                     LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(LID);
                     LPick.acMoveIn.Execute();
                 }
-                if (AIDs.Length > 0)
+                if (AIDs == null || AIDs.Length > 0)
                     LEditor.Ok();
                 else
                     LEditor.Cancel();
@@ -203,6 +205,22 @@ namespace Braletor.GEPS.Tests
                     return LSettlements.BizModel.TableByName("CL_CGJSD_CLMX", "").CreateRecordList("BillID = " + b, null).Select(r => string.Format("{0} {1} {2} {3} {4}",
                         b, LMode, r.EvalExpr("~CLID.MC").AsString, r.GetAsFloat("JSSL"), r.GetDetailRecords("CL_CGJSD_PCMX", "").Count));
                 }).OrderBy(t => t, StringComparer.Ordinal)));
+        }
+
+        [Fact]
+        public void InStockPickerOffersItsOrganisationsStock()
+        {
+            // fgs's receipt (螺纹钢 7@3900, 圆钢 8@440) and xm's (螺纹钢 10@4000, 圆钢 30@450): xm's transfer bill (CLKFDBD,
+            // 选择字典材料 over EDITOR.ZCCL.BATCH.MULTI) is offered xm's stock only, takes it and reads it back.
+            Receipt(2, new[] { 21, 7, 3900.0 }, new[] { 22, 8, 440.0 });
+            Receipt(3, new[] { 21, 10, 4000.0 }, new[] { 22, 30, 450.0 });
+            GEPSBillFrame LFrame = Open("MODULE.CLKFDBD");
+            LFrame.NewBill();
+            Assert.Equal("21 10 4000,22 30 450", Pick(Page<GEPSBillCLDetailFrame>(LFrame), "选择字典材料", r => r.GetAsString("CLID") + " " + r.GetAsString("BZSL") + " " + r.GetAsString("DJ"), null));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal("圆钢 30 450;螺纹钢 10 4000", Rows(Open("MODULE.CLKFDBD"), "CL_KFDBD_MX", "~CLID.MC", "SL", "DJ"));
         }
     }
 }

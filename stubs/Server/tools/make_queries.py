@@ -168,9 +168,11 @@ ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsN
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
 # the return bill's (MODULE.CLTKD) on-site picker (EDITOR.ZCCL.TKD, the in-stock picker's frame): the issue rows (their CKDMXID the ZCMXID) with what other returns left of them
 TKD_OUT = 'IsNull(CL_TKD_MX.SL[(ZCMXID = ?CKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)'
+# (both in-stock pickers offer the rows of the bill's organisation, the module's)
+ZCCL_ORG = '(~BillID.~DJID.BZJGID = @ContextOrgID) and ((@CLID is null) or (CLID = @CLID))'
 TKD_ZC = ('select CKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, ~CLID.MC as CLMC, ~CLID.GGXH as GGXH, '
           '~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, ~BillID.~DJID.BZRQ as RKRQ, CKSL - %s as BZSL from CL_CKD_MX where '
-          "(CKSL - %s > 0) and ((@CLID is null) or (CLID = @CLID))" % (TKD_OUT, TKD_OUT))
+          "(CKSL - %s > 0) and %s" % (TKD_OUT, TKD_OUT, ZCCL_ORG))
 # the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches (a row without a price at 0, the
 # price src's summed mode locates its line by: SynHZCLMX, DeleteHZCLMX)
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
@@ -516,12 +518,12 @@ HAND = OrderedDict([
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
     # The in-stock batch pickers (TGEPSZCCLBatchMutltiSelectPopupFrame of the issue, loss and transfer bills): each stored
-    # receipt row (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return, loss and transfer
-    # rows of other bills that took of it), and the material categories.
+    # receipt row of the organisation (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return,
+    # loss and transfer rows of other bills that took of it), and the material categories.
     ('EDITOR.ZCCL.BATCH.MULTI', [('QueryResult', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, '
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
-                                  '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+                                  '%s' % (ZCCL_OUT, ZCCL_OUT, ZCCL_ORG), None), ('CL_CLLBZD', None, None, None)]),
     ('EDITOR.ZCCL.TKD', [('QueryResult', 'CL_CKD_MX', TKD_ZC, None), ('CL_CLLBZD', None, None, None)]),
     # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),

@@ -11,7 +11,8 @@ namespace Braletor.GEPS.Controls
 {
     /// <summary>Form-style grid: for each data source of DataSourceList, the fields of its current record as rows of a
     /// caption cell and a value cell. Fields come from the .RGF settings file (a Record element per data source) or,
-    /// without one, from the data source's view in schema order.</summary>
+    /// without one, from the data source's view in schema order. A field whose schema names its values (GSPDBGrid.ItemsOf)
+    /// shows the caption of its value and takes a caption typed as that value.</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
         private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
@@ -24,6 +25,7 @@ namespace Braletor.GEPS.Controls
             ColumnHeadersVisible = false;
             RowHeadersVisible = false;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
+            QueryEditHideEvents += GSPDBGrid.TakeItemCaption;
         }
 
         public DataSourceCollection DataSourceList { get; private set; }
@@ -139,7 +141,8 @@ namespace Braletor.GEPS.Controls
         {
             if (ACol == 0)
                 return ARow >= 0 && ARow < FRows.Count ? FRows[ARow].Value.Caption : null;
-            return base.GetCellText(ACol, ARow);
+            string LCaption = string.IsNullOrEmpty(GetFieldSetting(ACol, ARow).DisplayExpr) ? GSPDBGrid.ItemCaption(FieldOf(ACol, ARow)) : null;
+            return LCaption ?? base.GetCellText(ACol, ARow);
         }
 
         protected override bool IsReady()

@@ -265,10 +265,10 @@ namespace Braletor.GEPS.Tests
         {
             Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(10, 5) } });
-            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 2.0 }, { "JE", 300.0 } },
-                new ServerRow { { "SHXPID", 900004 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "JE", 200.0 } },
-                new ServerRow { { "SHXPID", 900005 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } },
-                new ServerRow { { "SHXPID", 900006 }, { "DJID", 900002 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "JE", 999.0 } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 2.0 }, { "DJ", 150.0 } },
+                new ServerRow { { "SHXPID", 900004 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "DJ", 200.0 } },
+                new ServerRow { { "SHXPID", 900005 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "SL", 1.0 }, { "DJ", 80.0 } },
+                new ServerRow { { "SHXPID", 900006 }, { "DJID", 900002 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "DJ", 999.0 } });
             using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
             {
                 LFrame.IsAutoNewTZ = true;
@@ -276,7 +276,7 @@ namespace Braletor.GEPS.Tests
                 int LBillID = LFrame.CurrentBill.ID;
                 IGSPRecordList LMX = LFrame.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + LBillID);
                 // The line to apportion (63) goes whole to the one accounting object (the apportioning page's OnNew).
-                Assert.Equal(new[] { "61:5:3:500", "63:5:0:80" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
+                Assert.Equal(new[] { "61:5:3:500", "63:5:1:80" }, LMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsInteger("HSDXID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
                 IGSPRecordList LDTMX = LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LBillID);
                 Assert.Equal(new[] { "63:80" }, LDTMX.Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")));
                 Assert.Equal(new[] { 900001 }, LFrame.BizModel.TableByName("DJJZMX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")));
@@ -328,7 +328,7 @@ namespace Braletor.GEPS.Tests
         public void LedgersTakeTheMonthsSettlementsOfTheirKind()
         {
             // November settlements of org 3 whose items carry a subject: a purchase settlement (61: 10 at 4000, 62: 30 at 450)
-            // and a temporary machine settlement (63: 8 at 150 and a fee of 200): the leased-machine ledger takes the machine
+            // and a temporary machine settlement (63: 8 at 150 and a fee of 200, one line of 1400): the leased-machine ledger takes the machine
             // lines, the consumed-material ledger the materials; each books its bill (GEPSJSDCBKMGJReadOnlyRuleHandler's CBZJZBZ).
             double LDay = new DateTime(2026, 11, 5).ToOADate();
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLCGJSD" }, { "ModuleCode", "MODULE.CLCGJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
@@ -346,7 +346,7 @@ namespace Braletor.GEPS.Tests
             {
                 LFrame.IsAutoNewTZ = true;
                 Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
-                Assert.Equal("63:1:200 63:8:1200", LLines(LFrame));
+                Assert.Equal("63:9:1400", LLines(LFrame));
             }
             Assert.Equal(new[] { 900002 }, LBooked());
             using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
@@ -365,9 +365,9 @@ namespace Braletor.GEPS.Tests
             double LDay = new DateTime(2026, 11, 5).ToOADate();
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
                 new ServerRow { { "DJID", 900002 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900003 }, { "DJLX", "SHXP" }, { "BZJGID", 1 }, { "BZRQ", LDay } });
-            Store("CL_SHXP", new ServerRow { { "SHXPID", 900011 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "JE", 1200.0 } },
-                new ServerRow { { "SHXPID", 900012 }, { "DJID", 900002 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "JE", 500.0 } },
-                new ServerRow { { "SHXPID", 900013 }, { "DJID", 900003 }, { "CBKMID", 63 }, { "HSDXID", 5 }, { "JE", 80.0 } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900011 }, { "DJID", 900001 }, { "CBKMID", 61 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "DJ", 1200.0 } },
+                new ServerRow { { "SHXPID", 900012 }, { "DJID", 900002 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "DJ", 500.0 } },
+                new ServerRow { { "SHXPID", 900013 }, { "DJID", 900003 }, { "CBKMID", 63 }, { "HSDXID", 5 }, { "SL", 1.0 }, { "DJ", 80.0 } });
             Func<int[]> LBooked = () => GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i).ToArray();
             Func<GEPSCBZFrame, string[]> LLines = f => f.BizModel.TableByName("CB_CBZ_MX", "").CreateRecordList("BillID = " + f.CurrentBill.ID).Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE")).OrderBy(t => t).ToArray();
@@ -732,7 +732,7 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900043 }, { "HTID", 900041 } }, new ServerRow { { "FBHTID", 900044 }, { "HTID", 900042 } });
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", LDay(11, 5) } }, new ServerRow { { "DJID", 900031 }, { "BZJGID", 3 } },
                 new ServerRow { { "DJID", 900032 }, { "BZJGID", 2 } });
-            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "JE", 80.0 } });
+            Store("CL_SHXP", new ServerRow { { "SHXPID", 900003 }, { "DJID", 900001 }, { "CBKMID", 63 }, { "SL", 1.0 }, { "DJ", 80.0 } });
             Store("FB_CZTJ", new ServerRow { { "CZTJID", 900045 }, { "FBHTID", 900043 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
                 new ServerRow { { "CZTJID", 900046 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 11 }, { "DJID", 900031 } },
                 new ServerRow { { "CZTJID", 900047 }, { "FBHTID", 900044 }, { "NF", 2026 }, { "YF", 10 }, { "DJID", 900031 } },

@@ -183,7 +183,7 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>A ticket of 6 at 300 with surcharges at 20 and 15 (src's DoSyncDJ prices them) shows its concrete, surcharge
-        /// and total amounts on SHXP, on the settlement's ticket page (SHJSD) and in the month's cost ledger (MODULE.CBZ).</summary>
+        /// and total amounts on SHXP and on the settlement's ticket page (SHJSD).</summary>
         [Fact]
         public void TicketAmountsShowOnTheTicketTheSettlementAndTheLedger()
         {
@@ -193,10 +193,6 @@ namespace Braletor.GEPS.Tests
             GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
             IGSPRecord LRecord = LFrame.BizModel.TableByName("CL_SHXP").FindByID(LTicket);
             Assert.Equal("300 35 1800 210 2010", string.Join(" ", "DJ FJFDJ SHJE FJFJE JE".Split(' ').Select(f => LRecord.GetAsString(f))));
-            LRecord.SetAsInteger("CBKMID", 61);
-            LFrame.LogCommand();
-            Assert.True(LFrame.Save(null));
-
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
             GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
             LSettlement.NewBill();
@@ -207,13 +203,46 @@ namespace Braletor.GEPS.Tests
             LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
             Assert.Equal("普通硅酸盐水泥 6 300 35 1800 210 2010", Rows(LSettlement.BizModel.TableByName("CL_SHJSD_SHXPMX"),
                 "~SHXPID.~SHHTMXID.~CLID.MC SL HTDJ FJFDJ ~SHXPID.SHJE ~SHXPID.FJFJE ~SHXPID.JE"));
+        }
+
+        /// <summary>The month's cost ledger (MODULE.CBZ) takes two tickets of 6 and 4 at 300 on 材料费 (61), surcharges 20 and 15,
+        /// the first settled by SHJSD, whose surcharge rows take xm's links (泵送费 材料费, 超时费 人工费): each ticket's concrete
+        /// once and the settled surcharges once, a row per subject (成本分摊 too), kept after a restart.</summary>
+        [Fact]
+        public void CostLedgerTakesEachConcreteAndSurchargeAmountOnce()
+        {
+            int[] LSurcharges = Surcharges();
+            GEPSModuleGridFrame LLinks = (GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZDCBKMGJ");
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[0]).SetAsInteger("CBKMID", 61);
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[1]).SetAsInteger("CBKMID", 62);
+            LLinks.LogCommand();
+            Assert.True(LLinks.Save(null));
+            int[] LTickets = Tickets(new[] { 6.0, 4.0 }, LSurcharges[0], 20, LSurcharges[1], 15);
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            foreach (int LID in LTickets)
+                LFrame.BizModel.TableByName("CL_SHXP").FindByID(LID).SetAsInteger("CBKMID", 61);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
+            LSettlement.NewBill();
+            Pick(LPage, LTickets[0]);
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
 
             GEPSCBZFrame LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
             LLedger.IsAutoNewTZ = true;
-            Assert.True(LLedger.AutoNewTZ(GEPSServiceAgent.ServerDateTime.Year, GEPSServiceAgent.ServerDateTime.Month).Success);
-            Assert.Equal("61 2010", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
+            Assert.True(LLedger.AutoNewTZ(2026, 12).Success);
+            GEPSCBZ_FTDetailFrame LFT = Page<GEPSCBZ_FTDetailFrame>(LLedger);
+            Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LFT.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
+            Assert.True(LLedger.Save(null));
+            Restart();
+            LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
+            Assert.Equal("61 3120,62 90", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
         }
 
+        /// <summary>xm's surcharge links (MODULE.SPHNTFJFZDCBKMGJ) are its own, and the settlements' surcharge rows take them (SHJSD, SHDBJSD).</summary>
         [Fact]
         public void SurchargeLinksAreTheOrganisationsOwnAndTheSettlementTakesThem()
         {
@@ -243,6 +272,13 @@ namespace Braletor.GEPS.Tests
                 LFJF.Append(LRow);
             }
             Assert.Equal("泵送费 63,超时费 62", Rows(LFJF, "~SHFJFID.MC CBKMID"));
+
+            // SHDBJSD (xm): a picked ticket's surcharges are summed with the organisation's links (MODULE.SHDBJSD.Sum)
+            int LTicket = Tickets(new[] { 6.0 }, LSurcharges[0], 20, LSurcharges[1], 15)[0];
+            GEPSBillFrame LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD");
+            LAudited.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited), LTicket);
+            Assert.Equal("泵送费 63 6,超时费 62 6", Rows(LAudited.BizModel.TableByName("CL_SHDBJSD_SHFJF"), "~SHFJFID.MC CBKMID JSSL"));
         }
     }
 }

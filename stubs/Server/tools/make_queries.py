@@ -122,8 +122,9 @@ def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF an
 def cb_org(p):  # the same, of the ledger's organisation
     return '%s and (%sBZJGID = @ContextOrgID)' % (cb_month(p), p)
 # The bills' cost lines a cost ledger takes: table, key, path to the bill (DJ), quantity, amount, the ledger kind (BizType)
-# that takes them besides the plain and amortised ledgers.
-CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'JE', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
+# that takes them besides the plain and amortised ledgers. A concrete ticket gives its concrete (SHJE) under its subject;
+# its surcharges reach the ledger through the settlements' surcharge rows (SHJSD, SHDBJSD) under the subjects they take.
+CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
           # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
@@ -272,10 +273,11 @@ HAND = OrderedDict([
     # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
                                      '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)].Exist)' % (cb_kind(k), t, key, p) for t, key, p, q, je, k in CB_SRC)), None),
-                                ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(JE) as JE from CL_SHXP where (CBKMID is not null) and '
+                                ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(SL * DJ) as JE from CL_SHXP where (CBKMID is not null) and '
                                  '(HSDXID is not null) and %s and %s group by CBKMID, HSDXID' % (cb_org('~DJID.'), cb_kind('XHCLCBZ')), None),
-                                ('DTMX', 'CB_CBZ_DTMX', ' union all '.join('select CBKMID, Sum(%s) as BZSL, Sum(%s) as JE from %s where (CBKMID is not null) and %s%s '
-                                 'and %s group by CBKMID' % (q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k))
+                                ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(BZSL) as BZSL, Sum(JE) as JE from (%s) group by CBKMID' % ' union all '.join(
+                                 'select CBKMID, %s as BZSL, %s as JE from %s where (CBKMID is not null) and %s%s and %s' % (
+                                 q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k))
                                  for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
@@ -463,7 +465,7 @@ HAND = OrderedDict([
                              'where not IsNull(~DJID.JSBZ, False)', None)]),
     # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement,
     # no statement (SHDZD) has taken and not settled by SHJSD (DJ.JSBZ); a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
-    # with the surcharge's subject); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
+    # with the organisation's own link as its subject, as SHJSD takes it); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
     ('EDITOR.SHDBJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ from CL_SHXP '
                             'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
                             'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
@@ -476,7 +478,7 @@ HAND = OrderedDict([
                          ('CL_SHXP_SHFJF', None, None, None)]),
     ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
                              'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
-                            ('FJFHZ', 'FJFHZ', 'select SHFJFID, CBKMID, HTDJ, Sum(SL) as SL from (select SHFJFID, ~SHFJFID.CBKMID as CBKMID, DJ as HTDJ, '
+                            ('FJFHZ', 'FJFHZ', 'select SHFJFID, CBKMID, HTDJ, Sum(SL) as SL from (select SHFJFID, SHFJFZDCBKMGJ.CBKMID[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max as CBKMID, DJ as HTDJ, '
                              '~SHXPID.SL as SL from CL_SHXP_SHFJF where %s) group by SHFJFID, CBKMID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', '~SHXPID.DJID'), None),
                             ('CB_CBKMZD', None, None, None), ('SHFJF', 'CL_SHFJFZD', 'select * from CL_SHFJFZD', None)]),
     ('MODULE.SHDBJSD.DeleteFJF', [('SHFJFMX', 'SHFJFMX', 'select SHFJFID, ~SHXPID.SL as SL from CL_SHXP_SHFJF where AsString(SHXPID) = @SHXPDJID', None)]),

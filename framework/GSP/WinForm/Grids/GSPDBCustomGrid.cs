@@ -574,7 +574,7 @@ namespace Braletor.GSP.WinForm.Grids
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
-        /// refers to (those agreeing with the cell's row on the keys both have to one table: a unit of the row's material),
+        /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material),
         /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
         /// ~Field.~FK.X: X read on the row or on the record its FK points to); none for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
@@ -588,7 +588,7 @@ namespace Braletor.GSP.WinForm.Grids
             if (LMatch.Success)
                 foreach (IGSPRecord LRecord in LTable.CreateRecordList())
                 {
-                    if (!SharesKeys(LRecord, LField.Record))
+                    if (!WritesReferredRows && !SharesKeys(LRecord, LField.Record))
                         continue;
                     IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
                     LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));

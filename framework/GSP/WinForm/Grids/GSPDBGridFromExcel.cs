@@ -105,8 +105,10 @@ namespace Braletor.GSP.WinForm.Grids
                         continue;
                     }
                     LEmpty = false;
-                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i]))
-                        GSPDBCustomGrid.WriteField(LField, LText); // a read-only column (a name shown for a key) is not written
+                    int LKeyValue;
+                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i])
+                        && (string.IsNullOrEmpty(LSetting.DisplayExpr) || GSPExcelHelper.MasterTable(LField) == null || int.TryParse(LText, out LKeyValue)))
+                        GSPDBCustomGrid.WriteField(LField, LText); // a read-only column, or a name shown for a key (a unit's), is not written
                     LExcelRecord.list.Add(new TGSPExcelField { Field = LField, FieldValue = LText });
                 }
                 if (!LEmpty)

@@ -137,7 +137,7 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             LFrame = Open<Braletor.GEPS.Business.Modules.SelfWorkerWage.GEPSZYGRGZFrame>("MODULE.ZYGRGZ");
-            Assert.Equal("姓名|身份证号|实领金额", Titles(LFrame, "GZMX.GSF"));
+            Assert.Equal("姓名|身份证号|应发工资|应发工资|扣款|实领金额", Titles(LFrame, "GZMX.GSF")); // a column per item: group, then item (title row 2)
             Assert.Equal("编号|姓名|身份证号", Titles(LFrame, "JJMX.GSF"));
             foreach (string LFile in new[] { "GZMX.GSF", "JJMX.GSF" })
             {

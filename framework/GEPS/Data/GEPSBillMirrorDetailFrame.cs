@@ -150,6 +150,15 @@ namespace Braletor.GEPS.Data
             LMirror.TableSchema.RecordEventContainer.AfterInsertEventList.Add(FAfterInsertHandler);
             LMirror.TableSchema.RecordEventContainer.AfterDeleteEventList.Add(FAfterDeleteHandler);
             TriggerInstaller.AttachAfterUpdateFieldTrigger(LMirror, FieldNames(LMirror), FAfterUpdateHandler);
+            // the bill's row takes a change before the page's own handlers of the field run (they may fill the mirror again from the bill)
+            GSPFieldEventList<IGSPAfterUpdateFieldEvent> LList = LMirror.TableSchema.FieldEventContainer.AfterUpdateEventList as GSPFieldEventList<IGSPAfterUpdateFieldEvent>;
+            int LLast = LList == null ? -1 : LList.Entries.Count - 1;
+            if (LLast > 0 && Equals(LList.Entries[LLast].Handler, FAfterUpdateHandler))
+            {
+                var LEntry = LList.Entries[LLast];
+                LList.Entries.RemoveAt(LLast);
+                LList.Entries.Insert(0, LEntry);
+            }
         }
 
         private static string[] FieldNames(IGSPTable ATable)

@@ -537,6 +537,15 @@ FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue r
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
+# a wage item's tree parent as src names it (PID: CopyGZMB of the bill's and of the page's template) and as the tree
+# and the wage page's import name it (GZMBPID, GZPID, GZDGZMBPID); FullName: "group\item" as the import builds it, a
+# root item its name (a group) or, shown under its own name in both title rows, "item\item"
+EXTRA['RY_GZD_GZMB'] = EXTRA.get('RY_GZD_GZMB', '') + ' PID:int BillID:int:ZY_GRGZ'
+EXTRA['RY_GZD_RYMX'] = EXTRA.get('RY_GZD_RYMX', '') + ' BillID:int:ZY_GRGZ'  # the bill of a person's and an item's row (the page shows the bill's)
+FILLS.update({'ZY_GZMB': {'PID': 'GZMBPID'}, 'RY_GZ': {'PID': 'GZPID'}, 'RY_GZD_GZMB': {'GZDGZMBPID': 'PID'}})
+_FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\' + MC), ~%(p)s.MC + '\\' + MC)"
+FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
+                 'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

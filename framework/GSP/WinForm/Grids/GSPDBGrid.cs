@@ -28,6 +28,7 @@ namespace Braletor.GSP.WinForm.Grids
             FGridSetting = CreateGridSetting();
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
+            QueryEditHideEvents += DoRepeatEditHide;
         }
 
         /// <summary>The data source whose rows are shown; the grid's current row follows its CurrentRecord and sets it.</summary>
@@ -213,6 +214,68 @@ namespace Braletor.GSP.WinForm.Grids
             if (FGridSetting.ColSettings.Count == 0)
                 BuildDefaultSetting();
             BindTables();
+            foreach (GSPDBRepeatColSetting LRepeat in FGridSetting.RepeatCols)
+                AddRepeatCols(LRepeat);
+        }
+
+        /// <summary>A column for each row of the repeated column's table (in the model of the grid's first table).</summary>
+        private void AddRepeatCols(GSPDBRepeatColSetting ARepeat)
+        {
+            IGSPTable LFirst = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0].Table;
+            IGSPTable LTable = LFirst == null ? null : LFirst.Database.Model.FindTable(ARepeat.Table);
+            if (LTable == null)
+                return;
+            List<IGSPRecord> LRows = new List<IGSPRecord>();
+            foreach (IGSPRecord LRecord in LTable.CreateRecordList(ARepeat.Condition ?? ""))
+                LRows.Add(LRecord);
+            if (!string.IsNullOrEmpty(ARepeat.Order))
+                LRows = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(LRows, r => r.GetAsInteger(ARepeat.Order)));
+            foreach (IGSPRecord LRecord in LRows)
+            {
+                int LCol = FGridSetting.ColSettings.Count;
+                FGridSetting.ColSettings.SetCount(LCol + 1);
+                FGridSetting.ColSettings[LCol].DisplayWidth = ARepeat.DisplayWidth;
+                FGridSetting.ColSettings[LCol].Repeat = ARepeat;
+                FGridSetting.ColSettings[LCol].RepeatRecord = LRecord;
+                for (int t = 0; t < FGridSetting.TitleRows.Count && t < ARepeat.Captions.Count; t++)
+                    FGridSetting.TitleRows[t].Cells[LCol].Caption = Convert.ToString(Evaluate(ARepeat.Captions[t], LRecord));
+            }
+        }
+
+        /// <summary>The Detail row of a repeated column's cell (appended when AAppend and there is none); null for other cells.</summary>
+        private IGSPRecord RepeatDetail(int ACol, int ARow, bool AAppend)
+        {
+            GSPDBRepeatColSetting LRepeat = ACol >= 0 && ACol < ColCount ? FGridSetting.ColSettings[ACol].Repeat : null;
+            IGSPRecord LRecord = RecordAt(ARow);
+            IGSPTable LDetail = LRepeat == null || LRecord == null ? null : LRecord.Table.Database.Model.FindTable(LRepeat.Detail);
+            if (LDetail == null)
+                return null;
+            string LKeys = LRepeat.RowKey + ";" + LRepeat.ColKey;
+            object[] LValues = { LRecord.ID, FGridSetting.ColSettings[ACol].RepeatRecord.ID };
+            IGSPRecord LResult = LDetail.Locate(LKeys, LValues);
+            if (LResult == null && AAppend)
+            {
+                LResult = LDetail.NewRecord(LKeys, LValues);
+                LDetail.Append(LResult);
+            }
+            return LResult;
+        }
+
+        /// <summary>Typing in a repeated column writes its Detail row's EditFieldName.</summary>
+        private void DoRepeatEditHide(object ASender, GridQueryEditHideEventArgs AArgs)
+        {
+            if (AArgs.Col < 0 || AArgs.Col >= ColCount || FGridSetting.ColSettings[AArgs.Col].Repeat == null)
+                return;
+            WriteField(RepeatDetail(AArgs.Col, AArgs.Row, true).FindField(FGridSetting.ColSettings[AArgs.Col].Repeat.EditFieldName), AArgs.EditText);
+            AArgs.Handled = true;
+        }
+
+        public override string GetCellText(int ACol, int ARow)
+        {
+            if (ACol < 0 || ACol >= ColCount || FGridSetting.ColSettings[ACol].Repeat == null)
+                return base.GetCellText(ACol, ARow);
+            IGSPRecord LDetail = RepeatDetail(ACol, ARow, false);
+            return LDetail == null ? null : Convert.ToString(LDetail.GetValue(FGridSetting.ColSettings[ACol].Repeat.DisplayField));
         }
 
         /// <summary>Without a settings file: a column per field of the default view, in schema order.</summary>
@@ -440,7 +503,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             if (FDataSource != null && FDataSource.ModelProvider != null)
                 FDataSource.ModelProvider.LogCommand();
-            else
+            else if (AField != null) // none for a repeated column's cell (its row's step is logged by its model)
                 base.LogCommand(AField);
         }
 
@@ -473,6 +536,9 @@ namespace Braletor.GSP.WinForm.Grids
 
         public override bool CanEditCell(int ACol, int ARow)
         {
+            if (ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Repeat != null) // a repeated column: as the grid allows
+                return FGridSetting.ColSettings[ACol].Enabled && RecordAt(ARow) != null && !ReadOnly && (string.IsNullOrEmpty(ReadonlyExpr)
+                    || !EvaluateBool(ReadonlyExpr, RecordAt(ARow))) && (string.IsNullOrEmpty(EnableExpr) || EvaluateBool(EnableExpr, RecordAt(ARow)));
             return ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Enabled && base.CanEditCell(ACol, ARow);
         }
 
@@ -558,9 +624,11 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 if (!Columns[c].Visible)
                     continue;
-                LSheet[0, LCol].Value = Columns[c].HeaderText;
+                // a title row a row of the sheet (one title row: the column's header, as shown)
+                for (int t = 0; t < DataRowOffset; t++)
+                    LSheet[t, LCol].Value = DataRowOffset == 1 ? Columns[c].HeaderText : GetCellValue(c, t);
                 for (int r = 0; r < RowCount; r++)
-                    LSheet[r + 1, LCol].Value = GetCellText(c, r);
+                    LSheet[r + DataRowOffset, LCol].Value = GetCellText(c, r);
                 LCol++;
             }
             LBook.Save(AFileName);

@@ -24,6 +24,7 @@ namespace Braletor.GSP.WinForm.Grids.Settings
             TitleRows = new GSPDBTitleRows(this);
             TitleRows.Add(new GSPDBTitleRow(TitleRows));
             ExtPropDefs = new GSPDBExtPropDefs();
+            RepeatCols = new List<GSPDBRepeatColSetting>();
             AllowSort = true;
         }
 
@@ -35,6 +36,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public GSPDBTitleRows TitleRows { get; private set; }
         /// <summary>Extra properties of the grid (Code = Value), such as AllowPasteMultiLines.</summary>
         public GSPDBExtPropDefs ExtPropDefs { get; private set; }
+        /// <summary>Columns repeated for each row of a table, added after the others when the grid binds.</summary>
+        public List<GSPDBRepeatColSetting> RepeatCols { get; private set; }
         /// <summary>Name of the settings file ("" when the grid has none).</summary>
         public string PersistentValue { get { return FPersistentValue ?? ""; } set { FPersistentValue = value; } }
         private string FPersistentValue;
@@ -60,6 +63,7 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public void Clear()
         {
             TableSettings.Clear();
+            RepeatCols.Clear();
             TitleRows.Clear();
             TitleRows.Add(new GSPDBTitleRow(TitleRows));
             ColSettings.SetCount(0);
@@ -171,6 +175,31 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public string VisibleCondition { get; set; }
         public int DisplayWidth { get; set; }
         public GSPCellSuitType CellSuitType { get; set; }
+        /// <summary>The repeated column this one is made from, and the row it stands for (null for other columns).</summary>
+        public GSPDBRepeatColSetting Repeat { get; set; }
+        public IGSPRecord RepeatRecord { get; set; }
+    }
+
+    /// <summary>A column for each row of Table meeting Condition, in Order: its title cells the Captions evaluated on
+    /// the row; its cell shows DisplayField of the Detail row whose RowKey is the grid row and ColKey the column's row,
+    /// and typing writes EditFieldName there (appending the Detail row when there is none).</summary>
+    public class GSPDBRepeatColSetting
+    {
+        public GSPDBRepeatColSetting()
+        {
+            Captions = new List<string>();
+        }
+
+        public string Table { get; set; }
+        public string Condition { get; set; }
+        public string Order { get; set; }
+        public int DisplayWidth { get; set; }
+        public List<string> Captions { get; private set; }
+        public string Detail { get; set; }
+        public string RowKey { get; set; }
+        public string ColKey { get; set; }
+        public string DisplayField { get; set; }
+        public string EditFieldName { get; set; }
     }
 
     /// <summary>The columns; SetCount resizes title cells and field settings with them.</summary>

@@ -11,7 +11,9 @@ namespace Braletor.GSP.WinForm.Grids.Settings
     /// &lt;GridSetting AllowSort ShowAsTree CellFilling&gt; &lt;Col Width Visible Enabled VisibleCondition SuitType/&gt;...
     /// &lt;TitleRow Height&gt;&lt;Cell Caption MergeID/&gt;...&lt;/TitleRow&gt;...
     /// &lt;Table Database Table RowHeight&gt;&lt;Field EditFieldName DisplayExpr DisplayFormat ReadonlyExpr/&gt;... rules &lt;/Table&gt;...
-    /// Rules: &lt;ReadonlyRule Name RecordCondition FieldCondition Readonly/&gt;, &lt;ImageRule ... ImageIndex ImageLayout/&gt;.</summary>
+    /// Rules: &lt;ReadonlyRule Name RecordCondition FieldCondition Readonly/&gt;, &lt;ImageRule ... ImageIndex ImageLayout/&gt;.
+    /// &lt;RepeatCol Table Condition Order Width Detail RowKey ColKey DisplayField EditFieldName&gt;&lt;Cell Caption/&gt;... (a
+    /// caption expression per title row) &lt;/RepeatCol&gt;: see GSPDBRepeatColSetting.</summary>
     public static class GSPDBGridSettingXMLReader
     {
         public static void Read(string AFileName, GSPDBGridSetting ASetting)
@@ -83,6 +85,16 @@ namespace Braletor.GSP.WinForm.Grids.Settings
                     if (f < LCount)
                         ReadField(LField, LSetting.FieldSettings[f++]);
                 ReadRules(LTable, LSetting.Rules);
+            }
+            foreach (XElement LRepeat in ARoot.Elements("RepeatCol"))
+            {
+                GSPDBRepeatColSetting LSetting = new GSPDBRepeatColSetting { Table = (string)LRepeat.Attribute("Table"),
+                    Condition = (string)LRepeat.Attribute("Condition"), Order = (string)LRepeat.Attribute("Order"), DisplayWidth = Int(LRepeat, "Width", 80),
+                    Detail = (string)LRepeat.Attribute("Detail"), RowKey = (string)LRepeat.Attribute("RowKey"), ColKey = (string)LRepeat.Attribute("ColKey"),
+                    DisplayField = (string)LRepeat.Attribute("DisplayField"), EditFieldName = (string)LRepeat.Attribute("EditFieldName") };
+                foreach (XElement LCell in LRepeat.Elements("Cell"))
+                    LSetting.Captions.Add((string)LCell.Attribute("Caption"));
+                ASetting.RepeatCols.Add(LSetting);
             }
         }
 

@@ -261,6 +261,21 @@ namespace Braletor.GSP.WinForm.Grids
             return LResult;
         }
 
+        private bool FPushing;
+
+        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
+        {
+            FPushing = true;
+            try
+            {
+                base.OnCellValuePushed(e);
+            }
+            finally
+            {
+                FPushing = false;
+            }
+        }
+
         /// <summary>Typing in a repeated column writes its Detail row's EditFieldName.</summary>
         private void DoRepeatEditHide(object ASender, GridQueryEditHideEventArgs AArgs)
         {
@@ -320,13 +335,21 @@ namespace Braletor.GSP.WinForm.Grids
             FSyncing = true;
             try
             {
-                RowCount = 0;
-                Columns.Clear();
+                // a rebind while a typed value goes in (its page fills the grid again) keeps the same columns and their rows,
+                // which the grid's own key handling goes on with
+                bool LKeep = FPushing && ColumnCount == FGridSetting.ColSettings.Count;
+                for (int i = 0; LKeep && i < ColumnCount; i++)
+                    LKeep = Columns[i].HeaderText == Caption(i) && Columns[i] is DataGridViewCheckBoxColumn == IsBoolean(i);
+                if (!LKeep)
+                {
+                    RowCount = 0;
+                    Columns.Clear();
+                }
                 FTreeCol = -1;
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = LKeep ? Columns[i] : IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -335,7 +358,8 @@ namespace Braletor.GSP.WinForm.Grids
                     if (LSetting.CellSuitType == GSPCellSuitType.AutoAdaptWidth)
                         LColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                     LColumn.Visible = LSetting.Visible && (string.IsNullOrEmpty(LSetting.VisibleCondition) || EvaluateBool(LSetting.VisibleCondition, null));
-                    Columns.Add(LColumn);
+                    if (!LKeep)
+                        Columns.Add(LColumn);
                     if (LColumn.Visible && FTreeCol < 0)
                         FTreeCol = i;
                 }

@@ -168,19 +168,22 @@ ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsN
                       for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
 # the return bill's (MODULE.CLTKD) on-site picker (EDITOR.ZCCL.TKD, the in-stock picker's frame): the issue rows (their CKDMXID the ZCMXID) with what other returns left of them
 TKD_OUT = 'IsNull(CL_TKD_MX.SL[(ZCMXID = ?CKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)'
+# (both in-stock pickers offer the rows of the bill's organisation, the module's)
+ZCCL_ORG = '(~BillID.~DJID.BZJGID = @ContextOrgID) and ((@CLID is null) or (CLID = @CLID))'
 TKD_ZC = ('select CKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, ~CLID.MC as CLMC, ~CLID.GGXH as GGXH, '
           '~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, ~BillID.~DJID.BZRQ as RKRQ, CKSL - %s as BZSL from CL_CKD_MX where '
-          "(CKSL - %s > 0) and ((@CLID is null) or (CLID = @CLID))" % (TKD_OUT, TKD_OUT))
-# the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches
+          "(CKSL - %s > 0) and %s" % (TKD_OUT, TKD_OUT, ZCCL_ORG))
+# the rows of the receipts DJIDs ("[1,2]") a purchase settlement picked, as its batches (a row without a price at 0, the
+# price src's summed mode locates its line by: SynHZCLMX, DeleteHZCLMX)
 CGJS_DJ = '(%s > 0)' % ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]'))
 # (GetDJMXModuleCode: the receipts, the returns of MODULE.CLTHD, taken off, and the direct in/out bills' rows)
 CGJS_MX = (('RKDMXID', 'CL_RKD_MX', 'SL'), ('THDMXID', 'CL_THD_MX', '0 - SL'), ('ZRZCDMXID', 'CL_ZRZCD_MX', 'BZSL'))
-CGJS_PC = ' union all '.join('select %s as ID, %s as ZKMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, %s as SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?%s) and '
+CGJS_PC = ' union all '.join('select %s as ID, %s as ZKMXID, CLID, CBKMID, IsNull(DJ, 0) as BZDJ, DWHSID, %s as SL, DJ, IsNull(CL_CGJSD_CLMX.JSSL[(ZKMXID = ?%s) and '
                              '(BillID <> @CGJSDID)].Sum, 0) as BZYJSSL, %s as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, q, k, q, t, CGJS_DJ)
                              for k, t, q in CGJS_MX)
 # the rows of the transfer bills DJIDs ("[1,2]") a transfer settlement picked, as its batches
 DBJS_DJ = CGJS_DJ
-DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, DJ as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
+DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, IsNull(DJ, 0) as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
                             '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, t, DBJS_DJ)
                             for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX')))  # and the return bills' (MODULE.CLTKD)
 # a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
@@ -487,15 +490,15 @@ HAND = OrderedDict([
     # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
     ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
-    # The purchase settlement's 选择单据 (edtrSelectRKDJ): the receipts no settlement has taken; what a pick brings
+    # The purchase settlement's 选择单据 (edtrSelectRKDJ): the organisation's receipts no settlement has taken; what a pick brings
     # (PurchaseSettlementBillDetailFrame.SynPCCLMX, SynHZCLMX): the picked receipts' rows as batches (RKDMXID the ZKMXID,
     # BZYJSSL what other settlements took of them) and, settled by material (JSFS 1), summed by material, unit and price.
     ('EDITOR.CGJS.RKDJ', [('RKDJ', None, ' union all '.join("select %s as ID, %s, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ "
-                          "from %s where CL_CGJSD_DJMX.CGJSDDJMXID[%s = ?%s].Count = 0" % (k, ', '.join(f if f == k else 'NullInteger as ' + f
+                          "from %s where (~DJID.BZJGID = @ContextOrgID) and CL_CGJSD_DJMX.CGJSDDJMXID[%s = ?%s].Count = 0" % (k, ', '.join(f if f == k else 'NullInteger as ' + f
                           for f in ('RKDID', 'THDID', 'ZRZCDID')), t, k, k) for k, t in (('RKDID', 'CL_RKD'), ('THDID', 'CL_THD'), ('ZRZCDID', 'CL_ZRZCD'))), None)]),
     ('MODULE.CLCGJSD.Batch.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None)]),
     ('MODULE.CLCGJSD.Sum.sml', [('QueryResult', 'CL_RKD_MX', CGJS_PC, None),
-                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as SL, DJ from (%s) '
+                                ('CLHZ', 'CL_RKD_MX', 'select CLID, CBKMID, DWHSID, IsNull(DJ, 0) as BZDJ, Sum(SL) as SL, DJ from (%s) '
                                  'group by CLID, CBKMID, DWHSID, DJ' % CGJS_PC, None)]),
     # The transfer settlement's 选择单据 (edtrSelectDBDJ): the transfer and return (MODULE.CLTKD) bills no settlement has
     # taken; what a pick brings (GEPSDBJSD_DJMXFrame.SynPCCLMX, SynHZCLMX): the picked bills' rows as batches (DBDMXID
@@ -505,7 +508,7 @@ HAND = OrderedDict([
                           ('DBDID', 'DBDID, NullInteger as TKDID', 'CL_KFDBD'), ('TKDID', 'NullInteger as DBDID, TKDID', 'CL_TKD'))), None)]),
     ('MODULE.CLDBJSD.Batch.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None)]),
     ('MODULE.CLDBJSD.Sum.sml', [('QueryResult', 'CL_KFDBD_MX', DBJS_PC, None),
-                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, DJ as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from (%s) '
+                                ('CLHZ', 'CL_KFDBD_MX', 'select CLID, CBKMID, DWHSID, IsNull(DJ, 0) as BZDJ, Sum(SL) as BZSL, Sum(SL) as SL, DJ from (%s) '
                                  'group by CLID, CBKMID, DWHSID, DJ' % DBJS_PC, None)]),
     # after a save (GEPSCLDBJSDFrame.OnAfterSave): the bill's on-site rows with what all settlements took of them
     ('MODULE.CLDBJSD.UpdatePC', [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join('select %s as ID, %s as ZCMXID, IsNull(CL_DBJSD_CLMX.JSSL[ZCMXID = ?%s].Sum, 0) '
@@ -515,12 +518,12 @@ HAND = OrderedDict([
                       "where %s > 0" % (t, ' + '.join("Pos('%s' + AsString(~BillID.DJID) + '%s', @DJIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')))
                       for t in ('CL_THD_MX', 'CL_KFBSD_MX', 'CL_KFDBD_MX')), None)]),
     # The in-stock batch pickers (TGEPSZCCLBatchMutltiSelectPopupFrame of the issue, loss and transfer bills): each stored
-    # receipt row (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return, loss and transfer
-    # rows of other bills that took of it), and the material categories.
+    # receipt row of the organisation (its RKDMXID the batch, ZKMXID) with what is left of it (BZSL: less the issue, return,
+    # loss and transfer rows of other bills that took of it), and the material categories.
     ('EDITOR.ZCCL.BATCH.MULTI', [('QueryResult', 'CL_RKD_MX', 'select RKDMXID as ZKMXID, CLID, ~CLID.CLLBID as CLLBID, ~CLID.BM as CLBM, '
                                   '~CLID.MC as CLMC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DWHSID, DJ as BZRKDJ, DJ, '
                                   '~BillID.~DJID.BZRQ as RKRQ, SL - (%s) as BZSL from CL_RKD_MX where (SL - (%s) > 0) and '
-                                  '((@CLID is null) or (CLID = @CLID))' % (ZCCL_OUT, ZCCL_OUT), None), ('CL_CLLBZD', None, None, None)]),
+                                  '%s' % (ZCCL_OUT, ZCCL_OUT, ZCCL_ORG), None), ('CL_CLLBZD', None, None, None)]),
     ('EDITOR.ZCCL.TKD', [('QueryResult', 'CL_CKD_MX', TKD_ZC, None), ('CL_CLLBZD', None, None, None)]),
     # A ticket's prices (GEPSSHXPFrame.DoSyncDJ): its concrete supply contract line's and its surcharges' contract prices.
     ('SyncDJ.sml', [('SHDJ', 'CL_SHHT_MX', 'select SHHTMXID as SHHTMXIDGZ, HTDJ from CL_SHHT_MX where SHHTMXID = @SHHTMXID', None),
@@ -783,7 +786,7 @@ HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's paye
 # The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer and return rows (no stock
 # posting), shown and never saved.
 HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_TKD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
-    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, DJ as BZDJ, SL, "
+    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, IsNull(DJ, 0) as BZDJ, SL, "
         "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from %s" % (k, k, t) for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX'))), None)]
 # The return bill: its tables; its on-site rows (CL_ZCMX) are the issue rows, shown and never saved.
 HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \
@@ -795,6 +798,8 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+# The stock count: its tables (those of its module entry) and its 材料汇总 (CLHZ: shown, filled by the client).
+HAND['MODULE.CLKFPDD'] = [(t, None, None, None) for t in 'CL_PDD CL_PDD_MX CL_KFZD CB_CBKMZD CL_CLLBZD CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
 # posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
 HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \
@@ -858,7 +863,7 @@ _ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
 HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
                               ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org CL_CLZD CB_CBKMZD CL_DWHSZD'.split()] \
-    + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, DJ as BZDJ, %s as SL from %s' % (k, k, q, t)
+    + [('CL_ZKMX', 'CL_RKD_MX', ' union all '.join('select %s as ID, %s as ZKMXID, ~BillID.DJID as DJID, CLID, DWHSID, IsNull(DJ, 0) as BZDJ, %s as SL from %s' % (k, k, q, t)
                                                      for k, t, q in CGJS_MX), None)]
 HAND['MODULE.ZYZZCLTZ'] = [(t, s_, 'False' if t in ('LBMXZ', 'CLMXZ', 'DJMXZ') else f, x) for t, s_, f, x in HAND['MODULE.CLSJZ']]
 TEMP = {('OrgShow', 'Org'), ('HSDX', None), ('ZQ', 'SystemOption'), ('ModuleList', None), ('CLHZ', 'CLHZ'), ('TZML_Result', None), ('CL_ZKMX', 'CL_RKD_MX'), ('CL_ZCMX', 'CL_KFDBD_MX'), ('CL_ZCMX', 'CL_CKD_MX'), ('CLLB_LBHZ', 'CLLB_LBHZ'), ('CL_LBHZ', 'CL_LBHZ'), ('tmpCL_LBHZ', 'tmpCL_LBHZ')}  # shown and changed, never saved
@@ -869,6 +874,12 @@ _KMGJ = "SHFJFZDCBKMGJ.%s[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max
 HAND['MODULE.SPHNTFJFZDCBKMGJ'] = [('CL_SHFJFZD', 'CL_SHFJFZD', 'select SHFJFID, BM, MC, %s, %s from CL_SHFJFZD' % (_KMGJ % ('CBKMID', 'CBKMID'), _KMGJ % ('BZ', 'KMGJBZ')), None),
                                    ('SHFJFZDCBKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None), ('Org', None, None, None)]
 TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
+# 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
+# controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
+# saved: 删除 takes a material off the list, not out of the dictionary.
+HAND['MODULE.GKCS_SKCL'] = [(t, None, 'OrgID = @ContextOrgID' if t in ('DesSZJG', 'OrgOption_SKCLMX') else None, None)
+                            for t in 'DesSZJG OrgOption_SKCLMX OrgOption CL_CLLBZD DJ Org'.split()] + [('CL_CLZD', 'CL_CLZD', 'CLID in DesSZJG.CLID[OrgID = @ContextOrgID]', None)]
+TEMP.add(('CL_CLZD', 'CL_CLZD'))
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
@@ -896,6 +907,12 @@ for m in modules:
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
+# The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
+# it (a settlement's save replaces its own adjustment only), else all.
+for m in modules:
+    if m['Code'] == 'MODULE.CLJGDCD':
+        HAND[m['Code']] = [(t, None, '(@CGJSDID is null) or (CGJSDID = @CGJSDID)' if t == 'CL_JGTCD' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
 # The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).

@@ -907,6 +907,12 @@ for m in modules:
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
+# The own workers' wage bill: the wage template its new bill copies (GEPSZYGRGZFrame.CopyGZMB) is the organisation's own, the
+# system's where it has none (each item once on the wage page).
+for m in modules:
+    if m['Code'] == 'MODULE.ZYGRGZ':
+        HAND[m['Code']] = [(t, None, '(JGID = @ContextOrgID) or (JGID is null) and not ZY_GZMB.GZMBID[JGID = @ContextOrgID].Exist' if t == 'ZY_GZMB' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
 # it (a settlement's save replaces its own adjustment only), else all.
 for m in modules:

@@ -75,6 +75,7 @@ namespace Braletor.GEPS.Tests
                 var LSum = LFrame.DetailFrames.OfType<GEPSCLKFPDD_CLHZMXDetailFrame>().Single();
                 LSum.Active();
                 LSum.DoSumCL();
+                Assert.False(LFrame.HasDataChanged());
                 Assert.Equal("材料编码|材料名称|规格型号|单位|账面数量|账面单价|账面金额|实盘数量|实盘单价|实盘金额|盈亏数量|盈亏金额;"
                     + "0101|螺纹钢|HRB400 Φ20|吨|15|4033|60500|15|4040|60600|0|100;0102|圆钢|HPB300 Φ8|吨|20|450|9000|20|450|9000|0|0", Shown(LSum.ggBillDetail));
             }
@@ -115,8 +116,8 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JSTZD", new GEPSModuleContext(3)))
-                Assert.Equal("9611:2026-12-05;9612:2026-11-20", string.Join(";", LFrame.tblBillList.TableIntf.CreateRecordList("").Cast<IGSPRecord>()
-                    .OrderBy(r => r.GetAsInteger("JSDJID")).Select(r => r.GetAsInteger("JSDJID") + ":" + DateTime.FromOADate(r.GetAsFloat("JSRQ")).ToString("yyyy-MM-dd"))));
+                Assert.Equal("JS-2|2026-11-20;JS-1|2026-12-05", string.Join(";", Enumerable.Range(0, LFrame.ggBillList.RowCount)
+                    .Select(r => LFrame.ggBillList.GetCellText(2, r) + "|" + LFrame.ggBillList.GetCellText(3, r))));
         }
 
         [Fact]

@@ -211,7 +211,7 @@ EXTRA = {
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
     # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date',
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date SHJE:float FJFJE:float',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
     # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
     # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)
@@ -509,6 +509,10 @@ DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
 DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}
 # the cost analysis's query dimension: 1 by project, 2 by contract (GEPSCBGSCXWDFilterDetailFrame's VisibleExpr)
 ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
+# the purchase and transfer settlements' mode (BillInfo.LEF): 0 by batch, 1 summed by material (CL_CGJSD_JSFS_ACLHZJS,
+# CL_DBJSD_JSFS_ACLHZJS: PurchaseSettlementBillDetailFrame, GEPSDBJSD_DJMXFrame); a new settlement's is by batch
+ITEMS['CL_CGJSD'] = ITEMS['CL_DBJSD'] = {'JSFS': '按批次结算;按材料汇总结算'}
+DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
@@ -535,8 +539,21 @@ FILLS['ZJ_SZJH_SZHZ'] = {'SZJHID': 'BillID', 'BillID': 'SZJHID'}  # the plan of 
 FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked under its type's row on 分供方明细 (BTID) names the type 支付汇总 lists it under
 FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
+# a ticket's amounts (src's 复制新增 leaves them out as computed): its concrete and its surcharges (FJFDJ: the sum of its
+# surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total the cost ledgers sum (stored)
+FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
+FILLS['CL_SHXP'] = {'JE': 'IIF((SL is null) or (DJ is null), Null, SL * (DJ + IsNull(FJFDJ, 0)))'}
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
+# a wage item's tree parent as src names it (PID: CopyGZMB of the bill's and of the page's template) and as the tree
+# and the wage page's import name it (GZMBPID, GZPID, GZDGZMBPID); FullName: "group\item" as the import builds it, a
+# root item its name (a group) or, shown under its own name in both title rows, "item\item"
+EXTRA['RY_GZD_GZMB'] = EXTRA.get('RY_GZD_GZMB', '') + ' PID:int BillID:int:ZY_GRGZ'
+EXTRA['RY_GZD_RYMX'] = EXTRA.get('RY_GZD_RYMX', '') + ' BillID:int:ZY_GRGZ'  # the bill of a person's and an item's row (the page shows the bill's)
+FILLS.update({'ZY_GZMB': {'PID': 'GZMBPID'}, 'RY_GZ': {'PID': 'GZPID'}, 'RY_GZD_GZMB': {'GZDGZMBPID': 'PID'}})
+_FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\' + MC), ~%(p)s.MC + '\\' + MC)"
+FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
+                 'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 

@@ -32,6 +32,7 @@ namespace Braletor.GSP.WinForm.Grids
             GridHandler = new GSPDBGridHandler(this);
             FGridSetting.Changed += (s, e) => { if (Actived) ReBind(false, true); };
             QueryEditHideEvents += TakeItemCaption;
+            QueryEditHideEvents += DoRepeatEditHide;
         }
 
         /// <summary>The captions the field's schema gives its values 0, 1 ... ("Items=A;B"); null when it gives none.</summary>
@@ -59,6 +60,11 @@ namespace Braletor.GSP.WinForm.Grids
 
         public override string GetCellText(int ACol, int ARow)
         {
+            if (ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Repeat != null) // a repeated column: its Detail row's field
+            {
+                IGSPRecord LDetail = RepeatDetail(ACol, ARow, false);
+                return LDetail == null ? null : Convert.ToString(LDetail.GetValue(FGridSetting.ColSettings[ACol].Repeat.DisplayField));
+            }
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
             return (LSetting == null || !string.IsNullOrEmpty(LSetting.DisplayExpr) ? null : ItemCaption(FieldOf(ACol, ARow))) ?? base.GetCellText(ACol, ARow);
         }
@@ -246,6 +252,75 @@ namespace Braletor.GSP.WinForm.Grids
             if (FGridSetting.ColSettings.Count == 0)
                 BuildDefaultSetting();
             BindTables();
+            foreach (GSPDBRepeatColSetting LRepeat in FGridSetting.RepeatCols)
+                AddRepeatCols(LRepeat);
+        }
+
+        /// <summary>A column for each row of the repeated column's table (in the model of the grid's first table).</summary>
+        private void AddRepeatCols(GSPDBRepeatColSetting ARepeat)
+        {
+            IGSPTable LFirst = FGridSetting.TableSettings.Count == 0 ? null : FGridSetting.TableSettings[0].Table;
+            IGSPTable LTable = LFirst == null ? null : LFirst.Database.Model.FindTable(ARepeat.Table);
+            if (LTable == null)
+                return;
+            List<IGSPRecord> LRows = new List<IGSPRecord>();
+            foreach (IGSPRecord LRecord in LTable.CreateRecordList(ARepeat.Condition ?? ""))
+                LRows.Add(LRecord);
+            if (!string.IsNullOrEmpty(ARepeat.Order))
+                LRows = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(LRows, r => r.GetAsInteger(ARepeat.Order)));
+            foreach (IGSPRecord LRecord in LRows)
+            {
+                int LCol = FGridSetting.ColSettings.Count;
+                FGridSetting.ColSettings.SetCount(LCol + 1);
+                FGridSetting.ColSettings[LCol].DisplayWidth = ARepeat.DisplayWidth;
+                FGridSetting.ColSettings[LCol].Repeat = ARepeat;
+                FGridSetting.ColSettings[LCol].RepeatRecord = LRecord;
+                for (int t = 0; t < FGridSetting.TitleRows.Count && t < ARepeat.Captions.Count; t++)
+                    FGridSetting.TitleRows[t].Cells[LCol].Caption = Convert.ToString(Evaluate(ARepeat.Captions[t], LRecord));
+            }
+        }
+
+        /// <summary>The Detail row of a repeated column's cell (appended when AAppend and there is none); null for other cells.</summary>
+        private IGSPRecord RepeatDetail(int ACol, int ARow, bool AAppend)
+        {
+            GSPDBRepeatColSetting LRepeat = ACol >= 0 && ACol < ColCount ? FGridSetting.ColSettings[ACol].Repeat : null;
+            IGSPRecord LRecord = RecordAt(ARow);
+            IGSPTable LDetail = LRepeat == null || LRecord == null ? null : LRecord.Table.Database.Model.FindTable(LRepeat.Detail);
+            if (LDetail == null)
+                return null;
+            string LKeys = LRepeat.RowKey + ";" + LRepeat.ColKey;
+            object[] LValues = { LRecord.ID, FGridSetting.ColSettings[ACol].RepeatRecord.ID };
+            IGSPRecord LResult = LDetail.Locate(LKeys, LValues);
+            if (LResult == null && AAppend)
+            {
+                LResult = LDetail.NewRecord(LKeys, LValues);
+                LDetail.Append(LResult);
+            }
+            return LResult;
+        }
+
+        private bool FPushing;
+
+        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
+        {
+            FPushing = true;
+            try
+            {
+                base.OnCellValuePushed(e);
+            }
+            finally
+            {
+                FPushing = false;
+            }
+        }
+
+        /// <summary>Typing in a repeated column writes its Detail row's EditFieldName.</summary>
+        private void DoRepeatEditHide(object ASender, GridQueryEditHideEventArgs AArgs)
+        {
+            if (AArgs.Col < 0 || AArgs.Col >= ColCount || FGridSetting.ColSettings[AArgs.Col].Repeat == null)
+                return;
+            WriteField(RepeatDetail(AArgs.Col, AArgs.Row, true).FindField(FGridSetting.ColSettings[AArgs.Col].Repeat.EditFieldName), AArgs.EditText);
+            AArgs.Handled = true;
         }
 
         /// <summary>Without a settings file: a column per field of the default view, in schema order.</summary>
@@ -290,13 +365,21 @@ namespace Braletor.GSP.WinForm.Grids
             FSyncing = true;
             try
             {
-                RowCount = 0;
-                Columns.Clear();
+                // a rebind while a typed value goes in (its page fills the grid again) keeps the same columns and their rows,
+                // which the grid's own key handling goes on with
+                bool LKeep = FPushing && ColumnCount == FGridSetting.ColSettings.Count;
+                for (int i = 0; LKeep && i < ColumnCount; i++)
+                    LKeep = Columns[i].HeaderText == Caption(i) && Columns[i] is DataGridViewCheckBoxColumn == IsBoolean(i);
+                if (!LKeep)
+                {
+                    RowCount = 0;
+                    Columns.Clear();
+                }
                 FTreeCol = -1;
                 for (int i = 0; i < FGridSetting.ColSettings.Count; i++)
                 {
                     GSPDBColSetting LSetting = FGridSetting.ColSettings[i];
-                    DataGridViewColumn LColumn = IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn LColumn = LKeep ? Columns[i] : IsBoolean(i) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     LColumn.HeaderText = Caption(i);
                     LColumn.Width = Math.Max(LSetting.DisplayWidth, 20);
                     LColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -305,7 +388,8 @@ namespace Braletor.GSP.WinForm.Grids
                     if (LSetting.CellSuitType == GSPCellSuitType.AutoAdaptWidth)
                         LColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                     LColumn.Visible = LSetting.Visible && (string.IsNullOrEmpty(LSetting.VisibleCondition) || EvaluateBool(LSetting.VisibleCondition, null));
-                    Columns.Add(LColumn);
+                    if (!LKeep)
+                        Columns.Add(LColumn);
                     if (LColumn.Visible && FTreeCol < 0)
                         FTreeCol = i;
                 }
@@ -473,7 +557,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             if (FDataSource != null && FDataSource.ModelProvider != null)
                 FDataSource.ModelProvider.LogCommand();
-            else
+            else if (AField != null) // none for a repeated column's cell (its row's step is logged by its model)
                 base.LogCommand(AField);
         }
 
@@ -506,6 +590,9 @@ namespace Braletor.GSP.WinForm.Grids
 
         public override bool CanEditCell(int ACol, int ARow)
         {
+            if (ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Repeat != null) // a repeated column: as the grid allows
+                return FGridSetting.ColSettings[ACol].Enabled && RecordAt(ARow) != null && !ReadOnly && (string.IsNullOrEmpty(ReadonlyExpr)
+                    || !EvaluateBool(ReadonlyExpr, RecordAt(ARow))) && (string.IsNullOrEmpty(EnableExpr) || EvaluateBool(EnableExpr, RecordAt(ARow)));
             return ACol >= 0 && ACol < ColCount && FGridSetting.ColSettings[ACol].Enabled && base.CanEditCell(ACol, ARow);
         }
 
@@ -591,9 +678,11 @@ namespace Braletor.GSP.WinForm.Grids
             {
                 if (!Columns[c].Visible)
                     continue;
-                LSheet[0, LCol].Value = Columns[c].HeaderText;
+                // a title row a row of the sheet (one title row: the column's header, as shown)
+                for (int t = 0; t < DataRowOffset; t++)
+                    LSheet[t, LCol].Value = DataRowOffset == 1 ? Columns[c].HeaderText : GetCellValue(c, t);
                 for (int r = 0; r < RowCount; r++)
-                    LSheet[r + 1, LCol].Value = GetCellText(c, r);
+                    LSheet[r + DataRowOffset, LCol].Value = GetCellText(c, r);
                 LCol++;
             }
             LBook.Save(AFileName);

@@ -242,6 +242,38 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("61 3120,62 90", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
         }
 
+        /// <summary>SHJSD settles two tickets of 6 and 4 with surcharges at 20 and 15 (xm's links 泵送费 材料费, 超时费 人工费): its
+        /// 附加费明细 (FJFMX.GSF) shows the surcharge rows by name with their subjects; 超时费 takes 机械使用费 there, kept after a restart.</summary>
+        [Fact]
+        public void SettlementSurchargePageShowsRowsAndTakesAnotherSubject()
+        {
+            int[] LSurcharges = Surcharges();
+            GEPSModuleGridFrame LLinks = (GEPSModuleGridFrame)Open("MODULE.SPHNTFJFZDCBKMGJ");
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[0]).SetAsInteger("CBKMID", 61);
+            LLinks.tblData.TableIntf.FindByID(LSurcharges[1]).SetAsInteger("CBKMID", 62);
+            LLinks.LogCommand();
+            Assert.True(LLinks.Save(null));
+            int[] LTickets = Tickets(new[] { 6.0, 4.0 }, LSurcharges[0], 20, LSurcharges[1], 15);
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LSettlement.NewBill();
+            Pick(Page<GEPSSHJSD_SHXPMXFrame>(LSettlement), LTickets);
+            Func<GEPSBillGridDetailFrame> LFJF = () => GEPSDetailFrame.FramesOf(LSettlement).OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "附加费明细");
+            GEPSBillGridDetailFrame LPage = LFJF();
+            LPage.Active();
+            Func<string> LShown = () => string.Join(",", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                .Select(r => string.Join(" ", Enumerable.Range(0, 5).Select(c => LPage.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t));
+            Assert.Equal("泵送费 10 20 200 材料费,超时费 10 15 150 人工费", LShown());
+            int LRow = Enumerable.Range(0, LPage.ggBillDetail.RowCount).Single(r => LPage.ggBillDetail.GetCellText(0, r) == "超时费");
+            Assert.True(LPage.ggBillDetail.SetCellText(4, LRow, "机械使用费"));
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LPage = LFJF();
+            LPage.Active();
+            Assert.Equal("泵送费 10 20 200 材料费,超时费 10 15 150 机械使用费", LShown());
+        }
+
         /// <summary>xm's surcharge links (MODULE.SPHNTFJFZDCBKMGJ) are its own, and the settlements' surcharge rows take them (SHJSD, SHDBJSD).</summary>
         [Fact]
         public void SurchargeLinksAreTheOrganisationsOwnAndTheSettlementTakesThem()

@@ -550,7 +550,7 @@ FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ
 # root item its name (a group) or, shown under its own name in both title rows, "item\item"
 EXTRA['RY_GZD_GZMB'] = EXTRA.get('RY_GZD_GZMB', '') + ' PID:int BillID:int:ZY_GRGZ'
 EXTRA['RY_GZD_RYMX'] = EXTRA.get('RY_GZD_RYMX', '') + ' BillID:int:ZY_GRGZ'  # the bill of a person's and an item's row (the page shows the bill's)
-FILLS.update({'ZY_GZMB': {'PID': 'GZMBPID'}, 'RY_GZ': {'PID': 'GZPID'}, 'RY_GZD_GZMB': {'GZDGZMBPID': 'PID'}})
+FILLS.update({'ZY_GZMB': {'PID': 'GZMBPID'}, 'RY_GZ': {'PID': 'GZPID', 'GZPID': 'PID'}, 'RY_GZD_GZMB': {'GZDGZMBPID': 'PID', 'PID': 'GZDGZMBPID'}})
 _FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\' + MC), ~%(p)s.MC + '\\' + MC)"
 FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})

@@ -267,7 +267,7 @@ namespace Braletor.GSP.WinForm.Grids
             foreach (IGSPRecord LRecord in LTable.CreateRecordList(ARepeat.Condition ?? ""))
                 LRows.Add(LRecord);
             if (!string.IsNullOrEmpty(ARepeat.Order))
-                LRows = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(LRows, r => r.GetAsInteger(ARepeat.Order)));
+                LRows = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(LRows, r => Convert.ToDouble(Evaluate(ARepeat.Order, r))));
             foreach (IGSPRecord LRecord in LRows)
             {
                 int LCol = FGridSetting.ColSettings.Count;

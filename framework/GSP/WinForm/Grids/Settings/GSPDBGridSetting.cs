@@ -180,8 +180,8 @@ namespace Braletor.GSP.WinForm.Grids.Settings
         public IGSPRecord RepeatRecord { get; set; }
     }
 
-    /// <summary>A column for each row of Table meeting Condition, in Order: its title cells the Captions evaluated on
-    /// the row; its cell shows DisplayField of the Detail row whose RowKey is the grid row and ColKey the column's row,
+    /// <summary>A column for each row of Table meeting Condition, in Order (an expression on the row): its title cells
+    /// the Captions evaluated on the row; its cell shows DisplayField of the Detail row whose RowKey is the grid row and ColKey the column's row,
     /// and typing writes EditFieldName there (appending the Detail row when there is none).</summary>
     public class GSPDBRepeatColSetting
     {

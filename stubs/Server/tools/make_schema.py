@@ -546,8 +546,9 @@ FILLS['CL_SHXP'] = {'JE': 'IIF((SL is null) or (DJ is null), Null, SL * (DJ + Is
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}
 # a wage item's tree parent as src names it (PID: CopyGZMB of the bill's and of the page's template) and as the tree
-# and the wage page's import name it (GZMBPID, GZPID, GZDGZMBPID); FullName: "group\item" as the import builds it, a
-# root item its name (a group) or, shown under its own name in both title rows, "item\item"
+# and the wage page's import name it (GZMBPID, GZPID, GZDGZMBPID), the worker's and the bill's filled from either;
+# FullName: "group\item" as the import builds it, a root item its name (a group) or, shown under its own name in both
+# title rows, "item\item"
 EXTRA['RY_GZD_GZMB'] = EXTRA.get('RY_GZD_GZMB', '') + ' PID:int BillID:int:ZY_GRGZ'
 EXTRA['RY_GZD_RYMX'] = EXTRA.get('RY_GZD_RYMX', '') + ' BillID:int:ZY_GRGZ'  # the bill of a person's and an item's row (the page shows the bill's)
 FILLS.update({'ZY_GZMB': {'PID': 'GZMBPID'}, 'RY_GZ': {'PID': 'GZPID', 'GZPID': 'PID'}, 'RY_GZD_GZMB': {'GZDGZMBPID': 'PID', 'PID': 'GZDGZMBPID'}})

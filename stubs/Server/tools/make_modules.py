@@ -145,6 +145,9 @@ NAMES['MODULE.NDJYJH'] = '年度经营计划'  # its message 已存在同期年�
 NAMES['MODULE.SRFTD'] = '收入分摊单'  # its page 分摊明细
 NAMES['MODULE.XQHTETBFX'] = '新增合同额同比分析'  # its filter and detail frames' summaries
 NAMES['MODULE.ZYZZCLTZ'] = '自有周转材料台帐'  # its base GEPSWZTZFrame's 新建台帐, as ZYZZCLCBZ 自有周转材料成本账
+NAMES['MODULE.JXZCTZ'] = '资产台账'  # summary 资产台账变动基类 without its class word
+NAMES['MODULE.CLRK'] = '材料入库单'  # summary (its register name is 材料入库类单据模板)
+NAMES['MODULE.CLCZFCD'] = '出租返场单'  # its page 出租返场单明细 (register name 单据)
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
 CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),

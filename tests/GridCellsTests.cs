@@ -1,13 +1,16 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -116,6 +119,16 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             Assert.Equal(new[] { "圆钢 吨 30", "螺纹钢 根 200" }, Enumerable.Range(0, LPage.ggBillDetail.RowCount)
                 .Select(r => string.Join(" ", new[] { 0, 2, 5 }.Select(c => LPage.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void MaterialRowsAreNumberedInOrder()
+        {
+            // 材料字典 numbers its materials by GEPSModuleUtils.ModifyRecNo (GEPSCLJXZDBaseFrame): 钢材's 螺纹钢 and 圆钢 are 1 and 2.
+            GEPSCLZDFrame LFrame = (GEPSCLZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZD", new GEPSModuleContext(1));
+            GEPSGrid LGrid = (GEPSGrid)typeof(GEPSCLJXZDBaseFrame).GetField("ggData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LFrame);
+            MethodInfo LRowNo = typeof(GEPSGrid).GetMethod("RowNoText", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, LGrid.RowCount).Select(r => (string)LRowNo.Invoke(LGrid, new object[] { r })));
         }
     }
 }

@@ -158,13 +158,14 @@ namespace Braletor.GEPS.ClientFramework.Helpers
         {
             AGrid.CustomRowNo += (s, e) =>
             {
-                GSPDataSource LSource = e.Grid.DataSource;
-                if (LSource == null || e.Row < 0 || e.Row >= LSource.RowNodes.Count)
+                IList<GSPRowNode> LNodes = e.Grid.RowNodes; // the rows shown; e.Row counts the title rows too
+                int LRow = e.Row - e.Grid.DataRowOffset;
+                if (LRow < 0 || LRow >= LNodes.Count)
                     return;
-                int LParent = LSource.RowNodes[e.Row].ParentRowIndex;
+                int LParent = LNodes[LRow].ParentRowIndex;
                 int LNumber = 0;
-                for (int i = 0; i <= e.Row; i++)
-                    if (LSource.RowNodes[i].ParentRowIndex == LParent)
+                for (int i = 0; i <= LRow; i++)
+                    if (LNodes[i].ParentRowIndex == LParent)
                         LNumber++;
                 e.Row = LNumber;
             };

@@ -11,6 +11,7 @@ using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Business.Modules.CBZ;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Data;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
@@ -207,7 +208,7 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The month's cost ledger (MODULE.CBZ) takes two tickets of 6 and 4 at 300 on 材料费 (61), surcharges 20 and 15,
         /// the first settled by SHJSD, whose surcharge rows take xm's links (泵送费 材料费, 超时费 人工费): each ticket's concrete
-        /// once and the settled surcharges once, a row per subject (成本分摊 too), kept after a restart.</summary>
+        /// once and the settled surcharges once, a row per subject (成本分摊 too, before the new ledger is saved), kept after a restart.</summary>
         [Fact]
         public void CostLedgerTakesEachConcreteAndSurchargeAmountOnce()
         {
@@ -232,9 +233,18 @@ namespace Braletor.GEPS.Tests
             Restart();
 
             GEPSCBZFrame LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
-            LLedger.IsAutoNewTZ = true;
-            Assert.True(LLedger.AutoNewTZ(2026, 12).Success);
             GEPSCBZ_FTDetailFrame LFT = Page<GEPSCBZ_FTDetailFrame>(LLedger);
+            EventHandler LCycle = (s, e) => Application.OpenForms.OfType<GEPSSelectCycleForm>().ToList()
+                .ForEach(f => { f.Year = 2026; f.Month = 12; f.DialogResult = DialogResult.OK; });
+            Application.Idle += LCycle;
+            try
+            {
+                LLedger.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LCycle;
+            }
             Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LFT.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
             Assert.True(LLedger.Save(null));
             Restart();

@@ -100,7 +100,8 @@ namespace Braletor.GEPS.Data
             // tables keep what it computed.
             QueryDefinition LQuery = MirrorQuery();
             foreach (string LName in new List<string>(MirrorTableNames()))
-                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
+                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase))
+                    || OverBillTable(LQuery, LName) != null)
                     CopyFromBill(LName);
             OnAfterReloadMirrorModel();
             GSPDataEvents.Notify(smData);
@@ -115,8 +116,10 @@ namespace Braletor.GEPS.Data
             // a table the bill's definition computes (ZJSZJH's OrgShow from its summary rows) is computed from the bill's rows as they stand
             QueryTable LComputed = string.IsNullOrEmpty(ConfigPath) || GEPSServiceAgent.Server.FindQuery(ConfigPath) == null ? null
                 : GEPSServiceAgent.Server.FindQuery(ConfigPath).Tables.Find(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, ATableName, System.StringComparison.OrdinalIgnoreCase));
+            LComputed = LComputed ?? OverBillTable(MirrorQuery(), ATableName);
             if (LComputed != null)
-                LSource = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, LComputed.Sql, new GEPSParamExprContext(null, BizModel.ModelIntf, null));
+                LSource = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, LComputed.Sql, new GEPSParamExprContext(null, BizModel.ModelIntf,
+                    new Dictionary<string, object> { { "CurrentBillID", CurrentBill == null || CurrentBill.DataRecord == null ? (object)null : CurrentBill.DataRecord.ID } }));
             IGSPModel LModel = smData.ModelIntf;
             IGSPTable LMirror = LModel.FindTable(ATableName) ?? GEPSServiceAgent.LoadTable(LModel, ATableName, "false", null);
             LModel.BeginPauseCommand();
@@ -133,6 +136,15 @@ namespace Braletor.GEPS.Data
             {
                 LModel.EndPauseCommand();
             }
+        }
+
+        /// <summary>The table ATableName of the definition AQuery when it computes it from a table it copies from the bill
+        /// (成本分摊's subjects from the ledger's lines): computed from the bill's rows as they stand; else null.</summary>
+        private QueryTable OverBillTable(QueryDefinition AQuery, string ATableName)
+        {
+            return AQuery == null || BizModel == null ? null : AQuery.Tables.Find(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, ATableName, System.StringComparison.OrdinalIgnoreCase)
+                && AQuery.Tables.Exists(c => string.IsNullOrEmpty(c.Sql) && BizModel.ModelIntf.FindTable(c.Name) != null
+                    && System.Text.RegularExpressions.Regex.IsMatch(t.Sql, @"\bfrom\s+" + c.Name + @"\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase)));
         }
 
         /// <summary>Changes to the mirror table ATableName (inserts, deletes, field values) go into the bill's model.</summary>

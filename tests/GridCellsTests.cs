@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -129,6 +130,25 @@ namespace Braletor.GEPS.Tests
             GEPSGrid LGrid = (GEPSGrid)typeof(GEPSCLJXZDBaseFrame).GetField("ggData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LFrame);
             MethodInfo LRowNo = typeof(GEPSGrid).GetMethod("RowNoText", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, LGrid.RowCount).Select(r => (string)LRowNo.Invoke(LGrid, new object[] { r })));
+        }
+
+        [Fact]
+        public void OrganisationListShowsInFullUnderASmallGrid()
+        {
+            // GSCBZBFX's filter: the 机构 record grid is one row high; its list of the four organisations shows whole on the form.
+            GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(1));
+            Form LForm = new Form { Width = 1000, Height = 700 };
+            LFrame.Dock = DockStyle.Fill;
+            LForm.Controls.Add(LFrame);
+            LForm.Show();
+            Func<Control, IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            GEPSRecordGrid LGrid = LAll(LFrame).OfType<GEPSRecordGrid>().First(g => g.Visible && g.RowCount > 0 && g.GetCellText(0, 0) == "机构");
+            LGrid.CurrentCell = LGrid[1, 0];
+            Assert.True(LGrid.BeginEdit(true));
+            ListBox LList = LForm.Controls.OfType<ListBox>().Single(l => l.Visible);
+            Assert.Equal(4, LList.Items.Count);
+            Assert.True(LList.Height >= 4 * LList.ItemHeight, LList.Height + " high");
         }
     }
 }

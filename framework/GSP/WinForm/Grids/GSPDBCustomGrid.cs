@@ -42,7 +42,7 @@ namespace Braletor.GSP.WinForm.Grids
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             BackgroundColor = SystemColors.Window;
             GSPDataEvents.Listen(this);
-            FDropDown = new ListBox { IntegralHeight = false, TabStop = false, Visible = false }; // added here: Mono's grid moves its current cell when a control is added
+            FDropDown = new DropDownList { IntegralHeight = false, TabStop = false, Visible = false }; // added here: Mono's grid moves its current cell when a control is added
             FDropDown.MouseClick += (s, a) => PickDropDownItem(FDropDown.IndexFromPoint(a.Location));
             Controls.Add(FDropDown);
         }
@@ -571,6 +571,15 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         private readonly ListBox FDropDown;
+
+        /// <summary>The list takes no focus from the cell's editor (a click on it would end the edit).</summary>
+        private class DropDownList : ListBox
+        {
+            public DropDownList()
+            {
+                SetStyle(ControlStyles.Selectable, false);
+            }
+        }
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
@@ -620,8 +629,11 @@ namespace Braletor.GSP.WinForm.Grids
             FDropDown.Items.Clear();
             foreach (KeyValuePair<string, int> LItem in FDropDownItems)
                 FDropDown.Items.Add(LItem.Key);
-            Rectangle LCell = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, false);
-            int LHeight = Math.Min(FDropDownItems.Count, 8) * FDropDown.ItemHeight + 4, LBelow = ClientSize.Height - LCell.Bottom;
+            Control LHost = TopLevelControl ?? this; // on the form, so a small grid does not clip the list
+            if (FDropDown.Parent != LHost)
+                LHost.Controls.Add(FDropDown);
+            Rectangle LCell = LHost.RectangleToClient(RectangleToScreen(GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, false)));
+            int LHeight = Math.Min(FDropDownItems.Count, 8) * FDropDown.ItemHeight + 4, LBelow = LHost.ClientSize.Height - LCell.Bottom;
             bool LUp = LBelow < LHeight && LCell.Top > LBelow; // above the cell where there is more room
             LHeight = Math.Min(LHeight, LUp ? LCell.Top : LBelow);
             FDropDown.SetBounds(LCell.Left, LUp ? LCell.Top - LHeight : LCell.Bottom, Math.Max(LCell.Width, 160), LHeight);
@@ -633,6 +645,13 @@ namespace Braletor.GSP.WinForm.Grids
         {
             FDropDown.Visible = false;
             base.OnCellEndEdit(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                FDropDown.Dispose();
+            base.Dispose(disposing);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
+using Braletor.GEPS.Business.Modules.CLCG;
 using Braletor.GEPS.Business.Modules.ZJSZJH;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -16,7 +17,8 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>The query filters' organisation rows by name; deleting the only bill of a list and a fund plan.</summary>
+    /// <summary>The query filters' organisation rows by name; deleting the only bill of a list and a fund plan; pages whose rows are
+    /// not the user's to add.</summary>
     [Collection("Server")]
     public class FiltersDeletesTests : OwnServerTests
     {
@@ -120,6 +122,43 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 11 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "ZJ_SZJH", null, null).CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("YF")));
             Assert.Equal(1, Stored("ZJ_SZJH_FGFZFMX"));
             Assert.Equal(6, Stored("FGFZFMXBT"));
+        }
+        [Fact]
+        public void PaymentTypesAndSummariesGetNoAddOrDelete()
+        {
+            // ZJSZJH: a plan of November with a payee on 材料费 (分供方明细), saved. After a restart 支付汇总 lists the six
+            // payment types (system rows) without 增加/删除; its own 删除 of the payee deletes the payee's line. CLCGJH's
+            // 类别汇总 (a client-only summary) has none either, its 材料明细 keeps its own.
+            Func<GEPSBillGridDetailFrame, string[]> LButtons = p => p.tbxDetail.CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Command.Text).ToArray();
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            WithPeriod(2026, 11, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(51));
+            GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            GEPSZJSZJHZFMXDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSZJSZJHZFMXDetailFrame>().Single();
+            LPage.Active();
+            Assert.Empty(LButtons(LPage));
+            Assert.Equal(6, LPage.dsBillDetail.RowNodes.Count);
+            int LType = LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX").GetRecords(0).GetAsInteger("ZJZFLXID");
+            LPage.dsBillDetail.CurrentRecord = LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf).Single(r => r.GetAsInteger("ZJZFLXID") == LType);
+            Braletor.GSP.WinForm.Actions.Action LDelete = LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDeleteFGF");
+            LDelete.Update();
+            Assert.True(LDelete.Enabled);
+            LDelete.ConfirmMsg = null; // confirmed
+            LDelete.Execute();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal(0, Stored("ZJ_SZJH_FGFZFMX"));
+            Assert.Equal(6, Stored("FGFZFMXBT"));
+            GEPSBillFrame LPlan = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLCGJH", new GEPSModuleContext(3));
+            Assert.Empty(LButtons(LPlan.DetailFrames.OfType<GEPSCLCGJH_CLLBHZDetailFrame>().Single()));
+            Assert.Contains("增加材料", LButtons(LPlan.DetailFrames.OfType<GEPSCLCGJH_CLMXDetailFrame>().Single()));
+            LPlan.Dispose();
         }
     }
 }

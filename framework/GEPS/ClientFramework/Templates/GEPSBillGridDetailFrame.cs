@@ -229,6 +229,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected internal override void OnLoadData()
         {
             base.OnLoadData();
+            // rows not the user's to add: a client-only table, or a view src leaves unfiltered (not the bill's lines: the
+            // summaries of CLKFPDD and CLXYJH, ZJSZJH's payment types); such a page gets no 增加/删除
+            if (tblBillDetail.TableIntf != null && tblBillDetail.TableIntf.TableKind == TGSPTableKind.dtkTemp || string.IsNullOrEmpty(vwBillDetail.Filter))
+                foreach (C1CommandLink LLink in DefaultLinks)
+                    tbxDetail.CommandLinks.Remove(LLink);
             vwBillDetail.Rebuild();
             dsBillDetail.Active();
             ggBillDetail.Active = true;

@@ -13,7 +13,8 @@ namespace Braletor.GEPS.Controls
     /// caption cell and a value cell. Fields come from the .RGF settings file (a Record element per data source) or,
     /// without one, from the data source's view in schema order. A field whose schema names its values (GSPDBGrid.ItemsOf)
     /// shows the caption of its value and takes a caption typed as that value. A Cell element of the file (Col, Row, Caption)
-    /// puts a fixed caption at that cell beside the rows (GKCSSZ.RGF's 设置受控材料 cells).</summary>
+    /// puts a fixed caption at that cell beside the rows (GKCSSZ.RGF's 设置受控材料 cells); a column without one is hidden.
+    /// The caption column fits its longest caption (at least 120 px).</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
         private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
@@ -71,12 +72,14 @@ namespace Braletor.GEPS.Controls
         {
             RowCount = 0;
             Columns.Clear();
-            Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable,
+            Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, MinimumWidth = 120, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells, SortMode = DataGridViewColumnSortMode.NotSortable,
                 DefaultCellStyle = new DataGridViewCellStyle { BackColor = SystemColors.Control, SelectionBackColor = SystemColors.Control, SelectionForeColor = SystemColors.ControlText } });
             Columns.Add(new DataGridViewTextBoxColumn { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
             foreach (Point LCell in FCells.Keys)
                 while (Columns.Count <= LCell.X)
-                    Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Width = 100, SortMode = DataGridViewColumnSortMode.NotSortable });
+                    Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells, SortMode = DataGridViewColumnSortMode.NotSortable });
+            foreach (Point LCell in FCells.Keys)
+                Columns[LCell.X].Visible = true;
             FRows.Clear();
             FRowRules.Clear();
             foreach (DataSourceItem LItem in DataSourceList)

@@ -220,5 +220,51 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("1,2", string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "SC_YDSCJH_MX", null, null)
                 .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID")).OrderBy(i => i)));
         }
+
+        [Fact]
+        public void IncomeAllocationPageShowsTheNewBillsSubjects()
+        {
+            // February 2027's income budget ledger lines 材料费 700 and 机械使用费 400: a new allocation's 分摊明细 shows
+            // them, each with its part for the one object, before it is saved; after starting again it shows them alike.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9631 }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "DJLX", "SRYSHSTZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 9630 }, { "DJID", 9631 }, { "NF", 2027 }, { "YF", 2 } });
+            LData.Table("R_CB_HSTZ_DTMX").Inserts.AddRange(new[] { new ServerRow { { "DTMXID", 9632 }, { "BillID", 9630 }, { "CBKMID", 61 }, { "JE", 700.0 }, { "BZSL", 7.0 } },
+                new ServerRow { { "DTMXID", 9633 }, { "BillID", 9630 }, { "CBKMID", 63 }, { "JE", 400.0 }, { "BZSL", 2.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Func<GEPSBillFrame, string> LShown = AFrame => string.Join(" ", GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.SRFTD.GEPSSRFTDDetailFrame>()
+                .Single().dsData.RowNodes.Select(n => n.Level + ":" + n.RecordIntf.GetAsInteger(n.Level == 0 ? "CBKMID" : "HSDXID") + ":" + n.RecordIntf.GetAsFloat("JE")));
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 2;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            int LBillID;
+            Application.Idle += LPeriod;
+            try
+            {
+                using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+                {
+                    LBillID = LFrame.NewBill().ID;
+                    Assert.Equal("0:61:700 1:5:700 0:63:400 1:5:400", LShown(LFrame));
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Application.Idle -= LPeriod;
+            }
+
+            Restart();
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+                Assert.Equal("0:61:700 1:5:700 0:63:400 1:5:400", LShown(LFrame));
+            }
+        }
     }
 }

@@ -96,11 +96,11 @@ namespace Braletor.GEPS.Data
                 LParam.Value = CurrentBill == null || CurrentBill.DataRecord == null ? null : CurrentBill.DataRecord.ID.ToString();
                 smData.Rebuild();
             }
-            // The tables the bill's model has hold the bill's rows as they stand (saved or not); the definition's computed
-            // tables keep what it computed.
+            // The tables the bill's model has hold the bill's rows as they stand (saved or not), and so do the definition's
+            // tables computed from lines it copies from the bill (FromBill); its other computed tables keep what it computed.
             QueryDefinition LQuery = MirrorQuery();
             foreach (string LName in new List<string>(MirrorTableNames()))
-                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
+                if (LQuery == null || !LQuery.Tables.Exists(t => !string.IsNullOrEmpty(t.Sql) && !FromBill(t) && string.Equals(t.Name, LName, System.StringComparison.OrdinalIgnoreCase)))
                     CopyFromBill(LName);
             OnAfterReloadMirrorModel();
             GSPDataEvents.Notify(smData);
@@ -110,12 +110,17 @@ namespace Braletor.GEPS.Data
         protected void CopyFromBill(string ATableName)
         {
             IGSPTable LSource = BizModel == null ? null : BizModel.ModelIntf.FindTable(ATableName);
-            if (LSource == null)
+            // the page's own definition's table computed from the current bill (SRFTD's subjects with the sums of its lines)
+            QueryTable LOwn = MirrorQuery() == null || BizModel == null ? null : MirrorQuery().Tables.Find(t => FromBill(t) && string.Equals(t.Name, ATableName, System.StringComparison.OrdinalIgnoreCase));
+            if (LSource == null && LOwn == null)
                 return;
             // a table the bill's definition computes (ZJSZJH's OrgShow from its summary rows) is computed from the bill's rows as they stand
             QueryTable LComputed = string.IsNullOrEmpty(ConfigPath) || GEPSServiceAgent.Server.FindQuery(ConfigPath) == null ? null
                 : GEPSServiceAgent.Server.FindQuery(ConfigPath).Tables.Find(t => !string.IsNullOrEmpty(t.Sql) && string.Equals(t.Name, ATableName, System.StringComparison.OrdinalIgnoreCase));
-            if (LComputed != null)
+            if (LOwn != null)
+                LSource = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, LOwn.Sql, new GEPSParamExprContext(null, BizModel.ModelIntf,
+                    new Dictionary<string, object> { { "CurrentBillID", CurrentBill == null || CurrentBill.DataRecord == null ? (object)null : CurrentBill.DataRecord.ID } }));
+            else if (LComputed != null)
                 LSource = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, LComputed.Sql, new GEPSParamExprContext(null, BizModel.ModelIntf, null));
             IGSPModel LModel = smData.ModelIntf;
             IGSPTable LMirror = LModel.FindTable(ATableName) ?? GEPSServiceAgent.LoadTable(LModel, ATableName, "false", null);
@@ -186,6 +191,14 @@ namespace Braletor.GEPS.Data
             IGSPRecord LRecord = ATable.NewRecord();
             LRecord.ID = ASource.FindField(ATable.TableSchema.PrimaryKey) != null ? ASource.GetAsInteger(ATable.TableSchema.PrimaryKey) : ASource.ID;
             return LRecord;
+        }
+
+        /// <summary>A table the definition computes from the current bill's rows of a table it copies from the bill
+        /// (SRFTD's subjects from its lines).</summary>
+        private bool FromBill(QueryTable ATable)
+        {
+            return !string.IsNullOrEmpty(ATable.Sql) && ATable.Sql.Contains("@CurrentBillID") && MirrorQuery().Tables.Exists(t => string.IsNullOrEmpty(t.Sql)
+                && System.Text.RegularExpressions.Regex.IsMatch(ATable.Sql, @"\b" + t.Name + @"\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
         }
 
         private IGSPTable SourceOf(IGSPRecord ARecord)

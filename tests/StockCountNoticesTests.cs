@@ -165,5 +165,106 @@ namespace Braletor.GEPS.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TickedProjectShowsItsUnitWorksTicked()
+        {
+            // xm's month plan (2027/1) without 二号楼: 选择项目/单位工程, a click on 示范项目's box ticks 二号楼's at once;
+            // 确定 adds it; after starting again the plan has both unit works.
+            Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSYDSCJHFrame LFrame = null;
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 1;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            string LShown = null;
+            EventHandler LPick = (s, e) =>
+            {
+                var LPicker = (GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame;
+                DataGridView LGrid = LPicker.ggData;
+                int LCol = Enumerable.Range(0, LGrid.ColumnCount).First(c => LPicker.ggData.FieldOf(c, 0).FieldName == "Selected");
+                System.Drawing.Rectangle LBox = LGrid.GetCellDisplayRectangle(LCol, 0, false);
+                var LArgs = new MouseEventArgs(MouseButtons.Left, 1, LBox.Left + LBox.Width / 2, LBox.Top + LBox.Height / 2, 0);
+                foreach (string LName in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(DataGridView).GetMethod(LName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(LGrid, new object[] { LArgs });
+                LShown = string.Join(",", Enumerable.Range(0, LGrid.RowCount).Select(r => LGrid[LCol, r].FormattedValue));
+                ((GEPSEditor)s).Ok();
+            };
+            Application.Idle += LPeriod;
+            GEPSEditor.FormShown += LPick;
+            try
+            {
+                LFrame = (Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH",
+                    new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID));
+                LFrame.NewBill();
+                LFrame.BizModel.TableByName("SC_YDSCJH_MX", "").Locate("DWGCID", 2).Delete();
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSSCJHTJDetailFrames>().Single())
+                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddDWGC").Execute();
+                Assert.Equal("True,True", LShown);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                Application.Idle -= LPeriod;
+                GEPSEditor.FormShown -= LPick;
+                if (LFrame != null)
+                    LFrame.Dispose();
+            }
+
+            Restart();
+            Assert.Equal("1,2", string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "SC_YDSCJH_MX", null, null)
+                .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID")).OrderBy(i => i)));
+        }
+
+        [Fact]
+        public void IncomeAllocationPageShowsTheNewBillsSubjects()
+        {
+            // February 2027's income budget ledger lines 材料费 700 and 机械使用费 400: a new allocation's 分摊明细 shows
+            // them, each with its part for the one object, before it is saved; after starting again it shows them alike.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9631 }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "DJLX", "SRYSHSTZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 9630 }, { "DJID", 9631 }, { "NF", 2027 }, { "YF", 2 } });
+            LData.Table("R_CB_HSTZ_DTMX").Inserts.AddRange(new[] { new ServerRow { { "DTMXID", 9632 }, { "BillID", 9630 }, { "CBKMID", 61 }, { "JE", 700.0 }, { "BZSL", 7.0 } },
+                new ServerRow { { "DTMXID", 9633 }, { "BillID", 9630 }, { "CBKMID", 63 }, { "JE", 400.0 }, { "BZSL", 2.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            Func<GEPSBillFrame, string> LShown = AFrame => string.Join(" ", GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.SRFTD.GEPSSRFTDDetailFrame>()
+                .Single().dsData.RowNodes.Select(n => n.Level + ":" + n.RecordIntf.GetAsInteger(n.Level == 0 ? "CBKMID" : "HSDXID") + ":" + n.RecordIntf.GetAsFloat("JE")));
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 2;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            int LBillID;
+            Application.Idle += LPeriod;
+            try
+            {
+                using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+                {
+                    LBillID = LFrame.NewBill().ID;
+                    Assert.Equal("0:61:700 1:5:700 0:63:400 1:5:400", LShown(LFrame));
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Application.Idle -= LPeriod;
+            }
+
+            Restart();
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+                Assert.Equal("0:61:700 1:5:700 0:63:400 1:5:400", LShown(LFrame));
+            }
+        }
     }
 }

@@ -67,6 +67,7 @@ MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX JX_JXZD'  # the lease contrac
 for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
+MORE_DETAILS['CLKFPDD'] += ' CL_DWHSZD'  # the units its rows' unit cell lists (Detail.GSF: DWHSID)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
@@ -125,6 +126,28 @@ MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKM
 # class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)
 NAMES = {'MODULE.GCZLJL': '过程资料', 'MODULE.AQJCGF': '安全检查规范', 'MODULE.AQZRHF': '安全责任划分', 'MODULE.AQMBSD': '安全目标设定',
          'MODULE.GYSPJ': '供应商评价', 'MODULE.GEPSFBGYSPJ': '分包商评价', 'MODULE.HZDW': '合作单位'}
+# Screens whose src name is their code or a class word: the name src gives without it (its DisplayName, summary, page
+# caption, JGCSSZ's ledger box, a message), else one chosen after its neighbours (README)
+NAMES['MODULE.BGD'] = '变更单'  # DisplayName " 变更单Frame"
+NAMES['MODULE.FBBGD'] = '分包变更单'  # DisplayName "分包变更单Frame"
+NAMES['MODULE.GCJS'] = '工程结算单'  # summary
+NAMES['MODULE.DJCBKMGJBill'] = '单据成本科目挂接'  # summary 单据CBKMGJ, as CLCKDCBKMGJ and DJCBKMGJ spell CBKMGJ
+NAMES['MODULE.GDZCZZD'] = '固定资产增值单'  # its rows name an own machine's asset (固定资产编号)
+NAMES['MODULE.GSCBZBFX'] = '公司成本指标分析'  # as XMCBZBFX 项目成本指标分析
+NAMES['MODULE.SRYSHSTZ'] = '收入预算核算台帐'  # JGCSSZ's cbSRHSCBZ
+NAMES['MODULE.YSHSTZ'] = '预算核算台帐'  # as SRYSHSTZ and SJHSTZ
+NAMES['MODULE.JGCSSZ'] = '机构参数设置'  # its first page
+NAMES['MODULE.JXRTJB'] = '机械日统计表'  # XTCSSZ's 机械日统计设置 gives its period
+NAMES['MODULE.JXSZD'] = '机械上账单'  # 固定资产上账 (XTCSSZ), 加入固定资产台帐
+NAMES['MODULE.JXWXD'] = '机械维修单'  # as CLWXD 自有周转材料维修单
+NAMES['MODULE.JXYSD'] = '机械验收单'  # JXSZD's 选择验收单机械设备
+NAMES['MODULE.NDJYJH'] = '年度经营计划'  # its message 已存在同期年度经营计划
+NAMES['MODULE.SRFTD'] = '收入分摊单'  # its page 分摊明细
+NAMES['MODULE.XQHTETBFX'] = '新增合同额同比分析'  # its filter and detail frames' summaries
+NAMES['MODULE.ZYZZCLTZ'] = '自有周转材料台帐'  # its base GEPSWZTZFrame's 新建台帐, as ZYZZCLCBZ 自有周转材料成本账
+NAMES['MODULE.JXZCTZ'] = '资产台账'  # summary 资产台账变动基类 without its class word
+NAMES['MODULE.CLRK'] = '材料入库单'  # summary (its register name is 材料入库类单据模板)
+NAMES['MODULE.CLCZFCD'] = '出租返场单'  # its page 出租返场单明细 (register name 单据)
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
 CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),
@@ -134,6 +157,11 @@ MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
+# 设置受控材料 of 部位计划 and 总量计划 (GKLX 1 and 2 in GEPSGKCS_SKCLFrame.OnInitialize), the popups JGCSSZ's 管控参数设置 opens from
+# its cells (GEPSJGCSSZ_GKCSSZDetailFrame.DoSelectSKCL), with MODULE.GKCS_SKCL's settings (Detail.GSF, 选择字典材料).
+MORE_MODULES += [(c, '设置受控材料', 'TGEPSGKCS_SKCLFrame', '', 'CL_CLZD;DesSZJG;OrgOption_SKCLMX;OrgOption;CL_CLLBZD', 'Module', 'GKCS', 'Modules/GKCS')
+                 for c in ('MODULE.GKCSSKCL_BWJH', 'MODULE.GKCSSKCL_ZJH')]
+CONFIG_PATH.update({'MODULE.GKCSSKCL_BWJH': 'MODULE.GKCS_SKCL', 'MODULE.GKCSSKCL_ZJH': 'MODULE.GKCS_SKCL'})
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',
@@ -184,7 +212,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
     codes.add(code.upper())
     if name in ('-', ''):
         name = code[7:]
-    name = NAMES.get(code, name) if name in ('单据', code[7:]) or name.startswith('模板类') else name
+    name = NAMES.get(code, name)
     main, tables, subs, temps, _ = srcmodel.module_tables(cls, details_of)
     c = code[7:].upper()
     main = main or MAIN_BY_CODE.get(c)
@@ -212,7 +240,7 @@ rows += [r for r in MORE_MODULES if r[0].upper() not in codes]
 # hosts, listed in src/Config/Module/<code>/Module.xml; main and detail tables are the tables those pages bind.
 HOSTED = [('MODULE.JDJH', '进度计划', 'JD_JH', 'JD_RW;OrgOption', 'Modules/JD'),
           ('MODULE.CLTXD', '材料摊销调整单', 'CB_CLTXD', 'CB_CLTXD_MX;CB_CLTXD_PCMX;CL_CLZD', 'Modules/CLTXD'),
-          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
+          ('MODULE.CLJCTZD', '材料价差调整单', 'CL_JCTZD', 'CL_JCTZD_DJMX;CL_JCTZD_CLMX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;CL_THD;CL_KFBSD;CL_KFDBD', 'Modules/CLJCTZD'),
           ('MODULE.CLCKD', '出库单', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CB_CBKMZD;OrgOption;CL_ZKMX;HZDW;CL_DWHSZD;CL_JGTCD_MX;CL_RKD_MX;CL_RKD', 'Modules'),  # CL_ZKMX: DoAfterDeleteRecord; CL_RKD_MX, CL_RKD: the batches' receipts (CLPCMX.GSF); the rest: DoUpdatePC
           ('MODULE.AQPXJL', '安全培训记录', 'AQ_PXJL', 'AQ_PXJL_RYMX;RY', 'Modules/AQPXJL'),
           ('MODULE.AQSGGL', '安全事故管理', 'AQ_SGGL', 'AQ_SGGL_RYMX;RY', 'Modules/AQSGGL'),

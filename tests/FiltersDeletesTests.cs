@@ -160,5 +160,36 @@ namespace Braletor.GEPS.Tests
             Assert.Contains("增加材料", LButtons(LPlan.DetailFrames.OfType<GEPSCLCGJH_CLMXDetailFrame>().Single()));
             LPlan.Dispose();
         }
+
+        [Fact]
+        public void NeedPlanSummaryIsShownAndNeverSaved()
+        {
+            // CLXYJH: 螺纹钢 10 and 圆钢 30 saved; showing 材料汇总 (even with a row added there) leaves the bill unchanged
+            // and stores no summary rows; after starting again it sums them.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            int LID = LFrame.NewBill().ID;
+            var LLines = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            foreach (int[] LRow in new[] { new[] { 21, 10 }, new[] { 22, 30 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LRow[0]);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", LRow[1]);
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            ((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料汇总")).acAdd.Execute(); // a row there, as the driver adds one
+            Assert.False(LFrame.HasDataChanged());
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLXYJH", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            Assert.False(LFrame.HasDataChanged());
+            Assert.Equal(new[] { "钢材 40" }, LFrame.BizModel.TableByName("CLLB_LBHZ", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsFloat("BZSL")));
+            LFrame.Dispose();
+            Assert.Equal(0, Stored("CL_LBHZ") + Stored("CLLB_LBHZ"));
+        }
     }
 }

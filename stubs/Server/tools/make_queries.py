@@ -809,6 +809,9 @@ HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@Bill
 # The material purchase plan: its tables, and the category summary its page 材料类别汇总 rebuilds (shown, never saved).
 HAND['MODULE.CLCGJH'] = [(t, None, None, None) for t in 'CL_CGJH CL_CGJH_MX CL_CLZD CL_CLLBZD OrgOption DJ Org'.split()] \
     + [(t, t, 'False', None) for t in ('CLLB_LBHZ', 'CL_LBHZ', 'tmpCL_LBHZ')]
+# The material need plan: its tables (those of its module entry), and the summaries its page 材料汇总 rebuilds (shown, never saved).
+HAND['MODULE.CLXYJH'] = [(t, None, None, None) for t in 'CL_XYJH CL_XYJH_MX CB_CBKMZD CL_CLZD CL_CLLBZD CL_DYD_XYMX CL_DYD DJ Org'.split()] \
+    + [(t, t, 'False', None) for t in ('CL_LBHZ', 'CLLB_LBHZ')]
 # The material ledgers (GEPSWZTZFrame): the tree of the organisation's ledgers (T: their year, period and bill; a year
 # node per year, ID -NF; a period node per ledger, ID its key), shown and changed, never saved; the tables 新建台帐 saves
 # through. JZMX: the rows of the organisation's bills dated up to CXJSRQ that no ledger of T carries yet (DJJZMX).

@@ -167,6 +167,8 @@ namespace C1.Win.C1Command
                 {
                     LItem = CreateItem(LLink);
                     LItem.Tag = LKind;
+                    if (LItem is ToolStripControlHost) // a hosted control sized after its link was made (CLKFPDD's 单据明细) fits the toolbar again
+                        ((ToolStripControlHost)LItem).Control.SizeChanged += (s, e) => FitSize();
                     FItems[LLink] = LItem;
                 }
                 if (!FSeparators.ContainsKey(LLink))
@@ -198,9 +200,11 @@ namespace C1.Win.C1Command
             {
                 if (LHost.Control.AutoSize)
                     LHost.Control.Size = LHost.Control.PreferredSize;
+                Font LFont = LHost.Control.Font;
                 // Mono's finalizer of a host disposes its control, which outlives a host the toolbar drops
                 ToolStripControlHost LHostItem = new ToolStripControlHost(LHost.Control);
                 GC.SuppressFinalize(LHostItem);
+                LHostItem.Font = LFont; // the control keeps its font, not the strip's larger one
                 return LHostItem;
             }
             C1CommandMenu LMenu = ALink.Command as C1CommandMenu;

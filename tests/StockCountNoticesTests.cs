@@ -266,5 +266,50 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("0:61:700 1:5:700 0:63:400 1:5:400", LShown(LFrame));
             }
         }
+
+        [Fact]
+        public void IncomeAllocationPartsShowTheirObjectByName()
+        {
+            // March 2027's income budget ledger line 材料费 500: a new allocation's part for the one object (5, of subject
+            // 材料费) shows the object by name, which its cell offers to pick; saved, and after starting again, alike.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9651 }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "DJLX", "SRYSHSTZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 9650 }, { "DJID", 9651 }, { "NF", 2027 }, { "YF", 3 } });
+            LData.Table("R_CB_HSTZ_DTMX").Inserts.Add(new ServerRow { { "DTMXID", 9652 }, { "BillID", 9650 }, { "CBKMID", 61 }, { "JE", 500.0 }, { "BZSL", 5.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Func<GEPSBillFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<Braletor.GEPS.Business.Modules.SRFTD.GEPSSRFTDDetailFrame>().Single().ggData;
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 3;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            int LBillID;
+            Application.Idle += LPeriod;
+            try
+            {
+                using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+                {
+                    LBillID = LFrame.NewBill().ID;
+                    Assert.Equal("科目编码/核算对象|科目名称|数量|金额;01|材料费||500;材料费||5|500", Shown(LGrid(LFrame)));
+                    Assert.Equal("材料费:5", string.Join(" ", LGrid(LFrame).GetDropDownItems(0, 1).Select(i => i.Key + ":" + i.Value)));
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Application.Idle -= LPeriod;
+            }
+
+            Restart();
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBillID);
+                Assert.Equal("科目编码/核算对象|科目名称|数量|金额;01|材料费||500;材料费||5|500", Shown(LGrid(LFrame)));
+            }
+        }
     }
 }

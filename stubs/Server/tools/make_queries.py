@@ -607,7 +607,8 @@ def km_mirror(t):
             ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None)]
 for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
-HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
+HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:] + [
+    ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None), ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]  # the objects its parts pick by name
 # SJHSTZ's page of a cost ledger (GEPSSJHSTZ_CBZMXDetailFrame, one per cost-sheet type: HZMirror.smi, its code sets BillID to
 # the month's cost ledger of its type): the subjects with amounts on that ledger, each with the sum of its lines, as 汇总 of CBZ.
 HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi']]

@@ -14,7 +14,7 @@ namespace Braletor.GEPS.Controls
     /// without one, from the data source's view in schema order. A field whose schema names its values (GSPDBGrid.ItemsOf)
     /// shows the caption of its value and takes a caption typed as that value. A Cell element of the file (Col, Row, Caption)
     /// puts a fixed caption at that cell beside the rows (GKCSSZ.RGF's 设置受控材料 cells); a column without one is hidden.
-    /// The caption column fits its longest caption (at least 120 px).</summary>
+    /// The caption column fits its longest caption (at least 120 px). A bool field shows as a check box.</summary>
     public class GEPSRecordGrid : GSPDBCustomGrid
     {
         private readonly GEPSRecordGridSetting FGridSetting = new GEPSRecordGridSetting();
@@ -104,8 +104,7 @@ namespace Braletor.GEPS.Controls
                     return LSetting;
             if (LIndex < FGridSetting.RecordSettings.Count && string.IsNullOrEmpty(FGridSetting.RecordSettings[LIndex].DataSourceName))
                 return FGridSetting.RecordSettings[LIndex];
-            GSPViewProviderItem LView = AItem.DataSource == null ? null : AItem.DataSource.ItemOf(null);
-            IGSPTableSchema LSchema = LView == null || LView.ViewProvider == null ? null : LView.ViewProvider.TableSchema;
+            IGSPTableSchema LSchema = SchemaOf(AItem);
             if (LSchema == null)
                 return null;
             GSPDBRecordSetting LDefault = new GSPDBRecordSetting();
@@ -115,12 +114,23 @@ namespace Braletor.GEPS.Controls
             return LDefault;
         }
 
+        private static IGSPTableSchema SchemaOf(DataSourceItem AItem)
+        {
+            GSPViewProviderItem LView = AItem.DataSource == null ? null : AItem.DataSource.ItemOf(null);
+            return LView == null || LView.ViewProvider == null ? null : LView.ViewProvider.TableSchema;
+        }
+
         public override void RefreshRows()
         {
             if (FRows.Count == 0 && IsReady())
                 BuildColumns();
             if (ColumnCount > 0 && RowCount != FRows.Count)
+            {
                 RowCount = FRows.Count;
+                for (int i = 0; i < FRows.Count; i++) // a bool field's value cell is a check box
+                    if (SchemaOf(FRows[i].Key)?.FindFieldSchema(FRows[i].Value.EditFieldName ?? "")?.DataType == TGSPDataType.dtBoolean)
+                        Rows[i].Cells[1] = new DataGridViewCheckBoxCell();
+            }
             Invalidate();
             UpdateState();
         }
@@ -158,6 +168,23 @@ namespace Braletor.GEPS.Controls
                 return FCells.TryGetValue(new Point(ACol, ARow), out LText) ? LText : null;
             string LCaption = string.IsNullOrEmpty(GetFieldSetting(ACol, ARow).DisplayExpr) ? GSPDBGrid.ItemCaption(FieldOf(ACol, ARow)) : null;
             return LCaption ?? base.GetCellText(ACol, ARow);
+        }
+
+        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
+        {
+            base.OnCellValueNeeded(e);
+            if (Rows.SharedRow(e.RowIndex).Cells[e.ColumnIndex] is DataGridViewCheckBoxCell)
+            {
+                IGSPField LField = FieldOf(e.ColumnIndex, e.RowIndex);
+                e.Value = LField != null && !LField.IsNull && LField.AsBoolean;
+            }
+        }
+
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+        {
+            base.OnCellContentClick(e);
+            if (CurrentCell is DataGridViewCheckBoxCell)
+                EndEdit(); // Mono's check box cell reports no dirty change: the tick is written now
         }
 
         protected override bool IsReady()

@@ -516,6 +516,8 @@ DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
+# 科目挂接方式设置's options, set true/false by its 全部勾选/全部取消 SQL (GEPSJGCSSZ_KMGJFSSZDetailFrame)
+EXTRA['OrgOption'] += ' ' + ' '.join('%sZJGJKM_%s:bool' % (k[:-2], k[-2:]) for k in 'WZZY WZDJ JXZY JXDJ LWZY LWDJ ZYDJ QTZY QTDJ SRDJ MBZRCBDJ JHCBDJ'.split())
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point

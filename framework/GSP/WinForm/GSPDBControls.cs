@@ -120,7 +120,9 @@ namespace Braletor.GSP.WinForm
 
         public GSPDBTextBox()
         {
-            FLink = new GSPDBLink(this, v => Text = v == null ? "" : Convert.ToString(v), r => ReadOnly = r);
+            // a date field shows as a date (DJCBKMGJ's 开始日期/结束日期), not as its stored number
+            FLink = new GSPDBLink(this, v => Text = v == null ? "" : v is double && FLink.Record.FindField(FieldName ?? "") != null
+                && FLink.Record.FindField(FieldName).DataType == TGSPDataType.dtDateTime ? DateTime.FromOADate((double)v).ToString("yyyy-MM-dd") : Convert.ToString(v), r => ReadOnly = r);
         }
 
         public GSPDBDataSource DataSource { get { return FLink.DataSource; } set { FLink.DataSource = value; } }

@@ -375,6 +375,8 @@ EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_D
 EXTRA['CL_ZCMX'] += ' CBKMID:int:CB_CBKMZD'  # a return row's default subject (GEPSCLTKD_CLMXDetailFrame: ~ZCMXID)
 FORMULA['CL_DBJSD_DJMX'] = {'DJID': 'IsNull(~DBDID.DJID, ~TKDID.DJID)'}
 EXTRA['XM_DWGC'] = 'OrgID:int:Org JZMJ:float JGRQ:date IsChildProject:bool Selected:bool'
+EXTRA['XM_DWGC'] += ' Name'  # its name as the unit picker's 定位 reads it (GEPSDWGCMultiSelectPopupFrame.FocusFieldName), as XM's
+FORMULA['XM_DWGC']['Name'] = 'MC'
 EXTRA['JLDWZD'] = 'JLDWID:int MC:string'  # the units of measure CLZD's 选择换算单位 offers (EDITOR.JLDWZD.SINGLE)
 EXTRA['OrgShow'] = '-OrgShowID XMID:int:XM DeployID:int Name Type:int _LevelCode _SeqNo:int HasChildren:bool CanSB:bool JE1:float JE2:float JE3:float JE4:float'
 # the fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame shows the rows with EXISTHZ: the organisation has a summary row)

@@ -198,11 +198,12 @@ namespace C1.Win.C1Command
             C1CommandControl LHost = ALink.Command as C1CommandControl;
             if (LHost != null && LHost.Control != null)
             {
-                if (LHost.Control.AutoSize)
+                bool LKeepsWidth = LHost.Control is TextBoxBase; // a text box's AutoSize is its height's: it keeps its width (定位)
+                if (LHost.Control.AutoSize && !LKeepsWidth)
                     LHost.Control.Size = LHost.Control.PreferredSize;
                 Font LFont = LHost.Control.Font;
                 // Mono's finalizer of a host disposes its control, which outlives a host the toolbar drops
-                ToolStripControlHost LHostItem = new ToolStripControlHost(LHost.Control);
+                ToolStripControlHost LHostItem = new ControlHost(LHost.Control) { AutoSize = !LKeepsWidth };
                 GC.SuppressFinalize(LHostItem);
                 LHostItem.Font = LFont; // the control keeps its font, not the strip's larger one
                 return LHostItem;
@@ -226,6 +227,13 @@ namespace C1.Win.C1Command
             ToolStripButton LButton = new ToolStripButton();
             LButton.Click += (s, e) => ALink.PerformClick();
             return LButton;
+        }
+
+        /// <summary>Mono lays a host out at its control's preferred size (a text box's is 4 px wide): one not AutoSize keeps its size.</summary>
+        private class ControlHost : ToolStripControlHost
+        {
+            public ControlHost(Control AControl) : base(AControl) { }
+            public override Size GetPreferredSize(Size AConstrainingSize) { return AutoSize ? base.GetPreferredSize(AConstrainingSize) : Size; }
         }
 
         /// <summary>Copies the link's text, image, look, state and tooltip to its item.</summary>

@@ -536,6 +536,15 @@ namespace Braletor.GSP.WinForm.Grids
             base.OnCellFormatting(e);
         }
 
+        /// <summary>A click focuses the grid, so keys typed next edit the clicked cell (Mono focuses a clicked control only
+        /// while its form holds the focus, and with no window manager none does after a dialog such as a picker closes).</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (!ContainsFocus)
+                Focus();
+            base.OnMouseDown(e);
+        }
+
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
         {
             base.OnCellDoubleClick(e);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -120,6 +121,43 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             Assert.Equal(new[] { "圆钢 吨 30", "螺纹钢 根 200" }, Enumerable.Range(0, LPage.ggBillDetail.RowCount)
                 .Select(r => string.Join(" ", new[] { 0, 2, 5 }.Select(c => LPage.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void ClickedCellTakesTheDigitsTyped()
+        {
+            // A picker's dialog closed (here: another form holds the focus, as none with no window manager): one click on
+            // CLRK's 数量 cell, then 1 2 typed go to the control holding the focus (as the keys do) and make the line's 12.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            Form LDialog = new Form();
+            TextBox LBox = new TextBox();
+            LDialog.Controls.Add(LBox);
+            LDialog.Show();
+            LBox.Focus();
+            MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action<Control, int, int, int> LSend = (c, m, w, l) => LWndProc.Invoke(c, new object[] { Message.Create(c.Handle, m, (IntPtr)w, (IntPtr)l) });
+            Rectangle LCell = LPage.ggBillDetail.GetCellDisplayRectangle(2, 0, false);
+            LSend(LPage.ggBillDetail, 0x201, 1, (LCell.Y + 5) << 16 | (LCell.X + 5)); // WM_LBUTTONDOWN, WM_LBUTTONUP
+            LSend(LPage.ggBillDetail, 0x202, 0, (LCell.Y + 5) << 16 | (LCell.X + 5));
+            Func<Control, IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            foreach (char LKey in "12")
+            {
+                Control LFocused = Application.OpenForms.Cast<Form>().SelectMany(f => LAll(f)).Single(c => c.Focused);
+                LSend(LFocused, 0x100, LKey, 0); // WM_KEYDOWN, WM_CHAR
+                LSend(LFocused, 0x102, LKey, 0);
+            }
+            LDialog.Dispose();
+            Assert.True(LPage.ggBillDetail.EndEdit());
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(12, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Single().GetAsFloat("SL"));
         }
 
         [Fact]

@@ -518,6 +518,11 @@ _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <>
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
 # 科目挂接方式设置's options, set true/false by its 全部勾选/全部取消 SQL (GEPSJGCSSZ_KMGJFSSZDetailFrame)
 EXTRA['OrgOption'] += ' ' + ' '.join('%sZJGJKM_%s:bool' % (k[:-2], k[-2:]) for k in 'WZZY WZDJ JXZY JXDJ LWZY LWDJ ZYDJ QTZY QTDJ SRDJ MBZRCBDJ JHCBDJ'.split())
+# as GEPSJGCSSZDetailFrame reads them: Locate("HasJFBL", true), JFBLMode's AsInteger, 收入预算核算台帐's tick box
+EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
+# 施工部位输入形式: 1 allows picking only (GEPSSGBWSingleSelectPopupEditor's AcceptInput); 进度计划的编辑方式:
+# OrgOption_JDJHBZFS_GEPS 0 in the program, _MSProject 1 in an MSProject file (GEPSJDDetailFrame); JFBLMode's are not in src
+ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.Business.Modules.JD;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -157,6 +158,53 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Restart();
             Assert.Equal(12, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Single().GetAsFloat("SL"));
+        }
+
+        [Fact]
+        public void TickedCheckBoxIsWrittenAtTheClick()
+        {
+            // JDJH's task Dig saved; a click on its 关键 (GJLJ) check box writes the tick at once (保存 enabled with the cell
+            // not left); saved, it is ticked after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.JDJH");
+            GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "Dig");
+            Assert.True(LFrame.Save(null));
+            MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Rectangle LCell = LPage.ggBillDetail.GetCellDisplayRectangle(LPage.ggBillDetail.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "关键").Index, 0, false);
+            foreach (int LMessage in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP at the box
+                LWndProc.Invoke(LPage.ggBillDetail, new object[] { Message.Create(LPage.ggBillDetail.Handle, LMessage, (IntPtr)(LMessage == 0x201 ? 1 : 0),
+                    (IntPtr)((LCell.Y + LCell.Height / 2) << 16 | (LCell.X + LCell.Width / 2))) });
+            LFrame.alModule.UpdateActions();
+            Assert.True(LFrame.acSave.Enabled);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.True(GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null).CreateRecordList("").Cast<IGSPRecord>().Single().GetAsBoolean("GJLJ"));
+        }
+
+        [Fact]
+        public void DownEndsTheEditInTheLastRow()
+        {
+            // CLRK's one line: 7 typed in its 数量 cell, then Down (through the key handling, as the message loop does) writes
+            // it, as Enter does; 7 after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[2, 0];
+            Assert.True(LPage.ggBillDetail.BeginEdit(true));
+            LPage.ggBillDetail.EditingControl.Text = "7";
+            Message LDown = Message.Create(LPage.ggBillDetail.EditingControl.Handle, 0x100, (IntPtr)Keys.Down, IntPtr.Zero); // WM_KEYDOWN
+            Assert.True(LPage.ggBillDetail.EditingControl.PreProcessMessage(ref LDown));
+            Assert.False(LPage.ggBillDetail.IsCurrentCellInEditMode);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
                 .Cast<IGSPRecord>().Single().GetAsFloat("SL"));
         }
 

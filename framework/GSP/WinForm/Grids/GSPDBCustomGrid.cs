@@ -506,11 +506,11 @@ namespace Braletor.GSP.WinForm.Grids
             base.OnCellValuePushed(e);
         }
 
-        /// <summary>A check box writes its field at once.</summary>
-        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        /// <summary>A check box writes its field at the click (Mono's check box cell reports no dirty change).</summary>
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
         {
-            base.OnCurrentCellDirtyStateChanged(e);
-            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+            base.OnCellContentClick(e);
+            if (CurrentCell is DataGridViewCheckBoxCell)
                 EndEdit();
         }
 
@@ -685,6 +685,8 @@ namespace Braletor.GSP.WinForm.Grids
                     return EndEdit();
                 }
             }
+            if (keyData == Keys.Down && IsCurrentCellInEditMode && CurrentCell.RowIndex == RowCount - 1)
+                return EndEdit(); // Down in the last row ends the edit, as Enter does (the grid would keep it)
             return base.ProcessCmdKey(ref msg, keyData);
         }
 

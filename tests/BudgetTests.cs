@@ -231,7 +231,7 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>The 总账 page lists the subjects with amounts on the saved ledger right after Save.</summary>
+        /// <summary>The 总账 page lists the subjects with amounts on the new ledger before and right after Save.</summary>
         [Theory]
         [InlineData("MODULE.SJHSTZ")]
         [InlineData("MODULE.YSHSTZ")]
@@ -243,7 +243,7 @@ namespace Braletor.GEPS.Tests
             {
                 GEPSHSTZBillMirrorGridDetailFrame LGeneral = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single();
                 NewOfDecember(LFrame);
-                Assert.Equal(0, LGeneral.dsData.RowNodes.Count());
+                Assert.Equal(new[] { 61, 62 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
                 Assert.True(LFrame.Save(null));
                 Assert.Equal(new[] { 61, 62 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
             }

@@ -208,7 +208,7 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The month's cost ledger (MODULE.CBZ) takes two tickets of 6 and 4 at 300 on 材料费 (61), surcharges 20 and 15,
         /// the first settled by SHJSD, whose surcharge rows take xm's links (泵送费 材料费, 超时费 人工费): each ticket's concrete
-        /// once and the settled surcharges once, a row per subject (成本分摊 too, before the new ledger is saved), kept after a restart.</summary>
+        /// once and the settled surcharges once, a row per subject (成本分摊 and 汇总 too, before the new ledger is saved), kept after a restart.</summary>
         [Fact]
         public void CostLedgerTakesEachConcreteAndSurchargeAmountOnce()
         {
@@ -246,10 +246,14 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LCycle;
             }
             Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LFT.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
+            LLedger.HZDetailFrame.Active();
+            Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LLedger.HZDetailFrame.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
             Assert.True(LLedger.Save(null));
             Restart();
             LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
             Assert.Equal("61 3120,62 90", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
+            LLedger.HZDetailFrame.Active();
+            Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LLedger.HZDetailFrame.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
         }
 
         /// <summary>SHJSD settles two tickets of 6 and 4 with surcharges at 20 and 15 (xm's links 泵送费 材料费, 超时费 人工费): its

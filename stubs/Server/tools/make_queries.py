@@ -598,19 +598,21 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
-                                                                     'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None)]
+                                                                     'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
+                                                                    ('CB_CBZ_MX', None, 'False', None)]  # summed from the ledger's parts as they stand
 # The accounting ledgers' 总账 (GEPSHSTZFrame's GEPSHSTZBillMirrorGridDetailFrame on CB_CBKMZD: Mirror.smi) and the income
 # allocation's 分摊明细 (GEPSSRFTDDetailFrame): each subject with the sum of the bill's lines of it or under it, those with
 # amounts marked (CBKMZD_IsNotZero, the pages' filter); the allocation's lines and parts as the shared definition gives them.
 def km_mirror(t):
     return [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, %s.JE[%s].Sum as JE from CB_CBKMZD' % (t, MIRROR_KM), None),
-            ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None)]
+            ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None),
+            (t, None, 'False', None)]  # summed from the bill's lines as they stand
 for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
-HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][1:]
+HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][2:]
 # SJHSTZ's page of a cost ledger (GEPSSJHSTZ_CBZMXDetailFrame, one per cost-sheet type: HZMirror.smi, its code sets BillID to
 # the month's cost ledger of its type): the subjects with amounts on that ledger, each with the sum of its lines, as 汇总 of CBZ.
-HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi']]
+HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi'][:1]]
 PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's callers set in their code (Params)
 # The income budget ledger's 本期分摊 page (GEPSYSHS_FTMXDetailFrame: MXMirror.smi): a row per line to apportion (R_DTMXID,
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.

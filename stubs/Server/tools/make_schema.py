@@ -403,6 +403,8 @@ FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
+EXTRA['CB_HSDX'] += ' MC'  # an accounting object's name: its contract's, else its subject's (as the HSDX lists name it)
+FORMULA['CB_HSDX'] = {'MC': 'IsNull(~HTID.MC, ~CBKMID.MC)'}
 EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX CBKMID:int:CB_CBKMZD'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 FORMULA['CB_SRFTD_FTMX'] = {'CBKMID': '~SRFTDMXID.CBKMID'}  # its line's subject: 分摊明细 shows the parts under the subject's row
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)
@@ -516,6 +518,13 @@ DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())
+# 科目挂接方式设置's options, set true/false by its 全部勾选/全部取消 SQL (GEPSJGCSSZ_KMGJFSSZDetailFrame)
+EXTRA['OrgOption'] += ' ' + ' '.join('%sZJGJKM_%s:bool' % (k[:-2], k[-2:]) for k in 'WZZY WZDJ JXZY JXDJ LWZY LWDJ ZYDJ QTZY QTDJ SRDJ MBZRCBDJ JHCBDJ'.split())
+# as GEPSJGCSSZDetailFrame reads them: Locate("HasJFBL", true), JFBLMode's AsInteger, 收入预算核算台帐's tick box
+EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
+# 施工部位输入形式: 1 allows picking only (GEPSSGBWSingleSelectPopupEditor's AcceptInput); 进度计划的编辑方式:
+# OrgOption_JDJHBZFS_GEPS 0 in the program, _MSProject 1 in an MSProject file (GEPSJDDetailFrame); JFBLMode's are not in src
+ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point

@@ -288,6 +288,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("泵送费 10 20 200 材料费,超时费 10 15 150 机械使用费", LShown());
         }
 
+        /// <summary>SHJSD settles two tickets of 6 and 4 at 300: its 材料明细 (CLMX.GSF) shows src's material row of them, kept after a restart.</summary>
+        [Fact]
+        public void SettlementMaterialPageSumsTheTickets()
+        {
+            int[] LTickets = Tickets(new[] { 6.0, 4.0 });
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LSettlement.NewBill();
+            Pick(Page<GEPSSHJSD_SHXPMXFrame>(LSettlement), LTickets);
+            Func<string> LShown = () =>
+            {
+                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LSettlement).OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "材料明细");
+                LPage.Active();
+                return string.Join(",", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                    .Select(r => string.Join(" ", Enumerable.Range(0, 6).Select(c => LPage.ggBillDetail.GetCellText(c, r)))));
+            };
+            Assert.Equal("普通硅酸盐水泥 P.O 42.5 300 10 10 300", LShown());
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            Assert.Equal("普通硅酸盐水泥 P.O 42.5 300 10 10 300", LShown());
+        }
+
         /// <summary>xm's surcharge links (MODULE.SPHNTFJFZDCBKMGJ) are its own, and the settlements' surcharge rows take them (SHJSD, SHDBJSD).</summary>
         [Fact]
         public void SurchargeLinksAreTheOrganisationsOwnAndTheSettlementTakesThem()

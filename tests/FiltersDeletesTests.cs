@@ -124,6 +124,32 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(6, Stored("FGFZFMXBT"));
         }
         [Fact]
+        public void PickedPayeesShowUnderTheirPaymentType()
+        {
+            // ZJSZJH 分供方明细 of 2027/1: 甲钢铁 and 乙建材 (材料费), 丙劳务 (人工费) picked, 100.5, 68 and 7 typed, saved; after a
+            // restart each shows under its type's row, the type summing them.
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            WithPeriod(2027, 1, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            foreach (int LID in new[] { 51, 52, 55 })
+                LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(LID));
+            GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First().DoHandleSelectedGYS(LPayees, null);
+            IGSPTable LLines = LFrame.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "");
+            foreach (var LAmount in new[] { Tuple.Create(51, 100.5), Tuple.Create(52, 68.0), Tuple.Create(55, 7.0) })
+                LLines.Locate("GYSID", LAmount.Item1).SetAsFloat("JHJE", LAmount.Item2);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            Restart();
+            LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            GEPSZJSZJHFGFDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First();
+            Assert.Equal("0 材料费 168.5;1 甲钢铁贸易公司 100.5;1 乙建材公司 68;0 机械使用费 0;0 人工费 7;1 丙劳务公司 7;0 专业分包费 0;0 其他费用 0;0 其他单位 0",
+                string.Join(";", LPage.dsBillDetail.RowNodes.Select(n => n.Level + " " + (n.RecordIntf.Table.Name == "FGFZFMXBT" ? n.RecordIntf.GetAsString("ZFLX") + " " +
+                n.RecordIntf.GetAsFloat("JHFK") : n.RecordIntf.GetMasterRecord("~GYSID").GetAsString("MC") + " " + n.RecordIntf.GetAsFloat("JHJE")))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void PaymentTypesAndSummariesGetNoAddOrDelete()
         {
             // ZJSZJH: a plan of November with a payee on 材料费 (分供方明细), saved. After a restart 支付汇总 lists the six

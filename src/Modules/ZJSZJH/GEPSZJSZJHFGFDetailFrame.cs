@@ -138,6 +138,8 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
             this.tblBillDetail.TableName = "ZJ_SZJH_FGFZFMX";
             this.dsBillDetail.ViewProviders.Insert(0, this.vpiTitle);
             this.dsBillDetail.ViewProviders.Insert(2, this.vpiHTDetail);
+            this.vpiBillDetail.MasterIndex = 0; // a payee under its type's row (BTID), its contracts under it
+            this.vpiHTDetail.MasterIndex = 1;
             this.acDelete.Text = "删除分供商";
             this.acDelete.Updating += new EventHandler(this.acDelete_Updating);
             this.c1chModuleDetail.SetC1ContextMenu(this.ggBillDetail, this.pmBillDetail);

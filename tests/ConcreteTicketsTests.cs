@@ -208,7 +208,7 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The month's cost ledger (MODULE.CBZ) takes two tickets of 6 and 4 at 300 on 材料费 (61), surcharges 20 and 15,
         /// the first settled by SHJSD, whose surcharge rows take xm's links (泵送费 材料费, 超时费 人工费): each ticket's concrete
-        /// once and the settled surcharges once, a row per subject (成本分摊 too, before the new ledger is saved), kept after a restart.</summary>
+        /// once and the settled surcharges once, a row per subject (成本分摊 and 汇总 too, before the new ledger is saved), kept after a restart.</summary>
         [Fact]
         public void CostLedgerTakesEachConcreteAndSurchargeAmountOnce()
         {
@@ -246,10 +246,14 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LCycle;
             }
             Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LFT.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
+            LLedger.HZDetailFrame.Active();
+            Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LLedger.HZDetailFrame.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
             Assert.True(LLedger.Save(null));
             Restart();
             LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
             Assert.Equal("61 3120,62 90", Rows(LLedger.BizModel.TableByName("CB_CBZ_DTMX"), "CBKMID JE", "BillID = " + LLedger.CurrentBill.ID));
+            LLedger.HZDetailFrame.Active();
+            Assert.Equal("01 材料费 3120,02 人工费 90", Rows(LLedger.HZDetailFrame.smData.TableByName("CB_CBKMZD", ""), "BM MC JE"));
         }
 
         /// <summary>SHJSD settles two tickets of 6 and 4 with surcharges at 20 and 15 (xm's links 泵送费 材料费, 超时费 人工费): its
@@ -282,6 +286,29 @@ namespace Braletor.GEPS.Tests
             LPage = LFJF();
             LPage.Active();
             Assert.Equal("泵送费 10 20 200 材料费,超时费 10 15 150 机械使用费", LShown());
+        }
+
+        /// <summary>SHJSD settles two tickets of 6 and 4 at 300: its 材料明细 (CLMX.GSF) shows src's material row of them, kept after a restart.</summary>
+        [Fact]
+        public void SettlementMaterialPageSumsTheTickets()
+        {
+            int[] LTickets = Tickets(new[] { 6.0, 4.0 });
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LSettlement.NewBill();
+            Pick(Page<GEPSSHJSD_SHXPMXFrame>(LSettlement), LTickets);
+            Func<string> LShown = () =>
+            {
+                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LSettlement).OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "材料明细");
+                LPage.Active();
+                return string.Join(",", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                    .Select(r => string.Join(" ", Enumerable.Range(0, 6).Select(c => LPage.ggBillDetail.GetCellText(c, r)))));
+            };
+            Assert.Equal("普通硅酸盐水泥 P.O 42.5 300 10 10 300", LShown());
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            Restart();
+            LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            Assert.Equal("普通硅酸盐水泥 P.O 42.5 300 10 10 300", LShown());
         }
 
         /// <summary>xm's surcharge links (MODULE.SPHNTFJFZDCBKMGJ) are its own, and the settlements' surcharge rows take them (SHJSD, SHDBJSD).</summary>

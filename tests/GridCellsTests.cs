@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.Business.Modules.CL;
 using Braletor.GEPS.Business.Modules.CLDBJS;
+using Braletor.GEPS.Business.Modules.JD;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
@@ -120,6 +122,90 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             Assert.Equal(new[] { "圆钢 吨 30", "螺纹钢 根 200" }, Enumerable.Range(0, LPage.ggBillDetail.RowCount)
                 .Select(r => string.Join(" ", new[] { 0, 2, 5 }.Select(c => LPage.ggBillDetail.GetCellText(c, r)))).OrderBy(t => t, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void ClickedCellTakesTheDigitsTyped()
+        {
+            // A picker's dialog closed (here: another form holds the focus, as none with no window manager): one click on
+            // CLRK's 数量 cell, then 1 2 typed go to the control holding the focus (as the keys do) and make the line's 12.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            Form LDialog = new Form();
+            TextBox LBox = new TextBox();
+            LDialog.Controls.Add(LBox);
+            LDialog.Show();
+            LBox.Focus();
+            MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action<Control, int, int, int> LSend = (c, m, w, l) => LWndProc.Invoke(c, new object[] { Message.Create(c.Handle, m, (IntPtr)w, (IntPtr)l) });
+            Rectangle LCell = LPage.ggBillDetail.GetCellDisplayRectangle(2, 0, false);
+            LSend(LPage.ggBillDetail, 0x201, 1, (LCell.Y + 5) << 16 | (LCell.X + 5)); // WM_LBUTTONDOWN, WM_LBUTTONUP
+            LSend(LPage.ggBillDetail, 0x202, 0, (LCell.Y + 5) << 16 | (LCell.X + 5));
+            Func<Control, IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+            foreach (char LKey in "12")
+            {
+                Control LFocused = Application.OpenForms.Cast<Form>().SelectMany(f => LAll(f)).Single(c => c.Focused);
+                LSend(LFocused, 0x100, LKey, 0); // WM_KEYDOWN, WM_CHAR
+                LSend(LFocused, 0x102, LKey, 0);
+            }
+            LDialog.Dispose();
+            Assert.True(LPage.ggBillDetail.EndEdit());
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(12, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Single().GetAsFloat("SL"));
+        }
+
+        [Fact]
+        public void TickedCheckBoxIsWrittenAtTheClick()
+        {
+            // JDJH's task Dig saved; a click on its 关键 (GJLJ) check box writes the tick at once (保存 enabled with the cell
+            // not left); saved, it is ticked after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.JDJH");
+            GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "Dig");
+            Assert.True(LFrame.Save(null));
+            MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Rectangle LCell = LPage.ggBillDetail.GetCellDisplayRectangle(LPage.ggBillDetail.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "关键").Index, 0, false);
+            foreach (int LMessage in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP at the box
+                LWndProc.Invoke(LPage.ggBillDetail, new object[] { Message.Create(LPage.ggBillDetail.Handle, LMessage, (IntPtr)(LMessage == 0x201 ? 1 : 0),
+                    (IntPtr)((LCell.Y + LCell.Height / 2) << 16 | (LCell.X + LCell.Width / 2))) });
+            LFrame.alModule.UpdateActions();
+            Assert.True(LFrame.acSave.Enabled);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.True(GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null).CreateRecordList("").Cast<IGSPRecord>().Single().GetAsBoolean("GJLJ"));
+        }
+
+        [Fact]
+        public void DownEndsTheEditInTheLastRow()
+        {
+            // CLRK's one line: 7 typed in its 数量 cell, then Down (through the key handling, as the message loop does) writes
+            // it, as Enter does; 7 after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[2, 0];
+            Assert.True(LPage.ggBillDetail.BeginEdit(true));
+            LPage.ggBillDetail.EditingControl.Text = "7";
+            Message LDown = Message.Create(LPage.ggBillDetail.EditingControl.Handle, 0x100, (IntPtr)Keys.Down, IntPtr.Zero); // WM_KEYDOWN
+            Assert.True(LPage.ggBillDetail.EditingControl.PreProcessMessage(ref LDown));
+            Assert.False(LPage.ggBillDetail.IsCurrentCellInEditMode);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Single().GetAsFloat("SL"));
         }
 
         [Fact]

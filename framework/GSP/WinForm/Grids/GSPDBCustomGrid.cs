@@ -506,11 +506,11 @@ namespace Braletor.GSP.WinForm.Grids
             base.OnCellValuePushed(e);
         }
 
-        /// <summary>A check box writes its field at once.</summary>
-        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        /// <summary>A check box writes its field at the click (Mono's check box cell reports no dirty change).</summary>
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
         {
-            base.OnCurrentCellDirtyStateChanged(e);
-            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+            base.OnCellContentClick(e);
+            if (CurrentCell is DataGridViewCheckBoxCell)
                 EndEdit();
         }
 
@@ -534,6 +534,15 @@ namespace Braletor.GSP.WinForm.Grids
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !CanEditCell(e.ColumnIndex, e.RowIndex))
                 e.CellStyle.BackColor = Color.FromArgb(240, 240, 240);
             base.OnCellFormatting(e);
+        }
+
+        /// <summary>A click focuses the grid, so keys typed next edit the clicked cell (Mono focuses a clicked control only
+        /// while its form holds the focus, and with no window manager none does after a dialog such as a picker closes).</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (!ContainsFocus)
+                Focus();
+            base.OnMouseDown(e);
         }
 
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
@@ -676,6 +685,8 @@ namespace Braletor.GSP.WinForm.Grids
                     return EndEdit();
                 }
             }
+            if (keyData == Keys.Down && IsCurrentCellInEditMode && CurrentCell.RowIndex == RowCount - 1)
+                return EndEdit(); // Down in the last row ends the edit, as Enter does (the grid would keep it)
             return base.ProcessCmdKey(ref msg, keyData);
         }
 

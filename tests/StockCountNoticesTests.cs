@@ -311,5 +311,56 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("科目编码/核算对象|科目名称|数量|金额;01|材料费||500;材料费||5|500", Shown(LGrid(LFrame)));
             }
         }
+
+        [Fact]
+        public void UnitPickerLocatesAUnitByName()
+        {
+            // January 2027's plan of the project without its two unit works: in 选择项目/单位工程, 二号楼 typed in 定位 makes
+            // its row current; ticked and saved, the plan reads back with it after starting again.
+            GEPSModuleContext LContext = new GEPSModuleContext(FrameworkAuthorization.SignIn("xm").OrgID);
+            EventHandler LPeriod = (s, e) =>
+            {
+                foreach (var LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectCycleForm>().ToList())
+                {
+                    LForm.Year = 2027;
+                    LForm.Month = 1;
+                    LForm.DialogResult = DialogResult.OK;
+                }
+            };
+            EventHandler LShown = (s, e) =>
+            {
+                var LPicker = (GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame;
+                LPicker.c1CommandControlFocus.Control.Text = "二号楼";
+                LPicker.acFocus.Execute();
+                LPicker.dsData.CurrentRecord.SetAsBoolean("Selected", true);
+                ((GEPSEditor)s).Ok();
+            };
+            int LBillID;
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", LContext))
+            {
+                Application.Idle += LPeriod;
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    LBillID = LFrame.NewBill().ID;
+                    IGSPTable LMX = LFrame.BizModel.TableByName("SC_YDSCJH_MX", "");
+                    LMX.Locate("DWGCID", 1).Delete();
+                    LMX.Locate("DWGCID", 2).Delete();
+                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSSCJHTJDetailFrames>().Single())
+                        .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddDWGC").Execute();
+                }
+                finally
+                {
+                    Application.Idle -= LPeriod;
+                    GEPSEditor.FormShown -= LShown;
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            Assert.Equal("2", string.Join(",", GEPSServiceAgent.LoadTable(new GSPMemModel(), "SC_YDSCJH_MX", null, null)
+                .CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID"))));
+        }
     }
 }

@@ -349,5 +349,46 @@ namespace Braletor.GEPS.Tests
             Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited), LTicket);
             Assert.Equal("泵送费 63 6,超时费 62 6", Rows(LAudited.BizModel.TableByName("CL_SHDBJSD_SHFJF"), "~SHFJFID.MC CBKMID JSSL"));
         }
+
+        /// <summary>The month's cost ledger (MODULE.CBZ) lists a ticket with no cost subject in 检查成本科目挂接; its 打开单据挂接科目
+        /// opens that ticket in its own module (MODULE.SHXP, found by the ticket's bill type).</summary>
+        [Fact]
+        public void UnlinkedTicketOpensFromTheLedgersCheckList()
+        {
+            int LTicket = Tickets(new[] { 6.0 })[0];
+            Restart();
+            GEPSCBZFrame LLedger = (GEPSCBZFrame)Open("MODULE.CBZ");
+            string LShown = null;
+            bool LBrowsed = false;
+            EventHandler LIdle = (s, e) =>
+            {
+                Application.OpenForms.OfType<GEPSSelectCycleForm>().ToList().ForEach(f => { f.Year = 2026; f.Month = 12; f.DialogResult = DialogResult.OK; });
+                Form LPopup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<GEPSBillFrame>().Any());
+                if (LPopup != null)
+                {
+                    GEPSBillFrame LBill = LPopup.Controls.OfType<GEPSBillFrame>().Single();
+                    LShown = LBill.ModuleCode + " " + LBill.CurrentBill.ID;
+                    LPopup.Close();
+                    return;
+                }
+                GEPSCheckCBKMGJForm LForm = Application.OpenForms.OfType<GEPSCheckCBKMGJForm>().FirstOrDefault();
+                if (LForm == null || LBrowsed)
+                    return;
+                LBrowsed = true;
+                ((GSP.WinForm.Actions.GSPAction)typeof(GEPSCheckCBKMGJForm).GetField("acBrowseBill", System.Reflection.BindingFlags.Instance
+                    | System.Reflection.BindingFlags.NonPublic).GetValue(LForm)).Execute();
+                LForm.DialogResult = DialogResult.Cancel;
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                LLedger.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.Equal("MODULE.SHXP " + LTicket, LShown);
+        }
     }
 }

@@ -135,7 +135,8 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ')]
 def cb_kind(k):
     return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
-CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
+# ModuleCodeMask: the bill opens in its own module (GEPSCheckCBKMGJForm's "CBKMGJ" without it names no module)
+CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH, \'MODULE*\' as ModuleCodeMask from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
                '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
 JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '

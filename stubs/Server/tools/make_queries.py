@@ -308,7 +308,8 @@ HAND = OrderedDict([
     # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides).
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
-                      ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None)]),
+                      ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None),
+                      ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]),  # an object's contract, which names it (CB_HSDX.MC)
     # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
     ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),
@@ -620,7 +621,10 @@ PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's c
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
                                          'from R_CB_HSTZ_DTMX where BillID = @CurrentBillID', None),
-                                        ('CB_HSTZ_MX', None, None, None), ('CB_KFTHSDX', None, None, None), ('R_CB_HSTZ_DTMX', None, None, None)]
+                                        ('CB_HSTZ_MX', None, None, None), ('CB_KFTHSDX', None, None, None), ('R_CB_HSTZ_DTMX', None, None, None)] + \
+                                       HAND['MODULE.SRFTD.Mirror.smi'][-2:]  # the objects its parts pick by name
+# The budget ledger's 明细 page (GEPSYSHSTZMXDetailFrame): the subjects, the ledger's lines and lines to apportion, the objects.
+HAND['MXMirror.smi'] = [(t, None, None, None) for t in 'CB_CBKMZD CB_HSTZ_MX CB_KFTHSDX R_CB_HSTZ_DTMX'.split()] + HAND['MODULE.SRFTD.Mirror.smi'][-2:]
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).

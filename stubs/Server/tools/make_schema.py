@@ -44,8 +44,9 @@ EXTRA = {
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
-    # with the project's fields that entering 施工项目 copies (SyncHTFields <- SyncXMFields, named as the review's psFields)
-    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS JZMJ:float CS:string YG:string CKD:string BDQC:string',
+    # with the project's fields that entering 施工项目 copies (SyncHTFields <- SyncXMFields, named as the review's psFields);
+    # 施工项目 (SGXMID) is the project's organisation (GEPSSGHTFrame sets ModuleContext.OrgID, reads ~SGXMID.Name)
+    'SR_SGHT': 'HJJE:float SGHTPSID:int:GEPSSGHTPS SGXMID:int:Org JZMJ:float CS:string YG:string CKD:string BDQC:string',
     'FB_JGZD': 'LB:int FBJGZDBBID:int:FB_JGZDBB NeedCopy:bool',
     # a price-guide version (GEPSJGZD_VersionManagerFrame.DoSaveVersion) copies the entries, their item tree, prices and
     # item prices that NeedCopy marks: the current ones (no version), for a version of the picked entries (Type 1) those

@@ -78,9 +78,13 @@ namespace C1.Win.C1Command
             set { FWrap = value; UpdateLayoutStyle(); }
         }
 
+        /// <summary>A row placed in a dock (not docked itself) keeps within the dock's width: the links past it overflow.</summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return FStrip.GetPreferredSize(proposedSize);
+            Size LSize = FStrip.GetPreferredSize(proposedSize);
+            if (Parent is C1CommandDock && Dock == DockStyle.None && FHorizontal && !FWrap)
+                LSize.Width = Math.Max(0, Math.Min(LSize.Width, Parent.ClientSize.Width - Left));
+            return LSize;
         }
 
         protected override void OnBackColorChanged(EventArgs e)
@@ -122,11 +126,11 @@ namespace C1.Win.C1Command
         }
 
         /// <summary>With AutoSize, takes the size of the buttons (across the docked side only).</summary>
-        private void FitSize()
+        internal void FitSize()
         {
             if (!AutoSize || Dock == DockStyle.Fill)
                 return;
-            Size LSize = FStrip.GetPreferredSize(Size.Empty);
+            Size LSize = GetPreferredSize(Size.Empty);
             if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
                 Height = LSize.Height;
             else if (Dock == DockStyle.Left || Dock == DockStyle.Right)
@@ -275,6 +279,14 @@ namespace C1.Win.C1Command
         public bool AutoDockBottom { get; set; }
         public bool AutoDockLeft { get; set; }
         public bool AutoDockRight { get; set; }
+
+        /// <summary>Its toolbars fit its new width.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            foreach (Control LControl in Controls)
+                (LControl as C1ToolBar)?.FitSize();
+        }
 
         public void BeginInit()
         {

@@ -17,8 +17,8 @@ using GSPAction = Braletor.GSP.WinForm.Actions.Action;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>Process documents picked into a completion volume, and the wage page's Excel round trip (issue 54), made
-    /// through the screens and read back after starting again.</summary>
+    /// <summary>Process documents picked into a completion volume (issue 54), made through the screens and read back after
+    /// starting again.</summary>
     [Collection("Server")]
     public class DocumentsWagesTests : OwnServerTests
     {

@@ -180,13 +180,6 @@ namespace Braletor.GEPS.Controls
             }
         }
 
-        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
-        {
-            base.OnCellContentClick(e);
-            if (CurrentCell is DataGridViewCheckBoxCell)
-                EndEdit(); // Mono's check box cell reports no dirty change: the tick is written now
-        }
-
         protected override bool IsReady()
         {
             foreach (DataSourceItem LItem in DataSourceList)

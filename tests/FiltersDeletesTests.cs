@@ -70,7 +70,7 @@ namespace Braletor.GEPS.Tests
             Assert.Contains("示范项目", LGrid.GetDropDownItems(1, LRow("项目")).Select(i => i.Key));
             var LOrgs = LGrid.GetDropDownItems(1, LRow("机构"));
             Assert.Equal(new[] { "集团公司", "第一分公司", "示范项目" }, LOrgs.Select(i => i.Key).Where(n => n != "示范项目部"));
-            Assert.True(LGrid.SetCellText(1, LRow("机构"), LOrgs.Single(i => i.Key == "第一分公司").Value.ToString()));
+            Assert.True(LGrid.SetCellText(1, LRow("机构"), "第一分公司"));
             Assert.Equal("第一分公司", LGrid.GetCellText(1, LRow("机构")));
             LFrame.OnFilter();
             IGSPTable LRows = LFrame.ResultFrames.OfType<GEPSQueryDetailFrame>().Single().smData.TableByName("QueryResult", "");

@@ -125,6 +125,38 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LineWhoseMaterialChangesLosesTheOldMaterialsUnit()
+        {
+            // CLRK 入库明细 (GEPSBillCLDetailFrame clears DWHSID when a line's material changes): 螺纹钢 (units 千克, 根) in 根 on
+            // two lines; the second changed to 圆钢 by name shows 圆钢's 吨 and no unit, the first keeps 根, also after a restart.
+            ChangeList LUnits = new ChangeList();
+            LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
+                new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
+            GEPSServiceAgent.Server.Save(LUnits);
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            using (Form LForm = LFrame.FindForm())
+            {
+                GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+                LPage.Active();
+                int LBillID = LFrame.NewBill().ID;
+                for (int LRow = 0; LRow < 2; LRow++)
+                {
+                    LPage.acAdd.Execute();
+                    Assert.True(LPage.ggBillDetail.SetCellText(0, LRow, "螺纹钢"));
+                    Assert.True(LPage.ggBillDetail.SetCellText(4, LRow, "根"));
+                }
+                Assert.True(LPage.ggBillDetail.SetCellText(0, 1, "圆钢"));
+                Assert.Equal("根 吨", LPage.ggBillDetail.GetCellText(4, 0) + " " + LPage.ggBillDetail.GetCellText(4, 1));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Restart();
+                Assert.Equal(new[] { "21 900002", "22 " }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID") + " " + r.GetAsString("DWHSID")).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
         public void ClickedCellTakesTheDigitsTyped()
         {
             // A picker's dialog closed (here: another form holds the focus, as none with no window manager): one click on

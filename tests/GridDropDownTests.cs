@@ -91,6 +91,38 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TypedCodePicksItsMaterialAndANumberNamingNoneIsRefused()
+        {
+            // CLRK 入库明细 (Detail.GSF: 材料编码 ~CLID.BM, column 5): 0102 typed and Enter picks 圆钢 (22) on the second line;
+            // 0104 (no material's code) and 24 (钢管's key) typed and Enter, and 22 (圆钢's key) written, keep each line's
+            // material, also after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            using (Form LForm = LFrame.FindForm())
+            {
+                GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single();
+                LPage.Active();
+                int LBillID = LFrame.NewBill().ID;
+                LPage.acAdd.Execute();
+                Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+                LPage.acAdd.Execute();
+                foreach (var LTyped in new[] { new { Row = 1, Text = "0102" }, new { Row = 0, Text = "0104" }, new { Row = 1, Text = "24" } })
+                {
+                    LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[5, LTyped.Row];
+                    Assert.True(LPage.ggBillDetail.BeginEdit(true), "edit");
+                    LPage.ggBillDetail.EditingControl.Text = LTyped.Text;
+                    Press(LPage.ggBillDetail.EditingControl, Keys.Enter);
+                }
+                Assert.False(LPage.ggBillDetail.SetCellText(5, 0, "22"));
+                Assert.Equal("螺纹钢 圆钢", LPage.ggBillDetail.GetCellText(0, 0) + " " + LPage.ggBillDetail.GetCellText(0, 1));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Restart();
+                Assert.Equal(new[] { 21, 22 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+            }
+        }
+
+        [Fact]
         public void DateThroughReferenceShowsAsDate()
         {
             // AQTR's bill info (BillInfo.LEF: 编制日期 DisplayExpr ~DJID.BZRQ): a new bill shows its bill's date, today, as a date.

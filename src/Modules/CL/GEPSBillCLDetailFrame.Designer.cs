@@ -73,10 +73,10 @@ namespace Braletor.GEPS.Business.Modules.CL
             TriggerInstaller.AttachAfterInsertRecordTrigger(tblBillDetail, _afterInsertRecordEvent, false, true);
 
             //功能：构建自动更新总价使用的触发器
-            if (tblBillDetail.TableSchema.FindFieldSchema("CLBM") != null)
+            if (tblBillDetail.TableSchema.FindFieldSchema("CLID") != null)
             {
-                TriggerInstaller.AttachBeforeUpdateFieldTrigger(tblBillDetail, "CLBM", this, AExecuteMasterTrigger, true);
-                TriggerInstaller.AttachAfterUpdateFieldTrigger(tblBillDetail, "CLBM", this, AExecuteMasterTrigger, true);
+                TriggerInstaller.AttachBeforeUpdateFieldTrigger(tblBillDetail, "CLID", this, AExecuteMasterTrigger, true);
+                TriggerInstaller.AttachAfterUpdateFieldTrigger(tblBillDetail, "CLID", this, AExecuteMasterTrigger, true);
             }
 
             if (tblBillDetail.TableSchema.FindFieldSchema("DWHSID") != null)
@@ -89,10 +89,10 @@ namespace Braletor.GEPS.Business.Modules.CL
         protected override void OnDetachTriggers()
         {
             //功能：构建自动更新总价使用的触发器
-            if (tblBillDetail.TableSchema.FindFieldSchema("CLBM") != null)
+            if (tblBillDetail.TableSchema.FindFieldSchema("CLID") != null)
             {
-                TriggerInstaller.DetachBeforeUpdateFieldTrigger(tblBillDetail, "CLBM", this, true);
-                TriggerInstaller.DetachAfterUpdateFieldTrigger(tblBillDetail, "CLBM", this, true);
+                TriggerInstaller.DetachBeforeUpdateFieldTrigger(tblBillDetail, "CLID", this, true);
+                TriggerInstaller.DetachAfterUpdateFieldTrigger(tblBillDetail, "CLID", this, true);
             }
             if (tblBillDetail.TableSchema.FindFieldSchema("DWHSID") != null)
             {
@@ -180,7 +180,7 @@ namespace Braletor.GEPS.Business.Modules.CL
 
             if (rec != null)
             {
-                if (AField.FieldName == "CLBM")
+                if (AField.FieldName == "CLID")
                 {
                     if (rec.FindField("DWHSID") != null)
                         rec.SetIsNull("DWHSID", true);

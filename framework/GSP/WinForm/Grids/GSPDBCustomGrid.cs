@@ -418,11 +418,12 @@ namespace Braletor.GSP.WinForm.Grids
                 return false;
             IGSPField LField = FieldOf(ACol, ARow);
             List<KeyValuePair<string, int>> LItems = GetDropDownItems(ACol, ARow); // a reference cell takes a row's name as its key
-            int LItem = LItems.FindIndex(i => i.Key == AText);
+            bool LPicked = AText != null && AText == FPickedKey; // the key of the row picked from the list
+            int LItem = LPicked ? -1 : LItems.FindIndex(i => i.Key == AText);
             if (LItem >= 0)
                 AText = LItems[LItem].Value.ToString(CultureInfo.InvariantCulture);
-            else if (LItems.Count > 0 && !string.IsNullOrEmpty(AText) && !int.TryParse(AText, NumberStyles.Any, CultureInfo.CurrentCulture, out LItem))
-                return false; // a text naming no row picks none: the cell keeps the row it had
+            else if (LItems.Count > 0 && !string.IsNullOrEmpty(AText) && !LPicked)
+                return false; // a text naming no row (a typed number too) picks none: the cell keeps the row it had
             GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
             QueryEditHideEvents?.Invoke(this, LArgs);
             if (!LArgs.CanHide)
@@ -590,6 +591,8 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
+        /// <summary>The key the editor holds for the row picked from the list (or kept), which SetCellText takes as it is.</summary>
+        private string FPickedKey;
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
         /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material),
@@ -653,6 +656,7 @@ namespace Braletor.GSP.WinForm.Grids
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
         {
             FDropDown.Visible = false;
+            FPickedKey = null;
             base.OnCellEndEdit(e);
         }
 
@@ -678,10 +682,10 @@ namespace Braletor.GSP.WinForm.Grids
                     PickDropDownItem(LIndex);
                     return true;
                 }
-                string LText = EditingControl.Text.Trim(); // a text naming no row, and no key, picks none: the cell keeps the row it had
-                if (keyData == Keys.Enter && LText.Length > 0 && !int.TryParse(LText, NumberStyles.Any, CultureInfo.CurrentCulture, out LIndex))
+                string LText = EditingControl.Text.Trim(); // a text naming no row picks none: the cell keeps the row it had
+                if (keyData == Keys.Enter && LText.Length > 0)
                 {
-                    EditingControl.Text = GetCurField().IsNull ? "" : GetCurField().AsString;
+                    EditingControl.Text = FPickedKey = GetCurField().IsNull ? "" : GetCurField().AsString;
                     return EndEdit();
                 }
             }
@@ -698,7 +702,7 @@ namespace Braletor.GSP.WinForm.Grids
                 return;
             string LKey = FDropDownItems[AIndex].Value.ToString(CultureInfo.InvariantCulture);
             DoDropDownListSelected(GetCurField(), LKey);
-            EditingControl.Text = LKey;
+            EditingControl.Text = FPickedKey = LKey;
             EndEdit();
         }
 

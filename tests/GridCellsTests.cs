@@ -128,7 +128,8 @@ namespace Braletor.GEPS.Tests
         public void LineWhoseMaterialChangesLosesTheOldMaterialsUnit()
         {
             // CLRK 入库明细 (GEPSBillCLDetailFrame clears DWHSID when a line's material changes): 螺纹钢 (units 千克, 根) in 根 on
-            // two lines; the second changed to 圆钢 by name shows 圆钢's 吨 and no unit, the first keeps 根, also after a restart.
+            // two lines; the second changed to 圆钢 by name shows 圆钢's 吨 and no unit (its empty unit list takes no key typed),
+            // the first keeps 根, also after a restart.
             ChangeList LUnits = new ChangeList();
             LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
                 new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
@@ -147,6 +148,7 @@ namespace Braletor.GEPS.Tests
                     Assert.True(LPage.ggBillDetail.SetCellText(4, LRow, "根"));
                 }
                 Assert.True(LPage.ggBillDetail.SetCellText(0, 1, "圆钢"));
+                Assert.False(LPage.ggBillDetail.SetCellText(4, 1, "900002"));
                 Assert.Equal("根 吨", LPage.ggBillDetail.GetCellText(4, 0) + " " + LPage.ggBillDetail.GetCellText(4, 1));
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));

@@ -419,10 +419,10 @@ namespace Braletor.GSP.WinForm.Grids
             IGSPField LField = FieldOf(ACol, ARow);
             List<KeyValuePair<string, int>> LItems = GetDropDownItems(ACol, ARow); // a reference cell takes a row's name as its key
             bool LPicked = AText != null && AText == FPickedKey; // the key of the row picked from the list
-            int LItem = LPicked ? -1 : LItems.FindIndex(i => i.Key == AText);
+            int LItem = LPicked || LItems == null ? -1 : LItems.FindIndex(i => i.Key == AText);
             if (LItem >= 0)
                 AText = LItems[LItem].Value.ToString(CultureInfo.InvariantCulture);
-            else if (LItems.Count > 0 && !string.IsNullOrEmpty(AText) && !LPicked)
+            else if (LItems != null && !string.IsNullOrEmpty(AText) && !LPicked)
                 return false; // a text naming no row (a typed number too) picks none: the cell keeps the row it had
             GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
             QueryEditHideEvents?.Invoke(this, LArgs);
@@ -597,7 +597,7 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
         /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material),
         /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
-        /// ~Field.~FK.X: X read on the row or on the record its FK points to); none for other cells.</summary>
+        /// ~Field.~FK.X: X read on the row or on the record its FK points to); null for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
         {
             List<KeyValuePair<string, int>> LItems = new List<KeyValuePair<string, int>>();
@@ -606,14 +606,15 @@ namespace Braletor.GSP.WinForm.Grids
             GSPDBFieldSetting LSetting = LTable == null ? null : FieldSettingAt(ACol, ARow);
             Match LMatch = LTable == null ? Match.Empty : Regex.Match(string.IsNullOrEmpty(LSetting.DisplayExpr) ? LSetting.EditFieldName : LSetting.DisplayExpr,
                 @"~" + LField.FieldName + @"\.((?:~\w+\.)*)(\w+)", RegexOptions.IgnoreCase);
-            if (LMatch.Success)
-                foreach (IGSPRecord LRecord in LTable.CreateRecordList())
-                {
-                    if (!WritesReferredRows && !SharesKeys(LRecord, LField.Record))
-                        continue;
-                    IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
-                    LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));
-                }
+            if (!LMatch.Success)
+                return null;
+            foreach (IGSPRecord LRecord in LTable.CreateRecordList())
+            {
+                if (!WritesReferredRows && !SharesKeys(LRecord, LField.Record))
+                    continue;
+                IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
+                LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));
+            }
             return LItems;
         }
 
@@ -635,7 +636,7 @@ namespace Braletor.GSP.WinForm.Grids
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
         {
             base.OnEditingControlShowing(e);
-            FDropDownItems = GetDropDownItems(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+            FDropDownItems = GetDropDownItems(CurrentCell.ColumnIndex, CurrentCell.RowIndex) ?? new List<KeyValuePair<string, int>>();
             if (FDropDownItems.Count == 0)
                 return;
             FDropDown.Items.Clear();

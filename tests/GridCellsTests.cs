@@ -39,6 +39,15 @@ namespace Braletor.GEPS.Tests
             return LFrame;
         }
 
+        /// <summary>螺纹钢 (21) converts to 千克 (900001, 0.001) and 根 (900002, 0.05).</summary>
+        private static void SaveRebarUnits()
+        {
+            ChangeList LUnits = new ChangeList();
+            LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
+                new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
+            GEPSServiceAgent.Server.Save(LUnits);
+        }
+
         [Fact]
         public void MaterialLineNamesItsMaterialAndRenamesNone()
         {
@@ -72,10 +81,7 @@ namespace Braletor.GEPS.Tests
             // 螺纹钢 converts to 千克 (0.001) and 根 (0.05); a transfer (CLKFDBD) of 10 螺纹钢 and 30 圆钢 is settled by material on
             // CLDBJSD: the 螺纹钢 line's unit cell lists its two units, the 圆钢 line's none; 根 picked, GEPSCLDBJSDFrame makes
             // the quantity 10 × 1 / 0.05 = 200, shown in 根 after a restart.
-            ChangeList LUnits = new ChangeList();
-            LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
-                new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
-            GEPSServiceAgent.Server.Save(LUnits);
+            SaveRebarUnits();
             GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
             GEPSBillCLDetailFrame LLines = LTransfers.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
             LLines.Active();
@@ -130,10 +136,7 @@ namespace Braletor.GEPS.Tests
             // CLRK 入库明细 (GEPSBillCLDetailFrame clears DWHSID when a line's material changes): 螺纹钢 (units 千克, 根) in 根 on
             // two lines; the second changed to 圆钢 by name shows 圆钢's 吨 and no unit (its empty unit list takes no key typed),
             // the first keeps 根, also after a restart.
-            ChangeList LUnits = new ChangeList();
-            LUnits.Table("CL_DWHSZD").Inserts.AddRange(new[] { new ServerRow { { "DWHSID", 900001 }, { "CLID", 21 }, { "HSDW", "千克" }, { "HSXS", 0.001 } },
-                new ServerRow { { "DWHSID", 900002 }, { "CLID", 21 }, { "HSDW", "根" }, { "HSXS", 0.05 } } });
-            GEPSServiceAgent.Server.Save(LUnits);
+            SaveRebarUnits();
             Restart();
             GEPSBillFrame LFrame = Open("MODULE.CLRK");
             using (Form LForm = LFrame.FindForm())

@@ -591,7 +591,7 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
-        /// <summary>The key the editor holds for the row picked from the list (or kept), which SetCellText takes as it is.</summary>
+        /// <summary>The key the editor holds for the row picked from the list, which SetCellText takes as it is.</summary>
         private string FPickedKey;
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
@@ -685,10 +685,7 @@ namespace Braletor.GSP.WinForm.Grids
                 }
                 string LText = EditingControl.Text.Trim(); // a text naming no row picks none: the cell keeps the row it had
                 if (keyData == Keys.Enter && LText.Length > 0)
-                {
-                    EditingControl.Text = FPickedKey = GetCurField().IsNull ? "" : GetCurField().AsString;
-                    return EndEdit();
-                }
+                    return EndEdit(); // SetCellText refuses the text
             }
             if (keyData == Keys.Down && IsCurrentCellInEditMode && CurrentCell.RowIndex == RowCount - 1)
                 return EndEdit(); // Down in the last row ends the edit, as Enter does (the grid would keep it)

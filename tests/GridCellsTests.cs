@@ -162,6 +162,31 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void StockCountLinePicksItsMaterialsUnitByName()
+        {
+            // CLKFPDD 材料明细 (Detail.GSF: 单位 DWHSID, column 6; the module's query loads CL_DWHSZD): a 螺纹钢 line's unit cell
+            // lists 千克 and 根, 20 typed is refused, 根 typed is stored (900002), also after a restart.
+            SaveRebarUnits();
+            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
+            using (Form LForm = LFrame.FindForm())
+            {
+                GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().First();
+                LPage.Active();
+                int LBillID = LFrame.NewBill().ID;
+                LPage.acAdd.Execute();
+                Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+                Assert.Equal(new[] { "千克", "根" }, LPage.ggBillDetail.GetDropDownItems(6, 0).Select(i => i.Key).OrderBy(k => k == "根"));
+                Assert.False(LPage.ggBillDetail.SetCellText(6, 0, "20"));
+                Assert.True(LPage.ggBillDetail.SetCellText(6, 0, "根"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                Restart();
+                Assert.Equal(900002, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_PDD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                    .Cast<IGSPRecord>().Single().GetAsInteger("DWHSID"));
+            }
+        }
+
+        [Fact]
         public void ClickedCellTakesTheDigitsTyped()
         {
             // A picker's dialog closed (here: another form holds the focus, as none with no window manager): one click on

@@ -809,7 +809,7 @@ HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX
 # The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # The stock count: its tables (those of its module entry) and its 材料汇总 (CLHZ: shown, filled by the client).
-HAND['MODULE.CLKFPDD'] = [(t, None, None, None) for t in 'CL_PDD CL_PDD_MX CL_KFZD CB_CBKMZD CL_CLLBZD CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
+HAND['MODULE.CLKFPDD'] = [(t, None, None, None) for t in 'CL_PDD CL_PDD_MX CL_KFZD CB_CBKMZD CL_CLLBZD CL_CLZD CL_DWHSZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]
 # An issue bill after its save (GEPSCLCKDDetailFrame.OnAfterSave, NeedUpdateCLPC): its lines and the batch rows the server
 # posted for it (CL_ZKMX by the bill's DJID); the dictionaries it copies come with the rows' fields.
 HAND['MODULE.CLCKD.UpdatePC.sml'] = [('CL_CKD_MX', None, 'BillID = AsFloat(@BillID)', None), ('CL_ZKMX', None, 'select * from CL_ZKMX where DJID = CL_CKD.DJID[CKDID = AsFloat(@BillID)].Max', None)] \

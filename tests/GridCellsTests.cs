@@ -298,5 +298,42 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(4, LList.Items.Count);
             Assert.True(LList.Height >= 4 * LList.ItemHeight, LList.Height + " high");
         }
+
+        [Fact]
+        public void DoubleClickInAMaterialCellRunsTheMaterialPicker()
+        {
+            // CLRK 入库明细: a double click in a line's 材料名称 (field CLID, GEPSBillCLDetailFrame's DirectInputFieldNames) runs
+            // 选择字典材料 (acSelect) as its button does: the 圆钢 picked shows as a new line, kept after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame;
+                LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(22);
+                LPick.acMoveIn.Execute();
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[0, 0];
+                Assert.True(LPage.ggBillDetail.BeginEdit(true)); // a double click's first click begins the edit
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LPage.ggBillDetail, new object[] { new DataGridViewCellEventArgs(0, 0) });
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal("圆钢", LPage.ggBillDetail.GetCellText(0, 1));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(new[] { 21, 22 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
+        }
     }
 }

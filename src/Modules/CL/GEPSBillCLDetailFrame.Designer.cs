@@ -108,7 +108,7 @@ namespace Braletor.GEPS.Business.Modules.CL
         {
             base.OnLoadConfig();
             //增加直接输入的字段
-            _directInputFields = GetConfigStrVal("DirectInputFieldNames", "CLBM");
+            _directInputFields = GetConfigStrVal("DirectInputFieldNames", "CLID");
 
             if (!((Module.ModuleCode == "MODULE.SHGYHT" || Module.ModuleCode == "MODULE.SHGYHTZC") && Caption == "附加费明细"))
             {

@@ -150,6 +150,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             object LEditor;
             if (LField == null || !FFieldEditors.TryGetValue(LField.FieldName, out LEditor))
                 return;
+            ggBillDetail.EndEdit(); // the double click began an edit of the cell: the grid shows the rows the editor adds once it ends
             Action LAction = LEditor as Action;
             if (LAction != null)
             {

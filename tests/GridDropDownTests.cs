@@ -123,6 +123,36 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TypedCodeBeatsTheHighlightedRowAndAnEmptiedCellHoldsNoKey()
+        {
+            // CLRK 入库明细 材料编码 (column 5) of a line of 圆钢: Down (0101 螺纹钢 highlighted), 0201 typed and Enter picks
+            // 普通硅酸盐水泥 (23); Down, the cell emptied and Enter leaves the line no material, though one with no code is listed.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            using (Form LForm = LFrame.FindForm())
+            {
+                GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single();
+                LPage.Active();
+                LFrame.NewBill();
+                LPage.acAdd.Execute();
+                Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "圆钢"));
+                IGSPTable LMaterials = LFrame.BizModel.TableByName("CL_CLZD");
+                LMaterials.Append(LMaterials.NewRecord("MC", new object[] { "no code" }));
+                string LStored = "";
+                foreach (string LText in new[] { "0201", "" })
+                {
+                    LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[5, 0];
+                    Assert.True(LPage.ggBillDetail.BeginEdit(true), "edit");
+                    Press(LPage.ggBillDetail.EditingControl, Keys.Down);
+                    LPage.ggBillDetail.EditingControl.Text = LText;
+                    Press(LPage.ggBillDetail.EditingControl, Keys.Enter);
+                    IGSPField LField = LPage.ggBillDetail.FieldOf(5, 0);
+                    LStored += (LField.IsNull ? "null" : LField.AsString) + ";";
+                }
+                Assert.Equal("23;null;", LStored);
+            }
+        }
+
+        [Fact]
         public void DateThroughReferenceShowsAsDate()
         {
             // AQTR's bill info (BillInfo.LEF: 编制日期 DisplayExpr ~DJID.BZRQ): a new bill shows its bill's date, today, as a date.

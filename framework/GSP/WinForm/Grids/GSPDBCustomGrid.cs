@@ -419,7 +419,7 @@ namespace Braletor.GSP.WinForm.Grids
             IGSPField LField = FieldOf(ACol, ARow);
             List<KeyValuePair<string, int>> LItems = GetDropDownItems(ACol, ARow); // a reference cell takes a row's name as its key
             bool LPicked = AText != null && AText == FPickedKey; // the key of the row picked from the list
-            int LItem = LPicked || LItems == null ? -1 : LItems.FindIndex(i => i.Key == AText);
+            int LItem = LPicked || LItems == null || string.IsNullOrEmpty(AText) ? -1 : LItems.FindIndex(i => i.Key == AText); // an emptied cell holds no key
             if (LItem >= 0)
                 AText = LItems[LItem].Value.ToString(CultureInfo.InvariantCulture);
             else if (LItems != null && !string.IsNullOrEmpty(AText) && !LPicked)
@@ -636,6 +636,8 @@ namespace Braletor.GSP.WinForm.Grids
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
         {
             base.OnEditingControlShowing(e);
+            e.Control.TextChanged -= EditorTextChanged;
+            e.Control.TextChanged += EditorTextChanged;
             FDropDownItems = GetDropDownItems(CurrentCell.ColumnIndex, CurrentCell.RowIndex) ?? new List<KeyValuePair<string, int>>();
             if (FDropDownItems.Count == 0)
                 return;
@@ -652,6 +654,12 @@ namespace Braletor.GSP.WinForm.Grids
             FDropDown.SetBounds(LCell.Left, LUp ? LCell.Top - LHeight : LCell.Bottom, Math.Max(LCell.Width, 160), LHeight);
             FDropDown.Visible = true;
             FDropDown.BringToFront();
+        }
+
+        /// <summary>Typing takes the highlight off the list: Enter then takes the typed text.</summary>
+        private void EditorTextChanged(object sender, EventArgs e)
+        {
+            FDropDown.SelectedIndex = -1;
         }
 
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
@@ -677,7 +685,7 @@ namespace Braletor.GSP.WinForm.Grids
                     FDropDown.SelectedIndex = Math.Max(0, Math.Min(FDropDown.Items.Count - 1, FDropDown.SelectedIndex + (keyData == Keys.Down ? 1 : -1)));
                     return true;
                 }
-                int LIndex = FDropDown.SelectedIndex >= 0 ? FDropDown.SelectedIndex : FDropDown.Items.IndexOf(EditingControl.Text); // a name typed
+                int LIndex = FDropDown.SelectedIndex >= 0 ? FDropDown.SelectedIndex : EditingControl.Text.Length == 0 ? -1 : FDropDown.Items.IndexOf(EditingControl.Text); // a name typed
                 if (keyData == Keys.Enter && LIndex >= 0)
                 {
                     PickDropDownItem(LIndex);

@@ -946,6 +946,10 @@ for m in modules:
                            'Org.Name[OrgID = ?ZZJGID].Max as Name, SZJHID as BillID, BZ, True as EXISTHZ from ZJ_SZJH_SZHZ', None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;CB_FYXM').split(';')]
         TEMP.add(('OrgShow', None))
+# A lead's progress entries (XMXXGZ 跟踪进展, JZQKID) list the attribute entries of the category 进展情况 only.
+for m in modules:
+    if m['Code'] == 'MODULE.XMXXGZ':
+        HAND[m['Code']] = [(t, None, "SXLBMC = '进展情况'" if t == 'ZY_SXZD' else None, None) for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:

@@ -325,6 +325,34 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AmortisationBillTakesTheIssuedTurnoverMaterialLessEarlierBills()
+        {
+            // Two issue bills of 钢管 (24, 周转材料): 10 and 5 at 200; 螺纹钢 (21) is no turnover material. A CLTXD's 摊销日期
+            // builds one 钢管 line of its two batches; 1200 amortised on it leaves 1800 (1200 and 600) to the next bill.
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "CLCKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("CL_CKD", new ServerRow { { "CKDID", 900011 }, { "DJID", 900001 } }, new ServerRow { { "CKDID", 900012 }, { "DJID", 900002 } });
+            Store("CL_CKD_MX", new ServerRow { { "CKDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 24 }, { "CKSL", 10.0 }, { "DJ", 200.0 } },
+                new ServerRow { { "CKDMXID", 900022 }, { "BillID", 900012 }, { "CLID", 24 }, { "CKSL", 5.0 }, { "DJ", 200.0 } },
+                new ServerRow { { "CKDMXID", 900023 }, { "BillID", 900012 }, { "CLID", 21 }, { "CKSL", 5.0 }, { "DJ", 4000.0 } });
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CLTXD"))
+            {
+                var LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLTXD.GEPSCLTXDDetailFrame>().Single();
+                LPage.Active();
+                Func<string> LLines = () =>
+                {
+                    LFrame.NewBill().SetAsFloat("TXRQ", LDay + 20);
+                    return string.Join(" ", LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf).Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("DTJE") + ":" + r.GetAsFloat("TXJE") + ":"
+                        + string.Join("+", LFrame.BizModel.TableByName("CB_CLTXD_PCMX", "").CreateRecordList("CBCLTXDMXID = " + r.ID).Cast<IGSPRecord>().Select(b => b.GetAsFloat("DTJE")))));
+                };
+                Assert.Equal("24:3000:3000:2000+1000", LLines());
+                LPage.dsBillDetail.RowNodes[0].RecordIntf.SetAsFloat("TXJE", 1200);
+                Assert.True(LFrame.Save(null));
+                Assert.Equal("24:1800:1800:1200+600", LLines());
+            }
+        }
+
+        [Fact]
         public void LedgersTakeTheMonthsSettlementsOfTheirKind()
         {
             // November settlements of org 3 whose items carry a subject: a purchase settlement (61: 10 at 4000, 62: 30 at 450)

@@ -289,7 +289,11 @@ namespace Braletor.GEPS.Tests
             LPage.Active();
             int LBillID = LFrame.NewBill().ID;
             IGSPRecord LLine = LPage.tblBillDetail.TableIntf.NewRecord();
-            LLine.SetAsFloat("DTJE", 1200);
+            IGSPTable LBatches = LFrame.BizModel.TableByName("CB_CLTXD_PCMX", ""); // 待摊金额: its batches'
+            IGSPRecord LBatch = LBatches.NewRecord();
+            LBatch.SetAsInteger("CBCLTXDMXID", LLine.ID);
+            LBatch.SetAsFloat("DTJE", 1200);
+            LBatches.Append(LBatch);
             LPage.tblBillDetail.TableIntf.Append(LLine);
             LLine.SetAsFloat("TXBL", 25);
             Assert.Equal(300, LLine.GetAsFloat("TXJE"));

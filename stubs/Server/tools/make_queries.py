@@ -194,6 +194,13 @@ ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ >
            "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (JCRQ <= %(d)s)")
 ZL_TZKJ = ("select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
            "where (ZLHTID = @ZLHTID) and (FSRQ <= %(d)s)")
+# The amortisation bill's batches (GEPSCLTXDDetailFrame.NewDetailRecords): the organisation's issue rows (LX 1) of turnover
+# and low-value materials (category LX 2, 4) dated up to JSRQ, their value (TXYZ) less the shares of it the lines of bills
+# other than TXDID amortised, while some is left (DTJE), and the last such line (CBCLTXDMXID); TXMX a line per material and line.
+TXD_DONE = '(ZCMXID = ?CKDMXID) and (~CBCLTXDMXID.BillID <> @TXDID)'
+TXD_ZCMX = ('select CLID, 1 as LX, CKSL * DJ as TXYZ, CKSL * DJ - CB_CLTXD_PCMX.TXJE[%s].Sum as DTJE, CB_CLTXD_PCMX.CBCLTXDMXID[%s].Max as CBCLTXDMXID '
+            'from CL_CKD_MX where (~BillID.~DJID.BZJGID = @ContextOrgID) and (~BillID.~DJID.BZRQ <= @JSRQ) and (~CLID.~CLLBID.LX in [2, 4]) having DTJE > 0'
+            % (TXD_DONE, TXD_DONE))
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
@@ -402,7 +409,7 @@ HAND = OrderedDict([
     ('MODULE.LWFFFD.New.GSP', [('Org', None, None, None), ('HT', None, None, None), ('DJ', None, "(DJLX = 'LWFBHT') and (BZJGID = @ContextOrgID)", None),
                                ('FB_HT', None, "~DJID.DJLX = 'LWFBHT'", None)]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
-    ('MODULE.CLTXD.InitData', [('TXMX', None, None, None), ('ZCMX', None, None, None)]),
+    ('MODULE.CLTXD.InitData', [('TXMX', None, 'select CLID, LX, CBCLTXDMXID from (%s) group by CLID, LX, CBCLTXDMXID' % TXD_ZCMX, None), ('ZCMX', None, TXD_ZCMX, None)]),
     # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query
     # page the materials whose code, name and model hold what was typed (the kind page filters on the client).
     ('EDITOR.ZDCL.MULTI', [('CL_CLZD', None, '(not IsNull(@IsQueryPage, False)) or (%s)' % ' and '.join(

@@ -530,6 +530,9 @@ EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
 # OrgOption_JDJHBZFS_GEPS 0 in the program, _MSProject 1 in an MSProject file (GEPSJDDetailFrame); JFBLMode's are not in src
 ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
+# an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount
+FORMULAS['CB_CLTXD_MX'] = {'DTJE': 'CB_CLTXD_PCMX.DTJE[CBCLTXDMXID = ?CLTXDMXID].Sum'}
+FORMULAS['CB_CLTXD_PCMX'] = {'TXJE': 'IIF(~CBCLTXDMXID.DTJE = 0, 0, ~CBCLTXDMXID.TXJE * DTJE / ~CBCLTXDMXID.DTJE)'}
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill
 FORMULAS['AQ_DBJC_JCXM'] = {'BZF': '~ZRHFJCXMID.~JCGFJCXMID.BZF'}  # the standard's score of the assigned point
 # a joint check's items are the assigned ones (ZRHFJCXID), in the standard's tree (GEPSAQDBJCDetailFrame's vpiJCX)
@@ -683,7 +686,7 @@ HOSTED = {
     'SR_GCKSQ': (None, None, 'SQRQ:date YFJE:float', '', None),
     'CB_CLTXD': ('CLTXDID', None, 'DJID:int TXRQ:date', '', None),
     'CB_CLTXD_MX': (None, None, 'BillID:int PCMXID:int BZ:string', '', 'CB_CLTXD'),
-    'CB_CLTXD_PCMX': (None, None, 'CBCLTXDMXID:int ZCMXID:int TXYZ:float DTJE:float', '', None),
+    'CB_CLTXD_PCMX': (None, None, 'CBCLTXDMXID:int ZCMXID:int TXYZ:float DTJE:float TXJE:float', '', None),
     'CL_JCTZD': ('JCTZDID', None, 'DJID:int', '', None),
     'CL_JCTZD_DJMX': (None, None, 'BillID:int DJBZ:string', '', 'CL_JCTZD'),
     'CL_JCTZD_CLMX': (None, None, 'BillID:int JCTZDDJMXID:int ZKMXID:int CLID:int DWHSID:int CBKMID:int BZRKDJ:float SL:float DJ:float', '', 'CL_JCTZD'),
@@ -798,6 +801,7 @@ for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYS
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
+refs[('CB_CLTXD_PCMX', 'CBCLTXDMXID')] = 'CB_CLTXD_MX'  # an amortisation batch's line (a deleted bill takes them)
 # the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them
 refs[('FGFZFMXBT', 'SZJHID')] = None
 FORMULAS['XM_FXFX_MX'] = {'PID': 'XM_FXFX_MXPID'}  # the parent the risk page's views filter on (vwMaster: PID = null)

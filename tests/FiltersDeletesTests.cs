@@ -17,8 +17,8 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>The query filters' organisation rows by name; deleting the only bill of a list and a fund plan; pages whose rows are
-    /// not the user's to add.</summary>
+    /// <summary>The query filters' organisation rows and the ledger filter's warehouse row by name; deleting the only bill of a
+    /// list and a fund plan; pages whose rows are not the user's to add.</summary>
     [Collection("Server")]
     public class FiltersDeletesTests : OwnServerTests
     {
@@ -76,6 +76,25 @@ namespace Braletor.GEPS.Tests
             IGSPTable LRows = LFrame.ResultFrames.OfType<GEPSQueryDetailFrame>().Single().smData.TableByName("QueryResult", "");
             Assert.Equal(new[] { "木工:1:甲劳务公司:示范项目" }, Enumerable.Range(0, LRows.RecordCount)
                 .Select(i => string.Join(":", new[] { "GZ", "RS", "DWMC", "XMMC" }.Select(f => LRows[i].GetAsString(f)))));
+        }
+
+        [Fact]
+        public void LedgerFilterWarehouseRowPicksTheWarehouseByName()
+        {
+            // CLSJZ (材料三级帐, src's GEPSWZTZFrame): the filter's 库房 row (KFID, Filter.GSP) lists the warehouses by name; a
+            // number that names none is refused, a name typed picks its warehouse.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_KFZD").Inserts.Add(new ServerRow { { "KFID", 9601 }, { "BM", "02" }, { "MC", "二号库" } });
+            GEPSServiceAgent.Server.Save(LData);
+            using (var LFrame = (GEPSQueryFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLSJZ", new GEPSModuleContext(3)))
+            {
+                var LFilter = (GEPSFilterRecordGridDetailFrame)LFrame.FilterFrames.Single();
+                GEPSRecordGrid LGrid = LFilter.FilterRecordGrid;
+                Assert.Equal(new[] { "项目仓库", "二号库" }, LGrid.GetDropDownItems(1, 0).Select(i => i.Key));
+                Assert.False(LGrid.SetCellText(1, 0, "987654"));
+                Assert.True(LGrid.SetCellText(1, 0, "二号库"));
+                Assert.Equal(9601, LFilter.FilterRecord.GetAsInteger("KFID"));
+            }
         }
 
         [Fact]

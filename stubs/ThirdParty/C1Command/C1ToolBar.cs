@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace C1.Win.C1Command
@@ -286,6 +287,19 @@ namespace C1.Win.C1Command
             base.OnResize(e);
             foreach (Control LControl in Controls)
                 (LControl as C1ToolBar)?.FitSize();
+        }
+
+        /// <summary>As C1's dock, a hidden toolbar takes no room: a toolbar placed below it moves up (never down).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            int LBottom = 0;
+            foreach (C1ToolBar LBar in Controls.OfType<C1ToolBar>().Where(t => t.Visible && t.Dock == DockStyle.None).OrderBy(t => t.Top).ToList())
+            {
+                if (LBar.Top > LBottom)
+                    LBar.Top = LBottom;
+                LBottom = Math.Max(LBottom, LBar.Bottom);
+            }
         }
 
         public void BeginInit()

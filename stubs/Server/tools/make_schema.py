@@ -506,6 +506,10 @@ ITEMS = {'FB_JGZDBB': {'Type': '全部条目;选定的条目'}}
 # or NF and YF in December, to the next period after the JXRTJBZQ cut-off).
 DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'},
             'CL_CLLBZD': {'LX': '1'}}  # a new top category's type (GEPSCLLBZDFrame: a top row keeps its default; its children take it)
+# a new category is shown to the organisation and those under it, as the seeded ones: the dictionaries' category trees
+# filter by CurOrgVisible/ChildOrgVisible (GEPSCLJXZDBaseFrame.vpiLB), which no screen sets
+DEFAULTS['CL_CLLBZD'].update({'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'})
+DEFAULTS['JX_JXLBZD'] = {'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'}
 DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
 # read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither

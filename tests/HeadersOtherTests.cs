@@ -65,6 +65,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LabourRewardBillsListTheirNumbers()
+        {
+            // LWFBJFD: two bills with their cost subjects; after starting again the list names each by number (BillInfo.LEF,
+            // as its sibling ZYFBJFD's), and the bill info offers no 奖罚类型 (JFDLX, the window's kind its frame stamps).
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJFD", new GEPSModuleContext(3));
+            foreach (int LSubject in new[] { 61, 62 })
+            {
+                LFrame.NewBill().SetAsInteger("CBKMID", LSubject);
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJFD", new GEPSModuleContext(3));
+            Assert.Equal("单据编号 LWFBJFD-" + DateTime.Today.ToString("yyyyMM") + "-001 材料费;单据编号 LWFBJFD-" + DateTime.Today.ToString("yyyyMM")
+                + "-002 人工费", string.Join(";", Enumerable.Range(0, 2).Select(r => LFrame.ggBillList.Columns[0].HeaderText + " "
+                + LFrame.ggBillList.GetCellText(0, r) + " " + LFrame.ggBillList.GetCellText(2, r)).OrderBy(t => t)));
+            Assert.DoesNotContain("奖罚类型", Enumerable.Range(0, LFrame.grgBillInfo.RowCount).Select(r => LFrame.grgBillInfo.GetCellText(0, r)));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void SubcontractCellOffersContractsByTheirContractName()
         {
             // FBBGD's 分包合同 (~FBHTID.~HTID.MC): the subcontracts are offered by the name of the contract each points to.

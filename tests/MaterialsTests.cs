@@ -618,6 +618,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairItemAddedBesideAnotherCountsInItsRow()
+        {
+            // MODULE.CLWXD 材料明细: 增加 on the material row, then on that item: both items go under the row, whose 维修金额
+            // sums them; the row shows no key under 维修项, nor the items under 成本科目 (Detail.GSF).
+            MsgBox.Hook = (c, t, b, i) => DialogResult.OK;
+            GEPSBillFrame LFrame = Open("MODULE.CLWXD");
+            var LPage = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LFrame);
+            LFrame.NewBill().SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("", null).Single();
+            foreach (string LItem in new[] { "Pump 120", "Valve 30" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("CLMX", LItem.Split(' ')[0]);
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", double.Parse(LItem.Split(' ')[1]));
+            }
+            LPage.ggBillDetail.ReBind(false, true);
+            Assert.Equal("|150|;Pump|120|;Valve|30|", string.Join(";", Enumerable.Range(0, LPage.ggBillDetail.RowCount)
+                .Select(r => string.Join("|", Enumerable.Range(0, 3).Select(c => LPage.ggBillDetail.GetCellText(c, r))))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LeaseAccrualAndSettlementTakeTheContractLinesAndExitsUpToTheirDate()
         {
             // MODULE.CLZLHT: a lease contract of 100 steel from 2026-11-01 to 11-10 at 0.5 a day and 50 from 11-05 at 0.2.

@@ -163,6 +163,13 @@ namespace Braletor.GSP.WinForm.Actions
                 {
                     if (LItem.MasterIndex >= 0 && !string.IsNullOrEmpty(LItem.ForeignKeyFieldName))
                         LRecord.SetValue(LItem.ForeignKeyFieldName, LCurrent.GetValue(LItem.ForeignKeyFieldName));
+                    // beside a row that points to another item's row (as below, CLWXD's repair items): it points there too
+                    foreach (GSPViewProviderItem LOther in DataSource.ViewProviders)
+                    {
+                        IGSPForeignKeyFieldSchema LKey = LItem.HasMaster || LOther == LItem || LOther.TableName == null ? null : LRecord.Table.TableSchema.FindForeignKey(LOther.TableName);
+                        if (LKey != null && LRecord.GetIsNull(LKey.FieldName))
+                            LRecord.SetValue(LKey.FieldName, LCurrent.GetValue(LKey.FieldName));
+                    }
                     if (LItem.IsTree && IsChild)
                     {
                         LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.PrimaryKeyFieldName));

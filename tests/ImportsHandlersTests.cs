@@ -450,7 +450,7 @@ namespace Braletor.GEPS.Tests
             LQT.CurrentBill.XTDJRecord.SetAsBoolean("JZBZ", true);
             Assert.False(CanEdit(LRows.Grid, "成本科目"));
             // The bill info of SHXP (GEPSCBKMGJReadOnlyRuleHandler) and LWFBJFD (GEPSFBCBKMGJReadOnlyRuleHandler) over BillInfo.LEF.
-            foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD" })
+            foreach (string LModule in new[] { "MODULE.SHXP", "MODULE.LWFBJFD", "MODULE.ZYFBJFD" })
             {
                 MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.OK;
                 GEPSBillFrame LFrame = Open(LModule);
@@ -459,6 +459,35 @@ namespace Braletor.GEPS.Tests
                 Assert.True(CanEdit(LFrame.grgBillInfo, "成本科目"));
                 LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
                 Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
+            }
+        }
+
+        [Fact]
+        public void StoredBillsCostSubjectReadOnlyOnceItsCostIsCarriedOver()
+        {
+            // Two 库房报损单 (CLKFBSD's CLMX.GSF under GEPSCBKMGJReadOnlyRuleHandler): the one a cost ledger took (DJ.CBZJZBZ)
+            // shows its material's 成本科目 read-only, the other editable.
+            ChangeList LData = new ChangeList();
+            foreach (int LID in new[] { 9410, 9420 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", "CLKFBSD" }, { "ModuleCode", "MODULE.CLKFBSD" }, { "BZJGID", 3 }, { "CBZJZBZ", LID == 9410 } });
+                LData.Table("CL_KFBSD").Inserts.Add(new ServerRow { { "BSDID", LID }, { "DJID", LID + 1 } });
+                LData.Table("CL_KFBSD_MX").Inserts.Add(new ServerRow { { "BSDMXID", LID + 2 }, { "BillID", LID }, { "CLID", 21 }, { "SL", 2.0 }, { "CBKMID", 61 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.CLKFBSD");
+            try
+            {
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                foreach (int LID in new[] { 9410, 9420 })
+                {
+                    LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+                    Assert.Equal(LID == 9420, CanEdit(LPage.Grid, "成本科目"));
+                }
+            }
+            finally
+            {
+                LFrame.Dispose();
             }
         }
 

@@ -300,6 +300,9 @@ namespace C1.Win.C1Command
                     LBar.Top = LBottom;
                 LBottom = Math.Max(LBottom, LBar.Bottom);
             }
+            // shown, it grows to hold its rows, and takes no room when nothing in it shows
+            if (Visible && Dock == DockStyle.Top && (LBottom > Height || Controls.Count > 0 && !Controls.Cast<Control>().Any(c => c.Visible)))
+                Height = LBottom;
         }
 
         public void BeginInit()

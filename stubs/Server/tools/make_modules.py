@@ -68,8 +68,6 @@ for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  #
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
 MORE_DETAILS['CLKFPDD'] += ' CL_DWHSZD'  # the units its rows' unit cell lists (Detail.GSF: DWHSID)
-for _m in ('YTCBKMGJ', 'CLLBZD', 'JXLBZD', 'JXZD', 'CLWXD'):  # the cost subjects their rows pick (Data.GSF, Detail.GSF: CBKMID)
-    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' CB_CBKMZD').strip()
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
 MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
@@ -104,8 +102,9 @@ for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD', '
                'GCKSQ': 'SR_SGHT HT', 'BGD': 'HT', 'GEPSSGHTPS': 'XM ZY_DYZD', 'ZBWJPS': 'ZY_GCLB', 'GDZCZZD': 'JX_TZ JX_JXZD',
                'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
                'JXZXJCZG': 'JX_TZ JX_JXZD', 'JXZHJCZG': 'JX_TZ JX_JXZD',
-               'HTPJ': 'HT', 'DXJXZLGL': 'JX_TZ JX_JXZD'}.items():
-    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines)
+               'HTPJ': 'HT', 'DXJXZLGL': 'JX_TZ JX_JXZD', 'YTCBKMGJ': 'CB_CBKMZD', 'CLLBZD': 'CB_CBKMZD', 'JXLBZD': 'CB_CBKMZD',
+               'JXZD': 'CB_CBKMZD', 'CLWXD': 'CB_CBKMZD'}.items():
+    MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines; Data.GSF, Detail.GSF: the rows' cost subject)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {
     'TGEPSFBJFDFrame': [('MODULE.LWFBJFD', '劳务分包奖罚单'), ('MODULE.ZYFBJFD', '专业分包奖罚单'), ('MODULE.AQJFJL', '安全奖罚记录'),

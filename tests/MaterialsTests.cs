@@ -590,6 +590,54 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void InStockPickerSharesAQuantityOverTheMaterialsReceiptRows()
+        {
+            // MODULE.CLRK: two receipts of 螺纹钢, 4 and 3.
+            foreach (int LQuantity in new[] { 4, 3 })
+            {
+                GEPSBillFrame LReceipt = Open("MODULE.CLRK");
+                GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReceipt);
+                LReceipt.NewBill();
+                Pick(LLines, "选择字典材料", 21);
+                Rows(LLines).Single().SetAsFloat("SL", LQuantity);
+                LReceipt.LogCommand();
+                Assert.True(LReceipt.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLCKD 选择在库材料, 自动分配数量: 8 is more than offered (picks nothing), 5 takes 4 and 1.
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSCLCKDDetailFrame LPage = Page<GEPSCLCKDDetailFrame>(LFrame);
+            LFrame.NewBill();
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSMultiSelectDetailFrame LPick = (GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                ((CheckBox)LPick.Controls.Find("ckAutoAllocate", true).Single()).Checked = true;
+                foreach (string LQuantity in new[] { "8", "5" })
+                {
+                    LPick.Controls.Find("edtQuantity", true).Single().Text = LQuantity;
+                    LPick.acMoveIn.Execute();
+                    if (LQuantity == "8")
+                        Assert.Equal("输入的数量大于可用数量 0", LAsked + " " + LPick.tblResultData.RecordCount);
+                }
+                LEditor.Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "选择在库材料").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(new[] { 4.0, 1.0 }, Rows(LPage).Select(r => r.GetAsFloat("CKSL")));
+        }
+
+        [Fact]
         public void RepairBillLinksItsMaterialRowAndRepairItems()
         {
             // MODULE.CLWXD: a new bill has one material row (CL_WXD_MX) of the bill; its page (TGEPSCLWXDMXDetailFrame)

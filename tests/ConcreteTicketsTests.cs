@@ -206,6 +206,25 @@ namespace Braletor.GEPS.Tests
                 "~SHXPID.~SHHTMXID.~CLID.MC SL HTDJ FJFDJ ~SHXPID.SHJE ~SHXPID.FJFJE ~SHXPID.JE"));
         }
 
+        /// <summary>A ticket's 合同附加费 (附加费明细, FJF.GSF) lists the surcharge lines of its own contract (SHHTID): on the second
+        /// contract's ticket the typed 泵送费 picks that contract's line, which prices it (30, not the first contract's 10).</summary>
+        [Fact]
+        public void TicketSurchargeCellListsItsOwnContractsLines()
+        {
+            int[] LSurcharges = Surcharges();
+            Tickets(new double[0], LSurcharges[0], 10, LSurcharges[1], 20);
+            Tickets(new double[0], LSurcharges[0], 30);
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("SHHTID", LFrame.BizModel.TableByName("CL_SHHT_FJF").LocateEx("HTDJ = 30", 0).GetAsInteger("BillID"));
+            LPage.acAdd.Execute();
+            Assert.Equal(new[] { "泵送费" }, LPage.ggBillDetail.GetDropDownItems(0, 0).Select(i => i.Key));
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "泵送费"));
+            LBill.SetAsFloat("JCRQ", new DateTime(2026, 12, 5).ToOADate());
+            Assert.Equal(30, LBill.GetDetailRecords("CL_SHXP_SHFJF", "", false)[0].GetAsFloat("DJ"));
+        }
+
         /// <summary>The month's cost ledger (MODULE.CBZ) takes two tickets of 6 and 4 at 300 on 材料费 (61), surcharges 20 and 15,
         /// the first settled by SHJSD, whose surcharge rows take xm's links (泵送费 材料费, 超时费 人工费): each ticket's concrete
         /// once and the settled surcharges once, a row per subject (成本分摊 and 汇总 too, before the new ledger is saved), kept after a restart.</summary>

@@ -76,7 +76,7 @@ MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items i
 MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZLHT_WXXMX'  # what its pages name: materials, the return bills' repairs (WXMX.GSF)
 MORE_DETAILS['GKCS_SKCL'] = 'CL_CLLBZD'  # the materials' categories its list names (Detail.GSF: ~CLLBID.MC)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
-for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT',
+for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT', 'SHXP': 'CL_SHHT HT',
                'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
                'ZLJXJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT', 'JXYSD': 'HZDW JX_JXZD',
                'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD',

@@ -8,8 +8,8 @@ namespace Braletor.GEPS.ClientFramework.Triggers
 {
     /// <summary>
     /// When one of the watched fields of a master record changes, clears the detail records of that
-    /// master in the given views, after the user confirms: for view i, the fields AClearFieldNames[i]
-    /// ("A;B") are set to null, or, when none are given, the records are deleted. AFilters[i] limits
+    /// master in the given views, after the user confirms: the records are deleted and the master's fields
+    /// AClearFieldNames[i] ("A;B") of view i set to null (SHXP: a ticket's surcharges and its contract line). AFilters[i] limits
     /// the records of view i; AMasterFilter limits the master records. InClearState is true while the
     /// records are cleared, so detail triggers can leave them alone.
     /// </summary>
@@ -98,11 +98,9 @@ namespace Braletor.GEPS.ClientFramework.Triggers
                 List<IGSPRecord> LRemove = new List<IGSPRecord>();
                 foreach (KeyValuePair<IGSPRecord, string> LItem in FPending)
                 {
-                    if (string.IsNullOrEmpty(LItem.Value))
-                        LRemove.Add(LItem.Key);
-                    else
-                        foreach (string LName in LItem.Value.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
-                            LItem.Key.SetIsNull(LName.Trim(), true);
+                    LRemove.Add(LItem.Key);
+                    foreach (string LName in (LItem.Value ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        AField.Record.SetIsNull(LName.Trim(), true);
                 }
                 if (LRemove.Count > 0)
                     TriggerTable.Model.BatchRemoveRecord(LRemove);

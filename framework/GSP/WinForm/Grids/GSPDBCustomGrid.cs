@@ -595,7 +595,8 @@ namespace Braletor.GSP.WinForm.Grids
         private string FPickedKey;
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
-        /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material),
+        /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material;
+        /// of another bill's lines, those of the bill it names, OfNamedBill),
         /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
         /// ~Field.~FK.X: X read on the row or on the record its FK points to); null for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
@@ -610,7 +611,7 @@ namespace Braletor.GSP.WinForm.Grids
                 return null;
             foreach (IGSPRecord LRecord in LTable.CreateRecordList())
             {
-                if (!WritesReferredRows && !SharesKeys(LRecord, LField.Record))
+                if (!WritesReferredRows && (!SharesKeys(LRecord, LField.Record) || !OfNamedBill(LRecord, LField)))
                     continue;
                 IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
                 LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));
@@ -630,6 +631,36 @@ namespace Braletor.GSP.WinForm.Grids
                     return false;
             }
             return true;
+        }
+
+        /// <summary>Whether ARecord, where it is a bill's line (BillID), is a line of the bill named in the keys to that bill's
+        /// table of AField's record or, where it holds none, of the records its other keys point to (a ticket's surcharge row
+        /// offers the surcharge lines of its ticket's contract, none while the ticket names no contract).</summary>
+        private static bool OfNamedBill(IGSPRecord ARecord, IGSPField AField)
+        {
+            IGSPField LBill = ARecord.FindField("BillID");
+            string LTable = LBill != null && LBill.FieldSchema is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LBill.FieldSchema).MasterTableName : null;
+            if (string.IsNullOrEmpty(LTable))
+                return true;
+            List<IGSPField> LKeys = KeysTo(AField.Record, LTable);
+            if (LKeys.Count == 0)
+                foreach (IGSPField LKey in KeysTo(AField.Record, null))
+                    if (LKey.FieldName != AField.FieldName && LKey.MasterRecord != null)
+                        LKeys.AddRange(KeysTo(LKey.MasterRecord, LTable));
+            return LKeys.TrueForAll(k => !k.IsNull && k.AsInteger == LBill.AsInteger);
+        }
+
+        /// <summary>ARecord's keys to table AMaster (null: to any table).</summary>
+        private static List<IGSPField> KeysTo(IGSPRecord ARecord, string AMaster)
+        {
+            List<IGSPField> LKeys = new List<IGSPField>();
+            foreach (IGSPFieldSchema LSchema in ARecord.Table.TableSchema.FieldSchemas)
+            {
+                string LMaster = LSchema is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LSchema).MasterTableName : null;
+                if (!string.IsNullOrEmpty(LMaster) && (AMaster == null || string.Equals(LMaster, AMaster, StringComparison.OrdinalIgnoreCase)))
+                    LKeys.Add(ARecord.FindField(LSchema.FieldName));
+            }
+            return LKeys;
         }
 
         /// <summary>A reference cell's editor opens with the list of its rows under it (Up/Down choose, Enter or a click picks).</summary>

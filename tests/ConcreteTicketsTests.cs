@@ -206,7 +206,7 @@ namespace Braletor.GEPS.Tests
                 "~SHXPID.~SHHTMXID.~CLID.MC SL HTDJ FJFDJ ~SHXPID.SHJE ~SHXPID.FJFJE ~SHXPID.JE"));
         }
 
-        /// <summary>A ticket's 合同附加费 (附加费明细, FJF.GSF) lists the surcharge lines of its own contract (SHHTID): on the second
+        /// <summary>A ticket's 合同材料 (bill info) and 合同附加费 (附加费明细, FJF.GSF) list the lines of its own contract (SHHTID): on the second
         /// contract's ticket the typed 泵送费 picks that contract's line, which prices it (30, not the first contract's 10).</summary>
         [Fact]
         public void TicketSurchargeCellListsItsOwnContractsLines()
@@ -218,6 +218,8 @@ namespace Braletor.GEPS.Tests
             GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
             IGSPRecord LBill = LFrame.NewBill();
             LBill.SetAsInteger("SHHTID", LFrame.BizModel.TableByName("CL_SHHT_FJF").LocateEx("HTDJ = 30", 0).GetAsInteger("BillID"));
+            Assert.Equal(new[] { LBill.GetAsInteger("SHHTID") }, LFrame.grgBillInfo.GetDropDownItems(1, 4)
+                .Select(i => LFrame.BizModel.TableByName("CL_SHHT_MX").FindByID(i.Value).GetAsInteger("BillID")));
             LPage.acAdd.Execute();
             Assert.Equal(new[] { "泵送费" }, LPage.ggBillDetail.GetDropDownItems(0, 0).Select(i => i.Key));
             Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "泵送费"));

@@ -596,7 +596,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
         /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material;
-        /// of another bill's lines, those of the bill it names, OfNamedBill),
+        /// of another bill's lines, in any grid, those of the bill it names, OfNamedBill: a ticket's 合同材料 its contract's),
         /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
         /// ~Field.~FK.X: X read on the row or on the record its FK points to); null for other cells.</summary>
         public List<KeyValuePair<string, int>> GetDropDownItems(int ACol, int ARow)
@@ -611,7 +611,7 @@ namespace Braletor.GSP.WinForm.Grids
                 return null;
             foreach (IGSPRecord LRecord in LTable.CreateRecordList())
             {
-                if (!WritesReferredRows && (!SharesKeys(LRecord, LField.Record) || !OfNamedBill(LRecord, LField)))
+                if ((!WritesReferredRows && !SharesKeys(LRecord, LField.Record)) || !OfNamedBill(LRecord, LField))
                     continue;
                 IGSPRecord LNamed = LMatch.Groups[1].Length == 0 ? LRecord : LRecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
                 LItems.Add(new KeyValuePair<string, int>(LNamed == null ? "" : LNamed.GetAsString(LMatch.Groups[2].Value), LRecord.ID));

@@ -126,7 +126,8 @@ namespace Braletor.GEPS.Tests
         public void TypedCodeBeatsTheHighlightedRowAndAnEmptiedCellHoldsNoKey()
         {
             // CLRK 入库明细 材料编码 (column 5) of a line of 圆钢: Down (0101 螺纹钢 highlighted), 0201 typed and Enter picks
-            // 普通硅酸盐水泥 (23); Down, the cell emptied and Enter leaves the line no material, though one with no code is listed.
+            // 普通硅酸盐水泥 (23); Down, the cell emptied and Enter leaves the line no material, though one with no code is listed;
+            // Escape closes the list.
             GEPSBillFrame LFrame = Open("MODULE.CLRK");
             using (Form LForm = LFrame.FindForm())
             {
@@ -149,6 +150,9 @@ namespace Braletor.GEPS.Tests
                     LStored += (LField.IsNull ? "null" : LField.AsString) + ";";
                 }
                 Assert.Equal("23;null;", LStored);
+                LPage.ggBillDetail.BeginEdit(true);
+                Press(LPage.ggBillDetail.EditingControl, Keys.Escape);
+                Assert.False(LForm.Controls.OfType<ListBox>().Single().Visible);
             }
         }
 

@@ -709,6 +709,8 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            if (keyData == Keys.Escape)
+                FDropDown.Visible = false; // the edit is cancelled (no CellEndEdit under Mono)
             if (FDropDown.Visible && IsCurrentCellInEditMode)
             {
                 if (keyData == Keys.Down || keyData == Keys.Up)

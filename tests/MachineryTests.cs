@@ -814,6 +814,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseContractKeepsTheAmountTypedInItsBillInfoAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+            {
+                LID = LFrame.NewBill().ID;
+                LFrame.grgBillInfo.ReBind(true, true);
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, Enumerable.Range(0, LFrame.grgBillInfo.RowCount).Single(r => LFrame.grgBillInfo.GetCellText(0, r) == "合同金额"), "100000"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
+                Assert.Equal(100000, LFrame.BizModel.TableByName("JX_ZLHT").FindByID(LID).GetMasterRecord("~HTID").GetAsFloat("HTJE"));
+        }
+
+        [Fact]
         public void EntryBillTakesTheContractsAndDictionaryMachinesAfterRestart()
         {
             int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });

@@ -211,7 +211,7 @@ HAND = OrderedDict([
     ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),
-    ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, None, None)]),
+    ('MODULE.ZYGRMC.SXZD', [('ZY_SXZD', None, "SXLBMC = '工种'", None)]),
     ('MODULE.ZYGRMC.GZMB', [('ZY_GZMB', None, '(JGID is null) or (JGID = @OrgID)', None)]),  # the system template and the org's own (CopyTemplate)
     ('Module.XMCSSZ.AfterSave', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # HasLowerJG: the org's own row; its flag: organisations are under it.
@@ -932,6 +932,12 @@ for m in modules:
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):
         HAND[m['Code']] = [(t, None, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else None, None) for t in (m['DetailTables'] + ';DJ;Org').split(';')]
+# The worker screens' 工种 (RY.GZID) and the trade names the roster import matches (SyncSXZD) are the attribute entries of
+# the category 工种.
+for m in modules:
+    if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC', 'MODULE.XMZYGRMC', 'MODULE.ZYGRGL', 'MODULE.FBRYMC', 'MODULE.JZFBRYMC'):
+        HAND[m['Code']] = [(t, s, "SXLBMC = '工种'" if t == 'ZY_SXZD' else f, x) for t, s, f, x in HAND.get(m['Code'], [(t, None, None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
 # The own workers' wage bill: the wage template its new bill copies (GEPSZYGRGZFrame.CopyGZMB) is the organisation's own, the
 # system's where it has none (each item once on the wage page).
 for m in modules:

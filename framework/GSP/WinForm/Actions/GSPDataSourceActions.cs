@@ -199,9 +199,12 @@ namespace Braletor.GSP.WinForm.Actions
             // The move to the new record is asked for before the insert, while nothing has changed yet.
             if (!DataSource.AllowChange(LRecord))
                 return;
-            if (LRecord.FindField(OrderField) != null)
+            if (LRecord.FindField(OrderField) != null && LIndex >= 0)
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
+            // at the end: numbered after the table's insert triggers, which may number it themselves (AQTR's lines)
+            if (LRecord.FindField(OrderField) != null && LIndex < 0 && LRecord.GetIsNull(OrderField))
+                GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             if (LRecord.FindField("_LevelCode") != null && LRecord.GetIsNull("_LevelCode"))
                 GSPHelper.SetLevelCode(LRecord);
             if (DataSource.CurrentRecord != LRecord)

@@ -387,6 +387,29 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void MachineLedgersTakeTheMonthsEntryFeesAndDepreciation()
+        {
+            // November: an entry bill's machine rows (entry fees 2000 and 1000 on 63) and a depreciation bill's row (2500
+            // provided on 63): the leased-machine ledger takes the fees, the own-machine ledger the depreciation.
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "JXJCD" }, { "ModuleCode", "MODULE.JXJCD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "ZYJXZJD" }, { "ModuleCode", "MODULE.ZYJXZJD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("JX_JCD", new ServerRow { { "JCDID", 900011 }, { "DJID", 900001 } });
+            Store("JX_JCD_MX", new ServerRow { { "JCDMXID", 900021 }, { "JCDID", 900011 }, { "BillID", 900011 }, { "JXID", 72 }, { "JCCF", 2000.0 }, { "CBKMID", 63 } },
+                new ServerRow { { "JCDMXID", 900022 }, { "JCDID", 900011 }, { "BillID", 900011 }, { "JXID", 73 }, { "JCCF", 1000.0 }, { "CBKMID", 63 } });
+            Store("ZY_JXZJD", new ServerRow { { "JXZJDID", 900012 }, { "DJID", 900002 } });
+            Store("ZY_JXZJD_MX", new ServerRow { { "JXZJDMXID", 900023 }, { "BillID", 900012 }, { "JXID", 72 }, { "YZ", 100000.0 }, { "YTZJ", 2500.0 }, { "JZ", 97500.0 }, { "CBKMID", 63 } });
+            foreach (string[] LLedger in new[] { new[] { "MODULE.ZLJXCBZ", "63:2:3000" }, new[] { "MODULE.ZYJXCBZ", "63:1:2500" } })
+                using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>(LLedger[0]))
+                {
+                    LFrame.IsAutoNewTZ = true;
+                    Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                    Assert.Equal(LLedger[1], string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                        .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+                }
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

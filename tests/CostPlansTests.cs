@@ -176,6 +176,34 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The project's monthly plan: a unit work's status typed in its grid needs its stage (本月部位, picked from
+        /// the stages), and the check names the fields; the month's statistics then take the unit work the plan gave a status.</summary>
+        [Fact]
+        public void MonthlyPlanStageLetsTheStatisticsTakeTheUnitWork()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3));
+            WithPeriod(2026, 5, () => LPlan.NewBill());
+            Braletor.GEPS.Controls.GEPSGrid LGrid = GEPSDetailFrame.FramesOf(LPlan).OfType<GEPSSCJHTJDetailFrame>().Single().BillDetailGrid;
+            LGrid.ExpandAll(-1);
+            int LRow = LGrid.FindRow(LPlan.BizModel.TableByName("SC_YDSCJH_MX", "").Locate("DWGCID", 1)) - LGrid.DataRowOffset;
+            LGrid.FieldOf(2, LRow).AsInteger = 3;
+            LPlan.LogCommand();
+            Assert.False(LPlan.Save(null));
+            Assert.Equal("单位工程'一号楼'中:上月状态为空,本月状态应为新开/空！;", LMessages);
+            LGrid.FieldOf(2, LRow).AsInteger = 1;
+            LGrid.FieldOf(3, LRow).AsInteger = 871;
+            LPlan.LogCommand();
+            Assert.True(LPlan.Save(null), LMessages);
+            LPlan.Dispose();
+            using (GEPSYDSCTJFrame LStat = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(3)))
+            {
+                WithPeriod(2026, 5, () => LStat.NewBill());
+                Assert.Equal(new[] { 1 }, LStat.BizModel.TableByName("SC_YDSCTJ_MX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID")));
+            }
+        }
+
         /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>
         private static void WithPeriod(int AYear, int AMonth, Action AAction)
         {

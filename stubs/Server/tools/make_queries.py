@@ -908,10 +908,11 @@ for _c, _k in (('MODULE.GKCSSKCL_BWJH', 1), ('MODULE.GKCSSKCL_ZJH', 2)):
     _f = '(OrgID = @ContextOrgID) and (GKLX = %d)' % _k
     HAND[_c] = [(t, s, _f if t == 'OrgOption_SKCLMX' else f, x) for t, s, f, x in HAND['MODULE.GKCS_SKCL'][:-1]] + [('CL_CLZD', 'CL_CLZD', 'CLID in OrgOption_SKCLMX.CLID[%s]' % _f, None)]
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
-# (OrgShow: the organisation tree with the amounts of the bill's organisation rows); statistics also read the month's plans.
+# (OrgShow: the organisation tree with the amounts of the bill's organisation rows; ZY_SXZD: the stages a unit work's 部位 is
+# picked from); statistics also read the month's plans.
 ORGSHOW = ('OrgShow', 'Org', None, 'OrgID;OrgPID;XMID;DeployID;Name;Type;_LevelCode;_SeqNo;Visible;HasChildren;CanSB;JZMJ;JE1;JE2;JE3;JE4;NeedGather')
 for _x in ('YDSCJH', 'JDSCJH', 'NDSCJH', 'YDSCTJ'):
-    HAND['MODULE.' + _x] = [(t, None, None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()
+    HAND['MODULE.' + _x] = [(t, None, "SXLBMC = '部位工程'" if t == 'ZY_SXZD' else None, None) for t in ('SC_%s SC_%s_MX SC_%s_JGMX SC_%s_CZMX' % ((_x,) * 4)).split()
                             + (['SC_YDSCJH', 'SC_YDSCJH_MX'] if _x == 'YDSCTJ' else [])
                             + 'XM_DWGC XM ZY_SXZD CurState DJ Org'.split()] + [ORGSHOW]
 

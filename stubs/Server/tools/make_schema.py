@@ -804,6 +804,9 @@ refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
 for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
+# the names the production plans' checks give a unit work's status, stage and date fields (GEPSSCJHTJUtils: FieldSchema.DisplayName)
+CAPTIONS = {'SC_YDSCJH_MX': {'SYMGCZT': '上月状态', 'BYMGCZT': '本月状态', 'SYMBWGCID': '上月部位', 'BYMBWGCID': '本月部位'},
+            'SC_YDSCTJ_MX': {'BYMGCZT': '本月状态', 'BYMBWGCID': '本月部位', 'GCZTRQ': '状态日期'}}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 refs[('CB_CLTXD_PCMX', 'CBCLTXDMXID')] = 'CB_CLTXD_MX'  # an amortisation batch's line (a deleted bill takes them)
 # the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them
@@ -957,6 +960,7 @@ with open('src/Config/Schema.xml', 'w', encoding='utf-8', newline='\n') as out:
             req += ' Expr=%s' % quoteattr(FORMULAS[name][f]) if f in FORMULAS.get(name, {}) else ''
             req += ' Fill=%s' % quoteattr(FILLS[name][f]) if f in FILLS.get(name, {}) else ''
             req += ' Items=%s' % quoteattr(ITEMS[name][f]) if f in ITEMS.get(name, {}) else ''
+            req += ' Caption=%s' % quoteattr(CAPTIONS[name][f]) if f in CAPTIONS.get(name, {}) else ''
             req += ' Default=%s' % quoteattr(DEFAULTS[name][f]) if f in DEFAULTS.get(name, {}) else ''
             out.write('    <Field Name=%s Type="%s"%s%s />\n' % (quoteattr(f), t, ' Ref=%s' % quoteattr(ref) if ref else '', req))
         for cn, cv in CONSTS.get(name, {}).items():

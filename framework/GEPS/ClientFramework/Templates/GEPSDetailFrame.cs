@@ -74,14 +74,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             get { return MasterFrame == null ? null : MasterFrame.ModuleContext; }
         }
 
-        /// <summary>Text of the tab page (the frame's caption).</summary>
+        /// <summary>Text of the tab page (the frame's caption); null (a designer's default) leaves the page's text.</summary>
         public string Caption
         {
             get { return IsPage(Parent) ? Parent.Text : Text; }
             set
             {
                 Text = value;
-                if (IsPage(Parent))
+                if (IsPage(Parent) && value != null)
                     Parent.Text = value;
             }
         }

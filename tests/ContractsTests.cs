@@ -458,6 +458,27 @@ namespace Braletor.GEPS.Tests
             Done(LFrame);
         }
 
+        /// <summary>新增补充协议 on a project's contract: the agreement is for the contract's project (施工项目), so its 预算书 can be added.</summary>
+        [Fact]
+        public void SupplementaryAgreementIsForItsContractsProject()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                IGSPRecord LContract = NewContract(LFrame, 80000);
+                LFrame.alModule.UpdateActions();
+                LFrame.acNewHTBG.Execute();
+                IGSPRecord LAgreement = LFrame.CurrentBill.DataRecord;
+                Assert.Equal(GEPSModelTypes.SR_SGHT_LX_BCXY, LAgreement.GetAsInteger("LX"));
+                Assert.Equal(new[] { 3, 1 }, new[] { LAgreement.GetAsInteger("SGXMID"), LAgreement.GetAsInteger("XMID") });
+                Assert.Equal(LContract.ID, LAgreement.GetAsInteger("PID"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

@@ -103,6 +103,38 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        [Fact]
+        public void NewSettlementOffersContractsByTheirContractName()
+        {
+            // LWFBJS's 新增 asks for its subcontract: offered by the name of the contract it points to, as LWFBHT lists it.
+            var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
+            LContracts.NewBill().GetMasterRecord("~HTID").SetAsString("MC", "LW-A");
+            Assert.True(LContracts.Save(null));
+            LContracts.Dispose();
+
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            string LOffered = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "新增统计单").ToList())
+                {
+                    LOffered = string.Join(";", LForm.Controls.OfType<ComboBox>().Single().Items.Cast<object>());
+                    LForm.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                LFrame.Dispose();
+            }
+            Assert.Equal("LW-A", LOffered);
+        }
+
         /// <summary>The picker AAction of AFrame's page opens: its grid AGrid's column captions and first row; all its rows
         /// picked (APick: a check-box picker's) and accepted, else cancelled.</summary>
         private static string Picker(GEPSBillFrame AFrame, string AAction, string AGrid, bool APick = false)

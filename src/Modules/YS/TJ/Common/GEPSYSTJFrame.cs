@@ -168,6 +168,8 @@ namespace Braletor.GEPS.Business.Modules.YS.TJ.Common
             public override string ToString()
             {
                 IGSPField LNumber = Record.FindField("HTBH") ?? Record.FindField("MC");
+                if (LNumber == null && Record.FindField("HTID") != null && !Record.GetIsNull("HTID"))
+                    return Record.EvalExpr("~HTID.MC").AsString;  // a subcontract (FB_HT) by its contract's name, as its screen lists it
                 return LNumber != null && !LNumber.IsNull ? LNumber.AsString : Convert.ToString(Record.EvalExpr("~DJID.DJBH").AsString);
             }
         }

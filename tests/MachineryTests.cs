@@ -833,6 +833,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TemporaryMachineSettlementsMachineLineTakesItsCostSubjectAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LSJXJSD"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("机械明细");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LID = LPage.vwBillDetail[0].ID;
+                Assert.True(LPage.ggBillDetail.SetCellText(7, 0, "机械使用费"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LSJXJSD"))
+                Assert.Equal(63, LFrame.BizModel.TableByName("JX_LSJSD_JXMX").FindByID(LID).GetAsInteger("CBKMID"));
+        }
+
+        [Fact]
         public void EntryBillTakesTheContractsAndDictionaryMachinesAfterRestart()
         {
             int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });

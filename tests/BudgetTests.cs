@@ -183,6 +183,22 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 1, 1, 2 }, Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i].GetAsInteger("LX")).OrderBy(x => x));
         }
     
+        /// <summary>A budget added on the contract's 预算书 gets its bill number, as the budget module numbers its bills.</summary>
+        [Fact]
+        public void ContractBudgetGetsItsBillNumber()
+        {
+            using (GEPSSGHTFrame LFrame = (GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+            {
+                GEPSSGHTYSSLBDetailFrame LPage = (GEPSSGHTYSSLBDetailFrame)LFrame.DetailFrameOfClass("GEPSSGHTYSSLBDetailFrame");
+                LFrame.NewBill();
+                LPage.Active();
+                LPage.acAddYS.Execute();
+                LPage.acAddYS.Execute();
+                Assert.Equal(new[] { "001", "002" }.Select(n => string.Format("SRYS-{0:yyyyMM}-{1}", DateTime.Today, n)),
+                    Enumerable.Range(0, LPage.vwBillDetail.RecordCount).Select(i => LPage.vwBillDetail[i].EvalExpr("~DJID.DJBH").AsString).OrderBy(x => x));
+            }
+        }
+
         [Fact]
         public void NewProcessDocumentRecordCreatesTheCompletionVolumesOfItsUnitWorks()
         {

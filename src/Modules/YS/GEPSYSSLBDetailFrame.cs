@@ -139,7 +139,7 @@ namespace Braletor.GEPS.Business.Modules.YS
             if (RowsAreYS && LYS.FindField("BillID") != null)
                 LYS.SetAsInteger("BillID", CurrentBill.ID);
             LTable.Append(LYS);
-            // Under a deployed budget module the budget gets its bill (DJ row), by which that module opens it.
+            // Under a deployed budget module the budget gets its bill (DJ row, numbered as that module numbers its bills), by which that module opens it.
             IGSPRecord LModule = GEPSModuleUtils.FindModuleRecord(YSModuleCode);
             IGSPTable LDJ = BizModel.ModelIntf.FindTable("DJ");
             if (LModule != null && LDJ != null && LYS.FindField("DJID") != null)
@@ -147,6 +147,7 @@ namespace Braletor.GEPS.Business.Modules.YS
                 IGSPRecord LBill = LDJ.NewRecord();
                 LBill.SetAsString("DJLX", LModule.GetAsString("BizTypeCode"));
                 LBill.SetAsString("ModuleCode", YSModuleCode);
+                LBill.SetAsString("DJBH", GEPSBillFrame.NewBillNumber(LDJ, LModule.GetAsString("BizTypeCode")));
                 LBill.SetAsInteger("BZJGID", ModuleContext.OrgID);
                 LBill.SetAsFloat("BZRQ", DateTime.Today.ToOADate());
                 LDJ.Append(LBill);

@@ -413,7 +413,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             IGSPRecord LRecord = LDJ.NewRecord();
             LRecord.SetAsString("DJLX", BillType);
             LRecord.SetAsString("ModuleCode", ModuleCode);
-            LRecord.SetAsString("DJBH", NewBillNumber(LDJ));
+            LRecord.SetAsString("DJBH", NewBillNumber(LDJ, BillType));
             if (ModuleContext != null)
             {
                 LRecord.SetAsInteger("BZJGID", ModuleContext.OrgID);
@@ -433,10 +433,10 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 ARecord.SetAsFloat("FSRQ", LRecord.GetAsFloat("BZRQ"));
         }
 
-        /// <summary>The next bill number of the module: BizType-yyyyMM-nnn.</summary>
-        private string NewBillNumber(IGSPTable ADJ)
+        /// <summary>The next bill number of bill type ABillType among the bills ADJ holds: BizType-yyyyMM-nnn.</summary>
+        public static string NewBillNumber(IGSPTable ADJ, string ABillType)
         {
-            string LPrefix = string.Format("{0}-{1:yyyyMM}-", BillType, DateTime.Today);
+            string LPrefix = string.Format("{0}-{1:yyyyMM}-", ABillType, DateTime.Today);
             int LMax = 0;
             for (int i = 0; i < ADJ.RecordCount; i++)
             {

@@ -306,6 +306,25 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("MODULE.JXJGPT 汽车起重机:1450:1;汽车起重机:1500:1", PricePlatformOf("MODULE.JXGZSQ", "acCKJGPT"));
         }
 
+        [Fact]
+        public void PriceGuideAnalysisListsItsPrices()
+        {
+            // FBJGZD 历史价格分析 (its ZDJFXModuleCode) opens the query page of the guide's prices, each with its entry and kind.
+            ChangeList LData = new ChangeList();
+            LData.Table("FB_JGZD").Inserts.Add(new ServerRow { { "FBJGID", 9431 }, { "BM", "P01" }, { "MC", "砌体" } });
+            LData.Table("FB_JGZD_JGMX").Inserts.AddRange(new[] { new ServerRow { { "JGMXID", 9432 }, { "FBJGID", 9431 }, { "MC", "人工" }, { "DJ", 150.0 }, { "LX", 1 } },
+                new ServerRow { { "JGMXID", 9433 }, { "FBJGID", 9431 }, { "MC", "砂浆" }, { "DJ", 90.0 }, { "LX", 2 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (Braletor.GEPS.Business.Modules.FBJGZD.GEPSFBJGZDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBJGZD", new GEPSModuleContext(3));
+            LFrame.acAnalizeExecute(null, EventArgs.Empty);
+            System.Windows.Forms.Form LForm = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+            IGSPTable LRows = LForm.Controls.OfType<Braletor.GEPS.Business.Modules.GEPSWebModuleFrame>().Single().BizModel.TableByName("ZDJFX", "");
+            Assert.Equal("P01 砌体 人工 150 可调价;P01 砌体 砂浆 90 固定价", string.Join(";", Enumerable.Range(0, LRows.RecordCount).Select(i => string.Join(" ",
+                new[] { "BM", "XMMC", "MC", "DJ", "JGLX" }.Select(f => LRows[i].GetAsString(f)))).OrderBy(t => t)));
+            LForm.Close();
+            LFrame.Dispose();
+        }
+
         /// <summary>The captions of every grid in AFrame, by grid name ("name:caption|caption").</summary>
         private static string[] GridTitles(System.Windows.Forms.Control AFrame)
         {

@@ -306,6 +306,8 @@ for code, name, details, folder in PAGES:
     rows.append((code, name, 'TGEPSModulePagesFrame', '', details, 'Module', folder.split('/')[-1], folder))
 # the direct in/out bill (src's page TGEPSCLZRZCDDetailFrame 直入直出单-材料明细; its handler names MODULE.CLZRZCD)
 rows.append(('MODULE.CLZRZCD', '直入直出单', 'TGEPSBillFrame', 'CL_ZRZCD', 'CL_ZRZCD_MX;CL_CLZD;CL_DWHSZD;CB_CBKMZD;HZDW', 'Bill', 'CL', 'Modules/CL'))
+# FBJGZD 历史价格分析 (its Module.xml's ZDJFXModuleCode): a query page over the price guide's prices in every version.
+rows.append(('MODULE.FBZDJFX', '分包指导价分析', 'TGEPSWebModuleFrame', '', '', 'Web', 'FBJGZD', 'Modules/FBJGZD'))
 
 with open('src/Config/Modules.xml', 'w', encoding='utf-8', newline='\n') as out:
     out.write('<?xml version="1.0" encoding="utf-8"?>\n<!-- Module list (deploy table); written by stubs/Server/tools/make_modules.py -->\n<Modules>\n')

@@ -479,6 +479,35 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>参考施工合同评审: the picked review's project and building data (建筑面积, 层数 ...) go to the contract.</summary>
+        [Fact]
+        public void ContractTakesTheReferencedReviewsBuildingData()
+        {
+            ChangeList LReview = new ChangeList();
+            LReview.Table("GEPSSGHTPS").Inserts.Add(new ServerRow { { "GEPSSGHTPSID", 900001 }, { "XMID", 1 }, { "JZMJ", 8000.0 }, { "CS", "12" } });
+            GEPSServiceAgent.Server.Save(LReview);
+            EventHandler LShown = (s, e) =>
+            {
+                GSP.WinForm.GSPView LReviews = ((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame.DataView;
+                IGSPRecord LPicked = null;
+                ((GEPSMultiSelectDetailFrame)((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame).MoveInRecord(LReviews[0], ref LPicked);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acRefSGHTPS").Execute();
+                Assert.Equal("900001 1 8000 12", string.Join(" ", new[] { "SGHTPSID", "XMID", "JZMJ", "CS" }.Select(f => LBill.GetAsString(f))));
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

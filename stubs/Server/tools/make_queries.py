@@ -944,6 +944,8 @@ for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC', 'MODULE.XMZYGRMC', 'MODULE.ZYGRGL', 'MODULE.FBRYMC', 'MODULE.JZFBRYMC'):
         HAND[m['Code']] = [(t, s, "SXLBMC = '工种'" if t == 'ZY_SXZD' else f, x) for t, s, f, x in HAND.get(m['Code'], [(t, None, None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
+# The project's own-worker roster (GEPSXMZYGRMCFrame, on XM_GLRY) lists the module organisation's workers, as ZYGRMC.
+HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else f, x) for t, s, f, x in HAND['MODULE.XMZYGRMC']]
 # ZYGRGL's 选择人员 and 删除人员 show where an organisation is above the module's (SystemOption.AncestorExist, as its frame reads).
 HAND['MODULE.ZYGRGL'] = [(t, s, 'select SystemOptionID, Org.OrgID[(OrgID = @ContextOrgID) and (OrgPID is not null)].Exist as AncestorExist '
                           'from SystemOption' if t == 'SystemOption' else f, x) for t, s, f, x in HAND['MODULE.ZYGRGL']]

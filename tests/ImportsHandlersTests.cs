@@ -566,6 +566,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseContractKeepsItsImportedDayRentLinesAfterRestart()
+        {
+            // JXZLHT 租赁明细 导入Excel: the lines are day-rent lines (ZLLX 0), which a save drops only without 日租计费.
+            ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械名称", "规格型号", "单位", "租赁单价" }, new[] { "塔式起重机", "QTZ80", "台", "500" });
+            GEPSBillFrame LFrame = Open("MODULE.JXZLHT");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsBoolean("RZJF", true);
+            GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+            LPage.Active();
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.True(LFrame.Save(null));
+
+            Restart();
+            LFrame = Open("MODULE.JXZLHT");
+            Assert.Equal(new[] { 500.0 }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsFloat("ZLDJ")).ToArray());
+        }
+
+        [Fact]
         public void TriggersOfTheModuleSettingsAreInstalled()
         {
             // TGEPSJXZJDefaultValueTrigger on ZYJXZJD's rows: the net value is the original value less the depreciation.

@@ -64,7 +64,7 @@ namespace Braletor.GEPS.Common
         // JX SYZT (machine state): 1-based as the state list of the machine ledger shows them
         public const int JX_TZ_ZY = 1, JX_TZ_XZ = 2, JX_TZ_FC = 3, JX_TZ_BF = 4, JX_TZ_DZ = 5, JX_TZ_YCZ = 6;
         // JX_ZLHT_MX.ZLLX: hire by day; JX_ZLSQ_MX.LX: hire from outside
-        public const int JX_ZLHT_ZLLX_RZ = 1, JX_ZLSQ_MX_ZLFS_WZ = 2;
+        public const int JX_ZLHT_ZLLX_RZ = 0, JX_ZLSQ_MX_ZLFS_WZ = 2;
 
         // OrgOption.JDJHBZFS / JD.EditMode: schedule edited in the program or in MS Project
         public const int OrgOption_JDJHBZFS_GEPS = 0, OrgOption_JDJHBZFS_MSProject = 1;

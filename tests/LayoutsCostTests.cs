@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -52,6 +53,33 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("科目编码|科目名称|金额;01|材料费|1000", Shown(LSum.ggData));
         }
     
+
+        [Fact]
+        public void CostSheetLedgerSubjectPickerShowsSubjectsByName()
+        {
+            // 费用成本账 (its own settings file, FYCBZ.xml): 成本分摊's 选择成本科目 lists the subjects by code and name.
+            var LFrame = (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FYCBZ", new GEPSModuleContext(3));
+            LFrame.IsAutoNewTZ = true;
+            Assert.True(LFrame.AutoNewTZ(2026, 12).Success);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_FTDetailFrame>().Single();
+            string LShown = null;
+            EventHandler LHandler = (s, e) =>
+            {
+                var LPick = ((Braletor.GEPS.Business.GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame;
+                LShown = Shown(Grid(LPick, "ggData"));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LHandler;
+            try
+            {
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acSelect").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LHandler;
+            }
+            Assert.Equal("科目编码|科目名称;01|材料费;02|人工费;03|机械使用费", LShown);
+        }
 
         [Fact]
         public void SubcontractSettlementPagesShowBillsAndFeesByName()

@@ -135,6 +135,20 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("LW-A", LOffered);
         }
 
+        [Fact]
+        public void NewSettlementOffersNoContractChanges()
+        {
+            // LWFBJS's 新增 offers the subcontracts, not their changes (LWFBHT's 新增变更: a row whose PID is the source).
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9601 }, { "DJLX", "LWFBHT" } }, new ServerRow { { "DJID", 9602 }, { "DJLX", "LWFBHT" } } });
+            LData.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 9605 }, { "DJID", 9601 } }, new ServerRow { { "FBHTID", 9606 }, { "DJID", 9602 }, { "PID", 9605 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (Braletor.GEPS.Business.Modules.YS.TJ.Common.GEPSYSTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            var LContracts = LFrame.GetContracts();
+            Assert.Equal("9605", string.Join(";", Enumerable.Range(0, LContracts.Count).Select(i => LContracts[i].ID)));
+            LFrame.Dispose();
+        }
+
         /// <summary>The picker AAction of AFrame's page opens: its grid AGrid's column captions and first row; all its rows
         /// picked (APick: a check-box picker's) and accepted, else cancelled.</summary>
         private static string Picker(GEPSBillFrame AFrame, string AAction, string AGrid, bool APick = false)

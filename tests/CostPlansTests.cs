@@ -204,6 +204,34 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The project's monthly statistics made on its screen and reported (上报) are what the branch's
+        /// 汇总下级上报数据 takes: the unit work with its output.</summary>
+        [Fact]
+        public void BranchSummaryTakesTheProjectsReportedStatistics()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(3));
+            WithPeriod(2026, 5, () => LFrame.NewBill());
+            IGSPRecord LRow = LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").NewRecord();
+            LRow.SetAsInteger("BillID", LFrame.CurrentBill.ID);
+            LRow.SetAsInteger("DWGCID", 1);
+            LRow.SetAsFloat("SRZXWCCZ", 440);
+            LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").Append(LRow);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.acReportNext.Update();
+            LFrame.acReportNext.Execute();
+            LFrame.Dispose();
+            using (LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2)))
+            {
+                WithPeriod(2026, 5, () => LFrame.NewBill());
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
+                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
+                Assert.Equal(new[] { "1:440" }, LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("SRZXWCCZ")));
+            }
+        }
+
         /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>
         private static void WithPeriod(int AYear, int AMonth, Action AAction)
         {

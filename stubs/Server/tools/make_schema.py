@@ -523,6 +523,10 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 # CL_DBJSD_JSFS_ACLHZJS: PurchaseSettlementBillDetailFrame, GEPSDBJSD_DJMXFrame); a new settlement's is by batch
 ITEMS['CL_CGJSD'] = ITEMS['CL_DBJSD'] = {'JSFS': '按批次结算;按材料汇总结算'}
 DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
+# a production plan's or statistics' unit work and organisation rows go into the summary of the organisation above once
+# reported (GenerateHZDataFromChild takes the rows with NeedGather, which no screen sets)
+for _x in SC:
+    DEFAULTS['SC_%s_MX' % _x] = DEFAULTS['SC_%s_JGMX' % _x] = {'NeedGather': 'True'}
 _JGZD_COPY = 'IsNull(FBJGZDBBID, 0) = 0 and ((Options.Type[OptionsID > 0].Max <> 1) or FBJGList.FBJGListID[FBJGID = ?FBJGID].Exist)'
 # JGCSSZ's 手工编制 boxes (GEPSJGCSSZDetailFrame: a ledger kind made by hand), which the ledgers' ManualMode setting names
 EXTRA['OrgOption'] = EXTRA.get('OrgOption', '') + ' ' + ' '.join('SGBZ%sCBZ:bool' % k for k in 'WZ JXSB QTFY XHCL ZYZZCL ZLZZCL ZYJX ZLJX LWFB ZYFB LSSS AQWS FY'.split())

@@ -149,6 +149,39 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        [Fact]
+        public void LabourPaymentFormOffersNoContractChanges()
+        {
+            // LWFFFD 新增's 分包合同 offers the labour subcontracts, not their changes (a row whose PID is the source).
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9611 }, { "DJLX", "LWFBHT" }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 9612 }, { "DJLX", "LWFBHT" }, { "BZJGID", 3 } } });
+            LData.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 9613 }, { "MC", "LW-A" } }, new ServerRow { { "HTID", 9614 }, { "MC", "LW-A2" } } });
+            LData.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 9615 }, { "DJID", 9611 }, { "HTID", 9613 } },
+                new ServerRow { { "FBHTID", 9616 }, { "DJID", 9612 }, { "HTID", 9614 }, { "PID", 9615 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            string LOffered = null;
+            EventHandler LOnShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                var LGrid = (Braletor.GEPS.Controls.GEPSRecordGrid)LEditor.Frame.Controls.Find("grgData", true).Single();
+                LOffered = string.Join(",", LGrid.GetDropDownItems(1, 0).Select(i => i.Key));
+                LEditor.Cancel();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFFFD", new GEPSModuleContext(3));
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+                LFrame.Dispose();
+            }
+            Assert.Equal("LW-A", LOffered);
+        }
+
         /// <summary>The picker AAction of AFrame's page opens: its grid AGrid's column captions and first row; all its rows
         /// picked (APick: a check-box picker's) and accepted, else cancelled.</summary>
         private static string Picker(GEPSBillFrame AFrame, string AAction, string AGrid, bool APick = false)

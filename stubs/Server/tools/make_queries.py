@@ -407,9 +407,10 @@ HAND = OrderedDict([
                              'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as YZFLWFZE, '
                              'QT_FKSQD.DKJE[(HTID = ?HTID) and YZF and ((@FFRQ is null) or (IsNull(FKRQ, SQRQ) <= @FFRQ))].Sum as LJKKZE '
                              'from FB_HT where FBHTID = @FBHTID', None)]),
-    # Its new-bill form (New.GSP, New.LEF): the organisations and the module organisation's labour subcontracts it names.
+    # Its new-bill form (New.GSP, New.LEF): the organisations and the module organisation's labour subcontracts it names (not
+    # their changes, PID the source).
     ('MODULE.LWFFFD.New.GSP', [('Org', None, None, None), ('HT', None, None, None), ('DJ', None, "(DJLX = 'LWFBHT') and (BZJGID = @ContextOrgID)", None),
-                               ('FB_HT', None, "~DJID.DJLX = 'LWFBHT'", None)]),
+                               ('FB_HT', None, "(~DJID.DJLX = 'LWFBHT') and (PID is null)", None)]),
     ('MODULE.XMXXGZ.UPDATE', [('XM_XXGZ', None, 'XXGZID = @XMXXGZID', 'XXGZID;YHTSS')]),
     ('MODULE.CLTXD.InitData', [('TXMX', None, 'select CLID, LX, CBCLTXDMXID from (%s) group by CLID, LX, CBCLTXDMXID' % TXD_ZCMX, None), ('ZCMX', None, TXD_ZCMX, None)]),
     # The dictionary material pickers (TGEPSZDCLMultiSelectPopupFrame): the materials and their categories; on the query

@@ -162,6 +162,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (string.IsNullOrEmpty(tblBillList.TableName))
                 tblBillList.TableName = ModuleRecordString("MainTable");
             DetectDetailFrames();
+            // a frame whose designer lists no items under 流程, 上报 and 下发 (NDJYJH's, BGD's) shows the base's, as the others list them
+            if (c1commandFlowMenu.CommandLinks.Count == 0)
+                c1commandFlowMenu.CommandLinks.AddRange(new[] { tbnFlowStart, tbnFlowProcess, tbnFlowRollback, tbnFlowMonitor, tbnFlowHistory });
+            if (c1commandReportFlowMenu.CommandLinks.Count == 0)
+                c1commandReportFlowMenu.CommandLinks.AddRange(new[] { c1tbxReportNext, c1tbxReject, c1CommandLinkBatchReportNext, c1CommandLinkBatchReject,
+                    c1tbxSetReportRelation, c1tbxReportHistory });
+            if (c1DistributeFlowMenu.CommandLinks.Count == 0)
+                c1DistributeFlowMenu.CommandLinks.AddRange(new[] { c1CommandLinkDistribute, c1lCancelDistribute, c1CommandLinkDistributeHistory });
         }
 
         /// <summary>Loads the module model and shows the bills of the context's org.</summary>

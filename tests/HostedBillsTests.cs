@@ -440,13 +440,13 @@ namespace Braletor.GEPS.Tests
             }
             Restart();
 
-            // MODULE.FBTBZGYS (投标资格预审, TGEPSFBTBZGYSDetailFrame): 选择单位 picks 55 and 51; each row takes its unit's latest
-            // evaluation date, and 55's row that evaluation's grade
+            // MODULE.FBTBZGYS (投标资格预审, TGEPSFBTBZGYSDetailFrame): 选择单位 offers the subcontractors (LX 3, 4: 55, not the
+            // material suppliers nor the organisations' units) and picks 55; its row takes the unit's latest evaluation date and grade
             GEPSBillFrame LFrame = Open("MODULE.FBTBZGYS");
             Braletor.GEPS.Business.Modules.FBTBZGYS.GEPSFBTBZGYSDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.FBTBZGYS.GEPSFBTBZGYSDetailFrame>(LFrame);
             int LBill = LFrame.NewBill().ID;
-            Pick(LPage, "选择单位", r => "", 55, 51);
-            string LRows = "51  ,55 " + new DateTime(2026, 11, 1).ToOADate() + " A";
+            Assert.Equal(new[] { "55" }, Pick(LPage, "选择单位", r => r.ID.ToString(), 55));
+            string LRows = "55 " + new DateTime(2026, 11, 1).ToOADate() + " A";
             Assert.Equal(LRows, RowsOf(LFrame, "FB_TBZGYS_MX", "GYSID ZHPJRQ PDDJ", "BillID = " + LBill));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));

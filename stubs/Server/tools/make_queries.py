@@ -494,8 +494,8 @@ HAND = OrderedDict([
                              '~SHXPID.SL as SL from CL_SHXP_SHFJF where %s) group by SHFJFID, CBKMID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', '~SHXPID.DJID'), None),
                             ('CB_CBKMZD', None, None, None), ('SHFJF', 'CL_SHFJFZD', 'select * from CL_SHFJFZD', None)]),
     ('MODULE.SHDBJSD.DeleteFJF', [('SHFJFMX', 'SHFJFMX', 'select SHFJFID, ~SHXPID.SL as SL from CL_SHXP_SHFJF where AsString(SHXPID) = @SHXPDJID', None)]),
-    # the pre-qualification's 选择单位 (edtrSelect): the partner units with their latest evaluation's date
-    ('EDITOR.FBTBZGYS.DW', [('HZDW', 'HZDW', 'select HZDWID, BM, MC, HZDW_PJ.PJRQ[HZDWID = ?HZDWID].Max as ZHPJRQ from HZDW', None)]),
+    # the pre-qualification's 选择单位 (edtrSelect): the subcontractors (劳务分包, 专业分包: LX 3, 4) with their latest evaluation's date
+    ('EDITOR.FBTBZGYS.DW', [('HZDW', 'HZDW', 'select HZDWID, BM, MC, HZDW_PJ.PJRQ[HZDWID = ?HZDWID].Max as ZHPJRQ from HZDW where LX in [3, 4]', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),
     # a surcharge's cost subject for the org (GEPSSHJSD_SHXPMXFrame.DoSyncCBKMID_SyncCBKMID) and that subject's row
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '

@@ -505,6 +505,27 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
         }
 
+        /// <summary>SJHSTZ 总账's 查看当前科目核算单据 (MODULE.CKSJHSDJ with the subject CBKMID) lists the month's booked bills
+        /// with a cost line of that subject only.</summary>
+        [Fact]
+        public void LedgerShowsTheAccountingBillsOfTheCurrentSubject()
+        {
+            ChangeList LData = new ChangeList();
+            foreach (int i in new[] { 1, 2 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 83 + i }, { "DJBH", "XP-00" + i }, { "BZJGID", 3 }, { "CBZJZBZ", true }, { "BZRQ", 46331.0 } });
+                LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 85 + i }, { "DJID", 83 + i }, { "CBKMID", 60 + i } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LPage = (Braletor.GEPS.Business.Modules.GEPSWebModuleFrame)GEPSModuleUtils.CreatePopupModule("MODULE.CKSJHSDJ", new GEPSModuleContext(3), "查看当前科目核算单据", false).Module;
+            foreach (string LProp in new[] { "CXYDType_KSNF=2026", "CXYDType_JSNF=2026", "CXKSYF=11", "CXJSYF=11", "CBKMID=62" })
+                LPage.SetModulePropStrValue(LProp.Split('=')[0], LProp.Split('=')[1]);
+            LPage.Active();
+            Assert.Equal("XP-002", string.Join(",", LPage.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("DJBH"))));
+            LPage.Dispose();
+        }
+
         /// <summary>The concrete surcharges' cost subject links: a subject and a remark set on a surcharge become the
         /// organisation's link row, which is there after a restart.</summary>
         [Fact]

@@ -135,6 +135,9 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ')]
+# (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
+CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
+                                                        % (t, key, p) for t, key, p, q, je, k in CB_SRC)
 def cb_kind(k):
     return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
 # ModuleCodeMask: the bill opens in its own module (GEPSCheckCBKMGJForm's "CBKMGJ" without it names no module)
@@ -303,10 +306,10 @@ HAND = OrderedDict([
     # The accounting bills of a cost ledger (MODULE.CKCBZHSDJ, property CBZID: the bills carried into it, DJJZMX) and of
     # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
     ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '
-                                           'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max]', None)]),
+                                           'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max] and ' + CB_KM_BILL, None)]),
     ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and ((@CXFilterOrgID is null) or (BZJGID = AsFloat(@CXFilterOrgID))) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
-                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF))', None)]),
+                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF)) and ' + CB_KM_BILL, None)]),
     # (the ledger's pages, GEPSSJHSTZ_CBZMXDetailFrame, find the organisation's cost ledger of the month by its bill's DJLX)
     ('MODULE.HSTZ.SJ.CBZData', [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
                                 ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),

@@ -505,21 +505,24 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LBills("MODULE.CKSJHSDJ", "CXYDType_KSNF;CXYDType_JSNF;CXKSYF;CXJSYF", "2026;2026;10;10"));
         }
 
-        /// <summary>SJHSTZ 总账's 查看当前科目核算单据 (MODULE.CKSJHSDJ with the subject CBKMID) lists the month's booked bills
-        /// with a cost line of that subject only.</summary>
+        /// <summary>SJHSTZ's 查看当前科目核算单据 (MODULE.CKSJHSDJ with the subject CBKMID and, on a cost ledger's page, its
+        /// kind YWCBZ) lists the month's booked bills with a cost line of that subject, carried into a ledger of that kind.</summary>
         [Fact]
         public void LedgerShowsTheAccountingBillsOfTheCurrentSubject()
         {
             ChangeList LData = new ChangeList();
-            foreach (int i in new[] { 1, 2 })
+            foreach (string LLedger in new[] { "1:XHCLCBZ", "2:ZLJXCBZ" })
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 90 + int.Parse(LLedger.Split(':')[0]) }, { "DJLX", LLedger.Split(':')[1] } });
+            foreach (int i in new[] { 1, 2, 3 })
             {
                 LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 83 + i }, { "DJBH", "XP-00" + i }, { "BZJGID", 3 }, { "CBZJZBZ", true }, { "BZRQ", 46331.0 } });
-                LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 85 + i }, { "DJID", 83 + i }, { "CBKMID", 60 + i } });
+                LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 86 + i }, { "DJID", 83 + i }, { "CBKMID", i == 1 ? 61 : 62 } });
+                LData.Table("DJJZMX").Inserts.Add(new ServerRow { { "DJJZMXID", 93 + i }, { "DJID", 83 + i }, { "JZDJID", i == 3 ? 92 : 91 } });
             }
             GEPSServiceAgent.Server.Save(LData);
             Restart();
             var LPage = (Braletor.GEPS.Business.Modules.GEPSWebModuleFrame)GEPSModuleUtils.CreatePopupModule("MODULE.CKSJHSDJ", new GEPSModuleContext(3), "查看当前科目核算单据", false).Module;
-            foreach (string LProp in new[] { "CXYDType_KSNF=2026", "CXYDType_JSNF=2026", "CXKSYF=11", "CXJSYF=11", "CBKMID=62" })
+            foreach (string LProp in new[] { "CXYDType_KSNF=2026", "CXYDType_JSNF=2026", "CXKSYF=11", "CXJSYF=11", "CBKMID=62", "YWCBZ=XHCLCBZ" })
                 LPage.SetModulePropStrValue(LProp.Split('=')[0], LProp.Split('=')[1]);
             LPage.Active();
             Assert.Equal("XP-002", string.Join(",", LPage.BizModel.TableByName("Result", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("DJBH"))));

@@ -309,7 +309,9 @@ HAND = OrderedDict([
                                            'DJJZMX.DJID[JZDJID = CB_CBZ.DJID[CBZID = AsFloat(@CBZID)].Max] and ' + CB_KM_BILL, None)]),
     ('MODULE.CKSJHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where IsNull(CBZJZBZ, False) and ((@CXFilterOrgID is null) or (BZJGID = AsFloat(@CXFilterOrgID))) and '
                                           '(Year(BZRQ) >= AsFloat(@CXYDType_KSNF)) and (Year(BZRQ) <= AsFloat(@CXYDType_JSNF)) and '
-                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF)) and ' + CB_KM_BILL, None)]),
+                                          '(Month(BZRQ) >= AsFloat(@CXKSYF)) and (Month(BZRQ) <= AsFloat(@CXJSYF)) and ' + CB_KM_BILL +
+                                          # (SJHSTZ's page of a cost ledger kind, YWCBZ: the bills carried into a ledger of that kind)
+                                          ' and ((@YWCBZ is null) or DJJZMX.DJJZMXID[(DJID = ?DJID) and (~JZDJID.DJLX = @YWCBZ)].Exist)', None)]),
     # (the ledger's pages, GEPSSJHSTZ_CBZMXDetailFrame, find the organisation's cost ledger of the month by its bill's DJLX)
     ('MODULE.HSTZ.SJ.CBZData', [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
                                 ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),

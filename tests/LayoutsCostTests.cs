@@ -82,6 +82,33 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void CostAnalysisProjectPickerShowsProjectsByName()
+        {
+            // GSCBZBFX's filter by project: 选择项目 (EDITOR.DW.MULTI) lists the projects by code and name.
+            var LFrame = (Control)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(3));
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(LAll));
+            var LFilter = LAll(LFrame).OfType<Braletor.GEPS.Business.Filters.GEPSXMFilterDetailFrame>().Single();
+            string LShown = null;
+            EventHandler LHandler = (s, e) =>
+            {
+                LShown = Shown(Grid(((Braletor.GEPS.Business.GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame, "ggData"));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LHandler;
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(Braletor.GEPS.Business.Filters.GEPSXMFilterDetailFrame)
+                    .GetField("acSelectXM", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFilter)).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LHandler;
+            }
+            Assert.Equal("项目编码|项目名称;XM001|示范项目", LShown);
+        }
+
+        [Fact]
         public void SubcontractSettlementPagesShowBillsAndFeesByName()
         {
             // A 劳务分包结算 (9410) that took a task order (RWD-1, 800): 任务单明细 shows it by its number; two fees typed

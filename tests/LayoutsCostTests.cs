@@ -109,6 +109,43 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void CostAnalysisContractPickerShowsContractsByNumberAndName()
+        {
+            // GSCBZBFX's filter by contract: 选择合同 (EDITOR.HT.MULTI) lists the construction contracts by number (their
+            // bill's) and name, and the picked one is listed so.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9501 }, { "DJBH", "SGHT-001" }, { "DJLX", "SGHT" }, { "BZJGID", 3 } });
+            LData.Table("HT").Inserts.Add(new ServerRow { { "HTID", 9500 }, { "DJID", 9501 }, { "DJLX", "SGHT" }, { "MC", "一号楼施工合同" }, { "BZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (Control)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(3));
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(LAll));
+            var LFilter = LAll(LFrame).OfType<Braletor.GEPS.Business.Filters.GEPSHTFilterDetailFrame>().Single();
+            string LShown = null;
+            EventHandler LHandler = (s, e) =>
+            {
+                var LPick = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame;
+                LShown = Shown(LPick.ggData);
+                LPick.dsData.CurrentRecord = LPick.tblData.TableIntf.FindByID(9500);
+                LPick.acMoveIn.Execute();
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LHandler;
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(Braletor.GEPS.Business.Filters.GEPSHTFilterDetailFrame)
+                    .GetField("acSelectHT", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFilter)).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LHandler;
+            }
+            Assert.Equal("合同编号|合同名称;SGHT-001|一号楼施工合同", LShown);
+            Assert.Equal("合同编号|合同名称;SGHT-001|一号楼施工合同", Shown(Grid(LFilter, "ggGrid")));
+        }
+
+        [Fact]
         public void SubcontractSettlementPagesShowBillsAndFeesByName()
         {
             // A 劳务分包结算 (9410) that took a task order (RWD-1, 800): 任务单明细 shows it by its number; two fees typed

@@ -437,7 +437,7 @@ HAND = OrderedDict([
     ('EDITOR.JLDWZD.SINGLE', [('JLDWZD', None, None, None)]),  # the units of measure (GEPSCLZDFrame.acSelectHSDW)
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
-    ('EDITOR.HT.MULTI', [('HT', None, None, None)]),
+    ('EDITOR.HT.MULTI', [('HT', None, None, None), ('DJ', None, 'HT.HTID[DJID = ?DJID].Exist', None)]),  # (the contracts' numbers, HTBH)
     ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
     # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGDCD), by the popup's
     # bill number and dates.

@@ -40,7 +40,7 @@ EXTRA = {
     # the material purchase contract (MODULE.CLCGHT's bill over HT): its amount is JE (with a BGJE field the payment terms
     # would follow the changed amount, GEPSHT_ZFFSDetailFrame)
     'CL_CGHT': 'HTID:int:HT PID:int JE:float -BGJE',
-    'HT': 'BGJE:float YFID:int:HZDW JFID:int',
+    'HT': 'BGJE:float YFID:int:HZDW JFID:int HTBH:string',
     # the contract screen's other bills (MODULE.HT, MODULE.LWFBHT/ZYFBHT): HJJE follows JE (GEPSHTFrame.SyncJE)
     'QT_ZCHT': 'DJID:int:DJ HTID:int:HT PID:int:QT_ZCHT JE:float HJJE:float -BGJE',
     'FB_HT': 'DJID:int:DJ HTID:int:HT PID:int:FB_HT JE:float HJJE:float -BGJE',
@@ -539,6 +539,7 @@ EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
 ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 # an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount
+FORMULAS['HT'] = {'HTBH': '~DJID.DJBH'}  # a contract's number, its bill's (the contract pickers' mapping BM=HTBH)
 FORMULAS['CB_CLTXD_MX'] = {'DTJE': 'CB_CLTXD_PCMX.DTJE[CBCLTXDMXID = ?CLTXDMXID].Sum'}
 FORMULAS['CB_CLTXD_PCMX'] = {'TXJE': 'IIF(~CBCLTXDMXID.DTJE = 0, 0, ~CBCLTXDMXID.TXJE * DTJE / ~CBCLTXDMXID.DTJE)'}
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill

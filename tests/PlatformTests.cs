@@ -136,7 +136,8 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier and leaves the others as they were.</summary>
+        /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
+        /// category (01 材料供应商), and leaves the others as they were.</summary>
         [Fact]
         public void AddToDirectoryInsertsANewSupplier()
         {
@@ -149,10 +150,12 @@ namespace Braletor.GEPS.Tests
             LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acJRML").Execute();
             Assert.Contains("加入名录成功", FMessage);
             LFrame.Dispose();
-            GEPSFrame LList = Open<GEPSFrame>("MODULE.GYSWithLB");
+            GEPSFrame LList = Open<GEPSFrame>("MODULE.CLGYSML");
             IGSPTable LHZDW = LList.dbModule.FindTable("HZDW");
             Assert.Equal("甲钢铁贸易公司", LHZDW.FindByID(51).GetAsString("MC"));
-            Assert.NotNull(LHZDW.Locate("MC", "丁材料公司"));
+            IGSPRecord LUnit = LHZDW.Locate("MC", "丁材料公司");
+            Assert.Equal(1, LUnit.GetAsInteger("LX"));
+            Assert.NotNull(LList.dbModule.FindTable("HZDW_LB").Locate("HZDWID;HZDWLBID", new object[] { LUnit.ID, 41 }));
             LList.Dispose();
         }
 

@@ -495,6 +495,11 @@ FORMULAS['FGFZFMXBT'] = dict([(f, _BT % f) for f in ('LJGJJE', 'LJJSJE', 'LJZFJE
 # (GEPSGYSCPFrame.SyncHZDW appends it with HZDWCPID)
 for _t in ('GYSCP', 'GYSCPWithGCXX', 'GYSCPWithLB'):
     FORMULAS[_t] = {'YJRML': 'HZDW.HZDWID[HZDWCPID = ?HZDWCPID].Exist'}
+# a safety check entry's parent (PID, as its actions name it), its items (a top-level entry with items takes no
+# sub-entries: 新增下级检查表/项) and sub-entries (降级 keeps the tree two levels deep)
+EXTRA['AQ_JCGF_JCX'] = 'JCGFJCXID:int JCGFID:int:AQ_JCGF JCGFJCXPID:int PID:int MC JCXMExists:bool DetailExists:bool'
+FORMULAS['AQ_JCGF_JCX'] = {'PID': 'JCGFJCXPID', 'JCXMExists': 'AQ_JCGF_JCXM.JCGFJCXMID[JCGFJCXID = ?JCGFJCXID].Exist',
+                           'DetailExists': 'AQ_JCGF_JCX.JCGFJCXID[JCGFJCXPID = ?JCGFJCXID].Exist'}
 # Captions of the values 0, 1 ... of an integer field (a bound radio group shows them): a price guide version keeps
 # every current entry (0) or the entries selected in the list (1: FBJGList, GEPSJGZD_VersionManagerFrame.DoSaveVersion).
 # the period settings page's fields (PeriodSettingsDetailFrame: period kind, cut-off day, year-end exception, locks) and the

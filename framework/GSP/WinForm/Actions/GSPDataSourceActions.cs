@@ -173,6 +173,10 @@ namespace Braletor.GSP.WinForm.Actions
                     if (LItem.IsTree && IsChild)
                     {
                         LRecord.SetValue(LItem.ParentKeyFieldName, LCurrent.GetValue(LItem.PrimaryKeyFieldName));
+                        // a child belongs where its parent does (AQJCGF's sub-entries: the standard its list filters on)
+                        foreach (IGSPFieldSchema LField in LRecord.Table.TableSchema.FieldSchemas)
+                            if (LField is IGSPForeignKeyFieldSchema && !string.IsNullOrEmpty(((IGSPForeignKeyFieldSchema)LField).MasterTableName) && LRecord.GetIsNull(LField.FieldName))
+                                LRecord.SetValue(LField.FieldName, LCurrent.GetValue(LField.FieldName));
                         LPeers = LItem.ChildrenOf(LCurrent);
                     }
                     else

@@ -696,9 +696,10 @@ HAND['MODULE.JXJGPT'] = [('JGPT', None, 'select ZLHTMXID, ~JXID.BM as BM, ~JXID.
 # The price guide's prices (FBJGZD 历史价格分析): each price row with its entry, kind (LX 1 可调价, 2 固定价) and version (none: the current).
 HAND['MODULE.FBZDJFX'] = [('ZDJFX', None, "select JGMXID, ~FBJGID.BM as BM, ~FBJGID.MC as XMMC, MC, DW, SL, DJ, IIF(LX = 2, '固定价', '可调价') as JGLX, "
                           '~FBJGID.~FBJGZDBBID.MC as BBMC, ~FBJGID.~FBJGZDBBID.RQ as RQ:[DataType=9] from FB_JGZD_JGMX', None)]
-# The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX).
+# The completion volumes of the unit works a caller names (DWGCIDs: GCZLJL's 删除 removes theirs), of the list's archive kind (ZLLX), and
+# the standards (DBGFML) whose bill number the header shows.
 HAND['MODULE.JGZLZJ'] = [('JG_ZLZJ', None, '((@DWGCIDs is null) or (DWGCID in [@DWGCIDs])) and ((@ZLLX is null) or (ZLLX = @ZLLX))', None)] + [
-    (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org'.split()]
+    (t, None, None, None) for t in 'R_JG_ZLZJ_AJ JG_ZLZJ_ML JG_ZLZJ_ZL JG_DBGF_ZJML JG_ZLDJ_ZL FileInfo XM_DWGC DJ Org DBGFML'.split()]
 HAND['MODULE.FBJGZD'] = [('FB_JGZD', None, 'FBJGZDBBID is null', None), ('FB_JGZD_XMMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_JGMX', None, '~FBJGID.FBJGZDBBID is null', None),
                          ('FB_JGZD_XMJGMX', None, '~XMMXID.~FBJGID.FBJGZDBBID is null', None)]

@@ -205,20 +205,12 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>The project's monthly statistics made on its screen and reported (上报) are what the branch's
-        /// 汇总下级上报数据 takes: the unit work with its output.</summary>
+        /// 汇总下级上报数据 takes: the unit work with its output and its stage.</summary>
         [Fact]
         public void BranchSummaryTakesTheProjectsReportedStatistics()
         {
             MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
-            GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(3));
-            WithPeriod(2026, 5, () => LFrame.NewBill());
-            IGSPRecord LRow = LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").NewRecord();
-            LRow.SetAsInteger("BillID", LFrame.CurrentBill.ID);
-            LRow.SetAsInteger("DWGCID", 1);
-            LRow.SetAsFloat("SRZXWCCZ", 440);
-            LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").Append(LRow);
-            LFrame.LogCommand();
-            Assert.True(LFrame.Save(null));
+            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
             LFrame.acReportNext.Update();
             LFrame.acReportNext.Execute();
             LFrame.Dispose();
@@ -227,9 +219,43 @@ namespace Braletor.GEPS.Tests
                 WithPeriod(2026, 5, () => LFrame.NewBill());
                 Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
                     .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
-                Assert.Equal(new[] { "1:440" }, LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
-                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("SRZXWCCZ")));
+                Assert.Equal(new[] { "1:440:871" }, LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("SRZXWCCZ") + ":" + r.GetAsInteger("BYMBWGCID")));
             }
+        }
+
+        /// <summary>A new monthly plan's unit works take 上月状态/上月部位 from the statistics of the month before only
+        /// (MODULE.SC.COMMON.PrevTJData, the period src computes): December's statistics give January's plan, not November's.</summary>
+        [Fact]
+        public void MonthPlanTakesLastMonthsStatusFromThatMonthsStatistics()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            NewStatistics(2026, 12, 10).Dispose();
+            foreach (int LMonth in new[] { 11, 1 })
+                using (GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3)))
+                {
+                    WithPeriod(LMonth == 1 ? 2027 : 2026, LMonth, () => LPlan.NewBill());
+                    IGSPRecord LRow = LPlan.BizModel.TableByName("SC_YDSCJH_MX", "").Locate("DWGCID", 1);
+                    Assert.Equal(LMonth == 1 ? "3:871" : ":", LRow.GetAsString("SYMGCZT") + ":" + LRow.GetAsString("SYMBWGCID"));
+                }
+        }
+
+        /// <summary>The project's monthly statistics of AYear/AMonth saved with unit work 1 新开 at 基础 and its output.</summary>
+        private static GEPSYDSCTJFrame NewStatistics(int AYear, int AMonth, double AOutput)
+        {
+            GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(3));
+            WithPeriod(AYear, AMonth, () => LFrame.NewBill());
+            IGSPRecord LRow = LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").NewRecord();
+            LRow.SetAsInteger("BillID", LFrame.CurrentBill.ID);
+            LRow.SetAsInteger("DWGCID", 1);
+            LRow.SetAsFloat("SRZXWCCZ", AOutput);
+            LRow.SetAsInteger("BYMGCZT", 1);
+            LRow.SetAsInteger("BYMBWGCID", 871);
+            LRow.SetAsFloat("GCZTRQ", new DateTime(AYear, AMonth, 5).ToOADate());
+            LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").Append(LRow);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            return LFrame;
         }
 
         /// <summary>Answers the period dialogs with AYear/AMonth while AAction runs.</summary>

@@ -755,7 +755,7 @@ HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ
                                     ('Org', None, '(OrgID = @OrgID) or ((%s = @OrgID) and (Type <> Org.PROJDEPART))' % up_org(''), None), ('ZY_SXZD', None, None, None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
-# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works.
+# year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works and the stages they name.
 for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH', None)):
     _b = lambda p: '(%sNF = @TJNF)%s and %s~DJID.DJReported and (%s = @OrgID)' % (
         p, '' if _zq is None else ' and (%s%s = @TJZQ)' % (p, _zq), p, up_org(p + '~DJID.~BZJGID.'))
@@ -763,7 +763,9 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_MX' % _m, None, 'select * from SC_%s_MX where %s' % (_m, _b('~BillID.')), None),
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
-        ('XM_DWGC', None, None, None)]
+        ('XM_DWGC', None, None, None), ('ZY_SXZD', None, None, None)]
+# A new plan's 上月状态/上月部位 (GEPSSCJHStrategy.SyncPrevTJDataAfterAddDWGC): the monthly statistics of year TJNF, month TJZQ.
+HAND['MODULE.SC.COMMON.PrevTJData'] = [('SC_YDSCTJ_MX', None, 'select * from SC_YDSCTJ_MX where (~BillID.NF = @TJNF) and (~BillID.YF = @TJZQ)', None)]
 # 选择资料分类 of the suggested categories (GEPSXZDBGFGCZLFLPopupFrame): the directories of the standard DBGFID and the
 # forms under them (their number BDCount), keyed by their own IDs
 HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryResultID, MC, 0 as LX, PID, JG_DBGF_FLZL.DBGFFLZLID['

@@ -21,8 +21,8 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
         public GEPSSubModel BizModel { get; set; }
         public IGEPSBill CurrentBill { get; set; }
 
-        /// <summary>Imports AFileName into AGrid; returns the number of records inserted.</summary>
-        public int Execute(GSPDBGrid AGrid, GEPSSubModel ABizModel, IGEPSBill ABill, string AFileName)
+        /// <summary>Imports AFileName into AGrid, AOnInsert (the page's) after each record's check; returns the number of records inserted.</summary>
+        public int Execute(GSPDBGrid AGrid, GEPSSubModel ABizModel, IGEPSBill ABill, string AFileName, GSPExecuteInsertExcelRecordEventHandler AOnInsert = null)
         {
             Grid = AGrid;
             BizModel = ABizModel;
@@ -60,6 +60,7 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 DoCheckImportExcelRecord(LArgs);
                 AArgs.Handled = LArgs.Handled;
             };
+            LImport.ExecInsertRecordEvents += AOnInsert;
             int LCount = LImport.Import(AFileName);
             DoOnImport();
             return LCount;

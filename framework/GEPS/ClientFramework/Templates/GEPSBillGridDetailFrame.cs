@@ -323,7 +323,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 acImportExcel.ExecuteTarget(acImportExcel);
             else if (ExcelOpUtils.ExcelOpUtils.SelectImportExcelFile(out LFileName))
             {
-                LHelper.Execute(ggBillDetail, BizModel as GEPSSubModel, CurrentBill, LFileName);
+                LHelper.Execute(ggBillDetail, BizModel as GEPSSubModel, CurrentBill, LFileName, acImportExcel_ExecuteInsertRecord);
                 dsBillDetail.Rebuild();
             }
         }

@@ -20,6 +20,7 @@ using Braletor.GEPS.Business.Modules.XTCSSZ;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.Business;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.ClientFramework;
@@ -28,6 +29,7 @@ using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids;
+using C1.C1Excel;
 using Xunit;
 
 namespace Braletor.GEPS.Tests
@@ -58,6 +60,7 @@ namespace Braletor.GEPS.Tests
         {
             GEPSEditor.FormShown -= PickLedgerRow;
             GEPSEditor.FormShown -= FPicker;
+            ExcelOpUtils.FileHook = null;
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
             if (Directory.Exists(FRoot))
@@ -811,6 +814,34 @@ namespace Braletor.GEPS.Tests
             using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
                 Assert.Equal(new[] { 72, 73 }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
                     .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void DepreciationBillsImportedLinesTakeTheirNetValueAfterRestart()
+        {
+            C1XLBook LBook = new C1XLBook();
+            string[][] LSheet = { new[] { "机械设备名称", "规格型号", "原值", "已提折旧" }, new[] { "汽车起重机", "25t", "60000", "2500" }, new[] { "塔式起重机", "QTZ80", "50000", "4000" } };
+            for (int r = 0; r < LSheet.Length; r++)
+                for (int c = 0; c < 4; c++)
+                    LBook.Sheets[0][r, c].Value = LSheet[r][c];
+            string LFile = Path.Combine(FRoot, "折旧.xls");
+            LBook.Save(LFile);
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSEditor.FormShown += FPicker = (s, e) => ((GEPSEditor)s).Ok();
+            int LID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZYJXZJD"))
+            {
+                LID = LFrame.NewBill().ID;
+                GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First();
+                LPage.acImportExcel.Update();
+                LPage.acImportExcel.Execute();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZYJXZJD"))
+                Assert.Equal(new[] { "72:46000", "73:57500" }, LFrame.BizModel.TableByName("ZY_JXZJD_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("JXID") + ":" + r.GetAsFloat("JZ")).OrderBy(x => x));
         }
 
         [Fact]

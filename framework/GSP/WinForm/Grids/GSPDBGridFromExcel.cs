@@ -131,6 +131,13 @@ namespace Braletor.GSP.WinForm.Grids
                     if (LRecords[i].FindField("_SeqNo") != null && LRecords[i].GetIsNull("_SeqNo"))
                         GSPHelper.SetInsertRecordOrderNo(LView, LRecords[i], -1, null); // an imported row goes after the last
                     LView.Append(LRecords[i]);
+                    foreach (TGSPExcelField LCell in LExcelRecords[i].list)
+                        if (LCell.Field.Record == LRecords[i] && !LCell.Field.DataIsNull)
+                        {   // set again in its table: the table's field events see an imported value as a typed one
+                            object LValue = LCell.Field.Value;
+                            ((GSPMemRecord)LRecords[i]).PutData(((GSPMemRecord)LRecords[i]).IndexOf(LCell.Field.FieldName), null);
+                            LCell.Field.Value = LValue;
+                        }
                     LCount++;
                 }
             return LCount;

@@ -479,6 +479,29 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>新增中标预算 on an agreement, not the list's first bill: the refresh after it (Rebuild) shows the agreement still.</summary>
+        [Fact]
+        public void BudgetAddedOnAnAgreementKeepsTheAgreementShown()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                NewContract(LFrame, 80000);
+                LFrame.alModule.UpdateActions();
+                LFrame.acNewHTBG.Execute();
+                int LAgreement = LFrame.CurrentBill.ID;
+                GEPSSGHTYSSLBDetailFrame LPage = (GEPSSGHTYSSLBDetailFrame)LFrame.DetailFrameOfClass("GEPSSGHTYSSLBDetailFrame");
+                LPage.Active();
+                LPage.acAddYS.Execute();
+                Assert.Equal(LAgreement, LFrame.CurrentBill.ID);
+                Assert.Equal(1, LPage.vwBillDetail.RecordCount);
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         /// <summary>参考施工合同评审: the picked review's project and building data (建筑面积, 层数 ...) go to the contract.</summary>
         [Fact]
         public void ContractTakesTheReferencedReviewsBuildingData()

@@ -300,8 +300,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LoadData();
         }
 
-        /// <summary>Loads the data again (refresh); a data source of the frame whose current row was loaded again tells
-        /// its followers of the row it now shows (CBZWithLB's category list opens its ledger module anew).</summary>
+        /// <summary>Loads the data again (refresh); a data source of the frame whose current row was loaded again shows
+        /// that row again, when it is still there, and tells its followers of it (CBZWithLB's category list opens its ledger module anew).</summary>
         public void Rebuild()
         {
             if (!FInitialized)
@@ -319,7 +319,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 for (int i = 0; i < LSources.Length; i++)
                     if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
-                        LSources[i].MoveTo(LSources[i].CurrentRecord);
+                        LSources[i].MoveTo(LSources[i].RowNodes.Select(n => n.RecordIntf)
+                            .FirstOrDefault(r => r.ID == LShown[i].ID && r.Table.Name == LShown[i].Table.Name) ?? LSources[i].CurrentRecord);
             }
             finally
             {

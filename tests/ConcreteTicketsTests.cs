@@ -25,6 +25,7 @@ namespace Braletor.GEPS.Tests
     public class ConcreteTicketsTests : OwnServerTests
     {
         private readonly List<Control> FOpened = new List<Control>();
+        private int FContract; // the 商混合同 of the last tickets made (Tickets)
 
         private GEPSFrame Open(string AModuleCode, int AOrgID = 3)
         {
@@ -104,7 +105,7 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>xm's concrete supply contract (MODULE.SHGYHT): 普通硅酸盐水泥 at 300 and the given surcharges at their prices
         /// (ASurcharges: surcharge ID, price); then a ticket (MODULE.SHXP) for each quantity on that line with each surcharge line,
-        /// dated 2026-12-05 (src's DoSyncDJ prices them); the tickets' IDs.</summary>
+        /// dated 2026-12-05 (src's DoSyncDJ prices them); the tickets' IDs, their contract in FContract.</summary>
         private int[] Tickets(double[] AQuantities, params double[] ASurcharges)
         {
             GEPSBillFrame LContract = (GEPSBillFrame)Open("MODULE.SHGYHT");
@@ -115,6 +116,7 @@ namespace Braletor.GEPS.Tests
             LPages[0].dsBillDetail.CurrentRecord.SetAsInteger("CLID", 23);
             LPages[0].dsBillDetail.CurrentRecord.SetAsFloat("HTDJ", 300);
             int LLine = LPages[0].dsBillDetail.CurrentRecord.ID;
+            FContract = LPages[0].dsBillDetail.CurrentRecord.GetAsInteger("BillID");
             List<int> LFJF = new List<int>();
             LPages[1].Active();
             for (int i = 0; i < ASurcharges.Length; i += 2)
@@ -132,6 +134,7 @@ namespace Braletor.GEPS.Tests
             for (int i = 0; i < AQuantities.Length; i++)
             {
                 IGSPRecord LBill = LTickets.NewBill();
+                LBill.SetAsInteger("SHHTID", FContract);
                 LBill.SetAsInteger("SHHTMXID", LLine);
                 foreach (int LID in LFJF)
                 {
@@ -164,7 +167,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LStatement.Save(null));
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
             LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
-            LSettlement.NewBill();
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Assert.Equal(LTickets.Skip(1), Pick(LPage, LTickets[1]));
             LSettlement.LogCommand();
             Assert.True(LSettlement.Save(null));
@@ -196,7 +199,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("300 35 1800 210 2010", string.Join(" ", "DJ FJFDJ SHJE FJFJE JE".Split(' ').Select(f => LRecord.GetAsString(f))));
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
             GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
-            LSettlement.NewBill();
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Pick(LPage, LTicket);
             LSettlement.LogCommand();
             Assert.True(LSettlement.Save(null));
@@ -247,7 +250,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
             GEPSSHJSD_SHXPMXFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
-            LSettlement.NewBill();
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Pick(LPage, LTickets[0]);
             LSettlement.LogCommand();
             Assert.True(LSettlement.Save(null));
@@ -290,7 +293,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LLinks.Save(null));
             int[] LTickets = Tickets(new[] { 6.0, 4.0 }, LSurcharges[0], 20, LSurcharges[1], 15);
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
-            LSettlement.NewBill();
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Pick(Page<GEPSSHJSD_SHXPMXFrame>(LSettlement), LTickets);
             Func<GEPSBillGridDetailFrame> LFJF = () => GEPSDetailFrame.FramesOf(LSettlement).OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "附加费明细");
             GEPSBillGridDetailFrame LPage = LFJF();
@@ -315,7 +318,7 @@ namespace Braletor.GEPS.Tests
         {
             int[] LTickets = Tickets(new[] { 6.0, 4.0 });
             GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
-            LSettlement.NewBill();
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Pick(Page<GEPSSHJSD_SHXPMXFrame>(LSettlement), LTickets);
             Func<string> LShown = () =>
             {
@@ -410,6 +413,50 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LIdle;
             }
             Assert.Equal("MODULE.SHXP " + LTicket, LShown);
+        }
+
+        /// <summary>A ticket's 发车时间 (bill info, FCSJ) takes 16:20:30, kept after a restart; 25:61:00 is refused with
+        /// src's message (GEPSSHXPFrame's check of the four times).</summary>
+        [Fact]
+        public void TicketTakesItsTimesAndRefusesAWrongOne()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            int LTicket = LFrame.NewBill().ID;
+            LFrame.grgBillInfo.CurrentCell = LFrame.grgBillInfo[1, 6];
+            Assert.True(LFrame.grgBillInfo.SetCellText(1, 6, "16:20:30"));
+            string LMessage = null;
+            EventHandler LIdle = (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f =>
+            {
+                LMessage = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                f.Close();
+            });
+            Application.Idle += LIdle;
+            try
+            {
+                Assert.False(LFrame.grgBillInfo.SetCellText(1, 6, "25:61:00"));
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.StartsWith("时间格式非法，请重新输入！", LMessage);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            Assert.Equal("16:20:30", LFrame.BizModel.TableByName("CL_SHXP").FindByID(LTicket).GetAsString("FCSJ"));
+        }
+
+        /// <summary>SHJSD's 选择商混小票 offers the tickets of its own 商混合同 (SHHTID): on the second of two contracts only its ticket.</summary>
+        [Fact]
+        public void SettlementPickerOffersItsOwnContractsTickets()
+        {
+            Tickets(new[] { 6.0 });
+            int[] LTickets = Tickets(new[] { 4.0 });
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            GEPSDetailFrame LPage = Page<GEPSSHJSD_SHXPMXFrame>(LSettlement);
+            LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
+            Assert.Equal(LTickets, Pick(LPage));
         }
     }
 }

@@ -489,7 +489,7 @@ HAND = OrderedDict([
     # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement and no audited settlement
     # (SHDBJSD) has taken and not yet settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement),
     # with their surcharges
-    ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
+    ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, SHHTID, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
                           'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
                           'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None),
                          ('CL_SHXP_SHFJF', None, None, None)]),

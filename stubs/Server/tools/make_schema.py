@@ -211,8 +211,9 @@ EXTRA = {
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's
-    # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows)
-    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date SHJE:float FJFJE:float',
+    # ticket rows, whose quantity is the ticket's (GEPSSHJSD_SHXPMXFrame sums it into the material rows); its times as
+    # text (GEPSSHXPFrame's mask !90:00:00 and check: 发车, 到场, 开始浇筑, 完成浇筑)
+    'CL_SHXP': 'JE:float CBKMID SHHTMXID:int:CL_SHHT_MX JCRQ:date SHJE:float FJFJE:float FCSJ:string DCSJ:string KSJZSJ:string WCJZSJ:string',
     'CL_SHHT_MX': 'SHHTMXID:int HTID:int:HT CLID:int:CL_CLZD HTDJ:float BillID:int:CL_SHHT',
     # the concrete supply contract (MODULE.SHGYHT on the contract screen): its contract (HTID), its material and
     # surcharge pages' rows (their prices HTDJ: SyncDJ.sml gives a ticket its line's price)

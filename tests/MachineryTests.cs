@@ -845,6 +845,18 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void DepreciationBillsLinesOfferExcelExportAndImportOnARightClick()
+        {
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZYJXZJD"))
+            {
+                ContextMenuStrip LMenu = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().First().ggBillDetail.ContextMenuStrip;
+                LMenu.Show(LFrame, System.Drawing.Point.Empty);
+                Assert.Equal(new[] { "导出Excel", "导入Excel" }, LMenu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                LMenu.Close();
+            }
+        }
+
+        [Fact]
         public void LeaseContractKeepsTheAmountTypedInItsBillInfoAfterRestart()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };

@@ -63,6 +63,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1CommandExportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acExportExcel, out c1CommandLinkExportExcel);
             c1ImportExcel = NewCommand(alModuleDetail, c1chModuleDetail, acImportExcel, out c1CommandLinkImportExcel);
             DefaultLinks.AddRange(new C1CommandLink[] { c1CommandLinkAdd, c1CommandLinkDelete });
+            pmBillDetail.CommandLinks.AddRange(new C1CommandLink[] { c1CommandLinkExportExcel, c1CommandLinkImportExcel });
+            c1chModuleDetail.SetC1ContextMenu(ggBillDetail, pmBillDetail);
             c1chModuleDetail.Commands.Add(pmBillDetail);
 
             Controls.Add(ggBillDetail);

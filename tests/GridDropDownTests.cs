@@ -2,8 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.CLZZCCD;
 using Braletor.GEPS.Business.Modules.Common;
 using Braletor.GEPS.ClientFramework;
+using Braletor.GEPS.ClientFramework.Components;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
@@ -154,6 +156,48 @@ namespace Braletor.GEPS.Tests
                 Press(LPage.ggBillDetail.EditingControl, Keys.Escape);
                 Assert.False(LForm.Controls.OfType<ListBox>().Single().Visible);
             }
+        }
+
+        [Fact]
+        public void FormCellListsTheBillsStandardsFormsWhateverItsStyle()
+        {
+            // GCZLJL 资料分类 (Detail.GSF: 表单 ~DBGFFLZLID.MC) of a bill on standard 801 lists 801's forms (of 801's style 822),
+            // not 802's, with the built-in 表单样式 (301, no standard) and with a style of 802.
+            ChangeList LData = new ChangeList();
+            LData.Table("DBGFML").Inserts.AddRange(new[] { new ServerRow { { "DBGFID", 801 } }, new ServerRow { { "DBGFID", 802 } } });
+            LData.Table("JG_DBGF_FLZL").Inserts.AddRange(new[] { new ServerRow { { "DBGFFLZLID", 811 }, { "BillID", 801 }, { "MC", "FormA1" }, { "ZJMLID", 822 } },
+                new ServerRow { { "DBGFFLZLID", 812 }, { "BillID", 801 }, { "MC", "FormA2" }, { "ZJMLID", 822 } }, new ServerRow { { "DBGFFLZLID", 813 }, { "BillID", 802 }, { "MC", "FormB1" } } });
+            LData.Table("JG_DBGF_ZJML").Inserts.AddRange(new[] { new ServerRow { { "ZJMLID", 821 }, { "DBGFID", 802 } }, new ServerRow { { "ZJMLID", 822 }, { "DBGFID", 801 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.GCZLJL");
+            GEPSGCZLJL_ZLMLDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSGCZLJL_ZLMLDetailFrame>().Single();
+            LPage.Active();
+            LFrame.NewBill().SetAsInteger("DBGFID", 801);
+            LPage.acAdd.Execute();
+            foreach (int LStyle in new[] { 301, 821 })
+            {
+                LPage.CurrentFLRecord.SetAsInteger("ZJMLID", LStyle);
+                Assert.Equal("FormA1 FormA2", string.Join(" ", LPage.ggBillDetail.GetDropDownItems(0, 0).Select(i => i.Key)));
+            }
+        }
+
+        [Fact]
+        public void RepairItemCellListsTheExitBillsContractsItems()
+        {
+            // ZLZZCLCCD 维修项明细 (WXXMX.GSF: 维修项名称 ~ZLHTWXXMXID.MC): an item under the repair row of a bill on contract 9700
+            // lists 9700's items, not 9701's.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_ZLHT").Inserts.AddRange(new[] { new ServerRow { { "CLZLHTID", 9700 } }, new ServerRow { { "CLZLHTID", 9701 } } });
+            LData.Table("CL_ZLHT_WXXMX").Inserts.AddRange(new[] { new ServerRow { { "ZLHTWXXMXID", 9702 }, { "BillID", 9700 }, { "MC", "Weld" } },
+                new ServerRow { { "ZLHTWXXMXID", 9703 }, { "BillID", 9700 }, { "MC", "Paint" } }, new ServerRow { { "ZLHTWXXMXID", 9704 }, { "BillID", 9701 }, { "MC", "Fix" } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSZLZZCLCCD_WXXMXDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSZLZZCLCCD_WXXMXDetailFrame>().Single();
+            LPage.Active();
+            LFrame.NewBill().SetAsInteger("ZLHTID", 9700);
+            IGSPTable LItems = LFrame.BizModel.TableByName("CL_ZLCCD_WXXMX", "");
+            LItems.Append(LItems.NewRecord("ZLCCDMXID", new object[] { LPage.dsBillDetail.CurrentRecord.ID }));
+            Assert.Equal("Weld Paint", string.Join(" ", LPage.ggBillDetail.GetDropDownItems(0, 1).Select(i => i.Key)));
         }
 
         [Fact]

@@ -619,9 +619,12 @@ namespace Braletor.GSP.WinForm.Grids
             return LItems;
         }
 
-        /// <summary>Whether ARecord holds, in each key it has to a table that ALine also points to by that field, ALine's row.</summary>
+        /// <summary>Whether ARecord holds, in each key it has to a table that ALine also points to by that field, ALine's row
+        /// (a bill's line, BillID, is offered by its bill, OfNamedBill: a form of a standard whatever its style).</summary>
         private static bool SharesKeys(IGSPRecord ARecord, IGSPRecord ALine)
         {
+            if (KeysTo(ARecord, null).Exists(k => k.FieldName == "BillID"))
+                return true;
             foreach (IGSPFieldSchema LSchema in ARecord.Table.TableSchema.FieldSchemas)
             {
                 string LMaster = LSchema is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LSchema).MasterTableName : null;
@@ -634,20 +637,30 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Whether ARecord, where it is a bill's line (BillID), is a line of the bill named in the keys to that bill's
-        /// table of AField's record or, where it holds none, of the records its other keys point to (a ticket's surcharge row
-        /// offers the surcharge lines of its ticket's contract, none while the ticket names no contract).</summary>
+        /// table of AField's record, NamedKeys (a ticket's surcharge row offers the surcharge lines of its ticket's contract,
+        /// none while the ticket names no contract).</summary>
         private static bool OfNamedBill(IGSPRecord ARecord, IGSPField AField)
         {
             IGSPField LBill = ARecord.FindField("BillID");
             string LTable = LBill != null && LBill.FieldSchema is IGSPForeignKeyFieldSchema ? ((IGSPForeignKeyFieldSchema)LBill.FieldSchema).MasterTableName : null;
             if (string.IsNullOrEmpty(LTable))
                 return true;
-            List<IGSPField> LKeys = KeysTo(AField.Record, LTable);
+            return NamedKeys(AField.Record, LTable, AField.FieldName, true).TrueForAll(k => !k.IsNull && k.AsInteger == LBill.AsInteger);
+        }
+
+        /// <summary>ARecord's keys to table AMaster or, where it holds none, those of its bill (BillID) or, with AOthers and no
+        /// bill, of the records its other keys but ASkip point to, and so on up their bills (a repair item's: its material line's
+        /// bill's contract; a process record's form row's: its bill's standard, not its style's).</summary>
+        private static List<IGSPField> NamedKeys(IGSPRecord ARecord, string AMaster, string ASkip, bool AOthers)
+        {
+            List<IGSPField> LKeys = KeysTo(ARecord, AMaster), LUp = KeysTo(ARecord, null);
+            if (!AOthers || LUp.Exists(k => k.FieldName == "BillID"))
+                LUp = LUp.FindAll(k => k.FieldName == "BillID");
             if (LKeys.Count == 0)
-                foreach (IGSPField LKey in KeysTo(AField.Record, null))
-                    if (LKey.FieldName != AField.FieldName && LKey.MasterRecord != null)
-                        LKeys.AddRange(KeysTo(LKey.MasterRecord, LTable));
-            return LKeys.TrueForAll(k => !k.IsNull && k.AsInteger == LBill.AsInteger);
+                foreach (IGSPField LKey in LUp)
+                    if (LKey.FieldName != ASkip && LKey.MasterRecord != null)
+                        LKeys.AddRange(NamedKeys(LKey.MasterRecord, AMaster, null, false));
+            return LKeys;
         }
 
         /// <summary>ARecord's keys to table AMaster (null: to any table).</summary>

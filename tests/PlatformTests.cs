@@ -137,7 +137,7 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
-        /// category (01 材料供应商), and leaves the others as they were.</summary>
+        /// category (01 材料供应商), and leaves the others as they were; its 评定状态 typed by name (合格) in the bill info.</summary>
         [Fact]
         public void AddToDirectoryInsertsANewSupplier()
         {
@@ -145,7 +145,11 @@ namespace Braletor.GEPS.Tests
             IGSPRecord LCP = LFrame.NewBill().GetMasterRecord("~HZDWCPID");
             LCP.SetAsString("BM", "G009");
             LCP.SetAsString("MC", "丁材料公司");
-            LCP.SetAsInteger("PJZT", GEPSModelTypes.HZDW_PDZT_HG);
+            Braletor.GEPS.Controls.GEPSRecordGrid LInfo = LFrame.grgBillInfo;
+            int LRow = Enumerable.Range(0, LInfo.RowCount).Single(r => LInfo.GetCellText(0, r) == "评定状态");
+            Assert.True(LInfo.SetCellText(1, LRow, "合格"));
+            Assert.Equal(GEPSModelTypes.HZDW_PDZT_HG, LCP.GetAsInteger("PJZT"));
+            Assert.Equal("合格", LInfo.GetCellText(1, LRow));
             Assert.True(LFrame.Save());
             LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acJRML").Execute();
             Assert.Contains("加入名录成功", FMessage);

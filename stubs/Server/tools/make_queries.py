@@ -752,7 +752,7 @@ _ZJ = ('select ~ZXZJTRTJID.~DJID.BZJGID as JGID, AQCSXMID, Sum(JE) as JE from AQ
        '(~ZXZJTRTJID.YF = @YF) and ~ZXZJTRTJID.~DJID.DJReported and (%s = @OrgID) '
        'group by ~ZXZJTRTJID.~DJID.BZJGID, AQCSXMID' % up_org('~ZXZJTRTJID.~DJID.~BZJGID.'))
 HAND['Module.AQZXZJTRTJ.HZData'] = [('AQCSXMQueryResult', None, _ZJ, None), ('AQ_ZXZJTRTJ_JGMX', None, _ZJ, None),
-                                    ('Org', None, '(OrgID = @OrgID) or ((%s = @OrgID) and (Type <> Org.PROJDEPART))' % up_org(''), None), ('ZY_SXZD', None, None, None)]
+                                    ('Org', None, '(OrgID = @OrgID) or ((%s = @OrgID) and (Type <> Org.PROJDEPART))' % up_org(''), None), ('ZY_SXZD', None, "SXLBMC = '安全措施'", None)]
 # The production plans' and statistics' summary (GEPSSCJHTJDetailFrames 汇总, GenerateHZDataFromChild), as their modules
 # ask for HZData.sml: the unit-work rows (MX), their amount rows (CZMX) and the organisation rows (JGMX) of the bills of
 # year TJNF and period TJZQ that the organisations right under OrgID reported, with the unit works and the stages they name.
@@ -983,6 +983,10 @@ for m in modules:
 for m in modules:
     if m['Code'] == 'MODULE.XMXXGZ':
         HAND[m['Code']] = [(t, None, "SXLBMC = '进展情况'" if t == 'ZY_SXZD' else None, None) for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# The safety fund statistics' measure items (AQCSXMID, 措施项目) are the attribute entries of the category 安全措施 only.
+for m in modules:
+    if m['Code'] == 'MODULE.AQZXZJTRTJ':
+        HAND[m['Code']] = [(t, None, "SXLBMC = '安全措施'" if t == 'ZY_SXZD' else None, None) for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 jobs = srcmodel.jobs()
 codes_of = defaultdict(set)  # class -> module codes it serves
 for c in jobs:

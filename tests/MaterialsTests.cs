@@ -366,6 +366,30 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PurchasePlanCategorySummaryShowsTheUsagePlansNeed()
+        {
+            // CLXYJH needs 螺纹钢 10; a purchase plan of 6 is saved, a second of 3: its 材料类别汇总 shows 累计采购数量 9 and 需用数量 10.
+            GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
+            LFrame.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 10);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLCGJH");
+            foreach (int LSL in new[] { 6, 3 })
+            {
+                LFrame.NewBill();
+                Pick(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+                Rows(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", LSL);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料类别汇总");
+            Assert.Equal(new[] { "钢材 3 9 10" }, LFrame.BizModel.TableByName("CLLB_LBHZ", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsString("MC") + " " + r.GetAsFloat("BQCGSL") + " " + r.GetAsFloat("LJCGSL") + " " + r.GetAsFloat("XYSL")));
+        }
+
+        [Fact]
         public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
         {
             // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.

@@ -458,6 +458,11 @@ HAND = OrderedDict([
     # quantities are kept by no plan here).
     ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
                                 'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
+    # The purchase plan's category summary (GEPSCLCGJH_CLLBHZDetailFrame.UpdateRelateSL): per material, what the org's other
+    # purchase plans hold (LJCGSL) and what its usage plans need (XYSL).
+    ('MODULE.CLCGJH.RelateSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, IsNull(CL_CGJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '
+                                '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJCGSL, CL_XYJH_MX.BZSL[(CLID = ?CLID) and '
+                                '(~BillID.~DJID.BZJGID = @OrgID)].Sum as XYSL from CL_CLZD where CLID in (@CLIDs)', None)]),
     # The issue quotas of a part (GEPSCLXEChecker): per material of the bill, what the org's part plans (CLJDJH) hold for
     # the task and part less what other issue bills of the part took (SYSL; null where no plan holds the material).
     ('GetXECLMX', [('XECLMX', 'CL_CLZD', "select CLID, MC, GGXH, CZ, XEJB, IIF(CL_JDJH_MX.CLID[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) "

@@ -531,6 +531,26 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>施工合同评审: a new review's picked project brings its building data (建筑面积, 层数).</summary>
+        [Fact]
+        public void ReviewTakesThePickedProjectsBuildingData()
+        {
+            ChangeList LProject = new ChangeList();
+            LProject.Table("XM").Inserts.Add(new ServerRow { { "XMID", 900002 }, { "OrgID", 3 }, { "XMMC", "P2" }, { "JZMJ", 1500.0 }, { "CS", "20" } });
+            GEPSServiceAgent.Server.Save(LProject);
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GEPSSGHTPS", 3);
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("XMID", 900002);
+                Assert.Equal("1500 20", LBill.GetAsString("JZMJ") + " " + LBill.GetAsString("CS"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

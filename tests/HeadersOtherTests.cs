@@ -49,8 +49,8 @@ namespace Braletor.GEPS.Tests
             var LBill = LFrame.NewBill();
             int LID = LBill.ID;
             Assert.Equal("工程类别", LFrame.grgBillInfo.GetCellText(0, 3));
-            LBill.SetAsInteger("GCLBID", LFrame.grgBillInfo.GetDropDownItems(1, 3).Single(i => i.Key == "铁路").Value);
             LBill.SetAsInteger("XMID", 1);
+            LBill.SetAsInteger("GCLBID", LFrame.grgBillInfo.GetDropDownItems(1, 3).Single(i => i.Key == "铁路").Value);
             LBill.SetAsFloat("JZMJ", 1200);
             LBill.SetAsString("CS", "6");
             Assert.True(LFrame.Save(null));

@@ -66,7 +66,7 @@ namespace Braletor.GEPS.Business.Modules.SGHTPS
             // details.
             if (AField.Owner.Table.Model.DoCommandMode != TGSPDoCommandMode.cmNew || ANewValue == null)
                 return;
-            int FXMJBXXID = AField.Owner.GetAsInteger("XMJBXXID");
+            int FXMJBXXID = Convert.ToInt32(ANewValue);
             IGSPModel FXMModel = GetXMJBXX(FXMJBXXID);
             IGSPRecord FXMRecord = FXMModel.TableByName("XM", string.Empty).FindByID(FXMJBXXID);
             if (FXMRecord != null)

@@ -154,6 +154,22 @@ namespace Braletor.GEPS.Tests
         }
     
         [Fact]
+        public void UndoFollowsTheBillsChangesSinceItsSave()
+        {
+            // MODULE.CLRK: 撤销 takes back what changed since the save, nothing the save stored.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LLines, "选择字典材料", 21);
+            Assert.True(LFrame.Save(null));
+            LFrame.acUndo.Update();
+            Assert.False(LFrame.acUndo.Enabled);
+            Rows(LLines).Single().SetAsFloat("SL", 2);
+            LFrame.acUndo.Update();
+            Assert.True(LFrame.acUndo.Enabled);
+        }
+    
+        [Fact]
         public void StockCountPicksDictionaryMaterialsForItsOrg()
         {
             // MODULE.CLKFPDD: the count's material page (GEPSBillCLDetailFrame) takes the picked materials, each for the count's org.

@@ -174,6 +174,9 @@ namespace C1.Win.C1Command
                     LItem.Tag = LKind;
                     if (LItem is ToolStripControlHost) // a hosted control sized after its link was made (CLKFPDD's 单据明细) fits the toolbar again
                         ((ToolStripControlHost)LItem).Control.SizeChanged += (s, e) => FitSize();
+                    ToolStripDropDownItem LDrop = LItem as ToolStripDropDownItem;
+                    if (LDrop != null) // Mono leaves the overflow open when a menu opened from it closes on a pick or a click elsewhere
+                        LDrop.DropDown.Closed += (s, e) => { if (LDrop.IsOnOverflow && e.CloseReason != ToolStripDropDownCloseReason.Keyboard) FStrip.OverflowButton.HideDropDown(); };
                     FItems[LLink] = LItem;
                 }
                 if (!FSeparators.ContainsKey(LLink))

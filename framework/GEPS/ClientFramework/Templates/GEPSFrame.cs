@@ -996,7 +996,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void acUndo_Updating(object ASender, EventArgs AArgs)
         {
-            acUndo.Enabled = Actived && CanModify() && (Log.CanUndo || smModule.ModelIntf.HasCommand());
+            acUndo.Enabled = Actived && CanModify() && (smModule.ModelIntf.HasCommand() || Log.Position > Log.SavePoint);
         }
 
         private void acRedo_Updating(object ASender, EventArgs AArgs)

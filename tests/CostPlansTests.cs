@@ -240,6 +240,30 @@ namespace Braletor.GEPS.Tests
                 }
         }
 
+        /// <summary>The project's quarterly plan takes 上季末状态 (在施) from December's statistics: the check names the fields;
+        /// the months' statuses and 本季末部位 typed in its grid, the plan saves.</summary>
+        [Fact]
+        public void QuarterPlanTakesTheMonthsStatusesAndStage()
+        {
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            NewStatistics(2026, 12, 10).Dispose();
+            using (GEPSJDSCJHFrame LPlan = (GEPSJDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JDSCJH", new GEPSModuleContext(3)))
+            {
+                WithPeriod(2027, 1, () => LPlan.NewBill());
+                Braletor.GEPS.Controls.GEPSGrid LGrid = GEPSDetailFrame.FramesOf(LPlan).OfType<GEPSSCJHTJDetailFrame>().Single().BillDetailGrid;
+                LGrid.ExpandAll(-1);
+                int LRow = LGrid.FindRow(LPlan.BizModel.TableByName("SC_JDSCJH_MX", "").Locate("DWGCID", 1)) - LGrid.DataRowOffset;
+                Assert.False(LPlan.Save(null));
+                Assert.Equal("单位工程'一号楼'中:上季末状态为在施,第一月状态应为在施/停工/竣工！;", LMessages);
+                foreach (int LCol in new[] { 5, 6, 7 })
+                    LGrid.FieldOf(LCol, LRow).AsInteger = 3;
+                LGrid.FieldOf(8, LRow).AsInteger = 872;
+                LPlan.LogCommand();
+                Assert.True(LPlan.Save(null), LMessages);
+            }
+        }
+
         /// <summary>The project's monthly statistics of AYear/AMonth saved with unit work 1 新开 at 基础 and its output.</summary>
         private static GEPSYDSCTJFrame NewStatistics(int AYear, int AMonth, double AOutput)
         {
@@ -268,6 +292,8 @@ namespace Braletor.GEPS.Tests
                     LForm.Year = AYear;
                     if (LForm is GEPSSelectCycleForm)
                         ((GEPSSelectCycleForm)LForm).Month = AMonth;
+                    if (LForm is GEPSSelectQuarterForm)
+                        ((GEPSSelectQuarterForm)LForm).Quarter = (AMonth + 2) / 3;
                     LForm.DialogResult = DialogResult.OK;
                 }
             };

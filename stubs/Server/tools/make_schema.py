@@ -818,7 +818,11 @@ ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
 ITEMS['HZDW_CP'] = {'PJZT': ';合格;试用;不合格'}  # a first evaluation's state (GEPSModelTypes.HZDW_PDZT_HG 1, _SY 2, _BHG 3), typed by name
 # the names the production plans' checks give a unit work's status, stage and date fields (GEPSSCJHTJUtils: FieldSchema.DisplayName)
 CAPTIONS = {'SC_YDSCJH_MX': {'SYMGCZT': '上月状态', 'BYMGCZT': '本月状态', 'SYMBWGCID': '上月部位', 'BYMBWGCID': '本月部位'},
-            'SC_YDSCTJ_MX': {'BYMGCZT': '本月状态', 'BYMBWGCID': '本月部位', 'GCZTRQ': '状态日期'}}
+            'SC_YDSCTJ_MX': {'BYMGCZT': '本月状态', 'BYMBWGCID': '本月部位', 'GCZTRQ': '状态日期'},
+            'SC_JDSCJH_MX': {'SJMGCZT': '上季末状态', 'GCZT1': '第一月状态', 'GCZT2': '第二月状态', 'BJMGCZT': '本季末状态',
+                             'SJMBWGCID': '上季末部位', 'BJMBWGCID': '本季末部位'},
+            'SC_NDSCJH_MX': {'SNMGCZT': '上年末状态', 'GCZT1': '一季度状态', 'GCZT2': '二季度状态', 'GCZT3': '三季度状态',
+                             'GCZT4': '四季度状态', 'SNMBWGCID': '上年末部位', 'BNMBWGCID': '本年末部位'}}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 refs[('CB_CLTXD_PCMX', 'CBCLTXDMXID')] = 'CB_CLTXD_MX'  # an amortisation batch's line (a deleted bill takes them)
 # the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them

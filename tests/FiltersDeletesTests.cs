@@ -169,6 +169,29 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PickedPayeesContractShowsUnderItAndStaysAsStored()
+        {
+            // ZJSZJH 分供方明细: 乙建材公司 picked, its contract HtQa (1000, a supplement of 200) shows under it with 1200; the
+            // plan saved, the contract keeps its name and amount.
+            ChangeList LChanges = new ChangeList();
+            LChanges.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 900020 }, { "YFID", 52 }, { "BZJGID", 3 }, { "HTJE", 1000.0 }, { "MC", "HtQa" } },
+                new ServerRow { { "HTID", 900021 }, { "HTPID", 900020 }, { "YFID", 52 }, { "BZJGID", 3 }, { "HTJE", 200.0 } } });
+            GEPSServiceAgent.Server.Save(LChanges);
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            WithPeriod(2027, 1, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(52));
+            GEPSZJSZJHFGFDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First();
+            LPage.DoHandleSelectedGYS(LPayees, null);
+            Assert.Equal("1 乙建材公司;2 HtQa 1200", string.Join(";", LPage.dsBillDetail.RowNodes.Where(n => n.Level > 0).Select(n => n.Level + " " + (n.Level == 1
+                ? n.RecordIntf.GetMasterRecord("~GYSID").GetAsString("MC") : n.RecordIntf.GetMasterRecord("~HTID").GetAsString("MC") + " " + n.RecordIntf.GetAsFloat("HTJE")))));
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+            IGSPRecord LStored = GEPSServiceAgent.LoadTable(new GSPMemModel(), "HT", null, null).FindByID(900020);
+            Assert.Equal("HtQa 1000", LStored.GetAsString("MC") + " " + LStored.GetAsFloat("HTJE"));
+        }
+
+        [Fact]
         public void PaymentTypesAndSummariesGetNoAddOrDelete()
         {
             // ZJSZJH: a plan of November with a payee on 材料费 (分供方明细), saved. After a restart 支付汇总 lists the six

@@ -151,9 +151,10 @@ JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or 
 # and payments up to the month NF/YF; a supplier without a contract once without one.
 FGF_UPTO = '(Year(JSRQ) * 100 + Month(JSRQ) <= @NF * 100 + @YF)'
 FGF_HT = '(HTPID is null) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))'
-FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, ~YFID.BM as BM, ~YFID.MC as MC, HTID, IsNull(HTJE, 0) + '
+# (no unit names: src's SyncHT copies the row's fields into the contract's record, SyncHZDW into the unit's; the model holds both)
+FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, HTID, IsNull(HTJE, 0) + '
           'HT.HTJE[HTPID = ?HTID].Sum as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '
-          'from HT where (YFID in [@HZDWIDs]) and %s union all select HZDWID, LX as BTID, BM, MC, NullInteger as HTID, 0.0 as HTJE, '
+          'from HT where (YFID in [@HZDWIDs]) and %s union all select HZDWID, LX as BTID, NullInteger as HTID, 0.0 as HTJE, '
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
           % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
@@ -977,13 +978,14 @@ for m in modules:
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
-# The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF).
+# The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF). The contracts (HT) are shown, never saved: src's
+# SyncHT writes a picked payee's contract amount with its supplements (HTJE) into the contract's record.
 for m in modules:
     if m['Code'] == 'MODULE.ZJSZJH':
-        HAND[m['Code']] = [(t, None, None, None) if t != 'OrgShow' else (t, None, 'select ZZJGID as OrgID, ~PID.ZZJGID as OrgPID, '
+        HAND[m['Code']] = [(t, 'HT' if t == 'HT' else None, None, None) if t != 'OrgShow' else (t, None, 'select ZZJGID as OrgID, ~PID.ZZJGID as OrgPID, '
                            'Org.Name[OrgID = ?ZZJGID].Max as Name, SZJHID as BillID, BZ, True as EXISTHZ from ZJ_SZJH_SZHZ', None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;CB_FYXM').split(';')]
-        TEMP.add(('OrgShow', None))
+        TEMP.update({('OrgShow', None), ('HT', 'HT')})
 # A lead's progress entries (XMXXGZ 跟踪进展, JZQKID) list the attribute entries of the category 进展情况 only.
 for m in modules:
     if m['Code'] == 'MODULE.XMXXGZ':

@@ -194,10 +194,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
             }
             if (tblBillDetail.Database == null)
                 tblBillDetail.Database = BizDB;
-            // so are the tables of the other views its grid shows (a tree page's master rows, GEPSXMFXFXDetailFrame.vwMaster)
+            // so are the tables of the other views its grid shows (a tree page's master rows, GEPSXMFXFXDetailFrame.vwMaster;
+            // ZJSZJH 分供方明细's payees' contracts, GEPSZJSZJHFGFDetailFrame.tblHTDetail)
             foreach (GSPViewProviderItem LItem in dsBillDetail.ViewProviders)
                 if (LItem.ViewProvider is GSPView && ((GSPView)LItem.ViewProvider).Table != null && ((GSPView)LItem.ViewProvider).Table.Database == null)
                     ((GSPView)LItem.ViewProvider).Table.Database = BizDB;
+                else if (LItem.ViewProvider is GSPTable && LItem.ViewProvider.Database == null)
+                    LItem.ViewProvider.Database = BizDB;
             if (string.IsNullOrEmpty(tblBillDetail.TableName))
                 tblBillDetail.TableName = DefaultTableName();
             // a page over the bill table shows the bill's own row: bills are added and deleted by the bill frame

@@ -618,8 +618,8 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Restart();
 
-            // MODULE.CLKFBSD and MODULE.CLKFDBD: the in-site picker offers the 6 of steel left; the cement is all issued.
-            foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLKFDBD" })
+            // MODULE.CLKFBSD, MODULE.CLKFDBD and MODULE.CLTHD: the in-site picker offers the 6 of steel left; the cement is all issued.
+            foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLKFDBD", "MODULE.CLTHD" })
             {
                 GEPSBillFrame LLoss = Open(LCode);
                 GEPSBillCLDetailFrame LLossPage = Page<GEPSBillCLDetailFrame>(LLoss);
@@ -1168,10 +1168,10 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void ReturnLeasePlanAndContractPagesPickDictionaryMaterials()
+        public void LeasePlanAndContractPagesPickDictionaryMaterials()
         {
-            // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLTHD, CLZLJH and CLZLHT: the picked materials become rows.
-            foreach (string LModule in new[] { "MODULE.CLTHD", "MODULE.CLZLJH", "MODULE.CLZLHT" })
+            // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLZLJH and CLZLHT: the picked materials become rows.
+            foreach (string LModule in new[] { "MODULE.CLZLJH", "MODULE.CLZLHT" })
             {
                 GEPSBillFrame LFrame = Open(LModule);
                 GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);

@@ -257,7 +257,7 @@ namespace Braletor.GEPS.Tests
                 Assert.False(LPlan.Save(null));
                 Assert.Equal("单位工程'一号楼'中:上季末状态为在施,第一月状态应为在施/停工/竣工！;", LMessages);
                 foreach (int LCol in new[] { 5, 6, 7 })
-                    LGrid.FieldOf(LCol, LRow).AsInteger = 3;
+                    Assert.True(LGrid.SetCellText(LCol, LRow, "在施")); // by the name the check gives it
                 LGrid.FieldOf(8, LRow).AsInteger = 872;
                 LPlan.LogCommand();
                 Assert.True(LPlan.Save(null), LMessages);

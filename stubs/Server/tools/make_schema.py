@@ -823,6 +823,9 @@ CAPTIONS = {'SC_YDSCJH_MX': {'SYMGCZT': '上月状态', 'BYMGCZT': '本月状态
                              'SJMBWGCID': '上季末部位', 'BJMBWGCID': '本季末部位'},
             'SC_NDSCJH_MX': {'SNMGCZT': '上年末状态', 'GCZT1': '一季度状态', 'GCZT2': '二季度状态', 'GCZT3': '三季度状态',
                              'GCZT4': '四季度状态', 'SNMBWGCID': '上年末部位', 'BNMBWGCID': '本年末部位'}}
+# a unit work's status, typed and shown by the name the checks give its value (GEPSSCJHTJConsts: 0 空 … 5 竣工)
+for _t, _fs in CAPTIONS.items():
+    ITEMS[_t] = {_f: '空;新开;复工;在施;停工;竣工' for _f in _fs if 'GCZT' in _f and _f != 'GCZTRQ'}
 refs[('JX_ZLSQ_MX', 'ZLDWID')] = 'HZDW'
 refs[('CB_CLTXD_PCMX', 'CBCLTXDMXID')] = 'CB_CLTXD_MX'  # an amortisation batch's line (a deleted bill takes them)
 # the payment types' SZJHID is the plan shown (src points every row at it), no reference: a deleted plan leaves them

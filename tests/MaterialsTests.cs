@@ -1168,6 +1168,43 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ReturnToStockGoesBackIntoStockAndTheLedger()
+        {
+            // CLRK 10 螺纹钢 at 4000, CLCKD issues 4 of it, CLTKD returns 1 of that issue to stock.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            LFrame.NewBill();
+            Pick(Page<GEPSBillCLDetailFrame>(LFrame), "选择字典材料", 21);
+            IGSPRecord LRow = Rows(Page<GEPSBillCLDetailFrame>(LFrame)).Single();
+            LRow.SetAsFloat("SL", 10);
+            LRow.SetAsFloat("DJ", 4000);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            int LReceiptRow = LRow.ID;
+            LFrame = Open("MODULE.CLCKD");
+            LFrame.NewBill();
+            Pick(Page<GEPSCLCKDDetailFrame>(LFrame), "选择在库材料", LReceiptRow);
+            LRow = Rows(Page<GEPSCLCKDDetailFrame>(LFrame)).Single();
+            LRow.SetAsFloat("CKSL", 4);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            int LIssueRow = LRow.ID;
+            LFrame = Open("MODULE.CLTKD");
+            LFrame.NewBill();
+            Pick(Page<GEPSCLTKD_CLMXDetailFrame>(LFrame), "选择字典材料", LIssueRow);
+            Rows(Page<GEPSCLTKD_CLMXDetailFrame>(LFrame)).Single().SetAsFloat("SL", 1);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            // The issue's picker offers 7; a new ledger's rows take the return off the issues (减少 -1, -4000).
+            LFrame = Open("MODULE.CLCKD");
+            LFrame.NewBill();
+            Assert.Equal(new[] { "7" }, Offered(Page<GEPSCLCKDDetailFrame>(LFrame), "选择在库材料", r => r.GetAsFloat("BZSL").ToString()));
+            GSPMemModel LLedger = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LLedger, null, "MODULE.CLSJZ.JZMX", new Dictionary<string, object> { { "OrgID", 3 }, { "CXJSRQ", new DateTime(2100, 1, 1).ToOADate() } });
+            Assert.Equal(new[] { "10 0", "0 4", "0 -1" }, LLedger.TableByName("CLMX").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsFloat("ZJSL") + " " + r.GetAsFloat("JSSL")));
+            Assert.Equal(-4000, LLedger.TableByName("CLMX").CreateRecordList("").Cast<IGSPRecord>().Last().GetAsFloat("JSJE"));
+        }
+
+        [Fact]
         public void LeasePlanAndContractPagesPickDictionaryMaterials()
         {
             // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLZLJH and CLZLHT: the picked materials become rows.

@@ -173,7 +173,8 @@ JSD_SQL = ' union all '.join('select %s as JSDID, DJID, ~DJID.DJBH as DJBH, ~DJI
                              for k in (('JSID', 'FB_JS'), ('YJSID', 'FB_YJS')))
 # what the issue, return, loss and transfer rows of other bills took of a receipt row (RKDMXID) of stock
 ZCCL_OUT = ' + '.join("IsNull(%s.%s[(ZKMXID = ?RKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)" % t
-                      for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL')))
+                      for t in (('CL_CKD_MX', 'CKSL'), ('CL_THD_MX', 'SL'), ('CL_KFBSD_MX', 'SL'), ('CL_KFDBD_MX', 'SL'))) + \
+    ' - IsNull(CL_TKD_MX.SL[CL_CKD_MX.ZKMXID[CKDMXID = ?ZCMXID].Max = ?RKDMXID].Sum, 0)'  # less what went back to stock (CLTKD)
 # the return bill's (MODULE.CLTKD) on-site picker (EDITOR.ZCCL.TKD, the in-stock picker's frame): the issue rows (their CKDMXID the ZCMXID) with what other returns left of them
 TKD_OUT = 'IsNull(CL_TKD_MX.SL[(ZCMXID = ?CKDMXID) and (~BillID.DJID <> IsNull(@DJID, 0))].Sum, 0)'
 # (both in-stock pickers offer the rows of the bill's organisation, the module's)
@@ -859,9 +860,10 @@ def wztz_tree(t, k, mx):
 def wztz_new(p, t):
     return ('(%s~DJID.BZJGID = @OrgID) and (%s~DJID.BZRQ <= @CXJSRQ) and not DJJZMX.DJJZMXID[(DJID = ?%sDJID) and %s.DJID[DJID = ?JZDJID].Exist].Exist'
             % (p, p, p, t))
-# a material ledger's rows: receipts (增加), issues, returns, losses and transfers (减少) at the row's price; a concrete
+# a material ledger's rows: receipts (增加), issues, returns, losses and transfers (减少) at the row's price, the issues
+# returned to stock (CLTKD) taken off the issues; a concrete
 # ticket's concrete (its supply contract line's material) is received and used on site (both); the tickets' surcharges
-_SJZ = [('CL_RKD_MX', 'CLID', 'SL', '0'), ('CL_CKD_MX', 'CLID', '0', 'CKSL'), ('CL_THD_MX', 'CLID', '0', 'SL'),
+_SJZ = [('CL_RKD_MX', 'CLID', 'SL', '0'), ('CL_CKD_MX', 'CLID', '0', 'CKSL'), ('CL_TKD_MX', 'CLID', '0', '0 - SL'), ('CL_THD_MX', 'CLID', '0', 'SL'),
         ('CL_KFBSD_MX', 'CLID', '0', 'SL'), ('CL_KFDBD_MX', 'CLID', '0', 'SL'), ('CL_SHXP', '~SHHTMXID.CLID', 'SL', 'SL')]
 HAND['MODULE.CLSJZ.Tree'] = wztz_tree('CL_SJZ', 'SJZID', ['CL_SJZ_CLMX', 'CL_SJZ_SHFJFMX'])
 HAND['MODULE.CLSJZ.JZMX'] = [

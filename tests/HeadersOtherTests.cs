@@ -65,6 +65,24 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void EmergencyRecordTakesItsUnitAndPlan()
+        {
+            // YJJL: a new record is stamped with the organisation (src's trigger on ZY_KZB), its plan typed in comes back.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YJJL", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            int LID = LBill.ID;
+            LBill.SetAsString("I2", "YA-01");
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YJJL", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+            Assert.Equal("演练单位:示范项目;预案编号:YA-01", string.Join(";", Enumerable.Range(2, 2).Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LabourRewardBillsListTheirNumbers()
         {
             // LWFBJFD: two bills with their cost subjects; after starting again the list names each by number (BillInfo.LEF,

@@ -30,6 +30,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
                 'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
+MAIN_BY_CODE['YJJL'] = 'ZY_KZB'  # the emergency record: the bill is the ZY_KZB record GEPSYJJLFrame stamps (I1) on insertion
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
                 'FKSQD': 'HT HZDW',  # the contract whose payment plan 查看合同支付计划 opens; the payees its header names (BillInfo.LEF)

@@ -55,6 +55,7 @@ EXTRA = {
     'FB_JGZD_XMMX': 'FBJGID:int:FB_JGZD XMMXPID:int:FB_JGZD_XMMX NeedCopy:bool',
     'FB_JGZD_JGMX': 'FBJGID:int:FB_JGZD NeedCopy:bool',
     'FB_JGZD_XMJGMX': 'XMMXID:int:FB_JGZD_XMMX JGMXID:int:FB_JGZD_JGMX NeedCopy:bool',
+    'ZY_KZB': 'DJID:int:DJ I1:int:Org I2:string I3:string',  # 应急记录's unit (the organisation GEPSYJJLFrame stamps), 预案编号, 预案名称 (its prompt's names)
     'CB_JSTZD': 'JSDJID:int:DJ',  # the settlement bill a notice adjusts (查看结算单)
     # a notice's lines (GEPSJSTZDFrame.InitDetailData): per cost subject and accounting object, booked (FS), settled (JS), adjustment (TZ)
     'CB_JSTZD_MX': 'CBKMID:int:CB_CBKMZD JLDW FSSL:float FSJE:float JSSL:float JSJE:float TZSL:float TZJE:float NeedBH:bool',

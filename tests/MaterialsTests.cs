@@ -1205,6 +1205,42 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ANewLedgerTakesTheBillsOfADeletedOne()
+        {
+            // CLRK 10 螺纹钢 at 4000; CLSJZ 新建台帐 of next month takes it, 删除台帐, 新建台帐 again takes it again.
+            GEPSBillFrame LReceipt = Open("MODULE.CLRK");
+            LReceipt.NewBill();
+            Pick(Page<GEPSBillCLDetailFrame>(LReceipt), "选择字典材料", 21);
+            Rows(Page<GEPSBillCLDetailFrame>(LReceipt)).Single().SetAsFloat("SL", 10);
+            LReceipt.LogCommand();
+            Assert.True(LReceipt.Save(null));
+            DateTime LNext = DateTime.Today.AddMonths(1);
+            EventHandler LIdle = (s, e) =>
+            {
+                GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                if (LForm != null) { LForm.Year = LNext.Year; LForm.Month = LNext.Month; LForm.DialogResult = DialogResult.OK; }
+            };
+            var LFrame = Open<Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame>("MODULE.CLSJZ");
+            Func<string, object> LMember = n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+            Action<string> LRun = n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod(n, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty });
+            Application.Idle += LIdle;
+            try
+            {
+                LRun("acNewTZ_Executing");
+                GEPSDataSource LTree = (GEPSDataSource)LMember("dsTZTree");
+                LTree.CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("Type = 2", null)[0];
+                LRun("acDeleteTZ_Executing");
+                LRun("acNewTZ_Executing");
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            ServerRow LLedger = GEPSServiceAgent.Server.LoadTable("CL_SJZ").Rows.Last();
+            Assert.Equal(new object[] { 10.0 }, GEPSServiceAgent.Server.LoadTable("CL_SJZ_CLMX").Rows.Where(r => Equals(r.Get("SJZID"), LLedger.Get("SJZID"))).Select(r => r.Get("ZJSL")));
+        }
+
+        [Fact]
         public void LeasePlanAndContractPagesPickDictionaryMaterials()
         {
             // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLZLJH and CLZLHT: the picked materials become rows.

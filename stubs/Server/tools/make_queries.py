@@ -858,8 +858,8 @@ def wztz_tree(t, k, mx):
             ('DJ', None, 'select * from DJ where (BZJGID = @ContextOrgID) and %s.%s[DJID = ?DJID].Exist' % (t, k), None)] + [
         (x, None, 'False', None) for x in [t, 'DJJZMX'] + mx]
 def wztz_new(p, t):
-    return ('(%s~DJID.BZJGID = @OrgID) and (%s~DJID.BZRQ <= @CXJSRQ) and not DJJZMX.DJJZMXID[(DJID = ?%sDJID) and %s.DJID[DJID = ?JZDJID].Exist].Exist'
-            % (p, p, p, t))
+    return ('(%s~DJID.BZJGID = @OrgID) and (%s~DJID.BZRQ <= @CXJSRQ) and not DJJZMX.DJJZMXID[(DJID = ?%sDJID) and %s.DJID[(DJID = ?JZDJID) and '
+            '(~DJID.BZJGID = @OrgID)].Exist].Exist' % (p, p, p, t))  # (a deleted ledger, its DJ row gone, books none)
 # a material ledger's rows: receipts (增加), issues, returns, losses and transfers (减少) at the row's price, the issues
 # returned to stock (CLTKD) taken off the issues; a concrete
 # ticket's concrete (its supply contract line's material) is received and used on site (both); the tickets' surcharges

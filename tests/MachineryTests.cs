@@ -115,6 +115,17 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void EntryBillsBlankNewStandsInItsNewMenuOnly()
+        {
+            // JXSZD's designer puts 空白单据 (btnNew) into its 新增 menu: it leaves the toolbar (a link stands once).
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            {
+                Assert.DoesNotContain(LFrame.btnNew, LFrame.tbModule.CommandLinks);
+                Assert.Contains(LFrame.tbModule.CommandLinks, l => (l.Command as C1.Win.C1Command.C1CommandMenu)?.CommandLinks.Contains(LFrame.btnNew) == true);
+            }
+        }
+
+        [Fact]
         public void MachinePutOnTheLedgerIsInTheLedgerScreenAfterRestart()
         {
             Assert.Equal("您确定将固定资产编号为[ZC-001]的机械，加入到[示范项目]的固定资产台帐中么？", PutOnLedger(11, 21, "ZC-001"));

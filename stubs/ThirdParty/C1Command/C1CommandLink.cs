@@ -16,6 +16,8 @@ namespace C1.Win.C1Command
         private bool FDelimiter;
         private bool FVisible = true;
         private string FToolTipText;
+        /// <summary>The toolbar's or menu's links the link stands in.</summary>
+        internal C1CommandLinks Owner;
 
         public C1CommandLink()
         {
@@ -98,8 +100,8 @@ namespace C1.Win.C1Command
         }
     }
 
-    /// <summary>Ordered links of a toolbar or menu (a link stands once: added again, it moves to its new place); every
-    /// change is reported to the owner.</summary>
+    /// <summary>Ordered links of a toolbar or menu (a link stands once, in one toolbar or menu: added again, here or to
+    /// another, it moves to its new place); every change is reported to the owner.</summary>
     public class C1CommandLinks : Collection<C1CommandLink>
     {
         /// <summary>Raised when links are added, removed or moved (AItem = null) or a link changes.</summary>
@@ -137,6 +139,9 @@ namespace C1.Win.C1Command
                 if (LOld < index)
                     index--;
             }
+            else if (item.Owner != null)
+                item.Owner.Remove(item);
+            item.Owner = this;
             base.InsertItem(index, item);
             item.Changed += OnLinkChanged;
             Changed?.Invoke(null);
@@ -145,6 +150,9 @@ namespace C1.Win.C1Command
         protected override void SetItem(int index, C1CommandLink item)
         {
             this[index].Changed -= OnLinkChanged;
+            if (item.Owner != null && item.Owner != this)
+                item.Owner.Remove(item);
+            item.Owner = this;
             base.SetItem(index, item);
             item.Changed += OnLinkChanged;
             Changed?.Invoke(null);

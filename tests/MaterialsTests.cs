@@ -1204,16 +1204,19 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(-4000, LLedger.TableByName("CLMX").CreateRecordList("").Cast<IGSPRecord>().Last().GetAsFloat("JSJE"));
         }
 
-        [Fact]
-        public void ANewLedgerTakesTheBillsOfADeletedOne()
+        /// <summary>CLRK: a receipt of 10 螺纹钢 saved (AReceipt); CLSJZ: the ledger screen, where ARun runs its actions (新建台帐 makes
+        /// next month's ledger) and reads its members.</summary>
+        private void Ledger(bool AReceipt, Action<Func<string, object>, Action<string>> ARun)
         {
-            // CLRK 10 螺纹钢 at 4000; CLSJZ 新建台帐 of next month takes it, 删除台帐, 新建台帐 again takes it again.
-            GEPSBillFrame LReceipt = Open("MODULE.CLRK");
-            LReceipt.NewBill();
-            Pick(Page<GEPSBillCLDetailFrame>(LReceipt), "选择字典材料", 21);
-            Rows(Page<GEPSBillCLDetailFrame>(LReceipt)).Single().SetAsFloat("SL", 10);
-            LReceipt.LogCommand();
-            Assert.True(LReceipt.Save(null));
+            if (AReceipt)
+            {
+                GEPSBillFrame LReceipt = Open("MODULE.CLRK");
+                LReceipt.NewBill();
+                Pick(Page<GEPSBillCLDetailFrame>(LReceipt), "选择字典材料", 21);
+                Rows(Page<GEPSBillCLDetailFrame>(LReceipt)).Single().SetAsFloat("SL", 10);
+                LReceipt.LogCommand();
+                Assert.True(LReceipt.Save(null));
+            }
             DateTime LNext = DateTime.Today.AddMonths(1);
             EventHandler LIdle = (s, e) =>
             {
@@ -1221,23 +1224,48 @@ namespace Braletor.GEPS.Tests
                 if (LForm != null) { LForm.Year = LNext.Year; LForm.Month = LNext.Month; LForm.DialogResult = DialogResult.OK; }
             };
             var LFrame = Open<Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame>("MODULE.CLSJZ");
-            Func<string, object> LMember = n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
-            Action<string> LRun = n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod(n, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty });
             Application.Idle += LIdle;
             try
             {
-                LRun("acNewTZ_Executing");
-                GEPSDataSource LTree = (GEPSDataSource)LMember("dsTZTree");
-                LTree.CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("Type = 2", null)[0];
-                LRun("acDeleteTZ_Executing");
-                LRun("acNewTZ_Executing");
+                ARun(n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame),
+                    n => typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod(n, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty }));
             }
             finally
             {
                 Application.Idle -= LIdle;
             }
+        }
+
+        [Fact]
+        public void ANewLedgerTakesTheBillsOfADeletedOne()
+        {
+            // 新建台帐 takes the receipt, 删除台帐, 新建台帐 again takes it again.
+            Ledger(true, (LMember, LRun) =>
+            {
+                LRun("acNewTZ_Executing");
+                ((GEPSDataSource)LMember("dsTZTree")).CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("Type = 2", null)[0];
+                LRun("acDeleteTZ_Executing");
+                LRun("acNewTZ_Executing");
+            });
             ServerRow LLedger = GEPSServiceAgent.Server.LoadTable("CL_SJZ").Rows.Last();
             Assert.Equal(new object[] { 10.0 }, GEPSServiceAgent.Server.LoadTable("CL_SJZ_CLMX").Rows.Where(r => Equals(r.Get("SJZID"), LLedger.Get("SJZID"))).Select(r => r.Get("ZJSL")));
+        }
+
+        [Fact]
+        public void LedgerShowsItsBillsDatesAfterRestart()
+        {
+            // After starting again, the ledger's 钢材 node lists the receipt with its date (not a number).
+            Ledger(true, (LMember, LRun) => LRun("acNewTZ_Executing"));
+            Restart();
+            Ledger(false, (LMember, LRun) =>
+            {
+                GEPSDataSource LTree = (GEPSDataSource)LMember("dsTZTree");
+                LTree.CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("Type = 2", null)[0];
+                LTree.CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("(Type = 3) and (CLLBID = 11)", null)[0];
+                var LGrid = (Braletor.GSP.WinForm.Grids.GSPDBGrid)typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZCLMXDetailFrame)
+                    .GetField("ggDetail", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LMember("CLMXDetailFrame"));
+                Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), LGrid.GetCellValue(1, LGrid.DataRowOffset));
+            });
         }
 
         [Fact]

@@ -281,7 +281,7 @@ namespace Braletor.GEPS.ServiceAgent
             return CreateTableSchema(ATableName, LTable);
         }
 
-        /// <summary>An engine schema named as ARows with their fields; key, tree parent, captions, precision, formulas and
+        /// <summary>An engine schema named as ARows with their fields; key, tree parent, types, captions, precision, formulas and
         /// references and defaults come from the server schema of ASource.</summary>
         public static GSPTableSchema CreateTableSchema(string ASource, ServerTable ARows)
         {
@@ -292,7 +292,7 @@ namespace Braletor.GEPS.ServiceAgent
             foreach (ServerField LField in ARows.Fields)
             {
                 ServerField LDefined = (LSource != null ? LSource.FindField(LField.Name) : null) ?? LField;
-                GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LField.Type), LDefined.Ref);
+                GSPFieldSchema LFieldSchema = LSchema.AddField(LField.Name, DataTypeOf(LDefined.Type), LDefined.Ref);
                 LFieldSchema.DisplayName = LDefined.Caption ?? LField.Name;
                 LFieldSchema.Precision = LDefined.Precision;
                 LFieldSchema.Required = LDefined.Required;

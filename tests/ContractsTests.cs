@@ -551,6 +551,30 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>A contract's 附件 增加 offers 从范本新增 with the templates (合同范本) of the contract's category.</summary>
+        [Fact]
+        public void ContractAttachmentsOfferTheCategorysTemplates()
+        {
+            ChangeList LTemplate = new ChangeList();
+            LTemplate.Table("ZY_HTFB").Inserts.Add(new ServerRow { { "HTFBID", 900003 }, { "HTFLID", 91 }, { "MC", "T1" }, { "FileID", 900004 } });
+            GEPSServiceAgent.Server.Save(LTemplate);
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT", 3);
+            try
+            {
+                NewContract(LFrame, 10).GetMasterRecord("~HTID").SetAsInteger("HTFLID", 91);
+                var LPage = (GEPSHTFJDetailFrame)LFrame.FJDetailFrame;
+                var LAdd = Member<Braletor.GSP.WinForm.Actions.GSPAction>(LPage, "acAddByFB");
+                LAdd.Update();
+                Assert.True(LAdd.Enabled);
+                typeof(GEPSHTFJDetailFrame).GetMethod("OnAddEmptyPopup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(LPage, null);
+                Assert.Equal("T1", string.Join(";", Member<C1.Win.C1Command.C1CommandMenu>(LPage, "c1CommandAddByFB").CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Text)));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

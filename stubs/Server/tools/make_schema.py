@@ -546,6 +546,8 @@ EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
 ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 # an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount
+EXTRA['ZY_HTFB'] = EXTRA.get('ZY_HTFB', '') + ' Enabled:bool'  # a template the contracts' 附件 增加 offers (GEPSHTFJDetailFrame CFBFilter): one with its file
+FORMULAS['ZY_HTFB'] = {'Enabled': 'not (FileID is null)'}
 FORMULAS['HT'] = {'HTBH': '~DJID.DJBH'}  # a contract's number, its bill's (the contract pickers' mapping BM=HTBH)
 FORMULAS['CB_CLTXD_MX'] = {'DTJE': 'CB_CLTXD_PCMX.DTJE[CBCLTXDMXID = ?CLTXDMXID].Sum'}
 FORMULAS['CB_CLTXD_PCMX'] = {'TXJE': 'IIF(~CBCLTXDMXID.DTJE = 0, 0, ~CBCLTXDMXID.TXJE * DTJE / ~CBCLTXDMXID.DTJE)'}

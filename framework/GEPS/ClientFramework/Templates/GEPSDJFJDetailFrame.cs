@@ -277,7 +277,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             vwBillDetail.Filter = string.Format("{0} = @dsBillList.{0}", GetForeignKeyForMasterTable());
         }
 
-        /// <summary>Sets up the module's browse view of the attachments (none here).</summary>
+        /// <summary>Sets up the module's browse view of the attachments (none here); called when the module is opened for browsing.</summary>
         protected virtual void OnInitModuleBrowseView()
         {
         }
@@ -301,7 +301,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             base.OnInitialize();
             OnBuildFilter(true);
-            OnInitModuleBrowseView();
+            if (MasterFrame != null && MasterFrame.ViewMode == ViewMode.BrowseMode)
+                OnInitModuleBrowseView();
         }
 
         protected internal override void OnLoadData()

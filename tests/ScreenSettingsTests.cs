@@ -156,14 +156,16 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void FundPlanSumsTheLowerUnitsPlans()
         {
-            // The project's plan of 2026/12: payees of 材料费 1000 and 机械使用费 500, other fees (其他费用) 200. The branch's plan of
-            // 2026/12: 收支汇总细表 自动汇总 gives the branch's row and the project's under it, with the project's payments by type.
+            // The project's plan of 2026/12: payees of 材料费 1000 and 机械使用费 500, other fees (其他费用) 200, a department's fee
+            // item of 100 and 200 a week. The branch's plan of 2026/12: 收支汇总细表 自动汇总 gives the branch's row and the project's
+            // under it, with the project's payments by type and its 部门费用 300 (in 计划支出 and 其他费).
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9601 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
             LData.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", 9600 }, { "DJID", 9601 }, { "BZJGID", 3 }, { "NF", 2026 }, { "YF", 12 } });
             LData.Table("ZJ_SZJH_FGFZFMX").Inserts.AddRange(new[] { new ServerRow { { "SZJHFGFZFMXID", 9602 }, { "SZJHID", 9600 }, { "BillID", 9600 }, { "BTID", 1 }, { "JHJE", 1000.0 } },
                 new ServerRow { { "SZJHFGFZFMXID", 9603 }, { "SZJHID", 9600 }, { "BillID", 9600 }, { "BTID", 2 }, { "JHJE", 500.0 } } });
             LData.Table("ZJ_SZJH_QTFYZFMX").Inserts.Add(new ServerRow { { "SZJHQTFYZFMXID", 9604 }, { "BillID", 9600 }, { "ZJZFLXID", 5 }, { "JHJE", 200.0 } });
+            LData.Table("ZJ_SZJH_BMZC").Inserts.Add(new ServerRow { { "SZJHBMZCID", 9605 }, { "SZJHID", 9600 }, { "BillID", 9600 }, { "Week1", 100.0 }, { "Week2", 200.0 } });
             GEPSServiceAgent.Server.Save(LData);
             GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
             int LPlan = NewDecemberPlan(LFrame);
@@ -178,8 +180,8 @@ namespace Braletor.GEPS.Tests
             Restart();
             var LRows = GEPSServiceAgent.Server.LoadTable("ZJ_SZJH_SZHZ").Rows.Where(r => Equals(r.Get("SZJHID"), LPlan)).ToList();
             ServerRow LBranch = LRows.Single(r => Equals(r.Get("ZZJGID"), 2)), LProject = LRows.Single(r => Equals(r.Get("ZZJGID"), 3));
-            Assert.Equal(new object[] { 1700.0, 1000.0, 500.0, 0.0, 200.0 }, new[] { "JHZCJE", "CLF", "SBF", "FBF", "QTF" }.Select(f => (object)Convert.ToDouble(LBranch.Get(f))));
-            Assert.Equal(new object[] { LBranch.Get("SZJHSZHZID"), 1700.0 }, new[] { LProject.Get("PID"), (object)Convert.ToDouble(LProject.Get("JHZCJE")) });
+            Assert.Equal(new object[] { 2000.0, 1000.0, 500.0, 0.0, 500.0 }, new[] { "JHZCJE", "CLF", "SBF", "FBF", "QTF" }.Select(f => (object)Convert.ToDouble(LBranch.Get(f))));
+            Assert.Equal(new object[] { LBranch.Get("SZJHSZHZID"), 2000.0, 300.0 }, new[] { LProject.Get("PID"), (object)Convert.ToDouble(LProject.Get("JHZCJE")), Convert.ToDouble(LProject.Get("BMFY")) });
             Assert.Equal("1/1000;2/500;5/200", Rows("ZJ_SZJH_SZHZ_MX", "ZJZFLXID,JHFK", r => Equals(r.Get("SZJHSZHZID"), LProject.Get("SZJHSZHZID"))));
         }
 

@@ -575,6 +575,27 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>合同水印: a category's 启用水印 goes to the categories under it.</summary>
+        [Fact]
+        public void WatermarkEnabledGoesToTheSubcategories()
+        {
+            ChangeList LCategory = new ChangeList();
+            LCategory.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900005 }, { "HTFLPID", 91 }, { "MC", "Steel" } });
+            GEPSServiceAgent.Server.Save(LCategory);
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTSY");
+            try
+            {
+                IGSPTable LTable = LFrame.BizModel.TableByName("ZY_HTFL", "");
+                Member<GSPDBDataSource>(LFrame, "dsHTSY").CurrentRecord = LTable.FindByID(91);
+                LTable.FindByID(91).SetAsBoolean("WatermarkEnabled", true);
+                Assert.True(LTable.FindByID(900005).GetAsBoolean("WatermarkEnabled"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

@@ -548,6 +548,8 @@ FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJ
 # an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount
 EXTRA['ZY_HTFB'] = EXTRA.get('ZY_HTFB', '') + ' Enabled:bool'  # a template the contracts' 附件 增加 offers (GEPSHTFJDetailFrame CFBFilter): one with its file
 FORMULAS['ZY_HTFB'] = {'Enabled': 'not (FileID is null)'}
+EXTRA['ZY_HTFL'] = EXTRA.get('ZY_HTFL', '') + ' PID:int:ZY_HTFL'  # a category's parent as HTFL's and HTSY's triggers name it (LX, 启用水印 follow it)
+FORMULAS['ZY_HTFL'] = {'PID': 'HTFLPID'}
 FORMULAS['HT'] = {'HTBH': '~DJID.DJBH'}  # a contract's number, its bill's (the contract pickers' mapping BM=HTBH)
 FORMULAS['CB_CLTXD_MX'] = {'DTJE': 'CB_CLTXD_PCMX.DTJE[CBCLTXDMXID = ?CLTXDMXID].Sum'}
 FORMULAS['CB_CLTXD_PCMX'] = {'TXJE': 'IIF(~CBCLTXDMXID.DTJE = 0, 0, ~CBCLTXDMXID.TXJE * DTJE / ~CBCLTXDMXID.DTJE)'}

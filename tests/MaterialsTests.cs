@@ -1204,6 +1204,25 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(-4000, LLedger.TableByName("CLMX").CreateRecordList("").Cast<IGSPRecord>().Last().GetAsFloat("JSJE"));
         }
 
+        [Fact]
+        public void DirectInOutBillIsReceivedAndUsedInTheLedger()
+        {
+            // CLZRZCD: 3 螺纹钢 at 4000 straight to the site; a new ledger's rows take them in and out (12000 each).
+            GEPSBillFrame LFrame = Open("MODULE.CLZRZCD");
+            LFrame.NewBill();
+            GEPSCLZRZCDDetailFrame LPage = Page<GEPSCLZRZCDDetailFrame>(LFrame);
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LPage.dsBillDetail.CurrentRecord.SetAsFloat("BZSL", 3);
+            LPage.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 4000);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            GSPMemModel LLedger = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LLedger, null, "MODULE.CLSJZ.JZMX", new Dictionary<string, object> { { "OrgID", 3 }, { "CXJSRQ", new DateTime(2100, 1, 1).ToOADate() } });
+            Assert.Equal(new[] { "3 12000 3 12000" }, LLedger.TableByName("CLMX").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => string.Join(" ", new[] { "ZJSL", "ZJJE", "JSSL", "JSJE" }.Select(f => r.GetAsFloat(f)))));
+        }
+
         /// <summary>CLRK: a receipt of 10 螺纹钢 saved (AReceipt); CLSJZ: the ledger screen, where ARun runs its actions (新建台帐 makes
         /// next month's ledger) and reads its members.</summary>
         private void Ledger(bool AReceipt, Action<Func<string, object>, Action<string>> ARun)

@@ -864,9 +864,11 @@ def wztz_new(p, t):
             '(~DJID.BZJGID = @OrgID)].Exist].Exist' % (p, p, p, t))  # (a deleted ledger, its DJ row gone, books none)
 # a material ledger's rows: receipts (增加), issues, returns, losses and transfers (减少) at the row's price, the issues
 # returned to stock (CLTKD) taken off the issues; a concrete
-# ticket's concrete (its supply contract line's material) is received and used on site (both); the tickets' surcharges
+# ticket's concrete (its supply contract line's material) and a direct in/out bill's (CLZRZCD) rows are received and used on
+# site (both); the tickets' surcharges
 _SJZ = [('CL_RKD_MX', 'CLID', 'SL', '0'), ('CL_CKD_MX', 'CLID', '0', 'CKSL'), ('CL_TKD_MX', 'CLID', '0', '0 - SL'), ('CL_THD_MX', 'CLID', '0', 'SL'),
-        ('CL_KFBSD_MX', 'CLID', '0', 'SL'), ('CL_KFDBD_MX', 'CLID', '0', 'SL'), ('CL_SHXP', '~SHHTMXID.CLID', 'SL', 'SL')]
+        ('CL_KFBSD_MX', 'CLID', '0', 'SL'), ('CL_KFDBD_MX', 'CLID', '0', 'SL'), ('CL_ZRZCD_MX', 'CLID', 'BZSL', 'BZSL'),
+        ('CL_SHXP', '~SHHTMXID.CLID', 'SL', 'SL')]
 HAND['MODULE.CLSJZ.Tree'] = wztz_tree('CL_SJZ', 'SJZID', ['CL_SJZ_CLMX', 'CL_SJZ_SHFJFMX'])
 HAND['MODULE.CLSJZ.JZMX'] = [
     ('CLMX', None, ' union all '.join('select %sDJID as DJID, %s as CLID, %sModuleCode as ModuleCode, %sBZRQ as RQ, DJ, %s * 1.0 as ZJSL, '

@@ -125,8 +125,9 @@ namespace Braletor.GEPS.Tests
             GEPSCSMXDetailFrameEx LPage = (GEPSCSMXDetailFrameEx)LFrame.DetailFrameOfClass("GEPSCSMXDetailFrameEx");
             IGSPRecord LBudget = LFrame.NewBill();
             LPage.Active();
-            // Type 1 (no method set: unit price and quantity page), a category with one item under it.
+            // Type 1 (no method set: unit price and quantity page), a category with one item under it (增加明细, on the page's toolbar).
             Assert.Same(LPage.ggCSFYX, LPage.CurGrid);
+            Assert.Equal(new[] { "增加明细", "删除" }, LPage.tbDetail.CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Command.Text).Intersect(new[] { "增加明细", "删除" }));
             LPage.acAddFL.Execute();
             LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "土方");
             LPage.acAdd.Execute();

@@ -176,7 +176,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 LHost = LHost.Parent;
             if (tbxDetail.CommandLinks.Count == 0 && !(LHost is GEPSDetailFrame && LHost.Controls.OfType<C1ToolBar>().Any(t => t.CommandLinks.Count > 0)))
             {
-                tbxDetail.CommandLinks.AddRange(DefaultLinks.ToArray());
+                // (not those src's designer puts on another toolbar of the page: 测算明细's 增加明细 and 删除 on its tbDetail)
+                tbxDetail.CommandLinks.AddRange(DefaultLinks.Where(l => !OnOtherToolBar(l)).ToArray());
                 // the page's own actions that no command shows get buttons of their own
                 foreach (Action LAction in new List<Action>(alModuleDetail.Actions))
                     if (!alModuleDetail.IsShown(LAction))
@@ -206,6 +207,21 @@ namespace Braletor.GEPS.ClientFramework.Templates
             // a page over the bill table shows the bill's own row: bills are added and deleted by the bill frame
             if (BillFrame != null && string.Equals(tblBillDetail.TableName, BillFrame.tblBillList.TableName, StringComparison.OrdinalIgnoreCase))
                 acAdd.EnableExpr = acDelete.EnableExpr = "false";
+        }
+
+        /// <summary>Whether ALink is on a toolbar of this page other than tbxDetail.</summary>
+        private bool OnOtherToolBar(C1CommandLink ALink)
+        {
+            Stack<Control> LControls = new Stack<Control>(Controls.Cast<Control>());
+            while (LControls.Count > 0)
+            {
+                Control LControl = LControls.Pop();
+                if (LControl != tbxDetail && LControl is C1ToolBar && ((C1ToolBar)LControl).CommandLinks.Contains(ALink))
+                    return true;
+                foreach (Control LChild in LControl.Controls)
+                    LControls.Push(LChild);
+            }
+            return false;
         }
 
         /// <summary>The module's detail table at this frame's place among the owner's detail frames.</summary>

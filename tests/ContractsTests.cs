@@ -596,6 +596,21 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>施工合同 has the contracts' 附件 page (src's GEPSHTFJDetailFrame, its template adding hidden for SGHT).</summary>
+        [Fact]
+        public void ConstructionContractHasTheContractAttachmentsPage()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                Assert.Equal("false", Member<Braletor.GSP.WinForm.Actions.GSPAction>((GEPSHTFJDetailFrame)LFrame.FJDetailFrame, "acAddByFB").VisibleExpr);
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         [Fact]
         public void ProjectContractsPartyBIsTheProjectDepartmentsUnit()
         {

@@ -271,6 +271,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseSettlementLeavesTheExitBillsAnEarlierOneTook()
+        {
+            // 周转材料租赁结算单 of HT-1 to 2026-11-30 takes the exit bill of 11-20; a second one to 12-31 does not take it again.
+            SeedLeaseRepairs();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LIDs = new[] { new DateTime(2026, 11, 30), new DateTime(2026, 12, 31) }.Select(d =>
+            {
+                var LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", 9700);
+                LBill.SetAsFloat("JSRQ", d.ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                return LBill.ID;
+            }).ToArray();
+            var LRepairs = LFrame.BizModel.TableByName("CL_ZLJSD_WXMX", "").CreateRecordList("", null);
+            Assert.Equal(new[] { LIDs[0] }, Enumerable.Range(0, LRepairs.Count).Select(i => LRepairs[i].GetAsInteger("BillID")));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LeaseSettlementRepairsShowByName()
         {
             // 周转材料出租出场单 offers the lease contract HT-1 by number; 周转材料租赁结算单 of it to 2026-11-30 takes the exit

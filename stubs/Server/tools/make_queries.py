@@ -199,6 +199,7 @@ DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, IsNull(DJ, 0) a
 ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
            "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
            "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (JCRQ <= %(d)s)")
+ZL_CCD_NEW = '(%sCCRQ > IsNull(CL_ZLJSD.JSRQ[(ZLHTID = @ZLHTID) and (ID <> @JSDID) and (JSRQ <= @JSRQ)].Max, 0))'  # an exit bill no other settlement took
 ZL_TZKJ = ("select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
            "where (ZLHTID = @ZLHTID) and (FSRQ <= %(d)s)")
 # The amortisation bill's batches (GEPSCLTXDDetailFrame.NewDetailRecords): the organisation's issue rows (LX 1) of turnover
@@ -577,18 +578,19 @@ HAND = OrderedDict([
                                          '(~ZLHTWXXMXID.BillID = @ZLHTID) and (~CZFCDMXID.~CZFCDID.~DJID.BZRQ <= @JSRQ)', None)]
                                        + [(t, None, None, None) for t in ('BSMX', 'NewCL')]),
     # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
-    # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ.
+    # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ that
+    # no other settlement of the contract up to JSRQ took (those dated after the latest one's JSRQ; JSDID the settlement shown).
     ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
                                         ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
-                                         '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                         '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.', None),
                                         ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '
                                          'CL_ZLCCD_MX where (CL_ZLCCD_WXXMX.ZLCCDWXXMXID[ZLCCDMXID = ?ZLCCDMXID].Count > 0) and '
-                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.', None),
                                         ('WXXMX', 'CL_ZLCCD_WXXMX', 'select ZLCCDWXXMXID, ZLCCDMXID, _WXJE as JE from CL_ZLCCD_WXXMX where '
-                                         '(~ZLCCDMXID.~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDMXID.~ZLCCDID.CCRQ <= @JSRQ)', None),
+                                         '(~ZLCCDMXID.~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDMXID.~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDMXID.~ZLCCDID.', None),
                                         # the materials its exit bills took out that the contract has no line of
                                         ('NewCL', 'CL_ZLCCD_MX', 'select CLID, Sum(CCSL) as CCSL from CL_ZLCCD_MX where (CCSL > 0) and '
-                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and not (CLID in '
+                                         '(~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.' + ' and not (CLID in '
                                          'CL_ZLHT_CLMX.CLID[BillID = @ZLHTID]) group by CLID', None), ('JCCFYMX', None, None, None)]),
     # the inspections (ZDYDJ rows of the inspection module) a rectification picks from, each as the AQJCID its pick gives
     # the rectification (DoSelectRecord)

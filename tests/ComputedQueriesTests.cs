@@ -224,6 +224,24 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ContractEvaluationTakesAMachineRentalSettlement()
+        {
+            // HTPJ of a machine lease contract: its rental settlement's line up to the evaluation date is its settled amount.
+            int LHT = NewContract(9000);
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            Store("JX_ZLHT", new ServerRow { { "ZLHTID", 900011 }, { "HTID", LHT } });
+            Store("ZL_JXJSD", new ServerRow { { "JXJSDID", 900012 }, { "ZLHTID", 900011 }, { "JSRQ", LDay - 5 } });
+            Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900013 }, { "ZLJSDID", 900012 }, { "JE", 700.0 } });
+            using (GEPSHTPJFrame LFrame = Open<GEPSHTPJFrame>("MODULE.HTPJ"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsFloat("PJRQ", LDay);
+                LBill.SetAsInteger("HTID", LHT);
+                Assert.Equal(700, LBill.GetAsFloat("JSJE"));
+            }
+        }
+
+        [Fact]
         public void LedgersGeneralPageShowsTheSubjectsWithAmounts()
         {
             // A cost bill of org 3 of 2026/11 with amounts on 材料费's child subject and on 机械使用费; none on 人工费 (but on org 1's).

@@ -404,11 +404,11 @@ HAND = OrderedDict([
     ('MODULE.GCKSQ.SumData', [('SumJE', None, 'select SR_GCKSQ.SQJE[(SGHTID = @SGHTID) and %s].Sum as LJSQJE, '
                                'SR_GCKSQ.YFJE[(SGHTID = @SGHTID) and %s].Sum as LJYFJE from SystemOption'
                                % ((FK_UPTO.split(' and ', 1)[1],) * 2), None)]),
-    # A contract's evaluation: its settled amount (subcontract settlements) and paid amount (paid payment requests)
-    # up to the evaluation date.
-    ('MODULE.HTPJ.JSZF', [('JSZF', None, 'select HTID, FB_JS.JE[(~FBHTID.HTID = ?HTID) and ((@PJRQ is null) or (JSRQ <= @PJRQ))].Sum as JSJE, '
+    # A contract's evaluation: its settled amount (its settlements, as 结算支付明细 sums them) and paid amount (paid payment
+    # requests) up to the evaluation date.
+    ('MODULE.HTPJ.JSZF', [('JSZF', None, 'select HTID, %s as JSJE, '
                            'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and ((@PJRQ is null) or (IsNull(FKRQ, SQRQ) <= @PJRQ))].Sum as ZFJE '
-                           'from HT where HTID in [@HTIDs]', None)]),
+                           'from HT where HTID in [@HTIDs]' % js_sum('HTID = ?HTID', '((@PJRQ is null) or (JSRQ <= @PJRQ))'), None)]),
     # A labour payment slip: the subcontract's labour amount due (its settlements), paid and deducted (its contract's
     # paid payment requests) up to the slip's date.
     ('MODULE.LWFFFD.JEMX', [('FB_HT', None, 'select FBHTID, HTID, FB_JS.JE[(FBHTID = ?FBHTID) and ((@FFRQ is null) or (JSRQ <= @FFRQ))].Sum as YJLWFZE, '

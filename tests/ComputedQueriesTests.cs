@@ -544,10 +544,14 @@ namespace Braletor.GEPS.Tests
             Store("FB_HT", new ServerRow { { "FBHTID", 900003 }, { "HTID", 900001 } });
             Store("FB_JS", new ServerRow { { "JSID", 900004 }, { "FBHTID", 900003 }, { "JE", 600.0 } });
             Store("QT_FKSQD", new ServerRow { { "FKSQDID", 900005 }, { "HTID", 900001 }, { "FKJE", 250.0 }, { "YZF", true } });
+            // (settled, as the payment request counts it: also a machine rental settlement's rent of 100 under the contract)
+            Store("JX_ZLHT", new ServerRow { { "ZLHTID", 900014 }, { "HTID", 900001 } });
+            Store("ZL_JXJSD", new ServerRow { { "JXJSDID", 900015 }, { "ZLHTID", 900014 } });
+            Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900016 }, { "ZLJSDID", 900015 }, { "JE", 100.0 } });
             using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSJSZFQKCX", new GEPSModuleContext(3)))
             {
                 IGSPRecord LRow = LFrame.BizModel.TableByName("JSZF", "").GetRecords(0);
-                Assert.Equal(new[] { 1200.0, 600, 250, 350 }, new[] { "BGHHTJE", "JSJE", "ZFJE", "WZFJE" }.Select(f => LRow.GetAsFloat(f)));
+                Assert.Equal(new[] { 1200.0, 700, 250, 450 }, new[] { "BGHHTJE", "JSJE", "ZFJE", "WZFJE" }.Select(f => LRow.GetAsFloat(f)));
                 Assert.Equal(1, LFrame.BizModel.TableByName("JSZF", "").RecordCount);
             }
 

@@ -114,7 +114,7 @@ XM_HT = '(not HT.HTID[HTID in [@SelectHTIDs]].Exist or (~HSDXID.HTID in [@Select
 XM_ALL = cbmx('CBKMID', XM_HT, XM_ORG).split(' where ', 1)[1]
 XMCBZBFX = cbmx(', '.join(["IIF(~BillID.~DJID.DJLX in [%s], JE * 100 / CB_HSTZ_MX.JE[(%s) and (~BillID.~DJID.DJLX in [%s])].Sum, 0) as %sBL"
                            % (k, XM_ALL, k, a) for k, a in CB_KINDS] + ['CBKMID']), XM_HT, XM_ORG)
-HT_JS, HT_ZF = 'FB_JS.JE[~FBHTID.HTID = ?HTID].Sum', 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'
+HT_JS, HT_ZF = js_sum('HTID = ?HTID', 'True'), 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'  # settled: as FKSQD's LJJSJE, at any date
 HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet

@@ -406,6 +406,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void UsagePlanSummaryShowsThePartPlansQuantity()
+        {
+            // CLJDJH plans 螺纹钢 8 for a part; a usage plan of 10 is saved, a second of 3 shows on its 材料汇总 累计需用计划量 13
+            // and 累计部位计划量 8.
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            LFrame.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame), "选择字典材料", 21);
+            Rows(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 8);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLXYJH");
+            foreach (int LSL in new[] { 10, 3 })
+            {
+                LFrame.NewBill();
+                Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+                Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", LSL);
+                LFrame.LogCommand();
+                if (LSL == 10)
+                    Assert.True(LFrame.Save(null));
+            }
+            LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
+            Assert.Equal(new[] { "钢材 3 13 8" }, LFrame.BizModel.TableByName("CLLB_LBHZ", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsString("MC") + " " + r.GetAsFloat("BZSL") + " " + r.GetAsFloat("LJJHSL") + " " + r.GetAsFloat("BWJHSL")));
+        }
+
+        [Fact]
         public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
         {
             // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.

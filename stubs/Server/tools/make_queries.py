@@ -457,10 +457,12 @@ HAND = OrderedDict([
                                      ('NullInteger as RKDMXID, ZKMXID as ZRZCDMXID', 'CL_ZRZCD_MX', 'ZRZCDMXID'))), None)]),
     ('MODULE.CLJGDCD.BatchInsert', [('QueryResult', None, 'select CGJSDID, DJID, JSRQ, ~DJID.BZRID as BZRID from CL_CGJSD where '
                                      '(~DJID.BZJGID = @OrgID) and not CL_JGTCD.JGTCDID[CGJSDID = ?CGJSDID].Exist', None)]),
-    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL; part and total plan
-    # quantities are kept by no plan here).
-    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_XYJH_MX', 'select CLID, Sum(BZSL) as LJJHSL, 0 as BWJHSL, 0 as ZJHSL from CL_XYJH_MX '
-                                'where (BillID <> @BillID) and (~BillID.~DJID.BZJGID = @OrgID) and (CLID in (@CLIDs)) group by CLID', None)]),
+    # The quantities other usage plans of the org hold of the plan's materials (LJJHSL) and its part plans (CLJDJH, BWJHSL;
+    # total plan quantities are kept by no plan here).
+    ('MODULE.CLXYJH.RelateSL', [('CLRelateSL', 'CL_CLZD', 'select CLID, IsNull(CL_XYJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '
+                                '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJJHSL, IsNull(CL_JDJH_MX.BZSL[(CLID = ?CLID) and '
+                                '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as BWJHSL, 0 as ZJHSL from CL_CLZD where (%s > 0)'  # (CLIDs: the text "[21,22]")
+                                % ' + '.join("Pos('%s' + AsString(CLID) + '%s', @CLIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')), None)]),
     # The purchase plan's category summary (GEPSCLCGJH_CLLBHZDetailFrame.UpdateRelateSL): per material, what the org's other
     # purchase plans hold (LJCGSL) and what its usage plans need (XYSL).
     ('MODULE.CLCGJH.RelateSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, IsNull(CL_CGJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '

@@ -406,6 +406,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PurchasePlansBeyondTheUsagePlansAreRefusedWhenTheOptionSaysSo()
+        {
+            // Options 采购计划必须来自需用计划 and 累计采购计划量不能超累计需用计划量; CLXYJH needs 螺纹钢 10; purchase plans of 6 and 6.
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLCGJHBXLZCLXYJH", true);
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLLJCGJHLBNCLJXYJHL", true);
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
+            LFrame.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 10);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLCGJH");
+            foreach (bool LSaves in new[] { true, false })
+            {
+                LFrame.NewBill();
+                Pick(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+                Rows(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 6);
+                LFrame.LogCommand();
+                Assert.Equal(LSaves, LFrame.Save(null));
+            }
+            Assert.Equal("如下材料累计采购量已超过需用计划量：\n螺纹钢, HRB400 Φ20, 12, 10, 2", LAsked);
+        }
+
+        [Fact]
         public void UsagePlanSummaryShowsThePartPlansQuantity()
         {
             // CLJDJH plans 螺纹钢 8 for a part; a usage plan of 10 is saved, a second of 3 shows on its 材料汇总 累计需用计划量 13

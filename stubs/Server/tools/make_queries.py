@@ -468,6 +468,10 @@ HAND = OrderedDict([
     ('MODULE.CLCGJH.RelateSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, IsNull(CL_CGJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '
                                 '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJCGSL, CL_XYJH_MX.BZSL[(CLID = ?CLID) and '
                                 '(~BillID.~DJID.BZJGID = @OrgID)].Sum as XYSL from CL_CLZD where CLID in (@CLIDs)', None)]),
+    # its save check (BeforeSave, with the org's option CLLJCGJHLBNCLJXYJHL): the same, the usage plans made up to the plan's date XYRQ
+    ('MODULE.CLCGJH.RelateGKSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, MC, GGXH, IsNull(CL_CGJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '
+                                     '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJCGSL, IsNull(CL_XYJH_MX.BZSL[(CLID = ?CLID) and '
+                                     '(~BillID.~DJID.BZJGID = @OrgID) and (~BillID.~DJID.BZRQ <= @XYRQ)].Sum, 0) as XYSL from CL_CLZD where CLID in (@CLIDs)', None)]),
     # The issue quotas of a part (GEPSCLXEChecker): per material of the bill, what the org's part plans (CLJDJH) hold for
     # the task and part less what other issue bills of the part took (SYSL; null where no plan holds the material).
     ('GetXECLMX', [('XECLMX', 'CL_CLZD', "select CLID, MC, GGXH, CZ, XEJB, IIF(CL_JDJH_MX.CLID[(CLID = ?CLID) and (~BillID.~DJID.BZJGID = @OrgID) "

@@ -615,6 +615,7 @@ namespace Braletor.GEPS.Tests
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LID = LBill.ID;
+                LBill.SetAsString("XMMC", "Lead A");
                 LBill.SetAsFloat("JZMJ", 1200);
                 LBill.SetAsString("BDQC", "15km");
                 LBill.SetAsInteger("GCLBID", 1);
@@ -636,7 +637,7 @@ namespace Braletor.GEPS.Tests
             Restart();
             GSPMemModel LModel = new GSPMemModel();
             Assert.True(GEPSServiceAgent.LoadTable(LModel, "XM_XXGZ", null, null).FindByID(LID).GetAsBoolean("YHTSS"));
-            Assert.Equal(new[] { "15km" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("BDQC")));
+            Assert.Equal(new[] { "Lead A 15km" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("XMMC") + " " + r.GetAsString("BDQC")));
             Assert.Equal("", LMessages);
         }
 

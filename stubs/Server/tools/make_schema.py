@@ -403,7 +403,7 @@ EXTRA['HSDX'] = 'ID:int HSDXID:int:CB_HSDX MC -BillID'
 # a lead's progress entries (跟踪进展, GEPSXMXXGZDetailFrame): the newest by PXZD gives the lead its status JZQKID (an entry of
 # the attribute dictionary; src's contract entry is 870, GEPSXMXXGZFrame.InsertHTSS)
 EXTRA['XM_XXGZ_GZJZ'] = 'GZJZID:int BillID:int:XM_XXGZ XMXXGZID:int:XM_XXGZ JZQKID:int:ZY_SXZD GZSJ:date PXZD:float'
-EXTRA['XM_XXGZ'] = 'JZQKID:int:ZY_SXZD'
+EXTRA['XM_XXGZ'] = 'JZQKID:int:ZY_SXZD XMMC:string'  # XMMC: the lead's project name, which 合同实施 gives the project it makes (chosen here)
 FORMULA['XM'] = {'Name': 'XMMC'}
 EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSHTFilterDetailFrame: !HTID; MC; BM=HTBH)
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)

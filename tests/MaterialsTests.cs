@@ -458,6 +458,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void UsagePlansBeyondThePartPlansAreRefusedForControlledMaterials()
+        {
+            // Option 材料累计需用计划量不能超过累计部位计划量, its 设置受控材料 螺纹钢; CLJDJH plans 8 of it: a usage plan of 9 is refused.
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLLJXYJHLBNCLJBWJHL", true);
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSModuleFrame LControl = Open<GEPSModuleFrame>("MODULE.GKCSSKCL_BWJH");
+            Pick(LControl, "选择字典材料", 21);
+            LControl.LogCommand();
+            Assert.True(LControl.Save());
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            LFrame.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame), "选择字典材料", 21);
+            Rows(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 8);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLXYJH");
+            LFrame.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
+            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 9);
+            LFrame.LogCommand();
+            Assert.False(LFrame.Save(null));
+            Assert.Equal("如下材料累计需用计划量已超过累计部位计划量：\n螺纹钢, HRB400 Φ20, 9, 8, 1", LAsked);
+        }
+
+        [Fact]
         public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
         {
             // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.

@@ -463,6 +463,12 @@ HAND = OrderedDict([
                                 '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJJHSL, IsNull(CL_JDJH_MX.BZSL[(CLID = ?CLID) and '
                                 '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as BWJHSL, 0 as ZJHSL from CL_CLZD where (%s > 0)'  # (CLIDs: the text "[21,22]")
                                 % ' + '.join("Pos('%s' + AsString(CLID) + '%s', @CLIDs)" % tuple(e) for e in ('[]', '[,', ',,', ',]')), None)]),
+    # its save check (GEPSCLXYJHFrame, the org's option CLLJXYJHLBNCLJBWJHL): the materials the org controls by part plans
+    # (OrgOption_SKCLMX GKLX 1, MODULE.GKCSSKCL_BWJH) with the other usage plans' and the part plans' quantities
+    ('MODULE.CLXYJH.RelateBWJHGKSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, MC, GGXH, IsNull(CL_XYJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '
+                                         '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as LJXYSL, IsNull(CL_JDJH_MX.BZSL[(CLID = ?CLID) and '
+                                         '(~BillID.~DJID.BZJGID = @OrgID)].Sum, 0) as BWJHSL from CL_CLZD where (CLID in (@CLIDs)) and '
+                                         'OrgOption_SKCLMX.SKCLMXID[(CLID = ?CLID) and (OrgID = @OrgID) and (GKLX = 1)].Exist', None)]),
     # The purchase plan's category summary (GEPSCLCGJH_CLLBHZDetailFrame.UpdateRelateSL): per material, what the org's other
     # purchase plans hold (LJCGSL) and what its usage plans need (XYSL).
     ('MODULE.CLCGJH.RelateSL.sml', [('CLRelateSL', 'CL_CLZD', 'select CLID, IsNull(CL_CGJH_MX.BZSL[(CLID = ?CLID) and (BillID <> @BillID) and '

@@ -637,7 +637,7 @@ namespace Braletor.GEPS.Tests
             Restart();
             GSPMemModel LModel = new GSPMemModel();
             Assert.True(GEPSServiceAgent.LoadTable(LModel, "XM_XXGZ", null, null).FindByID(LID).GetAsBoolean("YHTSS"));
-            Assert.Equal(new[] { "Lead A 15km" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("XMMC") + " " + r.GetAsString("BDQC")));
+            Assert.Equal(new[] { "Lead A 15km 1" }, GEPSServiceAgent.LoadTable(LModel, "XM", null, null).CreateRecordList("XXGZID = " + LID).Cast<IGSPRecord>().Select(r => r.GetAsString("XMMC") + " " + r.GetAsString("BDQC") + " " + r.GetAsInteger("GCXZID")));
             Assert.Equal("", LMessages);
         }
 

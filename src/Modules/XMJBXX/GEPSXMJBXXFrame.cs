@@ -16,7 +16,8 @@ namespace Braletor.GEPS.Business.Modules.XMJBXX
         }
 
         /// <summary>Makes the project of a tracked project lead (ASource, a project tracking record) under the
-        /// organisation of AModuleContext: the fields both tables have are copied, and the new project is saved.</summary>
+        /// organisation of AModuleContext: the fields both tables have are copied (and its category and use), and the new
+        /// project is saved.</summary>
         public static IGSPRecord AddFromXMXXGZ(IGSPRecord ASource, IGEPSModuleContext AModuleContext)
         {
             IGSPModel LModel = GSPEngine.Instance().CreateModel();
@@ -39,6 +40,10 @@ namespace Braletor.GEPS.Business.Modules.XMJBXX
                     continue;
                 LProject.SetValue(LName, ASource.GetValue(LName));
             }
+            // the lead's category and use are the project's (named as the contract review pairs them: GCLBID/GCXZID, GCYTID/XMYTID)
+            foreach (string[] LPair in new[] { new[] { "GCLBID", "GCXZID" }, new[] { "GCYTID", "XMYTID" } })
+                if (ASource.FindField(LPair[0]) != null && !ASource.GetIsNull(LPair[0]) && LProject.FindField(LPair[1]) != null)
+                    LProject.SetValue(LPair[1], ASource.GetValue(LPair[0]));
             if (LProject.FindField(LKey) != null)
                 LProject.SetAsInteger(LKey, ASource.ID);
             if (AModuleContext != null)

@@ -71,8 +71,8 @@ namespace Braletor.GEPS.Tests
             LFrame = (GEPSBillFrame)Open("MODULE.CLXYJH");
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
             LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料汇总");
-            Assert.Equal("编码|名称|规格型号|单位|需用数量|累计需用计划量|累计部位计划量|累计总量计划量;01|钢材|||10|10|0|0;0101|螺纹钢|HRB400 Φ20|吨|10|10|0|;"
-                + "02|水泥|||20|20|0|0;0201|普通硅酸盐水泥|P.O 42.5|吨|20|20|0|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料汇总")).ggBillDetail));
+            Assert.Equal("编码|名称|规格型号|单位|需用数量|累计需用计划量|累计部位计划量|累计总量计划量;01|钢材|||10|10|0|0;0101|螺纹钢|HRB400 Φ20|吨|10|10|0|0;"
+                + "02|水泥|||20|20|0|0;0201|普通硅酸盐水泥|P.O 42.5|吨|20|20|0|0", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("材料汇总")).ggBillDetail));
         }
 
         [Fact]

@@ -535,6 +535,21 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void NewContractAnalysisShowsTheReviewsCategoryAndRegion()
+        {
+            // XQHTETBFX: a construction contract of its review (工程类别 房建, 地域 East) is shown under that category and region.
+            Store("ZY_DYZD", new ServerRow { { "DYID", 900041 }, { "MC", "East" } });
+            Store("GEPSSGHTPS", new ServerRow { { "GEPSSGHTPSID", 900042 }, { "GCLBID", 2 }, { "DYID", 900041 } });
+            Store("DJ", new ServerRow { { "DJID", 900043 }, { "BZRQ", new DateTime(2026, 5, 10).ToOADate() }, { "BZJGID", 3 } });
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900044 }, { "DJID", 900043 }, { "SGHTPSID", 900042 }, { "JE", 50000.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XQHTETBFX", new GEPSModuleContext(3)))
+            {
+                IGSPTable LRows = Result(LFrame, "DetailFrame", "QueryResult", "NF", 2026, "JGID", 1);
+                Assert.Equal("房建:East:5", LRows[0].GetAsString("GCLB") + ":" + LRows[0].GetAsString("DQ") + ":" + LRows[0].GetAsFloat("CurrentYear"));
+            }
+        }
+
+        [Fact]
         public void QueryModulesShowContractsPlansAndWorkersFromTheirRows()
         {
             Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();

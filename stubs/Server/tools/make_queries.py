@@ -344,8 +344,8 @@ HAND = OrderedDict([
                           '@SelectOrgID) or IsChildRecord(~FBHTID.~HTID.~BZJGID.OrgPID, @SelectOrgID)) and ((@SelectXMID is null) or '
                           '(~FBHTID.~HTID.~BZJGID.XMID = @SelectXMID)) group by GZ, DWMC, XMMC', None)]),
     # the construction contracts signed (their bill date) in NF and the year before, in quarter JD (all when empty), under
-    # JGID: amounts in 10,000 by signing unit and quarter;
-    ('MODULE.XQHTETBFX', [('QueryResult', None, 'select ~DJID.~BZJGID.Name as QYDW, IIF(Year(~DJID.BZRQ) = @NF - 1, JE / 10000, 0) as LastYear, '
+    # JGID: amounts in 10,000 by signing unit, category and region (of the contract's review) and quarter;
+    ('MODULE.XQHTETBFX', [('QueryResult', None, 'select ~DJID.~BZJGID.Name as QYDW, ~SGHTPSID.~GCLBID.MC as GCLB, ~SGHTPSID.~DYID.MC as DQ, IIF(Year(~DJID.BZRQ) = @NF - 1, JE / 10000, 0) as LastYear, '
                            'IIF(Year(~DJID.BZRQ) = @NF, JE / 10000, 0) as CurrentYear, IIF(Month(~DJID.BZRQ) <= 3, \'第一季度\', Month(~DJID.BZRQ) <= 6, '
                            '\'第二季度\', Month(~DJID.BZRQ) <= 9, \'第三季度\', \'第四季度\') as DisplayJD from SR_SGHT where (Year(~DJID.BZRQ) >= @NF - 1) '
                            'and (Year(~DJID.BZRQ) <= @NF) and ((@JD is null) or (AsInteger((Month(~DJID.BZRQ) + 1) / 3) = @JD)) and ((@JGID is null) '

@@ -550,6 +550,19 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void NewContractAnalysisRowsAreTheSigningUnits()
+        {
+            // XQHTETBFX's pivot: 签约单位 is its row field; 工程类别 and 地区, to which src gives no area, are filter fields.
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XQHTETBFX", new GEPSModuleContext(3)))
+            {
+                object LPage = LFrame.GetType().GetField("DetailFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                var LPivot = (System.Windows.Forms.Control)LPage.GetType().GetField("pgDetail", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LPage);
+                System.Windows.Forms.DataGridView LGrid = (System.Windows.Forms.DataGridView)LPivot.Controls[0];
+                Assert.Equal("签约单位", string.Join(";", LGrid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Select(c => c.HeaderText).Where(h => !h.Contains("年"))));
+            }
+        }
+
+        [Fact]
         public void QueryModulesShowContractsPlansAndWorkersFromTheirRows()
         {
             Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();

@@ -41,13 +41,14 @@ namespace DevExpress.XtraPivotGrid
         public bool ShowValues { get; set; } = true;
     }
 
-    /// <summary>A data field placed in the row, column or data area (AreaIndex orders fields in an area).</summary>
+    /// <summary>A data field placed in the row, column, data or (by default) filter area (AreaIndex orders fields in an
+    /// area); the filter area shows nothing here.</summary>
     public class PivotGridField : Component
     {
         public string Name { get; set; }
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public PivotArea Area { get; set; }
+        public PivotArea Area { get; set; } = PivotArea.FilterArea;
         public int AreaIndex { get; set; }
         public bool Visible { get; set; } = true;
         public int Width { get; set; } = 100;

@@ -291,6 +291,31 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseSettlementRentsFromTheEarlierOnesDate()
+        {
+            // HT-1 rents 钢管 from 2026-11-01: its settlement to 11-30 bills 30 days, a second one to 12-31 the 31 days after it.
+            SeedLeaseRepairs();
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_ZLHT_CLMX").Inserts.Add(new ServerRow { { "ZLHTCLMXID", 9706 }, { "BillID", 9700 }, { "CLID", 24 }, { "SL", 10.0 },
+                { "RZDJ", 0.5 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            foreach (var d in new[] { new DateTime(2026, 11, 30), new DateTime(2026, 12, 31) })
+            {
+                var LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", 9700);
+                LBill.SetAsFloat("JSRQ", d.ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            var LRows = LFrame.BizModel.TableByName("CL_ZLJSD_CCMX", "").CreateRecordList("", null);
+            Assert.Equal(new[] { "2026-11-01 30", "2026-12-01 31" }, Enumerable.Range(0, LRows.Count).Select(i =>
+                DateTime.FromOADate(LRows[i].GetAsFloat("KSRQ")).ToString("yyyy-MM-dd") + " " + LRows[i].GetAsFloat("JFSJ")));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LeaseSettlementRepairsShowByName()
         {
             // 周转材料出租出场单 offers the lease contract HT-1 by number; 周转材料租赁结算单 of it to 2026-11-30 takes the exit

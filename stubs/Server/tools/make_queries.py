@@ -195,11 +195,12 @@ DBJS_DJ = CGJS_DJ
 DBJS_PC = ' union all '.join('select %s as ZCMXID, CLID, CBKMID, IsNull(DJ, 0) as BZDJ, DWHSID, SL, DJ, IsNull(CL_DBJSD_CLMX.JSSL[(ZCMXID = ?%s) and '
                             '(BillID <> @JSDID)].Sum, 0) as BZYJSSL, SL as BZSL, DWHSID as BZDWHSID from %s where %s' % (k, k, t, DBJS_DJ)
                             for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX')))  # and the return bills' (MODULE.CLTKD)
-# a lease contract's lines from entry to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
-ZL_ZLMX = ("select ZLHTCLMXID, CLID, JCRQ as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
-           "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - JCRQ + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
-           "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (JCRQ <= %(d)s)")
-ZL_CCD_NEW = '(%sCCRQ > IsNull(CL_ZLJSD.JSRQ[(ZLHTID = @ZLHTID) and (ID <> @JSDID) and (JSRQ <= @JSRQ)].Max, 0))'  # an exit bill no other settlement took
+# a lease contract's lines from entry (or the start k) to exit or the date d (days JFSJ at the daily rent), its stop notices up to d
+ZL_ZLMX = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) as JSRQ, '天' as JFDW, "
+           "IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ) - %(k)s + 1 as JFSJ, RZDJ as ZLDJ, SL as ZLSL, ~CLID.JLDW as JLDW "
+           "from CL_ZLHT_CLMX where (BillID = @ZLHTID) and (%(k)s <= IIF((CCRQ is null) or (CCRQ > %(d)s), %(d)s, CCRQ))")
+ZL_JSD_LAST = 'IsNull(CL_ZLJSD.JSRQ[(ZLHTID = @ZLHTID) and (ID <> @JSDID) and (JSRQ <= @JSRQ)].Max, 0)'  # the latest other settlement's date
+ZL_CCD_NEW = '(%sCCRQ > ' + ZL_JSD_LAST + ')'  # an exit bill no other settlement took
 ZL_TZKJ = ("select ZZCLTID, FSRQ as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
            "where (ZLHTID = @ZLHTID) and (FSRQ <= %(d)s)")
 # The amortisation bill's batches (GEPSCLTXDDetailFrame.NewDetailRecords): the organisation's issue rows (LX 1) of turnover
@@ -571,7 +572,7 @@ HAND = OrderedDict([
     # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
     # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
     # contract's stop notices in that time.
-    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ', 'k': 'JCRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
     # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
     # of its year and month (and category when it has one) of the module's organisation and those under it, summed per
     # material, unit and counting organisation.
@@ -582,17 +583,18 @@ HAND = OrderedDict([
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
     # as the accrual's, and the contract's stop notices; the repair rows and items of the return bills (CLCZFCD) made up
     # to JSRQ whose items are the contract's; the return bills hold no material, so no losses or new materials.
-    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': 'JCRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
                                         ('WXMX', 'CL_CZFCD_MX', 'select CZFCDMXID, CL_CZFCD_WXXMX._WXJE[CZFCDMXID = ?CZFCDMXID].Sum as WXJE from '
                                          'CL_CZFCD_MX where CL_CZFCD_WXXMX.CZFCDWXXMXID[(CZFCDMXID = ?CZFCDMXID) and (~ZLHTWXXMXID.BillID = '
                                          '@ZLHTID)].Count > 0 and (~CZFCDID.~DJID.BZRQ <= @JSRQ)', None),
                                         ('WXXMX', 'CL_CZFCD_WXXMX', 'select CZFCDWXXMXID, CZFCDMXID, _WXJE as JE from CL_CZFCD_WXXMX where '
                                          '(~ZLHTWXXMXID.BillID = @ZLHTID) and (~CZFCDMXID.~CZFCDID.~DJID.BZRQ <= @JSRQ)', None)]
                                        + [(t, None, None, None) for t in ('BSMX', 'NewCL')]),
-    # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's,
+    # The lease settlement's rows up to its date JSRQ (GEPSZLZZCLJSDFrame.CopyDetailData): the rental as the accrual's from
+    # the day after the latest other settlement of the contract up to JSRQ,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ that
     # no other settlement of the contract up to JSRQ took (those dated after the latest one's JSRQ; JSDID the settlement shown).
-    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': 'IIF(%s + 1 > JCRQ, %s + 1, JCRQ)' % (ZL_JSD_LAST, ZL_JSD_LAST)}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
                                         ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
                                          '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.', None),
                                         ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '

@@ -1366,6 +1366,19 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void DeletingALedgerTakesItsCategoriesOffTheTree()
+        {
+            // 新建台帐, its period's categories shown, 删除台帐: no category node stays on the tree.
+            Ledger(false, (LMember, LRun) =>
+            {
+                LRun("acNewTZ_Executing");
+                ((GEPSDataSource)LMember("dsTZTree")).CurrentRecord = ((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("Type = 2", null)[0];
+                LRun("acDeleteTZ_Executing");
+                Assert.Empty(((GSPTable)LMember("tblTZTree")).TableIntf.CreateRecordList("", null).Cast<IGSPRecord>());
+            });
+        }
+
+        [Fact]
         public void LeasePlanAndContractPagesPickDictionaryMaterials()
         {
             // 选择字典材料 (edtrSelect) on the material pages of MODULE.CLZLJH and CLZLHT: the picked materials become rows.

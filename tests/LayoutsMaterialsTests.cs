@@ -316,6 +316,36 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseSettlementRedatedKeepsOneNewMaterialRow()
+        {
+            // HT-1's exit bill of 11-20 took out 5 螺纹钢, which the contract has no line of: its settlement to 11-30, saved
+            // and re-dated to 11-29, lists it once in 报损明细's 查看现场生成材料 (src clears them before copying again).
+            SeedLeaseRepairs();
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_ZLCCD_MX").Inserts.Add(new ServerRow { { "ZLCCDMXID", 9706 }, { "BillID", 9703 }, { "ZLCCDID", 9703 }, { "CLID", 21 }, { "CCSL", 5.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZLHTID", 9700);
+            LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 11, 29).ToOADate());
+            string LShown = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                Form LForm = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Name == "GEPSZLZZCLJSD_NewCLForm");
+                if (LForm != null) { LShown = Shown(Grid(LForm, "ggData")); LForm.Close(); }
+            };
+            Application.Idle += LIdle;
+            try { GSPComponent.OwnedBy(LFrame.DetailFrameOfPage("报损明细")).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Text == "查看现场生成材料").Execute(); }
+            finally { Application.Idle -= LIdle; }
+            Assert.Equal("材料名称|规格型号|单位|出场数量;螺纹钢|HRB400 Φ20|吨|5", LShown);
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LeaseSettlementRepairsShowByName()
         {
             // 周转材料出租出场单 offers the lease contract HT-1 by number; 周转材料租赁结算单 of it to 2026-11-30 takes the exit

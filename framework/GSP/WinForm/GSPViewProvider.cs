@@ -33,10 +33,11 @@ namespace Braletor.GSP.WinForm
             get { return Database == null || Database.Model == null || string.IsNullOrEmpty(TableName) ? null : Database.FindTable(TableName); }
         }
 
-        /// <summary>The records this provider gives, in order.</summary>
+        /// <summary>The records this provider gives, in order (set only where a provider takes them from outside).</summary>
         public virtual IGSPView ViewIntf
         {
             get { return null; }
+            set { }
         }
 
         public virtual GSPModelProvider Model

@@ -282,7 +282,7 @@ EXTRA = {
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date JFDW:string JFSJ:float ZLDJ:float '
                       'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
     'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
-    'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLID:int:CL_CLZD CCSL:float',
+    'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLZLJSDID:int:CL_ZLJSD CLID:int:CL_CLZD CCSL:float',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
     # the machine depreciation bill's rows (its Detail.GSF; net value JZ follows YTZJ: TGEPSJXZJDefaultValueTrigger)

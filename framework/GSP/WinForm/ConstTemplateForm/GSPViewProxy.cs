@@ -16,7 +16,7 @@ namespace Braletor.GSP.WinForm.ConstTemplateForm
         {
         }
 
-        public new IGSPView ViewIntf
+        public override IGSPView ViewIntf
         {
             get { return FView; }
             set { FView = value; GSPDataEvents.Notify(this); }

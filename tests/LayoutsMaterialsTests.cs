@@ -290,17 +290,19 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        [Fact]
-        public void LeaseSettlementRentsFromTheEarlierOnesDate()
+        [Theory]
+        [InlineData("MODULE.ZLZZCLJSD", "CL_ZLJSD_CCMX")]
+        [InlineData("MODULE.CZZZCLJSD", "CL_CZJSD_FCMX")]
+        public void LeaseSettlementRentsFromTheEarlierOnesDate(string ACode, string ARows)
         {
-            // HT-1 rents 钢管 from 2026-11-01: its settlement to 11-30 bills 30 days, a second one to 12-31 the 31 days after it.
+            // HT-1 rents 钢管 from 2026-11-01: its (lease-out) settlement to 11-30 bills 30 days, a second one to 12-31 the 31 days after it.
             SeedLeaseRepairs();
             ChangeList LData = new ChangeList();
             LData.Table("CL_ZLHT_CLMX").Inserts.Add(new ServerRow { { "ZLHTCLMXID", 9706 }, { "BillID", 9700 }, { "CLID", 24 }, { "SL", 10.0 },
                 { "RZDJ", 0.5 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() } });
             GEPSServiceAgent.Server.Save(LData);
             Restart();
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, ACode, new GEPSModuleContext(3));
             foreach (var d in new[] { new DateTime(2026, 11, 30), new DateTime(2026, 12, 31) })
             {
                 var LBill = LFrame.NewBill();
@@ -309,7 +311,7 @@ namespace Braletor.GEPS.Tests
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
-            var LRows = LFrame.BizModel.TableByName("CL_ZLJSD_CCMX", "").CreateRecordList("", null);
+            var LRows = LFrame.BizModel.TableByName(ARows, "").CreateRecordList("", null);
             Assert.Equal(new[] { "2026-11-01 30", "2026-12-01 31" }, Enumerable.Range(0, LRows.Count).Select(i =>
                 DateTime.FromOADate(LRows[i].GetAsFloat("KSRQ")).ToString("yyyy-MM-dd") + " " + LRows[i].GetAsFloat("JFSJ")));
             LFrame.Dispose();

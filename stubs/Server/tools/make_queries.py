@@ -581,9 +581,10 @@ HAND = OrderedDict([
                               '(~BillID.YF = @YF) and ((IsNull(@CLLBID, 0) = 0) or (~BillID.CLLBID = @CLLBID)) and ((~BillID.BZJGID = @ContextOrgID) or '
                               'IsChildRecord(~BillID.~BZJGID.OrgPID, @ContextOrgID)) group by CLID, DWHSID, FBJGID', None)]),
     # The lease-out settlement's rental rows up to its date JSRQ (GEPSCZZZCLJSDFrame.CopyDetailData): its contract's lines
-    # as the accrual's, and the contract's stop notices; the repair rows and items of the return bills (CLCZFCD) made up
+    # as the lease settlement's (from the day after the latest other lease-out settlement of the contract), and the contract's
+    # stop notices; the repair rows and items of the return bills (CLCZFCD) made up
     # to JSRQ whose items are the contract's; the return bills hold no material, so no losses or new materials.
-    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': 'JCRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': 'IIF(%s + 1 > JCRQ, %s + 1, JCRQ)' % ((ZL_JSD_LAST.replace('CL_ZLJSD', 'CL_CZJSD'),) * 2)}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ'}, None),
                                         ('WXMX', 'CL_CZFCD_MX', 'select CZFCDMXID, CL_CZFCD_WXXMX._WXJE[CZFCDMXID = ?CZFCDMXID].Sum as WXJE from '
                                          'CL_CZFCD_MX where CL_CZFCD_WXXMX.CZFCDWXXMXID[(CZFCDMXID = ?CZFCDMXID) and (~ZLHTWXXMXID.BillID = '
                                          '@ZLHTID)].Count > 0 and (~CZFCDID.~DJID.BZRQ <= @JSRQ)', None),

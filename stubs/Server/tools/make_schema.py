@@ -259,7 +259,7 @@ EXTRA = {
                      'JFSJ:float ZLDJ:float ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
     'CL_CZJSD_TZMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX CZCCDMXID:int KSRQ:date JSRQ:date TZDJ:float '
                      'TZSL:float JSSJ:float JSDJ:float JLDW:string',
-    'CL_CZJSD_BSMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
+    'CL_CZJSD_BSMX': 'BillID:int:CL_CZJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string', 'CL_CZJSD_NewCL': 'CLCZJSDID:int:CL_CZJSD',
     # its repairs: a return bill's repair row and items (GEPSCZZZCLJSDFrame.CopyDetailData, which locates an item by CZJSDID)
     'CL_CZJSD_WXMX': 'CZFCDMXID:int:CL_CZFCD_MX _JE:float',
     'CL_CZJSD_WXXMX': 'BillID:int:CL_CZJSD CZFCDWXXMXID:int:CL_CZFCD_WXXMX JE:float CZJSDWXMXID:int:CL_CZJSD_WXMX CZJSDID:int',

@@ -804,7 +804,7 @@ namespace Braletor.GEPS.Tests
         /// <summary>The annual business plan shows its organisation page; a new plan of 2026 has a row for the module's
         /// organisation and each one under it, linked to its parent organisation's row; 选择下级机构 offers those under it and
         /// adds the one picked. 同步下级 brings each lower
-        /// organisation's own figures from its own plan of the year and sums the lower rows into the organisation's.</summary>
+        /// organisation's own figures from its own plan of the year, once reported, and sums the lower rows into the organisation's.</summary>
         [Fact]
         public void BusinessPlanHasARowPerOrganisation()
         {
@@ -857,6 +857,13 @@ namespace Braletor.GEPS.Tests
                 IGSPRecord LLower = LRows.Locate("BillID;OrgID", new object[] { LFrame.CurrentBill.ID, 4 });
                 LLower.SetAsFloat("XQHTE", 80);
                 LLower.SetAsFloat("JHCZ", 90);
+                GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSyncChildren").Execute();
+                Assert.Equal("3:-:80/90,4:3:0/0", LPlan()); // the lower plan is not reported yet
+                using (GEPSNDJYJHFrame LLowerPlan = (GEPSNDJYJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.NDJYJH", new GEPSModuleContext(4)))
+                {
+                    LLowerPlan.acReportNext.Update();
+                    LLowerPlan.acReportNext.Execute();
+                }
                 GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acSyncChildren").Execute();
                 Assert.Equal("3:-:80/90,4:3:100/200", LPlan());
                 Assert.True(LFrame.Save(null), LMessages);

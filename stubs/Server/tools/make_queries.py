@@ -226,11 +226,11 @@ HAND = OrderedDict([
     # HasLowerJG: the org's own row; its flag: organisations are under it.
     # a new business plan's organisations: the module's (ContextOrgID) and those under it (GEPSJYJHDetailFrame.OnAfterInsertBill
     # drops Type 0 and links each to its parent's row); 同步: the organisations' (OrgIDs) own rows in their own plans of
-    # the year NF (ReportSMLID and SMLFilters of MODULE.NDJYJH)
+    # the year NF, reported (ReportSMLID and SMLFilters of MODULE.NDJYJH)
     ('MODULE.JYJH.SyncMXOrgs', [('ZZJGs', 'Org', '(OrgID = @ContextOrgID) or IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),
     ('MODULE.JYJH.XJJG', [('Org', None, 'IsChildRecord(OrgPID, @ContextOrgID)', 'OrgID;OrgPID;Code;Name;Type')]),  # 选择下级机构
     ('MODULE.NDJYJH.SyncReportData', [('NDJYJH_MX', None, 'select OrgID, XQHTE, JHCZ from NDJYJH_MX where (OrgID in [@OrgIDs]) and '
-                                       '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF)', None)]),
+                                       '(~BillID.BZJGID = OrgID) and (~BillID.NF = @NF) and ~BillID.~DJID.DJReported', None)]),
     ('MODULE.HasLowerJG', [('OrgQueryResult', 'Org', 'IsChildRecord(OrgPID, @OrgID)', None),
                            ('HasLowerJG', 'Org', 'select OrgID, Org.OrgID[OrgPID = ?OrgID].Exist as HasLowerJG from Org where OrgID = @OrgID', None)]),
     # 按产值比例自动分摊: each accounting object's share of the month's output (the subcontract statistics of Year/Month

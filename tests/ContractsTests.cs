@@ -479,6 +479,33 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>下发 of a supplementary agreement waits for its contract's: src's check reads the agreement's contract as SGHTPID.</summary>
+        [Fact]
+        public void AgreementIsDistributedAfterItsContract()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                IGSPRecord LContract = NewContract(LFrame, 80000);
+                LFrame.alModule.UpdateActions();
+                LFrame.acNewHTBG.Execute();
+                IGSPRecord LAgreement = LFrame.CurrentBill.DataRecord;
+                Assert.True(LFrame.Save(null));
+                LFrame.acDistribute.Update();
+                Assert.False(LFrame.acDistribute.Enabled);
+                LFrame.dsBillList.CurrentRecord = LContract;
+                LFrame.acDistribute.Update();
+                LFrame.acDistribute.Execute();
+                LFrame.dsBillList.CurrentRecord = LAgreement;
+                LFrame.acDistribute.Update();
+                Assert.True(LFrame.acDistribute.Enabled);
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         /// <summary>新增中标预算 on an agreement, not the list's first bill: the refresh after it (Rebuild) shows the agreement still.</summary>
         [Fact]
         public void BudgetAddedOnAnAgreementKeepsTheAgreementShown()

@@ -552,6 +552,7 @@ FORMULAS['ZY_HTFB'] = {'Enabled': 'not (FileID is null)'}
 EXTRA['ZY_HTFL'] = EXTRA.get('ZY_HTFL', '') + ' PID:int:ZY_HTFL'  # a category's parent as HTFL's and HTSY's triggers name it (LX, 启用水印 follow it)
 FORMULAS['ZY_HTFL'] = {'PID': 'HTFLPID'}
 FORMULAS['HT'] = {'HTBH': '~DJID.DJBH'}  # a contract's number, its bill's (the contract pickers' mapping BM=HTBH)
+FORMULAS['SR_SGHT'] = {'SGHTPID': 'PID'}  # an agreement's contract as SGHT's 下发 check reads it (src's contract frame sets PID)
 FORMULAS['CB_CLTXD_MX'] = {'DTJE': 'CB_CLTXD_PCMX.DTJE[CBCLTXDMXID = ?CLTXDMXID].Sum'}
 FORMULAS['CB_CLTXD_PCMX'] = {'TXJE': 'IIF(~CBCLTXDMXID.DTJE = 0, 0, ~CBCLTXDMXID.TXJE * DTJE / ~CBCLTXDMXID.DTJE)'}
 FORMULAS['CL_WXD_MX'] = {'_JE': 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)'}  # likewise on the repair bill

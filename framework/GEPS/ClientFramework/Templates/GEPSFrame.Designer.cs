@@ -306,7 +306,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             this.c1tbxReject.Command = this.c1commandReject;
             this.c1tbxSetReportRelation.Command = this.c1commandSetReportRelatoin;
             this.c1tbxReportHistory.Command = this.c1commandReportHistory;
-            this.c1tbxiDistribute.Command = this.c1commandDistribute;
+            this.c1tbxiDistribute.Command = this.c1DistributeFlowMenu;
             this.c1CommandLinkDistribute.Command = this.c1Distribute;
             this.c1lCancelDistribute.Command = this.c1CancelDistribute;
             this.c1CommandLinkDistributeHistory.Command = this.c1DistributeHistory;

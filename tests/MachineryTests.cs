@@ -938,6 +938,55 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SecondRentalSettlementOfTheSameDateTakesNoPeriodTheFirstBilledAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
+                LPage.vwBillDetail[0].SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                IGSPRecord LMoved = null;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
+                LEditor.Ok();
+            };
+            for (int n = 0; n < 2; n++)
+            {
+                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("ZLHTID", LZLHTID);
+                    LBill.SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
+                    GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                    LPage.Active();
+                    LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+
+            Restart();
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                // December is billed once: the second settlement of the same date takes no rental line.
+                Assert.Equal(new[] { 3100.0 }, LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsFloat("JE")));
+            }
+        }
+
+        [Fact]
         public void RentalSettlementTakesTheContractsMachinesAndItsSummarySumsThemAfterRestart()
         {
             int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });

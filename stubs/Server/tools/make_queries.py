@@ -817,9 +817,9 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 # The rental settlement's machine picker (选择租赁机械设备, GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs): the machine rows of
 # the contract's entry bills (ZLHTID, the settlement's), and their rental lines from their rental start (QZRQ), or the day
-# after the line's last earlier settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
+# after the line's last other settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
 # the picked rows are the popup's table Result. No stop, overtime or depreciation rows (no screen stores them).
-_JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (~ZLJSDID.JSRQ < @JSRQ)].Max',) * 2)
+_JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (ZLJSDID <> @JXJSDID)].Max',) * 2)
 HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
                                ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
                                 'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '

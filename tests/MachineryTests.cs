@@ -597,8 +597,12 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new DateTime(2026, 12, 31).ToOADate(), LRows[0].GetAsFloat("JSRQ"));
                 Assert.Equal(31, LRows[0].GetAsFloat("TJGZL"));
                 Assert.Equal(100, LRows[0].GetAsFloat("ZLDJ"));
-                // The next accrual starts the day after the last one, or at a later rental start.
+                // Another accrual of the same date takes nothing; the next starts the day after the last one, or at a later rental start.
                 IGSPRecord LNext = LFrame.NewBill();
+                LNext.SetAsInteger("ZLHTID", LZLHTID);
+                LNext.SetAsFloat("YTRQ", new DateTime(2026, 12, 31).ToOADate());
+                Assert.Equal(0, LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LNext.ID).Count);
+                LNext = LFrame.NewBill();
                 LNext.SetAsInteger("ZLHTID", LZLHTID);
                 LNext.SetAsFloat("YTRQ", new DateTime(2027, 1, 31).ToOADate());
                 LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LNext.ID);

@@ -813,7 +813,7 @@ HAND['Editor.XZZJCKFL'] = [('JG_DBGF_ZJMB', None, 'select * from JG_DBGF_ZJMB wh
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
 # their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual
 # date, at the contract line's rental price for the machine.
-_YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID) and (YTRQ < @YTRQ)].Max',) * 2)
+_YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID)].Max',) * 2)
 HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]

@@ -43,7 +43,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1CommandAddEmpty.Popup += (s, e) => OnAddEmptyPopup();
         }
 
-        /// <summary>Raised after attachment rows were added.</summary>
+        /// <summary>Raised before attachment rows are added (once the file is chosen), so a host can make the bill they join.</summary>
         public event EventHandler Added;
 
         public OpenFileDialog ThisOpenFileDialog { get; set; }
@@ -195,19 +195,19 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             if (ThisOpenFileDialog.ShowDialog() != DialogResult.OK)
                 return;
+            Added?.Invoke(this, EventArgs.Empty);
             foreach (string LName in ThisOpenFileDialog.FileNames)
                 AddAttachment(LName);
             LogCommand();
-            Added?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Adds an attachment row without a file (acAddEmpty).</summary>
         public void OnAdd()
         {
+            Added?.Invoke(this, EventArgs.Empty);
             if (!NewDocumentBill())
                 acAdd.Execute();
             LogCommand();
-            Added?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Asks for a file and puts it into the current row (replacing its file).</summary>

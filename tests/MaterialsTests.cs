@@ -94,6 +94,15 @@ namespace Braletor.GEPS.Tests
             return LPage;
         }
 
+        /// <summary>A new bill of AFrame whose page T takes 螺纹钢 (21) from the dictionary, AQuantity of it (not saved).</summary>
+        private static void NewRebarBill<T>(GEPSBillFrame AFrame, double AQuantity) where T : GEPSBillGridDetailFrame
+        {
+            AFrame.NewBill();
+            Pick(Page<T>(AFrame), "选择字典材料", 21);
+            Rows(Page<T>(AFrame))[0].SetAsFloat("BZSL", AQuantity);
+            AFrame.LogCommand();
+        }
+
         /// <summary>Runs the page action named AText; the editor it opens picks the offered records with the given IDs
         /// (moved into the picked list) and is closed with OK.</summary>
         private static void Pick(Control APage, string AText, params int[] AIDs)
@@ -386,18 +395,12 @@ namespace Braletor.GEPS.Tests
         {
             // CLXYJH needs 螺纹钢 10; a purchase plan of 6 is saved, a second of 3: its 材料类别汇总 shows 累计采购数量 9 and 需用数量 10.
             GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
-            LFrame.NewBill();
-            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 10);
-            LFrame.LogCommand();
+            NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 10);
             Assert.True(LFrame.Save(null));
             LFrame = Open("MODULE.CLCGJH");
             foreach (int LSL in new[] { 6, 3 })
             {
-                LFrame.NewBill();
-                Pick(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-                Rows(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", LSL);
-                LFrame.LogCommand();
+                NewRebarBill<GEPSCLCGJH_CLMXDetailFrame>(LFrame, LSL);
                 Assert.True(LFrame.Save(null));
             }
             LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == "材料类别汇总");
@@ -414,18 +417,12 @@ namespace Braletor.GEPS.Tests
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.CLXYJH");
-            LFrame.NewBill();
-            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 10);
-            LFrame.LogCommand();
+            NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 10);
             Assert.True(LFrame.Save(null));
             LFrame = Open("MODULE.CLCGJH");
             foreach (bool LSaves in new[] { true, false })
             {
-                LFrame.NewBill();
-                Pick(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-                Rows(Page<GEPSCLCGJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 6);
-                LFrame.LogCommand();
+                NewRebarBill<GEPSCLCGJH_CLMXDetailFrame>(LFrame, 6);
                 Assert.Equal(LSaves, LFrame.Save(null));
             }
             Assert.Equal("如下材料累计采购量已超过需用计划量：\n螺纹钢, HRB400 Φ20, 12, 10, 2", LAsked);
@@ -437,18 +434,12 @@ namespace Braletor.GEPS.Tests
             // CLJDJH plans 螺纹钢 8 for a part; a usage plan of 10 is saved, a second of 3 shows on its 材料汇总 累计需用计划量 13
             // and 累计部位计划量 8.
             GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
-            LFrame.NewBill();
-            Pick(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame), "选择字典材料", 21);
-            Rows(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 8);
-            LFrame.LogCommand();
+            NewRebarBill<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame, 8);
             Assert.True(LFrame.Save(null));
             LFrame = Open("MODULE.CLXYJH");
             foreach (int LSL in new[] { 10, 3 })
             {
-                LFrame.NewBill();
-                Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-                Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", LSL);
-                LFrame.LogCommand();
+                NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, LSL);
                 if (LSL == 10)
                     Assert.True(LFrame.Save(null));
             }
@@ -469,16 +460,10 @@ namespace Braletor.GEPS.Tests
             LControl.LogCommand();
             Assert.True(LControl.Save());
             GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
-            LFrame.NewBill();
-            Pick(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame), "选择字典材料", 21);
-            Rows(Page<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 8);
-            LFrame.LogCommand();
+            NewRebarBill<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame, 8);
             Assert.True(LFrame.Save(null));
             LFrame = Open("MODULE.CLXYJH");
-            LFrame.NewBill();
-            Pick(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame), "选择字典材料", 21);
-            Rows(Page<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame))[0].SetAsFloat("BZSL", 9);
-            LFrame.LogCommand();
+            NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 9);
             Assert.False(LFrame.Save(null));
             Assert.Equal("如下材料累计需用计划量已超过累计部位计划量：\n螺纹钢, HRB400 Φ20, 9, 8, 1", LAsked);
         }

@@ -668,50 +668,53 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>A machine purchase contract keeps its two dictionary machines after a restart; an acceptance picks it by
+        /// name on its bill info (its supplier follows), is offered those machines, and asks before another supplier drops the
+        /// picked one; a payment request on the contract is a machine fee (机械使用费, LX 2).</summary>
         [Fact]
-        public void AcceptanceWithALeaseContractOffersTheMachinesOfItsLines()
+        public void PurchaseContractsMachinesAreOfferedToItsAcceptanceAndItIsPaidAsMachineFee()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            int[] LZLHTIDs = new int[2];
-            int LLineID = 0;
-            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
-                for (int LHT = 0; LHT < 2; LHT++)
-                {
-                    LZLHTIDs[LHT] = LFrame.NewBill().ID;
-                    GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
-                    LPage.Active();
-                    foreach (int LJXID in LHT == 0 ? new[] { 72, 73 } : new[] { 11 })
-                    {
-                        LPage.acAdd.Execute();
-                        LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
-                        LLineID = LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].ID;
-                    }
-                    LFrame.LogCommand();
-                    Assert.True(LFrame.Save(null));
-                }
             GEPSEditor.FormShown += PickLedgerRow;
+            int LID, LHTID;
+            using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXGZHT"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                LHTID = LBill.GetAsInteger("HTID");
+                LBill.GetMasterRecord("~HTID").SetAsString("MC", "购置一号");
+                LBill.GetMasterRecord("~HTID").SetAsInteger("YFID", 22);
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("购置明细");
+                LPage.Active();
+                RunPagePicker(LPage, "acSelect", 72);
+                RunPagePicker(LPage, "acSelect", 73);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
             using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
             {
                 IGSPRecord LYSD = LFrame.NewBill();
-                Braletor.GSP.WinForm.Actions.Action LPick = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZDJX");
-                LYSD.SetAsInteger("GZHTID", LZLHTIDs[0]);
-                LPick.Update();
-                // The toolbar command shows the caption the action's update gives it.
-                Assert.Equal("选择购置合同机械设备", ((C1.Win.C1Command.C1Command)typeof(GEPSJXYSDFrame).GetField("c1CommandCKZDJX",
-                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame)).Text);
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 3, "购置一号"));
+                Assert.Equal(LID + " 22", LYSD.GetAsInteger("GZHTID") + " " + LYSD.GetAsInteger("GYSID"));
                 FPickJXID = 73;
-                LPick.Execute();
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZDJX").Execute();
                 Assert.Equal(2, FOffered);
                 Assert.Equal(73, LYSD.GetAsInteger("JXID"));
-                // Another contract (answered Yes: the machine is cleared) offers its own line's machine.
-                MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
-                LYSD.SetAsInteger("GZHTID", LZLHTIDs[1]);
-                Assert.True(LYSD.GetIsNull("JXID"));
-                FPickJXID = 11;
-                LPick.Execute();
-                Assert.Equal(1, FOffered);
-                Assert.Equal(11, LYSD.GetAsInteger("JXID"));
-                Assert.Equal(LLineID, LYSD.GetAsInteger("DZDMXID"));
+                string LAsked = null;
+                MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.No; };
+                LYSD.SetAsInteger("GYSID", 21);
+                Assert.Equal("修改[供应商]或[合同]字段将删除已选择机械，是否继续？", LAsked);
+                Assert.Equal("22 73", LYSD.GetAsInteger("GYSID") + " " + LYSD.GetAsInteger("JXID"));
+            }
+            using (Braletor.GEPS.Business.Modules.FKSQD.GEPSFKSQDFrame LFrame = Open<Braletor.GEPS.Business.Modules.FKSQD.GEPSFKSQDFrame>("MODULE.FKSQD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetIsNull("ZJZFLXID", true);
+                LBill.SetAsInteger("HTID", LHTID);
+                Assert.Equal("2 2", LBill.GetAsInteger("ZJZFLXID") + " " + LBill.GetAsInteger("LX"));
+                LFrame.Cancel();
             }
         }
 

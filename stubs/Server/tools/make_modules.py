@@ -27,6 +27,8 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the other contracts of the contract screen: the other-expense contract (DJLX QTZCHT, the contract kind
                 # FKSQD and the QTZCHT settlement codes name) and the labour / specialist subcontracts (FB_HT)
                 'HT': 'QT_ZCHT', 'LWFBHT': 'FB_HT', 'ZYFBHT': 'FB_HT', 'JXZLHT': 'JX_ZLHT',
+                # the machine purchase contract (DJ_JXGZHT): the machine contracts' bill, whose lines JXYSD picks (GZHTID)
+                'JXGZHT': 'JX_ZLHT',
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
                 'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
@@ -65,6 +67,7 @@ MORE_DETAILS['JGZLZJ'] = 'XM_DWGC'  # the unit works of the archive (GEPSJGZLZJD
 MORE_DETAILS['GCZLJL'] = 'XM_DWGC JG_DBGF_ZJML JG_DBGF_FLZL DBGFML'  # the standards its header picks (BillInfo.LEF: DBGFID, whose forms 资料分类 offers); the unit works a refused delete names (GEPSGCZLJLFrame.CanDeleteGCZL: ~DWGCID.MC); the form styles (JMPZ) of its catalogue rows' ZJMLID (GEPSGCZLJLDetailFrame.ChangeZLDetailFrame) and their standard forms (Detail.GSF: ~DBGFFLZLID.MC)
 MORE_DETAILS['ZLDJPD'] += ' XM_DWGC'  # the unit works its external ratings name (Detail.GSF: ~DWGCID.MC)
 MORE_DETAILS['JXZLHT'] = 'JX_ZLHT_MX JX_ZLHT_GCLMX JX_JXZD'  # the lease contract's rows (GEPSJXZLHT_MXDetailFrame, Module.xml) and the machines they name (Detail.GSF: ~JXID.MC)
+MORE_DETAILS['JXGZHT'] = MORE_DETAILS['JXZLHT']  # the purchase contract's machine rows, on the lease contract's page
 for _m in ('LWFBCZTJ', 'ZYFBCZTJ', 'LWFBJS', 'ZYFBJS', 'LWFBYJS', 'ZYFBYJS'):  # what the pages' grids name (CLHSMX.GSF, QTFY.GSF)
     MORE_DETAILS[_m] += ' CL_CLZD CB_HSDX HT CB_CBKMZD'
 MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's material page (Module.xml)
@@ -113,7 +116,8 @@ DEPLOYED_AS = {
     'TGEPSJSTZDFrame': [('MODULE.JSTZD', '结算调整单'), ('MODULE.LWFBJSTZD', '劳务分包结算调整单'), ('MODULE.ZYFBJSTZD', '专业分包结算调整单'),
                         ('MODULE.LWFBYJSTZD', '劳务分包预结算调整单'), ('MODULE.ZYFBYJSTZD', '专业分包预结算调整单')],
     'TGEPSHTFrame': [('MODULE.CLCGHT', '材料采购合同'), ('MODULE.HT', '其他支出合同'), ('MODULE.LWFBHT', '劳务分包合同'),
-                     ('MODULE.ZYFBHT', '专业分包合同'), ('MODULE.SHGYHT', '商品混凝土供应合同'), ('MODULE.JXZLHT', '机械租赁合同')],
+                     ('MODULE.ZYFBHT', '专业分包合同'), ('MODULE.SHGYHT', '商品混凝土供应合同'), ('MODULE.JXZLHT', '机械租赁合同'),
+                     ('MODULE.JXGZHT', '机械购置合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
     'TGEPSCLJGTCDFrame': [('MODULE.CLJGDCD', '材料结算价格调整单')],  # the code src opens it by (GEPSCLCGJSDFrame.OnSave)

@@ -46,6 +46,7 @@ namespace Braletor.GEPS.Tests
             CloseAll();
             GEPSServiceAgent.Connect(null);
             MsgBox.Hook = null;
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = null;
             if (Directory.Exists(FRoot))
                 Directory.Delete(FRoot, true);
         }
@@ -422,6 +423,34 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("万能试验机 5 JX-25", RowsOf(LFrame, "ZL_JYSYSBGL", "MC SYDWID ZSBH"));
             Assert.Equal("JX-25,JX-5", RowsOf(LFrame, "ZL_JYSYSBGLJJMX", "ZSBH"));
             Assert.Equal("2 5,3 2", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DCDWID DRDWID"));
+        }
+
+        [Fact]
+        public void TestEquipmentTransfersComeBackFromTheirOwnExcelExport()
+        {
+            // MODULE.JYSYSBGL: 调拨明细's 导出Excel shows both units by name; 导入Excel of that file into another bill gives each
+            // line its own sending and receiving unit
+            string LFile = Path.Combine(FRoot, "调拨.xls");
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => LFile;
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSBillFrame LFrame = Open("MODULE.JYSYSBGL");
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame LTransfers = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame>(LFrame);
+            LFrame.NewBill().SetAsString("MC", "万能试验机");
+            foreach (int LUnit in new[] { 2, 5 })
+            {
+                LTransfers.acAdd.Execute();
+                LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", LUnit);
+            }
+            LTransfers.acExportExcel.Execute();
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsString("MC", "万能试验机");
+            LTransfers.acImportExcel.Update();
+            LTransfers.acImportExcel.Execute();
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.JYSYSBGL");
+            Assert.Equal("2 5,3 2", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DCDWID DRDWID", "BillID = " + LBill.ID));
         }
 
         [Fact]

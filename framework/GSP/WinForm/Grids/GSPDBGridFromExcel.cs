@@ -106,9 +106,14 @@ namespace Braletor.GSP.WinForm.Grids
                     }
                     LEmpty = false;
                     int LKeyValue;
-                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i])
-                        && (string.IsNullOrEmpty(LSetting.DisplayExpr) || GSPExcelHelper.MasterTable(LField) == null || int.TryParse(LText, out LKeyValue)))
-                        GSPDBCustomGrid.WriteField(LField, LText); // a read-only column, or a name shown for a key (a unit's), is not written
+                    string LExpr = GSPHelper.TrimExpression(LSetting.DisplayExpr);
+                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i]))
+                    {   // a read-only column is not written
+                        if (LExpr.Length == 0 || GSPExcelHelper.MasterTable(LField) == null || int.TryParse(LText, out LKeyValue))
+                            GSPDBCustomGrid.WriteField(LField, LText);
+                        else if (LExpr.StartsWith("~" + LField.FieldName + ".", StringComparison.OrdinalIgnoreCase))
+                            GSPExcelHelper.ExcelValueToFieldValue(LField, LExpr, LText); // a key shown as ~FK.F: the master record whose F reads the cell
+                    }   // another name shown for a key (a unit's, IsNull(...)) is not written
                     LExcelRecord.list.Add(new TGSPExcelField { Field = LField, FieldValue = LText });
                 }
                 if (!LEmpty)

@@ -578,13 +578,17 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>A contract's 附件 增加 offers 从范本新增 with the templates (合同范本) of the contract's category.</summary>
+        /// <summary>A contract's 附件 增加 offers 从范本新增 with the templates (合同范本) of the contract's category; run as
+        /// the action, 从范本新增 opens that list, and the template picked there becomes an attachment.</summary>
         [Fact]
         public void ContractAttachmentsOfferTheCategorysTemplates()
         {
             ChangeList LTemplate = new ChangeList();
             LTemplate.Table("ZY_HTFB").Inserts.Add(new ServerRow { { "HTFBID", 900003 }, { "HTFLID", 91 }, { "MC", "T1" }, { "FileID", 900004 } });
+            LTemplate.Table("FileInfo").Inserts.Add(new ServerRow { { "FileID", 900004 }, { "MC", "T1.txt" } });
             GEPSServiceAgent.Server.Save(LTemplate);
+            Directory.CreateDirectory(Path.Combine(FData, "Files"));
+            File.WriteAllText(Path.Combine(FData, "Files", "900004"), "T1");
             GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT", 3);
             try
             {
@@ -594,7 +598,14 @@ namespace Braletor.GEPS.Tests
                 LAdd.Update();
                 Assert.True(LAdd.Enabled);
                 typeof(GEPSHTFJDetailFrame).GetMethod("OnAddEmptyPopup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(LPage, null);
-                Assert.Equal("T1", string.Join(";", Member<C1.Win.C1Command.C1CommandMenu>(LPage, "c1CommandAddByFB").CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Text)));
+                var LMenu = Member<C1.Win.C1Command.C1CommandMenu>(LPage, "c1CommandAddByFB");
+                Assert.Equal("T1", string.Join(";", LMenu.CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Text)));
+                LAdd.Execute();
+                var LStrip = (ContextMenuStrip)typeof(C1.Win.C1Command.C1CommandMenu).GetField("FStrip", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LMenu);
+                Assert.True(LStrip.Visible);
+                LStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "T1").PerformClick();
+                LStrip.Close();
+                Assert.Equal(900003, LPage.TblBillDetail.TableIntf.GetRecords(0).GetAsInteger("HTFBID"));
             }
             finally
             {

@@ -74,7 +74,7 @@ namespace C1.Win.C1Command
         public Shortcut Shortcut { get { return FShortcut; } set { if (FShortcut != value) { FShortcut = value; OnChanged(); } } }
 
         /// <summary>Raises Click when the command is enabled.</summary>
-        public void PerformClick()
+        public virtual void PerformClick()
         {
             DoClick(null);
         }

@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne C1.Win.C1Command: C1CommandMenu (drop-down/sub-menu command) and
+// Stand-in for ComponentOne C1.Win.C1Command: C1CommandMenu (drop-down/sub-menu command; PerformClick opens it) and
 // C1ContextMenu (right-click menu); both are shown as a WinForms ToolStripDropDown built at open time.
 using System;
 using System.ComponentModel;
@@ -10,6 +10,8 @@ namespace C1.Win.C1Command
     /// <summary>A command that opens a menu of its links; Popup is raised before the menu is built.</summary>
     public class C1CommandMenu : C1Command
     {
+        private ContextMenuStrip FStrip;
+
         public C1CommandMenu()
         {
             CommandLinks = new C1CommandLinks();
@@ -25,9 +27,48 @@ namespace C1.Win.C1Command
         public bool ShowToolTips { get; set; }
         public VisualStyle VisualStyleBase { get; set; }
 
+        /// <summary>The strip the menu opens in on its own (right-click, PerformClick); its items are rebuilt at each opening.</summary>
+        internal ContextMenuStrip Strip
+        {
+            get
+            {
+                if (FStrip == null)
+                {
+                    FStrip = new ContextMenuStrip();
+                    FStrip.Items.Add(new ToolStripMenuItem());
+                    FStrip.Opening += OnStripOpening;
+                }
+                return FStrip;
+            }
+        }
+
+        /// <summary>Opens the menu at the mouse pointer (a menu's click opens it; its links run their commands).</summary>
+        public override void PerformClick()
+        {
+            if (Enabled)
+                Strip.Show(Cursor.Position);
+        }
+
         protected virtual void OnPopup(EventArgs e)
         {
             Popup?.Invoke(this, e);
+        }
+
+        private void OnStripOpening(object sender, CancelEventArgs e)
+        {
+            FillItems(FStrip.Items);
+            if (FStrip.Items.Count == 0)
+            {
+                FStrip.Items.Add(new ToolStripMenuItem());
+                e.Cancel = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && FStrip != null)
+                FStrip.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>Raises Popup, then fills AItems with one menu item per link.</summary>
@@ -70,44 +111,10 @@ namespace C1.Win.C1Command
     /// <summary>Menu opened by right-click on the controls a holder attached it to (SetC1ContextMenu).</summary>
     public class C1ContextMenu : C1CommandMenu
     {
-        private ContextMenuStrip FStrip;
-
-        /// <summary>The strip assigned to the attached controls; its items are rebuilt at each opening.</summary>
-        internal ContextMenuStrip Strip
-        {
-            get
-            {
-                if (FStrip == null)
-                {
-                    FStrip = new ContextMenuStrip();
-                    FStrip.Items.Add(new ToolStripMenuItem());
-                    FStrip.Opening += OnStripOpening;
-                }
-                return FStrip;
-            }
-        }
-
         /// <summary>Opens the menu at APoint (client coordinates of AControl).</summary>
         public void ShowContextMenu(Control AControl, Point APoint)
         {
             Strip.Show(AControl, APoint);
-        }
-
-        private void OnStripOpening(object sender, CancelEventArgs e)
-        {
-            FillItems(FStrip.Items);
-            if (FStrip.Items.Count == 0)
-            {
-                FStrip.Items.Add(new ToolStripMenuItem());
-                e.Cancel = true;
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && FStrip != null)
-                FStrip.Dispose();
-            base.Dispose(disposing);
         }
     }
 }

@@ -114,6 +114,66 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JXSZD: the project (org 3) reports two approved machines its branch (org 2) owns; the branch's list shows
+        /// both: 加入台帐 of one puts it on the branch's ledger, 退回 of the other takes it off the list and back to the
+        /// project, which may change and report it again; read back after a restart.</summary>
+        [Fact]
+        public void ReportedMachinesReachTheOwningBranch()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            Func<GEPSJXSZDFrame, string[]> LListed = f => Enumerable.Range(0, f.dsBillList.RowNodes.Count)
+                .Select(i => f.dsBillList.RowNodes[i].RecordIntf.GetAsString("ZCBH")).OrderBy(z => z).ToArray();
+            Func<GEPSJXSZDFrame, string, IGSPRecord> LBillOf = (f, z) => f.BizModel.TableByName("JX_SZD").CreateRecordList("ZCBH = '" + z + "'")[0];
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+                foreach (string LZCBH in new[] { "ZC-101", "ZC-102" })
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LBill.SetAsInteger("JXID", 11);
+                    LBill.SetAsString("ZCBH", LZCBH);
+                    LBill.SetAsInteger("CQJGID", 2);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                    LFrame.acFlowNext.Update();
+                    LFrame.acFlowNext.Execute();
+                    LFrame.acReportNext.Update();
+                    Assert.True(LFrame.acReportNext.Enabled);
+                    LFrame.acReportNext.Execute();
+                }
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", 2))
+            {
+                Assert.Equal(new[] { "ZC-101", "ZC-102" }, LListed(LFrame));
+                LFrame.LocateBillRecord(LBillOf(LFrame, "ZC-101"));
+                Braletor.GSP.WinForm.Actions.Action LPut = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acJRZCTZ");
+                LPut.Update();
+                Assert.True(LPut.Enabled);
+                LPut.Execute();
+                LFrame.acReject.Update();
+                Assert.False(LFrame.acReject.Enabled);
+                LFrame.LocateBillRecord(LBillOf(LFrame, "ZC-102"));
+                LFrame.acReject.Update();
+                Assert.True(LFrame.acReject.Enabled);
+                LFrame.acReject.Execute();
+                Assert.Equal(new[] { "ZC-101" }, LListed(LFrame));
+            }
+
+            Restart();
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", 2))
+            {
+                Assert.Equal(new[] { "ZC-101" }, LListed(LFrame));
+                Assert.True(LBillOf(LFrame, "ZC-101").GetAsBoolean("SZBZ"));
+            }
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ", 2))
+                Assert.Equal(2, LFrame.BizModel.TableByName("JX_TZ").CreateRecordList("ZCBH = 'ZC-101'")[0].GetAsInteger("BZJGID"));
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            {
+                Assert.Equal(new[] { "ZC-101", "ZC-102" }, LListed(LFrame));
+                LFrame.LocateBillRecord(LBillOf(LFrame, "ZC-102"));
+                Assert.True(LFrame.CanModify());
+                LFrame.acReportNext.Update();
+                Assert.True(LFrame.acReportNext.Enabled);
+            }
+        }
+
         [Fact]
         public void EntryBillsBlankNewStandsInItsNewMenuOnly()
         {

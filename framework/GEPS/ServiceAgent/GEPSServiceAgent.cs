@@ -49,8 +49,8 @@ namespace Braletor.GEPS.ServiceAgent
         }
 
         /// <summary>Loads what AName names into AModel: a named query (Config/Queries.xml), else the model of a module
-        /// code (its main table with DJ, detail tables and Org), else a stored table. AParams are the query's parameters
-        /// (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
+        /// code (its main table with DJ, detail tables and Org; a bill's with the orgs it is reported to, ReportFlowTrack),
+        /// else a stored table. AParams are the query's parameters (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
         public static void LoadModel(IGSPModel AModel, string AName, IDictionary<string, object> AParams)
         {
             LoadModel(AModel, null, AName, AParams);
@@ -79,7 +79,8 @@ namespace Braletor.GEPS.ServiceAgent
                 return;
             }
             List<string> LTables = new List<string>();
-            foreach (string LName in (LModule.Get("MainTable") + ";" + LModule.Get("DetailTables") + ";DJ;Org").Split(';'))
+            foreach (string LName in (LModule.Get("MainTable") + ";" + LModule.Get("DetailTables") + ";DJ;Org"
+                + (Equals(LModule.Get("Kind"), "Bill") ? ";ReportFlowTrack" : "")).Split(';'))
                 if (LName.Trim().Length > 0 && !LTables.Exists(t => string.Equals(t, LName.Trim(), StringComparison.OrdinalIgnoreCase)))
                     LTables.Add(LName.Trim());
             foreach (string LName in LTables)

@@ -212,13 +212,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
-        /// <summary>Filter of the bill list: the bills of the module's type (DJ.DJLX) whose DJ row belongs to the context's org.</summary>
+        /// <summary>Filter of the bill list: the bills of the module's type (DJ.DJLX) whose DJ row belongs to the context's org,
+        /// or that a lower unit reported to it (a ReportFlowTrack row of the bill, DataID, for the org, JSJGID).</summary>
         protected virtual string GetCurrentViewFilter()
         {
             if (ModuleContext == null || tblBillList.TableIntf == null || tblBillList.TableIntf.TableSchema.FieldSchemas.Find("DJID") == null
                 || smModule.FindTable("", "DJ") == null)
                 return "";
-            return string.Format("((~DJID.BZJGID = {0}) and (~DJID.DJLX = '{1}')) or IsNull(DJID)", ModuleContext.OrgID, BillType);
+            string LReported = smModule.FindTable("", "ReportFlowTrack") == null ? ""
+                : string.Format(" or ReportFlowTrack.DataID[(DataID = ?DJID) and (JSJGID = {0})].Exist", ModuleContext.OrgID);
+            return string.Format("(((~DJID.BZJGID = {0}){2}) and (~DJID.DJLX = '{1}')) or IsNull(DJID)", ModuleContext.OrgID, BillType, LReported);
         }
 
         /// <summary>Turns a filter typed by the user into an expression (unchanged here).</summary>
@@ -829,8 +832,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
             acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); SetSXBZ(r, true); });
             acFlowRollBack.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_WSP); SetSXBZ(r, false); });
-            acReportNext.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJReported", true));
-            acReject.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); });
+            acReportNext.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", true); TrackReport(r, true); });
+            acReject.Executing += (s, e) =>
+            {
+                if (SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); TrackReport(r, false); }))
+                    AfterModelMoved(CurrentBill.ID); // off the list of the org it was reported to
+            };
             acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
             acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
             acFlowNext.Updating += (s, e) => acFlowNext.Enabled = IdleBill && BillSHBZ != GEPSBill.SHBZ_SPTG && HasAuditRight();
@@ -843,6 +850,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
             foreach (GSPAction LAction in new[] { acFlowMenu, acFlowNext, acFlowRollBack, acReportFlowMenu, acReportNext, acReject,
                 acDistributeFlowMenu, acDistribute, acCancelDistribute })
                 LAction.Visible = true;
+        }
+
+        /// <summary>上报 records the org the bill is reported to (ReportFlowTrack: DataID the bill's DJ row, JSJGID the unit
+        /// above the context's org, a 项目部 between passed over as the summaries of reported lower units do); 退回 (AReported
+        /// false) takes the bill's rows away, back to the unit that reported it.</summary>
+        private void TrackReport(IGSPRecord ADJ, bool AReported)
+        {
+            IGSPTable LTrack = smModule.FindTable("", "ReportFlowTrack");
+            if (LTrack == null)
+                return;
+            if (!AReported)
+            {
+                foreach (IGSPRecord LRow in LTrack.CreateRecordList("DataID = " + ADJ.ID))
+                    LRow.Delete();
+                return;
+            }
+            IGSPTable LOrgs = smModule.FindTable("", "Org");
+            IGSPRecord LOrg = LOrgs == null ? null : LOrgs.FindByID(ModuleContext.OrgID);
+            IGSPRecord LUp = LOrg == null || LOrg.GetIsNull("OrgPID") ? null : LOrgs.FindByID(LOrg.GetAsInteger("OrgPID"));
+            if (LUp != null && LUp.GetAsInteger("Type") == GEPSModelTypes.Org_PROJDEPART && !LUp.GetIsNull("OrgPID"))
+                LUp = LOrgs.FindByID(LUp.GetAsInteger("OrgPID"));
+            if (LUp != null && LTrack.CreateRecordList(string.Format("(DataID = {0}) and (JSJGID = {1})", ADJ.ID, LUp.ID)).Count == 0)
+                LTrack.Append(LTrack.NewRecord("DataID;JSJGID", new object[] { ADJ.ID, LUp.ID }));
         }
 
         /// <summary>An approved bill is in force: SXBZ of its DJ row, and of its own record where that has the field.</summary>

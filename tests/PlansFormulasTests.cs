@@ -110,5 +110,44 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("Dig0 1 1;Dig1 1 1;Pour0 2 2;Pour1 2 2", string.Join(";", Enumerable.Range(0, LTasks.RecordCount)
                 .Select(i => LTasks[i].GetAsString("MC") + " " + LTasks[i].GetAsString("DGH") + " " + LTasks[i].GetAsString("BSH")).OrderBy(t => t)));
         }
+
+        /// <summary>JDJH: a plan's task 基础 with 挖土 and 垫层 under it, written by its page's 导出Excel and read by 导入Excel
+        /// into a new plan, comes back as the same tree after a restart.</summary>
+        [Fact]
+        public void ScheduleImportedFromItsOwnExportKeepsItsTree()
+        {
+            string LFile = System.IO.Path.Combine(FRoot, "进度计划.xls");
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => LFile;
+            int LID;
+            try
+            {
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JDJH"))
+                {
+                    GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+                    LPage.Active();
+                    LFrame.acNew.Execute();
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "基础");
+                    LPage.acAddChild.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "挖土");
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "垫层");
+                    LPage.acExportExcel.Execute();
+                    LFrame.acNew.Execute();
+                    LID = LFrame.CurrentBill.ID;
+                    LPage.acImportExcel.Update();
+                    LPage.acImportExcel.Execute();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = null;
+            }
+            Restart();
+            IGSPTable LTasks = GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null);
+            Assert.Equal("垫层 基础;基础 ;挖土 基础", string.Join(";", LTasks.CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                .Select(r => r.GetAsString("MC") + " " + (r.GetIsNull("PID") ? "" : LTasks.FindByID(r.GetAsInteger("PID")).GetAsString("MC"))).OrderBy(t => t, System.StringComparer.Ordinal)));
+        }
     }
 }

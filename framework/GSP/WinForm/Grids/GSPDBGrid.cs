@@ -668,7 +668,8 @@ namespace Braletor.GSP.WinForm.Grids
                 CollapseAll(AType == GSPCollapseType.Level ? 1 : 0);
         }
 
-        /// <summary>Writes the visible columns of the shown rows, after a title row, to an .xls file.</summary>
+        /// <summary>Writes the visible columns of the shown rows, after a title row, to an .xls file; each row's tree level is
+        /// its sheet row's outline level.</summary>
         public void ExportToExcel(string AFileName)
         {
             C1XLBook LBook = new C1XLBook();
@@ -685,6 +686,8 @@ namespace Braletor.GSP.WinForm.Grids
                     LSheet[r + DataRowOffset, LCol].Value = GetCellText(c, r);
                 LCol++;
             }
+            for (int r = 0; r < RowCount; r++)
+                LSheet.Rows[r + DataRowOffset].OutlineLevel = FRows[r].Level; // a tree's row keeps its level (the import reads it back)
             LBook.Save(AFileName);
         }
 

@@ -23,7 +23,8 @@ namespace Braletor.GSP.WinForm.Grids
 
     /// <summary>Imports the rows of an Excel sheet into a grid's data: after the title rows (IncludeTitle), each row
     /// becomes a new record of the grid's view, its cells written to the fields of the grid's visible columns in order
-    /// (without the fixed columns unless IncludeFixedCol; columns the settings make read-only are left to the events). The events let the caller write fields, skip rows or insert
+    /// (without the fixed columns unless IncludeFixedCol; columns the settings make read-only are left to the events); in a tree a
+    /// row goes under the nearest row above it of a lower outline level (as the grid's export writes them). The events let the caller write fields, skip rows or insert
     /// the records itself.</summary>
     public class GSPDBGridFromExcel
     {
@@ -80,6 +81,7 @@ namespace Braletor.GSP.WinForm.Grids
                     LCols.Add(c);
             List<TGSPExcelRecord> LExcelRecords = new List<TGSPExcelRecord>();
             List<IGSPRecord> LRecords = new List<IGSPRecord>();
+            List<int> LLevels = new List<int>();
             for (int r = IncludeTitle ? Grid.DataRowOffset : 0; r < LSheet.Rows.Count; r++)
             {
                 TGSPExcelRecord LExcelRecord = new TGSPExcelRecord();
@@ -118,6 +120,12 @@ namespace Braletor.GSP.WinForm.Grids
                 }
                 if (!LEmpty)
                 {
+                    int LParent = LRecords.Count - 1;
+                    while (LItemOf.IsTree && LParent >= 0 && LLevels[LParent] >= LSheet.Rows[r].OutlineLevel)
+                        LParent--;
+                    if (LItemOf.IsTree && LParent >= 0) // a tree's row goes under the nearest row above it of a lower outline level
+                        LRecord.SetValue(LItemOf.ParentKeyFieldName, LRecords[LParent].GetValue(LItemOf.PrimaryKeyFieldName));
+                    LLevels.Add(LSheet.Rows[r].OutlineLevel);
                     LExcelRecords.Add(LExcelRecord);
                     LRecords.Add(LRecord);
                 }
@@ -136,6 +144,8 @@ namespace Braletor.GSP.WinForm.Grids
                     if (LRecords[i].FindField("_SeqNo") != null && LRecords[i].GetIsNull("_SeqNo"))
                         GSPHelper.SetInsertRecordOrderNo(LView, LRecords[i], -1, null); // an imported row goes after the last
                     LView.Append(LRecords[i]);
+                    if (LItemOf.IsTree && LRecords[i].FindField("_LevelCode") != null && LRecords[i].GetIsNull("_LevelCode"))
+                        GSPHelper.SetLevelCode(LRecords[i]);
                     foreach (TGSPExcelField LCell in LExcelRecords[i].list)
                         if (LCell.Field.Record == LRecords[i] && !LCell.Field.DataIsNull)
                         {   // set again in its table: the table's field events see an imported value as a typed one

@@ -225,12 +225,21 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>A new monthly plan's unit works take 上月状态/上月部位 from the statistics of the month before only
-        /// (MODULE.SC.COMMON.PrevTJData, the period src computes): December's statistics give January's plan, not November's.</summary>
+        /// (MODULE.SC.COMMON.PrevTJData, the period src computes): December's statistics give January's plan, not November's;
+        /// the project's own, not the branch's copy of the unit work 停工 at 装饰装修.</summary>
         [Fact]
         public void MonthPlanTakesLastMonthsStatusFromThatMonthsStatistics()
         {
             MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
             NewStatistics(2026, 12, 10).Dispose();
+            using (GEPSYDSCTJFrame LBranch = NewStatistics(2026, 12, 10, 2))
+            {
+                IGSPRecord LCopy = LBranch.BizModel.TableByName("SC_YDSCTJ_MX", "").Locate("BillID;DWGCID", new object[] { LBranch.CurrentBill.ID, 1 });
+                LCopy.SetAsInteger("BYMGCZT", 4);
+                LCopy.SetAsInteger("BYMBWGCID", 873);
+                LBranch.LogCommand();
+                Assert.True(LBranch.Save(null));
+            }
             foreach (int LMonth in new[] { 11, 1 })
                 using (GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3)))
                 {
@@ -264,10 +273,10 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>The project's monthly statistics of AYear/AMonth saved with unit work 1 新开 at 基础 and its output.</summary>
-        private static GEPSYDSCTJFrame NewStatistics(int AYear, int AMonth, double AOutput)
+        /// <summary>The project's (or organisation AOrgID's) monthly statistics of AYear/AMonth saved with unit work 1 新开 at 基础 and its output.</summary>
+        private static GEPSYDSCTJFrame NewStatistics(int AYear, int AMonth, double AOutput, int AOrgID = 3)
         {
-            GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(3));
+            GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(AOrgID));
             WithPeriod(AYear, AMonth, () => LFrame.NewBill());
             IGSPRecord LRow = LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").NewRecord();
             LRow.SetAsInteger("BillID", LFrame.CurrentBill.ID);

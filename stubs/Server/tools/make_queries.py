@@ -794,8 +794,10 @@ for _m, _zq in (('YDSCJH', 'YF'), ('YDSCTJ', 'YF'), ('JDSCJH', 'JD'), ('NDSCJH',
         ('SC_%s_CZMX' % _m, None, 'select * from SC_%s_CZMX where %s' % (_m, _b('~%sMXID.~BillID.' % _m)), None),
         ('SC_%s_JGMX' % _m, None, 'select * from SC_%s_JGMX where %s' % (_m, _b('~BillID.')), None),
         ('XM_DWGC', None, None, None), ('ZY_SXZD', None, None, None)]
-# A new plan's 上月状态/上月部位 (GEPSSCJHStrategy.SyncPrevTJDataAfterAddDWGC): the monthly statistics of year TJNF, month TJZQ.
-HAND['MODULE.SC.COMMON.PrevTJData'] = [('SC_YDSCTJ_MX', None, 'select * from SC_YDSCTJ_MX where (~BillID.NF = @TJNF) and (~BillID.YF = @TJZQ)', None)]
+# A new plan's 上月状态/上月部位 (GEPSSCJHStrategy.SyncPrevTJDataAfterAddDWGC): the monthly statistics of year TJNF, month TJZQ
+# of the plan's organisation BZJGID.
+HAND['MODULE.SC.COMMON.PrevTJData'] = [('SC_YDSCTJ_MX', None, 'select * from SC_YDSCTJ_MX where (~BillID.NF = @TJNF) and (~BillID.YF = @TJZQ) '
+                                        'and (~BillID.~DJID.BZJGID = @BZJGID)', None)]
 # 选择资料分类 of the suggested categories (GEPSXZDBGFGCZLFLPopupFrame): the directories of the standard DBGFID and the
 # forms under them (their number BDCount), keyed by their own IDs
 HAND['Editor.XZDBGFZLFL'] = [('QueryResult', None, 'select DBGFFLMXID as QueryResultID, MC, 0 as LX, PID, JG_DBGF_FLZL.DBGFFLZLID['

@@ -526,6 +526,7 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
                 GEPSSCJHTJUtils.CalcPrevYDTJZQ(GetTJFS(), GetNF(), GetZQ(), ref tjnf, ref tjzq);
                 GEPSDBUtils.AddFilterParameter(model, "TJNF", tjnf.ToString(), GEPDataType.gedtString, true);
                 GEPSDBUtils.AddFilterParameter(model, "TJZQ", tjzq.ToString(), GEPDataType.gedtString, true);
+                GEPSDBUtils.AddIntegerFilterParameter(model, "BZJGID", CurrentBill.XTDJRecord.GetAsInteger("BZJGID"), true);
                 model.Active();
                 GetMXPrevFields(ref BWFieldName, ref ZTFieldName, ref GCFieldName);
 

@@ -1005,6 +1005,60 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PurchaseEntryTakesTheApplicationsMachinesThroughItsMachineCellAfterRestart()
+        {
+            // JXJCD 进场类型 购置机械 (LX 5, typed by name on the bill info) with a supplier and no purchase contract: a double click
+            // in a line's 机械名称 runs 选择购置申请机械设备 (edtrSelectJXGZSQ), which offers the applications' lines (MODULE.JXGZSQ).
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
+                LPage.Active();
+                foreach (int LJXID in new[] { 72, 73 })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LID;
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "购置机械"));
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                foreach (int LJXID in new[] { 73, 72 })
+                {
+                    LPage.acAdd.Execute();
+                    int LRow = LPage.vwBillDetail.RecordCount - 1;
+                    FPickJXID = LJXID;
+                    FOffered = 0;
+                    LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[0, LRow];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(LPage.ggBillDetail, new object[] { new DataGridViewCellEventArgs(0, LRow) });
+                    Assert.Equal(2, FOffered);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                Assert.Equal("购置机械", GSPDBGrid.ItemCaption(LFrame.BizModel.TableByName("JX_JCD").FindByID(LID).FindField("LX")));
+                Assert.Equal(new[] { 72, 73 }, LFrame.BizModel.TableByName("JX_JCD_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
         public void SecondRentalSettlementOfTheSameDateTakesNoPeriodTheFirstBilledAfterRestart()
         {
             int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });

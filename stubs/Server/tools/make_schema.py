@@ -341,6 +341,8 @@ FORMULA['CL_JGTCD'] = {'JSRQ': '~CGJSDID.JSRQ'}
 # rows that the settlement's entry fee rows take (OnSynQTFYAfterInsertDJMX)
 EXTRA['JX_ZLJSD_JCCDJ'] = EXTRA.get('JX_ZLJSD_JCCDJ', '') + ' ZLJCDID:int:JX_JCD'
 EXTRA['JX_JCD_MX'] = EXTRA.get('JX_JCD_MX', '') + ' CBKMID:int:CB_CBKMZD'
+# an exit bill's machine (租赁机械, BillInfo.LEF): changing it clears the bill's contract and supplier (GEPSJXCCDFrame.OnAfterUpdateZLJX)
+EXTRA['JX_CCD'] = EXTRA.get('JX_CCD', '') + ' ZLJX:int:JX_JXZD'
 EXTRA['JX_ZLJSD_JCCFMX'] = EXTRA.get('JX_ZLJSD_JCCFMX', '') + ' CBKMID:int:CB_CBKMZD'
 # the machine plans the plan pickers list (TGEPSJHJXSelectPopupFrame: a plan, JXJH, and its ledger machines, JXJH_MX by JXJHID;
 # the picked row's TZID goes to the bill): a plan's name (chosen here); no screen writes them
@@ -531,6 +533,9 @@ ITEMS['BasicFilter'] = {'CXWD': ';项目;合同'}
 # CL_DBJSD_JSFS_ACLHZJS: PurchaseSettlementBillDetailFrame, GEPSDBJSD_DJMXFrame); a new settlement's is by batch
 ITEMS['CL_CGJSD'] = ITEMS['CL_DBJSD'] = {'JSFS': '按批次结算;按材料汇总结算'}
 DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
+# an entry bill's type (进场类型, BillInfo.LEF; a new bill's is 2, GEPSJXJCDFrame.OnAfterInsertRecord): 1 内租 and 2 外租 as its
+# OnBeforeSave names them, 3 调剂机械 and 4 字典机械 as GEPSJXJCDDetailFrame.OnChangeJXLX's comments, 5 the purchase pickers'
+ITEMS['JX_JCD'] = {'LX': ';内租;外租;调剂机械;字典机械;购置机械'}
 # a production plan's or statistics' unit work and organisation rows go into the summary of the organisation above once
 # reported (GenerateHZDataFromChild takes the rows with NeedGather, which no screen sets)
 for _x in SC:

@@ -24,10 +24,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private readonly TGSPBeforeInsertRecordHandler FBeforeInsertHandler;
         private readonly Dictionary<string, object> FFieldEditors = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private IGSPTable FTriggerTable;
+        private readonly TGSPAfterUpdateFieldHandler FBillFieldHandler;
+        private IGSPTable FBillTable;
 
         public GEPSBillGridDetailFrame()
         {
             FBeforeInsertHandler = new TGSPBeforeInsertRecordHandler(DoBeforeInsert);
+            FBillFieldHandler = new TGSPAfterUpdateFieldHandler(DoBillFieldUpdated);
             InitializeGridDetailComponent();
             ggBillDetail.QueryFillChangedEvents += ggBillDetail_QueryFillChangedEvents;
             ggBillDetail.DoubleClickEvents += DoGridDoubleClick;
@@ -158,7 +161,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     LAction.Execute();
             }
             else if (MasterFrame != null && CanModify)
-                MasterFrame.CreateEditor((string)LEditor, vwBillDetail.ViewIntf);
+                using (Editors.GEPSEditor LFieldEditor = MasterFrame.CreateEditor((string)LEditor, vwBillDetail.ViewIntf))
+                {
+                    // the editor changes the double-clicked cell's record (a field editor, TGEPSModifyFieldEditor)
+                    LFieldEditor.EditRecord = LField.Record;
+                    LFieldEditor.EditField = LField;
+                    LFieldEditor.Activate();
+                }
         }
 
         #endregion
@@ -260,13 +269,24 @@ namespace Braletor.GEPS.ClientFramework.Templates
             alModuleDetail.Active();
         }
 
-        /// <summary>Attaches DoBeforeInsertRecord to the detail table.</summary>
+        /// <summary>Attaches DoBeforeInsertRecord to the detail table and DoBillFieldUpdated to the bill table.</summary>
         protected internal override void OnAfterLoadData()
         {
             base.OnAfterLoadData();
             FTriggerTable = tblBillDetail.TableIntf;
             if (FTriggerTable != null)
                 FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Add(FBeforeInsertHandler);
+            FBillTable = BillFrame == null ? null : BillFrame.tblBillList.TableIntf;
+            if (FBillTable != null)
+                Triggers.TriggerInstaller.AttachAfterUpdateFieldTrigger(FBillTable, "", FBillFieldHandler, false);
+        }
+
+        /// <summary>A field of the shown bill changed: the grid binds again (once the UI is idle, not while a cell is edited), so
+        /// the page's bind handlers see the bill as it is now (JXJCD's 购置机械 cell picker follows the header's contract and supplier).</summary>
+        private void DoBillFieldUpdated(IGSPField AField, bool AIsExprUpdate)
+        {
+            if (CurrentBill != null && AField.Record == CurrentBill.DataRecord)
+                GSPDataEvents.Later(FBillFieldHandler, () => { if (!IsDisposed && ggBillDetail.Actived && !ggBillDetail.IsCurrentCellInEditMode) ggBillDetail.ReBind(false, true); });
         }
 
         protected internal override void OnDetachTriggers()
@@ -274,6 +294,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (FTriggerTable != null)
                 FTriggerTable.TableSchema.RecordEventContainer.BeforeInsertEventList.Remove(FBeforeInsertHandler);
             FTriggerTable = null;
+            if (FBillTable != null)
+                Triggers.TriggerInstaller.DetachAfterUpdateFieldTrigger(FBillTable, "", FBillFieldHandler);
+            FBillTable = null;
             base.OnDetachTriggers();
         }
 

@@ -160,7 +160,7 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void MachineEntryBillHeaderShowsItsSupplierAndDateByName()
         {
-            // JXJCD's bill info and bill list: the supplier and entry date typed in come back by name after starting again.
+            // JXJCD's bill info and bill list: a new bill's type (外租), the supplier and entry date typed in come back by name after starting again.
             var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
             var LBill = LFrame.NewBill();
             int LID = LBill.ID;
@@ -173,7 +173,7 @@ namespace Braletor.GEPS.Tests
             Restart();
             LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXJCD", new GEPSModuleContext(3));
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
-            Assert.Equal("供应商:乙建材公司;进场日期:2026-12-01;租赁合同:", string.Join(";", Enumerable.Range(2, LFrame.grgBillInfo.RowCount - 2)
+            Assert.Equal("进场类型:外租;供应商:乙建材公司;进场日期:2026-12-01;租赁合同:;购置合同:", string.Join(";", Enumerable.Range(2, LFrame.grgBillInfo.RowCount - 2)
                 .Select(r => LFrame.grgBillInfo.GetCellText(0, r) + ":" + LFrame.grgBillInfo.GetCellText(1, r))));
             Assert.Contains("|乙建材公司|2026-12-01|", Shown(LFrame.ggBillList));
             LFrame.Dispose();

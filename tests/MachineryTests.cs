@@ -1059,6 +1059,36 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ExitBillNamesItsMachineWhoseChangeClearsItsContractAndSupplierAfterRestart()
+        {
+            // JXCCD 租赁机械 (ZLJX) on the bill info, picked by name; another machine clears the bill's 租赁合同 and 供应商
+            // (GEPSJXCCDFrame.OnAfterUpdateZLJX).
+            int LZLHTID = NewLeaseContract(new[] { 72, 73 }, new[] { 100.0, 80.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXCCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LID = LBill.ID;
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "汽车起重机"));
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "塔式起重机"));
+                Assert.True(LBill.GetIsNull("ZLHTID") && LBill.GetIsNull("GYSID"));
+                LBill.SetAsInteger("GYSID", 22);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXCCD"))
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+                Assert.Equal("租赁机械:塔式起重机", LFrame.grgBillInfo.GetCellText(0, 2) + ":" + LFrame.grgBillInfo.GetCellText(1, 2));
+            }
+        }
+
+        [Fact]
         public void SecondRentalSettlementOfTheSameDateTakesNoPeriodTheFirstBilledAfterRestart()
         {
             int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });

@@ -176,6 +176,21 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The monthly plan's organisation rows show their rows of the bill (SC_YDSCJH_JGMX): area and planned output.</summary>
+        [Fact]
+        public void MonthPlanOrganisationRowsShowTheirTotals()
+        {
+            using (GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3)))
+            {
+                WithPeriod(2026, 5, () => LPlan.NewBill());
+                LPlan.BizModel.TableByName("SC_YDSCJH_MX", "").Locate("DWGCID", 1).SetAsFloat("SRJE", 30);
+                Braletor.GEPS.Controls.GEPSGrid LGrid = GEPSDetailFrame.FramesOf(LPlan).OfType<GEPSSCJHTJDetailFrame>().Single().BillDetailGrid;
+                LGrid.ExpandAll(-1);
+                Assert.Equal(new[] { "示范项目 350 30", "第一分公司 350 30" }, new[] { 3, 2 }.Select(o => LGrid.FindRow(LPlan.BizModel.TableByName("OrgShow", "").Locate("OrgID", o)))
+                    .Select(r => string.Join(" ", new[] { 0, 1, 4 }.Select(k => LGrid.GetCellValue(k, r)))));
+            }
+        }
+
         /// <summary>The project's monthly plan: a unit work's status typed in its grid needs its stage (本月部位, picked from
         /// the stages), and the check names the fields; the month's statistics then take the unit work the plan gave a status.</summary>
         [Fact]

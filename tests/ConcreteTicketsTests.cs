@@ -447,6 +447,32 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("16:20:30", LFrame.BizModel.TableByName("CL_SHXP").FindByID(LTicket).GetAsString("FCSJ"));
         }
 
+        /// <summary>25:61:00 typed in 发车时间's editor and Enter: src's check refuses it (CanHide false), so the editor stays open
+        /// on that cell with the text.</summary>
+        [Fact]
+        public void RefusedTimeKeepsTheEditorOpen()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            LFrame.NewBill();
+            LFrame.grgBillInfo.CurrentCell = LFrame.grgBillInfo[1, 6];
+            Assert.True(LFrame.grgBillInfo.BeginEdit(true));
+            LFrame.grgBillInfo.EditingControl.Text = "25:61:00";
+            Message LEnter = Message.Create(LFrame.grgBillInfo.EditingControl.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero); // WM_KEYDOWN
+            EventHandler LIdle = (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close());
+            Application.Idle += LIdle;
+            try
+            {
+                LFrame.grgBillInfo.EditingControl.PreProcessMessage(ref LEnter);
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+            Assert.True(LFrame.grgBillInfo.IsCurrentCellInEditMode);
+            Assert.Equal(6, LFrame.grgBillInfo.CurrentCell.RowIndex);
+            Assert.Equal("25:61:00", LFrame.grgBillInfo.EditingControl.Text);
+        }
+
         /// <summary>SHJSD's 选择商混小票 offers the tickets of its own 商混合同 (SHHTID): on the second of two contracts only its ticket.</summary>
         [Fact]
         public void SettlementPickerOffersItsOwnContractsTickets()

@@ -426,6 +426,7 @@ namespace Braletor.GSP.WinForm.Grids
                 return false; // a text naming no row (a typed number too) picks none: the cell keeps the row it had
             GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
             QueryEditHideEvents?.Invoke(this, LArgs);
+            FEditRefused = !LArgs.CanHide;
             if (!LArgs.CanHide)
                 return false;
             if (!LArgs.Handled)
@@ -494,7 +495,10 @@ namespace Braletor.GSP.WinForm.Grids
         {
             try
             {
+                FEditRefused = false;
                 SetCellText(e.ColumnIndex, e.RowIndex, e.Value is bool ? ((bool)e.Value ? "1" : "0") : e.Value == null ? null : e.Value.ToString());
+                if (FEditRefused)
+                    throw new OperationCanceledException(); // CommitEdit fails: the editor stays open with the text refused
             }
             catch (FormatException LException)
             {
@@ -593,6 +597,9 @@ namespace Braletor.GSP.WinForm.Grids
         private List<KeyValuePair<string, int>> FDropDownItems = new List<KeyValuePair<string, int>>();
         /// <summary>The key the editor holds for the row picked from the list, which SetCellText takes as it is.</summary>
         private string FPickedKey;
+
+        /// <summary>Whether QueryEditHideEvents refused the last text (CanHide false).</summary>
+        private bool FEditRefused;
 
         /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
         /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material;

@@ -759,7 +759,15 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.grgBillInfo.SetCellText(1, 3, "购置一号"));
                 Assert.Equal(LID + " 22", LYSD.GetAsInteger("GZHTID") + " " + LYSD.GetAsInteger("GYSID"));
                 FPickJXID = 73;
+                string LTitles = null;
+                EventHandler LShown = (s, e) => LTitles = string.Join(",", ((GEPSModuleGridPopupFrame)((GEPSEditor)s).EditorFrame).ggData.Columns
+                    .Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
+                GEPSEditor.FormShown -= PickLedgerRow;
+                GEPSEditor.FormShown += LShown;
+                GEPSEditor.FormShown += PickLedgerRow;
                 LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCKZDJX").Execute();
+                GEPSEditor.FormShown -= LShown;
+                Assert.Equal("机械名称,规格型号,单位,单价", LTitles);
                 Assert.Equal(2, FOffered);
                 Assert.Equal(73, LYSD.GetAsInteger("JXID"));
                 string LAsked = null;

@@ -754,6 +754,24 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LabourSubcontractListsTheLabourSubcontractors()
+        {
+            // LWFBHT at the project: its 分包单位 (bill info row 2) offers the labour subcontractor 丙劳务公司 only (HZDW.LX 3),
+            // not the material suppliers or the organisations' own units.
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.LWFBHT", 3);
+            try
+            {
+                LFrame.NewBill();
+                Assert.Equal(new[] { "丙劳务公司" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+                LFrame.Cancel();
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
         public void PriceGuideVersionKeepsACopyOfTheSelectedEntries()
         {
             GEPSFBJGZDFrame LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");

@@ -999,6 +999,12 @@ for m in modules:
     if m['Code'] == 'MODULE.ZYGRGZ':
         HAND[m['Code']] = [(t, None, '(JGID = @ContextOrgID) or (JGID is null) and not ZY_GZMB.GZMBID[JGID = @ContextOrgID].Exist' if t == 'ZY_GZMB' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# The labour subcontract's 分包单位 (YFID) lists the labour subcontractors, HZDW.LX 3 (GEPSModelTypes.HZDW_LWFBS, as FKSQD
+# reads a payee's kind), not every unit and the organisations' own.
+for m in modules:
+    if m['Code'] == 'MODULE.LWFBHT':
+        HAND[m['Code']] = [(t, None, 'LX = 3' if t == 'HZDW' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;ReportFlowTrack').split(';')]
 # The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
 # it (a settlement's save replaces its own adjustment only), else all.
 for m in modules:

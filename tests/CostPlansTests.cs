@@ -239,6 +239,24 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The project's monthly statistics reported (上报) are in the branch's list after a restart, beside the branch's
+        /// own: the module's model is a named query, which loads the report rows (ReportFlowTrack) too.</summary>
+        [Fact]
+        public void ReportedStatisticsReachTheBranchsList()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
+            int LID = LFrame.CurrentBill.ID;
+            LFrame.acReportNext.Update();
+            LFrame.acReportNext.Execute();
+            LFrame.Dispose();
+            NewStatistics(2026, 5, 10, 2).Dispose();
+            Restart();
+            using (LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2)))
+                Assert.Equal(new[] { "2", "3" }, Enumerable.Range(0, LFrame.dsBillList.RowNodes.Count)
+                    .Select(i => LFrame.dsBillList.RowNodes[i].RecordIntf.GetMasterRecord("~DJID").GetAsString("BZJGID")).OrderBy(o => o));
+        }
+
         /// <summary>A new monthly plan's unit works take 上月状态/上月部位 from the statistics of the month before only
         /// (MODULE.SC.COMMON.PrevTJData, the period src computes): December's statistics give January's plan, not November's;
         /// the project's own, not the branch's copy of the unit work 停工 at 装饰装修.</summary>

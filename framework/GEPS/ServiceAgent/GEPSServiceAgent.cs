@@ -49,7 +49,7 @@ namespace Braletor.GEPS.ServiceAgent
         }
 
         /// <summary>Loads what AName names into AModel: a named query (Config/Queries.xml), else the model of a module
-        /// code (its main table with DJ, detail tables and Org; a bill's with the orgs it is reported to, ReportFlowTrack),
+        /// code (its main table with DJ, detail tables and Org); a bill module's, by its query or not, with the orgs it is reported to (ReportFlowTrack),
         /// else a stored table. AParams are the query's parameters (read as @Name by the filters). Replaces the rows of tables the model has already.</summary>
         public static void LoadModel(IGSPModel AModel, string AName, IDictionary<string, object> AParams)
         {
@@ -65,12 +65,14 @@ namespace Braletor.GEPS.ServiceAgent
             else if (!string.IsNullOrEmpty(AModuleCode) && Server.FindQuery(AName) == null && Server.FindQuery(AModuleCode + "." + AName) != null)
                 AName = AModuleCode + "." + AName;
             QueryDefinition LQuery = Server.FindQuery(AName);
+            ServerRow LModule = AName == null ? null : Server.Modules.Rows.Find(r => string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase));
             if (LQuery != null)
             {
                 LoadQuery(AModel, LQuery, AParams);
+                if (LModule != null && Equals(LModule.Get("Kind"), "Bill"))
+                    LoadTable(AModel, "ReportFlowTrack", null, AParams);
                 return;
             }
-            ServerRow LModule = AName == null ? null : Server.Modules.Rows.Find(r => string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase));
             if (LModule == null)
             {
                 if (Server.Schema.Find(AName) == null)

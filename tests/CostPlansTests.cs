@@ -257,6 +257,37 @@ namespace Braletor.GEPS.Tests
                     .Select(i => LFrame.dsBillList.RowNodes[i].RecordIntf.GetMasterRecord("~DJID").GetAsString("BZJGID")).OrderBy(o => o));
         }
 
+        /// <summary>The branch hands the project's reported monthly plan back (退回): the plan's check runs on the save, the plan
+        /// leaves the branch's list and, after a restart, is the project's to change again.</summary>
+        [Fact]
+        public void BranchHandsTheProjectsReportedPlanBack()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            int LID;
+            using (GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3)))
+            {
+                WithPeriod(2026, 5, () => LPlan.NewBill());
+                LPlan.LogCommand();
+                Assert.True(LPlan.Save(null));
+                LID = LPlan.CurrentBill.ID;
+                LPlan.acReportNext.Update();
+                LPlan.acReportNext.Execute();
+            }
+            using (GEPSYDSCJHFrame LBranch = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(2)))
+            {
+                LBranch.LocateBillRecord(LBranch.tblBillList.TableIntf.FindByID(LID));
+                LBranch.acReject.Update();
+                LBranch.acReject.Execute();
+                Assert.Equal(0, LBranch.dsBillList.RowNodes.Count);
+            }
+            Restart();
+            using (GEPSYDSCJHFrame LPlan = (GEPSYDSCJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCJH", new GEPSModuleContext(3)))
+            {
+                Assert.Equal(LID, LPlan.CurrentBill.ID);
+                Assert.True(LPlan.CanModify());
+            }
+        }
+
         /// <summary>A new monthly plan's unit works take 上月状态/上月部位 from the statistics of the month before only
         /// (MODULE.SC.COMMON.PrevTJData, the period src computes): December's statistics give January's plan, not November's;
         /// the project's own, not the branch's copy of the unit work 停工 at 装饰装修.</summary>

@@ -57,7 +57,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acDelete.ConfirmMsg = "确定要删除当前单据吗？";
             dsBillList.RecordChanged += (s, e) =>
             {
-                if (!FDeleting) // a deleted bill stays the current one while its delete is saved
+                if (!FDeleting) // a deleted (or 退回) bill stays the current one while its delete is saved
                     SetCurrentRecord(e.Record);
             };
             dsBillList.RecordChanging += (s, e) =>
@@ -835,8 +835,18 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acReportNext.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJReported", true); TrackReport(r, true); });
             acReject.Executing += (s, e) =>
             {
-                if (SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); TrackReport(r, false); }))
-                    AfterModelMoved(CurrentBill.ID); // off the list of the org it was reported to
+                FDeleting = true; // the bill leaves the list of the org it was reported to: it stays the current one while that is saved
+                bool LSaved;
+                try
+                {
+                    LSaved = SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); TrackReport(r, false); });
+                }
+                finally
+                {
+                    FDeleting = false;
+                }
+                if (LSaved)
+                    AfterModelMoved(CurrentBill.ID);
             };
             acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
             acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));

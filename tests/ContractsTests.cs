@@ -506,6 +506,37 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>下发 of a contract is done once: its 下发 is off then and 取消下发 on; the bill keeps the day it was issued
+        /// (DJ.XFRQ, which src's 下发 checks read), after a restart, until 取消下发 clears it.</summary>
+        [Fact]
+        public void IssuedContractKeepsItsDateAndIsNotIssuedAgain()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            int LID = NewContract(LFrame, 80000).ID;
+            LFrame.acDistribute.Update();
+            LFrame.acDistribute.Execute();
+            LFrame.acDistribute.Update();
+            Assert.False(LFrame.acDistribute.Enabled);
+            Done(LFrame);
+            Restart();
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                LFrame.LocateBillRecord(LFrame.tblBillList.TableIntf.FindByID(LID));
+                IGSPRecord LDJ = LFrame.CurrentBill.XTDJRecord;
+                Assert.Equal(DateTime.Today, DateTime.FromOADate(LDJ.GetAsFloat("XFRQ")).Date);
+                LFrame.acCancelDistribute.Update();
+                LFrame.acCancelDistribute.Execute();
+                Assert.True(LDJ.GetIsNull("XFRQ"));
+                LFrame.acDistribute.Update();
+                Assert.True(LFrame.acDistribute.Enabled);
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         /// <summary>新增中标预算 on an agreement, not the list's first bill: the refresh after it (Rebuild) shows the agreement still.</summary>
         [Fact]
         public void BudgetAddedOnAnAgreementKeepsTheAgreementShown()

@@ -7,6 +7,7 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 using Braletor.GSP.WinForm.Actions;
@@ -815,7 +816,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected virtual bool CanReportNext() { return CanReport(); }
         protected virtual bool CanReportFlowMenu() { return CanReport(); }
         protected virtual bool CanReject() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
-        protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty; }
+        protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed"); }
 
         private int BillSHBZ
         {
@@ -827,7 +828,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>The audit, report and distribute actions set the plain state fields of the bill's DJ row and save:
-        /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed.</summary>
+        /// audit SHBZ (approved / back to not audited / rejected), DJReported, DJDistributed with its date XFRQ.</summary>
         private void HookBillStateActions()
         {
             acFlowNext.Executing += (s, e) => SetBillState(r => { r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPTG); r.SetAsFloat("LastAuditDate", DateTime.Now.ToOADate()); SetSXBZ(r, true); });
@@ -848,8 +849,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 if (LSaved)
                     AfterModelMoved(CurrentBill.ID);
             };
-            acDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", true));
-            acCancelDistribute.Executing += (s, e) => SetBillState(r => r.SetAsBoolean("DJDistributed", false));
+            acDistribute.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJDistributed", true); r.SetAsFloat("XFRQ", GEPSServiceAgent.ServerDateTime.ToOADate()); });
+            acCancelDistribute.Executing += (s, e) => SetBillState(r => { r.SetAsBoolean("DJDistributed", false); r.SetIsNull("XFRQ", true); });
             acFlowNext.Updating += (s, e) => acFlowNext.Enabled = IdleBill && BillSHBZ != GEPSBill.SHBZ_SPTG && HasAuditRight();
             acFlowRollBack.Updating += (s, e) => acFlowRollBack.Enabled = IdleBill && BillSHBZ == GEPSBill.SHBZ_SPTG && HasAuditRight();
             acReportNext.Updating += (s, e) => acReportNext.Enabled = IdleBill && CanReportNext();

@@ -367,6 +367,19 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseRequestLineOffersItsLeaseModes()
+        {
+            // JXZLSQ's 机械明细: a line's 租赁方式 (ZLFS, column 3) lists 内租 and 外租; 外租 picked is src's JX_ZLSQ_MX_ZLFS_WZ
+            GEPSBillFrame LFrame = Open("MODULE.JXZLSQ");
+            Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame>(LFrame);
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            Assert.Equal(new[] { "内租", "外租" }, LPage.ggBillDetail.GetDropDownItems(3, 0).Select(i => i.Key));
+            Assert.True(LPage.ggBillDetail.SetCellText(3, 0, "外租"));
+            Assert.Equal(GEPSModelTypes.JX_ZLSQ_MX_ZLFS_WZ, LPage.dsBillDetail.CurrentRecord.GetAsInteger("ZLFS"));
+        }
+
+        [Fact]
         public void TestEquipmentTakesItsUserFromTransfersAndItsParticularsFromTheLatestCheck()
         {
             // MODULE.JYSYSBGL (检验试验设备管理): 调拨明细 takes no row while the last has no receiving unit; a row sends from the

@@ -536,6 +536,9 @@ DEFAULTS['CL_CGJSD'] = DEFAULTS['CL_DBJSD'] = {'JSFS': '0'}
 # an entry bill's type (进场类型, BillInfo.LEF; a new bill's is 2, GEPSJXJCDFrame.OnAfterInsertRecord): 1 内租 and 2 外租 as its
 # OnBeforeSave names them, 3 调剂机械 and 4 字典机械 as GEPSJXJCDDetailFrame.OnChangeJXLX's comments, 5 the purchase pickers'
 ITEMS['JX_JCD'] = {'LX': ';内租;外租;调剂机械;字典机械;购置机械'}
+# a lease request line's 租赁方式 (JX_ZLSQ_MX.ZLFS): 2 外租 as src's JX_ZLSQ_MX_ZLFS_WZ names it, which JXJCD gives its entry type
+# (1 内租, 2 外租 above)
+ITEMS['JX_ZLSQ_MX'] = {'ZLFS': ';内租;外租'}
 # a production plan's or statistics' unit work and organisation rows go into the summary of the organisation above once
 # reported (GenerateHZDataFromChild takes the rows with NeedGather, which no screen sets)
 for _x in SC:

@@ -601,7 +601,7 @@ namespace Braletor.GSP.WinForm.Grids
         /// <summary>Whether QueryEditHideEvents refused the last text (CanHide false).</summary>
         private bool FEditRefused;
 
-        /// <summary>Names and keys of the rows a reference cell offers: the rows the model holds of the table its field
+        /// <summary>The captions and values of a field whose schema names them (Items), or names and keys of the rows a reference cell offers: the rows the model holds of the table its field
         /// refers to (on a bill's line, those agreeing with the line on the keys both have to one table: a unit of its material;
         /// of another bill's lines, in any grid, those of the bill it names, OfNamedBill: a ticket's 合同材料 its contract's),
         /// each named by the cell's DisplayExpr, or its EditFieldName when it has none (holding a path ~Field.X or
@@ -611,6 +611,12 @@ namespace Braletor.GSP.WinForm.Grids
             List<KeyValuePair<string, int>> LItems = new List<KeyValuePair<string, int>>();
             IGSPField LField = FieldOf(ACol, ARow);
             IGSPTable LTable = LField == null ? null : GSPExcelHelper.MasterTable(LField);
+            string[] LCaptions = LTable == null && string.IsNullOrEmpty(FieldSettingAt(ACol, ARow)?.DisplayExpr) ? GSPDBGrid.ItemsOf(LField) : null;
+            for (int i = 0; LCaptions != null && i < LCaptions.Length; i++) // a field whose schema names its values offers them
+                if (LCaptions[i].Length > 0)
+                    LItems.Add(new KeyValuePair<string, int>(LCaptions[i], i));
+            if (LCaptions != null)
+                return LItems;
             GSPDBFieldSetting LSetting = LTable == null ? null : FieldSettingAt(ACol, ARow);
             Match LMatch = LTable == null ? Match.Empty : Regex.Match(string.IsNullOrEmpty(LSetting.DisplayExpr) ? LSetting.EditFieldName : LSetting.DisplayExpr,
                 @"~" + LField.FieldName + @"\.((?:~\w+\.)*)(\w+)", RegexOptions.IgnoreCase);

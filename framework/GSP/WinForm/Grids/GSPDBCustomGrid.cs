@@ -422,8 +422,8 @@ namespace Braletor.GSP.WinForm.Grids
             int LItem = LPicked || LItems == null || string.IsNullOrEmpty(AText) ? -1 : LItems.FindIndex(i => i.Key == AText); // an emptied cell holds no key
             if (LItem >= 0)
                 AText = LItems[LItem].Value.ToString(CultureInfo.InvariantCulture);
-            else if (LItems != null && !string.IsNullOrEmpty(AText) && !LPicked)
-                return false; // a text naming no row (a typed number too) picks none: the cell keeps the row it had
+            else if (LItems != null && !string.IsNullOrEmpty(AText) && !LPicked && GSPDBGrid.ItemsOf(LField) == null)
+                return false; // a text naming no row (a typed number too) picks none: the cell keeps the row it had (a named value's number is taken)
             GridQueryEditHideEventArgs LArgs = new GridQueryEditHideEventArgs { Col = ACol, Row = ARow, Field = LField, Record = RecordAt(ARow), EditText = AText };
             QueryEditHideEvents?.Invoke(this, LArgs);
             FEditRefused = !LArgs.CanHide;

@@ -335,6 +335,27 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("普通硅酸盐水泥 P.O 42.5 300 10 10 300", LShown());
         }
 
+        /// <summary>The branch's use links (MODULE.YTCBKMGJ) are its own: the group's 用途字典 keeps the subject it gave the use.</summary>
+        [Fact]
+        public void UseLinksOfTheBranchLeaveTheGroupsDictionary()
+        {
+            GEPSModuleGridFrame LUses = (GEPSModuleGridFrame)Open("MODULE.YTZD", 1);
+            LUses.c1CommandInsert.PerformClick();
+            LUses.dsData.SetAsString("BM", "Y1");
+            LUses.dsData.SetAsString("MC", "墙体浇筑");
+            LUses.dsData.SetAsInteger("CBKMID", 61);
+            int LUse = LUses.dsData.GetAsInteger("YTID");
+            LUses.LogCommand();
+            Assert.True(LUses.Save(null));
+            GEPSModuleGridFrame LLinks = (GEPSModuleGridFrame)Open("MODULE.YTCBKMGJ", 2);
+            LLinks.tblData.TableIntf.FindByID(LUse).SetAsInteger("CBKMID", 62);
+            LLinks.LogCommand();
+            Assert.True(LLinks.Save(null));
+            Restart();
+            Assert.Equal("墙体浇筑 人工费", Rows(((GEPSModuleGridFrame)Open("MODULE.YTCBKMGJ", 2)).tblData.TableIntf, "MC ~CBKMID.MC"));
+            Assert.Equal("墙体浇筑 材料费", Rows(((GEPSModuleGridFrame)Open("MODULE.YTZD", 1)).tblData.TableIntf, "MC ~CBKMID.MC"));
+        }
+
         /// <summary>xm's surcharge links (MODULE.SPHNTFJFZDCBKMGJ) are its own, and the settlements' surcharge rows take them (SHJSD, SHDBJSD).</summary>
         [Fact]
         public void SurchargeLinksAreTheOrganisationsOwnAndTheSettlementTakesThem()

@@ -943,6 +943,13 @@ _KMGJ = "SHFJFZDCBKMGJ.%s[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max
 HAND['MODULE.SPHNTFJFZDCBKMGJ'] = [('CL_SHFJFZD', 'CL_SHFJFZD', 'select SHFJFID, BM, MC, %s, %s from CL_SHFJFZD' % (_KMGJ % ('CBKMID', 'CBKMID'), _KMGJ % ('BZ', 'KMGJBZ')), None),
                                    ('SHFJFZDCBKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None), ('Org', None, None, None)]
 TEMP.add(('CL_SHFJFZD', 'CL_SHFJFZD'))
+# The uses' cost subject links (MODULE.YTCBKMGJ, GEPSYTCBKMGJFrame): each use with the module's organisation's own link
+# (ZY_YTZDKMGJ, BZJGID), else the dictionary's subject; shown, never saved: src's DoAfterUpdateCBKMID writes the link rows.
+_YTGJ = 'ZY_YTZDKMGJ.%s[(YTID = ?YTID) and (BZJGID = @ContextOrgID)]'
+HAND['MODULE.YTCBKMGJ'] = [('ZY_YTZD', 'ZY_YTZD', 'select YTID, BM, MC, LX, _SeqNo, IsNull(%s.Max, CBKMID) as CBKMID, %s.Exist as IsSelf from ZY_YTZD'
+                            % (_YTGJ % 'CBKMID', _YTGJ % 'YTZDKMGJID'), None),
+                           ('ZY_YTZDKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None)]
+TEMP.add(('ZY_YTZD', 'ZY_YTZD'))
 # 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
 # controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
 # saved: 删除 takes a material off the list, not out of the dictionary.

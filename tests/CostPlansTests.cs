@@ -991,6 +991,27 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
         }
 
+        /// <summary>The branch's material link (MODULE.CLZYCBKMGJ) is its own: the group's 材料字典 keeps the material's subject.</summary>
+        [Fact]
+        public void MaterialLinkOfTheBranchLeavesTheGroupsDictionary()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            Func<string, int, int> LSubject = (AModule, AOrgID) =>
+            {
+                using (GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(AOrgID)))
+                    return LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).GetAsInteger("CBKMID");
+            };
+            using (GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZYCBKMGJ", new GEPSModuleContext(2)))
+            {
+                LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(22).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            Assert.Equal(63, LSubject("MODULE.CLZYCBKMGJ", 2));
+            Assert.Equal(0, LSubject("MODULE.CLZD", 1));
+        }
+
         /// <summary>The bills' cost subject links open on their filter (this month's bills not yet entered) and list the bill
         /// module they host; the summary mode shows the summary module, 分单据挂接 the bill module.</summary>
         [Fact]

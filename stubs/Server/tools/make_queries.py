@@ -950,6 +950,23 @@ HAND['MODULE.YTCBKMGJ'] = [('ZY_YTZD', 'ZY_YTZD', 'select YTID, BM, MC, LX, _Seq
                             % (_YTGJ % 'CBKMID', _YTGJ % 'YTZDKMGJID'), None),
                            ('ZY_YTZDKMGJ', None, 'BZJGID = @ContextOrgID', None), ('CB_CBKMZD', None, None, None)]
 TEMP.add(('ZY_YTZD', 'ZY_YTZD'))
+# Likewise the materials and machines of their link screens (MODULE.CLZYCBKMGJ, MODULE.JXZYCBKMGJ): each with the
+# organisation's own link (CL_CLKMGJ, JX_JXKMGJ; IsSelf: not taken from the parent), else its category's link there (src
+# drops the links of the items that follow their category), else the link of the unit above or the one above that (as
+# 恢复默认值 reads them, GetParentData), else the dictionary's subject.
+_UP_ORG = 'Org.OrgPID[OrgID = @ContextOrgID].Max'
+for _c, _t, _k, _gj, _id, _lk, _lgj, _f, _d in (
+        ('MODULE.CLZYCBKMGJ', 'CL_CLZD', 'CLID', 'CL_CLKMGJ', 'CLKMGJID', 'CLLBID', 'CL_LBKMGJ',
+         'BCBM BM BZJGID CLLBID GGXH MC FYXFLID _SeqNo CBKMMC TXCS JLDW GG XH CZ XEJB GLJB BZ', 'CB_CBKMZD CL_CLLBZD CL_CLKMGJ CL_LBKMGJ'),
+        ('MODULE.JXZYCBKMGJ', 'JX_JXZD', 'JXID', 'JX_JXKMGJ', 'JXKMGJID', 'JXLBID', 'JX_LBKMGJ',
+         'BCBM BM GGXH JXLBID MC BZJGID CBKMMC DataOrgSrcType JLDW BZ', 'JX_JXLBZD JX_JXKMGJ JX_LBKMGJ CB_CBKMZD')):
+    _link = lambda gj, k, org, f='CBKMID', x='': '%s.%s[(%s = ?%s) and (BZJGID = %s)%s]' % (gj, f, k, k, org, x)
+    _km = 'IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, CBKMID))))' % (
+        _link(_gj, _k, '@ContextOrgID'), _link(_lgj, _lk, '@ContextOrgID'), _link(_gj, _k, _UP_ORG),
+        _link(_gj, _k, 'Org.OrgPID[OrgID = %s].Max' % _UP_ORG))
+    HAND[_c] = [(_t, _t, 'select %s, %s, %s as CBKMID, %s.Exist as IsSelf from %s' % (_k, ', '.join(_f.split()), _km,
+                 _link(_gj, _k, '@ContextOrgID', _id, ' and not IsNull(IsFromParentOrg, False)'), _t), None)] + [(t, None, None, None) for t in _d.split()]
+    TEMP.add((_t, _t))
 # 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
 # controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
 # saved: 删除 takes a material off the list, not out of the dictionary.

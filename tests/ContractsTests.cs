@@ -735,6 +735,29 @@ namespace Braletor.GEPS.Tests
             Done(LFrame);
         }
 
+        /// <summary>A material purchase contract's 材料明细 (CL_CGHT_MX): a line's amount is its quantity times price, and the
+        /// lines are kept with the contract.</summary>
+        [Fact]
+        public void PurchaseContractKeepsItsMaterialLines()
+        {
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT");
+            var LPage = (Braletor.GEPS.Business.Modules.CL.GEPSBillCLDetailFrame)LFrame.DetailFrameOfPage("材料明细");
+            LFrame.NewBill().SetAsFloat("JE", 320000);
+            LPage.Active();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LPage.dsBillDetail.CurrentRecord.SetAsFloat("SL", 80);
+            LPage.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 4000);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Done(LFrame);
+            Restart();
+            LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT");
+            IGSPRecord LLine = LFrame.BizModel.TableByName("CL_CGHT_MX").GetRecords(0);
+            Assert.Equal("螺纹钢 320000", LLine.EvalExpr("~CLID.MC").AsString + " " + LLine.GetAsFloat("JE"));
+            Done(LFrame);
+        }
+
         [Fact]
         public void RequestOnAMaterialPurchaseContractDefaultsToMaterialCosts()
         {

@@ -469,7 +469,7 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # tree's node's category nodes (删除台帐 removes the period node only)
 CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'TZML_Result': 'PID', 'ZJ_SZJH_BMZC': 'SZJHBMID'}  # and a department's fee items
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
-FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
+FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_CGHT_MX': {'JE': 'SL * DJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
             'CL_XYJH_MX': {'XYJHID': 'BillID'}, 'CL_XYJH': {'BZJGID': '~DJID.BZJGID'},
             # a count row's bill, its book and counted quantities in the base unit (HSXS: a unit's base units), amounts and
@@ -808,6 +808,8 @@ HOSTED = {
     # each row less what the issue, return, loss and transfer rows took of it (their ZKMXID)
     'CL_RKD_MX': ('RKDMXID', None, 'BillID:int CLID:int DWHSID:int CBKMID:int SL:float DJ:float XYJHMXID:int WTCGDMXID:int '
                   'CGJHMXID:int ZCMXID:int DHDYDMXID:int DJBH:string', '', 'CL_RKD'),
+    # the purchase contract's material lines (MODULE.CLCGHT 材料明细; src's GEPSBillCLDetailFrame clears their plan links)
+    'CL_CGHT_MX': (None, None, 'BillID:int CLID:int CLLBID:int DWHSID:int SL:float DJ:float JE:float CGJHMXID:int WTCGDMXID:int', '', 'CL_CGHT'),
     'CL_CGJH': ('CGJHID', None, 'DJID:int', '', None),
     'CL_CGJH_MX': (None, None, 'BillID:int CGJHID:int CLID:int BZSL:float BZDJ:float JE:float DHRQ:date LJCGSL:float XYJHMXID:int', '', 'CL_CGJH'),
     'CLLB_LBHZ': (None, None, 'BM:string MC:string BCBM:string _LevelCode:string BQCGSL:float BWSL:float LJCGSL:float JE:float XYSL:float', '', None),

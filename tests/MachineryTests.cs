@@ -436,6 +436,24 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The branch's category link (MODULE.JXZYCBKMGJ) is its own: the group's 机械类别字典 keeps the category's subject.</summary>
+        [Fact]
+        public void CategoryLinkOfTheBranchLeavesTheGroupsDictionary()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ", 2))
+            {
+                LFrame.BizModel.TableByName("JX_JXLBZD").FindByID(71).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+            }
+            Restart();
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ", 2))
+                Assert.Equal(63, LFrame.BizModel.TableByName("JX_JXLBZD").FindByID(71).GetAsInteger("CBKMID"));
+            using (GEPSFrame LFrame = Open<GEPSFrame>("MODULE.JXLBZD", 1))
+                Assert.Equal(0, LFrame.BizModel.TableByName("JX_JXLBZD").FindByID(71).GetAsInteger("CBKMID"));
+        }
+
         [Fact]
         public void MachineDictionaryClaimsAMachineForTheOrg()
         {

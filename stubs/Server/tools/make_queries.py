@@ -967,6 +967,13 @@ for _c, _t, _k, _gj, _id, _lk, _lgj, _f, _d in (
     HAND[_c] = [(_t, _t, 'select %s, %s, %s as CBKMID, %s.Exist as IsSelf from %s' % (_k, ', '.join(_f.split()), _km,
                  _link(_gj, _k, '@ContextOrgID', _id, ' and not IsNull(IsFromParentOrg, False)'), _t), None)] + [(t, None, None, None) for t in _d.split()]
     TEMP.add((_t, _t))
+# The machine categories of that screen likewise (the material ones come from its MODULE.CLZYCBKMGJ.CLLBData).
+_lbkm = lambda org: 'JX_LBKMGJ.CBKMID[(JXLBID = ?JXLBID) and (BZJGID = %s)].Max' % org
+HAND['MODULE.JXZYCBKMGJ'][1] = ('JX_JXLBZD', 'JX_JXLBZD', 'select JXLBID, BM, JXLBPID, MC, CurOrgVisible, ChildOrgVisible, CBKMMC, _SeqNo, BZ, BCBM, '
+                                'IsNull(%s, IsNull(%s, IsNull(%s, CBKMID))) as CBKMID, JX_LBKMGJ.LBKMGJID[(JXLBID = ?JXLBID) and (BZJGID = @ContextOrgID) '
+                                'and not IsNull(IsFromParentOrg, False)].Exist as IsSelf from JX_JXLBZD'
+                                % (_lbkm('@ContextOrgID'), _lbkm(_UP_ORG), _lbkm('Org.OrgPID[OrgID = %s].Max' % _UP_ORG)), None)
+TEMP.add(('JX_JXLBZD', 'JX_JXLBZD'))
 # 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
 # controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
 # saved: 删除 takes a material off the list, not out of the dictionary.

@@ -1163,6 +1163,58 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>ZLJXYTD: an accrual after a rental settlement starts the day after the settled period, not at entry.</summary>
+        [Fact]
+        public void AccrualStartsTheDayAfterTheSettledPeriodAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 500.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
+                LPage.vwBillDetail[0].SetAsString("GLBH", "T1");
+                LPage.vwBillDetail[0].SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                IGSPRecord LMoved = null;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
+                LEditor.Ok();
+            };
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                LBill.SetAsFloat("JSRQ", new DateTime(2026, 12, 10).ToOADate());
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                LBill.SetAsFloat("YTRQ", new DateTime(2026, 12, 20).ToOADate());
+                IGSPRecordList LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LBill.ID);
+                Assert.Equal(new[] { "2026-12-11:10" }, LRows.Cast<IGSPRecord>().Select(r => string.Format("{0:yyyy-MM-dd}:{1}",
+                    DateTime.FromOADate(r.GetAsFloat("KSRQ")), r.GetAsFloat("TJGZL"))));
+            }
+        }
+
         [Fact]
         public void RentalSettlementTakesTheContractsMachinesAndItsSummarySumsThemAfterRestart()
         {

@@ -815,9 +815,10 @@ HAND['Module.GetDefaultBDMLYS'] = [('Result', None, 'select ZJMLID as ResultID, 
 HAND['Editor.XZZJCKFL'] = [('JG_DBGF_ZJMB', None, 'select * from JG_DBGF_ZJMB where BillID = @DBGFID', None)]
 # its pickers: the organisations right under the module's (选择下级单位), the partner units (选择分包单位)
 # The accrual bill's rental periods (GEPSZLJXYTDFrame.SyncToDetails): the machine rows of the contract's entry bills, from
-# their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself), to the accrual
-# date, at the contract line's rental price for the machine.
-_YTKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID)].Max',) * 2)
+# their rental start (QZRQ), or the day after the contract's last other accrual (YTDID: the bill itself) or the line's
+# last settlement, whichever is later, to the accrual date, at the contract line's rental price for the machine.
+_YTJS = ('IsNull(ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID)].Max, 0)', 'IsNull(JX_ZLJSD_ZLMX.JSRQ[JCDMXID = ?JCDMXID].Max, 0)')
+_YTKS = 'IIF(%s + 1 > QZRQ, %s + 1, QZRQ)' % (('IIF(%s > %s, %s, %s)' % (_YTJS * 2),) * 2)
 HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]

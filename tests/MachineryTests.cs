@@ -1163,7 +1163,8 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>ZLJXYTD: an accrual after a rental settlement starts the day after the settled period, not at entry.</summary>
+        /// <summary>ZLJXYTD: an accrual after a rental settlement starts the day after the settled period, not at entry; its
+        /// line names the entry row's 管理编号.</summary>
         [Fact]
         public void AccrualStartsTheDayAfterTheSettledPeriodAfterRestart()
         {
@@ -1212,6 +1213,7 @@ namespace Braletor.GEPS.Tests
                 IGSPRecordList LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LBill.ID);
                 Assert.Equal(new[] { "2026-12-11:10" }, LRows.Cast<IGSPRecord>().Select(r => string.Format("{0:yyyy-MM-dd}:{1}",
                     DateTime.FromOADate(r.GetAsFloat("KSRQ")), r.GetAsFloat("TJGZL"))));
+                Assert.Equal("T1", LRows[0].EvalExpr("~JCDMXID.GLBH").AsString); // its 管理编号 column names the entry row
             }
         }
 

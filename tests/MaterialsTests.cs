@@ -879,6 +879,36 @@ namespace Braletor.GEPS.Tests
             Assert.True(LStop.Save(null));
         }
 
+        /// <summary>ZLZZCLYTD: an accrual after a lease settlement starts the day after the settled period, not at entry.</summary>
+        [Fact]
+        public void LeaseAccrualStartsTheDayAfterTheSettledPeriodAfterRestart()
+        {
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHTCLMXDetailFrame LLines = Page<GEPSCLZLHTCLMXDetailFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("JCRQ", new DateTime(2026, 11, 1).ToOADate());
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 100);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("RZDJ", 0.5);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            LFrame.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LFrame.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 11, 10).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+
+            LFrame = Open("MODULE.ZLZZCLYTD");
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("ZLHTID", LContractID);
+            LFrame.CurrentBill.DataRecord.SetAsFloat("YTRQ", new DateTime(2026, 11, 30).ToOADate());
+            Assert.Equal(new[] { "21 11-11 11-30 20" }, LFrame.BizModel.TableByName("ZL_ZZCLYTD_ZLMX", "").CreateRecordList("BillID = " + LBillID, null)
+                .Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3}", r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")),
+                DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"))));
+        }
+
         [Fact]
         public void ExitBillSummariesSumItsRowsByMaterial()
         {

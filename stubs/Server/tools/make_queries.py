@@ -571,9 +571,13 @@ HAND = OrderedDict([
                     ('SHFJFDJ', 'CL_SHHT_FJF', "select SHHTFJFID, HTDJ from CL_SHHT_FJF where (Pos('[' + AsString(SHHTFJFID) + ',', "
                      "@SHHTFJFIDs) > 0) or (Pos(',' + AsString(SHHTFJFID) + ',', @SHHTFJFIDs) > 0)", None)]),
     # The revolving-material accrual's rows up to its date YTRQ (GEPSZLZZCLYTDFrame.SyncToDetails): each material line of
-    # its lease contract from its entry date to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the
-    # contract's stop notices in that time.
-    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ', 'k': 'JCRQ'}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
+    # its lease contract from its entry date, or the day after the contract's last other accrual (YTDID: the bill itself) or
+    # settlement, whichever is later, to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the contract's stop
+    # notices in that time.
+    ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ', 'k': 'IIF(%s + 1 > JCRQ, %s + 1, JCRQ)' % (
+        ('IIF(%s > %s, %s, %s)' % (('IsNull(ZL_ZZCLYTD.YTRQ[(ZLHTID = @ZLHTID) and (ZZCLYTDID <> @YTDID)].Max, 0)',
+                                    'IsNull(CL_ZLJSD.JSRQ[ZLHTID = @ZLHTID].Max, 0)') * 2),) * 2)}, None),
+                                         ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ'}, None)]),
     # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
     # of its year and month (and category when it has one) of the module's organisation and those under it, summed per
     # material, unit and counting organisation.

@@ -317,6 +317,32 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        [Theory]
+        [InlineData("MODULE.ZLZZCLJSD", "CL_ZLJSD_TZMX")]
+        [InlineData("MODULE.CZZZCLJSD", "CL_CZJSD_TZMX")]
+        public void LeaseSettlementStopsFromTheEarlierOnesDate(string ACode, string ARows)
+        {
+            // HT-1's stop notice from 2026-11-21, still open: a settlement to 11-30 takes 10 stop days, a second one to 12-31 the 31 after it.
+            SeedLeaseRepairs();
+            ChangeList LData = new ChangeList();
+            LData.Table("ZL_ZZCLTZD").Inserts.Add(new ServerRow { { "ZZCLTID", 9707 }, { "ZLHTID", 9700 }, { "FSRQ", new DateTime(2026, 11, 21).ToOADate() } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, ACode, new GEPSModuleContext(3));
+            foreach (var d in new[] { new DateTime(2026, 11, 30), new DateTime(2026, 12, 31) })
+            {
+                var LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", 9700);
+                LBill.SetAsFloat("JSRQ", d.ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            var LRows = LFrame.BizModel.TableByName(ARows, "").CreateRecordList("", null);
+            Assert.Equal(new[] { "2026-11-21 10", "2026-12-01 31" }, Enumerable.Range(0, LRows.Count).Select(i =>
+                DateTime.FromOADate(LRows[i].GetAsFloat("KSRQ")).ToString("yyyy-MM-dd") + " " + LRows[i].GetAsFloat("JSSJ")));
+            LFrame.Dispose();
+        }
+
         [Fact]
         public void LeaseSettlementRedatedKeepsOneNewMaterialRow()
         {

@@ -57,6 +57,19 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The machine accrual bill's tab is named for machines, not by the material accrual's name.</summary>
+        [Fact]
+        public void MainWindowNamesTheMachineAccrualApartFromTheMaterialOne()
+        {
+            using (GEPSMainForm LForm = new GEPSMainForm(FrameworkAuthorization.SignIn("xm")))
+            {
+                LForm.Show();
+                LForm.OpenModule("MODULE.ZLJXYTD");
+                LForm.OpenModule("MODULE.ZLZZCLYTD");
+                Assert.Equal(new[] { "机械设备租赁预提单", "自有周转材料预提单" }, new[] { LForm.Workspace.TabPages[0].Text, LForm.Workspace.TabPages[1].Text });
+            }
+        }
+
         /// <summary>Signed in as another user (`-user CODE`), the main window opens modules in that user's organisation:
         /// the project's safety input bill keeps 保存 (GEPSAQTRFrame.InitModule hides it above project level).</summary>
         [Fact]

@@ -156,6 +156,7 @@ NAMES['MODULE.ZYZZCLTZ'] = '自有周转材料台帐'  # its base GEPSWZTZFrame'
 NAMES['MODULE.JXZCTZ'] = '资产台账'  # summary 资产台账变动基类 without its class word
 NAMES['MODULE.CLRK'] = '材料入库单'  # summary (its register name is 材料入库类单据模板)
 NAMES['MODULE.CLCZFCD'] = '出租返场单'  # its page 出租返场单明细 (register name 单据)
+NAMES['MODULE.ZLJXYTD'] = '机械设备租赁预提单'  # its register name is ZLZZCLYTD's (自有周转材料预提单); as ZLJXJSD 机械设备租赁结算单
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
 CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),

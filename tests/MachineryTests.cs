@@ -878,6 +878,51 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>A rental contract made on its screen, with a line per machine of AJXIDs at the day price APrices.</summary>
+        /// <summary>A JXJCD entry on the lease contract AZLHTID of the machine 72 from 2026-12-01 (管理编号 AGLBH); the rental
+        /// settlement picker then takes the first row offered.</summary>
+        private void NewEntryOfOneMachine(int AZLHTID, string AGLBH)
+        {
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                LBill.SetAsInteger("ZLHTID", AZLHTID);
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
+                if (AGLBH != null)
+                    LPage.vwBillDetail[0].SetAsString("GLBH", AGLBH);
+                LPage.vwBillDetail[0].SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                IGSPRecord LMoved = null;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
+                LEditor.Ok();
+            };
+        }
+
+        /// <summary>A ZLJXJSD of the contract AZLHTID dated AJSRQ whose 租赁明细 takes what its 选择 offers.</summary>
+        private static void SettleTheContractsMachines(int AZLHTID, DateTime AJSRQ)
+        {
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", AZLHTID);
+                LBill.SetAsFloat("JSRQ", AJSRQ.ToOADate());
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
+                LPage.Active();
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+        }
+
         private static int NewLeaseContract(int[] AJXIDs, double[] APrices)
         {
             using (Braletor.GEPS.Business.Modules.HT.GEPSHTFrame LFrame = Open<Braletor.GEPS.Business.Modules.HT.GEPSHTFrame>("MODULE.JXZLHT"))
@@ -1119,40 +1164,10 @@ namespace Braletor.GEPS.Tests
         {
             int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
-            {
-                IGSPRecord LBill = LFrame.NewBill();
-                LBill.SetAsInteger("GYSID", 22);
-                LBill.SetAsString("JCRQ", "2026-12-01");
-                LBill.SetAsInteger("ZLHTID", LZLHTID);
-                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
-                LPage.Active();
-                LPage.acAdd.Execute();
-                LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
-                LPage.vwBillDetail[0].SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
-            GEPSEditor.FormShown += FPicker = (o, e) =>
-            {
-                GEPSEditor LEditor = (GEPSEditor)o;
-                IGSPRecord LMoved = null;
-                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
-                LEditor.Ok();
-            };
+            NewEntryOfOneMachine(LZLHTID, null);
             for (int n = 0; n < 2; n++)
             {
-                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
-                {
-                    IGSPRecord LBill = LFrame.NewBill();
-                    LBill.SetAsInteger("ZLHTID", LZLHTID);
-                    LBill.SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
-                    GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
-                    LPage.Active();
-                    LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
-                    LFrame.LogCommand();
-                    Assert.True(LFrame.Save(null));
-                }
+                SettleTheContractsMachines(LZLHTID, new DateTime(2026, 12, 31));
             }
 
             Restart();
@@ -1170,39 +1185,8 @@ namespace Braletor.GEPS.Tests
         {
             int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 500.0 });
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
-            {
-                IGSPRecord LBill = LFrame.NewBill();
-                LBill.SetAsInteger("GYSID", 22);
-                LBill.SetAsString("JCRQ", "2026-12-01");
-                LBill.SetAsInteger("ZLHTID", LZLHTID);
-                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
-                LPage.Active();
-                LPage.acAdd.Execute();
-                LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
-                LPage.vwBillDetail[0].SetAsString("GLBH", "T1");
-                LPage.vwBillDetail[0].SetAsFloat("QZRQ", new DateTime(2026, 12, 1).ToOADate());
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
-            GEPSEditor.FormShown += FPicker = (o, e) =>
-            {
-                GEPSEditor LEditor = (GEPSEditor)o;
-                IGSPRecord LMoved = null;
-                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).MoveInRecord(LEditor.EditorFrame.GetSourceRecords()[0], ref LMoved);
-                LEditor.Ok();
-            };
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
-            {
-                IGSPRecord LBill = LFrame.NewBill();
-                LBill.SetAsInteger("ZLHTID", LZLHTID);
-                LBill.SetAsFloat("JSRQ", new DateTime(2026, 12, 10).ToOADate());
-                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");
-                LPage.Active();
-                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
+            NewEntryOfOneMachine(LZLHTID, "T1");
+            SettleTheContractsMachines(LZLHTID, new DateTime(2026, 12, 10));
 
             Restart();
             using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))

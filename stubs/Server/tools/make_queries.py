@@ -1041,7 +1041,7 @@ for m in modules:
 for m in modules:
     if m['Code'] == 'MODULE.LWFBHT':
         HAND[m['Code']] = [(t, None, 'LX = 3' if t == 'HZDW' else None, None)
-                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org;ReportFlowTrack').split(';')]
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
 # it (a settlement's save replaces its own adjustment only), else all.
 for m in modules:

@@ -909,6 +909,47 @@ namespace Braletor.GEPS.Tests
                 DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"))));
         }
 
+        /// <summary>ZLZZCLJSD and ZLZZCLYTD: a stop notice gives each its part of the stop per contract line, with the line's
+        /// material, quantity and stop price.</summary>
+        [Fact]
+        public void LeaseStopNoticeRowsCarryTheContractLinesMaterialQuantityAndStopPrice()
+        {
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHTCLMXDetailFrame LLines = Page<GEPSCLZLHTCLMXDetailFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            LLines.acAdd.Execute();
+            LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 100);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("RZDJ", 0.5);
+            LLines.dsBillDetail.CurrentRecord.SetAsFloat("TZDJ", 0.2);
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LStop = Open("MODULE.ZLZZCLTZD");
+            LStop.NewBill().SetAsInteger("ZLHTID", LContractID);
+            LStop.CurrentBill.DataRecord.SetAsFloat("FSRQ", new DateTime(2026, 12, 6).ToOADate());
+            LStop.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 12, 15).ToOADate());
+            LStop.LogCommand();
+            Assert.True(LStop.Save(null));
+            Restart();
+
+            Func<IGSPRecord, string> LRow = r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}", r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")),
+                DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("TZSL"), r.GetAsFloat("TZDJ"), r.FindField("JSSJ") == null ? "" : r.GetAsString("JSSJ"));
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            IGSPRecord LSettlement = LFrame.NewBill();
+            LSettlement.SetAsInteger("ZLHTID", LContractID);
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 12, 10).ToOADate());
+            Assert.Equal(new[] { "21 12-06 12-10 100 0.2 5" }, LFrame.BizModel.TableByName("CL_ZLJSD_TZMX", "").CreateRecordList("BillID = " + LSettlement.ID, null).Select(LRow));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.ZLZZCLYTD");
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("ZLHTID", LContractID);
+            LFrame.CurrentBill.DataRecord.SetAsFloat("YTRQ", new DateTime(2026, 12, 20).ToOADate());
+            Assert.Equal(new[] { "21 12-11 12-15 100 0.2 " }, LFrame.BizModel.TableByName("ZL_ZZCLYTD_TZMX", "").CreateRecordList("BillID = " + LBillID, null).Select(LRow));
+            LFrame.Dispose();
+        }
+
         [Fact]
         public void ExitBillSummariesSumItsRowsByMaterial()
         {

@@ -202,9 +202,16 @@ ZL_ZLMX = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((CCRQ is null) or (CCRQ 
 ZL_JSD_LAST = 'IsNull(CL_ZLJSD.JSRQ[(ZLHTID = @ZLHTID) and (ID <> @JSDID) and (JSRQ <= @JSRQ)].Max, 0)'  # the latest other settlement's date
 ZL_CCD_NEW = '(%sCCRQ > ' + ZL_JSD_LAST + ')'  # an exit bill no other settlement took
 ZL_KS = lambda t, f='JCRQ': 'IIF(%s + 1 > %s, %s + 1, %s)' % ((ZL_JSD_LAST.replace('CL_ZLJSD', t), f) * 2)  # the day after it (of table t), or entry (f)
-# the stop notices from their start, or the day after the last settlement or accrual (k), to their end or the date d
-ZL_TZKJ = ("select ZZCLTID, %(k)s as KSRQ, IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ) as JSRQ from ZL_ZZCLTZD "
-           "where (ZLHTID = @ZLHTID) and (%(k)s <= IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ))")
+# the stop notices from their start, or the day after the last settlement or accrual (k), to their end or the date d:
+# each line of the contract on site at the notice's start (as the notice's 材料汇总) with its material, quantity (HTSL,
+# SL: the settlements' and the accrual's TZSL) and stop price (the stop rows src copies, CopyDetailData). One notice a
+# period: the earliest that reaches into it (the client-side SQL joins no tables).
+ZL_TZ_ID = ("ZL_ZZCLTZD.ZZCLTID[(ZLHTID = @ZLHTID) and (%(k)s <= IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ))].Min")
+ZL_TZKJ = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((TZJSRQ is null) or (TZJSRQ > %(d)s), %(d)s, TZJSRQ) as JSRQ, "
+           "SL as HTSL, SL, TZDJ, JLDW from (select ZLHTCLMXID, CLID, SL, TZDJ, ~CLID.JLDW as JLDW, JCRQ, CCRQ, " + ZL_TZ_ID +
+           " as ZZCLTID, ZL_ZZCLTZD.FSRQ[ZZCLTID = " + ZL_TZ_ID + "].Max as FSRQ, ZL_ZZCLTZD.JSRQ[ZZCLTID = " + ZL_TZ_ID +
+           "].Max as TZJSRQ from CL_ZLHT_CLMX where BillID = @ZLHTID) where (ZZCLTID is not null) and (JCRQ <= FSRQ) and "
+           "((CCRQ is null) or (CCRQ >= FSRQ))")
 ZL_YT_LAST = ('IsNull(ZL_ZZCLYTD.YTRQ[(ZLHTID = @ZLHTID) and (ZZCLYTDID <> @YTDID)].Max, 0)', 'IsNull(CL_ZLJSD.JSRQ[ZLHTID = @ZLHTID].Max, 0)')
 ZL_YT_KS = lambda f: 'IIF(%s + 1 > %s, %s + 1, %s)' % (('IIF(%s > %s, %s, %s)' % (ZL_YT_LAST * 2), f) * 2)  # an accrual's: after the later of both
 # The amortisation bill's batches (GEPSCLTXDDetailFrame.NewDetailRecords): the organisation's issue rows (LX 1) of turnover
@@ -578,7 +585,7 @@ HAND = OrderedDict([
     # settlement, whichever is later, to its exit date or YTRQ (JFSJ days at the daily rent RZDJ), and the contract's stop
     # notices in that time.
     ('MODULE.ZLZZCLYTD.InitDetailData', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@YTRQ', 'k': ZL_YT_KS('JCRQ')}, None),
-                                         ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@YTRQ', 'k': ZL_YT_KS('FSRQ')}, None)]),
+                                         ('TZKJ', 'CL_ZLHT_CLMX', ZL_TZKJ % {'d': '@YTRQ', 'k': ZL_YT_KS('FSRQ')}, None)]),
     # A summary stock count's rows (GEPSCLKFPDD_HZCLDetailFrame, 汇总本/下级数据): the rows of the detail counts (MXBZ)
     # of its year and month (and category when it has one) of the module's organisation and those under it, summed per
     # material, unit and counting organisation.
@@ -590,7 +597,7 @@ HAND = OrderedDict([
     # as the lease settlement's (from the day after the latest other lease-out settlement of the contract), and the contract's
     # stop notices; the repair rows and items of the return bills (CLCZFCD) made up
     # to JSRQ whose items are the contract's; the return bills hold no material, so no losses or new materials.
-    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_CZJSD')}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_CZJSD', 'FSRQ')}, None),
+    ('MODULE.CZZZCLJSD.CZCLJSDDetail', [('CZMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_CZJSD')}, None), ('TZKJ', 'CL_ZLHT_CLMX', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_CZJSD', 'FSRQ')}, None),
                                         ('WXMX', 'CL_CZFCD_MX', 'select CZFCDMXID, CL_CZFCD_WXXMX._WXJE[CZFCDMXID = ?CZFCDMXID].Sum as WXJE from '
                                          'CL_CZFCD_MX where CL_CZFCD_WXXMX.CZFCDWXXMXID[(CZFCDMXID = ?CZFCDMXID) and (~ZLHTWXXMXID.BillID = '
                                          '@ZLHTID)].Count > 0 and (~CZFCDID.~DJID.BZRQ <= @JSRQ)', None),
@@ -601,7 +608,7 @@ HAND = OrderedDict([
     # the day after the latest other settlement of the contract up to JSRQ,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ that
     # no other settlement of the contract up to JSRQ took (those dated after the latest one's JSRQ; JSDID the settlement shown).
-    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD')}, None), ('TZKJ', 'ZL_ZZCLTZD', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD', 'FSRQ')}, None),
+    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD')}, None), ('TZKJ', 'CL_ZLHT_CLMX', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD', 'FSRQ')}, None),
                                         ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
                                          '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.', None),
                                         ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '

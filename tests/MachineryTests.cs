@@ -174,6 +174,48 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JXSZD: 退回 is the branch's a machine was reported to, not the reporting project's; the branch's 退回 puts
+        /// the machine out of effect, so reported again unapproved it is not put on the ledger.</summary>
+        [Fact]
+        public void OnlyTheBranchReportedToRejectsAMachine()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("JXID", 11);
+                LBill.SetAsString("ZCBH", "ZC-201");
+                LBill.SetAsInteger("CQJGID", 2);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.acFlowNext.Update();
+                LFrame.acFlowNext.Execute();
+                LFrame.acReportNext.Update();
+                LFrame.acReportNext.Execute();
+                LFrame.acReject.Update();
+                Assert.False(LFrame.acReject.Enabled);
+            }
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", 2))
+            {
+                LFrame.acReject.Update();
+                Assert.True(LFrame.acReject.Enabled);
+                LFrame.acReject.Execute();
+            }
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            {
+                LFrame.acReportNext.Update();
+                LFrame.acReportNext.Execute();
+            }
+            Restart();
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", 2))
+            {
+                Braletor.GSP.WinForm.Actions.Action LPut = LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acJRZCTZ");
+                LPut.Update();
+                Assert.False(LPut.Enabled);
+                Assert.False(LFrame.CurrentBill.DataRecord.GetAsBoolean("SXBZ"));
+            }
+        }
+
         [Fact]
         public void EntryBillsBlankNewStandsInItsNewMenuOnly()
         {

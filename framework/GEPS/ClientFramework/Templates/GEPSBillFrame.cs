@@ -815,7 +815,13 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected virtual bool CanReport() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
         protected virtual bool CanReportNext() { return CanReport(); }
         protected virtual bool CanReportFlowMenu() { return CanReport(); }
-        protected virtual bool CanReject() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported"); }
+        /// <summary>退回 is the organisation's the bill was reported to: a ReportFlowTrack row of the bill (DataID) for it (JSJGID).</summary>
+        protected virtual bool CanReject()
+        {
+            IGSPTable LTrack = smModule.FindTable("", "ReportFlowTrack");
+            return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && CurrentBill.XTDJRecord.GetAsBoolean("DJReported")
+                && LTrack != null && LTrack.Locate("DataID;JSJGID", CurrentBill.XTDJRecord.ID, ModuleContext.OrgID) != null;
+        }
         protected virtual bool CanDistribute() { return !CurrentBill.IsEmpty && CurrentBill.XTDJRecord != null && !CurrentBill.XTDJRecord.GetAsBoolean("DJDistributed"); }
 
         private int BillSHBZ
@@ -840,7 +846,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 bool LSaved;
                 try
                 {
-                    LSaved = SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); TrackReport(r, false); });
+                    LSaved = SetBillState(r => { r.SetAsBoolean("DJReported", false); r.SetAsInteger("SHBZ", GEPSBill.SHBZ_SPWTG); SetSXBZ(r, false); TrackReport(r, false); });
                 }
                 finally
                 {

@@ -1007,6 +1007,37 @@ namespace Braletor.GEPS.Tests
                     .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
         }
 
+        /// <summary>A machine purchase contract's own export, imported into a new one, brings its machines and prices and is saved with them.</summary>
+        [Fact]
+        public void PurchaseContractImportsItsOwnExportAndKeepsTheLinesAfterRestart()
+        {
+            string LFile = Path.Combine(FRoot, "购置.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSEditor.FormShown += PickLedgerRow;
+            int LID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZHT"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("购置明细");
+                LPage.Active();
+                foreach (int LJXID in new[] { 72, 73 })
+                    RunPagePicker(LPage, "acSelect", LJXID);
+                foreach (IGSPRecord LRow in LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>())
+                    LRow.SetAsFloat("ZLDJ", LRow.GetAsInteger("JXID") * 1000);
+                LPage.acExportExcel.Execute();
+                LID = LFrame.NewBill().ID;
+                LPage.acImportExcel.Update();
+                LPage.acImportExcel.Execute();
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZHT"))
+                Assert.Equal(new[] { "72:72000", "73:73000" }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("JXID") + ":" + r.GetAsFloat("ZLDJ")).OrderBy(x => x));
+        }
+
         [Fact]
         public void DepreciationBillsImportedLinesTakeTheirNetValueAfterRestart()
         {

@@ -495,8 +495,9 @@ namespace Braletor.GEPS.Tests
                 IGSPTable LRows = LPage.smData.TableByName("CBMX", "");
                 Assert.Equal(3, LRows.RecordCount);
                 IGSPRecord[] LAll = LRows.CreateRecordList("").Cast<IGSPRecord>().ToArray();
-                Assert.Equal(2000, LAll.Sum(r => r.GetAsFloat("SJCB")));
-                Assert.Equal(1500, LAll.Sum(r => r.GetAsFloat("JHCB")));
+                // per m2 of the project's unit works (100 + 250 m2)
+                Assert.Equal(5.71, Math.Round(LAll.Sum(r => r.GetAsFloat("SJCB")), 2));
+                Assert.Equal(4.29, Math.Round(LAll.Sum(r => r.GetAsFloat("JHCB")), 2));
                 Assert.Equal(new[] { "机械使用费/", "材料费/", "材料费/钢材" }, LAll.Select(r => r.GetAsString("KM1") + "/" + r.GetAsString("KM2")).OrderBy(t => t, StringComparer.Ordinal));
                 Assert.All(LAll, r => Assert.Equal("示范项目", r.GetAsString("XMMC")));
             }
@@ -506,7 +507,8 @@ namespace Braletor.GEPS.Tests
         public void ProjectCostAnalysisShowsTheProjectsLedgerBySubject()
         {
             // XMCBZBFX 查询 (its page loads MODULE.XMCBZBFX): the project's ledger lines of the period by subject, each kind's
-            // amount and its share of the kind's total; another organisation's ledger is left out.
+            // amount per m2 of the project's unit works (100 + 250 m2) and its share of the kind's total; another organisation's
+            // ledger is left out.
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 2 } });
             Store("CB_HSTZ", new ServerRow { { "CBHSTZID", 900011 }, { "DJID", 900001 }, { "NF", 2026 }, { "YF", 11 } },
                 new ServerRow { { "CBHSTZID", 900012 }, { "DJID", 900002 }, { "NF", 2026 }, { "YF", 11 } });
@@ -519,8 +521,8 @@ namespace Braletor.GEPS.Tests
                 ((Braletor.GEPS.Business.GEPSQueryFrame)LFrame).OnFilter();
                 var LPage = (Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame)LFrame.GetType().GetField("DetailFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
                 IGSPTable LRows = LPage.smData.TableByName("CB_CBKMZD", "");
-                Assert.Equal(new[] { "人工费:500:29.41", "材料费:1200:70.59" }, Enumerable.Range(0, LRows.RecordCount)
-                    .Select(i => LRows[i].GetAsString("KM1") + ":" + LRows[i].GetAsFloat("SJCB") + ":" + Math.Round(LRows[i].GetAsFloat("SJCBBL"), 2)).OrderBy(t => t, StringComparer.Ordinal));
+                Assert.Equal(new[] { "人工费:1.43:29.41", "材料费:3.43:70.59" }, Enumerable.Range(0, LRows.RecordCount)
+                    .Select(i => LRows[i].GetAsString("KM1") + ":" + Math.Round(LRows[i].GetAsFloat("SJCB"), 2) + ":" + Math.Round(LRows[i].GetAsFloat("SJCBBL"), 2)).OrderBy(t => t, StringComparer.Ordinal));
             }
         }
 

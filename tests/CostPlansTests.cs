@@ -465,8 +465,8 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The company cost analysis: its project filter (EDITOR.DW.MULTI) offers the projects and its contract
         /// filter (EDITOR.HT.MULTI) the construction contracts; 查询 by project gives the ledger lines of the picked
-        /// project, by contract those of the picked contract, each amount as its ledger's kind. The project analysis opens
-        /// without error.</summary>
+        /// project, by contract those of the picked contract, each amount (per m2 of the project) as its ledger's kind. The
+        /// project analysis opens without error.</summary>
         [Fact]
         public void CostAnalysisFiltersPickProjectsAndContracts()
         {
@@ -511,10 +511,11 @@ namespace Braletor.GEPS.Tests
                     LFrame.OnFilter();
                     var LPage = LAll(LFrame).OfType<Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame>().Single(f => f.Visible);
                     return string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r =>
-                        r.GetAsString(AWay) + ":" + r.GetAsString("KM1") + ":" + r.GetAsFloat("SRYS") + ":" + r.GetAsFloat("SJCB")).OrderBy(t => t));
+                        r.GetAsString(AWay) + ":" + r.GetAsString("KM1") + ":" + Math.Round(r.GetAsFloat("SRYS"), 2) + ":" + Math.Round(r.GetAsFloat("SJCB"), 2)).OrderBy(t => t));
                 };
-                Assert.Equal("示范项目:人工费:300:0 示范项目:材料费:500:0", LQuery("XMMC"));
-                Assert.Equal("一号楼施工合同:材料费:0:1000 一号楼施工合同:材料费:500:0", LQuery("HTMC"));
+                // per m2 of the line's project's unit works (350 m2); the branch's line has no project area
+                Assert.Equal("示范项目:人工费:0.86:0 示范项目:材料费:1.43:0", LQuery("XMMC"));
+                Assert.Equal("一号楼施工合同:材料费:0:0 一号楼施工合同:材料费:1.43:0", LQuery("HTMC"));
                 Assert.Equal("", LMessages);
             }
             finally
@@ -1190,7 +1191,8 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>The bills' summary cost subject links: a row per material and subject of this month's issue bills not
         /// entered in a cost ledger; a subject set on a row and saved from the host reaches those bills' items of that
-        /// material and old subject (the server's posting), not an entered bill's, and is there after a restart.</summary>
+        /// material and old subject (the server's posting), not an entered bill's, and is there after a restart; the filter's
+        /// 入账标记 已入账 lists the entered bill.</summary>
         [Fact]
         public void SummaryCostSubjectLinkReachesTheBillsItems()
         {
@@ -1238,6 +1240,12 @@ namespace Braletor.GEPS.Tests
                 LItems.FindByID(900223).SetAsInteger("CBKMID", 63);
                 Assert.True(LFrame.Save(null), LMessages);
                 Assert.Equal(63, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CKD_MX", null, null).FindByID(900223).GetAsInteger("CBKMID"));
+                // the filter bar's 入账标记 offers its values: 已入账 and 查询 list the entered bill
+                GSP.WinForm.GSPDBComboBox LEntered = LAll(LFrame).OfType<GSP.WinForm.GSPDBComboBox>().First();
+                Assert.Equal(",已入账,未入账", string.Join(",", LEntered.Items.Cast<string>()));
+                LEntered.SelectedIndex = 1;
+                GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.Actions.Action>().First(a => a.Name == "acFilter").Execute();
+                Assert.Equal(new[] { 900212 }, LAll(LFrame).OfType<Braletor.GEPS.Business.Modules.CBKMGJ.GEPSDJCBKMGJBillFrame>().Single().dsBillList.RowNodes.Select(n => n.RecordIntf.ID));
             }
             finally
             {

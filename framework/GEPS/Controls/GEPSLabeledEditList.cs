@@ -22,7 +22,7 @@ namespace Braletor.GEPS.Controls
 
     /// <summary>Labeled editors read from a .LEF file (&lt;RecordGridSetting&gt;&lt;Record&gt;&lt;Field Caption EditFieldName
     /// Identity VisibleCondition EnableCondition Width/&gt;...): BuildToolbar shows them on a toolbar as a caption and a
-    /// text box bound to the data source's field.</summary>
+    /// text box bound to the data source's field (a list of its values where the field's schema names them).</summary>
     public class GEPSLabeledEditList : List<GSPLabeledEditItem>
     {
         public void LoadFromXML(string AFileName)
@@ -64,8 +64,20 @@ namespace Braletor.GEPS.Controls
                 if (!Condition(LItem.VisibleCondition, ADataSource))
                     continue;
                 Label LLabel = new Label { Text = LItem.Caption, AutoSize = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
-                GSPDBTextBox LEdit = new GSPDBTextBox { DataSource = ADataSource, FieldName = LItem.EditFieldName, Width = LItem.Width };
-                LEdit.ReadOnly = !Condition(LItem.EnableCondition, ADataSource);
+                // a field whose schema names its values (Items=) is chosen from them, as DJCBKMGJ's 入账标记/挂接标记
+                string[] LValues = Braletor.GSP.WinForm.Grids.GSPDBGrid.ItemsOf(ADataSource == null || ADataSource.CurrentRecord == null ? null : ADataSource.CurrentRecord.FindField(LItem.EditFieldName));
+                Control LEdit;
+                if (LValues != null)
+                {
+                    GSPDBComboBox LCombo = new GSPDBComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = LItem.Width };
+                    LCombo.Items.AddRange(LValues);
+                    LCombo.DataSource = ADataSource;
+                    LCombo.FieldName = LItem.EditFieldName;
+                    LCombo.EnableExpr = LItem.EnableCondition;
+                    LEdit = LCombo;
+                }
+                else
+                    LEdit = new GSPDBTextBox { DataSource = ADataSource, FieldName = LItem.EditFieldName, Width = LItem.Width, ReadOnly = !Condition(LItem.EnableCondition, ADataSource) };
                 AToolBar.CommandLinks.Add(new C1CommandLink(new C1CommandControl { Control = LLabel }));
                 AToolBar.CommandLinks.Add(new C1CommandLink(new C1CommandControl { Control = LEdit }));
             }

@@ -101,19 +101,25 @@ CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month a
            % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]
 CB_KINDS = (("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))
 CB_ORG = '((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID))'
-def cbmx(name, flt, org=CB_ORG):  # a ledger line: its subject's names by level (KM1 its root), its amount as the cost of its ledger's kind
+# The analyses' amounts are per square metre (src's captions 元/平米): of the building area of the line's project, its unit
+# works' areas (XM_DWGC.JZMJ, as src's production plans sum a project's 建安面积); none where the project has no area.
+CB_MJ = 'XM_DWGC.JZMJ[XMID = ?~BillID.~DJID.~BZJGID.XMID].Sum'
+def cbmx(name, flt, org=CB_ORG, mj=CB_MJ):  # a ledger line: its subject's names by level (KM1 its root), its amount per m2 (of mj) as the cost of its ledger's kind
     return ('select %s, %s, %s from CB_HSTZ_MX where (~BillID.NF * 100 + ~BillID.YF >= @KSNF * 100 + @KSYF) and '
             '(~BillID.NF * 100 + ~BillID.YF <= @JSNF * 100 + @JSYF) and %s and %s' % (
                 name, ', '.join('CB_CBKMZD.MC[((CBKMID = ?CBKMID) or IsParentRecord(CBKMPID, ?CBKMID)) and (Level - CB_CBKMZD.Level[CBKMPID is null].Min = %d)].Max as KM%d' % (i - 1, i) for i in range(1, 6)),
-                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE, 0) as %s" % (k, a) for k, a in CB_KINDS), org, flt))
+                ', '.join("IIF(~BillID.~DJID.DJLX in [%s], JE / %s, 0) as %s" % (k, mj, a) for k, a in CB_KINDS), org, flt))
 # The project cost analysis (XMCBZBFX): the lines of the filter's organisation (else the module's), with those under it
-# when IncludeZXM, of the picked contracts (SelectHTIDs, all when none); each kind's share of the kind's total (..BL, %).
+# when IncludeZXM, of the picked contracts (SelectHTIDs, all when none); each kind's share of the kind's total (..BL, %);
+# the amounts per m2 of the area of the projects of those organisations.
 XM_ORG = ('((~BillID.~DJID.BZJGID = IsNull(@SelectOrgID, @ContextOrgID)) or (IsNull(@IncludeZXM, False) and '
           'IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, IsNull(@SelectOrgID, @ContextOrgID))))')
+XM_MJ = ('XM_DWGC.JZMJ[(~XMID.OrgID = IsNull(@SelectOrgID, @ContextOrgID)) or (IsNull(@IncludeZXM, False) and '
+         'IsChildRecord(~XMID.~OrgID.OrgPID, IsNull(@SelectOrgID, @ContextOrgID)))].Sum')
 XM_HT = '(not HT.HTID[HTID in [@SelectHTIDs]].Exist or (~HSDXID.HTID in [@SelectHTIDs]))'
 XM_ALL = cbmx('CBKMID', XM_HT, XM_ORG).split(' where ', 1)[1]
 XMCBZBFX = cbmx(', '.join(["IIF(~BillID.~DJID.DJLX in [%s], JE * 100 / CB_HSTZ_MX.JE[(%s) and (~BillID.~DJID.DJLX in [%s])].Sum, 0) as %sBL"
-                           % (k, XM_ALL, k, a) for k, a in CB_KINDS] + ['CBKMID']), XM_HT, XM_ORG)
+                           % (k, XM_ALL, k, a) for k, a in CB_KINDS] + ['CBKMID']), XM_HT, XM_ORG, XM_MJ)
 HT_JS, HT_ZF = js_sum('HTID = ?HTID', 'True'), 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'  # settled: as FKSQD's LJJSJE, at any date
 HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
@@ -343,7 +349,7 @@ HAND = OrderedDict([
     ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),
     # The cost analyses (GSCBZBFX): a row per ledger line of the period KSNF/KSYF..JSNF/JSYF under the org OrgID, of the
-    # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs.
+    # projects SelectXMIDs or contracts (of the line's accounting object) SelectHTIDs; the amounts per m2 of the line's project.
     ('XMDBData.sml', [('CBMX', None, cbmx('~BillID.~DJID.~BZJGID.~XMID.XMMC as XMMC', '~BillID.~DJID.~BZJGID.XMID in [@SelectXMIDs]'), None)]),
     ('HTDBData.sml', [('CBMX', None, cbmx('~HSDXID.~HTID.MC as HTMC', '~HSDXID.HTID in [@SelectHTIDs]'), None)]),
     ('MODULE.XMCBZBFX', [('CB_CBKMZD', None, XMCBZBFX, None)]),

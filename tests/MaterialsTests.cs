@@ -1599,5 +1599,64 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("21,22", LRowsOf("CL_DBJSD_CLHZ", "CLID"));
             Assert.Equal(2, LFrame.BizModel.TableByName("CL_DBJSD_PCMX", "").CreateRecordList("BillID = " + LBillID, null).Count);
         }
-    }
+    
+
+        /// <summary>CLZYCBKMGJ at xm: 恢复材料默认值 on its own link of 螺纹钢 (人工费) shows fgs's link (机械使用费) at once, as
+        /// after the save and a restart.</summary>
+        [Fact]
+        public void MaterialLinkResetTakesTheLinkOfTheUnitAbove()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_CLKMGJ").Inserts.Add(new ServerRow { { "CLKMGJID", 900001 }, { "CLID", 21 }, { "BZJGID", 2 }, { "CBKMID", 63 } });
+            LData.Table("CL_CLKMGJ").Inserts.Add(new ServerRow { { "CLKMGJID", 900002 }, { "CLID", 21 }, { "BZJGID", 3 }, { "CBKMID", 62 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLZYCBKMGJ");
+            IGSPRecord LRebar = LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(21);
+            Assert.Equal(62, LRebar.GetAsInteger("CBKMID"));
+            GSPComponent.OwnedBy(LFrame).OfType<GEPSDataSource>().First(d => d.Name == "dsData").CurrentRecord = LRebar;
+            GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.Actions.GSPAction>().First(a => a.Name == "acReset").Execute();
+            Assert.Equal(63, LRebar.GetAsInteger("CBKMID"));
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(63, Open<GEPSFrame>("MODULE.CLZYCBKMGJ").BizModel.TableByName("CL_CLZD", "").FindByID(21).GetAsInteger("CBKMID"));
+        }
+
+        /// <summary>fgs's links (CL_CLKMGJ, JX_JXKMGJ, as its link screens save them) reach the lines of its bills and of xm's
+        /// under it: an issue line of 螺纹钢 (~CLID.CBKMID) and a depreciation line of the tower crane (~JXID.CBKMID); the
+        /// group's lines keep the dictionary's subject (材料费).</summary>
+        [Fact]
+        public void BillLinesTakeTheCostSubjectsTheOrganisationLinks()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_CLZD").Updates.Add(new ServerRow { { "CLID", 21 }, { "CBKMID", 61 } });
+            LData.Table("JX_JXZD").Updates.Add(new ServerRow { { "JXID", 72 }, { "CBKMID", 61 } });
+            LData.Table("CL_CLKMGJ").Inserts.Add(new ServerRow { { "CLKMGJID", 900001 }, { "CLID", 21 }, { "BZJGID", 2 }, { "CBKMID", 63 } });
+            LData.Table("JX_JXKMGJ").Inserts.Add(new ServerRow { { "JXKMGJID", 900002 }, { "JXID", 72 }, { "BZJGID", 2 }, { "CBKMID", 62 } });
+            GEPSServiceAgent.Server.Save(LData);
+            EventHandler LShown = (s, e) => ((GEPSEditor)s).Ok(); // the depreciation bill's date
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                foreach (int LOrgID in new[] { 3, 2, 1 })
+                {
+                    string LSubjects = "";
+                    foreach (string[] LBill in new[] { new[] { "MODULE.CLCKD", "CLID", "21" }, new[] { "MODULE.ZYJXZJD", "JXID", "72" } })
+                    {
+                        GEPSBillFrame LFrame = Open<GEPSBillFrame>(LBill[0], LOrgID);
+                        GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().First();
+                        LPage.Active();
+                        LFrame.NewBill();
+                        LPage.acAdd.Execute();
+                        LPage.dsBillDetail.CurrentRecord.SetAsInteger(LBill[1], int.Parse(LBill[2]));
+                        LSubjects += LPage.dsBillDetail.CurrentRecord.GetAsInteger("CBKMID") + " ";
+                    }
+                    Assert.Equal(LOrgID == 1 ? "61 61 " : "63 62 ", LSubjects);
+                }
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+        }
+}
 }

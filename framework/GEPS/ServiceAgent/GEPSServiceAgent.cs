@@ -86,7 +86,33 @@ namespace Braletor.GEPS.ServiceAgent
                 if (LName.Trim().Length > 0 && !LTables.Exists(t => string.Equals(t, LName.Trim(), StringComparison.OrdinalIgnoreCase)))
                     LTables.Add(LName.Trim());
             foreach (string LName in LTables)
-                LoadTable(AModel, LName, null, AParams);
+            {
+                QueryTable LQueryTable = new QueryTable { Name = LName, Source = LName };
+                Fill(AModel, LQueryTable, WithCostSubjectLinks(LQueryTable, Server.RunQuery(LQueryTable, null), AParams, AName), AParams);
+            }
+        }
+
+        /// <summary>The rows of a dictionary whose subject an organisation links on its own (the tables of the query
+        /// CostSubjectLinks: CL_CLZD, JX_JXZD, ZY_YTZD) as a model of the organisation ContextOrgID loads them: each with the
+        /// subject the organisation's link screen shows (the query's row of the same key), which its bills' lines take
+        /// (~CLID.CBKMID, GEPSAssignDefaultCBKMTrigger). The dictionary's own screens (a module of that main table, and its
+        /// queries AName.X) keep the dictionary's subject, as do the rows a query computes and those the query leaves out.</summary>
+        private static ServerTable WithCostSubjectLinks(QueryTable AQuery, ServerTable ARows, IDictionary<string, object> AParams, string AName)
+        {
+            QueryDefinition LLinks = Server.FindQuery("CostSubjectLinks");
+            QueryTable LLink = LLinks == null ? null : LLinks.Tables.Find(t => string.Equals(t.Name, AQuery.Source ?? AQuery.Name, StringComparison.OrdinalIgnoreCase));
+            if (LLink == null || !string.IsNullOrEmpty(AQuery.Sql) || AParams == null || !AParams.ContainsKey("ContextOrgID") || AName == null
+                || Server.Modules.Rows.Exists(r => string.Equals((string)r.Get("MainTable"), LLink.Name, StringComparison.OrdinalIgnoreCase)
+                    && (string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase) || AName.StartsWith(r.Get("Code") + ".", StringComparison.OrdinalIgnoreCase))))
+                return ARows;
+            ServerTable LSubjects = RunSql(LLink, AParams);
+            foreach (ServerRow LSubject in LSubjects.Rows)
+            {
+                int LIndex = ARows.IndexOf((int)LSubject.Get(LSubjects.Key));
+                if (LIndex >= 0)
+                    ARows.SetValue(ARows.Rows[LIndex], "CBKMID", LSubject.Get("CBKMID"));
+            }
+            return ARows;
         }
 
         /// <summary>Loads the rows of a stored table that pass AFilter (an expression over the row; parameters as @Name)
@@ -100,7 +126,7 @@ namespace Braletor.GEPS.ServiceAgent
         private static void LoadQuery(IGSPModel AModel, QueryDefinition AQuery, IDictionary<string, object> AParams)
         {
             foreach (QueryTable LTable in AQuery.Tables)
-                Fill(AModel, LTable, string.IsNullOrEmpty(LTable.Sql) ? Server.RunQuery(LTable, null) : RunSql(LTable, AParams), AParams);
+                Fill(AModel, LTable, string.IsNullOrEmpty(LTable.Sql) ? WithCostSubjectLinks(LTable, Server.RunQuery(LTable, null), AParams, AQuery.Name) : RunSql(LTable, AParams), AParams);
         }
 
         /// <summary>The rows a query table's Sql computes: the stored tables the statement names, and those its ~FK fields

@@ -974,15 +974,23 @@ TEMP.add(('ZY_YTZD', 'ZY_YTZD'))
 # drops the links of the items that follow their category), else the link of the unit above or the one above that (as
 # 恢复默认值 reads them, GetParentData), else the dictionary's subject.
 _UP_ORG = 'Org.OrgPID[OrgID = @ContextOrgID].Max'
+_SUBJECTS = OrderedDict()  # dictionary -> the select of its rows' subjects at the organisation @ContextOrgID, as its link screen shows them
 for _c, _t, _k, _gj, _id, _lk, _lgj, _f, _d in (
         ('MODULE.CLZYCBKMGJ', 'CL_CLZD', 'CLID', 'CL_CLKMGJ', 'CLKMGJID', 'CLLBID', 'CL_LBKMGJ',
          'BCBM BM BZJGID CLLBID GGXH MC FYXFLID _SeqNo CBKMMC TXCS JLDW GG XH CZ XEJB GLJB BZ', 'CB_CBKMZD CL_CLLBZD CL_CLKMGJ CL_LBKMGJ'),
         ('MODULE.JXZYCBKMGJ', 'JX_JXZD', 'JXID', 'JX_JXKMGJ', 'JXKMGJID', 'JXLBID', 'JX_LBKMGJ',
          'BCBM BM GGXH JXLBID MC BZJGID CBKMMC DataOrgSrcType JLDW BZ', 'JX_JXLBZD JX_JXKMGJ JX_LBKMGJ CB_CBKMZD')):
     _link = lambda gj, k, org, f='CBKMID', x='': '%s.%s[(%s = ?%s) and (BZJGID = %s)%s]' % (gj, f, k, k, org, x)
-    _km = 'IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, CBKMID))))' % (
-        _link(_gj, _k, '@ContextOrgID'), _link(_lgj, _lk, '@ContextOrgID'), _link(_gj, _k, _UP_ORG),
-        _link(_gj, _k, 'Org.OrgPID[OrgID = %s].Max' % _UP_ORG))
+    _chain = lambda org: 'IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, IsNull(%s.Max, CBKMID))))' % (
+        _link(_gj, _k, org), _link(_lgj, _lk, org), _link(_gj, _k, 'Org.OrgPID[OrgID = %s].Max' % org),
+        _link(_gj, _k, 'Org.OrgPID[OrgID = Org.OrgPID[OrgID = %s].Max].Max' % org))
+    _km = _chain('@ContextOrgID')
+    _SUBJECTS[_t] = 'select %s, %s as CBKMID from %s' % (_k, _km, _t)
+    if _c == 'MODULE.CLZYCBKMGJ':  # 恢复默认值 (GetParentData): the subjects the screen of the unit above shows
+        _lbp = 'CL_LBKMGJ.CBKMID[(CLLBID = ?CLLBID) and (BZJGID = %s)].Max' % PARENT_ORG
+        HAND['Module.CLZYCBKMGJ.GetParentData'] = HAND['MODULE.CLZYCBKMGJ.GetParentData'] = [
+            ('CL_CLLBZD', None, 'select CLLBID, CLLBPID, %s as CBKMID from CL_CLLBZD' % _lbp, None),
+            ('CL_CLZD', None, 'select CLID, CLLBID, %s as CBKMID from CL_CLZD' % _chain(PARENT_ORG), None)]
     HAND[_c] = [(_t, _t, 'select %s, %s, %s as CBKMID, %s.Exist as IsSelf from %s' % (_k, ', '.join(_f.split()), _km,
                  _link(_gj, _k, '@ContextOrgID', _id, ' and not IsNull(IsFromParentOrg, False)'), _t), None)] + [(t, None, None, None) for t in _d.split()]
     TEMP.add((_t, _t))
@@ -993,6 +1001,11 @@ HAND['MODULE.JXZYCBKMGJ'][1] = ('JX_JXLBZD', 'JX_JXLBZD', 'select JXLBID, BM, JX
                                 'and not IsNull(IsFromParentOrg, False)].Exist as IsSelf from JX_JXLBZD'
                                 % (_lbkm('@ContextOrgID'), _lbkm(_UP_ORG), _lbkm('Org.OrgPID[OrgID = %s].Max' % _UP_ORG)), None)
 TEMP.add(('JX_JXLBZD', 'JX_JXLBZD'))
+# The subjects an organisation's bills take (CostSubjectLinks): a dictionary's rows as a model of an organisation under the
+# group loads them carry the subject its link screen shows (GEPSServiceAgent), which a bill line reads as ~CLID.CBKMID,
+# ~JXID.CBKMID, ~YTID.CBKMID (GEPSAssignDefaultCBKMTrigger); the group's keep the dictionary's.
+_SUBJECTS['ZY_YTZD'] = 'select YTID, IsNull(%s.Max, CBKMID) as CBKMID from ZY_YTZD' % (_YTGJ % 'CBKMID')
+HAND['CostSubjectLinks'] = [(t, None, sql + ' where Org.OrgID[(OrgID = @ContextOrgID) and (OrgPID is not null)].Exist', None) for t, sql in _SUBJECTS.items()]
 # 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
 # controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
 # saved: 删除 takes a material off the list, not out of the dictionary.

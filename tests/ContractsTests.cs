@@ -12,6 +12,8 @@ using Braletor.GEPS.Business.Modules.HTFB;
 using Braletor.GEPS.Business.Modules.HTFL;
 using Braletor.GEPS.Business.Modules.JSTZD;
 using Braletor.GEPS.Business.Modules.YS.TJ.Common;
+using Braletor.GEPS.Business.Modules.YS.TJ.FB;
+using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
@@ -152,6 +154,77 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LIdle;
                 Done(LFrame);
             }
+        }
+
+        [Fact]
+        public void StatisticsTakesTheContractsSlipsAndIssuedMaterialsThroughItsPickers()
+        {
+            TakeSlipsAndMaterials("MODULE.LWFBCZTJ", "FB_CZTJ");
+        }
+
+        [Fact]
+        public void SettlementTakesTheContractsSlipsAndIssuedMaterialsThroughItsPickers()
+        {
+            TakeSlipsAndMaterials("MODULE.LWFBJS", "FB_JS");
+        }
+
+        /// <summary>A labour subcontract (party B unit 55) with two slips and an issue of two materials to its unit: the bill's
+        /// 选择 on 奖罚单明细 and 材料核算单据 (all ticked) takes them through the pages' handlers; saved, read back.</summary>
+        private void TakeSlipsAndMaterials(string AModule, string ATable)
+        {
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("XYJSLWFBJF", true);
+            GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
+            IGSPRecord LBill = LHT.NewBill();
+            LBill.SetAsFloat("JE", 80000);
+            LBill.GetMasterRecord("~HTID").SetAsInteger("YFID", 55);
+            LHT.LogCommand();
+            Assert.True(LHT.Save(null));
+            Done(LHT);
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900301 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-1" } },
+                new ServerRow { { "DJID", 900302 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-2" } }, new ServerRow { { "DJID", 900303 }, { "DJLX", "CLCKD" } } });
+            LData.Table("FB_JFD").Inserts.AddRange(new[] { new ServerRow { { "JFDID", 900304 }, { "DJID", 900301 }, { "FBHTID", LBill.ID }, { "JE", -300.0 } },
+                new ServerRow { { "JFDID", 900305 }, { "DJID", 900302 }, { "FBHTID", LBill.ID }, { "JE", 500.0 } } });
+            LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 900306 }, { "DJID", 900303 }, { "LYDWID", 55 } });
+            LData.Table("CL_CKD_MX").Inserts.AddRange(new[] { new ServerRow { { "CKDMXID", 900307 }, { "BillID", 900306 }, { "CLID", 1 }, { "CKSL", 10.0 }, { "DJ", 5.0 } },
+                new ServerRow { { "CKDMXID", 900308 }, { "BillID", 900306 }, { "CLID", 2 }, { "CKSL", 4.0 }, { "DJ", 20.0 } } });
+            GEPSServiceAgent.Server.Save(LData);
+
+            GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>(AModule);
+            IGSPRecord LParam = LFrame.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LBill.ID);
+            LParam.SetAsFloat("TJRQ", DateTime.Today.ToOADate());
+            LFrame.NewYSTJBill(LParam);
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSModuleGridMultiCheckBoxPopupFrame LPopup = ((GEPSModuleGridMultiCheckBoxEditor)s).EditorFrame;
+                for (int i = 0; i < LPopup.tblData.TableIntf.RecordCount; i++)
+                    LPopup.tblData.TableIntf[i].SetAsBoolean("Checked", true);
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                foreach (string LPage in new[] { "奖罚单明细", "材料核算单据" })
+                    ((Braletor.GSP.WinForm.Actions.Action)typeof(GEPSFBTJDJDetailFrame).GetField("acSelect", System.Reflection.BindingFlags.Instance
+                        | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame.DetailFrames.First(f => f.Caption == LPage))).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null), FMessages);
+            Done(LFrame);
+
+            Restart();
+            LFrame = Open<GEPSYSTJFrame>(AModule);
+            Assert.Equal("CLCKD:130 LWFBJFD:-300 LWFBJFD:500", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_DJMX", "").CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("DJLX") + ":" + r.GetAsFloat("DJJE")).OrderBy(t => t)));
+            Assert.Equal(2, LFrame.BizModel.TableByName(ATable + "_CLHSDJMX", "").RecordCount);
+            Assert.Equal("1:5 2:20", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_CLHSMX", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("CGDJ")).OrderBy(t => t)));
+            Done(LFrame);
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.Common.Xml;
 using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
@@ -35,6 +37,7 @@ namespace Braletor.GEPS.ClientFramework
         public Button btnOK, btnCancel;
         private readonly TextBox FFocusText = new TextBox { Width = 140 };
         private IGSPTable FHookedTable;
+        private readonly List<IGSPTable> FHookedDetails = new List<IGSPTable>();
 
         public GEPSModuleGridCheckBoxPopupFrame()
         {
@@ -132,6 +135,7 @@ namespace Braletor.GEPS.ClientFramework
         protected override void OnLoadData()
         {
             LoadModel();
+            AddDetailItems();
             // the offered records' table (tblData; else the first one shown) reports its check box changes; every table
             // shown (e.g. the organisations over the unit works) gets the check box
             IGSPTable LTable = tblData.TableIntf ?? dsData.ViewProviders.Select(i => i.ViewProvider.TableIntf).FirstOrDefault(t => t != null);
@@ -150,6 +154,11 @@ namespace Braletor.GEPS.ClientFramework
                     FHookedTable = LTable;
                 }
             }
+            foreach (IGSPTable LDetail in dsData.ViewProviders.Where(i => i.HasMaster).Select(i => i.ViewProvider.TableIntf).Where(t => t != null && !FHookedDetails.Contains(t)))
+            {
+                LDetail.TableSchema.FieldEventContainer.AfterUpdateEventList.Attach(this, CheckFieldName, false);
+                FHookedDetails.Add(LDetail);
+            }
             tbxToolBar.Visible = CheckAllVisible() || !string.IsNullOrEmpty(FocusFieldName());
             c1CLSelectAll.Visible = c1CLDeSelectAll.Visible = CheckAllVisible();
             c1edtFocus.Visible = c1CLFocus.Visible = !string.IsNullOrEmpty(FocusFieldName());
@@ -160,6 +169,23 @@ namespace Braletor.GEPS.ClientFramework
                 ggData.ReBind(true, true);
             }
             GEPSClientUtils.LoadGridSettingFromConfig(GetConfigNode("DataGridSetting"), ggData); // the columns (the form of a .GSF file)
+        }
+
+        /// <summary>A further table of the grid settings (DataGridSetting) that the model holds shows its rows under the
+        /// record of the table before it that they belong to (setting DetailKeyFieldName: the field both hold; default the
+        /// field referring to that table), each with its check box (e.g. a bill's lines to tick under the bill).</summary>
+        private void AddDetailItems()
+        {
+            IXMLNode LSetting = GetConfigNode("DataGridSetting");
+            List<IXMLNode> LTables = LSetting == null ? new List<IXMLNode>() : LSetting.Childs.Where(n => string.Equals(n.Name, "Table", StringComparison.OrdinalIgnoreCase)).ToList();
+            for (int i = dsData.ViewProviders.Count; i < LTables.Count && smModule.ModelIntf != null && smModule.ModelIntf.FindTable(LTables[i].GetAttribute("Table", "")) != null; i++)
+            {
+                GSPTable LTable = new GSPTable(components) { Owner = this, Database = dbModule, TableName = LTables[i].GetAttribute("Table", "") };
+                GSPViewProviderItem LItem = new GSPViewProviderItem { ViewProvider = LTable, MasterIndex = i - 1 };
+                if (GetConfigStrVal("DetailKeyFieldName", "").Length > 0)
+                    LItem.ForeignKeyFieldName = LItem.MasterPrimaryKeyFieldName = GetConfigStrVal("DetailKeyFieldName", "");
+                dsData.ViewProviders.Add(LItem);
+            }
         }
 
         /// <summary>A click on a check box cell the grid does not edit itself toggles it.</summary>
@@ -184,6 +210,20 @@ namespace Braletor.GEPS.ClientFramework
                 AField.AsBoolean = false;
                 return;
             }
+            // a row under an offered record (AddDetailItems) ticked ticks that record; the record ticks its rows alike
+            foreach (GSPViewProviderItem LItem in dsData.ViewProviders.Where(i => i.HasMaster && i.ViewProvider.TableIntf == LRecord.Table))
+            {
+                IGSPView LMasters = dsData.ViewProviders[LItem.MasterIndex].View;
+                IGSPRecord LMaster = LMasters == null || LRecord.GetIsNull(LItem.ForeignKeyFieldName) ? null : LMasters.Locate(LItem.MasterPrimaryKeyFieldName, LRecord.GetValue(LItem.ForeignKeyFieldName));
+                if (AField.AsBoolean && LMaster != null && !LMaster.GetAsBoolean(CheckFieldName))
+                    LMaster.SetAsBoolean(CheckFieldName, true);
+                return;
+            }
+            if (AutoCheckDetail && !CheckAllStateChanging)
+                foreach (GSPViewProviderItem LItem in dsData.ViewProviders.Where(i => i.HasMaster && i.MasterIndex >= 0 && dsData.ViewProviders[i.MasterIndex].ViewProvider.TableIntf == LRecord.Table))
+                    foreach (IGSPRecord LDetail in LItem.DetailsOf(LRecord))
+                        if (LDetail.GetAsBoolean(CheckFieldName) != AField.AsBoolean)
+                            LDetail.SetAsBoolean(CheckFieldName, AField.AsBoolean);
             if (AutoCheckDetail && !CheckAllStateChanging)
                 foreach (IGSPRecord LChild in vpiData.ChildrenOf(LRecord))
                     if (LChild.GetAsBoolean(CheckFieldName) != AField.AsBoolean && (!AField.AsBoolean || CanCheck(LChild)))
@@ -302,6 +342,8 @@ namespace Braletor.GEPS.ClientFramework
             if (FHookedTable != null)
                 FHookedTable.TableSchema.FieldEventContainer.AfterUpdateEventList.Detach(this);
             FHookedTable = null;
+            FHookedDetails.ForEach(t => t.TableSchema.FieldEventContainer.AfterUpdateEventList.Detach(this));
+            FHookedDetails.Clear();
             base.OnDone();
         }
     }

@@ -657,6 +657,22 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
                        "select -1 as ID, NullInteger as HSDXID, '无核算对象' as MC from Org where OrgID = @ContextOrgID", None)]
 # The cost ledger's summary page (GEPSCBZFrame's 汇总: Mirror.smi, no table named): the subjects with amounts on the
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
+# The subcontract statistics' and settlements' pickers (GEPSFBTJDJDetailFrame's 选择: edtrSelect of their Module.xml), of the
+# bill's contract (FBHTID) what no bill of the stage has taken: 选择奖罚单 its slips (GEPSFBCZTJJFDDetailFrame.DoAddDJ reads
+# FB_JFD), 选择单据 the material bills (CLDJ) issued to its unit (party B: CL_CKD and the direct issues CL_ZRZCD to it, the
+# returns CL_TKD from it, negative) with their lines (CLMX: price BZDJ, quantity BZSL, the contract's accounting object
+# HSDXID; the materials' names), ticked in the picker as GEPSFBCZTJCLHSDJDetailFrame.DoAddHSDJ takes them.
+FB_LINES = ' union all '.join("select %s as ID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, ~BillID.~DJID.DJBH as DJBH, ~BillID.~DJID.BZRQ "
+                              "as BZRQ, CLID, DJ as BZDJ, %s as BZSL, CB_HSDX.HSDXID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max as HSDXID "
+                              "from %s where ~BillID.%s = HT.YFID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max" % r for r in (
+                                  ('CKDMXID', 'CKSL', 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'SL', 'CL_ZRZCD_MX', 'LYDWID'), ('TKDMXID', '0 - SL', 'CL_TKD_MX', 'TLDWID')))
+for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_YJS', 'YJS'), ('FB_JS', 'JS')):
+    _free = '%s_DJMX.%sDJMXID[DJID = ?DJID].Count = 0' % (_t, _k)
+    HAND['EDITOR.%s.JFD' % _t] = [('FB_JFD', None, 'select JFDID as ID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, JE, JFLBID '
+                                   'from FB_JFD where (FBHTID = @FBHTID) and (%s)' % _free, None)]
+    HAND['EDITOR.%s.CLDJ' % _t] = [('CLDJ', 'DJ', 'select DJID as ID, DJID, DJLX, DJBH, BZRQ, Sum(BZSL * BZDJ) as JE from (%s) where %s '
+                                    'group by DJID, DJLX, DJBH, BZRQ' % (FB_LINES, _free), None),
+                                   ('CLMX', 'CL_CKD_MX', 'select * from (%s) where %s' % (FB_LINES, _free), None), ('CL_CLZD', None, None, None)]
 HAND['MODULE.CBZ.Mirror.smi'] = HAND['MODULE.TXCBZ.Mirror.smi'] = [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, CB_CBZ_MX.JE[%s].Sum as JE '
                                                                      'from CB_CBKMZD where CB_CBZ_MX.JE[%s].Exist' % ((MIRROR_KM,) * 2), None),
                                                                     ('CB_CBZ_MX', None, 'False', None)]  # summed from the ledger's parts as they stand

@@ -443,7 +443,7 @@ KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the sta
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
-    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float' % _t
+    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float JFLBID:int' % _t  # JFLBID: a slip's category (DoAddDJ)
     EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
     EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
 # the settlements' other fees (GEPSFBJSQTFYDetailFrame, 新增费用项; QTFY.GSF's cost subject GEPSJSDCBKMGJReadOnlyRuleHandler rules on): names chosen here
@@ -602,6 +602,11 @@ _FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\'
 FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
+# a subcontract's reward and penalty slip (MODULE.LWFBJFD, ZYFBJFD): its contract and amount, which the statistics' and
+# settlements' 选择奖罚单 offer and take (GEPSFBCZTJJFDDetailFrame.DoAddDJ maps JE); a material row their 选择单据 takes
+# (DoAddHSDJ names only its bill row) is the bill's of that row
+EXTRA['FB_JFD'] = EXTRA.get('FB_JFD', '') + ' FBHTID:int:FB_HT JE:float'
+FILLS.update({t + '_CLHSDJMX': {'BillID': '~%sDJMXID.BillID' % k} for t, k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS'))})
 CONSTS = {'Org': {'GROUP': 1, 'CORP': 2, 'DEPARTMENT': 3, 'PROJECT': 4, 'PROJDEPART': 5}, 'HZDW_LS': {'LX_GYJG': 1, 'LX_LSLY': 2}}
 
 src = {f: open(f, encoding='utf-8-sig').read() for f in glob.glob('src/**/*.cs', recursive=True)}

@@ -744,8 +744,10 @@ HAND['JX_GZSQ_MX'] = [('JX_GZSQ_MX', None, None, None), ('JX_JXZD', None, None, 
 # 工资明细 (SelfWorkerWageDetailFrame, a mirror page): the persons of the bill's model besides its rows, for their names (GZMX.GSF)
 HAND['MODULE.ZYGRGZ.GZMX'] = [('RY', None, 'false', None)]
 # AQPXJL's and AQSGGL's 选择人员 (TGEPSAQZYRYSelectPopupFrame, ModuleCode RY): the persons by the popup's name, ID number and trade
-# (the trades first: the filter's ~GZID.MC reads them)
-HAND['RY'] = [('ZY_SXZD', None, "SXLBMC = '工种'", None), ('RY', None, ' and '.join("((IsNull(@%s, '') = '') or (Pos(@%s, %s) > 0))" % (p, p, f) for p, f in (('XM', 'XM'), ('SFZH', 'SFZH'), ('GZ', '~GZID.MC'))), None)]
+# (the trades first: the filter's ~GZID.MC reads them); ZYGRGZ's 选择人员 also: the persons' wage items (SelfWorkerWageDetailFrame.DoAddRY
+# takes the picked persons' RY_GZ from the picker's model)
+HAND['RY'] = [('ZY_SXZD', None, "SXLBMC = '工种'", None), ('RY', None, ' and '.join("((IsNull(@%s, '') = '') or (Pos(@%s, %s) > 0))" % (p, p, f) for p, f in (('XM', 'XM'), ('SFZH', 'SFZH'), ('GZ', '~GZID.MC'))), None),
+              ('RY_GZ', None, None, None)]
 # The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);
 # the picked bills' machine rows and fees (FYMX.sml, IDs: their JCDIDs).
 HAND['EDITOR.ZLJS.JCDJ'] = [('JCDJ', None, 'select JCDID as ZLJCDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, JCRQ, LX from JX_JCD '

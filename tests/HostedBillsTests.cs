@@ -367,6 +367,34 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeaseRequestLinesComeBackFromTheirOwnExcelExport()
+        {
+            // JXZLSQ's 机械明细 导出Excel shows the machine by name and 租赁方式 by its caption; 导入Excel of it on a new bill
+            // gives each line its machine, lease mode and lessor (src's ZLFS trigger clears ZLDWID) as they went out
+            string LFile = Path.Combine(FRoot, "租赁.xls");
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSBillFrame LFrame = Open("MODULE.JXZLSQ");
+            Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.JXZLSQ.GEPSJXZLSQDetailFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LPage, "选择字典机械设备", r => "", 72, 73);
+            foreach (IGSPRecord LLine in LFrame.BizModel.TableByName("JX_ZLSQ_MX", "").CreateRecordList())
+            {
+                LLine.SetAsFloat("SL", LLine.GetAsInteger("JXID") - 70);
+                LLine.SetAsInteger("ZLFS", LLine.GetAsInteger("JXID") - 71);
+                LLine.SetAsInteger("ZLDWID", LLine.GetAsInteger("JXID") - 21);
+            }
+            LPage.acExportExcel.Execute();
+            int LBill = LFrame.NewBill().ID;
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = Open("MODULE.JXZLSQ");
+            Assert.Equal("72 2 1 51,73 3 2 52", RowsOf(LFrame, "JX_ZLSQ_MX", "JXID SL ZLFS ZLDWID", "BillID = " + LBill));
+        }
+
+        [Fact]
         public void LeaseRequestLineOffersItsLeaseModes()
         {
             // JXZLSQ's 机械明细: a line's 租赁方式 (ZLFS, column 3) lists 内租 and 外租; 外租 picked is src's JX_ZLSQ_MX_ZLFS_WZ
@@ -442,7 +470,7 @@ namespace Braletor.GEPS.Tests
         public void TestEquipmentTransfersComeBackFromTheirOwnExcelExport()
         {
             // MODULE.JYSYSBGL: 调拨明细's 导出Excel shows both units by name; 导入Excel of that file into another bill gives each
-            // line its own sending and receiving unit
+            // line its own sending and receiving unit (the first's 集团公司 too, which src's insert trigger resets to the organisation)
             string LFile = Path.Combine(FRoot, "调拨.xls");
             Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => LFile;
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
@@ -454,6 +482,7 @@ namespace Braletor.GEPS.Tests
                 LTransfers.acAdd.Execute();
                 LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", LUnit);
             }
+            LTransfers.vwBillDetail.ViewIntf[0].SetAsInteger("DCDWID", 1);
             LTransfers.acExportExcel.Execute();
             IGSPRecord LBill = LFrame.NewBill();
             LBill.SetAsString("MC", "万能试验机");
@@ -463,7 +492,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             Restart();
             LFrame = Open("MODULE.JYSYSBGL");
-            Assert.Equal("2 5,3 2", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DCDWID DRDWID", "BillID = " + LBill.ID));
+            Assert.Equal("1 2,2 5", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DCDWID DRDWID", "BillID = " + LBill.ID));
         }
 
         [Fact]

@@ -149,5 +149,36 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("垫层 基础;基础 ;挖土 基础", string.Join(";", LTasks.CreateRecordList("BillID = " + LID).Cast<IGSPRecord>()
                 .Select(r => r.GetAsString("MC") + " " + (r.GetIsNull("PID") ? "" : LTasks.FindByID(r.GetAsInteger("PID")).GetAsString("MC"))).OrderBy(t => t, System.StringComparer.Ordinal)));
         }
+
+        /// <summary>NDSCJH: 导入Excel of its own 导出Excel (organisations over unit works) leaves the page's tree as it was (the
+        /// imported rows took keys of the shown organisations and looped as parents) and the plan saves.</summary>
+        [Fact]
+        public void AnnualPlanImportsItsOwnExportKeepingItsTree()
+        {
+            Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = AImport => System.IO.Path.Combine(FRoot, "年度计划.xls");
+            System.EventHandler LYear = (s, e) => { foreach (Form LForm in Application.OpenForms.OfType<Braletor.GEPS.Data.GEPSSelectYearForm>().ToList()) LForm.DialogResult = DialogResult.OK; };
+            Application.Idle += LYear;
+            try
+            {
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.NDSCJH", 1))
+                {
+                    LFrame.NewBill();
+                    Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSSCJHTJDetailFrame LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.SC.JHTJ.GEPSSCJHTJDetailFrame>().Single();
+                    System.Func<string> LTree = () => { LPage.BillDetailGrid.ExpandAll(-1); return string.Join(" ", Enumerable.Range(0, LPage.BillDetailGrid.RowCount).Select(r => LPage.BillDetailGrid.GetCellValue(0, r))); };
+                    string LShown = LTree();
+                    LPage.acExportExcel.Execute();
+                    LPage.acImportExcel.Update();
+                    LPage.acImportExcel.Execute();
+                    Assert.Equal(LShown, LTree());
+                    Assert.Contains("第一分公司 示范项目部", LShown);
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Application.Idle -= LYear;
+                Braletor.GEPS.ClientFramework.ExcelOpUtils.ExcelOpUtils.FileHook = null;
+            }
+        }
     }
 }

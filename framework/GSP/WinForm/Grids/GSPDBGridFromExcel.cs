@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm.Grids.Settings;
@@ -82,10 +83,14 @@ namespace Braletor.GSP.WinForm.Grids
             List<TGSPExcelRecord> LExcelRecords = new List<TGSPExcelRecord>();
             List<IGSPRecord> LRecords = new List<IGSPRecord>();
             List<int> LLevels = new List<int>();
+            List<List<IGSPField>> LNamedKeys = new List<List<IGSPField>>(); // the keys a row's ~FK.F cells found
             for (int r = IncludeTitle ? Grid.DataRowOffset : 0; r < LSheet.Rows.Count; r++)
             {
                 TGSPExcelRecord LExcelRecord = new TGSPExcelRecord();
                 IGSPRecord LRecord = LView.NewRecord();
+                while (LRecord.FindField(LView.Table.TableSchema.PrimaryKey) != null && LView.Table.Locate(LView.Table.TableSchema.PrimaryKey, LRecord.GetValue(LView.Table.TableSchema.PrimaryKey)) != null)
+                    LRecord = LView.NewRecord(); // a key the table's rows already use (a client-only table's, OrgShow's) is not a new row's
+                Dictionary<IGSPField, Dictionary<string, string>> LNames = new Dictionary<IGSPField, Dictionary<string, string>>();
                 bool LEmpty = true;
                 for (int i = 0; i < LCols.Count; i++)
                 {
@@ -99,6 +104,19 @@ namespace Braletor.GSP.WinForm.Grids
                         LExcelRecord.list.Add(new TGSPExcelField { Field = LKey, FieldValue = LText });
                         continue;
                     }
+                    if (LKey != null && !string.IsNullOrEmpty(LText))
+                    {   // else the row FK points to is the one whose fields read the row's ~FK.F cells (a machine by its name and model)
+                        if (!LNames.ContainsKey(LKey))
+                            LNames[LKey] = new Dictionary<string, string>();
+                        LNames[LKey][LSetting.EditFieldName.Substring(LSetting.EditFieldName.IndexOf('.') + 1)] = LText.Trim();
+                        IGSPTable LMaster = GSPExcelHelper.MasterTable(LKey);
+                        foreach (IGSPRecord LNamed in LMaster == null ? GSPEngine.Instance().CreateRecordList() : LMaster.CreateRecordList())
+                            if (LNames[LKey].All(n => string.Equals(LNamed.GetAsString(n.Key), n.Value, StringComparison.OrdinalIgnoreCase)))
+                            {
+                                LKey.AsInteger = LNamed.ID;
+                                break;
+                            }
+                    }
                     if (LField == null || LSetting.EditFieldName == LView.Table.TableSchema.PrimaryKey)
                         continue; // a new record keeps its own ID
                     if (string.IsNullOrEmpty(LText))
@@ -111,8 +129,10 @@ namespace Braletor.GSP.WinForm.Grids
                     string LExpr = GSPHelper.TrimExpression(LSetting.DisplayExpr);
                     if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i]))
                     {   // a read-only column is not written
+                        GridQueryEditHideEventArgs LCaption = new GridQueryEditHideEventArgs { Field = LField, EditText = LText };
+                        GSPDBGrid.TakeItemCaption(Grid, LCaption); // a field whose schema names its values takes a caption as its value (租赁方式 外租)
                         if (LExpr.Length == 0 || GSPExcelHelper.MasterTable(LField) == null || int.TryParse(LText, out LKeyValue))
-                            GSPDBCustomGrid.WriteField(LField, LText);
+                            GSPDBCustomGrid.WriteField(LField, LCaption.EditText);
                         else if (LExpr.StartsWith("~" + LField.FieldName + ".", StringComparison.OrdinalIgnoreCase))
                             GSPExcelHelper.ExcelValueToFieldValue(LField, LExpr, LText); // a key shown as ~FK.F: the master record whose F reads the cell
                     }   // another name shown for a key (a unit's, IsNull(...)) is not written
@@ -128,6 +148,7 @@ namespace Braletor.GSP.WinForm.Grids
                     LLevels.Add(LSheet.Rows[r].OutlineLevel);
                     LExcelRecords.Add(LExcelRecord);
                     LRecords.Add(LRecord);
+                    LNamedKeys.Add(new List<IGSPField>(LNames.Keys));
                 }
             }
             if (BeforeImportRecordsEvents != null)
@@ -141,17 +162,18 @@ namespace Braletor.GSP.WinForm.Grids
             for (int i = 0; i < LRecords.Count; i++)
                 if (OnBeforeInsertRecord(i, LExcelRecords[i], LRecords[i]) && !OnExecuteInsertRecord(LExcelRecords[i], LRecords[i]))
                 {
+                    List<IGSPField> LFields = LNamedKeys[i].Concat(LExcelRecords[i].list.Select(c => c.Field)).Where(f => f != null && f.Record == LRecords[i]).ToList();
+                    List<object> LValues = LFields.ConvertAll(f => f.Value); // the sheet's, before the insert triggers (JYSYSBGL's DCDWID) reset them
                     if (LRecords[i].FindField("_SeqNo") != null && LRecords[i].GetIsNull("_SeqNo"))
                         GSPHelper.SetInsertRecordOrderNo(LView, LRecords[i], -1, null); // an imported row goes after the last
                     LView.Append(LRecords[i]);
                     if (LItemOf.IsTree && LRecords[i].FindField("_LevelCode") != null && LRecords[i].GetIsNull("_LevelCode"))
                         GSPHelper.SetLevelCode(LRecords[i]);
-                    foreach (TGSPExcelField LCell in LExcelRecords[i].list)
-                        if (LCell.Field.Record == LRecords[i] && !LCell.Field.DataIsNull)
-                        {   // set again in its table: the table's field events see an imported value as a typed one
-                            object LValue = LCell.Field.Value;
-                            ((GSPMemRecord)LRecords[i]).PutData(((GSPMemRecord)LRecords[i]).IndexOf(LCell.Field.FieldName), null);
-                            LCell.Field.Value = LValue;
+                    for (int c = 0; c < LFields.Count; c++)
+                        if (LValues[c] != null)
+                        {   // set again in its table, in the sheet's order: the table's field events see an imported value as a typed one
+                            ((GSPMemRecord)LRecords[i]).PutData(((GSPMemRecord)LRecords[i]).IndexOf(LFields[c].FieldName), null);
+                            LFields[c].Value = LValues[c];
                         }
                     LCount++;
                 }

@@ -1203,6 +1203,65 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void EntryMachineCellDoubleClickedOpensThePickerOfTheShownBillsTypeAfterRestart()
+        {
+            // JXJCD after a restart: a double click on the current 机械名称 cell of the 购置机械 bill shown (its first click begins
+            // the cell's edit, the second goes to the cell's editor) runs 选择购置申请机械设备; the 字典机械 bill shown next opens
+            // no picker there (src binds none for types 1-4).
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsInteger("JXID", 73);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            int[] LIDs = new int[2];
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                for (int i = 0; i < 2; i++)
+                {
+                    IGSPRecord LBill = LFrame.NewBill();
+                    LIDs[i] = LBill.ID;
+                    Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, i == 0 ? "购置机械" : "字典机械"));
+                    LBill.SetAsInteger("GYSID", 22);
+                    LBill.SetAsString("JCRQ", "2026-12-01");
+                    LPage.acAdd.Execute();
+                    LPage.vwBillDetail[0].SetAsInteger("JXID", 72);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            GEPSEditor.FormShown += PickLedgerRow;
+            System.Reflection.MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Action<Control, int, int, int> LSend = (c, m, x, y) => LWndProc.Invoke(c, new object[] { Message.Create(c.Handle, m, (IntPtr)(m == 0x201 ? 1 : 0), (IntPtr)(y << 16 | x)) });
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                foreach (int LID in LIDs)
+                {
+                    LFrame.LocateBillRecord(LFrame.tblBillList.TableIntf.FindByID(LID));
+                    FPickJXID = 73;
+                    FOffered = -1;
+                    System.Drawing.Rectangle LCell = LPage.ggBillDetail.GetCellDisplayRectangle(0, 0, false);
+                    LSend(LPage.ggBillDetail, 0x201, LCell.X + 5, LCell.Y + 5); // WM_LBUTTONDOWN, WM_LBUTTONUP on the current cell
+                    LSend(LPage.ggBillDetail, 0x202, LCell.X + 5, LCell.Y + 5);
+                    Assert.True(LPage.ggBillDetail.IsCurrentCellInEditMode);
+                    LSend(LPage.ggBillDetail.EditingControl, 0x201, 5, 5);
+                    Assert.Equal(LID == LIDs[0] ? 1 : -1, FOffered);
+                    Assert.Equal(LID == LIDs[0] ? 73 : 72, LPage.vwBillDetail[0].GetAsInteger("JXID"));
+                }
+            }
+        }
+
+        [Fact]
         public void ExitBillNamesItsMachineWhoseChangeClearsItsContractAndSupplierAfterRestart()
         {
             // JXCCD 租赁机械 (ZLJX) on the bill info, picked by name; another machine clears the bill's 租赁合同 and 供应商

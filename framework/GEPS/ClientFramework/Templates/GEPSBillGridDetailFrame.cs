@@ -34,6 +34,9 @@ namespace Braletor.GEPS.ClientFramework.Templates
             InitializeGridDetailComponent();
             ggBillDetail.QueryFillChangedEvents += ggBillDetail_QueryFillChangedEvents;
             ggBillDetail.DoubleClickEvents += DoGridDoubleClick;
+            // the page's handlers bind its field editors as the grid binds (before them: added first), so each bind starts
+            // with none (JXJCD binds a machine picker for 购置机械 only)
+            ggBillDetail.BeginBindEvents += (s, e) => FFieldEditors.Clear();
         }
 
         #region Owner and data

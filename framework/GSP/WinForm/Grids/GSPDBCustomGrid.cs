@@ -547,7 +547,26 @@ namespace Braletor.GSP.WinForm.Grids
         {
             if (!ContainsFocus)
                 Focus();
+            HitTestInfo LHit = HitTest(e.X, e.Y);
+            FLastDownCell = new Point(LHit.ColumnIndex, LHit.RowIndex);
+            FLastDownTime = Environment.TickCount;
             base.OnMouseDown(e);
+        }
+
+        /// <summary>The cell the last button went down on in the grid, and when (Environment.TickCount).</summary>
+        private Point FLastDownCell = new Point(-1, -1);
+        private int FLastDownTime;
+
+        /// <summary>A click on the current cell begins its edit, so the second click of a double click there goes to the
+        /// cell's editor and the grid sees no double click: the editor's click soon after the grid's one on that cell is one.</summary>
+        private void EditorMouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && CurrentCell != null && FLastDownCell == new Point(CurrentCell.ColumnIndex, CurrentCell.RowIndex)
+                && unchecked(Environment.TickCount - FLastDownTime) <= SystemInformation.DoubleClickTime)
+            {
+                FLastDownCell = new Point(-1, -1);
+                OnCellDoubleClick(new DataGridViewCellEventArgs(CurrentCell.ColumnIndex, CurrentCell.RowIndex));
+            }
         }
 
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
@@ -695,6 +714,8 @@ namespace Braletor.GSP.WinForm.Grids
             base.OnEditingControlShowing(e);
             e.Control.TextChanged -= EditorTextChanged;
             e.Control.TextChanged += EditorTextChanged;
+            e.Control.MouseDown -= EditorMouseDown;
+            e.Control.MouseDown += EditorMouseDown;
             FDropDownItems = GetDropDownItems(CurrentCell.ColumnIndex, CurrentCell.RowIndex) ?? new List<KeyValuePair<string, int>>();
             if (FDropDownItems.Count == 0)
                 return;

@@ -99,7 +99,7 @@ namespace Braletor.GEPS.Tests
             LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJFD", new GEPSModuleContext(3));
             Assert.Equal("单据编号 LWFBJFD-" + DateTime.Today.ToString("yyyyMM") + "-001 材料费;单据编号 LWFBJFD-" + DateTime.Today.ToString("yyyyMM")
                 + "-002 人工费", string.Join(";", Enumerable.Range(0, 2).Select(r => LFrame.ggBillList.Columns[0].HeaderText + " "
-                + LFrame.ggBillList.GetCellText(0, r) + " " + LFrame.ggBillList.GetCellText(2, r)).OrderBy(t => t)));
+                + LFrame.ggBillList.GetCellText(0, r) + " " + LFrame.ggBillList.GetCellText(4, r)).OrderBy(t => t)));
             Assert.DoesNotContain("奖罚类型", Enumerable.Range(0, LFrame.grgBillInfo.RowCount).Select(r => LFrame.grgBillInfo.GetCellText(0, r)));
             LFrame.Dispose();
         }

@@ -322,9 +322,12 @@ namespace Braletor.GEPS.Tests
         [InlineData("MODULE.CZZZCLJSD", "CL_CZJSD_TZMX")]
         public void LeaseSettlementStopsFromTheEarlierOnesDate(string ACode, string ARows)
         {
-            // HT-1's stop notice from 2026-11-21, still open: a settlement to 11-30 takes 10 stop days, a second one to 12-31 the 31 after it.
+            // HT-1's stop notice from 2026-11-21, still open, of its line on site since 11-01: a settlement to 11-30 takes 10 stop
+            // days, a second one to 12-31 the 31 after it.
             SeedLeaseRepairs();
             ChangeList LData = new ChangeList();
+            LData.Table("CL_ZLHT_CLMX").Inserts.Add(new ServerRow { { "ZLHTCLMXID", 9708 }, { "BillID", 9700 }, { "CLID", 21 }, { "SL", 10.0 },
+                { "TZDJ", 0.2 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() } });
             LData.Table("ZL_ZZCLTZD").Inserts.Add(new ServerRow { { "ZZCLTID", 9707 }, { "ZLHTID", 9700 }, { "FSRQ", new DateTime(2026, 11, 21).ToOADate() } });
             GEPSServiceAgent.Server.Save(LData);
             Restart();

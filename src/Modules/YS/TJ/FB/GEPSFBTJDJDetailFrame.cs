@@ -107,8 +107,8 @@ namespace Braletor.GEPS.Business.Modules.YS.TJ.FB
 
 		public void acSelectExecuting(object sender, EventArgs e)
 		{
-            // was empty, so 选择 added nothing: it opens the page's picker edtrSelect (Module.xml), whose
-            // HandleSelectedRecords names the page's handler (DoAddDJ, DoAddHSDJ); a page without one has none
+            // 选择 opens the page's picker edtrSelect (Module.xml), whose HandleSelectedRecords names the page's
+            // handler (DoAddDJ, DoAddHSDJ); a page without one has none
             using (Braletor.GEPS.ClientFramework.Editors.GEPSEditor LEditor = CreateEditor("edtrSelect"))
                 if (LEditor != null)
                     LEditor.Activate();

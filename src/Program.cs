@@ -24,6 +24,7 @@ namespace Braletor.GEPS.Business
             string LModuleCode = ArgValue(AArgs, "-module");
             if (!string.IsNullOrEmpty(LModuleCode))
                 LMainForm.Shown += (ASender, AE) => LMainForm.OpenModule(LModuleCode);
+            Braletor.GSP.WinForm.GSPDataEvents.MainLoop = true;
             Application.Run(GEPSClientRuntime.Application.Context);
             return 0;
         }

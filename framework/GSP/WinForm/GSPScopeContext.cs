@@ -216,7 +216,7 @@ namespace Braletor.GSP.WinForm
         /// later requests with the same key before then are merged.</summary>
         public static void Later(object AKey, System.Action AAction)
         {
-            if (!System.Windows.Forms.Application.MessageLoop)
+            if (!System.Windows.Forms.Application.MessageLoop && !MainLoop)
             {
                 AAction();
                 return;
@@ -227,6 +227,18 @@ namespace Braletor.GSP.WinForm
                 System.Windows.Forms.Application.Idle += RunPending;
             }
             FPending[AKey] = AAction;
+        }
+
+        [ThreadStatic]
+        private static bool FMainLoop;
+
+        /// <summary>Set by the program's start while its message loop runs on this thread: Mono's Application.MessageLoop
+        /// is false for good once a modal dialog shown from that loop closes (a picker's OK), and changes were then handled
+        /// at once, before the grid took the row clicked (XMSWSGTJ's 删除 followed the row left).</summary>
+        public static bool MainLoop
+        {
+            get { return FMainLoop; }
+            set { FMainLoop = value; }
         }
 
         private static void RunPending(object ASender, EventArgs AArgs)

@@ -55,6 +55,20 @@ namespace Braletor.GEPS.Tests
     
 
         [Fact]
+        public void SubcontractBudgetSubjectLinkShowsItsItemsSubject()
+        {
+            // 专业分包预算成本科目归集: 测算明细's item grid (单价数量方式) shows the subject each item is put under.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYFBYSCBKMGJ", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
+            LPage.acAddFL.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "钢筋");
+            LPage.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 62);
+            Assert.Equal("名称|金额|成本科目;钢筋||人工费", Shown(LPage.ggCSFYX));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void CostSheetLedgerSubjectPickerShowsSubjectsByName()
         {
             // 费用成本账 (its own settings file, FYCBZ.xml): 成本分摊's 选择成本科目 lists the subjects by code and name.

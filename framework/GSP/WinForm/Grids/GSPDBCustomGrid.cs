@@ -803,8 +803,15 @@ namespace Braletor.GSP.WinForm.Grids
                     ReBind(true, true);
                 return;
             }
-            if (FUpdateCount == 0 && !FInUpdate && !IsCurrentCellInEditMode)
+            if (FUpdateCount == 0 && !FInUpdate && (!IsCurrentCellInEditMode || LeftEditedRecord()))
                 RefreshRows();
+        }
+
+        /// <summary>The data source moved off the record whose cell is being edited (a toolbar click leaves the edit
+        /// open, and DBGFML's 新增表单 then showed no new form until saved): the edit ends and the rows are shown again.</summary>
+        protected virtual bool LeftEditedRecord()
+        {
+            return false;
         }
 
         protected override void OnHandleCreated(EventArgs e)

@@ -450,6 +450,11 @@ namespace Braletor.GSP.WinForm.Grids
             UpdateState();
         }
 
+        protected override bool LeftEditedRecord()
+        {
+            return FDataSource != null && FDataSource.CurrentRecord != null && FDataSource.CurrentRecord != GetCurRecord() && EndEdit();
+        }
+
         private bool IsHidden(List<GSPRowNode> AAll, int AIndex)
         {
             for (int p = AAll[AIndex].ParentRowIndex; p >= 0 && p < AAll.Count; p = AAll[p].ParentRowIndex)

@@ -505,5 +505,22 @@ namespace Braletor.GEPS.Tests
             LSettlement.NewBill().SetAsInteger("SHHTID", FContract);
             Assert.Equal(LTickets, Pick(LPage));
         }
+
+        /// <summary>复制新增 copies a ticket of 8 at 300 (src pauses the events and leaves JE out): the copy's 金额 is 2400 after a restart.</summary>
+        [Fact]
+        public void ClonedTicketTakesItsAmount()
+        {
+            int LTicket = Tickets(new[] { 8.0 })[0];
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LTicket);
+            GSP.WinForm.Actions.Action LClone = GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.Actions.Action>().Single(a => a.Name == "acNewByClone");
+            LClone.Update();
+            LClone.Execute();
+            int LCopy = LFrame.CurrentBill.ID;
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            Assert.Equal("8 2400", Rows(LFrame.BizModel.TableByName("CL_SHXP"), "SL JE", "SHXPID = " + LCopy));
+        }
     }
 }

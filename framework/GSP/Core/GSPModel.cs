@@ -461,7 +461,22 @@ namespace Braletor.GSP.Core
         public void BeginPauseCommand() { FPauseCommand++; }
         public void EndPauseCommand() { if (FPauseCommand > 0) FPauseCommand--; }
         public void BeginPauseEvents() { FPauseEvents++; }
-        public void EndPauseEvents() { if (FPauseEvents > 0) FPauseEvents--; }
+        /// <summary>Records whose fields were set while the events were paused: their empty fills are made when the
+        /// events resume (SHXP's 复制新增 copies SL and DJ paused, and its JE would stay empty).</summary>
+        internal readonly HashSet<GSPMemRecord> FSetWhilePaused = new HashSet<GSPMemRecord>();
+
+        public void EndPauseEvents()
+        {
+            if (FPauseEvents > 0 && --FPauseEvents == 0 && FSetWhilePaused.Count > 0)
+            {
+                List<GSPMemRecord> LRecords = new List<GSPMemRecord>(FSetWhilePaused);
+                FSetWhilePaused.Clear();
+                foreach (GSPMemRecord LRecord in LRecords)
+                    if (LRecord.Attached)
+                        LRecord.Fill(-1);
+            }
+        }
+
         public void BeginLockObservers() { FLockObservers++; }
 
         public void EndLockObservers()

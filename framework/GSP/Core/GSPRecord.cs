@@ -126,6 +126,8 @@ namespace Braletor.GSP.Core
                 LModel.Notify(OwnerTable, this);
             if (LEvents)
                 Fill(AIndex);
+            else if (Attached && LModel != null && LModel.EventsPaused)
+                LModel.FSetWhilePaused.Add(this);
         }
 
         /// <summary>Fills each empty field whose schema gives a fill formula, once the formula has a value (after a field

@@ -140,6 +140,29 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ImportingTheRostersOwnExportAddsNoSecondCertificate()
+        {
+            Data LData = new Data();
+            IGSPRecord LZhang = LData.AddPerson("张三", "110101");
+            LData.ZS.Append(LData.ZS.NewRecord("RYID;BH;MC", new object[] { LZhang.ID, "A1", "一级建造师" }));
+            string LFileName = TempXls();
+            MsgBox.Hook = (ACaption, AText, AButtons, AIcon) => DialogResult.OK;
+            try
+            {
+                GEPSMasterDetailExcelExporter.DoExecute<GEPSZYGRMCExcelExporter>(GEPSZYGRMCExcelExporter.CreateRYMCExcelTableInfo(LData.ZYGR.CreateView("")),
+                    new List<GEPSExcelTableInfo> { GEPSZYGRMCExcelExporter.CreateRYZSExcelTableInfo(LData.ZS.CreateView("")) }, LFileName);
+            }
+            finally
+            {
+                MsgBox.Hook = null;
+            }
+            LData.Import(LFileName);
+            Assert.Equal(1, LData.ZYGR.RecordCount);
+            Assert.Equal(1, LData.ZS.RecordCount);
+            Assert.Equal("A1", LData.ZS[0].GetAsString("BH"));
+        }
+
+        [Fact]
         public void RowInErrorIsReportedAndLeftOut()
         {
             int[] LOrder = new int[20];

@@ -10,7 +10,8 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
     /// <summary>
     /// Import of a master-detail sheet (as GEPSMasterDetailExcelExporter writes it): system fields 0..FEndColNo
     /// are the master's, the ranges of FDetailImportInfos the details'. A row with a master cell starts a master
-    /// record; a row whose SpecColName cell of a detail is filled adds a detail record to the current master.
+    /// record; a row whose SpecColName cell of a detail is filled adds a detail record to the current master, or updates
+    /// the master's detail record that has that cell's value.
     /// Master fields "~FK.F" describe the record FK points at: it is found by the required "~FK.F" cells
     /// (updated when OverrideMaster) or made new. Rows in error are reported and left out with their details.
     /// </summary>
@@ -87,6 +88,7 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 {
                     StringBuilder LError = new StringBuilder();
                     List<IGSPRecord> LNew = new List<IGSPRecord>();
+                    List<KeyValuePair<IGSPRecord, IGSPRecord>> LUpdates = new List<KeyValuePair<IGSPRecord, IGSPRecord>>();
                     bool LHasMaster = false;
                     for (int i = 0; i <= MasterEnd; i++)
                         LHasMaster = LHasMaster || CellText(r, ExcelColOf(i)).Length > 0;
@@ -112,7 +114,11 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                             LDetail.SetAsInteger(LInfo.MasterIDFieldName, LMaster.FindField(LInfo.MasterIDFieldName) != null
                                 ? LMaster.GetAsInteger(LInfo.MasterIDFieldName) : LMaster.ID);
                         LError.Append(ImportRow(LDetail, r, LInfo.StartColNo, LInfo.EndColNo, LImported));
-                        LNew.Add(LDetail);
+                        IGSPRecord LSame = SameDetail(LInfo, LDetail, FImportFields[LSpec]);
+                        if (LSame != null)
+                            LUpdates.Add(new KeyValuePair<IGSPRecord, IGSPRecord>(LSame, LDetail));
+                        else
+                            LNew.Add(LDetail);
                     }
                     if (LError.Length > 0)
                     {
@@ -132,6 +138,13 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                         for (int i = 0; i < LLinks.Count; i++)
                             MergeReplacedLink(LRecord, LLinks[i].FieldName, LOld[i], LNew, LImported);
                     }
+                    foreach (KeyValuePair<IGSPRecord, IGSPRecord> LUpdate in LUpdates)
+                    {
+                        foreach (IGSPField LField in LUpdate.Value.GetFields())
+                            if (!LField.IsNull && LField.FieldName != LUpdate.Key.Table.TableSchema.PrimaryKey)
+                                LUpdate.Key.FindField(LField.FieldName).AsVariant = LField.AsVariant;
+                        LImported.Add(LUpdate.Key);
+                    }
                 }
                 if (!ConfirmErrors(LCount, LRowErrors, LErrors.ToString(), LFirst))
                 {
@@ -150,6 +163,25 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                 FModel.EndLockObservers();
             }
             MsgBox.PromptDlg(string.Format("导入Excel完成，共导入[{0}]条记录", LImported.Count));
+        }
+
+        /// <summary>The detail record of the same master that has the imported record's value in the field of the
+        /// detail's key column (SpecColName), e.g. a person's entry of that 进场日期: the sheet's row is that record,
+        /// which it updates (a sheet exported and imported again adds no second entry or certificate).</summary>
+        private static IGSPRecord SameDetail(GEPSDetailImportInfo AInfo, IGSPRecord ADetail, string APath)
+        {
+            IGSPField LKey = ADetail.FindField(GEPSExcelTableInfo.FirstField(APath));
+            IGSPField LLink = string.IsNullOrEmpty(AInfo.MasterIDFieldName) ? null : ADetail.FindField(AInfo.MasterIDFieldName);
+            if (LKey == null || LKey.IsNull || LLink == null || LLink.IsNull)
+                return null;
+            IGSPTable LTable = AInfo.ImportView.Table;
+            for (int r = 0; r < LTable.RecordCount; r++)
+            {
+                IGSPRecord LRecord = LTable.GetRecords(r);
+                if (LRecord.GetAsInteger(LLink.FieldName) == LLink.AsInteger && Equals(LRecord.FindField(LKey.FieldName).AsVariant, LKey.AsVariant))
+                    return LRecord;
+            }
+            return null;
         }
 
         /// <summary>When the screen's insert trigger gave the new record ARecord a record of its own in place of the linked

@@ -45,7 +45,8 @@ namespace Braletor.GEPS.Tests
         public void StockCountSummarySumsItsLinesByMaterial()
         {
             // fgs's summary count: 汇总明细 螺纹钢 10@4000 counted 9@4000, 螺纹钢 5@4100 counted 6@4100, 圆钢 20@450
-            // counted 20@450; after starting again 材料汇总 gives one row a material.
+            // counted 20@450; after starting again 材料汇总 gives one row a material, its prices the amounts over the quantities
+            // (not rounded: src's IIF(BZZMSL = 0, 0, ZMJE/BZZMSL) is a float column).
             int LBillID;
             using (GEPSBillFrame LFrame = OpenSummary())
             {
@@ -78,7 +79,7 @@ namespace Braletor.GEPS.Tests
                 LSum.DoSumCL();
                 Assert.False(LFrame.HasDataChanged());
                 Assert.Equal("材料编码|材料名称|规格型号|单位|账面数量|账面单价|账面金额|实盘数量|实盘单价|实盘金额|盈亏数量|盈亏金额;"
-                    + "0101|螺纹钢|HRB400 Φ20|吨|15|4033|60500|15|4040|60600|0|100;0102|圆钢|HPB300 Φ8|吨|20|450|9000|20|450|9000|0|0", Shown(LSum.ggBillDetail));
+                    + "0101|螺纹钢|HRB400 Φ20|吨|15|4033.33333333333|60500|15|4040|60600|0|100;0102|圆钢|HPB300 Φ8|吨|20|450|9000|20|450|9000|0|0", Shown(LSum.ggBillDetail));
             }
         }
 

@@ -206,6 +206,10 @@ namespace Braletor.GSP.Core
                 case "isnull":
                     return ACall.Args.Count == 1 ? TGSPExprType.Boolean : ACall.Args[0].TypeHint(AEnv);
                 case "iif":
+                    // a float in any branch makes the column float: CLKFPDD's IIF(BZZMSL = 0, 0, ZMJE/BZZMSL) gave 3.5 as 4
+                    for (int i = 1; i < ACall.Args.Count; i++)
+                        if ((i % 2 == 1 || i == ACall.Args.Count - 1) && ACall.Args[i].TypeHint(AEnv) == TGSPExprType.Float)
+                            return TGSPExprType.Float;
                     return ACall.Args[1].TypeHint(AEnv);
                 default:
                     {

@@ -316,6 +316,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RatingSummaryShowsTheEarlierRatingsNumberAndDate()
+        {
+            GEPSFBGYSPJFrame LFrame = Open<GEPSFBGYSPJFrame>("MODULE.GEPSFBGYSPJ");
+            IGSPRecord LFirst = LFrame.NewBill().GetMasterRecord("~HZDWPJID");
+            LFirst.SetAsFloat("PJRQ", new DateTime(2026, 10, 1).ToOADate());
+            LFirst.SetAsInteger("HZDWID", 55);
+            string LNumber = LFrame.CurrentBill.DataRecord.GetMasterRecord("~DJID").GetAsString("DJBH");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            IGSPRecord LSecond = LFrame.NewBill().GetMasterRecord("~HZDWPJID");
+            LSecond.SetAsFloat("PJRQ", new DateTime(2026, 11, 1).ToOADate());
+            LSecond.SetAsInteger("HZDWID", 55);
+            GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSGYSPJHZDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(LNumber + " 2026-10-01", LPage.ggBillDetail.GetCellText(0, 0) + " " + LPage.ggBillDetail.GetCellText(1, 0));
+            LFrame.Cancel();
+            Done(LFrame);
+        }
+
+        [Fact]
         public void PaymentFollowsTheRequestedAmountWhileTheyMatch()
         {
             GEPSFKSQDFrame LFrame = Open<GEPSFKSQDFrame>("MODULE.FKSQD");

@@ -372,7 +372,9 @@ HAND = OrderedDict([
     # the designated-subcontractor roster: its units (AQ_JZFBS) are the units of the designated-subcontractor directory
     # (MODULE.JZFBSML: HZDW rows of its GYSLX), the people and their certificates as stored
     # a rating's summary: the partner's other ratings up to its date (GEPSFBGYSPJFrame.HZGYSPJ)
-    ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None)]),
+    # (and their bills: the summary rows take their number, ~DJID.DJBH)
+    ('MODULE.GYSPJ.HZ', [('HZDW_PJ', None, '(HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)', None),
+                         ('DJ', None, 'HZDW_PJ.HZDWPJID[(DJID = ?DJID) and (HZDWID = @HZDWID) and (PJRQ <= @PJRQ) and (HZDWPJID <> @CurrentHZDWPJID)].Exist', None)]),
     # 查看历史评价信息 (GEPSHZDWLSXXSubForm): the unit's ratings (GYSPJ, GEPSFBGYSPJ) by the ticked organisations in the dates
     ('EDITOR.HZDWLSXX', [('Data', None, 'select HZDWPJID, ~DJID.DJBH as DJBH, ~DJID.~BZJGID.Name as PJJG, PJRQ as PJRQ:[DataType=9], ZZPDDJ, ZZZHPD '
                           'from HZDW_PJ where (HZDWID = @HZDWID) and (~DJID.BZJGID in [@JGIDs]) and ((@KSRQ is null) or (PJRQ >= @KSRQ)) '

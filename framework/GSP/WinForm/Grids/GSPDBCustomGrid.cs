@@ -305,11 +305,12 @@ namespace Braletor.GSP.WinForm.Grids
             return LField == null || LField.IsNull ? null : FormatValue(LField.AsVariant, LField, LSetting.DisplayFormat);
         }
 
-        /// <summary>The field a path ~FK.~FK2.F reaches from ARecord (shown as that field is); null for other expressions.</summary>
+        /// <summary>The field a path ~FK.~FK2.F, or a field name F of the row itself, reaches from ARecord (shown as that
+        /// field is: a date as a date); null for other expressions.</summary>
         private static IGSPField PathField(IGSPRecord ARecord, string AExpr)
         {
-            Match LMatch = Regex.Match(AExpr.Trim(), @"^((?:~\w+\.)+)(\w+)$");
-            IGSPRecord LMaster = LMatch.Success ? ARecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.')) : null;
+            Match LMatch = Regex.Match(AExpr.Trim(), @"^((?:~\w+\.)*)(\w+)$");
+            IGSPRecord LMaster = !LMatch.Success ? null : LMatch.Groups[1].Length == 0 ? ARecord : ARecord.GetMasterRecord(LMatch.Groups[1].Value.TrimEnd('.'));
             return LMaster == null ? null : LMaster.FindField(LMatch.Groups[2].Value);
         }
 

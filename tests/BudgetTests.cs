@@ -38,7 +38,7 @@ namespace Braletor.GEPS.Tests
             CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), LConfig);
             // The second cost account type (材料费) is estimated by named materials.
             XDocument LSeed = XDocument.Load(Path.Combine(LConfig, "Seed.xml"));
-            LSeed.Root.Add(XElement.Parse("<CBLXCSFSOption CBLXCSFSOptionID='1' CBKMLXID='2' CSFS='3'/>"));
+            LSeed.Root.Elements("CBLXCSFSOption").First(e => (string)e.Attribute("CBKMLXID") == "2").SetAttributeValue("CSFS", "3");
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             Restart();
         }

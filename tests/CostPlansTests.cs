@@ -430,6 +430,29 @@ namespace Braletor.GEPS.Tests
         /// <summary>The income budget's 选择材料类别 (EDITOR.CLLB.CHECKANDSYNC) offers the material categories; those
         /// ticked become budget lines of the page.</summary>
         [Fact]
+        public void EstimateMethodSetInSystemOptionsShowsItsBudgetPage()
+        {
+            // XTCSSZ 成本测算方式设置 offers the methods; 材料费 set to 单价数量方式（可选材料字典） is the page SRYS shows for it.
+            GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1));
+            Control LWays = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_CBBZCSFSDetailFrame>().Single();
+            ((GEPSDetailFrame)LWays).Active();
+            var LKinds = ((Braletor.GSP.WinForm.Grids.GSPDBGrid)LWays.Controls.Find("ggCBKMLX", true).Single()).DataSource;
+            LKinds.CurrentRecord = LKinds.CurrentRecord.Table.FindByID(2);
+            var LMethod = (Braletor.GSP.WinForm.GSPDBRadioGroup)LWays.Controls.Find("grgCSFS", true).Single();
+            Assert.Equal(4, LMethod.Items.Count);
+            LMethod.Items[3].Checked = true;
+            LOptions.LogCommand();
+            Assert.True(LOptions.Save(null));
+            LOptions.Dispose();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            GEPSCSMXDetailFrameEx LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSCSMXDetailFrameEx>().Single();
+            LPage.dsCBKMLX.CurrentRecord = LPage.tblCBKMLX.TableIntf.FindByID(2);
+            Assert.Same(LPage.tpDJSLCLZDFS, LPage.tcFYXMX.SelectedTabPage);
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void BudgetPicksMaterialCategories()
         {
             string LMessages = "";

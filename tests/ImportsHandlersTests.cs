@@ -348,7 +348,10 @@ namespace Braletor.GEPS.Tests
         public void BudgetCostItemsGoOutToExcelAndBackIn()
         {
             // The second cost account type (材料费) is estimated by named materials.
-            Reseed("<CBLXCSFSOption CBLXCSFSOptionID='301' CBKMLXID='2' CSFS='3'/>");
+            System.Xml.Linq.XDocument LSeed = System.Xml.Linq.XDocument.Load(Path.Combine(FRoot, "Config", "Seed.xml"));
+            LSeed.Root.Elements("CBLXCSFSOption").First(e => (string)e.Attribute("CBKMLXID") == "2").SetAttributeValue("CSFS", "3");
+            LSeed.Save(Path.Combine(FRoot, "Config", "Seed.xml"));
+            Reseed();
             Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame LFrame = (Braletor.GEPS.Business.Modules.YS.GEPSYSBZFrame)Open("MODULE.SRYS");
             int LBudgetID;
             try

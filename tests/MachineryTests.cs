@@ -422,6 +422,16 @@ namespace Braletor.GEPS.Tests
         }
     
         [Fact]
+        public void NewDaySheetOnTheSeededOptionsIsThisMonths()
+        {
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                Assert.Equal(new[] { DateTime.Today.Year, DateTime.Today.Month }, new[] { LBill.GetAsInteger("NF"), LBill.GetAsInteger("YF") });
+            }
+        }
+
+        [Fact]
         public void DaySheetCutOffSetOnTheSystemOptionsScreenGivesANewSheetItsPeriod()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };

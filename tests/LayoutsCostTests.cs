@@ -69,6 +69,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void BudgetMaterialPickerShowsMaterialsByName()
+        {
+            // SRYS 测算明细's 选择字典材料 (EDITOR.ZDCL.MULTI) lists the dictionary's materials by code, name and category.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
+            string LShown = null;
+            EventHandler LHandler = (s, e) =>
+            {
+                LShown = Shown(Grid(((Braletor.GEPS.Business.GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame, "ggData"));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LHandler;
+            try
+            {
+                LPage.acSelectZDCL.Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LHandler;
+                LFrame.Dispose();
+            }
+            Assert.StartsWith("材料编码|材料名称|规格型号|单位|材料类别;0101|螺纹钢|HRB400 Φ20|吨|钢材;", LShown);
+        }
+
+        [Fact]
         public void CostSheetLedgerSubjectPickerShowsSubjectsByName()
         {
             // 费用成本账 (its own settings file, FYCBZ.xml): 成本分摊's 选择成本科目 lists the subjects by code and name.

@@ -427,12 +427,11 @@ namespace Braletor.GEPS.Tests
                 .Select(r => r.EvalExpr("~DJID.ModuleCode").AsString + " " + r.GetAsInteger("NF") + "/" + r.GetAsInteger("YF")).OrderBy(t => t));
         }
 
-        /// <summary>The income budget's 选择材料类别 (EDITOR.CLLB.CHECKANDSYNC) offers the material categories; those
-        /// ticked become budget lines of the page.</summary>
         [Fact]
         public void EstimateMethodSetInSystemOptionsShowsItsBudgetPage()
         {
-            // XTCSSZ 成本测算方式设置 offers the methods; 材料费 set to 单价数量方式（可选材料字典） is the page SRYS shows for it.
+            // XTCSSZ 成本测算方式设置 offers the methods in the order of its pages; 材料费 set to 单价数量方式（可选材料字典）, its
+            // second, shows that method's page there and is the page SRYS shows for it.
             GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1));
             Control LWays = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_CBBZCSFSDetailFrame>().Single();
             ((GEPSDetailFrame)LWays).Active();
@@ -440,7 +439,8 @@ namespace Braletor.GEPS.Tests
             LKinds.CurrentRecord = LKinds.CurrentRecord.Table.FindByID(2);
             var LMethod = (Braletor.GSP.WinForm.GSPDBRadioGroup)LWays.Controls.Find("grgCSFS", true).Single();
             Assert.Equal(4, LMethod.Items.Count);
-            LMethod.Items[3].Checked = true;
+            LMethod.Items[1].Checked = true;
+            Assert.Equal("tpDJSLCLZDFS", ((DevExpress.XtraTab.XtraTabControl)LWays.Controls.Find("tcCSFS", true).Single()).SelectedTabPage.Name);
             LOptions.LogCommand();
             Assert.True(LOptions.Save(null));
             LOptions.Dispose();
@@ -452,6 +452,8 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>The income budget's 选择材料类别 (EDITOR.CLLB.CHECKANDSYNC) offers the material categories; those
+        /// ticked become budget lines of the page.</summary>
         [Fact]
         public void BudgetPicksMaterialCategories()
         {

@@ -220,6 +220,7 @@ namespace Braletor.GSP.WinForm
     {
         private readonly GSPDBLink FLink;
         private int FSelectedIndex = -1;
+        private readonly List<int> FValues = new List<int>();
 
         public GSPDBRadioGroup()
         {
@@ -228,7 +229,8 @@ namespace Braletor.GSP.WinForm
         }
 
         /// <summary>Without options of its own the group takes those its field's schema lists (extra property
-        /// "Items=A;B": the captions of the values 0, 1 ...; an empty caption is a value it does not offer).</summary>
+        /// "Items=A;B": the captions of the values 0, 1 ...; an empty caption is a value it does not offer; "A=3" gives its
+        /// option the value 3, so the options can stand in another order than their values).</summary>
         private void Show(object AValue)
         {
             IGSPField LField = Items.Count > 0 || FLink.Record == null ? null : FLink.Record.FindField(FieldName);
@@ -236,15 +238,17 @@ namespace Braletor.GSP.WinForm
             if (LProps != null && LProps.StartsWith("Items="))
             {
                 int LShown = 0;
-                foreach (string LCaption in LProps.Substring(6).Split(';'))
+                foreach (string LItem in LProps.Substring(6).Split(';'))
                 {
+                    string LCaption = LItem.Split('=')[0];
+                    FValues.Add(LItem.Contains("=") ? int.Parse(LItem.Split('=')[1]) : FValues.Count);
                     Items.Add(new RadioGroupItem { Text = LCaption, AutoSize = true, Visible = LCaption.Length > 0,
                         Location = new Point(8 + LShown % ColumnCount * (Width - 16) / ColumnCount, 20 + LShown / ColumnCount * 22) });
                     LShown += LCaption.Length > 0 ? 1 : 0;
                 }
                 EndInit();
             }
-            SelectedIndex = AValue == null ? -1 : Convert.ToInt32(AValue);
+            SelectedIndex = AValue == null ? -1 : FValues.Count > 0 ? FValues.IndexOf(Convert.ToInt32(AValue)) : Convert.ToInt32(AValue);
         }
 
         public event EventHandler SelectedIndexChanged;
@@ -266,7 +270,7 @@ namespace Braletor.GSP.WinForm
                 FSelectedIndex = value;
                 for (int i = 0; i < Items.Count; i++)
                     Items[i].Checked = i == value;
-                FLink.Write(value < 0 ? (object)null : value);
+                FLink.Write(value < 0 ? (object)null : FValues.Count > value ? FValues[value] : value);
                 SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
             }
         }

@@ -554,8 +554,9 @@ EXTRA['OrgOption'] += ' ' + ' '.join('%sZJGJKM_%s:bool' % (k[:-2], k[-2:]) for k
 EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
 # 施工部位输入形式: 1 allows picking only (GEPSSGBWSingleSelectPopupEditor's AcceptInput); 进度计划的编辑方式:
 # OrgOption_JDJHBZFS_GEPS 0 in the program, _MSProject 1 in an MSProject file (GEPSJDDetailFrame); JFBLMode's are not in src
-# the estimate methods in the order of the budget's 测算明细 pages (GEPSCSMXDetailFrame.CurCSFS, CBLXCSFSOption_CSFS_DJSLCLZDFS 3)
-ITEMS['CBLXCSFSOption'] = {'CSFS': '单价数量方式;租费方式;费用方式;单价数量方式（可选材料字典）'}
+# the estimate methods: the values of the budget's 测算明细 pages (GEPSCSMXDetailFrame.CurCSFS, CBLXCSFSOption_CSFS_DJSLCLZDFS 3),
+# the options in the order of XTCSSZ's pages, which its radio index selects (GEPSXTCSSZ_CBBZCSFSDetailFrame)
+ITEMS['CBLXCSFSOption'] = {'CSFS': '单价数量方式=0;单价数量方式（可选材料字典）=3;租费方式=1;费用方式=2'}
 ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 # an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount

@@ -968,6 +968,9 @@ HAND['MODULE.CLSJZ'] = wztz_model(
 # the persons of the organisation's roster (FB_ZYGR) that have wage items (GEPSZYGRHelper.InsertRecord adds to a person's
 # existing ones; subcontract staff have none), filtered once RY_GZ is loaded; the system template and the org's own
 _ZYGR = 'FB_ZYGR.ZYGRID[(RYID = ?RYID) and (JGID = @ContextOrgID)].Exist'
+# ZYGRGZ's 选择人员 (edtrSelectRY of both its pages, ModuleCode MODULE.ZYGRGZ.RY): the organisation's own workers (its roster)
+# with their wage items, which DoAddRY reads; not every person, subcontract staff and other organisations' included
+HAND['MODULE.ZYGRGZ.RY'] = [('RY', None, 'select * from RY where ' + _ZYGR, None), ('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None)]
 HAND['EDITOR.ZYGR.GZMBGL'] = [('RY_GZ', None, 'select * from RY_GZ where ' + _ZYGR, None), ('ZY_GZMB', None, '(JGID is null) or (JGID = @ContextOrgID)', None),
                               ('RY', None, 'select * from RY where RY_GZ.GZID[RYID = ?RYID].Exist and ' + _ZYGR, None)]
 HAND['MODULE.CLCGJSD'] = [(t, None, None, None) for t in 'CL_CGJSD CL_CGJSD_DJMX CL_CGJSD_CLMX CL_CGJSD_CLHZ CL_CGJSD_PCMX CL_RKD CL_THD CL_ZRZCD DJ Org CL_CLZD CB_CBKMZD CL_DWHSZD'.split()] \

@@ -791,6 +791,24 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairBillsOneDeleteRefusesTheDefaultRepairItem()
+        {
+            // MODULE.CLWXD 材料明细: its toolbar's one 删除 is src's acDetailDel, which refuses a default item (其他).
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.Yes; };
+            GEPSBillFrame LFrame = Open("MODULE.CLWXD");
+            var LPage = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LFrame);
+            LFrame.NewBill().SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("", null).Single();
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("CLMX", "其他");
+            LPage.tbxDetail.CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Single(l => l.Command.Text == "删除").Command.PerformClick();
+            Assert.Equal("系统默认的维修项不能删除!", LAsked);
+            Assert.Single(LFrame.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("", null));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void LeaseAccrualAndSettlementTakeTheContractLinesAndExitsUpToTheirDate()
         {
             // MODULE.CLZLHT: a lease contract of 100 steel from 2026-11-01 to 11-10 at 0.5 a day and 50 from 11-05 at 0.2.

@@ -190,11 +190,17 @@ namespace Braletor.GEPS.ClientFramework.Templates
             {
                 // (not those src's designer puts on another toolbar of the page: 测算明细's 增加明细 and 删除 on its tbDetail)
                 tbxDetail.CommandLinks.AddRange(DefaultLinks.Where(l => !OnOtherToolBar(l)).ToArray());
-                // the page's own actions that no command shows get buttons of their own
+                // the page's own actions that no command shows get buttons of their own; one with a default button's
+                // caption takes that button (CLWXD 材料明细's acDetailDel, which keeps the default repair item, is its 删除)
                 foreach (Action LAction in new List<Action>(alModuleDetail.Actions))
                     if (!alModuleDetail.IsShown(LAction))
                     {
-                        C1CommandLink LLink;
+                        C1CommandLink LLink = DefaultLinks.Find(l => tbxDetail.CommandLinks.Contains(l) && l.Command.Text == LAction.Text);
+                        if (LLink != null)
+                        {
+                            alModuleDetail.SetAction(LLink.Command, LAction);
+                            continue;
+                        }
                         NewCommand(alModuleDetail, c1chModuleDetail, LAction, out LLink);
                         tbxDetail.CommandLinks.Add(LLink);
                     }

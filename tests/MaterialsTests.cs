@@ -1676,5 +1676,35 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor.FormShown -= LShown;
             }
         }
+
+        [Fact]
+        public void SubstitutionPageOpensShowingItsRestrictedLine()
+        {
+            // MODULE.CLDYD: a restricted line and 圆钢 under it (代用明细), saved; after a restart the bill's 代用明细 opens
+            // at its first row, the restricted line
+            GEPSBillFrame LFrame = Open("MODULE.CLDYD");
+            GEPSBillGridDetailFrame LRestricted = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(f => f.Caption == "受限材料");
+            LRestricted.Active();
+            int LBill = LFrame.NewBill().ID;
+            LRestricted.acAdd.Execute();
+            Braletor.GEPS.Business.Modules.CLDYD.GEPSCLDYD_CLMXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.CLDYD.GEPSCLDYD_CLMXDetailFrame>(LFrame);
+            LPage.dsBillDetail.CurrentRecord = LRestricted.dsBillDetail.CurrentRecord;
+            Pick(LPage, "选择代用材料", 22);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            using (Form LForm = new Form { Width = 1280, Height = 900 })
+            {
+                LFrame = Open("MODULE.CLDYD");
+                LFrame.Dock = DockStyle.Fill;
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                Assert.True(LFrame.BrowseBill(new List<int> { LBill }, true, true));
+                LPage = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLDYD.GEPSCLDYD_CLMXDetailFrame>().Single();
+                ((DevExpress.XtraTab.XtraTabControl)LPage.Parent.Parent).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)LPage.Parent;
+                Application.DoEvents();
+                Assert.True(LPage.ggBillDetail.Rows[0].Displayed && LPage.ggBillDetail.CurrentRow.Displayed);
+            }
+        }
 }
 }

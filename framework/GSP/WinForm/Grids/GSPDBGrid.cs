@@ -539,6 +539,27 @@ namespace Braletor.GSP.WinForm.Grids
                 SyncCurrent();
         }
 
+        /// <summary>Mono's DataGridView keeps the scroll it made for a current row while hidden at its first size (a page
+        /// not shown yet) though its first row shows; shown, the current cell is set anew and scrolled into view.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible || CurrentCell == null || VerticalScrollingOffset == 0 || FirstDisplayedScrollingRowIndex != 0)
+                return;
+            DataGridViewCell LCell = CurrentCell;
+            bool LOld = FSyncing;
+            FSyncing = true;
+            try
+            {
+                CurrentCell = null;
+                CurrentCell = LCell;
+            }
+            finally
+            {
+                FSyncing = LOld;
+            }
+        }
+
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);

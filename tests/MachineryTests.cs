@@ -757,16 +757,7 @@ namespace Braletor.GEPS.Tests
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
-            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
-            {
-                LFrame.NewBill();
-                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
-                LPage.Active();
-                LPage.acAdd.Execute();
-                LPage.vwBillDetail[0].SetAsInteger("JXID", 73);
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
+            SavePurchaseApplication(73);
 
             GEPSEditor.FormShown += PickLedgerRow;
             using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
@@ -1158,18 +1149,15 @@ namespace Braletor.GEPS.Tests
                     .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
         }
 
-        [Fact]
-        public void PurchaseEntryTakesTheApplicationsMachinesThroughItsMachineCellAfterRestart()
+        /// <summary>A purchase application (JXGZSQ) of the dictionary machines AJXIDs, saved.</summary>
+        private void SavePurchaseApplication(params int[] AJXIDs)
         {
-            // JXJCD 进场类型 购置机械 (LX 5, typed by name on the bill info) with a supplier and no purchase contract: a double click
-            // in a line's 机械名称 runs 选择购置申请机械设备 (edtrSelectJXGZSQ), which offers the applications' lines (MODULE.JXGZSQ).
-            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
             using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
             {
                 LFrame.NewBill();
                 GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
                 LPage.Active();
-                foreach (int LJXID in new[] { 72, 73 })
+                foreach (int LJXID in AJXIDs)
                 {
                     LPage.acAdd.Execute();
                     LPage.vwBillDetail[LPage.vwBillDetail.RecordCount - 1].SetAsInteger("JXID", LJXID);
@@ -1177,6 +1165,15 @@ namespace Braletor.GEPS.Tests
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
+        }
+
+        [Fact]
+        public void PurchaseEntryTakesTheApplicationsMachinesThroughItsMachineCellAfterRestart()
+        {
+            // JXJCD 进场类型 购置机械 (LX 5, typed by name on the bill info) with a supplier and no purchase contract: a double click
+            // in a line's 机械名称 runs 选择购置申请机械设备 (edtrSelectJXGZSQ), which offers the applications' lines (MODULE.JXGZSQ).
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            SavePurchaseApplication(72, 73);
             GEPSEditor.FormShown += PickLedgerRow;
             int LID;
             using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
@@ -1219,16 +1216,7 @@ namespace Braletor.GEPS.Tests
             // the cell's edit, the second goes to the cell's editor) runs 选择购置申请机械设备; the 字典机械 bill shown next opens
             // no picker there (src binds none for types 1-4).
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXGZSQ"))
-            {
-                LFrame.NewBill();
-                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfClass("GEPSJXGZSQDetailFrame");
-                LPage.Active();
-                LPage.acAdd.Execute();
-                LPage.vwBillDetail[0].SetAsInteger("JXID", 73);
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
+            SavePurchaseApplication(73);
             int[] LIDs = new int[2];
             using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
             {

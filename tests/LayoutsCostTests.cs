@@ -68,13 +68,9 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        [Fact]
-        public void BudgetMaterialPickerShowsMaterialsByName()
+        /// <summary>The rows a select picker opened by AOpen shows (it is cancelled).</summary>
+        private static string PickerShown(Func<bool> AOpen)
         {
-            // SRYS 测算明细's 选择字典材料 (EDITOR.ZDCL.MULTI) lists the dictionary's materials by code, name and category.
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
-            LFrame.NewBill();
-            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
             string LShown = null;
             EventHandler LHandler = (s, e) =>
             {
@@ -84,13 +80,24 @@ namespace Braletor.GEPS.Tests
             GEPSEditor.FormShown += LHandler;
             try
             {
-                LPage.acSelectZDCL.Execute();
+                AOpen();
             }
             finally
             {
                 GEPSEditor.FormShown -= LHandler;
-                LFrame.Dispose();
             }
+            return LShown;
+        }
+
+        [Fact]
+        public void BudgetMaterialPickerShowsMaterialsByName()
+        {
+            // SRYS 测算明细's 选择字典材料 (EDITOR.ZDCL.MULTI) lists the dictionary's materials by code, name and category.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYS", new GEPSModuleContext(3));
+            LFrame.NewBill();
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
+            string LShown = PickerShown(LPage.acSelectZDCL.Execute);
+            LFrame.Dispose();
             Assert.StartsWith("材料编码|材料名称|规格型号|单位|材料类别;0101|螺纹钢|HRB400 Φ20|吨|钢材;", LShown);
         }
 
@@ -129,22 +136,8 @@ namespace Braletor.GEPS.Tests
             Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
             LAll = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(LAll));
             var LFilter = LAll(LFrame).OfType<Braletor.GEPS.Business.Filters.GEPSXMFilterDetailFrame>().Single();
-            string LShown = null;
-            EventHandler LHandler = (s, e) =>
-            {
-                LShown = Shown(Grid(((Braletor.GEPS.Business.GEPSSelectPopupFrame)((GEPSEditor)s).EditorFrame).PopupSelectDetailFrame, "ggData"));
-                ((GEPSEditor)s).Cancel();
-            };
-            GEPSEditor.FormShown += LHandler;
-            try
-            {
-                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(Braletor.GEPS.Business.Filters.GEPSXMFilterDetailFrame)
-                    .GetField("acSelectXM", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFilter)).Execute();
-            }
-            finally
-            {
-                GEPSEditor.FormShown -= LHandler;
-            }
+            string LShown = PickerShown(((Braletor.GSP.WinForm.Actions.GSPAction)typeof(Braletor.GEPS.Business.Filters.GEPSXMFilterDetailFrame)
+                .GetField("acSelectXM", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFilter)).Execute);
             Assert.Equal("项目编码|项目名称;XM001|示范项目", LShown);
         }
 

@@ -168,7 +168,14 @@ namespace Braletor.GEPS.Tests
             TakeSlipsAndMaterials("MODULE.LWFBJS", "FB_JS");
         }
 
-        /// <summary>A labour subcontract (party B unit 55) with two slips and an issue of two materials to its unit: the bill's
+        [Fact]
+        public void PreSettlementTakesTheContractsSlipsAndIssuedMaterialsThroughItsPickers()
+        {
+            TakeSlipsAndMaterials("MODULE.LWFBYJS", "FB_YJS");
+        }
+
+        /// <summary>A labour subcontract (party B unit 55) with two slips, an issue of two materials and a direct issue (its
+        /// 数量 BZSL, as CLZRZCD's page writes it) to its unit: the bill's
         /// 选择 on 奖罚单明细 and 材料核算单据 (all ticked) takes them through the pages' handlers; saved, read back.</summary>
         private void TakeSlipsAndMaterials(string AModule, string ATable)
         {
@@ -182,12 +189,15 @@ namespace Braletor.GEPS.Tests
             Done(LHT);
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900301 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-1" } },
-                new ServerRow { { "DJID", 900302 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-2" } }, new ServerRow { { "DJID", 900303 }, { "DJLX", "CLCKD" } } });
+                new ServerRow { { "DJID", 900302 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-2" } }, new ServerRow { { "DJID", 900303 }, { "DJLX", "CLCKD" } },
+                new ServerRow { { "DJID", 900309 }, { "DJLX", "CLZRZCD" } } });
             LData.Table("FB_JFD").Inserts.AddRange(new[] { new ServerRow { { "JFDID", 900304 }, { "DJID", 900301 }, { "FBHTID", LBill.ID }, { "JE", -300.0 } },
                 new ServerRow { { "JFDID", 900305 }, { "DJID", 900302 }, { "FBHTID", LBill.ID }, { "JE", 500.0 } } });
             LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 900306 }, { "DJID", 900303 }, { "LYDWID", 55 } });
             LData.Table("CL_CKD_MX").Inserts.AddRange(new[] { new ServerRow { { "CKDMXID", 900307 }, { "BillID", 900306 }, { "CLID", 1 }, { "CKSL", 10.0 }, { "DJ", 5.0 } },
                 new ServerRow { { "CKDMXID", 900308 }, { "BillID", 900306 }, { "CLID", 2 }, { "CKSL", 4.0 }, { "DJ", 20.0 } } });
+            LData.Table("CL_ZRZCD").Inserts.Add(new ServerRow { { "ZRZCDID", 900310 }, { "DJID", 900309 }, { "LYDWID", 55 } });
+            LData.Table("CL_ZRZCD_MX").Inserts.Add(new ServerRow { { "ZRZCDMXID", 900311 }, { "BillID", 900310 }, { "CLID", 3 }, { "BZSL", 3.0 }, { "DJ", 3000.0 } });
             GEPSServiceAgent.Server.Save(LData);
 
             GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>(AModule);
@@ -219,10 +229,11 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             LFrame = Open<GEPSYSTJFrame>(AModule);
-            Assert.Equal("CLCKD:130 LWFBJFD:-300 LWFBJFD:500", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_DJMX", "").CreateRecordList("")
+            Assert.Equal("CLCKD:130 CLZRZCD:9000 LWFBJFD:-300 LWFBJFD:500", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_DJMX", "").CreateRecordList("")
                 .Cast<IGSPRecord>().Select(r => r.GetAsString("DJLX") + ":" + r.GetAsFloat("DJJE")).OrderBy(t => t)));
-            Assert.Equal(2, LFrame.BizModel.TableByName(ATable + "_CLHSDJMX", "").RecordCount);
-            Assert.Equal("1:5 2:20", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_CLHSMX", "").CreateRecordList("").Cast<IGSPRecord>()
+            Assert.Equal("1:10 2:4 3:3", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_CLHSDJMX", "").CreateRecordList("").Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("BZSL")).OrderBy(t => t)));
+            Assert.Equal("1:5 2:20 3:3000", string.Join(" ", LFrame.BizModel.TableByName(ATable + "_CLHSMX", "").CreateRecordList("").Cast<IGSPRecord>()
                 .Select(r => r.GetAsInteger("CLID") + ":" + r.GetAsFloat("CGDJ")).OrderBy(t => t)));
             Done(LFrame);
         }

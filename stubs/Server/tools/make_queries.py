@@ -667,7 +667,7 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 FB_LINES = ' union all '.join("select %s as ID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, ~BillID.~DJID.DJBH as DJBH, ~BillID.~DJID.BZRQ "
                               "as BZRQ, CLID, DJ as BZDJ, %s as BZSL, CB_HSDX.HSDXID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max as HSDXID "
                               "from %s where ~BillID.%s = HT.YFID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max" % r for r in (
-                                  ('CKDMXID', 'CKSL', 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'SL', 'CL_ZRZCD_MX', 'LYDWID'), ('TKDMXID', '0 - SL', 'CL_TKD_MX', 'TLDWID')))
+                                  ('CKDMXID', 'CKSL', 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'BZSL', 'CL_ZRZCD_MX', 'LYDWID'), ('TKDMXID', '0 - SL', 'CL_TKD_MX', 'TLDWID')))
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_YJS', 'YJS'), ('FB_JS', 'JS')):
     _free = '%s_DJMX.%sDJMXID[DJID = ?DJID].Count = 0' % (_t, _k)
     HAND['EDITOR.%s.JFD' % _t] = [('FB_JFD', None, 'select JFDID as ID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, JE, JFLBID '

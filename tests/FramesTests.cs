@@ -215,5 +215,22 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LParentID.ToString(), FindMC(LFrame, "螺纹钢供应商", "HZDWLBPID"));
             Assert.Equal("1", FindMC(LFrame, "螺纹钢供应商", "LX"));
         }
+
+        [Fact]
+        public void LwfbslbzdChildShowsInTheLabourDirectoryOnly()
+        {
+            // the labour subcontractors' categories: 03 劳务分包商 only; a child of it is of kind 3, as LWFBSML loads them
+            GEPSModuleGridFrame LFrame = OpenGrid("MODULE.LWFBSLBZD");
+            Assert.Equal("劳务分包商|1", LFrame.dsData.GetAsString("MC") + "|" + LFrame.tblData.TableIntf.RecordCount);
+            ((GEPSModuleTreeGridFrame)LFrame).c1CommandGridInsertChild.PerformClick();
+            LFrame.dsData.SetAsString("BM", "0301");
+            LFrame.dsData.SetAsString("MC", "木工班组");
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Assert.Null(FindMC(OpenGrid("MODULE.GYSLBZD"), "木工班组"));
+            foreach (string LCode in new[] { "MODULE.LWFBSML", "MODULE.CLGYSML" })
+                Assert.Equal(LCode == "MODULE.LWFBSML", ((GEPSFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(3)))
+                    .BizModel.TableByName("ZY_HZDWLBZD").Locate("MC", "木工班组") != null);
+        }
     }
 }

@@ -121,6 +121,9 @@ DEPLOYED_AS = {
                      ('MODULE.JXGZHT', '机械购置合同')],
     'TGEPSGYSWithLBFrame': [('MODULE.GYSWithLB', '客户字典'), ('MODULE.CLGYSML', '材料供应商名录'), ('MODULE.JXGYSML', '机械供应商名录'),
                             ('MODULE.LWFBSML', '劳务分包商名录'), ('MODULE.ZYFBSML', '专业分包商名录'), ('MODULE.JZFBSML', '甲指分包商名录')],
+    # the supplier categories, one screen per kind as the directories (its GYSLX, in <code>.xml of MODULE.GYSLBZD's folder)
+    'TGEPSGYSLBZDFrame': [('MODULE.GYSLBZD', '材料供应商类别字典'), ('MODULE.JXGYSLBZD', '机械供应商类别字典'),
+                          ('MODULE.LWFBSLBZD', '劳务分包商类别字典'), ('MODULE.ZYFBSLBZD', '专业分包商类别字典'), ('MODULE.KHLBZD', '客户类别字典')],
     'TGEPSCLJGTCDFrame': [('MODULE.CLJGDCD', '材料结算价格调整单')],  # the code src opens it by (GEPSCLCGJSDFrame.OnSave)
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
@@ -171,6 +174,8 @@ CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its
 MORE_MODULES += [(c, '设置受控材料', 'TGEPSGKCS_SKCLFrame', '', 'CL_CLZD;DesSZJG;OrgOption_SKCLMX;OrgOption;CL_CLLBZD', 'Module', 'GKCS', 'Modules/GKCS')
                  for c in ('MODULE.GKCSSKCL_BWJH', 'MODULE.GKCSSKCL_ZJH')]
 CONFIG_PATH.update({'MODULE.GKCSSKCL_BWJH': 'MODULE.GKCS_SKCL', 'MODULE.GKCSSKCL_ZJH': 'MODULE.GKCS_SKCL'})
+for _c in ('JXGYSLBZD', 'LWFBSLBZD', 'ZYFBSLBZD', 'KHLBZD'):
+    CONFIG_PATH['MODULE.' + _c], CONFIG_FILE['MODULE.' + _c] = 'MODULE.GYSLBZD', _c + '.xml'
 # The issue bills' cost subject links bill by bill (GEPSDJCBKMGJBillFrame under the code GEPSCLCKCBKMGJReadOnlyRuleHandler
 # names): the issue bills (DJLX CLCKD) with their item page.
 MORE_MODULES += [('MODULE.CLCKDCBKMGJ', '出库单成本科目挂接', 'TGEPSDJCBKMGJBillFrame', 'CL_CKD', 'CL_CKD_MX;CL_CLZD;CL_CLLBZD;CB_CBKMZD',

@@ -1064,6 +1064,10 @@ for m in modules:
     if m['FrameKey'] == 'TGEPSGYSWithLBFrame':
         HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# The supplier category screens (GEPSGYSLBZDFrame): the categories of the screen's kind only (its LX parameter, GYSLX).
+for m in modules:
+    if m['FrameKey'] == 'TGEPSGYSLBZDFrame':
+        HAND[m['Code']] = [(t, None, 'LX = @LX' if t == 'ZY_HZDWLBZD' else None, None) for t in (m['MainTable'], 'DJ', 'Org')]
 # The own-worker rosters (GEPSZYGRMCFrame): the workers of the module's organisation (FB_ZYGR.JGID, as a new one takes).
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):

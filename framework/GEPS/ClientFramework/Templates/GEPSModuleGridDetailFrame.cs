@@ -70,20 +70,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
             System.Text.StringBuilder LText = new System.Text.StringBuilder();
             for (int c = 0; c < ggModuleDetail.ColumnCount; c++)
             {
-                IGSPField LField = ggModuleDetail.RowCount == 0 ? null : ggModuleDetail.FieldOf(c, 0);
+                IGSPField LField = ggModuleDetail.RowCount == 0 ? null : ShownField(c, 0);
                 if (!ggModuleDetail.Columns[c].Visible || LField == null || (LField.DataType != TGSPDataType.dtInteger && LField.DataType != TGSPDataType.dtFloat)
                     || !string.IsNullOrEmpty(((IGSPForeignKeyFieldSchema)LField.FieldSchema).MasterTableName)) // a reference cell's key is no number
                     continue;
                 double LSum = 0;
                 for (int r = 0; r < ggModuleDetail.RowCount; r++)
                 {
-                    IGSPField LCell = ggModuleDetail.FieldOf(c, r);
+                    IGSPField LCell = ShownField(c, r);
                     if (LCell != null && !LCell.IsNull)
                         LSum += LCell.AsFloat;
                 }
                 LText.AppendLine(ggModuleDetail.Columns[c].HeaderText + ": " + LSum);
             }
             MsgBox.PromptDlg(LText.Length == 0 ? "没有可汇总的数值列" : LText.ToString());
+        }
+
+        /// <summary>The field a cell shows: the row's field its DisplayExpr names (the wage items' 金额 edits BDS, shows JE),
+        /// else the field it edits.</summary>
+        private IGSPField ShownField(int ACol, int ARow)
+        {
+            IGSPField LField = ggModuleDetail.FieldOf(ACol, ARow);
+            string LExpr = LField == null ? null : ggModuleDetail.GetFieldSetting(ACol, ARow + ggModuleDetail.DataRowOffset).DisplayExpr;
+            return string.IsNullOrEmpty(LExpr) ? LField : LField.Record.FindField(LExpr);
         }
 
         /// <summary>Order in which the owner activates its detail pages.</summary>

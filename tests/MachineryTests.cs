@@ -421,6 +421,45 @@ namespace Braletor.GEPS.Tests
             }
         }
     
+        /// <summary>A day sheet's own export, imported into a new sheet (the page's view fixes its rows' key), brings the
+        /// day values back and is saved with them.</summary>
+        [Fact]
+        public void DaySheetImportsItsOwnExportIntoANewSheetAfterRestart()
+        {
+            ExcelOpUtils.FileHook = AImport => Path.Combine(FRoot, "日台记.xls");
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                LFrame.NewBill();
+                GEPSJXRTJBDetailFrame LPage = (GEPSJXRTJBDetailFrame)LFrame.DetailFrameOfClass("GEPSJXRTJBDetailFrame");
+                LPage.Active();
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(3, 0), "1.5");
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(5, 0), "2");
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(3, 1), "检修");
+                GSPDBCustomGrid.WriteField(LPage.ggBillDetail.FieldOf(5, 2), "1");
+                LPage.acExportExcel.Execute();
+                LID = LFrame.NewBill().ID;
+                LPage.acImportExcel.Update();
+                Exception LError = null;
+                System.Threading.Thread LImport = new System.Threading.Thread(() => { try { LPage.acImportExcel.Execute(); } catch (Exception e) { LError = e; } }) { IsBackground = true };
+                LImport.Start();
+                bool LEnded = LImport.Join(30000);
+                if (!LEnded)
+                    LImport.Abort(); // an import that never ends fails the test rather than hangs it
+                Assert.True(LEnded);
+                Assert.Null(LError);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSJXRTJBFrame LFrame = Open<GEPSJXRTJBFrame>("MODULE.JXRTJB"))
+            {
+                IGSPRecord LBill = LFrame.BizModel.TableByName("JX_RTJB").FindByID(LID);
+                Assert.Equal("1.5 2 检修 True", string.Join(" ", LBill.GetAsFloat("TB3"), LBill.GetAsFloat("TB5"), LBill.GetAsString("BZ3"), LBill.GetAsBoolean("WH5")));
+            }
+        }
+
         [Fact]
         public void NewDaySheetOnTheSeededOptionsIsThisMonths()
         {

@@ -606,7 +606,7 @@ namespace Braletor.GSP.WinForm.Grids
         }
 
         /// <summary>Table setting of the row's view provider item (the first when there are fewer settings).</summary>
-        private GSPDBTableSetting TableSettingAt(int ARow)
+        internal GSPDBTableSetting TableSettingAt(int ARow)
         {
             if (ARow < 0 || ARow >= FRows.Count || FGridSetting.TableSettings.Count == 0)
                 return null;

@@ -87,15 +87,25 @@ namespace Braletor.GSP.WinForm.Grids
             for (int r = IncludeTitle ? Grid.DataRowOffset : 0; r < LSheet.Rows.Count; r++)
             {
                 TGSPExcelRecord LExcelRecord = new TGSPExcelRecord();
-                IGSPRecord LRecord = LView.NewRecord();
-                while (LRecord.FindField(LView.Table.TableSchema.PrimaryKey) != null && LView.Table.Locate(LView.Table.TableSchema.PrimaryKey, LRecord.GetValue(LView.Table.TableSchema.PrimaryKey)) != null)
-                    LRecord = LView.NewRecord(); // a key the table's rows already use (a client-only table's, OrgShow's) is not a new row's
+                IGSPRecord LRecord = LView.NewRecord(), LUsed;
+                while (LRecord.FindField(LView.Table.TableSchema.PrimaryKey) != null && (LUsed = LView.Table.Locate(LView.Table.TableSchema.PrimaryKey, LRecord.GetValue(LView.Table.TableSchema.PrimaryKey))) != null)
+                {   // a key the table's rows already use (a client-only table's, OrgShow's) is not a new row's
+                    LRecord = LView.NewRecord();
+                    if (Equals(LRecord.GetValue(LView.Table.TableSchema.PrimaryKey), LUsed.GetValue(LView.Table.TableSchema.PrimaryKey)))
+                    {   // but where the view gives every new record that key (JXRTJB's page shows its bill's own row) the row is that one's
+                        LRecord = LUsed;
+                        break;
+                    }
+                }
+                GSPDBTableSetting LTable = Grid.TableSettingAt(r - (IncludeTitle ? Grid.DataRowOffset : 0));
+                if (LTable == null || LTable.Table != LView.Table) // a row reads with the settings of the grid's row in its place where that one's item shows the same table (JXRTJB's 台班, 备注, 完好)
+                    LTable = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0];
                 Dictionary<IGSPField, Dictionary<string, string>> LNames = new Dictionary<IGSPField, Dictionary<string, string>>();
                 bool LEmpty = true;
                 for (int i = 0; i < LCols.Count; i++)
                 {
                     string LText = LSheet[r, i].Text;
-                    GSPDBFieldSetting LSetting = Grid.GridSetting.TableSettings.Count == 0 ? null : Grid.GridSetting.TableSettings[0].FieldSettings[Grid.GetColSetting(LCols[i]).Index];
+                    GSPDBFieldSetting LSetting = LTable == null ? null : LTable.FieldSettings[Grid.GetColSetting(LCols[i]).Index];
                     IGSPField LField = LSetting == null || string.IsNullOrEmpty(LSetting.EditFieldName) ? null : LRecord.FindField(LSetting.EditFieldName) ?? MasterField(LView, LSetting.EditFieldName);
                     IGSPField LKey = LField == null || LField.Record == LRecord || !LSetting.EditFieldName.StartsWith("~") ? null : LRecord.FindField(LSetting.EditFieldName.Substring(1, LSetting.EditFieldName.IndexOf('.') - 1));
                     if (LKey != null && !string.IsNullOrEmpty(LText) && OnUpdateFieldValue(LKey, LSetting, LText))
@@ -127,7 +137,7 @@ namespace Braletor.GSP.WinForm.Grids
                     LEmpty = false;
                     int LKeyValue;
                     string LExpr = GSPHelper.TrimExpression(LSetting.DisplayExpr);
-                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(Grid.GridSetting.TableSettings[0].Rules, LSetting, LRecord, LCols[i]))
+                    if (!OnUpdateFieldValue(LField, LSetting, LText) && !Grid.IsReadonlySetting(LTable.Rules, LSetting, LRecord, LCols[i]))
                     {   // a read-only column is not written
                         GridQueryEditHideEventArgs LCaption = new GridQueryEditHideEventArgs { Field = LField, EditText = LText };
                         GSPDBGrid.TakeItemCaption(Grid, LCaption); // a field whose schema names its values takes a caption as its value (租赁方式 外租)
@@ -160,7 +170,7 @@ namespace Braletor.GSP.WinForm.Grids
             }
             int LCount = 0;
             for (int i = 0; i < LRecords.Count; i++)
-                if (OnBeforeInsertRecord(i, LExcelRecords[i], LRecords[i]) && !OnExecuteInsertRecord(LExcelRecords[i], LRecords[i]))
+                if (!((GSPMemRecord)LRecords[i]).Attached && OnBeforeInsertRecord(i, LExcelRecords[i], LRecords[i]) && !OnExecuteInsertRecord(LExcelRecords[i], LRecords[i]))
                 {
                     List<IGSPField> LFields = LNamedKeys[i].Concat(LExcelRecords[i].list.Select(c => c.Field)).Where(f => f != null && f.Record == LRecords[i]).ToList();
                     List<object> LValues = LFields.ConvertAll(f => f.Value); // the sheet's, before the insert triggers (JYSYSBGL's DCDWID) reset them

@@ -968,6 +968,45 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>ZLZZCLJSD: each stop notice of the period gives each line on site its row, ending at the line's exit.</summary>
+        [Fact]
+        public void LeaseSettlementTakesEveryStopNoticeOfItsPeriodUpToTheLinesExit()
+        {
+            GEPSBillFrame LContract = Open("MODULE.CLZLHT");
+            GEPSCLZLHTCLMXDetailFrame LLines = Page<GEPSCLZLHTCLMXDetailFrame>(LContract);
+            int LContractID = LContract.NewBill().ID;
+            foreach (var LLine in new[] { new { CL = 24, SL = 120.0, CC = 0 }, new { CL = 21, SL = 40.0, CC = 12 } })
+            {
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", LLine.CL);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("JCRQ", new DateTime(2026, 12, 1).ToOADate());
+                if (LLine.CC > 0)
+                    LLines.dsBillDetail.CurrentRecord.SetAsFloat("CCRQ", new DateTime(2026, 12, LLine.CC).ToOADate());
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LLine.SL);
+            }
+            LContract.LogCommand();
+            Assert.True(LContract.Save(null));
+            GEPSBillFrame LStop = Open("MODULE.ZLZZCLTZD");
+            foreach (int[] LDays in new[] { new[] { 10, 14 }, new[] { 16, 18 } })
+            {
+                LStop.NewBill().SetAsInteger("ZLHTID", LContractID);
+                LStop.CurrentBill.DataRecord.SetAsFloat("FSRQ", new DateTime(2026, 12, LDays[0]).ToOADate());
+                LStop.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 12, LDays[1]).ToOADate());
+                LStop.LogCommand();
+                Assert.True(LStop.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            IGSPRecord LSettlement = LFrame.NewBill();
+            LSettlement.SetAsInteger("ZLHTID", LContractID);
+            LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(new[] { "21 12-10 12-12 40 3", "24 12-10 12-14 120 5", "24 12-16 12-18 120 3" }, Open("MODULE.ZLZZCLJSD").BizModel
+                .TableByName("CL_ZLJSD_TZMX", "").CreateRecordList("BillID = " + LSettlement.ID, null).Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4}",
+                r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("TZSL"), r.GetAsString("JSSJ"))).OrderBy(x => x));
+        }
+
         [Fact]
         public void ExitBillSummariesSumItsRowsByMaterial()
         {

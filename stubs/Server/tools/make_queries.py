@@ -208,16 +208,20 @@ ZL_ZLMX = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((CCRQ is null) or (CCRQ 
 ZL_JSD_LAST = 'IsNull(CL_ZLJSD.JSRQ[(ZLHTID = @ZLHTID) and (ID <> @JSDID) and (JSRQ <= @JSRQ)].Max, 0)'  # the latest other settlement's date
 ZL_CCD_NEW = '(%sCCRQ > ' + ZL_JSD_LAST + ')'  # an exit bill no other settlement took
 ZL_KS = lambda t, f='JCRQ': 'IIF(%s + 1 > %s, %s + 1, %s)' % ((ZL_JSD_LAST.replace('CL_ZLJSD', t), f) * 2)  # the day after it (of table t), or entry (f)
-# the stop notices from their start, or the day after the last settlement or accrual (k), to their end or the date d:
-# each line of the contract on site at the notice's start (as the notice's 材料汇总) with its material, quantity (HTSL,
-# SL: the settlements' and the accrual's TZSL) and stop price (the stop rows src copies, CopyDetailData). One notice a
-# period: the earliest that reaches into it (the client-side SQL joins no tables).
-ZL_TZ_ID = ("ZL_ZZCLTZD.ZZCLTID[(ZLHTID = @ZLHTID) and (%(k)s <= IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ))].Min")
-ZL_TZKJ = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((TZJSRQ is null) or (TZJSRQ > %(d)s), %(d)s, TZJSRQ) as JSRQ, "
-           "SL as HTSL, SL, TZDJ, JLDW from (select ZLHTCLMXID, CLID, SL, TZDJ, ~CLID.JLDW as JLDW, JCRQ, CCRQ, " + ZL_TZ_ID +
-           " as ZZCLTID, ZL_ZZCLTZD.FSRQ[ZZCLTID = " + ZL_TZ_ID + "].Max as FSRQ, ZL_ZZCLTZD.JSRQ[ZZCLTID = " + ZL_TZ_ID +
-           "].Max as TZJSRQ from CL_ZLHT_CLMX where BillID = @ZLHTID) where (ZZCLTID is not null) and (JCRQ <= FSRQ) and "
-           "((CCRQ is null) or (CCRQ >= FSRQ))")
+# the stop notices from their start, or the day after the last settlement or accrual (k), to their end, the line's exit or
+# the date d: each line of the contract on site at the notice's start (as the notice's 材料汇总) with its material, quantity
+# (HTSL, SL: the settlements' and the accrual's TZSL) and stop price (the stop rows src copies, CopyDetailData), a row a
+# notice: the client-side SQL joins no tables, so a union of the n-th notice reaching into the period (by ID), n < ZL_TZ_N.
+ZL_TZ_N = 10
+ZL_TZ_IN = "(ZLHTID = @ZLHTID) and (%(k)s <= IIF((JSRQ is null) or (JSRQ > %(d)s), %(d)s, JSRQ))"
+ZL_TZ_ID = "ZL_ZZCLTZD.ZZCLTID[" + ZL_TZ_IN + " and (ZL_ZZCLTZD.ZZCLTID[(ZZCLTID < ?ZZCLTID) and " + ZL_TZ_IN + "].Count = #)].Max"
+ZL_TZ_END = "IIF((TZJSRQ is null) or (TZJSRQ > %(d)s), %(d)s, TZJSRQ)"
+ZL_TZKJ = ("select ZLHTCLMXID, CLID, %(k)s as KSRQ, IIF((CCRQ is not null) and (CCRQ < " + ZL_TZ_END + "), CCRQ, " + ZL_TZ_END +
+           ") as JSRQ, SL as HTSL, SL, TZDJ, JLDW from (select *, ZL_ZZCLTZD.FSRQ[ZZCLTID = ?ZZCLTID].Max as FSRQ, "
+           "ZL_ZZCLTZD.JSRQ[ZZCLTID = ?ZZCLTID].Max as TZJSRQ from (" + " union all ".join(
+               "select ZLHTCLMXID, CLID, SL, TZDJ, ~CLID.JLDW as JLDW, JCRQ, CCRQ, " + ZL_TZ_ID.replace("#", str(n)) +
+               " as ZZCLTID from CL_ZLHT_CLMX where BillID = @ZLHTID" for n in range(ZL_TZ_N)) +
+           ") where ZZCLTID is not null) where (JCRQ <= FSRQ) and ((CCRQ is null) or (CCRQ >= %(k)s))")
 ZL_YT_LAST = ('IsNull(ZL_ZZCLYTD.YTRQ[(ZLHTID = @ZLHTID) and (ZZCLYTDID <> @YTDID)].Max, 0)', 'IsNull(CL_ZLJSD.JSRQ[ZLHTID = @ZLHTID].Max, 0)')
 ZL_YT_KS = lambda f: 'IIF(%s + 1 > %s, %s + 1, %s)' % (('IIF(%s > %s, %s, %s)' % (ZL_YT_LAST * 2), f) * 2)  # an accrual's: after the later of both
 # The amortisation bill's batches (GEPSCLTXDDetailFrame.NewDetailRecords): the organisation's issue rows (LX 1) of turnover

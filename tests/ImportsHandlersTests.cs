@@ -569,15 +569,15 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
-        public void LeaseContractKeepsItsImportedDayRentLinesAfterRestart()
+        public void MonthBilledLeaseContractKeepsItsImportedLinesAfterRestart()
         {
-            // JXZLHT 租赁明细 导入Excel: the lines are day-rent lines (ZLLX 0), which a save drops only without 日租计费;
-            // each brings its machine by name and 规格型号 (TGEPSJXExcelImportHelper).
+            // JXZLHT 租赁明细 导入Excel on a contract billed by month only: the lines carry no billing kind (setting ZLLX -1), as
+            // picked ones, so 保存 keeps them; each brings its machine by name and 规格型号 (TGEPSJXExcelImportHelper).
             ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械设备名称", "规格型号", "单位", "租赁单价" },
                 new[] { "塔式起重机", "QTZ80", "台", "500" }, new[] { "汽车起重机", "25t", "台", "800" });
             GEPSBillFrame LFrame = Open("MODULE.JXZLHT");
             IGSPRecord LBill = LFrame.NewBill();
-            LBill.SetAsBoolean("RZJF", true);
+            LBill.SetAsBoolean("YZJF", true);
             GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
             LPage.Active();
             LPage.acImportExcel.Update();
@@ -586,7 +586,7 @@ namespace Braletor.GEPS.Tests
 
             Restart();
             LFrame = Open("MODULE.JXZLHT");
-            Assert.Equal(new[] { "72 0 500", "73 0 800" }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>()
+            Assert.Equal(new[] { "72  500", "73  800" }, LFrame.BizModel.TableByName("JX_ZLHT_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>()
                 .Select(r => r.GetAsString("JXID") + " " + r.GetAsString("ZLLX") + " " + r.GetAsFloat("ZLDJ")).OrderBy(t => t).ToArray());
         }
 

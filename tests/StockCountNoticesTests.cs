@@ -368,16 +368,21 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void CostLedgerPartsShowTheirObjectByItsContract()
         {
-            // A November 材料费 ticket line of 80 to apportion, the one object (5) now on a contract: the cost ledger's 成本分摊
-            // part for it shows it by its contract's name, which its cell offers to pick; saved, and after starting again, alike.
+            // A November 材料费 ticket line of 80 to apportion, and the project's construction contract made on SGHT, which is
+            // then its one object: the cost ledger's 成本分摊 part for it shows it by the contract's name, which its cell offers
+            // to pick; saved, and after starting again, alike.
+            using (var LHT = (Braletor.GEPS.Business.Modules.SGHT.GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+            {
+                LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", "一号楼施工");
+                LHT.LogCommand();
+                Assert.True(LHT.Save(null));
+            }
             ChangeList LData = new ChangeList();
-            LData.Table("HT").Inserts.Add(new ServerRow { { "HTID", 9670 }, { "MC", "一号楼分包" } });
-            LData.Table("CB_HSDX").Updates.Add(new ServerRow { { "HSDXID", 5 }, { "HTID", 9670 } });
             LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9671 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
             LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9672 }, { "DJID", 9671 }, { "CBKMID", 61 }, { "SL", 1.0 }, { "DJ", 80.0 } });
             GEPSServiceAgent.Server.Save(LData);
             Func<GEPSCBZFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single().ggData;
-            const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;一号楼分包|||1|80|100";
+            const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;一号楼施工|||1|80|100";
             int LBillID;
             using (var LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
             {
@@ -385,7 +390,7 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
                 LBillID = LFrame.CurrentBill.ID;
                 Assert.Equal(LShown, Shown(LGrid(LFrame)));
-                Assert.Equal("一号楼分包:5", string.Join(" ", LGrid(LFrame).GetDropDownItems(0, 1).Select(i => i.Key + ":" + i.Value)));
+                Assert.Equal("一号楼施工", string.Join(" ", LGrid(LFrame).GetDropDownItems(0, 1).Select(i => i.Key)));
                 Assert.True(LFrame.Save(null));
             }
 

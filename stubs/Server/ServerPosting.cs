@@ -155,13 +155,43 @@ namespace Braletor.GEPS.Server
             }
         }
 
+        /// <summary>A saved construction contract (SR_SGHT of its project SGXMID, not a supplementary agreement, LX 3) makes its
+        /// contract (HTID) an accounting object (CB_HSDX) that its project may allocate to (CB_KFTHSDX, JGID the project), once.</summary>
+        private void PostContractObjects(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            if (!AChanges.Tables.Exists(c => c.TableName.Equals("SR_SGHT", StringComparison.OrdinalIgnoreCase)))
+                return;
+            Func<string, ServerTable> LAfter = n => AChanged.Find(t => string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase)) ?? GetTable(n);
+            ServerTable LObjects = null, LAllocatable = null;
+            foreach (ServerRow LContract in LAfter("SR_SGHT").Rows.Where(r => r.Get("HTID") != null && r.Get("SGXMID") != null && !Equals(ServerSchema.Convert(r.Get("LX"), "int"), 3)))
+            {
+                if (LAfter("CB_HSDX").Rows.Exists(r => Equals(r.Get("HTID"), LContract.Get("HTID"))))
+                    continue;
+                if (LObjects == null)
+                {
+                    AChanged.Add(LObjects = GetTable("CB_HSDX").Clone());
+                    AChanged.Add(LAllocatable = GetTable("CB_KFTHSDX").Clone());
+                }
+                ServerRow LObject = new ServerRow(), LRow = new ServerRow();
+                LObjects.SetValue(LObject, LObjects.Key, FetchNewRecordID());
+                LObjects.SetValue(LObject, "HTID", LContract.Get("HTID"));
+                LObjects.Rows.Add(LObject);
+                LAllocatable.SetValue(LRow, LAllocatable.Key, FetchNewRecordID());
+                LAllocatable.SetValue(LRow, "HSDXID", LObject.Get(LObjects.Key));
+                LAllocatable.SetValue(LRow, "JGID", LContract.Get("SGXMID"));
+                LAllocatable.Rows.Add(LRow);
+            }
+        }
+
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
         /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill); a project (XM) made
         /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS); the bills of cost
-        /// ledgers (PostCostLedgerBills); the batches of issue bills (PostIssueBatches).</summary>
+        /// ledgers (PostCostLedgerBills); the batches of issue bills (PostIssueBatches); the accounting objects of construction
+        /// contracts (PostContractObjects).</summary>
         private void Post(ChangeList AChanges, List<ServerTable> AChanged)
         {
             PostCostLedgerBills(AChanges, AChanged);
+            PostContractObjects(AChanges, AChanged);
             PostIssueBatches(AChanges, AChanged);
             foreach (TableChange LChange in AChanges.Tables)
                 foreach (ServerRow LProject in string.Equals(LChange.TableName, "XM", StringComparison.OrdinalIgnoreCase) ? LChange.Inserts : new List<ServerRow>())

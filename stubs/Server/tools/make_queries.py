@@ -170,6 +170,11 @@ FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, HTID, IsNul
 GCJS_OWN = '(~GCJSID.SGHTID = @SGHTID) and ((%s = @OrgID) or ((~GCJSID.BZJGID = @OrgID) and (IsNull(~GCJSID.HZBZ, False) = False)))' % up_org('~GCJSID.~BZJGID.')
 GCJS_SUM = [('SR_GCJS_YSMX', None, 'select GCJSYSMXID, @NewGCJSID as GCJSID, @NewGCJSID as BillID, YSID from SR_GCJS_YSMX where %s' % GCJS_OWN, None),
             ('SR_GCJS_YYSMX', None, 'select * from SR_GCJS_YYSMX where %s' % GCJS_OWN.replace('~GCJSID.', '~GCJSYSMXID.~GCJSID.'), None)]
+# A project's allocatable accounting objects (CB_KFTHSDX): those of its organisation (OrgID, else the module's), made
+# with its construction contracts (LocalServer.PostContractObjects); while it has none, those of no organisation (the seed's).
+KFT_ORG = 'IsNull(@OrgID, @ContextOrgID)'
+KFT_COND = 'IsNull(JGID, 0) = IIF(CB_KFTHSDX.KFTHSDXID[JGID = %s].Exist, %s, 0)' % (KFT_ORG, KFT_ORG)
+KFT, KFT_HSDX = ('CB_KFTHSDX', None, KFT_COND, None), 'CB_KFTHSDX.HSDXID[(HSDXID = ?HSDXID) and (%s)].Exist' % KFT_COND
 CZ_MONTH = 'FB_CZTJ_DJMX.JE[(~BillID.NF = @Year) and (~BillID.YF = @Month) and (~BillID.~DJID.BZJGID = @OrgID)].Sum'
 CZ_HSDX = CZ_MONTH.replace(']', ' and (~BillID.~FBHTID.HTID = ?HTID)]')
 # name -> [(table, source, filter, fields)]; read by the code as written in its callers.
@@ -347,7 +352,7 @@ HAND = OrderedDict([
     # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides).
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
-                      ('CB_KFTHSDX', None, None, None), ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None),
+                      KFT, ('CB_HSDX', None, KFT_HSDX, None),
                       ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]),  # an object's contract, which names it (CB_HSDX.MC)
     # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
     ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
@@ -411,7 +416,7 @@ HAND = OrderedDict([
     # objects to allocate to (GEPSSRFTDDetailFrame).
     ('Mirror.smi', [('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where CB_HSTZ_MX.JE[%s].Exist '
                      'or CB_CBZ_MX.JE[%s].Exist or CB_SRFTD_MX.JE[%s].Exist' % ((MIRROR_KM,) * 3), None),
-                    ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), ('CB_KFTHSDX', None, None, None)]),
+                    ('CB_SRFTD_MX', None, 'False', None), ('CB_SRFTD_FTMX', None, 'False', None), KFT]),
     # A unit works' default archive category: the one its earlier process records (GCZLJL) of the unit have.
     ('Module.GetDefaultDWGC', [('Result', 'GCZLJL', '(DWGCID = @DWGCID) and (BZJGID = @BZJGID)', None)]),
     ('Module.GetJGZLZJ', [('Result', 'JG_ZLZJ', '(DWGCID = @DWGCID)', None)]),
@@ -666,12 +671,14 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # The subcontract statistics' and settlements' pickers (GEPSFBTJDJDetailFrame's 选择: edtrSelect of their Module.xml), of the
 # bill's contract (FBHTID) what no bill of the stage has taken: 选择奖罚单 its slips (GEPSFBCZTJJFDDetailFrame.DoAddDJ reads
 # FB_JFD), 选择单据 the material bills (CLDJ) issued to its unit (party B: CL_CKD and the direct issues CL_ZRZCD to it, the
-# returns CL_TKD from it, negative) with their lines (CLMX: price BZDJ, quantity BZSL, the contract's accounting object
-# HSDXID; the materials' names), ticked in the picker as GEPSFBCZTJCLHSDJDetailFrame.DoAddHSDJ takes them.
+# returns CL_TKD from it, negative) with their lines (CLMX: price BZDJ, quantity BZSL, the accounting object HSDXID:
+# the first allocatable one of the contract's organisation; the materials' names), ticked in the picker as GEPSFBCZTJCLHSDJDetailFrame.DoAddHSDJ takes them.
+FB_HSDX = 'CB_KFTHSDX.HSDXID[%s].Min' % KFT_COND.replace(KFT_ORG, 'HT.BZJGID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max')
 FB_LINES = ' union all '.join("select %s as ID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, ~BillID.~DJID.DJBH as DJBH, ~BillID.~DJID.BZRQ "
-                              "as BZRQ, CLID, DJ as BZDJ, %s as BZSL, CB_HSDX.HSDXID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max as HSDXID "
+                              "as BZRQ, CLID, DJ as BZDJ, %s as BZSL, %s as HSDXID "
                               "from %s where ~BillID.%s = HT.YFID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max" % r for r in (
-                                  ('CKDMXID', 'CKSL', 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'BZSL', 'CL_ZRZCD_MX', 'LYDWID'), ('TKDMXID', '0 - SL', 'CL_TKD_MX', 'TLDWID')))
+                                  ('CKDMXID', 'CKSL', FB_HSDX, 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'BZSL', FB_HSDX, 'CL_ZRZCD_MX', 'LYDWID'),
+                                  ('TKDMXID', '0 - SL', FB_HSDX, 'CL_TKD_MX', 'TLDWID')))
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_YJS', 'YJS'), ('FB_JS', 'JS')):
     _free = '%s_DJMX.%sDJMXID[DJID = ?DJID].Count = 0' % (_t, _k)
     HAND['EDITOR.%s.JFD' % _t] = [('FB_JFD', None, 'select JFDID as ID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, JE, JFLBID '
@@ -692,7 +699,7 @@ def km_mirror(t):
 for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
 HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][2:] + [
-    ('CB_HSDX', None, 'CB_KFTHSDX.HSDXID[HSDXID = ?HSDXID].Exist', None), ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]  # the objects its parts pick by name
+    ('CB_HSDX', None, KFT_HSDX, None), ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]  # the objects its parts pick by name
 # SJHSTZ's page of a cost ledger (GEPSSJHSTZ_CBZMXDetailFrame, one per cost-sheet type: HZMirror.smi, its code sets BillID to
 # the month's cost ledger of its type): the subjects with amounts on that ledger, each with the sum of its lines, as 汇总 of CBZ.
 HAND['MODULE.SJHSTZ.HZMirror.smi'] = [(t, s, q.replace('@CurrentBillID', 'AsFloat(@BillID)'), f) for t, s, q, f in HAND['MODULE.CBZ.Mirror.smi'][:1]]
@@ -701,10 +708,11 @@ PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's c
 # its subject, quantity and amount), the ledger's lines and lines to apportion, the accounting objects.
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
                                          'from R_CB_HSTZ_DTMX where BillID = @CurrentBillID', None),
-                                        ('CB_HSTZ_MX', None, None, None), ('CB_KFTHSDX', None, None, None), ('R_CB_HSTZ_DTMX', None, None, None)] + \
+                                        ('CB_HSTZ_MX', None, None, None), KFT, ('R_CB_HSTZ_DTMX', None, None, None)] + \
                                        HAND['MODULE.SRFTD.Mirror.smi'][-2:]  # the objects its parts pick by name
 # The budget ledger's 明细 page (GEPSYSHSTZMXDetailFrame): the subjects, the ledger's lines and lines to apportion, the objects.
-HAND['MXMirror.smi'] = [(t, None, None, None) for t in 'CB_CBKMZD CB_HSTZ_MX CB_KFTHSDX R_CB_HSTZ_DTMX'.split()] + HAND['MODULE.SRFTD.Mirror.smi'][-2:]
+HAND['MXMirror.smi'] = [(t, None, None, None) if t != 'CB_KFTHSDX' else KFT for t in 'CB_CBKMZD CB_HSTZ_MX CB_KFTHSDX R_CB_HSTZ_DTMX'.split()] + HAND['MODULE.SRFTD.Mirror.smi'][-2:]
+HAND['Module.CBZ.CheckCanAddAll'] = [KFT, ('CZTJ', None, None, None)]  # 统一新增: the objects of OrgID, the month's output statistics
 HAND['MODULE.TXCBZ.InitNewData'] = HAND['MODULE.CBZ.InitNewData']  # the amortised ledger (GEPSTXCBZFrame) is a cost ledger
 # The ledger by bill category (GEPSCBZWithLBFrame): the ledger modules (the frames that are an ICBZProxy) and the one
 # row the period editor fills (ZQ).

@@ -174,10 +174,16 @@ namespace Braletor.GEPS.Tests
             TakeSlipsAndMaterials("MODULE.LWFBYJS", "FB_YJS");
         }
 
+        [Fact]
+        public void PreSettlementsSelectAllTicksTheIssuedBillsLines()
+        {
+            TakeSlipsAndMaterials("MODULE.LWFBYJS", "FB_YJS", true);
+        }
+
         /// <summary>A labour subcontract (party B unit 55) with two slips, an issue of two materials and a direct issue (its
         /// 数量 BZSL, as CLZRZCD's page writes it) to its unit: the bill's
-        /// 选择 on 奖罚单明细 and 材料核算单据 (all ticked) takes them through the pages' handlers; saved, read back.</summary>
-        private void TakeSlipsAndMaterials(string AModule, string ATable)
+        /// 选择 on 奖罚单明细 and 材料核算单据 (all ticked, or by 全选) takes them through the pages' handlers; saved, read back.</summary>
+        private void TakeSlipsAndMaterials(string AModule, string ATable, bool ASelectAll = false)
         {
             FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("XYJSLWFBJF", true);
             GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT");
@@ -208,8 +214,10 @@ namespace Braletor.GEPS.Tests
             EventHandler LShown = (s, e) =>
             {
                 GEPSModuleGridMultiCheckBoxPopupFrame LPopup = ((GEPSModuleGridMultiCheckBoxEditor)s).EditorFrame;
-                for (int i = 0; i < LPopup.tblData.TableIntf.RecordCount; i++)
+                for (int i = 0; i < LPopup.tblData.TableIntf.RecordCount && !ASelectAll; i++)
                     LPopup.tblData.TableIntf[i].SetAsBoolean("Checked", true);
+                if (ASelectAll)
+                    LPopup.acSelectAll.Execute();
                 ((GEPSEditor)s).Ok();
             };
             GEPSEditor.FormShown += LShown;

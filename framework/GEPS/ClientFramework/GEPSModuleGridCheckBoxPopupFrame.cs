@@ -219,7 +219,7 @@ namespace Braletor.GEPS.ClientFramework
                     LMaster.SetAsBoolean(CheckFieldName, true);
                 return;
             }
-            if (AutoCheckDetail && !CheckAllStateChanging)
+            if (AutoCheckDetail)
                 foreach (GSPViewProviderItem LItem in dsData.ViewProviders.Where(i => i.HasMaster && i.MasterIndex >= 0 && dsData.ViewProviders[i.MasterIndex].ViewProvider.TableIntf == LRecord.Table))
                     foreach (IGSPRecord LDetail in LItem.DetailsOf(LRecord))
                         if (LDetail.GetAsBoolean(CheckFieldName) != AField.AsBoolean)

@@ -91,6 +91,8 @@ MORE_DETAILS['JXJCD'] += ' JX_JXZD CB_CBKMZD'  # the machines and cost subjects 
 for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
            'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)
     MORE_DETAILS[_x] = 'FileInfo'
+for _x in ('HZDWWITHXYHZF', 'HZDW', 'GYSWITHLB'):  # the directories' list rows (Module.xml ListTable), which SyncGYS brings too
+    MORE_DETAILS[_x] += ' HZDW_ML'
 MORE_DETAILS['XMXXGZ'] = 'ZY_GCLB XM_XXGZ_GZJZ ZY_SXZD'  # the category whose name decides the fields kept (GEPSXMXXGZFrame.DoAfterUpdateField); the progress entries (跟踪进展) and their statuses
 MORE_DETAILS['JXRTJB'] = 'JX_TZ JX_JXZD'  # the picked ledger machine the bill info shows (~TZID.ZCBH, ~TZID.~JXID.MC)
 MORE_DETAILS['CLZYCBKMGJ'] = 'CL_CLKMGJ CL_LBKMGJ'  # the organisation's material and category links (GEPSCLZDCBKMGJBaseFrame)

@@ -457,6 +457,9 @@ EXTRA['FB_JS_QTFY'] = 'BillID:int:FB_JS MC JE:float CBKMID:int:CB_CBKMZD'
 EXTRA['HZDW_SelfPJ'] = 'PDDJ PDZT:int BZ HZDWIDID:int DJID:int DJLX'
 EXTRA['HZDW_PDXX'] = 'HZDWID:int:HZDW PDRQ:date PDDJ PDZT:int DJID:int:DJ DJLX'
 EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
+# the supplier directories' list (Module.xml ListTable): a row per unit, made with it (GEPSHZDWFrame.OnBeforeInsertMaster,
+# the import's list rows) and kept by its ID (AddGYS); the organisations' shares (HZDW_LS) are apart from it
+EXTRA['HZDW_ML'] = 'HZDWID:int:HZDW'
 EXTRA['JX_FQXX'] = 'RQ:date YY'  # a ledger machine's 封存/启封信息 (JXZCTZ, JX_FQXX.GSF): its date and reason, named as JYSYSBGL's
 EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
 EXTRA['ZY_SXZD'] = 'SXLBMC'  # an attribute entry's category by name (src's attribute picker filters by it, SXLBMCs)
@@ -470,7 +473,7 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
 # organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only); a ledger
 # tree's node's category nodes (删除台帐 removes the period node only)
-CASCADE = {'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'TZML_Result': 'PID', 'ZJ_SZJH_BMZC': 'SZJHBMID'}  # and a department's fee items
+CASCADE = {'HZDW_ML': 'HZDWID', 'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'TZML_Result': 'PID', 'ZJ_SZJH_BMZC': 'SZJHBMID'}  # and a department's fee items
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_CGHT_MX': {'JE': 'SL * DJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org
@@ -524,9 +527,9 @@ DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'},
 DEFAULTS['CL_CLLBZD'].update({'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'})
 DEFAULTS['JX_JXLBZD'] = {'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'}
 DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
-# a supplier directory's list row is the module organisation's own unit (LX_GYJG): the list and its organisation tree
-# read HZDW_LS by JGID and LX; src's new and imported rows (GEPSHZDWFrame.NewHZDWRecord, GEPSHZDWExcelImPort) set neither
-DEFAULTS['HZDW_LS'] = {'JGID': '@dsModule.OrgID', 'LX': 'HZDW_LS.LX_GYJG'}
+# a new unit is compiled by the module's organisation (BZJGID), which the directories list it by: src's imported units
+# (GEPSHZDWExcelImPort) set none, GEPSHZDWFrame.NewHZDWRecord sets it
+DEFAULTS['HZDW'] = {'BZJGID': '@dsModule.OrgID'}
 # a fee category or item is the module organisation's own (BZJGID), as GEPSFYXMZDExcelImporter sets it: FYXMZD deletes only
 # its own (CreateBySelf) and lists the items by BZJGID; its 增加 and 增加费用项 set none
 DEFAULTS['CB_FYFL'] = DEFAULTS['CB_FYXM'] = {'BZJGID': '@dsModule.OrgID'}

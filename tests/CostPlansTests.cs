@@ -491,17 +491,17 @@ namespace Braletor.GEPS.Tests
         /// <summary>The company cost analysis: its project filter (EDITOR.DW.MULTI) offers the projects and its contract
         /// filter (EDITOR.HT.MULTI) the construction contracts; 查询 by project gives the ledger lines of the picked
         /// project, by contract those of the picked contract, each amount (per m2 of the project) as its ledger's kind. The
-        /// project analysis opens without error.</summary>
+        /// project analysis by a contract made on SGHT shows the line booked to that contract's object.</summary>
         [Fact]
         public void CostAnalysisFiltersPickProjectsAndContracts()
         {
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+            LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
             GEPSGSCBZBFXFrame LFrame = (GEPSGSCBZBFXFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GSCBZBFX", new GEPSModuleContext(1));
             try
             {
-                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
-                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
                 string LOffered = "";
                 Control[] LFilters = { LAll(LFrame).OfType<GEPSXMFilterDetailFrame>().First(), LAll(LFrame).OfType<GEPSHTFilterDetailFrame>().First() };
                 EventHandler LShown = (s, e) =>
@@ -547,8 +547,42 @@ namespace Braletor.GEPS.Tests
             {
                 LFrame.Dispose();
             }
-            // The project cost analysis reads its filter's IncludeZXM and the picked contracts (@...dsHT.SelectHTs.HTID[]).
-            ((Control)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3))).Dispose();
+            // The project cost analysis by a construction contract made on SGHT (its accounting object made on saving) with
+            // November's income budget line of 700 booked to that object: that line alone, per m2 of the project's 350 m2.
+            IGSPRecord LContract;
+            using (var LHT = (Braletor.GEPS.Business.Modules.SGHT.GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+            {
+                (LContract = LHT.NewBill().GetMasterRecord("~HTID")).SetAsString("MC", "二号楼施工");
+                LHT.LogCommand();
+                Assert.True(LHT.Save(null));
+            }
+            ChangeList LLine = new ChangeList();
+            LLine.Table("CB_HSTZ_MX").Inserts.Add(new ServerRow { { "HSTZMXID", 59 }, { "BillID", 70 }, { "CBKMID", 61 }, { "JE", 700.0 },
+                { "HSDXID", GEPSServiceAgent.LoadTable(new GSPMemModel(), "CB_HSDX", null, null).CreateRecordList("HTID = " + LContract.ID).Cast<IGSPRecord>().Single().ID } });
+            GEPSServiceAgent.Server.Save(LLine);
+            using (var LXM = (Braletor.GEPS.Business.GEPSQueryFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3)))
+            {
+                EventHandler LPick = (s, e) =>
+                {
+                    var LPopup = (GEPSMultiSelectDetailFrame)((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame;
+                    IGSPRecord LPicked = null;
+                    LPopup.MoveInRecord(LPopup.DataView.Locate("MC", "二号楼施工"), ref LPicked);
+                    ((GEPSEditor)s).Ok();
+                };
+                GEPSEditor.FormShown += LPick;
+                try
+                {
+                    Braletor.GSP.WinForm.GSPComponent.OwnedBy(LAll(LXM).OfType<GEPSHTFilterDetailFrame>().Single()).OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectHT").Execute();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LPick;
+                }
+                LXM.OnFilter();
+                var LPage = LAll(LXM).OfType<Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame>().Single();
+                Assert.Equal("材料费:2:100", string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r =>
+                    r.GetAsString("KM1") + ":" + Math.Round(r.GetAsFloat("SRYS"), 2) + ":" + Math.Round(r.GetAsFloat("SRYSBL"), 2))));
+            }
             Assert.Equal("", LMessages);
         }
 

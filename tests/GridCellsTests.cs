@@ -335,5 +335,31 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 21, 22 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
                 .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).OrderBy(i => i));
         }
+
+        [Fact]
+        public void LineDeletedWhileItsQuantityIsTypedGoes()
+        {
+            // CLRK 入库明细: 删除材料 clicked while the first line's 数量 is still being typed (the toolbar leaves the edit open)
+            // takes that line away and the screen goes on; the second line stays and is saved.
+            GEPSBillFrame LFrame = Open("MODULE.CLRK");
+            GEPSBillCLDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
+            LPage.Active();
+            int LBillID = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 0, "螺纹钢"));
+            LPage.acAdd.Execute();
+            Assert.True(LPage.ggBillDetail.SetCellText(0, 1, "圆钢"));
+            LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[2, 0];
+            Assert.True(LPage.ggBillDetail.BeginEdit(true));
+            LPage.ggBillDetail.EditingControl.Text = "7";
+            LPage.acDelete.Update();
+            LPage.acDelete.Execute();
+            Assert.Equal("圆钢", LPage.ggBillDetail.GetCellText(0, 0));
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(new[] { 22 }, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_RKD_MX", "BillID = " + LBillID, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")));
+        }
     }
 }

@@ -452,7 +452,7 @@ namespace Braletor.GSP.WinForm.Grids
 
         protected override bool LeftEditedRecord()
         {
-            return FDataSource != null && FDataSource.CurrentRecord != null && FDataSource.CurrentRecord != GetCurRecord() && EndEdit();
+            return !FSyncing && FDataSource != null && FDataSource.CurrentRecord != null && FDataSource.CurrentRecord != GetCurRecord() && EndEdit();
         }
 
         private bool IsHidden(List<GSPRowNode> AAll, int AIndex)

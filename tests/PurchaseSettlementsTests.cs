@@ -222,5 +222,28 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal("圆钢 30 450;螺纹钢 10 4000", Rows(Open("MODULE.CLKFDBD"), "CL_KFDBD_MX", "~CLID.MC", "SL", "DJ"));
         }
+
+        [Fact]
+        public void PriceDifferencePickerOffersItsOrganisationsBills()
+        {
+            // fgs's return bill (CLTHD) and xm's: xm's price difference bill (CLJCTZD 选择单据, MODULE.CLJCTZD.TCDJ) is offered xm's.
+            int[] LBills = new int[2];
+            foreach (int LOrg in new[] { 2, 3 })
+            {
+                GEPSBillFrame LReturns = Open("MODULE.CLTHD", LOrg);
+                GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LReturns);
+                LBills[LOrg - 2] = LReturns.NewBill().ID;
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LOrg);
+                LReturns.LogCommand();
+                Assert.True(LReturns.Save(null));
+                LReturns.Dispose();
+            }
+            GEPSBillFrame LFrame = Open("MODULE.CLJCTZD");
+            LFrame.NewBill();
+            Assert.Equal(LBills[1].ToString(), Pick(Page<Braletor.GEPS.Business.Modules.CLJCTZD.GEPSCLJCTZD_DJMXDetailFrame>(LFrame), "选择单据", r => r.GetAsString("THDID"), null));
+            Assert.Equal("螺纹钢 3", Rows(LFrame, "CL_JCTZD_CLMX", "~CLID.MC", "SL"));
+        }
     }
 }

@@ -555,8 +555,9 @@ HAND = OrderedDict([
     ('Module.SHFJF.SyncFJFCBKM', [('QueryResult', 'SHFJFZDCBKMGJ', 'select SHFJFID, CBKMID from SHFJFZDCBKMGJ where (SHFJFID = @SHFJFID) '
                                   'and (BZJGID = @OrgID)', None),
                                   ('CBKMZD', 'CB_CBKMZD', 'CBKMID in SHFJFZDCBKMGJ.CBKMID[(SHFJFID = @SHFJFID) and (BZJGID = @OrgID)]', None)]),
-    # the return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
-    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s"
+    # the organisation's return, loss and transfer bills (their keys THDID, BSDID, DBDID) and the material rows of the picked ones (DJIDs: "[1,2]")
+    ('MODULE.CLJCTZD.TCDJ', [('TCDJ', 'DJ', ' union all '.join("select %s, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, ~DJID.BZ as BZ, DJID from %s "
+                                                               "where ~DJID.BZJGID = @ContextOrgID"
                                                                % k for k in (('THDID', 'CL_THD'), ('BSDID', 'CL_KFBSD'), ('DBDID', 'CL_KFDBD'))), None)]),
     # The purchase settlement's 选择单据 (edtrSelectRKDJ): the organisation's receipts no settlement has taken; what a pick brings
     # (PurchaseSettlementBillDetailFrame.SynPCCLMX, SynHZCLMX): the picked receipts' rows as batches (RKDMXID the ZKMXID,

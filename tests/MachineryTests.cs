@@ -1159,6 +1159,30 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(63, LFrame.BizModel.TableByName("JX_LSJSD_JXMX").FindByID(LID).GetAsInteger("CBKMID"));
         }
 
+        /// <summary>LSJXSYD 其他费用: a fee's 金额 is its 单价 × 数量 (the settlement copies it, the cost ledger books it).</summary>
+        [Fact]
+        public void TemporaryMachineUseFeeAmountIsPriceTimesQuantityAfterRestart()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            int LID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LSJXSYD"))
+            {
+                LFrame.NewBill();
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("其他费用");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LID = LPage.vwBillDetail[0].ID;
+                Assert.True(LPage.ggBillDetail.SetCellText(3, 0, "200"));
+                Assert.True(LPage.ggBillDetail.SetCellText(4, 0, "2"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.LSJXSYD"))
+                Assert.Equal(400.0, LFrame.BizModel.TableByName("JX_LSSYD_FYMX").FindByID(LID).GetAsFloat("JE"));
+        }
+
         [Fact]
         public void EntryBillTakesTheContractsAndDictionaryMachinesAfterRestart()
         {

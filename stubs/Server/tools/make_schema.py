@@ -611,6 +611,7 @@ _FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\'
 FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
+FILLS.update({t: {'JE': 'SL * DJ'} for t in ('JX_LSSYD_FYMX', 'JX_LSJSD_QTFYMX')})  # a temporary machine's fee: quantity times price
 # a subcontract's reward and penalty slip (MODULE.LWFBJFD, ZYFBJFD): its contract and amount, which the statistics' and
 # settlements' 选择奖罚单 offer and take (GEPSFBCZTJJFDDetailFrame.DoAddDJ maps JE); a material row their 选择单据 takes
 # (DoAddHSDJ names only its bill row) is the bill's of that row

@@ -229,6 +229,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void FreightSettlementOffersItsOrganisationsRecords()
+        {
+            // a freight record of xm's (500) and of fgs's (300): fgs's settlement (选择单据, EDITOR.CLYZFJSD.YZFDJ) is offered fgs's
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LRecords = Open("MODULE.CLYZFJLD", LOrg);
+                GEPSBillGridDetailFrame LFees = Page<GEPSBillGridDetailFrame>(LRecords);
+                LRecords.NewBill();
+                LFees.acAdd.Execute();
+                LFees.dsBillDetail.CurrentRecord.SetAsFloat("JE", LOrg == 3 ? 500 : 300);
+                LRecords.LogCommand();
+                Assert.True(LRecords.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.CLYZFJSD", 2);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "300" }, Pick(Page<Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame>(LFrame), "选择单据", r => r.GetAsString("JE")));
+        }
+
+        [Fact]
         public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
         {
             // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane

@@ -523,9 +523,10 @@ HAND = OrderedDict([
                             'where not IsNull(~DJID.JSBZ, False)', None)]),
     # the repair settlement's 选择单据 (edtrSelectWXDJ): the repair bills not yet settled (their DJ.JSBZ)
     ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False)', None)]),
-    # the freight settlement's 选择单据 (edtrSelectYZFDJ): the freight records not yet settled (their DJ.JSBZ)
+    # the freight settlement's 选择单据 (edtrSelectYZFDJ): the organisation's freight records not yet settled (their DJ.JSBZ)
     ('EDITOR.CLYZFJSD.YZFDJ', [('CL_YZFJLD', 'CL_YZFJLD', 'select YZFJLDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, '
-                               'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False)', None)]),
+                               'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False) '
+                               'and (~DJID.BZJGID = @ContextOrgID)', None)]),
     # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
                              'where not IsNull(~DJID.JSBZ, False)', None)]),

@@ -19,6 +19,7 @@ using Braletor.GEPS.ClientFramework.Editors;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
@@ -718,6 +719,52 @@ namespace Braletor.GEPS.Tests
             finally
             {
                 Done(LFrame);
+            }
+        }
+
+        /// <summary>施工合同's 详细信息 (GEPSHTDetailInfoForm, the contract as CurHTID): its 合同评价 tab lists the current
+        /// contract's evaluations, not another contract's.</summary>
+        [Fact]
+        public void ContractDetailInfoListsThatContractsEvaluations()
+        {
+            GEPSSGHTFrame LHT = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            int[] LContracts = new[] { 1000.0, 2000.0 }.Select(j => NewContract(LHT, j).ID).ToArray();
+            int[] LHTIDs = LContracts.Select(id => LHT.tblBillList.TableIntf.FindByID(id).GetAsInteger("HTID")).ToArray();
+            Done(LHT);
+            GEPSBillFrame LPJ = Open<GEPSBillFrame>("MODULE.HTPJ");
+            foreach (int LHTID in LHTIDs)
+            {
+                LPJ.NewBill().SetAsInteger("HTID", LHTID);
+                LPJ.LogCommand();
+                Assert.True(LPJ.Save(null));
+            }
+            Done(LPJ);
+            string LListed = null;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (GEPSHTDetailInfoForm LForm in Application.OpenForms.OfType<GEPSHTDetailInfoForm>().ToList())
+                {
+                    GEPSTabControl LTabs = Member<GEPSTabControl>(LForm, "pcMain");
+                    LTabs.SelectedTabPageIndex = 1;
+                    GEPSBillFrame LFrame = LTabs.SelectedTabPage.Controls.OfType<GEPSBillFrame>().Single();
+                    LListed = string.Join(";", LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf.GetAsInteger("HTID")));
+                    LForm.Close();
+                }
+            };
+            LHT = Open<GEPSSGHTFrame>("MODULE.SGHT");
+            Application.Idle += LIdle;
+            try
+            {
+                LHT.dsBillList.CurrentRecord = LHT.tblBillList.TableIntf.FindByID(LContracts[0]);
+                LHT.acViewDetail.Execute();
+                Assert.Equal(LHTIDs[0].ToString(), LListed);
+                // what the dialog's last changes left for the next idle runs now, while the contract screen is open
+                typeof(GSPDataEvents).GetMethod("RunPending", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { null, EventArgs.Empty });
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                Done(LHT);
             }
         }
 

@@ -1115,6 +1115,12 @@ for m in modules:
     if m['Code'] == 'MODULE.CLJGDCD':
         HAND[m['Code']] = [(t, None, '(@CGJSDID is null) or (CGJSDID = @CGJSDID)' if t == 'CL_JGTCD' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# 施工合同's 详细信息 (GEPSHTDetailInfoForm) opens the requests and evaluations of the contract CurHTID it names, else all
+# (the contracts first: a request reaches its contract through SR_SGHT).
+HT_OF = {'SR_GCKSQ': '(@CurHTID is null) or (~SGHTID.HTID = @CurHTID)', 'HT_PJ': '(@CurHTID is null) or (HTID = @CurHTID)'}
+for m in modules:
+    if m['Code'] in ('MODULE.GCKSQ', 'MODULE.HTPJ'):
+        HAND[m['Code']] = [(t, None, HT_OF.get(t), None) for t in (m['DetailTables'] + ';' + m['MainTable'] + ';DJ;Org').split(';')]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
 # The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF). The contracts (HT) are shown, never saved: src's

@@ -247,6 +247,43 @@ namespace Braletor.GEPS.Tests
             Done(LFrame);
         }
 
+        /// <summary>A labour settlement's 奖罚单明细 查看奖罚单 opens the slip it took (DoViewBill reads the row's OrgID).</summary>
+        [Fact]
+        public void SettlementsViewSlipOpensTheSlip()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900401 }, { "DJLX", "LWFBJS" }, { "ModuleCode", "MODULE.LWFBJS" }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 900402 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-9" }, { "BZJGID", 3 } } });
+            LData.Table("FB_JS").Inserts.Add(new ServerRow { { "JSID", 900403 }, { "DJID", 900401 } });
+            LData.Table("FB_JFD").Inserts.Add(new ServerRow { { "JFDID", 900404 }, { "DJID", 900402 }, { "JFDLX", 2 }, { "JE", -700.0 } });
+            LData.Table("FB_JS_DJMX").Inserts.Add(new ServerRow { { "JSDJMXID", 900405 }, { "BillID", 900403 }, { "DJID", 900402 }, { "DJLX", "LWFBJFD" }, { "JE", -700.0 }, { "DJJE", -700.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("XYJSLWFBJF", true);
+            GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBJS", 3);
+            GEPSFBTJDJDetailFrame LPage = (GEPSFBTJDJDetailFrame)LFrame.DetailFrames.First(f => f.Caption == "奖罚单明细");
+            double LJE = 0;
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Text == "劳务分包奖罚单").ToList())
+                {
+                    LJE = LForm.Controls.OfType<GEPSBillFrame>().Single().CurrentBill.DataRecord.GetAsFloat("JE");
+                    LForm.Close();
+                }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(GEPSFBTJDJDetailFrame).GetField("acViewBill", System.Reflection.BindingFlags.Instance
+                    | System.Reflection.BindingFlags.NonPublic).GetValue(LPage)).Execute();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+                Done(LFrame);
+            }
+            Assert.Equal(-700, LJE);
+        }
+
         [Fact]
         public void SubcontractsAndTheirStatisticsBillsAreMadeThroughTheScreens()
         {

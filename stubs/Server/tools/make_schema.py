@@ -446,7 +446,8 @@ KEYS_MORE['DBGFML'] = 'DBGFID'  # the standards' catalogue: its rows are the sta
 # The pages of the subcontract statistics bills (GEPSFBTJDJDetailFrame and its material accounting pages): the bills
 # taken in (DJMX), their material rows (CLHSDJMX, under a DJMX row) and the material summary (CLHSMX).
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_JS', 'JS'), ('FB_YJS', 'YJS')):
-    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float JFLBID:int' % _t  # JFLBID: a slip's category (DoAddDJ)
+    EXTRA[_t + '_DJMX'] = 'BillID:int:%s DJID:int:DJ JE:float DJLX:string DJJE:float JFLBID:int OrgID:int' % _t  # JFLBID: a slip's category (DoAddDJ)
+    FORMULA[_t + '_DJMX'] = {'OrgID': '~DJID.BZJGID'}  # 查看单据 opens the bill at its organisation (DoViewBill)
     EXTRA[_t + '_CLHSDJMX'] = 'BillID:int:%s %sDJMXID:int:%s_DJMX CLID:int:CL_CLZD BZDJ:float BZSL:float HSDXID:int' % (_t, _k, _t)
     EXTRA[_t + '_CLHSMX'] = 'BillID:int:%s CLID:int:CL_CLZD CGDJ:float ZZDJ:float HSDXID:int NeedDelete:int' % _t
 # the settlements' other fees (GEPSFBJSQTFYDetailFrame, 新增费用项; QTFY.GSF's cost subject GEPSJSDCBKMGJReadOnlyRuleHandler rules on): names chosen here

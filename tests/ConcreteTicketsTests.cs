@@ -506,6 +506,18 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LTickets, Pick(LPage));
         }
 
+        /// <summary>SHJSD's bill info offers 使用对账单 (SYDZD, src's flag): ticked there, src's 商砼对账单明细 page shows.</summary>
+        [Fact]
+        public void SettlementTicksUseOfStatementsInItsHeader()
+        {
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHJSD");
+            LFrame.NewBill();
+            int LRow = Enumerable.Range(0, LFrame.grgBillInfo.RowCount).Single(r => LFrame.grgBillInfo.GetCellText(0, r) == "使用对账单");
+            Assert.True(LFrame.grgBillInfo.SetCellText(1, LRow, "1"));
+            Assert.True(LFrame.CurrentBill.DataRecord.GetAsBoolean("SYDZD"));
+            Assert.Equal("商砼对账单明细", LFrame.pcBillDetail.SelectedTabPage.Text);
+        }
+
         /// <summary>复制新增 copies a ticket of 8 at 300 (src pauses the events and leaves JE out): the copy's 金额 is 2400 after a restart.</summary>
         [Fact]
         public void ClonedTicketTakesItsAmount()

@@ -248,6 +248,40 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairSettlementOffersItsOrganisationsBills()
+        {
+            // a repair bill of xm's and of fgs's: fgs's repair settlement (选择单据, EDITOR.CLWXJSD.WXDJ) is offered fgs's
+            int[] LBills = new int[4];
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LRepairs = Open("MODULE.CLWXD", LOrg);
+                LBills[LOrg] = LRepairs.NewBill().ID;
+                LRepairs.LogCommand();
+                Assert.True(LRepairs.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.CLWXJSD", 2);
+            LFrame.NewBill();
+            Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame), "选择单据", r => r.GetAsString("WXDID")));
+        }
+
+        [Fact]
+        public void TemporaryMachineSettlementOffersItsOrganisationsUseBills()
+        {
+            // a use bill of xm's and of fgs's: fgs's temporary machine settlement (选择单据, EDITOR.LSJXJSD.SYD) is offered fgs's
+            int[] LBills = new int[4];
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LUses = Open("MODULE.LSJXSYD", LOrg);
+                LBills[LOrg] = LUses.NewBill().ID;
+                LUses.LogCommand();
+                Assert.True(LUses.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.LSJXJSD", 2);
+            LFrame.NewBill();
+            Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame), "选择单据", r => r.GetAsString("LSSYDID")));
+        }
+
+        [Fact]
         public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
         {
             // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane
@@ -645,6 +679,23 @@ namespace Braletor.GEPS.Tests
             LStatements = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
             LSettlement.NewBill();
             Assert.Empty(Pick(LStatements, "选择单据", r => r.GetAsString("SHDZDID")));
+        }
+
+        [Fact]
+        public void ConcreteSettlementOffersItsOrganisationsStatements()
+        {
+            // a statement of xm's and of fgs's: fgs's concrete settlement (商砼对账单明细 选择单据, EDITOR.SHJSD.DZDJ) is offered fgs's
+            int[] LBills = new int[4];
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LStatements = Open("MODULE.SHDZD", LOrg);
+                LBills[LOrg] = LStatements.NewBill().ID;
+                LStatements.LogCommand();
+                Assert.True(LStatements.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.SHJSD", 2);
+            LFrame.NewBill().SetAsBoolean("SYDZD", true);
+            Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<GEPSSHJSD_SHDZDMXFrame>(LFrame), "选择单据", r => r.GetAsString("SHDZDID")));
         }
 
         [Fact]

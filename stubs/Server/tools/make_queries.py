@@ -518,18 +518,19 @@ HAND = OrderedDict([
     # the concrete statement's picked tickets (GEPSSHDZD_DJMXDetailFrame.DoHandleSelectBills: SHXPIDs), their surcharges and contract lines
     ('MODULE.SHDZD.SHMX', [('CL_SHXP', None, 'SHXPID in [@SHXPIDs]', None), ('CL_SHXP_SHFJF', None, 'SHXPID in [@SHXPIDs]', None),
                            ('CL_SHHT_MX', None, None, None)]),
-    # the concrete settlement's 商砼对账单明细 (edtrSelectDZDJ): the statements not yet settled (their DJ.JSBZ)
+    # the concrete settlement's 商砼对账单明细 (edtrSelectDZDJ): the organisation's statements not yet settled (their DJ.JSBZ)
     ('EDITOR.SHJSD.DZDJ', [('CL_SHDZD', 'CL_SHDZD', 'select SHDZDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from CL_SHDZD '
-                            'where not IsNull(~DJID.JSBZ, False)', None)]),
-    # the repair settlement's 选择单据 (edtrSelectWXDJ): the repair bills not yet settled (their DJ.JSBZ)
-    ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False)', None)]),
+                            'where not IsNull(~DJID.JSBZ, False) and (~DJID.BZJGID = @ContextOrgID)', None)]),
+    # the repair settlement's 选择单据 (edtrSelectWXDJ): the organisation's repair bills not yet settled (their DJ.JSBZ)
+    ('EDITOR.CLWXJSD.WXDJ', [('CL_WXD', 'CL_WXD', 'select WXDID, DJID, ~DJID.DJBH as DJBH, WXRQ from CL_WXD where not IsNull(~DJID.JSBZ, False) '
+                              'and (~DJID.BZJGID = @ContextOrgID)', None)]),
     # the freight settlement's 选择单据 (edtrSelectYZFDJ): the organisation's freight records not yet settled (their DJ.JSBZ)
     ('EDITOR.CLYZFJSD.YZFDJ', [('CL_YZFJLD', 'CL_YZFJLD', 'select YZFJLDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ, '
                                'CL_YZFJLD_MX.JE[YZFJLDID = ?YZFJLDID].Sum as JE from CL_YZFJLD where not IsNull(~DJID.JSBZ, False) '
                                'and (~DJID.BZJGID = @ContextOrgID)', None)]),
-    # the temporary machine settlement's 选择单据 (edtrSelectBill): the use bills not yet settled (their DJ.JSBZ)
+    # the temporary machine settlement's 选择单据 (edtrSelectBill): the organisation's use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
-                             'where not IsNull(~DJID.JSBZ, False)', None)]),
+                             'where not IsNull(~DJID.JSBZ, False) and (~DJID.BZJGID = @ContextOrgID)', None)]),
     # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement,
     # no statement (SHDZD) has taken and not settled by SHJSD (DJ.JSBZ); a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
     # with the organisation's own link as its subject, as SHJSD takes it); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)

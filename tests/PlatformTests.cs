@@ -136,6 +136,18 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>带类别的供应商初评 (GYSLX 1) offers the material categories only, those 加入名录's directory (CLGYSML) files
+        /// a unit under (a 劳务分包商 bill's unit went in as 材料供应商, category 01).</summary>
+        [Fact]
+        public void FirstEvaluationWithCategoriesOffersTheDirectorysCategories()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GYSCPWithLB");
+            IGSPTable LLB = ((GSPTable)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("tblGYSLB",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame)).TableIntf;
+            Assert.Equal("01", string.Join(" ", Enumerable.Range(0, LLB.RecordCount).Select(i => LLB[i].GetAsString("BM"))));
+            LFrame.Dispose();
+        }
+
         /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
         /// category (01 材料供应商), and leaves the others as they were; its 评定状态 typed by name (合格) in the bill info.</summary>
         [Fact]

@@ -1083,6 +1083,8 @@ for m in modules:
 for m in modules:
     if m['FrameKey'] == 'TGEPSGYSLBZDFrame':
         HAND[m['Code']] = [(t, None, 'LX = @LX' if t == 'ZY_HZDWLBZD' else None, None) for t in (m['MainTable'], 'DJ', 'Org')]
+# 带类别的供应商初评 evaluates its GYSLX's suppliers (1, Module.xml): its tree lists the categories of the directory 加入名录 adds to
+HAND['MODULE.GYSCPWithLB.HZDWLBZD.sml'] = [('ZY_HZDWLBZD', None, 'LX = 1', None)]
 # The own-worker rosters (GEPSZYGRMCFrame): the workers of the module's organisation (FB_ZYGR.JGID, as a new one takes).
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):

@@ -1022,6 +1022,20 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SpecialistSubcontractListsTheSpecialistSubcontractors()
+        {
+            // ZYFBHT's 分包单位 offers the specialist subcontractors (HZDW.LX 4) only, as LWFBHT's the labour ones.
+            ChangeList LData = new ChangeList();
+            LData.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 900501 }, { "BM", "Z001" }, { "MC", "丁专业公司" }, { "LX", 4 }, { "BZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.ZYFBHT", 3);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "丁专业公司" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+            LFrame.Cancel();
+            Done(LFrame);
+        }
+
+        [Fact]
         public void PriceGuideVersionKeepsACopyOfTheSelectedEntries()
         {
             GEPSFBJGZDFrame LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");

@@ -1107,10 +1107,10 @@ for m in modules:
         HAND[m['Code']] = [(t, None, '(JGID = @ContextOrgID) or (JGID is null) and not ZY_GZMB.GZMBID[JGID = @ContextOrgID].Exist' if t == 'ZY_GZMB' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The labour subcontract's 分包单位 (YFID) lists the labour subcontractors, HZDW.LX 3 (GEPSModelTypes.HZDW_LWFBS, as FKSQD
-# reads a payee's kind), not every unit and the organisations' own.
+# reads a payee's kind), not every unit and the organisations' own; the specialist one's the specialist ones (4, HZDW_ZYFBS).
 for m in modules:
-    if m['Code'] == 'MODULE.LWFBHT':
-        HAND[m['Code']] = [(t, None, 'LX = 3' if t == 'HZDW' else None, None)
+    if m['Code'] in ('MODULE.LWFBHT', 'MODULE.ZYFBHT'):
+        HAND[m['Code']] = [(t, None, ('LX = 3' if m['Code'] == 'MODULE.LWFBHT' else 'LX = 4') if t == 'HZDW' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
 # it (a settlement's save replaces its own adjustment only), else all.

@@ -51,6 +51,12 @@ namespace Braletor.GEPS.Tests
         /// <summary>Runs the page's 选择单据 (acSelectBill); its picker's offered IDs come back, those of AIDs are picked (OK).</summary>
         private static int[] Pick(Control APage, params int[] AIDs)
         {
+            return Pick("acSelectBill", APage, AIDs);
+        }
+
+        /// <summary>Runs the page's select action AAction (as Pick).</summary>
+        private static int[] Pick(string AAction, Control APage, params int[] AIDs)
+        {
             int[] LOffered = null;
             EventHandler LShown = (s, e) =>
             {
@@ -70,7 +76,7 @@ namespace Braletor.GEPS.Tests
             GEPSEditor.FormShown += LShown;
             try
             {
-                GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(APage).OfType<GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelectBill");
+                GSP.WinForm.Actions.Action LAction = GSPComponent.OwnedBy(APage).OfType<GSP.WinForm.Actions.Action>().Single(a => a.Name == AAction);
                 LAction.Update();
                 LAction.Execute();
             }
@@ -516,6 +522,29 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.grgBillInfo.SetCellText(1, LRow, "1"));
             Assert.True(LFrame.CurrentBill.DataRecord.GetAsBoolean("SYDZD"));
             Assert.Equal("商砼对账单明细", LFrame.pcBillDetail.SelectedTabPage.Text);
+        }
+
+        /// <summary>A statement removed from SHJSD's 商砼对账单明细 (删除单据) takes the tickets it brought to 商混小票明细 with it
+        /// (src clears their settled flags).</summary>
+        [Fact]
+        public void StatementRemovedFromTheSettlementTakesItsTickets()
+        {
+            int LTicket = Tickets(new[] { 6.0 })[0];
+            GEPSBillFrame LStatement = (GEPSBillFrame)Open("MODULE.SHDZD");
+            LStatement.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LStatement), LTicket);
+            LStatement.LogCommand();
+            Assert.True(LStatement.Save(null));
+            GEPSBillFrame LSettlement = (GEPSBillFrame)Open("MODULE.SHJSD");
+            IGSPRecord LBill = LSettlement.NewBill();
+            LBill.SetAsInteger("SHHTID", FContract);
+            LBill.SetAsBoolean("SYDZD", true);
+            GEPSSHJSD_SHDZDMXFrame LPage = Page<GEPSSHJSD_SHDZDMXFrame>(LSettlement);
+            Pick("acSelect", LPage, LStatement.CurrentBill.ID);
+            IGSPTable LTickets = LSettlement.BizModel.TableByName("CL_SHJSD_SHXPMX");
+            Assert.Equal(LTicket.ToString(), Rows(LTickets, "SHXPID", "SHJSDID = " + LBill.ID));
+            LPage.acDelete.Execute();
+            Assert.Equal("", Rows(LTickets, "SHXPID", "SHJSDID = " + LBill.ID));
         }
 
         /// <summary>复制新增 copies a ticket of 8 at 300 (src pauses the events and leaves JE out): the copy's 金额 is 2400 after a restart.</summary>

@@ -474,7 +474,8 @@ REQUIRED = {'ZY_YTZD': 'MC', 'ZY_HZDWLBZD': 'MC'}
 # Rows that belong to the row their field points to and go when it is deleted (Cascade="1"): a unit's rows in the
 # organisations' lists, its categories and qualifications (GEPSHZDWFrame's 删除 deletes the HZDW row only); a ledger
 # tree's node's category nodes (删除台帐 removes the period node only)
-CASCADE = {'HZDW_ML': 'HZDWID', 'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'TZML_Result': 'PID', 'ZJ_SZJH_BMZC': 'SZJHBMID'}  # and a department's fee items
+CASCADE = {'HZDW_ML': 'HZDWID', 'HZDW_LS': 'HZDWID', 'HZDW_LB': 'HZDWID', 'HZDW_ZZ': 'HZDWID', 'TZML_Result': 'PID', 'ZJ_SZJH_BMZC': 'SZJHBMID',
+           'CL_SHJSD_SHXPMX': 'SHJSDDZDMXID'}  # and a department's fee items; a settlement's tickets taken by its statement row
 # Fields the client computes from the others of their row (Expr): the amount of a material row from quantity and price.
 FORMULAS = {'CL_CGJH_MX': {'JE': 'BZSL * BZDJ'}, 'CL_CGHT_MX': {'JE': 'SL * DJ'}, 'CL_SHJSD_SHXPMX': {'SL': '~SHXPID.SL'},
             # the usage plan's rows belong to their bill (its summary reads XYJHID), the plan to its bill's org

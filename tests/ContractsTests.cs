@@ -1036,6 +1036,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SpecialistSlipListsTheSpecialistSubcontracts()
+        {
+            // ZYFBJFD's 分包合同 offers the specialist subcontracts only, not the labour ones.
+            foreach (string LModule in new[] { "MODULE.LWFBHT", "MODULE.ZYFBHT" })
+            {
+                GEPSHTFrame LHT = Open<GEPSHTFrame>(LModule);
+                LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LModule.Substring(7));
+                LHT.LogCommand();
+                Assert.True(LHT.Save(null));
+                Done(LHT);
+            }
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZYFBJFD");
+            LFrame.NewBill();
+            Assert.Equal(new[] { "ZYFBHT" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+            LFrame.Cancel();
+            Done(LFrame);
+        }
+
+        [Fact]
         public void PriceGuideVersionKeepsACopyOfTheSelectedEntries()
         {
             GEPSFBJGZDFrame LFrame = Open<GEPSFBJGZDFrame>("MODULE.FBJGZD");

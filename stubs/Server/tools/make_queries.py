@@ -1112,6 +1112,11 @@ for m in modules:
     if m['Code'] in ('MODULE.LWFBHT', 'MODULE.ZYFBHT'):
         HAND[m['Code']] = [(t, None, ('LX = 3' if m['Code'] == 'MODULE.LWFBHT' else 'LX = 4') if t == 'HZDW' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# The subcontract slips' 分包合同 (FBHTID) lists the subcontracts of the slip's kind (LWFBJFD the labour ones).
+for m in modules:
+    if m['Code'] in ('MODULE.LWFBJFD', 'MODULE.ZYFBJFD'):
+        HAND[m['Code']] = [(t, None, "~DJID.DJLX = '%sHT'" % m['Code'][7:11] if t == 'FB_HT' else None, None)
+                           for t in ('DJ;Org;' + m['MainTable'] + ';' + m['DetailTables']).split(';') if t]
 # The price adjustments (GEPSCLJGTCDFrame.OnBeforeLoadData): the one of the purchase settlement CGJSDID where the frame names
 # it (a settlement's save replaces its own adjustment only), else all.
 for m in modules:

@@ -31,5 +31,26 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new object[] { false, true, false }, Enumerable.Range(8, 3).Select(r => ((DataGridViewCheckBoxCell)LPage.grgDetail.Rows[r].Cells[1]).Value));
             LFrame.Dispose();
         }
+
+        [Fact]
+        public void DayTypedInASpinBoxIsSavedWhenTheBoxIsLeft()
+        {
+            // XTCSSZ 周期参数设置: 材料账's 截止 day (25) typed over with 15 and left (Tab) is 15 after saving and starting again
+            var LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1));
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.PeriodSettingsDetailFrame>().Single();
+            LPage.Active();
+            LPage.Controls.Find("seCLZZQ", true)[0].Controls.OfType<TextBox>().Single().Text = "15"; // as typed into its box
+            LPage.ValidateChildren();
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1));
+            LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.PeriodSettingsDetailFrame>().Single();
+            LPage.Active();
+            Assert.Equal(15m, ((NumericUpDown)LPage.Controls.Find("seCLZZQ", true)[0]).Value);
+            LFrame.Dispose();
+        }
     }
 }

@@ -162,6 +162,12 @@ namespace Braletor.GSP.WinForm
             base.OnValueChanged(e);
             FLink.Write((int)Value);
         }
+
+        protected override void OnValidated(EventArgs e)
+        {
+            base.OnValidated(e);
+            ValidateEditText();
+        }
     }
 
     /// <summary>A check box bound to a boolean field.</summary>

@@ -247,18 +247,25 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { "300" }, Pick(Page<Braletor.GEPS.Business.Modules.CLYZFJSD.GEPSCLYZFJSD_DJMXFrame>(LFrame), "选择单据", r => r.GetAsString("JE")));
         }
 
+        /// <summary>A new bill of the module saved at xm (3) and at fgs (2); their IDs by organisation.</summary>
+        private int[] BillAtEachOrganisation(string AModule)
+        {
+            int[] LBills = new int[4];
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LFrame = Open(AModule, LOrg);
+                LBills[LOrg] = LFrame.NewBill().ID;
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            return LBills;
+        }
+
         [Fact]
         public void RepairSettlementOffersItsOrganisationsBills()
         {
             // a repair bill of xm's and of fgs's: fgs's repair settlement (选择单据, EDITOR.CLWXJSD.WXDJ) is offered fgs's
-            int[] LBills = new int[4];
-            foreach (int LOrg in new[] { 3, 2 })
-            {
-                GEPSBillFrame LRepairs = Open("MODULE.CLWXD", LOrg);
-                LBills[LOrg] = LRepairs.NewBill().ID;
-                LRepairs.LogCommand();
-                Assert.True(LRepairs.Save(null));
-            }
+            int[] LBills = BillAtEachOrganisation("MODULE.CLWXD");
             GEPSBillFrame LFrame = Open("MODULE.CLWXJSD", 2);
             LFrame.NewBill();
             Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame), "选择单据", r => r.GetAsString("WXDID")));
@@ -268,14 +275,7 @@ namespace Braletor.GEPS.Tests
         public void TemporaryMachineSettlementOffersItsOrganisationsUseBills()
         {
             // a use bill of xm's and of fgs's: fgs's temporary machine settlement (选择单据, EDITOR.LSJXJSD.SYD) is offered fgs's
-            int[] LBills = new int[4];
-            foreach (int LOrg in new[] { 3, 2 })
-            {
-                GEPSBillFrame LUses = Open("MODULE.LSJXSYD", LOrg);
-                LBills[LOrg] = LUses.NewBill().ID;
-                LUses.LogCommand();
-                Assert.True(LUses.Save(null));
-            }
+            int[] LBills = BillAtEachOrganisation("MODULE.LSJXSYD");
             GEPSBillFrame LFrame = Open("MODULE.LSJXJSD", 2);
             LFrame.NewBill();
             Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame), "选择单据", r => r.GetAsString("LSSYDID")));
@@ -685,14 +685,7 @@ namespace Braletor.GEPS.Tests
         public void ConcreteSettlementOffersItsOrganisationsStatements()
         {
             // a statement of xm's and of fgs's: fgs's concrete settlement (商砼对账单明细 选择单据, EDITOR.SHJSD.DZDJ) is offered fgs's
-            int[] LBills = new int[4];
-            foreach (int LOrg in new[] { 3, 2 })
-            {
-                GEPSBillFrame LStatements = Open("MODULE.SHDZD", LOrg);
-                LBills[LOrg] = LStatements.NewBill().ID;
-                LStatements.LogCommand();
-                Assert.True(LStatements.Save(null));
-            }
+            int[] LBills = BillAtEachOrganisation("MODULE.SHDZD");
             GEPSBillFrame LFrame = Open("MODULE.SHJSD", 2);
             LFrame.NewBill().SetAsBoolean("SYDZD", true);
             Assert.Equal(new[] { LBills[2].ToString() }, Pick(Page<GEPSSHJSD_SHDZDMXFrame>(LFrame), "选择单据", r => r.GetAsString("SHDZDID")));

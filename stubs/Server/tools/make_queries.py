@@ -238,7 +238,8 @@ TXD_ZCMX = ('select CLID, 1 as LX, CKSL * DJ as TXYZ, CKSL * DJ - CB_CLTXD_PCMX.
             % (TXD_DONE, TXD_DONE))
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
-    ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, None, None), ('HZDW_LS', None, 'LX = HZDW_LS.LX_GYJG', None),
+    # the directories' organisation tree (GEPSHZDWFrame.GetFilterOrgDataTable) counts the units of the directory's kind (GYSLX)
+    ('MODULE.GYSML.GetFilterOrgTree', [('HZDW', None, 'LX = @GYSLX', None), ('HZDW_LS', None, '(LX = HZDW_LS.LX_GYJG) and (~HZDWID.LX = @GYSLX)', None),
                                        ('Org', None, None, 'OrgID;OrgPID;Code;Name;Type')]),
     ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
     # the org's warehouses (GEPSCLKFPDDFrame: a new detail count takes the org's only one)

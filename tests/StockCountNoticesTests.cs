@@ -401,5 +401,40 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(LShown, Shown(LGrid(LFrame)));
             }
         }
+
+        [Fact]
+        public void DeletedContractIsNoLongerItsProjectsObject()
+        {
+            // The project saves construction contract HT90X, deletes it and saves HT90Y: its November cost ledger apportions
+            // the ticket line of 80 at 100% on HT90Y alone and saves it; after starting again and deleting HT90Y, it shows it alike.
+            using (var LHT = (Braletor.GEPS.Business.Modules.SGHT.GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+                foreach (string LName in new[] { "HT90X", "HT90Y" })
+                {
+                    if (LName == "HT90Y")
+                        LHT.Delete();
+                    LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LName);
+                    LHT.LogCommand();
+                    Assert.True(LHT.Save(null));
+                }
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9671 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9672 }, { "DJID", 9671 }, { "CBKMID", 61 }, { "SL", 1.0 }, { "DJ", 80.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Func<GEPSCBZFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single().ggData;
+            const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;HT90Y|||1|80|100";
+            using (var LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal(LShown, Shown(LGrid(LFrame)));
+                Assert.True(LFrame.Save(null));
+            }
+
+            Restart();
+            using (var LHT = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+                LHT.Delete();
+            using (var LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+                Assert.Equal(LShown, Shown(LGrid(LFrame)));
+        }
     }
 }

@@ -156,22 +156,29 @@ namespace Braletor.GEPS.Server
         }
 
         /// <summary>A saved construction contract (SR_SGHT of its project SGXMID, not a supplementary agreement, LX 3) makes its
-        /// contract (HTID) an accounting object (CB_HSDX) that its project may allocate to (CB_KFTHSDX, JGID the project), once.</summary>
+        /// contract (HTID) an accounting object (CB_HSDX) that its project may allocate to (CB_KFTHSDX, JGID the project), once.
+        /// A deleted one is no longer allocatable (its CB_KFTHSDX rows go); its object stays, for the ledgers that took it.</summary>
         private void PostContractObjects(ChangeList AChanges, List<ServerTable> AChanged)
         {
             if (!AChanges.Tables.Exists(c => c.TableName.Equals("SR_SGHT", StringComparison.OrdinalIgnoreCase)))
                 return;
             Func<string, ServerTable> LAfter = n => AChanged.Find(t => string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase)) ?? GetTable(n);
-            ServerTable LObjects = null, LAllocatable = null;
+            ServerTable LStored = GetTable("SR_SGHT"), LObjects = null, LAllocatable = null;
+            List<object> LGone = AChanges.Tables.Where(c => c.TableName.Equals("SR_SGHT", StringComparison.OrdinalIgnoreCase)).SelectMany(c => c.Deletes)
+                .Where(id => LStored.IndexOf(id) >= 0).Select(id => LStored.Rows[LStored.IndexOf(id)].Get("HTID")).Where(h => h != null).ToList();
+            if (LGone.Count > 0)
+            {
+                AChanged.Add(LAllocatable = GetTable("CB_KFTHSDX").Clone());
+                LAllocatable.Rows.RemoveAll(r => GetTable("CB_HSDX").Rows.Exists(o => Equals(o.Get("HSDXID"), r.Get("HSDXID")) && LGone.Contains(o.Get("HTID"))));
+            }
             foreach (ServerRow LContract in LAfter("SR_SGHT").Rows.Where(r => r.Get("HTID") != null && r.Get("SGXMID") != null && !Equals(ServerSchema.Convert(r.Get("LX"), "int"), 3)))
             {
                 if (LAfter("CB_HSDX").Rows.Exists(r => Equals(r.Get("HTID"), LContract.Get("HTID"))))
                     continue;
                 if (LObjects == null)
-                {
                     AChanged.Add(LObjects = GetTable("CB_HSDX").Clone());
+                if (LAllocatable == null)
                     AChanged.Add(LAllocatable = GetTable("CB_KFTHSDX").Clone());
-                }
                 ServerRow LObject = new ServerRow(), LRow = new ServerRow();
                 LObjects.SetValue(LObject, LObjects.Key, FetchNewRecordID());
                 LObjects.SetValue(LObject, "HTID", LContract.Get("HTID"));

@@ -350,10 +350,11 @@ HAND = OrderedDict([
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
     ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
-    # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides).
+    # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides, and
+    # those its parts name: a deleted contract's).
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
-                      KFT, ('CB_HSDX', None, KFT_HSDX, None),
+                      KFT, ('CB_HSDX', None, '(%s) or CB_CBZ_MX.HSDXID[(HSDXID = ?HSDXID) and (BillID = @CurrentBillID)].Exist' % KFT_HSDX, None),
                       ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]),  # an object's contract, which names it (CB_HSDX.MC)
     # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
     ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '

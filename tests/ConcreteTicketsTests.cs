@@ -192,6 +192,24 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LTickets.Skip(3), Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited)));
         }
 
+        /// <summary>A ticket of xm's and one of fgs's: fgs's statement (SHDZD 选择单据, EDITOR.SHDZD.XP) and audited settlement
+        /// (SHDBJSD 选择单据, EDITOR.SHDBJSD.XP) offer fgs's only.</summary>
+        [Fact]
+        public void TicketPickersOfferTheirOrganisationsTickets()
+        {
+            Tickets(new[] { 6.0 });
+            GEPSBillFrame LTickets = (GEPSBillFrame)Open("MODULE.SHXP", 2);
+            int LTicket = LTickets.NewBill().ID;
+            LTickets.LogCommand();
+            Assert.True(LTickets.Save(null));
+            GEPSBillFrame LStatement = (GEPSBillFrame)Open("MODULE.SHDZD", 2);
+            LStatement.NewBill();
+            Assert.Equal(new[] { LTicket }, Pick(Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LStatement)));
+            GEPSBillFrame LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD", 2);
+            LAudited.NewBill();
+            Assert.Equal(new[] { LTicket }, Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited)));
+        }
+
         /// <summary>A ticket of 6 at 300 with surcharges at 20 and 15 (src's DoSyncDJ prices them) shows its concrete, surcharge
         /// and total amounts on SHXP and on the settlement's ticket page (SHJSD).</summary>
         [Fact]

@@ -181,7 +181,54 @@ namespace Braletor.GEPS.Tests
             TakeSlipsAndMaterials("MODULE.LWFBYJS", "FB_YJS", true);
         }
 
-        /// <summary>A labour subcontract (party B unit 55) with two slips, an issue of two materials and a direct issue (its
+        /// <summary>xm and fgs each issue to unit 55, party B of each one's labour subcontract: fgs's pre-settlement on its
+        /// contract is offered fgs's issue by 材料核算单据's 选择 (EDITOR.FB_YJS.CLDJ), not xm's.</summary>
+        [Fact]
+        public void PreSettlementOffersTheContractOrganisationsIssues()
+        {
+            int LContract = 0;
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSHTFrame LHT = Open<GEPSHTFrame>("MODULE.LWFBHT", LOrg);
+                IGSPRecord LBill = LHT.NewBill();
+                LBill.GetMasterRecord("~HTID").SetAsInteger("YFID", 55);
+                LHT.LogCommand();
+                Assert.True(LHT.Save(null), FMessages);
+                LContract = LBill.ID;
+                Done(LHT);
+                ChangeList LData = new ChangeList();
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900500 + LOrg }, { "DJLX", "CLCKD" }, { "BZJGID", LOrg } });
+                LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 900510 + LOrg }, { "DJID", 900500 + LOrg }, { "LYDWID", 55 } });
+                LData.Table("CL_CKD_MX").Inserts.Add(new ServerRow { { "CKDMXID", 900520 + LOrg }, { "BillID", 900510 + LOrg }, { "CLID", 1 }, { "CKSL", 2.0 }, { "DJ", 5.0 } });
+                GEPSServiceAgent.Server.Save(LData);
+            }
+            GEPSYSTJFrame LFrame = Open<GEPSYSTJFrame>("MODULE.LWFBYJS", 2);
+            IGSPRecord LParam = LFrame.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LContract);
+            LParam.SetAsFloat("TJRQ", DateTime.Today.ToOADate());
+            LFrame.NewYSTJBill(LParam);
+            string LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                IGSPTable LRows = ((GEPSModuleGridMultiCheckBoxEditor)s).EditorFrame.tblData.TableIntf;
+                LOffered = string.Join(" ", Enumerable.Range(0, LRows.RecordCount).Select(i => LRows[i].GetAsInteger("DJID")));
+                ((GEPSEditor)s).Cancel();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.Action)typeof(GEPSFBTJDJDetailFrame).GetField("acSelect", System.Reflection.BindingFlags.Instance
+                    | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame.DetailFrames.First(f => f.Caption == "材料核算单据"))).Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+                Done(LFrame);
+            }
+            Assert.Equal("900502", LOffered);
+        }
+
+        /// <summary>A labour subcontract of the group's (party B unit 55) with two slips, and the group's issue of two materials and direct issue (its
         /// 数量 BZSL, as CLZRZCD's page writes it) to its unit: the bill's
         /// 选择 on 奖罚单明细 and 材料核算单据 (all ticked, or by 全选) takes them through the pages' handlers; saved, read back.</summary>
         private void TakeSlipsAndMaterials(string AModule, string ATable, bool ASelectAll = false)
@@ -196,8 +243,8 @@ namespace Braletor.GEPS.Tests
             Done(LHT);
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900301 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-1" } },
-                new ServerRow { { "DJID", 900302 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-2" } }, new ServerRow { { "DJID", 900303 }, { "DJLX", "CLCKD" } },
-                new ServerRow { { "DJID", 900309 }, { "DJLX", "CLZRZCD" } } });
+                new ServerRow { { "DJID", 900302 }, { "DJLX", "LWFBJFD" }, { "DJBH", "JF-2" } }, new ServerRow { { "DJID", 900303 }, { "DJLX", "CLCKD" }, { "BZJGID", 1 } },
+                new ServerRow { { "DJID", 900309 }, { "DJLX", "CLZRZCD" }, { "BZJGID", 1 } } });
             LData.Table("FB_JFD").Inserts.AddRange(new[] { new ServerRow { { "JFDID", 900304 }, { "DJID", 900301 }, { "FBHTID", LBill.ID }, { "JE", -300.0 } },
                 new ServerRow { { "JFDID", 900305 }, { "DJID", 900302 }, { "FBHTID", LBill.ID }, { "JE", 500.0 } } });
             LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 900306 }, { "DJID", 900303 }, { "LYDWID", 55 } });

@@ -533,18 +533,18 @@ HAND = OrderedDict([
     # the temporary machine settlement's 选择单据 (edtrSelectBill): the organisation's use bills not yet settled (their DJ.JSBZ)
     ('EDITOR.LSJXJSD.SYD', [('JX_LSSYD', 'JX_LSSYD', 'select LSSYDID, DJID, ~DJID.DJBH as DJBH, ~DJID.BZRQ as BZRQ from JX_LSSYD '
                              'where not IsNull(~DJID.JSBZ, False) and (~DJID.BZJGID = @ContextOrgID)', None)]),
-    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the tickets no such settlement,
+    # the audited concrete settlement (GEPSSHDBJSD_DJMXFrame): 选择单据 (edtrSelectDBDJ) offers the organisation's tickets no such settlement,
     # no statement (SHDZD) has taken and not settled by SHJSD (DJ.JSBZ); a pick sums the tickets DJIDs by material and price (CLHZ) and their surcharges by surcharge and price (FJFHZ,
     # with the organisation's own link as its subject, as SHJSD takes it); a removed ticket's surcharges (DeleteFJF: SHFJFMX of the ticket SHXPDJID)
     ('EDITOR.SHDBJSD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ from CL_SHXP '
                             'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
-                            'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None)]),
-    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the tickets no statement and no audited settlement
+                            'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist and (~DJID.BZJGID = @ContextOrgID)', None)]),
+    # 选择商混小票 of the statement (SHDZD) and of the settlement (SHJSD): the organisation's tickets no statement and no audited settlement
     # (SHDBJSD) has taken and not yet settled (DJ.JSBZ, which SHJSD sets on the tickets it takes, also through a statement),
     # with their surcharges
     ('EDITOR.SHDZD.XP', [('CL_SHXP', 'CL_SHXP', 'select SHXPID, DJID, ~DJID.DJBH as DJBH, SHHTID, JCRQ, ~SHHTMXID.~CLID.MC as CLMC, SL, DJ, JE from CL_SHXP '
                           'where not IsNull(~DJID.JSBZ, False) and not CL_SHDZD_DJMX.SHDZDDJMXID[SHXPID = ?SHXPID].Exist '
-                          'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist', None),
+                          'and not CL_SHDBJSD_DJMX.SHDBJSDDJMXID[SHXPID = ?SHXPID].Exist and (~DJID.BZJGID = @ContextOrgID)', None),
                          ('CL_SHXP_SHFJF', None, None, None)]),
     ('MODULE.SHDBJSD.Sum', [('CLHZ', 'CLHZ', 'select CLID, HTDJ, Sum(SL) as SL from (select ~SHHTMXID.CLID as CLID, DJ as HTDJ, SL from CL_SHXP '
                              'where %s) group by CLID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', 'DJID'), None),
@@ -675,13 +675,14 @@ for _m in ('JSTZD', 'LWFBJSTZD', 'ZYFBJSTZD', 'LWFBYJSTZD', 'ZYFBYJSTZD'):
 # ledger, each with the sum of its lines' amounts (of the subject or under it).
 # The subcontract statistics' and settlements' pickers (GEPSFBTJDJDetailFrame's 选择: edtrSelect of their Module.xml), of the
 # bill's contract (FBHTID) what no bill of the stage has taken: 选择奖罚单 its slips (GEPSFBCZTJJFDDetailFrame.DoAddDJ reads
-# FB_JFD), 选择单据 the material bills (CLDJ) issued to its unit (party B: CL_CKD and the direct issues CL_ZRZCD to it, the
+# FB_JFD), 选择单据 the material bills (CLDJ) of its organisation issued to its unit (party B: CL_CKD and the direct issues CL_ZRZCD to it, the
 # returns CL_TKD from it, negative) with their lines (CLMX: price BZDJ, quantity BZSL, the accounting object HSDXID:
 # the first allocatable one of the contract's organisation; the materials' names), ticked in the picker as GEPSFBCZTJCLHSDJDetailFrame.DoAddHSDJ takes them.
 FB_HSDX = 'CB_KFTHSDX.HSDXID[%s].Min' % KFT_COND.replace(KFT_ORG, 'HT.BZJGID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max')
 FB_LINES = ' union all '.join("select %s as ID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, ~BillID.~DJID.DJBH as DJBH, ~BillID.~DJID.BZRQ "
                               "as BZRQ, CLID, DJ as BZDJ, %s as BZSL, %s as HSDXID "
-                              "from %s where ~BillID.%s = HT.YFID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max" % r for r in (
+                              "from %s where (~BillID.%s = HT.YFID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max) "
+                              "and (~BillID.~DJID.BZJGID = HT.BZJGID[HTID = FB_HT.HTID[FBHTID = @FBHTID].Max].Max)" % r for r in (
                                   ('CKDMXID', 'CKSL', FB_HSDX, 'CL_CKD_MX', 'LYDWID'), ('ZRZCDMXID', 'BZSL', FB_HSDX, 'CL_ZRZCD_MX', 'LYDWID'),
                                   ('TKDMXID', '0 - SL', FB_HSDX, 'CL_TKD_MX', 'TLDWID')))
 for _t, _k in (('FB_CZTJ', 'CZTJ'), ('FB_YJS', 'YJS'), ('FB_JS', 'JS')):

@@ -148,6 +148,27 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        /// <summary>带类别的供应商初评: after a change of category (src loads the bills again and calls OnAfterLoadData itself)
+        /// a 新增 saves one HZDW_CP row, the new unit's, read back after a restart.</summary>
+        [Fact]
+        public void FirstEvaluationAfterACategoryChangeSavesOneUnit()
+        {
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GYSCPWithLB");
+            GSPDataSource LLB = (GSPDataSource)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("dsGYSLB",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LFrame);
+            IGSPRecord L01 = LLB.CurrentRecord;
+            LLB.CurrentRecord = null;
+            LLB.CurrentRecord = L01;
+            IGSPRecord LCP = LFrame.NewBill().GetMasterRecord("~HZDWCPID");
+            LCP.SetAsString("BM", "C789");
+            LCP.SetAsString("MC", "戊材料公司");
+            Assert.True(LFrame.Save());
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal("C789", string.Join(" ", GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW_CP", null, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("BM"))));
+        }
+
         /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
         /// category (01 材料供应商), and leaves the others as they were; its 评定状态 typed by name (合格) in the bill info.</summary>
         [Fact]

@@ -347,6 +347,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnDetachTriggers();
             foreach (GEPSDetailFrame LFrame in FDetailFrames)
                 LFrame.Deactive();
+            DetachBillTriggers();
+        }
+
+        private void DetachBillTriggers()
+        {
             if (FTriggerTable == null)
                 return;
             IGSPRecordEventContainer LEvents = FTriggerTable.TableSchema.RecordEventContainer;
@@ -361,6 +366,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void AttachBillTriggers()
         {
+            DetachBillTriggers(); // src may load again without a detach (GYSCPWithLB's category change calls OnAfterLoadData)
             FTriggerTable = tblBillList.TableIntf;
             if (FTriggerTable == null)
                 return;

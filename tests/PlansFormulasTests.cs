@@ -82,6 +82,57 @@ namespace Braletor.GEPS.Tests
                     .Select(i => LRows.Locate("DJID", LBills[i].GetAsInteger("DJID")).GetAsString("MC")).OrderBy(t => t)));
             }
         }
+        /// <summary>Issue 94: JXZHJCZG 新增, 名称, then src's 选择检查项 (a JXZHJC check saved first) fills the new bill's one
+        /// document row, which keeps the name; read back after a restart.</summary>
+        [Fact]
+        public void InspectionFixPickFillsTheNewBillsRow()
+        {
+            int LCheck, LBill;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+            {
+                LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame").Active();
+                LCheck = LFrame.NewBill().ID;
+                LFrame.CurrentBill.DataRecord.SetAsString("JCXM", "制动器");
+                Assert.True(LFrame.Save(null));
+            }
+            System.EventHandler LPick = (o, e) =>
+            {
+                var LEditor = (Braletor.GEPS.ClientFramework.Editors.GEPSEditor)o;
+                var LList = (GEPSMultiSelectDetailFrame)((Braletor.GEPS.Business.GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                IGSPRecord LMoved = null;
+                LList.MoveInRecord(LList.tblData.TableIntf.FindByID(LCheck), ref LMoved);
+                LEditor.Ok();
+            };
+            Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown += LPick;
+            try
+            {
+                using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+                {
+                    LFrame.acNew.Execute();
+                    LBill = LFrame.CurrentBill.DataRecord.ID;
+                    LFrame.grgBillInfo.ReBind(true, true);
+                    Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "塔吊整改"));
+                    GEPSDJFJDetailFrame LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("MechanicalEquipmentInspectionDetailFrame");
+                    LPage.Active();
+                    LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelect").Execute();
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            }
+            finally
+            {
+                Braletor.GEPS.ClientFramework.Editors.GEPSEditor.FormShown -= LPick;
+            }
+            Restart();
+            using (GEPSJXZHJCZGFrame LFrame = Open<GEPSJXZHJCZGFrame>("MODULE.JXZHJCZG"))
+            {
+                IGSPRecord LRecord = LFrame.BizModel.TableByName("ZDYDJ").FindByID(LBill);
+                Assert.Equal(LCheck, LRecord.GetAsInteger("AQJCID"));
+                Assert.Equal("塔吊整改", string.Join(";", LFrame.BizModel.TableByName("DJ_FJ").CreateRecordList("DJID = " + LRecord.GetAsInteger("DJID"), null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+            }
+        }
+
         /// <summary>JDJH: after a plan with tasks was shown, 新增 then 增加 (src's GEPSJDDetailFrame) gives the new plan's
         /// tasks their outline codes 1, 2 as the first plan's, read back after a restart.</summary>
         [Fact]

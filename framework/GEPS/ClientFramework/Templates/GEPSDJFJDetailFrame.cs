@@ -30,7 +30,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             FAfterDeleteHandler = new TGSPAfterDeleteRecordHandler(OnDeletedAttachment);
             InitializeFJComponent();
             ThisOpenFileDialog = new OpenFileDialog { Multiselect = true, Filter = "所有文件(*.*)|*.*" };
-            acAddEmpty.Executing += (s, e) => OnAdd();
+            acAddEmpty.Executing += (s, e) => AddEmpty();
             acAddFromDisk.Executing += (s, e) => AddFromDisk();
             acImportFJ.Executing += (s, e) => OnImportFJ();
             acClearFile.Executing += (s, e) => OnClearFile();
@@ -202,12 +202,38 @@ namespace Braletor.GEPS.ClientFramework.Templates
         }
 
         /// <summary>Adds an attachment row without a file (acAddEmpty).</summary>
-        public void OnAdd()
+        private void AddEmpty()
         {
             Added?.Invoke(this, EventArgs.Empty);
             if (!NewDocumentBill())
                 acAdd.Execute();
             LogCommand();
+        }
+
+        /// <summary>The row src's pick filled that carries the bill's 名称 (OnAdd), till the picker closes.</summary>
+        private IGSPRecord FFilled;
+
+        /// <summary>src's add of a picked document (JXZXJCZG/JXZHJCZG 选择检查项: 新建一条检查项记录, then it names the bill's row
+        /// without a file 无): a custom document bill whose one row has no file yet (the row 新增 gave it) has that row filled,
+        /// and a row carrying the bill's 名称 keeps it (AfterCloseEditor); else as acAddEmpty.</summary>
+        public void OnAdd()
+        {
+            IGSPRecordList LRows = BillFrame is GEPSZDYWDDJFrame && !CurrentBill.IsEmpty ? GetFJRecords() : null;
+            if (LRows == null || LRows.Count != 1 || !LRows[0].GetIsNull("FileID"))
+                AddEmpty();
+            else if (LRows[0].GetAsString("MC") != "" && LRows[0].GetAsString("MC") == CurrentBill.DataRecord.GetAsString("MC"))
+                FFilled = LRows[0];
+        }
+
+        public override void AfterCloseEditor(GEPSCloseEditorType ACloseType, string AEditorCode)
+        {
+            base.AfterCloseEditor(ACloseType, AEditorCode);
+            if (FFilled != null)
+            {
+                FFilled.SetAsString("MC", CurrentBill.DataRecord.GetAsString("MC"));
+                LogCommand();
+            }
+            FFilled = null;
         }
 
         /// <summary>Asks for a file and puts it into the current row (replacing its file).</summary>

@@ -272,6 +272,36 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RepairSettlementsItemsPageShowsItsOwnBillsItems()
+        {
+            // a repair bill with an item of 20 at xm and of 30 at fgs (MODULE.CLWXD), each settled there (选择单据): after a
+            // restart, each settlement's 维修明细 lists its own repaired row and item only
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                GEPSBillFrame LRepairs = Open("MODULE.CLWXD", LOrg);
+                Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame LItems = Page<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>(LRepairs);
+                IGSPRecord LBill = LRepairs.NewBill();
+                LBill.SetAsFloat("WXRQ", new DateTime(2026, 11, 20).ToOADate());
+                LItems.dsBillDetail.CurrentRecord = LRepairs.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("WXDID = " + LBill.ID, null).Single();
+                LItems.acAdd.Execute();
+                LRepairs.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsFloat("JE", LOrg == 3 ? 20 : 30);
+                LRepairs.LogCommand();
+                Assert.True(LRepairs.Save(null));
+                GEPSBillFrame LFrame = Open("MODULE.CLWXJSD", LOrg);
+                LFrame.NewBill();
+                Pick(Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_DJMXFrame>(LFrame), "选择单据", r => "", LBill.ID);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                var LPage = Page<Braletor.GEPS.Business.Modules.CLWXJSD.GEPSCLWXJSD_WXMXFrame>(Open("MODULE.CLWXJSD", LOrg));
+                Assert.Equal(LOrg == 3 ? "20;20" : "30;30", string.Join(";", Enumerable.Range(0, LPage.ggBillDetail.RowCount).Select(r => LPage.ggBillDetail.GetCellText(2, r))));
+            }
+        }
+
+        [Fact]
         public void TemporaryMachineSettlementOffersItsOrganisationsUseBills()
         {
             // a use bill of xm's and of fgs's: fgs's temporary machine settlement (选择单据, EDITOR.LSJXJSD.SYD) is offered fgs's

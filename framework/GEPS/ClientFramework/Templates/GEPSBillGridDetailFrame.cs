@@ -272,6 +272,14 @@ namespace Braletor.GEPS.ClientFramework.Templates
             if (tblBillDetail.TableIntf != null && tblBillDetail.TableIntf.TableKind == TGSPTableKind.dtkTemp || string.IsNullOrEmpty(vwBillDetail.Filter))
                 foreach (C1CommandLink LLink in DefaultLinks)
                     tbxDetail.CommandLinks.Remove(LLink);
+            // the page's other views that src leaves unfiltered over the module's lines (CLWXJSD's 维修明细 items): the
+            // server serves a bill's model with the shown bill's lines only, so they show the current bill's rows
+            string[] LLines = MasterFrame == null || MasterFrame.ModuleRecord == null || MasterFrame.ModuleRecord.FindField("DetailTables") == null ? new string[0]
+                : MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (GSPView LView in dsBillDetail.ViewProviders.Select(i => i.ViewProvider).OfType<GSPView>())
+                if (LView != vwBillDetail && string.IsNullOrEmpty(LView.Filter) && LLines.Contains(LView.TableName, StringComparer.OrdinalIgnoreCase)
+                    && LView.TableIntf != null && LView.TableIntf.TableSchema.FindFieldSchema("BillID") != null)
+                    LView.Filter = "BillID = @dsBillList.ID";
             vwBillDetail.Rebuild();
             dsBillDetail.Active();
             ggBillDetail.Active = true;

@@ -257,6 +257,37 @@ namespace Braletor.GEPS.Tests
                 Assert.False(LFrame.BizModel.TableByName("JX_SZD").CreateRecordList("ZCBH = 'ZC-002'")[0].GetAsBoolean("SZBZ"));
             }
         }
+
+        /// <summary>JXZCTZ's status list (在用/闲置/封存 ticked) filters 查询: of two ledger machines, one scrapped by its
+        /// 有效 (报废) is not listed, also after a restart, until 报废 is ticked.</summary>
+        [Fact]
+        public void LedgerListsTheMachinesOfTheTickedStates()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            Func<GEPSJXZCTZFrame, string[]> LListed = f => f.dsList.RowNodes.Select(n => n.RecordIntf.GetAsString("ZCBH")).OrderBy(z => z).ToArray();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                Assert.Equal(new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
+                LFrame.dsList.CurrentRecord = LFrame.dsList.RowNodes.Select(n => n.RecordIntf).First(r => r.GetAsString("ZCBH") == "ZC-002");
+                LFrame.dsList.CurrentRecord.SetAsBoolean("XYBZ", false);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.acFilter.Execute();
+                Assert.Equal(new[] { "ZC-001" }, LListed(LFrame));
+            }
+
+            Restart();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                Assert.Equal(new[] { "ZC-001" }, LListed(LFrame));
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> LAll = null;
+                LAll = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(LAll(x)));
+                LAll(LFrame).OfType<Braletor.GEPS.Controls.CheckComboBox>().Single().CheckedListBox.SetItemChecked(GEPSModelTypes.JX_TZ_BF - 1, true); // 报废
+                LFrame.acFilter.Execute();
+                Assert.Equal(new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
+            }
+        }
     
         private EventHandler FPicker;
         private string FPickZCBH;

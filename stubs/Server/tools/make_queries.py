@@ -759,6 +759,8 @@ HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, ' and '.joi
 # The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备) and the contract / request line pickers (JXJCD, JXYSD):
 # their rows and the machines' names (JX_TZ/Module.xml, JX_ZLHT_MX/Module.xml, the JXYSD editor's setting)
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
+# JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT)
+HAND['MODULE.JXZCTZ'] = [(t, None, 'SYZT in [@SYZT]' if t == 'JX_TZ' else None, None) for t in 'JX_TZ JX_SZD JX_FQXX JX_JXZD DJ Org'.split()]
 HAND['JX_ZLHT_MX'] = [('JX_ZLHT_MX', None, None, None), ('JX_JXZD', None, None, None)]
 HAND['JX_GZSQ_MX'] = [('JX_GZSQ_MX', None, None, None), ('JX_JXZD', None, None, None)]
 # 工资明细 (SelfWorkerWageDetailFrame, a mirror page): the persons of the bill's model besides its rows, for their names (GZMX.GSF)

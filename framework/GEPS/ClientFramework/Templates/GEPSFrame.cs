@@ -309,23 +309,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 Active();
                 return;
             }
-            OnDetachTriggers();
-            bool LOuter = !FRebuilding;
-            GSPDataSource[] LSources = LOuter ? GSPComponent.OwnedBy(this).OfType<GSPDataSource>().Where(d => d.Actived).ToArray() : new GSPDataSource[0];
-            IGSPRecord[] LShown = LSources.Select(d => d.CurrentRecord).ToArray();
-            LoadData();
-            FRebuilding = true; // a follower that refreshes the frame again is not told again
-            try
-            {
-                for (int i = 0; i < LSources.Length; i++)
-                    if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
-                        LSources[i].MoveTo(LSources[i].RowNodes.Select(n => n.RecordIntf)
-                            .FirstOrDefault(r => r.ID == LShown[i].ID && r.Table.Name == LShown[i].Table.Name) ?? LSources[i].CurrentRecord);
-            }
-            finally
-            {
-                FRebuilding = !LOuter;
-            }
             OnRebuild();
         }
 
@@ -437,8 +420,26 @@ namespace Braletor.GEPS.ClientFramework.Templates
         {
         }
 
+        /// <summary>The reload of Rebuild: a subclass sets its load parameters before base.OnRebuild and reads the rows after it.</summary>
         protected virtual void OnRebuild()
         {
+            OnDetachTriggers();
+            bool LOuter = !FRebuilding;
+            GSPDataSource[] LSources = LOuter ? GSPComponent.OwnedBy(this).OfType<GSPDataSource>().Where(d => d.Actived).ToArray() : new GSPDataSource[0];
+            IGSPRecord[] LShown = LSources.Select(d => d.CurrentRecord).ToArray();
+            LoadData();
+            FRebuilding = true; // a follower that refreshes the frame again is not told again
+            try
+            {
+                for (int i = 0; i < LSources.Length; i++)
+                    if (LShown[i] != null && LSources[i].CurrentRecord != null && LSources[i].CurrentRecord != LShown[i])
+                        LSources[i].MoveTo(LSources[i].RowNodes.Select(n => n.RecordIntf)
+                            .FirstOrDefault(r => r.ID == LShown[i].ID && r.Table.Name == LShown[i].Table.Name) ?? LSources[i].CurrentRecord);
+            }
+            finally
+            {
+                FRebuilding = !LOuter;
+            }
         }
 
         /// <summary>Detaches what OnAfterLoadData attached (before a reload and when the frame closes).</summary>

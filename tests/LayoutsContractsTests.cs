@@ -361,7 +361,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("丙劳务公司", LFrame.DataSource.CurrentRecord.EvalExpr("~HZDWID.MC").AsString);
             LFrame.ChangeFilterOrgCurNode(1);
             ActionOf(LFrame, "acThisFilter").Execute();
-            Assert.Equal("集团公司 (7)|丙劳务公司", LTree.SelectedNode.Text + "|" + LFrame.DataSource.CurrentRecord.EvalExpr("~HZDWID.MC").AsString);
+            Assert.Equal("集团公司 (1)|丙劳务公司", LTree.SelectedNode.Text + "|" + LFrame.DataSource.CurrentRecord.EvalExpr("~HZDWID.MC").AsString);
             FrameworkAuthorization.SignIn();
         }
     }

@@ -1084,6 +1084,12 @@ for m in modules:
     if m['FrameKey'] == 'TGEPSGYSWithLBFrame':
         HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+# 合作单位 and 带工程信息的供应商 (GEPSHZDWFrame, no category tree) list the units of their kind (GYSLX, which src gives their
+# model and a new unit takes), as their organisation tree counts.
+for m in modules:
+    if m['FrameKey'] in ('TGEPSHZDWFrame', 'TGEPSHZDWWithXYHZFFrame'):
+        HAND[m['Code']] = [(t, None, '~HZDWID.LX = @GYSLX' if t == 'HZDW_ML' else None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The supplier category screens (GEPSGYSLBZDFrame): the categories of the screen's kind only (its LX parameter, GYSLX).
 for m in modules:
     if m['FrameKey'] == 'TGEPSGYSLBZDFrame':

@@ -160,6 +160,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ControlledMaterialsShowTheirCategoryToTheLevelTyped()
+        {
+            // GKCS_SKCL: 带肋钢筋 of 钢材 > 钢筋 > 螺纹类 controlled; its category shows to the level in the toolbar's box (src's
+            // width, 48): 钢筋 at 2, 钢材 at 1 and 螺纹类 at 3 typed there and 查询.
+            ChangeList LData = new ChangeList();
+            foreach (object[] LRow in new[] { new object[] { 9702, 11, "钢筋", "001001" }, new object[] { 9703, 9702, "螺纹类", "001001001" } })
+                LData.Table("CL_CLLBZD").Inserts.Add(new ServerRow { { "CLLBID", LRow[0] }, { "CLLBPID", LRow[1] }, { "MC", LRow[2] }, { "_LevelCode", LRow[3] } });
+            LData.Table("CL_CLZD").Inserts.Add(new ServerRow { { "CLID", 9704 }, { "CLLBID", 9703 }, { "BM", "0103" }, { "MC", "带肋钢筋" } });
+            LData.Table("DesSZJG").Inserts.Add(new ServerRow { { "DesSZJGID", 9705 }, { "CLID", 9704 }, { "OrgID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            using (GEPSFrame LFrame = Open("MODULE.GKCS_SKCL"))
+            {
+                var LBox = (NumericUpDown)LFrame.Controls.Find("gseCLLB", true).Single();
+                Assert.Equal(48, LBox.Width);
+                GSPDBGrid LGrid = Grid(LFrame, "ggData");
+                foreach (var LLevel in new[] { new { Typed = 2, Shown = "钢筋" }, new { Typed = 1, Shown = "钢材" }, new { Typed = 3, Shown = "螺纹类" } })
+                {
+                    LBox.Value = LLevel.Typed;
+                    ((GSPAction)typeof(GEPSGKCS_SKCLFrame).GetField("acQuery", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+                    Assert.Equal("0103|带肋钢筋|" + LLevel.Shown, LGrid.GetCellText(0, 0) + "|" + LGrid.GetCellText(1, 0) + "|" + LGrid.GetCellText(5, 0));
+                }
+            }
+        }
+
+        [Fact]
         public void ControlSettingsCellsKeepEachKindsControlledMaterials()
         {
             // JGCSSZ 管控参数设置: 设置受控材料 beside 部位计划 (cell 3,5) picks 螺纹钢 and 普通硅酸盐水泥, beside 总量计划 (3,4) 圆钢;

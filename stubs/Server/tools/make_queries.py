@@ -1051,15 +1051,18 @@ _SUBJECTS['ZY_YTZD'] = 'select YTID, IsNull(%s.Max, CBKMID) as CBKMID from ZY_YT
 HAND['CostSubjectLinks'] = [(t, None, sql + ' where Org.OrgID[(OrgID = @ContextOrgID) and (OrgPID is not null)].Exist', None) for t, sql in _SUBJECTS.items()]
 # 设置受控材料 (MODULE.GKCS_SKCL, GEPSGKCS_SKCLFrame): its list (CL_CLZD) holds the materials the module's organisation
 # controls (its DesSZJG rows, which 选择字典材料 adds and 删除 removes with their OrgOption_SKCLMX rows); shown, never
-# saved: 删除 takes a material off the list, not out of the dictionary.
+# saved: 删除 takes a material off the list, not out of the dictionary; its category (CLLBMC) is the one above it at the
+# level of 材料类别显示层次 (XSJB; its own when higher), which 查询 applies.
+SKCL = ('select CLID, BM, MC, GGXH, CZ, JLDW, CLLBID, CL_CLLBZD.MC[_LevelCode = Copy(?~CLLBID._LevelCode, 1, 3 * @XSJB)].Max as CLLBMC '
+        'from CL_CLZD where CLID in %s')
 HAND['MODULE.GKCS_SKCL'] = [(t, None, 'OrgID = @ContextOrgID' if t in ('DesSZJG', 'OrgOption_SKCLMX') else None, None)
-                            for t in 'DesSZJG OrgOption_SKCLMX OrgOption CL_CLLBZD DJ Org'.split()] + [('CL_CLZD', 'CL_CLZD', 'CLID in DesSZJG.CLID[OrgID = @ContextOrgID]', None)]
+                            for t in 'DesSZJG OrgOption_SKCLMX OrgOption CL_CLLBZD DJ Org'.split()] + [('CL_CLZD', 'CL_CLZD', SKCL % 'DesSZJG.CLID[OrgID = @ContextOrgID]', None)]
 TEMP.add(('CL_CLZD', 'CL_CLZD'))
 # 设置受控材料 of 部位计划 and 总量计划 (MODULE.GKCSSKCL_BWJH, MODULE.GKCSSKCL_ZJH: GKLX 1 and 2, GEPSGKCS_SKCLFrame.OnInitialize), the
 # popups of JGCSSZ's 管控参数设置: the list and controlled rows of the organisation's materials of that kind.
 for _c, _k in (('MODULE.GKCSSKCL_BWJH', 1), ('MODULE.GKCSSKCL_ZJH', 2)):
     _f = '(OrgID = @ContextOrgID) and (GKLX = %d)' % _k
-    HAND[_c] = [(t, s, _f if t == 'OrgOption_SKCLMX' else f, x) for t, s, f, x in HAND['MODULE.GKCS_SKCL'][:-1]] + [('CL_CLZD', 'CL_CLZD', 'CLID in OrgOption_SKCLMX.CLID[%s]' % _f, None)]
+    HAND[_c] = [(t, s, _f if t == 'OrgOption_SKCLMX' else f, x) for t, s, f, x in HAND['MODULE.GKCS_SKCL'][:-1]] + [('CL_CLZD', 'CL_CLZD', SKCL % ('OrgOption_SKCLMX.CLID[%s]' % _f), None)]
 # The production plans' models (GEPSSCJHTJFrame): the bills with their rows, the unit works, and the organisations shown
 # (OrgShow: the organisation tree with the amounts of the bill's organisation rows; ZY_SXZD: the stages a unit work's 部位 is
 # picked from); statistics also read the month's plans.

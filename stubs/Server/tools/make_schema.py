@@ -425,6 +425,9 @@ EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
 EXTRA['CL_CLZD'] = EXTRA.get('CL_CLZD', '') + ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
+# 设置受控材料's list (GEPSGKCS_SKCLFrame): a material's category to the level typed (CLLBMC), a picked one's own (CLLBCC)
+EXTRA['CL_CLZD'] += ' CLLBMC CLLBCC'
+FORMULA['CL_CLZD'] = dict(FORMULA['CL_CLZD'], CLLBCC='~CLLBID.MC')
 EXTRA['CL_CLKMGJ'] = 'CLID:int:CL_CLZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 EXTRA['CL_LBKMGJ'] = 'CLLBID:int:CL_CLLBZD BZJGID:int:Org CBKMID:int:CB_CBKMZD IsFromParentOrg:bool'
 # The material issue bills' summary cost subject links (MODULE.DJCBKMGJHZ, GEPSDJCBKMGJHZFrame): a row per material and

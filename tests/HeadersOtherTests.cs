@@ -121,16 +121,10 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        [Fact]
-        public void NewSettlementOffersContractsByTheirContractName()
+        /// <summary>The contracts AModule's 新增 offers at organisation AOrgID (its 新增统计单's 合同 list, cancelled).</summary>
+        private static string OfferedContracts(string AModule, int AOrgID)
         {
-            // LWFBJS's 新增 asks for its subcontract: offered by the name of the contract it points to, as LWFBHT lists it.
-            var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
-            LContracts.NewBill().GetMasterRecord("~HTID").SetAsString("MC", "LW-A");
-            Assert.True(LContracts.Save(null));
-            LContracts.Dispose();
-
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, AModule, new GEPSModuleContext(AOrgID));
             string LOffered = null;
             EventHandler LIdle = (s, e) =>
             {
@@ -150,7 +144,34 @@ namespace Braletor.GEPS.Tests
                 Application.Idle -= LIdle;
                 LFrame.Dispose();
             }
-            Assert.Equal("LW-A", LOffered);
+            return LOffered;
+        }
+
+        [Fact]
+        public void NewSettlementOffersContractsByTheirContractName()
+        {
+            // LWFBJS's 新增 asks for its subcontract: offered by the name of the contract it points to, as LWFBHT lists it.
+            var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
+            LContracts.NewBill().GetMasterRecord("~HTID").SetAsString("MC", "LW-A");
+            Assert.True(LContracts.Save(null));
+            LContracts.Dispose();
+            Assert.Equal("LW-A", OfferedContracts("MODULE.LWFBJS", 3));
+        }
+
+        [Fact]
+        public void NewStatisticsBillOffersTheOrganisationsContracts()
+        {
+            // xm's LW88 and fgs's LWF88: the statistics and settlements' 新增 offers the module organisation's subcontracts.
+            foreach (var LOrg in new[] { Tuple.Create(3, "LW88"), Tuple.Create(2, "LWF88") })
+            {
+                var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(LOrg.Item1));
+                LContracts.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LOrg.Item2);
+                Assert.True(LContracts.Save(null));
+                LContracts.Dispose();
+            }
+            Restart();
+            Assert.Equal("LW88", OfferedContracts("MODULE.LWFBJS", 3));
+            Assert.Equal("LWF88", OfferedContracts("MODULE.LWFBCZTJ", 2));
         }
 
         [Fact]
@@ -158,7 +179,8 @@ namespace Braletor.GEPS.Tests
         {
             // LWFBJS's 新增 offers the subcontracts, not their changes (LWFBHT's 新增变更: a row whose PID is the source).
             ChangeList LData = new ChangeList();
-            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9601 }, { "DJLX", "LWFBHT" } }, new ServerRow { { "DJID", 9602 }, { "DJLX", "LWFBHT" } } });
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 9601 }, { "DJLX", "LWFBHT" }, { "BZJGID", 3 } },
+                new ServerRow { { "DJID", 9602 }, { "DJLX", "LWFBHT" }, { "BZJGID", 3 } } });
             LData.Table("FB_HT").Inserts.AddRange(new[] { new ServerRow { { "FBHTID", 9605 }, { "DJID", 9601 } }, new ServerRow { { "FBHTID", 9606 }, { "DJID", 9602 }, { "PID", 9605 } } });
             GEPSServiceAgent.Server.Save(LData);
             var LFrame = (Braletor.GEPS.Business.Modules.YS.TJ.Common.GEPSYSTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));

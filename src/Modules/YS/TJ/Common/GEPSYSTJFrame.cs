@@ -111,13 +111,15 @@ namespace Braletor.GEPS.Business.Modules.YS.TJ.Common
         }
 
         /// <summary>The contracts a statistics bill can be made for: the bills of type GetHTDJLX (rows of the main table of the
-        /// contract module of that type, whose ID the new bill takes as HTMasterID; HT rows when no module has it), changes left out.</summary>
+        /// contract module of that type, whose ID the new bill takes as HTMasterID; HT rows when no module has it) of the module's
+        /// organisation, changes left out.</summary>
         public IGSPRecordList GetContracts()
         {
             IGSPRecord LModule = string.IsNullOrEmpty(GetHTDJLX()) ? null : FrameworkAuthorization.GetCurrentSession().ModuleDeployTable.Locate("BizTypeCode", GetHTDJLX());
             string LName = LModule == null || LModule.GetIsNull("MainTable") ? "HT" : LModule.GetAsString("MainTable");
             IGSPTable LHT = BizModel.ModelIntf.FindTable(LName) ?? GEPSServiceAgent.LoadTable(BizModel.ModelIntf, LName, null, null);
-            string LFilter = string.IsNullOrEmpty(GetHTDJLX()) ? "" : "~DJID.DJLX = '" + GetHTDJLX().Replace("'", "''") + "'";
+            string LFilter = GEPSUtils.MergeAndStr(string.IsNullOrEmpty(GetHTDJLX()) ? "" : "~DJID.DJLX = '" + GetHTDJLX().Replace("'", "''") + "'",
+                "~DJID.BZJGID = " + ModuleContext.OrgID);
             if (!string.IsNullOrEmpty(GetHTJSBZ()) && LHT.TableSchema.FieldSchemas.Find("JSBZ") != null)
                 LFilter = GEPSUtils.MergeAndStr(LFilter, "JSBZ = " + GetHTJSBZ());
             if (LHT.TableSchema.FieldSchemas.Find("PID") != null)  // a contract, not its changes (GEPSHTFrame's 新增变更: PID the source)

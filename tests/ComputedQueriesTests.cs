@@ -586,9 +586,9 @@ namespace Braletor.GEPS.Tests
             }
 
             Store("SC_YDSCJH", new ServerRow { { "YDSCJHID", 900010 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900011 }, { "BillID", 900010 }, { "OrgID", 3 }, { "SRJE", 100.0 } });
+            Store("SC_YDSCJH_MX", new ServerRow { { "YDSCJHMXID", 900011 }, { "BillID", 900010 }, { "DWGCID", 1 }, { "SRJE", 100.0 } });
             Store("SC_YDSCTJ", new ServerRow { { "YDSCTJID", 900012 }, { "NF", 2026 }, { "YF", 5 } });
-            Store("SC_YDSCTJ_MX", new ServerRow { { "YDSCTJMXID", 900013 }, { "BillID", 900012 }, { "OrgID", 3 }, { "SRZXWCCZ", 80.0 } });
+            Store("SC_YDSCTJ_MX", new ServerRow { { "YDSCTJMXID", 900013 }, { "BillID", 900012 }, { "DWGCID", 1 }, { "SRZXWCCZ", 80.0 } });
             using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSCZJHSJDBFX", new GEPSModuleContext(3)))
             {
                 IGSPRecord LRow = LFrame.BizModel.TableByName("QueryResult", "").GetRecords(0);

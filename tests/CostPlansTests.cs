@@ -239,6 +239,29 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>The branch's statistics made of the project's reported ones (汇总下级上报数据) and saved leave the
+        /// comparison (GEPSCZJHSJDBFX) at the branch with the project's output once, not again for the branch's copy.</summary>
+        [Fact]
+        public void ComparisonCountsTheProjectsOutputOnceBesideTheBranchsSummary()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
+            LFrame.acReportNext.Update();
+            LFrame.acReportNext.Execute();
+            LFrame.Dispose();
+            using (LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2)))
+            {
+                WithPeriod(2026, 5, () => LFrame.NewBill());
+                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
+                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            using (GEPSModuleFrame LCompare = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSCZJHSJDBFX", new GEPSModuleContext(2)))
+                Assert.Equal(new[] { "3:5:440" }, LCompare.BizModel.TableByName("QueryResult", "").CreateRecordList("").Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("OrgID") + ":" + r.GetAsInteger("YF") + ":" + r.GetAsFloat("SJCZ")));
+        }
+
         /// <summary>The project's monthly statistics reported (上报) are in the branch's list after a restart, beside the branch's
         /// own: the module's model is a named query, which loads the report rows (ReportFlowTrack) too.</summary>
         [Fact]

@@ -406,13 +406,17 @@ HAND = OrderedDict([
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
                               'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
     # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
-    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), each unit work
-    # once a bill, by its project's organisation.
+    # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), by its project's
+    # organisation, of the organisation shown or under it; a unit work once a month: a summary's copy of a lower unit's
+    # row (汇总下级上报数据) is left out where the unit's own bill of the month holds that unit work.
     ('MODULE.GEPSCZJHSJDBFX', [('QueryResult', None, 'select NF, YF, OrgID, JGMC, Sum(JHCZ) as JHCZ, Sum(SJCZ) as SJCZ, IIF(Sum(JHCZ) = 0, 0, '
                                 'Sum(SJCZ) / Sum(JHCZ) * 100) as WCBL from (select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, ~OrgID.Name as JGMC, '
-                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
-                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX) name a '
-                                'group by NF, YF, OrgID, JGMC', None)]),
+                                'IsNull(SRJE, 0) as JHCZ, 0 as SJCZ from SC_YDSCJH_MX where %s union all select ~BillID.NF as NF, ~BillID.YF as YF, OrgID, '
+                                '~OrgID.Name as JGMC, 0 as JHCZ, IsNull(SRZXWCCZ, 0) + IsNull(SRBQTZ, 0) as SJCZ from SC_YDSCTJ_MX where %s) name a '
+                                'group by NF, YF, OrgID, JGMC' % tuple(
+                                    '((OrgID = @ContextOrgID) or IsChildRecord(~OrgID.OrgPID, @ContextOrgID)) and ((~BillID.~DJID.BZJGID = OrgID) or '
+                                    'not %s.%s[(DWGCID = ?DWGCID) and (~BillID.NF = ?~BillID.NF) and (~BillID.YF = ?~BillID.YF) and '
+                                    '(~BillID.~DJID.BZJGID = OrgID)].Exist)' % t for t in (('SC_YDSCJH_MX', 'YDSCJHMXID'), ('SC_YDSCTJ_MX', 'YDSCTJMXID'))), None)]),
     # The cost subjects with amounts on the mirrored ledger, cost bill or income allocation (its lines, of the subject or under it); the
     # income allocation's lines and their parts (copied from the bill, the parts kept in step with it) and the accounting
     # objects to allocate to (GEPSSRFTDDetailFrame).

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Braletor.GEPS.Business.Modules.FBZYRYMC;
 using Braletor.GEPS.Business.Modules.GCZLJL;
 using Braletor.GEPS.Business.Modules.JGZLZJ;
 using Braletor.GEPS.ClientFramework;
@@ -94,6 +95,27 @@ namespace Braletor.GEPS.Tests
                 GEPSEditor.FormShown -= LShown;
                 LVolume.Dispose();
             }
+        }
+
+        /// <summary>FBRYMC: the subcontract workers' roster lists the subcontracts its organisation compiled, not those of
+        /// the branch above the project (or of the project at the branch).</summary>
+        [Fact]
+        public void SubcontractWorkersRosterListsTheOrganisationsOwnSubcontracts()
+        {
+            ChangeList LRows = new ChangeList();
+            foreach (int LOrg in new[] { 2, 3 })
+            {
+                LRows.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 710 + LOrg }, { "DJLX", "LWFBHT" }, { "BZJGID", LOrg } });
+                LRows.Table("HT").Inserts.Add(new ServerRow { { "HTID", 720 + LOrg }, { "DJID", 710 + LOrg }, { "MC", "劳务合同" + LOrg } });
+                LRows.Table("FB_HT").Inserts.Add(new ServerRow { { "FBHTID", 730 + LOrg }, { "DJID", 710 + LOrg }, { "HTID", 720 + LOrg } });
+            }
+            GEPSServiceAgent.Server.Save(LRows);
+            foreach (int LOrg in new[] { 2, 3 })
+                using (GEPSFBRYMCFrame LRoster = (GEPSFBRYMCFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBRYMC", new GEPSModuleContext(LOrg)))
+                {
+                    Assert.Equal("劳务合同" + LOrg, string.Join(",", LRoster.DetailFrame.tblHT.TableIntf.CreateRecordList("", null)
+                        .Cast<IGSPRecord>().Select(r => r.GetMasterRecord("~HTID").GetAsString("MC"))));
+                }
         }
     }
 }

@@ -1115,6 +1115,10 @@ for m in modules:
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
 # The project's own-worker roster (GEPSXMZYGRMCFrame, on XM_GLRY) lists the module organisation's workers, as ZYGRMC.
 HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else f, x) for t, s, f, x in HAND['MODULE.XMZYGRMC']]
+# The subcontract workers' roster (FBRYMC) lists the module organisation's own subcontracts, as the roster screens their workers
+# (DJ loads first: the filter reads the contract's bill).
+HAND['MODULE.FBRYMC'] = sorted([(t, s, '~DJID.BZJGID = @ContextOrgID' if t == 'FB_HT' else f, x) for t, s, f, x in HAND['MODULE.FBRYMC']],
+                               key=lambda r: r[0] != 'DJ')
 # ZYGRGL's 选择人员 and 删除人员 show where an organisation is above the module's (SystemOption.AncestorExist, as its frame reads).
 HAND['MODULE.ZYGRGL'] = [(t, s, 'select SystemOptionID, Org.OrgID[(OrgID = @ContextOrgID) and (OrgPID is not null)].Exist as AncestorExist '
                           'from SystemOption' if t == 'SystemOption' else f, x) for t, s, f, x in HAND['MODULE.ZYGRGL']]

@@ -133,6 +133,49 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JXZHJC: 新增 then 检查项目 names the bill's document row (src's DoAfterUpdateJCXMField fills a row without a
+        /// name), read back after a restart.</summary>
+        [Fact]
+        public void ComprehensiveCheckNewBillRowTakesItsItem()
+        {
+            int LDJID;
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+            {
+                LFrame.acNew.Execute();
+                LDJID = LFrame.CurrentBill.DataRecord.GetAsInteger("DJID");
+                LFrame.grgBillInfo.ReBind(true, true);
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "限位器"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+                Assert.Equal("限位器", string.Join(";", LFrame.BizModel.TableByName("DJ_FJ").CreateRecordList("DJID = " + LDJID, null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+        }
+
+        /// <summary>JXZHJC: 新增 then 添加检查项 → 从磁盘增加 puts the file into the bill's one row (the one 新增 made), named by
+        /// the file, read back after a restart.</summary>
+        [Fact]
+        public void ComprehensiveCheckNewBillFileFillsItsRow()
+        {
+            int LDJID;
+            string LFile = System.IO.Path.Combine(FRoot, "钢丝绳.txt");
+            System.IO.File.WriteAllText(LFile, "钢丝绳");
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+            {
+                LFrame.acNew.Execute();
+                LDJID = LFrame.CurrentBill.DataRecord.GetAsInteger("DJID");
+                ((GEPSDJFJDetailFrame)LFrame.FJDetailFrame).AddAttachment(LFile);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+                Assert.Equal("钢丝绳 True", string.Join(";", LFrame.BizModel.TableByName("DJ_FJ").CreateRecordList("DJID = " + LDJID, null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + !r.GetIsNull("FileID"))));
+        }
+
         /// <summary>JDJH: after a plan with tasks was shown, 新增 then 增加 (src's GEPSJDDetailFrame) gives the new plan's
         /// tasks their outline codes 1, 2 as the first plan's, read back after a restart.</summary>
         [Fact]

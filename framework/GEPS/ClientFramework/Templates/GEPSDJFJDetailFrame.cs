@@ -183,8 +183,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             IGSPRecord LFile;
             if (!FileService.AddFile(AFileName, out LFile))
                 return null;
-            if (!NewDocumentBill())
-                acAdd.Execute();
+            AddRow();
             IGSPRecord LRow = dsBillDetail.CurrentRecord;
             LRow.SetAsString("MC", Path.GetFileNameWithoutExtension(AFileName));
             LRow.SetAsInteger("FileID", LFile.ID);
@@ -201,12 +200,29 @@ namespace Braletor.GEPS.ClientFramework.Templates
             LogCommand();
         }
 
+        /// <summary>A custom document bill's one row while it has no file (the row 新增 gave it), else null.</summary>
+        private IGSPRecord FileLessRow()
+        {
+            IGSPRecordList LRows = BillFrame is GEPSZDYWDDJFrame && !CurrentBill.IsEmpty ? GetFJRecords() : null;
+            return LRows == null || LRows.Count != 1 || !LRows[0].GetIsNull("FileID") ? null : LRows[0];
+        }
+
+        /// <summary>Makes the row an add fills current: a custom document bill's one row while it has neither a file nor a
+        /// name (the row 新增 gave it) rather than a second; else a new row (a new bill's when there is none).</summary>
+        private void AddRow()
+        {
+            IGSPRecord LRow = FileLessRow();
+            if (LRow != null && LRow.GetAsString("MC") == "")
+                dsBillDetail.MoveTo(LRow);
+            else if (!NewDocumentBill())
+                acAdd.Execute();
+        }
+
         /// <summary>Adds an attachment row without a file (acAddEmpty).</summary>
         private void AddEmpty()
         {
             Added?.Invoke(this, EventArgs.Empty);
-            if (!NewDocumentBill())
-                acAdd.Execute();
+            AddRow();
             LogCommand();
         }
 
@@ -218,11 +234,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// and a row carrying the bill's 名称 keeps it (AfterCloseEditor); else as acAddEmpty.</summary>
         public void OnAdd()
         {
-            IGSPRecordList LRows = BillFrame is GEPSZDYWDDJFrame && !CurrentBill.IsEmpty ? GetFJRecords() : null;
-            if (LRows == null || LRows.Count != 1 || !LRows[0].GetIsNull("FileID"))
+            IGSPRecord LRow = FileLessRow();
+            if (LRow == null)
                 AddEmpty();
-            else if (LRows[0].GetAsString("MC") != "" && LRows[0].GetAsString("MC") == CurrentBill.DataRecord.GetAsString("MC"))
-                FFilled = LRows[0];
+            else if (LRow.GetAsString("MC") != "" && LRow.GetAsString("MC") == CurrentBill.DataRecord.GetAsString("MC"))
+                FFilled = LRow;
         }
 
         public override void AfterCloseEditor(GEPSCloseEditorType ACloseType, string AEditorCode)

@@ -31,13 +31,17 @@ namespace Braletor.GEPS.ClientFramework.Triggers
         }
 
         /// <summary>The attachment page's 从磁盘增加 (an item of its add menu) adds when the menu may (src gives the menu, e.g.
-        /// JXZXJC's 增加检查项, its rule).</summary>
+        /// JXZXJC's 增加检查项, its rule); a document row comes without a name (not 新附件), which src's bills fill from the
+        /// header (JXZXJC/JXZHJC's 检查项目 names a row without one).</summary>
         protected override void OnInitialize()
         {
             base.OnInitialize();
             GEPSDJFJDetailFrame LPage = FJDetailFrame as GEPSDJFJDetailFrame;
             if (LPage != null)
+            {
                 LPage.acAddFromDisk.EnableExpr = LPage.acAddEmpty.EnableExpr;
+                LPage.acAdd.FieldValues.Remove(LPage.gspFieldValueItem2);
+            }
         }
 
         /// <summary>Bills not grouped by kinds are each their own kind: @dsKind (which the attachment pages' rules read)

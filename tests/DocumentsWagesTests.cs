@@ -117,5 +117,23 @@ namespace Braletor.GEPS.Tests
                         .Cast<IGSPRecord>().Select(r => r.GetMasterRecord("~HTID").GetAsString("MC"))));
                 }
         }
+
+        /// <summary>FBWDGL: 分包安全管理 lists the contracts its organisation compiled, not the branch's at the project (or
+        /// the project's at the branch).</summary>
+        [Fact]
+        public void SubcontractSafetyDocumentsListTheOrganisationsOwnContracts()
+        {
+            ChangeList LRows = new ChangeList();
+            foreach (int LOrg in new[] { 2, 3 })
+            {
+                LRows.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 710 + LOrg }, { "DJLX", "LWFBHT" }, { "BZJGID", LOrg } });
+                LRows.Table("HT").Inserts.Add(new ServerRow { { "HTID", 720 + LOrg }, { "DJID", 710 + LOrg }, { "MC", "劳务合同" + LOrg } });
+            }
+            GEPSServiceAgent.Server.Save(LRows);
+            foreach (int LOrg in new[] { 2, 3 })
+                using (GEPSFBWDGLFrame LDocuments = (GEPSFBWDGLFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBWDGL", new GEPSModuleContext(LOrg)))
+                    Assert.Equal("劳务合同" + LOrg, string.Join(",", LDocuments.BizModel.TableByName("HT", "").CreateRecordList("", null)
+                        .Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+        }
     }
 }

@@ -1115,6 +1115,8 @@ for m in modules:
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
 # The project's own-worker roster (GEPSXMZYGRMCFrame, on XM_GLRY) lists the module organisation's workers, as ZYGRMC.
 HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else f, x) for t, s, f, x in HAND['MODULE.XMZYGRMC']]
+# 分包安全管理 (GEPSFBWDGLFrame, its contracts HT as its Module.xml names them) lists the module organisation's own contracts.
+HAND['MODULE.FBWDGL'] = [(t, None, '~DJID.BZJGID = @ContextOrgID' if t == 'HT' else None, None) for t in 'DJ Org ZDYDJ HZDW HT'.split()]
 # The subcontract workers' roster (FBRYMC) lists the module organisation's own subcontracts, as the roster screens their workers
 # (DJ loads first: the filter reads the contract's bill).
 HAND['MODULE.FBRYMC'] = sorted([(t, s, '~DJID.BZJGID = @ContextOrgID' if t == 'FB_HT' else f, x) for t, s, f, x in HAND['MODULE.FBRYMC']],

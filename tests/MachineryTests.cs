@@ -288,6 +288,72 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
             }
         }
+
+        /// <summary>JXZCTZ 封存/启封信息: a saved 封存 row seals its machine, so with 封存 unticked 查询 lists the other one, also
+        /// after a restart; a 启封 row makes it 闲置, listed again.</summary>
+        [Fact]
+        public void SealedMachineIsListedUnderSealedUntilUnsealed()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            Func<GEPSJXZCTZFrame, string[]> LListed = f =>
+            {
+                f.Controls.Find("cboSYZT", true).OfType<Braletor.GEPS.Controls.CheckComboBox>().Single().CheckedListBox.SetItemChecked(GEPSModelTypes.JX_TZ_FC - 1, false);
+                f.acFilter.Execute();
+                return f.dsList.RowNodes.Select(n => n.RecordIntf.GetAsString("ZCBH")).OrderBy(z => z).ToArray();
+            };
+            foreach (int LFQZT in new[] { 1, 2 })
+            {
+                using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                {
+                    LFrame.dsList.CurrentRecord = LFrame.dsList.RowNodes.Select(n => n.RecordIntf).First(r => r.GetAsString("ZCBH") == "ZC-002");
+                    GEPSModuleGridDetailFrame LPage = (GEPSModuleGridDetailFrame)LFrame.Controls.Find("FQXXDetailFrame", true).Single();
+                    LPage.acAdd.Execute();
+                    Assert.Equal(LFQZT, LPage.vwModuleDetail[LPage.vwModuleDetail.RecordCount - 1].GetAsInteger("FQZT"));
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                    Assert.Equal(LFQZT == 1 ? new[] { "ZC-001" } : new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
+                }
+                Restart();
+                using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                    Assert.Equal(LFQZT == 1 ? new[] { "ZC-001" } : new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
+            }
+        }
+
+        /// <summary>JXZCTZ opened from the main window: its status box shows the states ticked at open.</summary>
+        [Fact]
+        public void LedgerStatusBoxShowsTheTickedStatesAtOpen()
+        {
+            using (GEPSMainForm LForm = new GEPSMainForm(FrameworkAuthorization.SignIn("xm")))
+            {
+                LForm.Show();
+                Control LFrame = LForm.OpenModule("MODULE.JXZCTZ");
+                Application.DoEvents();
+                Assert.Equal("在用,闲置,封存", LFrame.Controls.Find("cboSYZT", true).Single().Text);
+            }
+        }
+
+        /// <summary>JXSZD's 从验收单机械设备新增 at the branch offers the branch's acceptance bills, not the project's.</summary>
+        [Fact]
+        public void EntryFromAcceptanceOffersTheOrganisationsBills()
+        {
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            foreach (int LOrg in new[] { 3, 2 })
+                using (GEPSJXYSDFrame LFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD", LOrg))
+                {
+                    LFrame.NewBill().SetAsInteger("JXID", 9 + LOrg);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+            GEPSEditor.FormShown += PickLedgerRow;
+            FPickJXID = 11;
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", 2))
+            {
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acNewFromYSD").Execute();
+                Assert.Equal(1, FOffered);
+                Assert.Equal(11, LFrame.CurrentBill.DataRecord.GetAsInteger("JXID"));
+            }
+        }
     
         private EventHandler FPicker;
         private string FPickZCBH;

@@ -8,8 +8,8 @@ namespace Braletor.GEPS.Server
 {
     public partial class LocalServer
     {
-        /// <summary>Machine ledger status codes (GEPSModelTypes.JX_TZ_XZ: idle) and the idle bit of ZTHZ.</summary>
-        private const int LedgerIdle = 2, LedgerIdleBit = 32;
+        /// <summary>Machine ledger status codes (GEPSModelTypes.JX_TZ_XZ: idle, JX_TZ_FC: sealed) and their bits of ZTHZ.</summary>
+        private const int LedgerIdle = 2, LedgerIdleBit = 32, LedgerSealed = 3, LedgerSealedBit = 8;
 
         /// <summary>Refuses a ledger (cost ledger CB_CBZ, accounting ledger CB_HSTZ) inserted for a month (NF, YF) in which
         /// its module (DJ.ModuleCode) already has one of the organisation (DJ.BZJGID).</summary>
@@ -190,16 +190,41 @@ namespace Braletor.GEPS.Server
             }
         }
 
+        /// <summary>A save of seal rows (JX_FQXX: TZID the ledger machine, FQZT 1 封存, 2 启封, alternating) leaves each machine
+        /// whose rows it changes in the state of its last row: sealed (SYZT 3, ZTHZ bit 8 set) after a 封存, else idle (SYZT 2,
+        /// the bit cleared).</summary>
+        private void PostSealedMachines(ChangeList AChanges, List<ServerTable> AChanged)
+        {
+            ServerTable LStored = GetTable("JX_FQXX"), LRows = AChanged.Find(t => string.Equals(t.Name, "JX_FQXX", StringComparison.OrdinalIgnoreCase)), LTZ = null;
+            foreach (object LTZID in LRows == null ? new List<object>() : AChanges.Tables.Where(c => c.TableName.Equals(LRows.Name, StringComparison.OrdinalIgnoreCase))
+                .SelectMany(c => c.Inserts.Concat(c.Updates).Select(r => LRows.Rows[LRows.IndexOf(KeyOf(LRows, r))])
+                    .Concat(c.Deletes.Where(id => LStored.IndexOf(id) >= 0).Select(id => LStored.Rows[LStored.IndexOf(id)])))
+                .Select(r => r.Get("TZID")).Distinct().ToList())
+            {
+                if (LTZ == null && (LTZ = AChanged.Find(t => string.Equals(t.Name, "JX_TZ", StringComparison.OrdinalIgnoreCase))) == null)
+                    AChanged.Add(LTZ = GetTable("JX_TZ").Clone());
+                int LIndex = LTZID is int ? LTZ.IndexOf((int)LTZID) : -1;
+                if (LIndex < 0)
+                    continue;
+                ServerRow LLast = LRows.Rows.Where(r => Equals(r.Get("TZID"), LTZID)).OrderBy(r => KeyOf(LRows, r)).LastOrDefault();
+                bool LSealed = LLast != null && Equals(ServerSchema.Convert(LLast.Get("FQZT"), "int"), 1);
+                int LBits = (int)(ServerSchema.Convert(LTZ.Rows[LIndex].Get("ZTHZ"), "int") ?? 0);
+                LTZ.SetValue(LTZ.Rows[LIndex], "SYZT", LSealed ? LedgerSealed : LedgerIdle);
+                LTZ.SetValue(LTZ.Rows[LIndex], "ZTHZ", LSealed ? LBits | LedgerSealedBit : LBits & ~LedgerSealedBit);
+            }
+        }
+
         /// <summary>Adds to AChanged the rows the saved changes post: a machine entry bill (JX_SZD) whose SZBZ is set in
         /// this save puts its machine on the ledger of its owning org (a JX_TZ row, once per bill); a project (XM) made
         /// from a project information lead (XXGZID) marks the lead's contract as carried out (XM_XXGZ.YHTSS); the bills of cost
         /// ledgers (PostCostLedgerBills); the batches of issue bills (PostIssueBatches); the accounting objects of construction
-        /// contracts (PostContractObjects).</summary>
+        /// contracts (PostContractObjects); the states of sealed machines (PostSealedMachines).</summary>
         private void Post(ChangeList AChanges, List<ServerTable> AChanged)
         {
             PostCostLedgerBills(AChanges, AChanged);
             PostContractObjects(AChanges, AChanged);
             PostIssueBatches(AChanges, AChanged);
+            PostSealedMachines(AChanges, AChanged);
             foreach (TableChange LChange in AChanges.Tables)
                 foreach (ServerRow LProject in string.Equals(LChange.TableName, "XM", StringComparison.OrdinalIgnoreCase) ? LChange.Inserts : new List<ServerRow>())
                 {

@@ -200,6 +200,12 @@ namespace Braletor.GEPS.Controls
             }));
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            ShowChecked();
+        }
+
         private void ShowChecked()
         {
             List<string> LTexts = new List<string>();

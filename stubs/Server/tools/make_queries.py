@@ -765,6 +765,8 @@ HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, ' and '.joi
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
 # JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT)
 HAND['MODULE.JXZCTZ'] = [(t, None, 'SYZT in [@SYZT]' if t == 'JX_TZ' else None, None) for t in 'JX_TZ JX_SZD JX_FQXX JX_JXZD DJ Org'.split()]
+# JXSZD 从验收单机械设备新增 and 选择验收单机械设备 (edtrJXNewFromYSD, edtrSelectFromYSD): the organisation's acceptance bills
+HAND['EDITOR.JXSZD.YSD'] = [(t, None, None, None) for t in 'DJ JX_JXZD HZDW'.split()] + [('JX_YSD', None, '~DJID.BZJGID = @ContextOrgID', None)]
 HAND['JX_ZLHT_MX'] = [('JX_ZLHT_MX', None, None, None), ('JX_JXZD', None, None, None)]
 HAND['JX_GZSQ_MX'] = [('JX_GZSQ_MX', None, None, None), ('JX_JXZD', None, None, None)]
 # 工资明细 (SelfWorkerWageDetailFrame, a mirror page): the persons of the bill's model besides its rows, for their names (GZMX.GSF)

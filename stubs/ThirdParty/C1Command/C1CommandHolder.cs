@@ -106,7 +106,9 @@ namespace C1.Win.C1Command
 
         protected override void Dispose(bool disposing)
         {
-            C1ShortcutFilter.Unregister(this);
+            // Not from the finalizer thread: the UI thread may be walking the list; a collected holder's entry is dead anyway.
+            if (disposing)
+                C1ShortcutFilter.Unregister(this);
             base.Dispose(disposing);
         }
     }

@@ -1083,6 +1083,23 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void MachineContractsListTheMachineSuppliers()
+        {
+            // JXZLHT's and JXGZHT's 乙方 offer the machine suppliers (HZDW.LX 2) only, not the material suppliers or own units.
+            ChangeList LData = new ChangeList();
+            LData.Table("HZDW").Inserts.Add(new ServerRow { { "HZDWID", 900502 }, { "BM", "J001" }, { "MC", "戊机械公司" }, { "LX", 2 }, { "BZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            foreach (string LCode in new[] { "MODULE.JXZLHT", "MODULE.JXGZHT" })
+            {
+                GEPSHTFrame LFrame = Open<GEPSHTFrame>(LCode, 3);
+                LFrame.NewBill();
+                Assert.Equal(new[] { "戊机械公司" }, LFrame.grgBillInfo.GetDropDownItems(1, 1).Select(i => i.Key));
+                LFrame.Cancel();
+                Done(LFrame);
+            }
+        }
+
+        [Fact]
         public void SpecialistSlipListsTheSpecialistSubcontracts()
         {
             // ZYFBJFD's 分包合同 offers the specialist subcontracts only, not the labour ones.

@@ -1133,10 +1133,12 @@ for m in modules:
         HAND[m['Code']] = [(t, None, '(JGID = @ContextOrgID) or (JGID is null) and not ZY_GZMB.GZMBID[JGID = @ContextOrgID].Exist' if t == 'ZY_GZMB' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The labour subcontract's 分包单位 (YFID) lists the labour subcontractors, HZDW.LX 3 (GEPSModelTypes.HZDW_LWFBS, as FKSQD
-# reads a payee's kind), not every unit and the organisations' own; the specialist one's the specialist ones (4, HZDW_ZYFBS).
+# reads a payee's kind), not every unit and the organisations' own; the specialist one's the specialist ones (4, HZDW_ZYFBS);
+# the machine lease and purchase contracts' 乙方 the machine suppliers (2, HZDW_SBGYS).
+HT_KIND = {'MODULE.LWFBHT': 'LX = 3', 'MODULE.ZYFBHT': 'LX = 4', 'MODULE.JXZLHT': 'LX = 2', 'MODULE.JXGZHT': 'LX = 2'}
 for m in modules:
-    if m['Code'] in ('MODULE.LWFBHT', 'MODULE.ZYFBHT'):
-        HAND[m['Code']] = [(t, None, ('LX = 3' if m['Code'] == 'MODULE.LWFBHT' else 'LX = 4') if t == 'HZDW' else None, None)
+    if m['Code'] in HT_KIND:
+        HAND[m['Code']] = [(t, None, HT_KIND[m['Code']] if t == 'HZDW' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The subcontract slips' 分包合同 (FBHTID) lists the subcontracts of the slip's kind (LWFBJFD the labour ones).
 for m in modules:

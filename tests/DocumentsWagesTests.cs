@@ -13,6 +13,7 @@ using Braletor.GEPS.Common;
 using Braletor.GEPS.Server;
 using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
+using Braletor.GSP.WinForm.Grids;
 using Xunit;
 using GSPAction = Braletor.GSP.WinForm.Actions.Action;
 
@@ -134,6 +135,45 @@ namespace Braletor.GEPS.Tests
                 using (GEPSFBWDGLFrame LDocuments = (GEPSFBWDGLFrame)GEPSModuleUtils.OpenModule(null, "MODULE.FBWDGL", new GEPSModuleContext(LOrg)))
                     Assert.Equal("劳务合同" + LOrg, string.Join(",", LDocuments.BizModel.TableByName("HT", "").CreateRecordList("", null)
                         .Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+        }
+
+        /// <summary>XTCSSZ 资金支付类型设置: a payment type added with 新增 is 其他费用 and 删除 takes it off again, while a seeded
+        /// type and one a payment request names stay (their refusals shown), and are there after a restart.</summary>
+        [Fact]
+        public void PaymentTypeAddedInSystemOptionsCanBeDeleted()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("System_ZJZFLXOption").Inserts.Add(new ServerRow { { "ZJZFLXID", 741 }, { "MC", "押金" }, { "ZFLXSX", 5 }, { "NFSC", true }, { "_SeqNo", 99 } });
+            LRows.Table("QT_FKSQD").Inserts.Add(new ServerRow { { "FKSQDID", 742 }, { "ZJZFLXID", 741 } });
+            GEPSServiceAgent.Server.Save(LRows);
+            GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1));
+            string LShown = "";
+            MsgBox.Hook = (c, t, b, i) => { LShown += t + ";"; return DialogResult.Yes; };
+            try
+            {
+                Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_ZJZFLXSZDetailFrame LTypes = GEPSDetailFrame.FramesOf(LOptions)
+                    .OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_ZJZFLXSZDetailFrame>().Single();
+                LTypes.Active();
+                GSPDBGrid LGrid = (GSPDBGrid)LTypes.Controls.Find("ggZJZFLX", true).Single();
+                ActionOf(LTypes, "acNew").Execute();
+                LGrid.DataSource.SetAsString("MC", "保证金");
+                Assert.Equal(5, LGrid.DataSource.CurrentRecord.GetAsInteger("ZFLXSX"));
+                ActionOf(LTypes, "acDelete").Execute();
+                LGrid.DataSource.First();
+                ActionOf(LTypes, "acDelete").Execute();
+                LGrid.DataSource.Last();
+                ActionOf(LTypes, "acDelete").Execute();
+                LOptions.LogCommand();
+                Assert.True(LOptions.Save(null));
+                Assert.Equal("确实要删除选中的支付类型吗？;只有支付类型属性为[其他费用]的支付类型才可以被删除！;该支付类型被[资金计划]或[付款申请单]模块引用，无法删除！;", LShown);
+            }
+            finally
+            {
+                MsgBox.Hook = null;
+                LOptions.Dispose();
+            }
+            Restart();
+            Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "System_ZJZFLXOption", null, null).RecordCount);
         }
     }
 }

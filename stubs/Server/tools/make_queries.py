@@ -1117,6 +1117,8 @@ for m in modules:
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
 # The project's own-worker roster (GEPSXMZYGRMCFrame, on XM_GLRY) lists the module organisation's workers, as ZYGRMC.
 HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else f, x) for t, s, f, x in HAND['MODULE.XMZYGRMC']]
+# 系统参数设置 also loads the payment requests' and fund plans' fee rows that name a payment type (System_ZJZFLXOption.ExistRelation).
+HAND['MODULE.XTCSSZ'] = [(t, None, None, None) for t in 'SystemOption CBLXCSFSOption CB_CBKMLXZD System_ZJZFLXOption DJ Org QT_FKSQD ZJ_SZJH_QTFYZFMX'.split()]
 # 分包安全管理 (GEPSFBWDGLFrame, its contracts HT as its Module.xml names them) lists the module organisation's own contracts.
 HAND['MODULE.FBWDGL'] = [(t, None, '~DJID.BZJGID = @ContextOrgID' if t == 'HT' else None, None) for t in 'DJ Org ZDYDJ HZDW HT'.split()]
 # The subcontract workers' roster (FBRYMC) lists the module organisation's own subcontracts, as the roster screens their workers

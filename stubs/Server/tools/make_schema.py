@@ -466,6 +466,9 @@ EXTRA['HZDW_BLJL'] = 'HZDWID:int:HZDW RQ:date NR BZ'
 EXTRA['HZDW_ML'] = 'HZDWID:int:HZDW'
 EXTRA['JX_FQXX'] = 'RQ:date YY'  # a ledger machine's 封存/启封信息 (JXZCTZ, JX_FQXX.GSF): its date and reason, named as JYSYSBGL's
 EXTRA['System_ZJZFLXOption'] = 'MC'  # a payment type's name (资金支付类型设置, ZJZFLXSZ.GSF): chosen here
+# 资金支付类型设置's 删除 takes a type that may go (NFSC) and is named by no payment request or fund plan fee row (ExistRelation):
+# a type the user adds is 其他费用 (ZFLXSX 5) and may go, as its refusal names them; the seeded six may not
+EXTRA['System_ZJZFLXOption'] += ' ExistRelation:bool'
 EXTRA['ZY_SXZD'] = 'SXLBMC'  # an attribute entry's category by name (src's attribute picker filters by it, SXLBMCs)
 # Fields the grids and ~FK paths show on the dictionaries the jobs pick from (code, name, unit, tree parent).
 DISPLAY = {'CL_CLLBZD': 'BM MC', 'CL_CLZD': 'BM MC GGXH JLDW CZ', 'JX_JXLBZD': 'BM MC', 'JX_JXZD': 'BM MC GGXH JLDW',
@@ -531,6 +534,9 @@ DEFAULTS = {'JX_RTJB': {'NF': 'Year(Today())', 'YF': 'Month(Today())'},
 # filter by CurOrgVisible/ChildOrgVisible (GEPSCLJXZDBaseFrame.vpiLB), which no screen sets
 DEFAULTS['CL_CLLBZD'].update({'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'})
 DEFAULTS['JX_JXLBZD'] = {'CurOrgVisible': 'True', 'ChildOrgVisible': 'True'}
+DEFAULTS['System_ZJZFLXOption'] = {'ZFLXSX': '5', 'NFSC': 'True'}  # 资金支付类型设置 (above)
+FORMULAS['System_ZJZFLXOption'] = {'ExistRelation': 'QT_FKSQD.FKSQDID[ZJZFLXID = ?ZJZFLXID].Exist or '
+                                                    'ZJ_SZJH_QTFYZFMX.SZJHQTFYZFMXID[ZJZFLXID = ?ZJZFLXID].Exist'}
 DEFAULTS['CL_CKD'] = {'JJFS': '1'}  # an issue bill is priced by batch until its JJFS says otherwise
 # a new unit is compiled by the module's organisation (BZJGID), which the directories list it by: src's imported units
 # (GEPSHZDWExcelImPort) set none, GEPSHZDWFrame.NewHZDWRecord sets it

@@ -1045,6 +1045,29 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PartPlanSummaryListsTheOrganisationsOwnTasks()
+        {
+            // MODULE.JDJH: the branch (org 2) saves its task BranchTask, the project (3) its task SiteTask.
+            foreach (var LTask in new[] { new { Org = 2, MC = "BranchTask" }, new { Org = 3, MC = "SiteTask" } })
+            {
+                GEPSBillFrame LPlan = Open<GEPSBillFrame>("MODULE.JDJH", LTask.Org);
+                Braletor.GEPS.Business.Modules.JD.GEPSJDDetailFrame LTasks = Page<Braletor.GEPS.Business.Modules.JD.GEPSJDDetailFrame>(LPlan);
+                LPlan.NewBill();
+                LTasks.acAdd.Execute();
+                LTasks.dsBillDetail.CurrentRecord.SetAsString("MC", LTask.MC);
+                Assert.True(LPlan.Save(null));
+            }
+            Restart();
+
+            // MODULE.CLJDJH at the project: 材料汇总's part tree lists the project's task only.
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            var LSummary = LFrame.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_HZDetailFrame>().Single();
+            LSummary.Active();
+            IGSPTable LParts = GSPComponent.OwnedBy(LSummary).OfType<GEPSSubModel>().Single(m => m.Name == "smHZData").TableByName("JD_RW", "");
+            Assert.Equal(new[] { "SiteTask" }, Enumerable.Range(0, LParts.RecordCount).Select(i => LParts.GetRecords(i).GetAsString("MC")));
+        }
+
+        [Fact]
         public void SummaryCountSumsTheDetailCountsOfItsMonth()
         {
             // MODULE.KFZD: a warehouse of the project (org 3) and one of the group (org 1).

@@ -244,6 +244,8 @@ HAND = OrderedDict([
     ('Module.GetHZDW_LB', [('HZDW_LB', None, None, None)]),
     # the org's warehouses (GEPSCLKFPDDFrame: a new detail count takes the org's only one)
     ('EDITOR.KF.DROPDOWN', [('CL_KFZD', None, '(@OrgID is null) or (BZJGID = @OrgID)', None)]),
+    # CLJDJH 材料汇总's part tree (GEPSCLJDJH_HZDetailFrame, its OrgID): the organisation's own schedule tasks
+    ('MODULE.CLJDJH.GetHZ', [('JDJHHZ', None, None, None), ('JD_RW', None, 'BZJGID = @OrgID', None)]),
     ('EDITOR.LBJX.REMOTEDATA', [('JX_JXLBZD', None, None, None)]),
     ('EDITOR.LBCL.REMOTEDATA', [('CL_CLLBZD', None, None, None)]),
     ('MODULE.DWHS', [('CL_DWHSZD', None, None, None)]),

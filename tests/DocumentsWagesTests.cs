@@ -175,5 +175,20 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "System_ZJZFLXOption", null, null).RecordCount);
         }
+
+        /// <summary>ZYGRGL: 自有工人管理 lists the organisation's own workers (the seed's two at the project), not the branch's,
+        /// which its 删除人员 would take off.</summary>
+        [Fact]
+        public void OwnWorkersScreenListsTheOrganisationsOwnWorkers()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("RY").Inserts.Add(new ServerRow { { "RYID", 751 }, { "BM", "F001" }, { "XM", "赵六" } });
+            LRows.Table("FB_ZYGR").Inserts.Add(new ServerRow { { "ZYGRID", 752 }, { "JGID", 2 }, { "RYID", 751 } });
+            GEPSServiceAgent.Server.Save(LRows);
+            foreach (int LOrg in new[] { 2, 3 })
+                using (GEPSFrame LWorkers = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYGRGL", new GEPSModuleContext(LOrg)))
+                    Assert.Equal(LOrg == 2 ? "赵六" : "张三,李四", string.Join(",", LWorkers.BizModel.TableByName("FB_ZYGR", "")
+                        .CreateRecordList("", null).Cast<IGSPRecord>().Select(r => r.GetMasterRecord("~RYID").GetAsString("XM"))));
+        }
     }
 }

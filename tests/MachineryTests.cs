@@ -80,11 +80,11 @@ namespace Braletor.GEPS.Tests
 
         /// <summary>Accepts machine AJXID from supplier AGYSID, enters it with asset number AZCBH and puts it on the
         /// ledger (加入台帐, answered Yes); returns the confirm text.</summary>
-        private static string PutOnLedger(int AJXID, int AGYSID, string AZCBH)
+        private static string PutOnLedger(int AJXID, int AGYSID, string AZCBH, int AOrgID = 3)
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
             IGSPRecord LYSD;
-            using (GEPSJXYSDFrame LYSDFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD"))
+            using (GEPSJXYSDFrame LYSDFrame = Open<GEPSJXYSDFrame>("MODULE.JXYSD", AOrgID))
             {
                 LYSD = LYSDFrame.NewBill();
                 LYSD.SetAsInteger("GYSID", AGYSID);
@@ -92,14 +92,14 @@ namespace Braletor.GEPS.Tests
                 LYSDFrame.LogCommand();
                 Assert.True(LYSDFrame.Save(null));
             }
-            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD"))
+            using (GEPSJXSZDFrame LFrame = Open<GEPSJXSZDFrame>("MODULE.JXSZD", AOrgID))
             {
                 IGSPRecordList LPicked = GSPEngine.Instance().CreateRecordList();
                 LPicked.Add(LYSD);
                 LFrame.DoHandleNewFromYSD(LPicked, null);
                 IGSPRecord LBill = LFrame.CurrentBill.DataRecord;
                 LBill.SetAsString("ZCBH", AZCBH);
-                LBill.SetAsInteger("CQJGID", 3);
+                LBill.SetAsInteger("CQJGID", AOrgID);
                 LBill.SetAsBoolean("SXBZ", true);
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
@@ -317,6 +317,30 @@ namespace Braletor.GEPS.Tests
                 Restart();
                 using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
                     Assert.Equal(LFQZT == 1 ? new[] { "ZC-001" } : new[] { "ZC-001", "ZC-002" }, LListed(LFrame));
+            }
+        }
+
+        /// <summary>JXZCTZ lists the ledger machines of the organisation its tree picks: at the branch its own, with
+        /// 包含下级 ticked the project's too, the project's node the project's; at the project, 全部 is its own.</summary>
+        [Fact]
+        public void LedgerListsTheMachinesOfThePickedOrganisation()
+        {
+            PutOnLedger(11, 21, "ZC-X1");
+            PutOnLedger(12, 22, "ZC-F1", 2);
+            Func<GEPSJXZCTZFrame, string[]> LListed = f => f.dsList.RowNodes.Select(n => n.RecordIntf.GetAsString("ZCBH")).OrderBy(z => z).ToArray();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ", 2))
+            {
+                Assert.Equal(new[] { "ZC-F1" }, LListed(LFrame));
+                LFrame.chkIncludeChild.Checked = true;
+                Assert.Equal(new[] { "ZC-F1", "ZC-X1" }, LListed(LFrame));
+                LFrame.chkIncludeChild.Checked = false;
+                LFrame.ChangeFilterOrgCurNode(3);
+                Assert.Equal(new[] { "ZC-X1" }, LListed(LFrame));
+            }
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                LFrame.ChangeFilterOrgCurNode(-1);
+                Assert.Equal(new[] { "ZC-X1" }, LListed(LFrame));
             }
         }
 

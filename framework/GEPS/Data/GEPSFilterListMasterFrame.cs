@@ -40,10 +40,12 @@ namespace Braletor.GEPS.Data
             return null;
         }
 
-        /// <summary>Filter of the list for the chosen organisation (@dsModule.FilterOrgID, -1: all; FilterIncludeChild).</summary>
+        /// <summary>Filter of the list for the chosen organisation (@dsModule.FilterOrgID, -1: all; FilterIncludeChild): by
+        /// default the rows the organisation compiles (BZJGID of the list table), with FilterIncludeChild those under it too.</summary>
         protected virtual string GetOrgTreeFilterExpr()
         {
-            return "";
+            return tblList.TableIntf == null || tblList.TableIntf.TableSchema.FindFieldSchema("BZJGID") == null ? "" : "(@dsModule.FilterOrgID = -1) or "
+                + "(BZJGID = @dsModule.FilterOrgID) or @dsModule.FilterIncludeChild and IsChildRecord(~BZJGID.OrgPID, @dsModule.FilterOrgID)";
         }
 
         /// <summary>Shows the filter toolbar (tbFilter) with the filter button.</summary>

@@ -765,8 +765,10 @@ HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, ' and '.joi
 # The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备) and the contract / request line pickers (JXJCD, JXYSD):
 # their rows and the machines' names (JX_TZ/Module.xml, JX_ZLHT_MX/Module.xml, the JXYSD editor's setting)
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
-# JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT)
-HAND['MODULE.JXZCTZ'] = [(t, None, 'SYZT in [@SYZT]' if t == 'JX_TZ' else None, None) for t in 'JX_TZ JX_SZD JX_FQXX JX_JXZD DJ Org'.split()]
+# JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT) of the
+# module's organisation and those under it (BZJGID, the 产权机构 whose ledger 加入台帐 put it on; Org first, the filter reads it)
+HAND['MODULE.JXZCTZ'] = [(t, None, 'SYZT in [@SYZT] and ((BZJGID = @ContextOrgID) or IsChildRecord(~BZJGID.OrgPID, @ContextOrgID))'
+                          if t == 'JX_TZ' else None, None) for t in 'Org JX_TZ JX_SZD JX_FQXX JX_JXZD DJ'.split()]
 # JXSZD 从验收单机械设备新增 and 选择验收单机械设备 (edtrJXNewFromYSD, edtrSelectFromYSD): the organisation's acceptance bills
 HAND['EDITOR.JXSZD.YSD'] = [(t, None, None, None) for t in 'DJ JX_JXZD HZDW'.split()] + [('JX_YSD', None, '~DJID.BZJGID = @ContextOrgID', None)]
 HAND['JX_ZLHT_MX'] = [('JX_ZLHT_MX', None, None, None), ('JX_JXZD', None, None, None)]

@@ -224,16 +224,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void BranchSummaryTakesTheProjectsReportedStatistics()
         {
-            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
-            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
-            LFrame.acReportNext.Update();
-            LFrame.acReportNext.Execute();
-            LFrame.Dispose();
-            using (LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2)))
+            using (GEPSYDSCTJFrame LFrame = BranchSummaryOfReportedStatistics())
             {
-                WithPeriod(2026, 5, () => LFrame.NewBill());
-                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
-                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
                 Assert.Equal(new[] { "1:440:871" }, LFrame.BizModel.TableByName("SC_YDSCTJ_MX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
                     .Cast<IGSPRecord>().Select(r => r.GetAsInteger("DWGCID") + ":" + r.GetAsFloat("SRZXWCCZ") + ":" + r.GetAsInteger("BYMBWGCID")));
             }
@@ -244,16 +236,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ComparisonCountsTheProjectsOutputOnceBesideTheBranchsSummary()
         {
-            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
-            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
-            LFrame.acReportNext.Update();
-            LFrame.acReportNext.Execute();
-            LFrame.Dispose();
-            using (LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2)))
+            using (GEPSYDSCTJFrame LFrame = BranchSummaryOfReportedStatistics())
             {
-                WithPeriod(2026, 5, () => LFrame.NewBill());
-                Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
-                    .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
@@ -361,6 +345,22 @@ namespace Braletor.GEPS.Tests
         }
 
         /// <summary>The project's (or organisation AOrgID's) monthly statistics of AYear/AMonth saved with unit work 1 新开 at 基础 and its output.</summary>
+        /// <summary>The project's statistics of 440 for 2026/5 reported (上报), and the branch's new statistics of that month made
+        /// of them (汇总下级上报数据).</summary>
+        private static GEPSYDSCTJFrame BranchSummaryOfReportedStatistics()
+        {
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSYDSCTJFrame LFrame = NewStatistics(2026, 5, 440);
+            LFrame.acReportNext.Update();
+            LFrame.acReportNext.Execute();
+            LFrame.Dispose();
+            LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(2));
+            WithPeriod(2026, 5, () => LFrame.NewBill());
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSCJHTJDetailFrames>().Single())
+                .OfType<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acGenerateHZData").Execute();
+            return LFrame;
+        }
+
         private static GEPSYDSCTJFrame NewStatistics(int AYear, int AMonth, double AOutput, int AOrgID = 3)
         {
             GEPSYDSCTJFrame LFrame = (GEPSYDSCTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.YDSCTJ", new GEPSModuleContext(AOrgID));

@@ -22,6 +22,15 @@ namespace Braletor.GEPS.Tests
     public class StockCountNoticesTests : OwnServerTests
     {
         /// <summary>The grid's captions, then each row's cells, "|"-joined.</summary>
+        /// <summary>The project's November concrete ticket line of 80 on 材料费, for its cost ledger to apportion.</summary>
+        private static void AddNovemberTicketLine()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9671 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9672 }, { "DJID", 9671 }, { "CBKMID", 61 }, { "SL", 1.0 }, { "DJ", 80.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+        }
+
         private static string Shown(GSPDBGrid AGrid)
         {
             return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
@@ -377,10 +386,7 @@ namespace Braletor.GEPS.Tests
                 LHT.LogCommand();
                 Assert.True(LHT.Save(null));
             }
-            ChangeList LData = new ChangeList();
-            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9671 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
-            LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9672 }, { "DJID", 9671 }, { "CBKMID", 61 }, { "SL", 1.0 }, { "DJ", 80.0 } });
-            GEPSServiceAgent.Server.Save(LData);
+            AddNovemberTicketLine();
             Func<GEPSCBZFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single().ggData;
             const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;一号楼施工|||1|80|100";
             int LBillID;
@@ -416,10 +422,7 @@ namespace Braletor.GEPS.Tests
                     LHT.LogCommand();
                     Assert.True(LHT.Save(null));
                 }
-            ChangeList LData = new ChangeList();
-            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9671 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
-            LData.Table("CL_SHXP").Inserts.Add(new ServerRow { { "SHXPID", 9672 }, { "DJID", 9671 }, { "CBKMID", 61 }, { "SL", 1.0 }, { "DJ", 80.0 } });
-            GEPSServiceAgent.Server.Save(LData);
+            AddNovemberTicketLine();
             Func<GEPSCBZFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single().ggData;
             const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;HT90Y|||1|80|100";
             using (var LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))

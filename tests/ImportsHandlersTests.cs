@@ -495,6 +495,31 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SettledBillsLinesTakeNoEditButTheirCostSubject()
+        {
+            // A 库房报损单 a settlement took (DJ.JSBZ): its lines are read-only like its header, but for the 成本科目 its
+            // cost-subject rule (GEPSCBKMGJReadOnlyRuleHandler) keeps open until a cost ledger takes the bill.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9431 }, { "DJLX", "CLKFBSD" }, { "ModuleCode", "MODULE.CLKFBSD" }, { "BZJGID", 3 }, { "JSBZ", true } });
+            LData.Table("CL_KFBSD").Inserts.Add(new ServerRow { { "BSDID", 9430 }, { "DJID", 9431 } });
+            LData.Table("CL_KFBSD_MX").Inserts.Add(new ServerRow { { "BSDMXID", 9432 }, { "BillID", 9430 }, { "CLID", 21 }, { "SL", 2.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLKFBSD");
+            try
+            {
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9430);
+                Assert.False(CanEdit(LPage.Grid, "数量"));
+                Assert.True(CanEdit(LPage.Grid, "成本科目"));
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
         public void ConcreteTicketTakesTheCostSubjectOfItsUse()
         {
             // YTZD: two uses with their cost subjects; SHXP: a ticket's 用途 gives its 成本科目 (GEPSAssignDefaultCBKMTrigger,

@@ -46,7 +46,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             c1chModuleDetail.BeginInit();
             SuspendLayout();
 
-            ggBillDetail = new GEPSGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail, PersistentValue = "Detail.GSF" };
+            ggBillDetail = new GEPSGrid { Name = "ggBillDetail", Dock = DockStyle.Fill, Owner = this, DataSource = dsBillDetail, EnableExpr = "@dsModule.CanModify", PersistentValue = "Detail.GSF" };
             tbxDetail = new GEPSToolBar { Name = "tbxDetail", Dock = DockStyle.Top, CommandHolder = c1chModuleDetail };
             pmBillDetail = new C1ContextMenuPlus { Name = "pmBillDetail" };
 

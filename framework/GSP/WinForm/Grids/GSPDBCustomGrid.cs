@@ -358,9 +358,10 @@ namespace Braletor.GSP.WinForm.Grids
             }
         }
 
-        /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is enabled and not read-only
-        /// (ReadonlyExpr), the column is enabled, the cell edits a writable field, no read-only rule matches and the
-        /// field setting's ReadonlyExpr is false.</summary>
+        /// <summary>Whether the cell (DataGridView indexes) may be edited: the grid is not read-only (ReadonlyExpr), the
+        /// column is enabled, the cell edits a writable field, the field setting's ReadonlyExpr is false and the first
+        /// matching read-only rule allows it, or with none the grid is enabled (EnableExpr: a rule may reopen a cell of a
+        /// disabled grid, the cost subject of a posted bill).</summary>
         public virtual bool CanEditCell(int ACol, int ARow)
         {
             IGSPField LField = FieldOf(ACol, ARow);
@@ -371,8 +372,6 @@ namespace Braletor.GSP.WinForm.Grids
                 return false;
             if (!string.IsNullOrEmpty(ReadonlyExpr) && EvaluateBool(ReadonlyExpr, LRecord))
                 return false;
-            if (!string.IsNullOrEmpty(EnableExpr) && !EvaluateBool(EnableExpr, LRecord))
-                return false;
             GSPDBFieldSetting LSetting = FieldSettingAt(ACol, ARow);
             if (!string.IsNullOrEmpty(LSetting.ReadonlyExpr) && EvaluateBool(LSetting.ReadonlyExpr, LRecord))
                 return false;
@@ -381,7 +380,7 @@ namespace Braletor.GSP.WinForm.Grids
                 foreach (GSPDBGridRule LRule in LRules)
                     if (LRule is GSPDBReadonlyRule && RuleMatches(LRule, LRecord, LField.FieldName, ColNoOf(ACol)))
                         return !((GSPDBReadonlyRule)LRule).Readonly;
-            return true;
+            return string.IsNullOrEmpty(EnableExpr) || EvaluateBool(EnableExpr, LRecord);
         }
 
         /// <summary>Whether the settings leave the column ACol (of field setting ASetting, rules ARules) read-only for ARecord:

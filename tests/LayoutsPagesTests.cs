@@ -247,5 +247,26 @@ namespace Braletor.GEPS.Tests
                     LTree.SelectedNode.Text + ":" + Shown(Grid(LPage, "ggMaster")) + "|" + Shown(Grid(LPage, "ggDetail")));
             }
         }
+
+        [Fact]
+        public void CountsViewButtonsShowWholeBesideTheBill()
+        {
+            // CLKFPDD at the branch: src's 单据明细/单据汇总 column (buttons 27 x 71 in a 33-wide dock at the left) shows each button whole.
+            using (Form LForm = new Form { Size = new System.Drawing.Size(1000, 600) })
+            {
+                GEPSFrame LFrame = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLKFPDD", new GEPSModuleContext(2));
+                LFrame.Dock = DockStyle.Fill;
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                Application.DoEvents();
+                Control LDock = LFrame.Controls["dkBillView"];
+                foreach (string LName in new[] { "btnViewDJMX", "btnViewDJHZ" })
+                {
+                    Control LButton = LFrame.Controls.Find(LName, true).Single();
+                    System.Drawing.Rectangle LShown = LDock.RectangleToClient(LButton.RectangleToScreen(LButton.ClientRectangle));
+                    Assert.True(LDock.ClientRectangle.Contains(LShown) && LShown.Height >= 71, LName + " " + LShown);
+                }
+            }
+        }
     }
 }

@@ -238,11 +238,11 @@ namespace C1.Win.C1Command
         }
 
         /// <summary>Mono lays a host out at its control's preferred size (a text box's is 4 px wide, a spin box's 20 x 4): a host
-        /// or control not AutoSize keeps its size (GKCS_SKCL's 材料类别显示层次).</summary>
+        /// or control not AutoSize keeps its size (GKCS_SKCL's 材料类别显示层次); in a column, the control's own (CLKFPDD's 27 x 71 单据明细).</summary>
         private class ControlHost : ToolStripControlHost
         {
             public ControlHost(Control AControl) : base(AControl) { }
-            public override Size GetPreferredSize(Size AConstrainingSize) { return AutoSize && Control.AutoSize ? base.GetPreferredSize(AConstrainingSize) : Size; }
+            public override Size GetPreferredSize(Size AConstrainingSize) { return AutoSize && Control.AutoSize ? base.GetPreferredSize(AConstrainingSize) : AutoSize && Owner != null && Owner.Orientation == Orientation.Vertical ? Control.Size : Size; }
         }
 
         /// <summary>Copies the link's text, image, look, state and tooltip to its item.</summary>

@@ -1129,11 +1129,10 @@ HAND['MODULE.FBWDGL'] = [(t, None, '~DJID.BZJGID = @ContextOrgID' if t == 'HT' e
 # (DJ loads first: the filter reads the contract's bill).
 HAND['MODULE.FBRYMC'] = sorted([(t, s, '~DJID.BZJGID = @ContextOrgID' if t == 'FB_HT' else f, x) for t, s, f, x in HAND['MODULE.FBRYMC']],
                                key=lambda r: r[0] != 'DJ')
-# ZYGRGL's 选择人员 and 删除人员 show where an organisation is above the module's (SystemOption.AncestorExist, as its frame reads).
+# ZYGRGL's 选择人员 and 删除人员 show where an organisation is above the module's (SystemOption.AncestorExist, as its frame reads);
+# it lists the module organisation's workers, those its 选择人员 gives JGID (as ZYGRMC's).
 HAND['MODULE.ZYGRGL'] = [(t, s, 'select SystemOptionID, Org.OrgID[(OrgID = @ContextOrgID) and (OrgPID is not null)].Exist as AncestorExist '
-                          'from SystemOption' if t == 'SystemOption' else f, x) for t, s, f, x in HAND['MODULE.ZYGRGL']]
-# ZYGRGL lists the module organisation's workers, those its 选择人员 gives JGID (as ZYGRMC's).
-HAND['MODULE.ZYGRGL'] = [(t, s, 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else f, x) for t, s, f, x in HAND['MODULE.ZYGRGL']]
+                          'from SystemOption' if t == 'SystemOption' else 'JGID = @ContextOrgID' if t == 'FB_ZYGR' else f, x) for t, s, f, x in HAND['MODULE.ZYGRGL']]
 # The own workers' wage bill: the wage template its new bill copies (GEPSZYGRGZFrame.CopyGZMB) is the organisation's own, the
 # system's where it has none (each item once on the wage page).
 for m in modules:

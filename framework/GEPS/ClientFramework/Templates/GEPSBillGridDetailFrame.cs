@@ -245,11 +245,16 @@ namespace Braletor.GEPS.ClientFramework.Templates
         /// <summary>The module's detail table at this frame's place among the owner's detail frames.</summary>
         private string DefaultTableName()
         {
-            if (MasterFrame == null || MasterFrame.ModuleRecord == null || MasterFrame.ModuleRecord.FindField("DetailTables") == null)
-                return null;
-            string[] LTables = MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] LTables = ModuleDetailTables();
             int LIndex = FramesOf(MasterFrame).FindAll(f => f is GEPSBillGridDetailFrame).IndexOf(this);
             return LIndex >= 0 && LIndex < LTables.Length ? LTables[LIndex].Trim() : null;
+        }
+
+        /// <summary>The module's detail tables (its DetailTables), none without a module.</summary>
+        private string[] ModuleDetailTables()
+        {
+            return MasterFrame == null || MasterFrame.ModuleRecord == null || MasterFrame.ModuleRecord.FindField("DetailTables") == null ? new string[0]
+                : MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         /// <summary>The page's own element of the module's settings may name its Excel import helper (ExcelImportHelper)
@@ -274,8 +279,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
                     tbxDetail.CommandLinks.Remove(LLink);
             // the page's other views that src leaves unfiltered over the module's lines (CLWXJSD's 维修明细 items): the
             // server serves a bill's model with the shown bill's lines only, so they show the current bill's rows
-            string[] LLines = MasterFrame == null || MasterFrame.ModuleRecord == null || MasterFrame.ModuleRecord.FindField("DetailTables") == null ? new string[0]
-                : MasterFrame.ModuleRecord.GetAsString("DetailTables").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] LLines = ModuleDetailTables();
             foreach (GSPView LView in dsBillDetail.ViewProviders.Select(i => i.ViewProvider).OfType<GSPView>())
                 if (LView != vwBillDetail && string.IsNullOrEmpty(LView.Filter) && LLines.Contains(LView.TableName, StringComparer.OrdinalIgnoreCase)
                     && LView.TableIntf != null && LView.TableIntf.TableSchema.FindFieldSchema("BillID") != null)

@@ -169,6 +169,42 @@ namespace Braletor.GEPS.Tests
                 .Cast<IGSPRecord>().Select(r => r.GetAsString("BM"))));
         }
 
+        /// <summary>带类别的供应商初评 lists the evaluations of the units of the tree's current category (src's argument
+        /// GYSLBID): C941 saved under a new 0101 and C942 under 01 each under its own only, after a restart too.</summary>
+        [Fact]
+        public void FirstEvaluationsAreListedUnderTheirCategory()
+        {
+            GEPSModuleGridFrame LLBZD = Open<GEPSModuleGridFrame>("MODULE.GYSLBZD");
+            ((Braletor.GEPS.Business.Modules.GEPSModuleTreeGridFrame)LLBZD).c1CommandGridInsertChild.PerformClick();
+            LLBZD.dsData.SetAsString("BM", "0101");
+            LLBZD.dsData.SetAsString("MC", "钢材供应商");
+            LLBZD.LogCommand();
+            Assert.True(LLBZD.Save(null));
+            LLBZD.Dispose();
+            for (int LPass = 0; LPass < 2; LPass++)
+            {
+                GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GYSCPWithLB");
+                System.Reflection.BindingFlags LFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                GSPDataSource LLB = (GSPDataSource)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("dsGYSLB", LFlags).GetValue(LFrame);
+                GSPTable LTree = (GSPTable)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("tblGYSLB", LFlags).GetValue(LFrame);
+                foreach (string[] LCase in new[] { new[] { "0101", "C941" }, new[] { "01", "C942" } })
+                {
+                    LLB.CurrentRecord = LTree.TableIntf.Locate("BM", LCase[0]);
+                    if (LPass == 0)
+                    {
+                        IGSPRecord LCP = LFrame.NewBill().GetMasterRecord("~HZDWCPID");
+                        LCP.SetAsString("BM", LCase[1]);
+                        LCP.SetAsString("MC", LCase[1] + "公司");
+                        Assert.True(LFrame.Save());
+                    }
+                    IGSPTable LList = LFrame.smModule.TableByName("GYSCPWithLB");
+                    Assert.Equal(LCase[1], string.Join(" ", Enumerable.Range(0, LList.RecordCount).Select(i => LList[i].GetMasterRecord("~HZDWCPID").GetAsString("BM"))));
+                }
+                LFrame.Dispose();
+                Restart();
+            }
+        }
+
         /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
         /// category (01 材料供应商), and leaves the others as they were; its 评定状态 typed by name (合格) in the bill info.</summary>
         [Fact]

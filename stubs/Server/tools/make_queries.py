@@ -1109,6 +1109,11 @@ for m in modules:
         HAND[m['Code']] = [(t, None, 'LX = @LX' if t == 'ZY_HZDWLBZD' else None, None) for t in (m['MainTable'], 'DJ', 'Org')]
 # 带类别的供应商初评 evaluates its GYSLX's suppliers (1, Module.xml): its tree lists the categories of the directory 加入名录 adds to
 HAND['MODULE.GYSCPWithLB.HZDWLBZD.sml'] = [('ZY_HZDWLBZD', None, 'LX = 1', None)]
+# its list: the evaluations of the units of the tree's current category (src's argument GYSLBID, 0 with none; the units first: the filter reads them)
+for m in modules:
+    if m['Code'] == 'MODULE.GYSCPWithLB':
+        HAND[m['Code']] = [(t, None, '~HZDWCPID.HZDWLBID = @GYSLBID' if t == m['MainTable'] else None, None)
+                           for t in (m['DetailTables'] + ';' + m['MainTable'] + ';DJ;Org').split(';')]
 # The own-worker rosters (GEPSZYGRMCFrame): the workers of the module's organisation (FB_ZYGR.JGID, as a new one takes).
 for m in modules:
     if m['Code'] in ('MODULE.ZYGRMC', 'MODULE.FBZYGRMC'):

@@ -61,7 +61,7 @@ namespace Braletor.GEPS.Tests
             for (int i = 1; i <= 2; i++)
                 LSeed.Root.Add(XElement.Parse(string.Format("<DJ DJID='90000{0}' DJLX='SHXP' DJBH='XP-{0}' BZJGID='3' SSJGID='3' SHBZ='0' />", i)),
                     XElement.Parse(string.Format("<CL_SHXP SHXPID='80000{0}' DJID='90000{0}' DJ='3{0}0' FJFDJ='0' SL='1{0}' />", i)),
-                    XElement.Parse(string.Format("<JX_TZ TZID='60000{0}' ZCBH='ZC-{0}' />", i)));
+                    XElement.Parse(string.Format("<JX_TZ TZID='60000{0}' ZCBH='ZC-{0}' BZJGID='3' />", i)));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();

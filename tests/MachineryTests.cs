@@ -471,6 +471,26 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
         }
     
+        /// <summary>JXWXD's 选择可用机械, JXDXSQ's 选择可用机械设备 and JXRTJB's 选择在用自有机械设备 at the project offer its
+        /// ledger machine, not the branch's.</summary>
+        [Fact]
+        public void OwnMachinePickersOfferTheOrganisationsLedgerMachines()
+        {
+            PutOnLedger(11, 21, "ZC-X1");
+            PutOnLedger(12, 22, "ZC-F1", 2);
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            GEPSEditor.FormShown += PickLedgerRow;
+            foreach (string LCode in new[] { "MODULE.JXWXD", "MODULE.JXDXSQ", "MODULE.JXRTJB" })
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>(LCode))
+                {
+                    if (LCode == "MODULE.JXRTJB")
+                        LFrame.NewBill();
+                    FOffered = 0;
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == (LCode == "MODULE.JXRTJB" ? "acSelectZYZYJX" : "acAddFromZYJX")).Execute();
+                    Assert.Equal(LCode + " 1", LCode + " " + FOffered);
+                }
+        }
+
         [Fact]
         public void LeaseSettlementSummarySumsTheBillsLeaseRowsByMachineAfterRestart()
         {

@@ -176,6 +176,30 @@ namespace Braletor.GEPS.Tests
                     .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + !r.GetIsNull("FileID"))));
         }
 
+        /// <summary>Issue 98: JXZHJC 新增, 检查项目 (src's trigger names the bill's row), then 添加检查项 → 从磁盘增加: the file
+        /// goes into that one row, which keeps the item's name, read back after a restart.</summary>
+        [Fact]
+        public void ComprehensiveCheckNamedRowTakesTheFile()
+        {
+            int LDJID;
+            string LFile = System.IO.Path.Combine(FRoot, "Rope.txt");
+            System.IO.File.WriteAllText(LFile, "Rope");
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+            {
+                LFrame.acNew.Execute();
+                LDJID = LFrame.CurrentBill.DataRecord.GetAsInteger("DJID");
+                LFrame.grgBillInfo.ReBind(true, true);
+                Assert.True(LFrame.grgBillInfo.SetCellText(1, 2, "Rope check"));
+                ((GEPSDJFJDetailFrame)LFrame.FJDetailFrame).AddAttachment(LFile);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.JXZHJC"))
+                Assert.Equal("Rope check True", string.Join(";", LFrame.BizModel.TableByName("DJ_FJ").CreateRecordList("DJID = " + LDJID, null)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + !r.GetIsNull("FileID"))));
+        }
+
         /// <summary>JDJH: after a plan with tasks was shown, 新增 then 增加 (src's GEPSJDDetailFrame) gives the new plan's
         /// tasks their outline codes 1, 2 as the first plan's, read back after a restart.</summary>
         [Fact]

@@ -177,15 +177,22 @@ namespace Braletor.GEPS.ClientFramework.Templates
             return BillFrame is GEPSZDYWDDJFrame && CurrentBill.IsEmpty && BillFrame.NewBill() != null;
         }
 
-        /// <summary>Adds an attachment row for the file AFileName to the current bill; returns the row.</summary>
+        /// <summary>Adds an attachment row for the file AFileName to the current bill; returns the row. A custom document
+        /// bill's one row without a file takes the file instead, keeping its name where it has one (JXZHJC's 检查项目).</summary>
         public IGSPRecord AddAttachment(string AFileName)
         {
             IGSPRecord LFile;
             if (!FileService.AddFile(AFileName, out LFile))
                 return null;
-            AddRow();
-            IGSPRecord LRow = dsBillDetail.CurrentRecord;
-            LRow.SetAsString("MC", Path.GetFileNameWithoutExtension(AFileName));
+            IGSPRecord LRow = FileLessRow();
+            if (LRow != null && LRow.GetAsString("MC") != "")
+                dsBillDetail.MoveTo(LRow);
+            else
+            {
+                AddRow();
+                LRow = dsBillDetail.CurrentRecord;
+                LRow.SetAsString("MC", Path.GetFileNameWithoutExtension(AFileName));
+            }
             LRow.SetAsInteger("FileID", LFile.ID);
             return LRow;
         }

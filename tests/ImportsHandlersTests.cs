@@ -520,6 +520,30 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ApprovedBillsCostSubjectChangeIsSaved()
+        {
+            // An approved 出库单 no cost ledger took: its 成本科目, opened by its cost-subject rule, takes a new subject, 保存
+            // saves it and it is read back after a restart.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9441 }, { "DJLX", "CLCKD" }, { "ModuleCode", "MODULE.CLCKD" }, { "BZJGID", 3 }, { "SHBZ", GEPSBill.SHBZ_SPTG } });
+            LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 9440 }, { "DJID", 9441 } });
+            LData.Table("CL_CKD_MX").Inserts.Add(new ServerRow { { "CKDMXID", 9442 }, { "BillID", 9440 }, { "CLID", 21 }, { "CKSL", 5.0 }, { "CBKMID", 61 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9440);
+            int LCol = LPage.Grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.HeaderText == "成本科目").Index;
+            Assert.True(LPage.Grid.SetCellText(LCol, 0, "机械使用费"));
+            LFrame.alModule.UpdateActions();
+            Assert.True(LFrame.acSave.Enabled);
+            LFrame.acSave.Execute();
+            LFrame.Dispose();
+            Restart();
+            Assert.Equal(63, GEPSServiceAgent.LoadTable(new GSPMemModel(), "CL_CKD_MX", null, null).FindByID(9442).GetAsInteger("CBKMID"));
+        }
+
+        [Fact]
         public void ConcreteTicketTakesTheCostSubjectOfItsUse()
         {
             // YTZD: two uses with their cost subjects; SHXP: a ticket's 用途 gives its 成本科目 (GEPSAssignDefaultCBKMTrigger,

@@ -56,6 +56,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             acNew.EnableExpr = "@dsModule.CanAdd";
             acDelete.EnableExpr = "@dsModule.CanDelete and not IsNull(@dsBillList)";
             acDelete.ConfirmMsg = "确定要删除当前单据吗？";
+            acSave.EnableExpr = "@dsModule.CanModuleModify and @dsModule.DataChanged"; // an approved bill's change where a rule opens a cell (its cost subject) is saved
             dsBillList.RecordChanged += (s, e) =>
             {
                 if (!FDeleting) // a deleted (or 退回) bill stays the current one while its delete is saved

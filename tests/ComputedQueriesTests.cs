@@ -565,6 +565,15 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SettlementPaymentQueryListsTheOrganisationsContracts()
+        {
+            // GEPSJSZFQKCX at the project lists its contracts, not the branch's above it.
+            Store("HT", new ServerRow { { "HTID", 900051 }, { "MC", "项目合同" }, { "BZJGID", 3 } }, new ServerRow { { "HTID", 900052 }, { "MC", "分公司合同" }, { "BZJGID", 2 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GEPSJSZFQKCX", new GEPSModuleContext(3)))
+                Assert.Equal("项目合同", string.Join(";", LFrame.BizModel.TableByName("JSZF", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+        }
+
+        [Fact]
         public void QueryModulesShowContractsPlansAndWorkersFromTheirRows()
         {
             Func<int, int, int, double> LDay = (y, m, d) => new DateTime(y, m, d).ToOADate();

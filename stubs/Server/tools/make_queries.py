@@ -404,9 +404,10 @@ HAND = OrderedDict([
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
     ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
-    # the same per contract with what is left to pay;
+    # the same per contract with what is left to pay, of the organisation shown and those under it;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
-                              'where HTPID is null' % (HT_SUMS, HT_JS, HT_ZF), None)]),
+                              'where (HTPID is null) and ((BZJGID = @ContextOrgID) or IsChildRecord(~BZJGID.OrgPID, @ContextOrgID))'
+                              % (HT_SUMS, HT_JS, HT_ZF), None)]),
     # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
     # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), by its project's
     # organisation, of the organisation shown or under it; a unit work once a month: a summary's copy of a lower unit's

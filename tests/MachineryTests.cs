@@ -471,8 +471,9 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal("ZC-002", LFrame.BizModel.TableByName("JX_TZ").FindByID(LTZID).GetAsString("ZCBH"));
         }
     
-        /// <summary>JXWXD's 选择可用机械, JXDXSQ's 选择可用机械设备 and JXRTJB's 选择在用自有机械设备 at the project offer its
-        /// ledger machine, not the branch's.</summary>
+        /// <summary>JXWXD's 选择可用机械, JXDXSQ's 选择可用机械设备, JXRTJB's 选择在用自有机械设备, JXDAGL's 从自有机械设备新增,
+        /// DXJXZLGL's 选择现场机械, GDZCZZD's 选择自有机械设备 and JXSGBG's 从在场机械设备新增 at the project offer its ledger
+        /// machine, not the branch's.</summary>
         [Fact]
         public void OwnMachinePickersOfferTheOrganisationsLedgerMachines()
         {
@@ -480,14 +481,16 @@ namespace Braletor.GEPS.Tests
             PutOnLedger(12, 22, "ZC-F1", 2);
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
             GEPSEditor.FormShown += PickLedgerRow;
-            foreach (string LCode in new[] { "MODULE.JXWXD", "MODULE.JXDXSQ", "MODULE.JXRTJB" })
-                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>(LCode))
+            foreach (string[] LPicker in new[] { new[] { "MODULE.JXWXD", "acAddFromZYJX" }, new[] { "MODULE.JXDXSQ", "acAddFromZYJX" },
+                new[] { "MODULE.JXRTJB", "acSelectZYZYJX" }, new[] { "MODULE.JXDAGL", "acAddFromZYJX" }, new[] { "MODULE.DXJXZLGL", "acAddFromXCJX" },
+                new[] { "MODULE.GDZCZZD", "acRefTZJX" }, new[] { "MODULE.JXSGBG", "acAddFromZCJX" } })
+                using (GEPSBillFrame LFrame = Open<GEPSBillFrame>(LPicker[0]))
                 {
-                    if (LCode == "MODULE.JXRTJB")
+                    if (LPicker[0] == "MODULE.JXRTJB" || LPicker[0] == "MODULE.GDZCZZD")
                         LFrame.NewBill();
                     FOffered = 0;
-                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == (LCode == "MODULE.JXRTJB" ? "acSelectZYZYJX" : "acAddFromZYJX")).Execute();
-                    Assert.Equal(LCode + " 1", LCode + " " + FOffered);
+                    LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == LPicker[1]).Execute();
+                    Assert.Equal(LPicker[0] + " 1", LPicker[0] + " " + FOffered);
                 }
         }
 

@@ -766,8 +766,10 @@ HAND['EDITOR.JXJH'] = [('JXJH', None, None, None), ('JXJH_MX', None, ' and '.joi
 # The ledger machine pickers (ModuleCode JX_TZ, e.g. JXJCD 选择内租机械设备) and the contract / request line pickers (JXJCD, JXYSD):
 # their rows and the machines' names (JX_TZ/Module.xml, JX_ZLHT_MX/Module.xml, the JXYSD editor's setting)
 HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
-# JXWXD 选择可用机械, JXDXSQ 选择可用机械设备, JXRTJB 选择在用自有机械设备: the module organisation's ledger machines
-# (BZJGID, as JXZCTZ lists them); JXJCD's 内租/调剂 and JXYSD's 外部调入 keep JX_TZ across organisations
+# JXWXD 选择可用机械, JXDXSQ 选择可用机械设备, JXRTJB 选择在用自有机械设备, JXDAGL 选择自有机械, DXJXZLGL 选择现场机械,
+# GDZCZZD 选择可用机械, JXSGBG 选择现场台帐机械: the module organisation's ledger machines (BZJGID, as JXZCTZ lists them);
+# JXJCD's 内租/调剂, JXYSD's 外部调入 and JXAZJCB's and JXZXJC's, whose bills take their organisation from the picked
+# machine, keep JX_TZ across organisations
 HAND['EDITOR.JX_TZ.ORG'] = [('JX_TZ', None, 'BZJGID = @ContextOrgID', None), ('JX_JXZD', None, None, None)]
 # JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT) of the
 # module's organisation and those under it (BZJGID, the 产权机构 whose ledger 加入台帐 put it on; Org first, the filter reads it)

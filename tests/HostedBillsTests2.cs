@@ -222,7 +222,7 @@ namespace Braletor.GEPS.Tests
             string LMessages = "";
             MsgBox.Hook = (c, t, b, i) => { LMessages += t; return DialogResult.OK; };
             GEPSBillFrame LFrame = Open("MODULE.GYSCPWithGCXX", 1);
-            foreach (string[] LUnit in new[] { new[] { "G01", "UnitG", "1" }, new[] { "G02", "UnitH", "2" } })
+            foreach (string[] LUnit in new[] { new[] { "G01", "UnitG", "1" }, new[] { "G02", "UnitH", "3" } })
             {
                 LFrame.NewBill();
                 LFrame.grgBillInfo.ReBind(true, true);
@@ -239,7 +239,7 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal("初评编码为[G01]分供商加入名录成功！初评编码为[G02]分供商加入名录成功！", LMessages);
             Restart();
-            Assert.Equal("G01 UnitG 1;G02 UnitH 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).CreateRecordList("HZDWCPID > 0", null)
+            Assert.Equal("G01 UnitG 1;G02 UnitH 3", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).CreateRecordList("HZDWCPID > 0", null)
                 .Select(r => r.GetAsString("BM") + " " + r.GetAsString("MC") + " " + r.GetAsString("PDZT")).OrderBy(t => t)));
         }
         /// <summary>Bullet 12: the subcontract budgets show src's 测算明细 (GEPSCSMXDetailFrameEx over YSFYX) as SRYS does.</summary>

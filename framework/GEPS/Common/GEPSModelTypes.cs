@@ -31,8 +31,8 @@ namespace Braletor.GEPS.Common
         public const int HZDW_WZGYS = 1, HZDW_SBGYS = 2, HZDW_LWFBS = 3, HZDW_ZYFBS = 4, HZDW_KH = 5, HZDW_QTDW = 6;
         // ZY_HZDWLBZD.LX (supplier category kinds)
         public const int ZY_HZDWLBZD_LX_WZ = 1, ZY_HZDWLBZD_LX_SB = 2, ZY_HZDWLBZD_LX_LW = 3, ZY_HZDWLBZD_LX_ZY = 4;
-        // HZDW.PDZT / HZDW_PJHZ.ZZPDZT (rating)
-        public const int HZDW_PDZT_HG = 1, HZDW_PDZT_SY = 2, HZDW_PDZT_BHG = 3;
+        // HZDW.PDZT / HZDW_PJHZ.ZZPDZT (rating): the directories' 评价状态 box passes its item index + 1 (合格, 不合格, 试用)
+        public const int HZDW_PDZT_HG = 1, HZDW_PDZT_BHG = 2, HZDW_PDZT_SY = 3;
         // DataOrgSrcType: record kept by this organisation
         public const int DataScope_LX_BJ = 1;
 

@@ -194,6 +194,7 @@ namespace Braletor.GEPS.Controls
             BeginInvoke((Action)(() =>
             {
                 DroppedDown = false;
+                FDropDown.Items[0].Font = Font; // the list's rows in the box's font, as tall as they are counted
                 CheckedListBox.Size = new Size(Width, Math.Min(200, Math.Max(CheckedListBox.Items.Count, 1) * CheckedListBox.ItemHeight + 4));
                 FDropDown.Items[0].Size = CheckedListBox.Size;
                 FDropDown.Show(this, 0, Height);

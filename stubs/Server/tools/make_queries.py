@@ -1099,16 +1099,20 @@ for m in modules:
 # The supplier directories (GEPSGYSWithLBFrame): the categories of the directory's kind only (GYSLX, the parameter the
 # frame gives its model, as GEPSGYSLBZDFrame's LX), so a new or imported unit joins a category of its own kind and each
 # directory lists its own (the list shows the units of the current category).
+# Their list rows (HZDW_ML) are the units whose state (HZDW.PDZT; none: 合格, as GEPSHZDW_PDXXDetailFrame.SetDefaultValue)
+# the 评价状态 box ticks: PDZTs "[1,3,]" (its ticked indices + 1, GetPDZTs); none given (SyncGYS): every unit.
+PDZTS = ("(@PDZTs is null) or (Pos('[' + AsString(IsNull(~HZDWID.PDZT, 1)) + ',', @PDZTs) "
+         "+ Pos(',' + AsString(IsNull(~HZDWID.PDZT, 1)) + ',', @PDZTs) > 0)")
 for m in modules:
     if m['FrameKey'] == 'TGEPSGYSWithLBFrame':
-        HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else None, None)
+        HAND[m['Code']] = [(t, None, 'LX = @GYSLX' if t == 'ZY_HZDWLBZD' else PDZTS if t == 'HZDW_ML' else None, None)
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # 合作单位 and 带工程信息的供应商 (GEPSHZDWFrame, no category tree) list the units of their kind (GYSLX, which src gives their
 # model and a new unit takes), as their organisation tree counts.
 for m in modules:
     if m['FrameKey'] in ('TGEPSHZDWFrame', 'TGEPSHZDWWithXYHZFFrame'):
-        HAND[m['Code']] = [(t, None, '~HZDWID.LX = @GYSLX' if t == 'HZDW_ML' else None, None)
-                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
+        HAND[m['Code']] = [(t, None, '~HZDWID.LX = @GYSLX' + (' and (%s)' % PDZTS if m['FrameKey'] == 'TGEPSHZDWWithXYHZFFrame' else '')
+                            if t == 'HZDW_ML' else None, None) for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The supplier category screens (GEPSGYSLBZDFrame): the categories of the screen's kind only (its LX parameter, GYSLX).
 for m in modules:
     if m['FrameKey'] == 'TGEPSGYSLBZDFrame':

@@ -858,7 +858,10 @@ refs[('FB_TBZGYS_MX', 'GYSID')] = 'HZDW'
 for _f in ('SYDWID', 'DCDWID', 'DRDWID'):  # the test equipment's units (GEPSJYSYSBGL_DBDetailFrame: the module's organisation)
     refs[('ZL_JYSYSBGL' if _f == 'SYDWID' else 'ZL_JYSYSBGLDBMX', _f)] = 'Org'
 ITEMS['ZL_JYSYSBGLFCQFMX'] = {'LX': '封存;启封'}
-ITEMS['HZDW_CP'] = {'PJZT': ';合格;试用;不合格'}  # a first evaluation's state (GEPSModelTypes.HZDW_PDZT_HG 1, _SY 2, _BHG 3), typed by name
+ITEMS['HZDW_CP'] = {'PJZT': ';合格;不合格;试用'}  # a first evaluation's state (GEPSModelTypes.HZDW_PDZT_HG 1, _BHG 2, _SY 3), typed by name
+# a unit's state and its evaluations' (评定信息), by the names of the directories' 评价状态 box (index + 1: 合格, 不合格, 试用)
+for _t in ('HZDW', 'HZDW_PDXX', 'HZDW_SelfPJ'):
+    ITEMS[_t] = {'PDZT': ITEMS['HZDW_CP']['PJZT']}
 # the names the production plans' checks give a unit work's status, stage and date fields (GEPSSCJHTJUtils: FieldSchema.DisplayName)
 CAPTIONS = {'SC_YDSCJH_MX': {'SYMGCZT': '上月状态', 'BYMGCZT': '本月状态', 'SYMBWGCID': '上月部位', 'BYMBWGCID': '本月部位'},
             'SC_YDSCTJ_MX': {'BYMGCZT': '本月状态', 'BYMBWGCID': '本月部位', 'GCZTRQ': '状态日期'},

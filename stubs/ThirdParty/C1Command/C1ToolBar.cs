@@ -20,12 +20,13 @@ namespace C1.Win.C1Command
     }
 
     /// <summary>Shows its CommandLinks as buttons (drop-down buttons for menus, hosted controls for
-    /// C1CommandControl); a click runs the link's command. Hidden commands are left out, disabled ones greyed.</summary>
+    /// C1CommandControl, after the link's text when its ButtonLook names Text); a click runs the link's command. Hidden commands are left out, disabled ones greyed.</summary>
     public class C1ToolBar : Control
     {
         private readonly ToolStrip FStrip;
         private readonly Dictionary<C1CommandLink, ToolStripItem> FItems = new Dictionary<C1CommandLink, ToolStripItem>();
         private readonly Dictionary<C1CommandLink, ToolStripSeparator> FSeparators = new Dictionary<C1CommandLink, ToolStripSeparator>();
+        private readonly Dictionary<C1CommandLink, ToolStripLabel> FLabels = new Dictionary<C1CommandLink, ToolStripLabel>();
         private bool FHorizontal = true;
         private bool FWrap;
 
@@ -163,6 +164,7 @@ namespace C1.Win.C1Command
                 {
                     FItems.Remove(LLink);
                     FSeparators.Remove(LLink);
+                    FLabels.Remove(LLink);
                 }
             foreach (C1CommandLink LLink in CommandLinks)
             {
@@ -182,6 +184,12 @@ namespace C1.Win.C1Command
                 if (!FSeparators.ContainsKey(LLink))
                     FSeparators[LLink] = new ToolStripSeparator();
                 FStrip.Items.Add(FSeparators[LLink]);
+                if (LItem is ToolStripControlHost) // its text goes before the control (GYSWithLB's 评价状态:, its box placed at x 70)
+                {
+                    if (!FLabels.ContainsKey(LLink))
+                        FLabels[LLink] = new ToolStripLabel { Font = ((ToolStripControlHost)LItem).Control.Font };
+                    FStrip.Items.Add(FLabels[LLink]);
+                }
                 FStrip.Items.Add(LItem);
                 UpdateItem(LLink);
             }
@@ -252,9 +260,13 @@ namespace C1.Win.C1Command
             bool LVisible = ALink.Visible;
             LItem.Available = LVisible;
             FSeparators[ALink].Available = LVisible && ALink.Delimiter && CommandLinks.IndexOf(ALink) > 0;
-            if (LItem is ToolStripControlHost)
-                return;
             ButtonLookFlags LLook = ALink.ButtonLook;
+            if (LItem is ToolStripControlHost)
+            {
+                FLabels[ALink].Text = ALink.DisplayText;
+                FLabels[ALink].Available = LVisible && LLook != ButtonLookFlags.Default && (LLook & ButtonLookFlags.Text) != 0;
+                return;
+            }
             Image LImage = ALink.Image;
             bool LShowImage = LImage != null && (LLook == ButtonLookFlags.Default || (LLook & (ButtonLookFlags.Image | ButtonLookFlags.Icon | ButtonLookFlags.SmallIcon)) != 0);
             bool LShowText = LLook == ButtonLookFlags.Default || (LLook & ButtonLookFlags.Text) != 0 || !LShowImage;

@@ -28,6 +28,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSModuleFrame()
         {
             TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
+            tbOrgFilter.Visible = true; // a module screen's designer finds it shown (JXZCTZ's hides it; GYSWithLB's fills it)
         }
 
         public ActionList Actions

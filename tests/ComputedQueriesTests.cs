@@ -405,6 +405,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SubcontractLedgersTakeTheMonthsRewardPenaltyBillsOfTheirKind()
+        {
+            // November reward/penalty bills of org 3 (GEPSFBCBKMGJReadOnlyRuleHandler's): a labour one of 1500 on 人工费 (62), a
+            // specialist one of 800 on 62; the labour subcontract ledger takes the labour bill only and books it.
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "LWFBJFD" }, { "ModuleCode", "MODULE.LWFBJFD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "ZYFBJFD" }, { "ModuleCode", "MODULE.ZYFBJFD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("FB_JFD", new ServerRow { { "JFDID", 900011 }, { "DJID", 900001 }, { "JE", 1500.0 }, { "CBKMID", 62 } },
+                new ServerRow { { "JFDID", 900012 }, { "DJID", 900002 }, { "JE", 800.0 }, { "CBKMID", 62 } });
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.LWFBCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("62:1500", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE"))));
+            }
+            Assert.Equal(new[] { 900001 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")));
+        }
+
+        [Fact]
         public void MachineLedgersTakeTheMonthsEntryFeesAndDepreciation()
         {
             // November: an entry bill's machine rows (entry fees 2000 and 1000 on 63) and a depreciation bill's row (2500

@@ -140,12 +140,16 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_SHJSD_SHFJF', 'SHJSDSHFJFID', '~SHJSDID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
-          ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ')]
+          ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
+          # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler): the
+          # labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
+          ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD')]
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)
-def cb_kind(k):
-    return "(@BizType in ['CBZ', 'TXCBZ', '%s'])" % k
+def cb_kind(k, p=''):  # (k 'KIND:DJLX': the bills of that type only, p the path to the bill)
+    k, _, lx = k.partition(':')
+    return "(@BizType in ['CBZ', 'TXCBZ', '%s'])%s" % (k, " and (%sDJLX = '%s')" % (p, lx) if lx else '')
 # ModuleCodeMask: the bill opens in its own module (GEPSCheckCBKMGJForm's "CBKMGJ" without it names no module)
 CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH, \'MODULE*\' as ModuleCodeMask from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
                '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
@@ -323,7 +327,7 @@ HAND = OrderedDict([
                                  '(HSDXID is not null) and %s and %s group by CBKMID, HSDXID' % (cb_org('~DJID.'), cb_kind('XHCLCBZ')), None),
                                 ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(BZSL) as BZSL, Sum(JE) as JE from (%s) group by CBKMID' % ' union all '.join(
                                  'select CBKMID, %s as BZSL, %s as JE from %s where (CBKMID is not null) and %s%s and %s' % (
-                                 q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k))
+                                 q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k, p + '~DJID.'))
                                  for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.

@@ -31,6 +31,20 @@ namespace Braletor.GEPS.Tests
             GEPSServiceAgent.Server.Save(LData);
         }
 
+        /// <summary>The project (SGHT at xm) saves construction contract AFirst, deletes it and saves ASecond.</summary>
+        private static void SaveContractDeletingTheFirst(string AFirst, string ASecond)
+        {
+            using (var LHT = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+                foreach (string LName in new[] { AFirst, ASecond })
+                {
+                    if (LName == ASecond)
+                        LHT.Delete();
+                    LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LName);
+                    LHT.LogCommand();
+                    Assert.True(LHT.Save(null));
+                }
+        }
+
         private static string Shown(GSPDBGrid AGrid)
         {
             return string.Join("|", AGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) + ";" + string.Join(";",
@@ -413,15 +427,7 @@ namespace Braletor.GEPS.Tests
         {
             // The project saves construction contract HT90X, deletes it and saves HT90Y: its November cost ledger apportions
             // the ticket line of 80 at 100% on HT90Y alone and saves it; after starting again and deleting HT90Y, it shows it alike.
-            using (var LHT = (Braletor.GEPS.Business.Modules.SGHT.GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
-                foreach (string LName in new[] { "HT90X", "HT90Y" })
-                {
-                    if (LName == "HT90Y")
-                        LHT.Delete();
-                    LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", LName);
-                    LHT.LogCommand();
-                    Assert.True(LHT.Save(null));
-                }
+            SaveContractDeletingTheFirst("HT90X", "HT90Y");
             AddNovemberTicketLine();
             Func<GEPSCBZFrame, GSPDBGrid> LGrid = AFrame => GEPSDetailFrame.FramesOf(AFrame).OfType<GEPSCBZ_FTDetailFrame>().Single().ggData;
             const string LShown = "科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);01|材料费||1|80|;HT90Y|||1|80|100";
@@ -438,6 +444,20 @@ namespace Braletor.GEPS.Tests
                 LHT.Delete();
             using (var LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
                 Assert.Equal(LShown, Shown(LGrid(LFrame)));
+        }
+
+        [Fact]
+        public void DeletedContractIsNotOfferedToEvaluate()
+        {
+            // The project saves construction contract HT94X, deletes it and saves HT94K: after starting again, a new 合同评价's
+            // 合同名称 (bill info row 2) offers HT94K alone.
+            SaveContractDeletingTheFirst("HT94X", "HT94K");
+            Restart();
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.HTPJ", new GEPSModuleContext(3)))
+            {
+                LFrame.NewBill();
+                Assert.Equal(new[] { "HT94K" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+            }
         }
     }
 }

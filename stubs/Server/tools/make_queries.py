@@ -240,6 +240,9 @@ TXD_DONE = '(ZCMXID = ?CKDMXID) and (~CBCLTXDMXID.BillID <> @TXDID)'
 TXD_ZCMX = ('select CLID, 1 as LX, CKSL * DJ as TXYZ, CKSL * DJ - CB_CLTXD_PCMX.TXJE[%s].Sum as DTJE, CB_CLTXD_PCMX.CBCLTXDMXID[%s].Max as CBCLTXDMXID '
             'from CL_CKD_MX where (~BillID.~DJID.BZJGID = @ContextOrgID) and (~BillID.~DJID.BZRQ <= @JSRQ) and (~CLID.~CLLBID.LX in [2, 4]) having DTJE > 0'
             % (TXD_DONE, TXD_DONE))
+# The contracts a picker offers: not those whose bill (DJID) is deleted. A deleted contract's row stays in HT, for the
+# ledgers that took its accounting object (CB_HSDX names it) and load it by that object.
+LIVE_HT = 'select * from HT where (DJID is null) or DJ.DJID[DJID = ?DJID].Exist'
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # the directories' organisation tree (GEPSHZDWFrame.GetFilterOrgDataTable) counts the units of the directory's kind (GYSLX)
@@ -482,7 +485,7 @@ HAND = OrderedDict([
     ('EDITOR.JLDWZD.SINGLE', [('JLDWZD', None, None, None)]),  # the units of measure (GEPSCLZDFrame.acSelectHSDW)
     # The contract and unit pickers of the filters (GEPSHTMultiSelectPopupFrame, GEPSDWMultiSelectPopupFrame): the contracts
     # (the popup keeps the wanted kinds), the projects and the partners.
-    ('EDITOR.HT.MULTI', [('HT', None, None, None), ('DJ', None, 'HT.HTID[DJID = ?DJID].Exist', None)]),  # (the contracts' numbers, HTBH)
+    ('EDITOR.HT.MULTI', [('HT', None, LIVE_HT, None), ('DJ', None, 'HT.HTID[DJID = ?DJID].Exist', None)]),  # (the contracts' numbers, HTBH)
     ('EDITOR.DW.MULTI', [('XM', None, None, None), ('HZDW', None, None, None)]),
     # The purchase settlements a price adjustment is made from (EditorModuleCode of MODULE.CLJGDCD), by the popup's
     # bill number and dates.
@@ -1183,6 +1186,11 @@ HT_OF = {'SR_GCKSQ': '(@CurHTID is null) or (~SGHTID.HTID = @CurHTID)', 'HT_PJ':
 for m in modules:
     if m['Code'] in ('MODULE.GCKSQ', 'MODULE.HTPJ'):
         HAND[m['Code']] = [(t, None, HT_OF.get(t), None) for t in (m['DetailTables'] + ';' + m['MainTable'] + ';DJ;Org').split(';')]
+# The bills that pick a contract (HTID) from HT (合同名称) offer the contracts of bills not deleted (LIVE_HT).
+for m in modules:
+    if m['Code'] in ('MODULE.HTPJ', 'MODULE.FKSQD', 'MODULE.BGD'):
+        HAND[m['Code']] = [(t, s, LIVE_HT if t == 'HT' else f, x) for t, s, f, x in HAND.get(m['Code'], [(t, None, None, None)
+                           for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';') if t])]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZDetailFrame: OrgShow, filter EXISTHZ, grid Szhz.gsf): an organisation row for each
 # summary row of a plan (BillID the plan; OrgPID the organisation of the row above; the row's remark BZ); shown, never saved.
 # The fee items (CB_FYXM) for the names its 其他费用明细 shows (QTFYMX.GSF). The contracts (HT) are shown, never saved: src's

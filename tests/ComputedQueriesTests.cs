@@ -425,6 +425,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SubcontractLedgerTakesTheMonthsSettlementsOtherFees()
+        {
+            // A November labour subcontract settlement of org 3 (GEPSJSDCBKMGJReadOnlyRuleHandler's QTFY) with other fees of 600
+            // and 400 on 人工费 (62): the labour subcontract ledger takes them as one line to apportion and books the settlement.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "LWFBJS" }, { "ModuleCode", "MODULE.LWFBJS" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            Store("FB_JS", new ServerRow { { "JSID", 900011 }, { "DJID", 900001 } });
+            Store("FB_JS_QTFY", new ServerRow { { "JSQTFYID", 900021 }, { "BillID", 900011 }, { "MC", "FY1" }, { "JE", 600.0 }, { "CBKMID", 62 } },
+                new ServerRow { { "JSQTFYID", 900022 }, { "BillID", 900011 }, { "MC", "FY2" }, { "JE", 400.0 }, { "CBKMID", 62 } });
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.LWFBCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("62:1000", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("JE"))));
+            }
+            Assert.Equal(new[] { 900001 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")));
+        }
+
+        [Fact]
         public void MachineLedgersTakeTheMonthsEntryFeesAndDepreciation()
         {
             // November: an entry bill's machine rows (entry fees 2000 and 1000 on 63) and a depreciation bill's row (2500

@@ -141,9 +141,10 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
-          # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler): the
-          # labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
-          ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD')]
+          # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler) and the
+          # settlements' other fees: the labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
+          ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
+          ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

@@ -459,5 +459,18 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { "HT94K" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
             }
         }
+
+        [Fact]
+        public void DeletedContractIsLeftOutOfTheContractQueries()
+        {
+            // The project saves construction contract HT95X, deletes it and saves HT95K: after starting again, 合同查询
+            // (GEPSHTWeb) and 结算支付情况 (GEPSJSZFQKCX) list HT95K alone.
+            SaveContractDeletingTheFirst("HT95X", "HT95K");
+            Restart();
+            foreach (string[] LQuery in new[] { new[] { "MODULE.GEPSHTWeb", "HT" }, new[] { "MODULE.GEPSJSZFQKCX", "JSZF" } })
+                using (var LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, LQuery[0], new GEPSModuleContext(3)))
+                    Assert.Equal(LQuery[0] + ":HT95K", LQuery[0] + ":" + string.Join(";", LFrame.BizModel.TableByName(LQuery[1], "")
+                        .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
+        }
     }
 }

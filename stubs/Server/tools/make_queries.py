@@ -241,9 +241,10 @@ TXD_DONE = '(ZCMXID = ?CKDMXID) and (~CBCLTXDMXID.BillID <> @TXDID)'
 TXD_ZCMX = ('select CLID, 1 as LX, CKSL * DJ as TXYZ, CKSL * DJ - CB_CLTXD_PCMX.TXJE[%s].Sum as DTJE, CB_CLTXD_PCMX.CBCLTXDMXID[%s].Max as CBCLTXDMXID '
             'from CL_CKD_MX where (~BillID.~DJID.BZJGID = @ContextOrgID) and (~BillID.~DJID.BZRQ <= @JSRQ) and (~CLID.~CLLBID.LX in [2, 4]) having DTJE > 0'
             % (TXD_DONE, TXD_DONE))
-# The contracts a picker offers: not those whose bill (DJID) is deleted. A deleted contract's row stays in HT, for the
+# The contracts a picker offers and the contract queries list (GEPSHTWeb, GEPSJSZFQKCX): not those whose bill (DJID) is deleted. A deleted contract's row stays in HT, for the
 # ledgers that took its accounting object (CB_HSDX names it) and load it by that object.
-LIVE_HT = 'select * from HT where (DJID is null) or DJ.DJID[DJID = ?DJID].Exist'
+HT_LIVE = '(DJID is null) or DJ.DJID[DJID = ?DJID].Exist'
+LIVE_HT = 'select * from HT where ' + HT_LIVE
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),
     # the directories' organisation tree (GEPSHZDWFrame.GetFilterOrgDataTable) counts the units of the directory's kind (GYSLX)
@@ -411,11 +412,11 @@ HAND = OrderedDict([
     ('MODULE.JZFBRYMC', [('HZDW', None, None, None), ('AQ_JZFBS', None, 'select HZDWID as JZFBSID, BM, MC from HZDW where LX = 4', None),
                          ('AQ_JZFBRY', None, None, None), ('FB_ZYRY', None, None, None), ('RY', None, None, None),
                          ('RY_ZS', None, None, None), ('RY_JCCJL', None, None, None), ('ZY_SXZD', None, None, None)]),
-    ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where HTPID is null' % HT_SUMS, None)]),
+    ('MODULE.GEPSHTWeb', [('HT', None, 'select HTID, MC, DJLX, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s from HT where (HTPID is null) and (%s)' % (HT_SUMS, HT_LIVE), None)]),
     # the same per contract with what is left to pay, of the organisation shown and those under it;
     ('MODULE.GEPSJSZFQKCX', [('JSZF', None, 'select HTID, MC, ~BZJGID.Name as JGMC, ~YFID.MC as YFMC, HTJE, %s, %s - %s as WZFJE from HT '
-                              'where (HTPID is null) and ((BZJGID = @ContextOrgID) or IsChildRecord(~BZJGID.OrgPID, @ContextOrgID))'
-                              % (HT_SUMS, HT_JS, HT_ZF), None)]),
+                              'where (HTPID is null) and ((BZJGID = @ContextOrgID) or IsChildRecord(~BZJGID.OrgPID, @ContextOrgID)) and (%s)'
+                              % (HT_SUMS, HT_JS, HT_ZF, HT_LIVE), None)]),
     # the monthly production plans against the monthly statistics, by year, month and organisation: the amounts typed on
     # their unit works (the plan's SRJE, the statistics' own output and adjustment SRZXWCCZ + SRBQTZ), by its project's
     # organisation, of the organisation shown or under it; a unit work once a month: a summary's copy of a lower unit's

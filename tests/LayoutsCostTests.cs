@@ -68,6 +68,16 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
+        [Fact]
+        public void SubcontractBudgetItemMenuOffersExportAndImportOnce()
+        {
+            // ZYFBYS 测算明细: the item grids' right-click menu shows 导出Excel and 导入Excel, each once.
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZYFBYS", new GEPSModuleContext(3));
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>().Single();
+            Assert.Equal("导出Excel;导入Excel", string.Join(";", LPage.pmBillDetail.CommandLinks.Cast<C1.Win.C1Command.C1CommandLink>().Select(l => l.Command.Text)));
+            LFrame.Dispose();
+        }
+
         /// <summary>The rows a select picker opened by AOpen shows (it is cancelled).</summary>
         private static string PickerShown(Func<bool> AOpen)
         {

@@ -107,6 +107,7 @@ namespace Braletor.GEPS.ClientFramework.Pagers
             alModuleDetail.SetAction(c1CommandImportExcel, acImportSpec);
             c1ExportCommandLink = new C1CommandLink(c1CommandExportExcel);
             c1ImportCommandLink = new C1CommandLink(c1CommandImportExcel);
+            pmBillDetail.CommandLinks.Clear(); // the item grids' menu holds this page's two links (src's page lists them), not the base grid's
             pmLXBillDetail = new C1ContextMenuPlus { Name = "pmLXBillDetail" };
             c1chModuleDetail.Commands.Add(pmLXBillDetail);
 

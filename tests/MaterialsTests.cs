@@ -1681,6 +1681,40 @@ namespace Braletor.GEPS.Tests
         }
     
 
+        /// <summary>CLDBJSD settled by material (JSFS 1) over two transfers of 螺纹钢 at 4000 in its own unit (no DWHSID): 删除单据
+        /// on one takes its quantity off the shared line (src's DeleteHZCLMX sums the bill's CL_ZCMX rows of the line's DWHSID).</summary>
+        [Fact]
+        public void TransferSettlementByMaterialDropsARemovedBillsQuantity()
+        {
+            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
+            List<int> LBills = new List<int>();
+            foreach (double LQuantity in new[] { 1.0, 2.0 })
+            {
+                LBills.Add(LTransfers.NewBill().ID);
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LQuantity);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 4000);
+                LTransfers.LogCommand();
+                Assert.True(LTransfers.Save(null));
+            }
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            GEPSDBJSD_DJMXFrame LPage = Page<GEPSDBJSD_DJMXFrame>(LFrame);
+            int LBillID = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("JSFS", 1);
+            Pick(LPage, "选择单据", LBills.ToArray());
+            Func<string> LLine = () => string.Join(",", LFrame.BizModel.TableByName("CL_DBJSD_CLMX", "").CreateRecordList("BillID = " + LBillID, null)
+                .Select(r => r.GetAsString("CLID") + " " + r.GetAsString("JSSL")));
+            Assert.Equal("21 3", LLine());
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_DBJSD_DJMX", "").CreateRecordList("DBDID = " + LBills[0], null)[0];
+            Braletor.GSP.WinForm.Actions.Action LDelete = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDelete");
+            LDelete.Update();
+            LDelete.Execute();
+            Assert.Equal("21 2", LLine());
+        }
+
         /// <summary>CLZYCBKMGJ at xm: 恢复材料默认值 on its own link of 螺纹钢 (人工费) shows fgs's link (机械使用费) at once, as
         /// after the save and a restart.</summary>
         [Fact]

@@ -931,9 +931,9 @@ HAND['Editor.GCZLZJ.GCZL'] = [('JG_ZLDJ_ZL', None, 'select ZLDJZLID, ZLDJMXID, M
 HAND['Module.GetGCZLMX'] = [('JG_ZLDJ_ZL', None, 'ZLDJMXID in [@ZLDJMXIDs]', None)]
 HAND['MODULE.ZJSZJH.FGF'] = HAND['MODULE.XMSWSGTJ.FBDW']  # the fund plan's payees (选择分供商/选择分供方: DoHandleSelectedGYS)
 # The transfer settlement: its tables; its on-site rows (CL_ZCMX, the batches' ZCMXID) are the transfer and return rows (no stock
-# posting), shown and never saved.
+# posting), shown and never saved; a row in the material's own unit has DWHSID 0, as src's DeleteHZCLMX matches a line's GetAsInteger.
 HAND['MODULE.CLDBJSD'] = [(t, None, None, None) for t in 'CL_DBJSD CL_DBJSD_DJMX CL_DBJSD_CLMX CL_DBJSD_CLHZ CL_DBJSD_PCMX CL_KFDBD CL_TKD CL_CLZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
-    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, DWHSID, IsNull(DJ, 0) as BZDJ, SL, "
+    + [('CL_ZCMX', 'CL_KFDBD_MX', ' union all '.join("select %s as ID, %s as ZCMXID, ~BillID.DJID as DJID, ~BillID.~DJID.DJLX as DJLX, CLID, IsNull(DWHSID, 0) as DWHSID, IsNull(DJ, 0) as BZDJ, SL, "
         "SL as BZSL, NullInteger as ZCMXPID, 1 as ZCLX from %s" % (k, k, t) for k, t in (('DBDMXID', 'CL_KFDBD_MX'), ('TKDMXID', 'CL_TKD_MX'))), None)]
 # The return bill: its tables; its on-site rows (CL_ZCMX) are the issue rows, shown and never saved.
 HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD HZDW DJ Org'.split()] \

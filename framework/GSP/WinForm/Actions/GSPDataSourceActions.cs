@@ -157,6 +157,14 @@ namespace Braletor.GSP.WinForm.Actions
                 if (LUnderCurrent)
                 {
                     LRecord.SetValue(LItem.ForeignKeyFieldName, LCurrent.GetValue(LItem.MasterPrimaryKeyFieldName));
+                    // and what its master row names (an AQZXZJTRTJ amount under a measure item: the item's measure)
+                    foreach (IGSPFieldSchema LField in LRecord.Table.TableSchema.FieldSchemas)
+                    {
+                        IGSPForeignKeyFieldSchema LMasters = LCurrent.Table.TableSchema.FindFieldSchema(LField.FieldName) as IGSPForeignKeyFieldSchema;
+                        if (LField is IGSPForeignKeyFieldSchema && LMasters != null && LMasters.MasterTableName == ((IGSPForeignKeyFieldSchema)LField).MasterTableName
+                            && LRecord.GetIsNull(LField.FieldName))
+                            LRecord.SetValue(LField.FieldName, LCurrent.GetValue(LField.FieldName));
+                    }
                     LPeers = LItem.DetailsOf(LCurrent);
                 }
                 else if (LItem == LCurItem)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Braletor.GEPS.Business.Modules.YS;
@@ -118,6 +119,24 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LYSID, LPage.vwBillDetail[0].GetAsInteger("YSID"));
         }
     
+        [Fact]
+        public void SettlementListShowsTheOrganisationsBillsOfItsMode()
+        {
+            // 第一分公司 (2)'s settlement and summary; 示范项目 (3)'s settlement, not reported to it.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900101 }, { "BZJGID", 2 }, { "DJLX", "GCJS" } },
+                new ServerRow { { "DJID", 900102 }, { "BZJGID", 2 }, { "DJLX", "GCJS" } }, new ServerRow { { "DJID", 900103 }, { "BZJGID", 3 }, { "DJLX", "GCJS" } } });
+            LData.Table("SR_GCJS").Inserts.AddRange(new[] { new ServerRow { { "GCJSID", 900111 }, { "DJID", 900101 }, { "BZJGID", 2 }, { "HZBZ", false } },
+                new ServerRow { { "GCJSID", 900112 }, { "DJID", 900102 }, { "BZJGID", 2 }, { "HZBZ", true } }, new ServerRow { { "GCJSID", 900113 }, { "DJID", 900103 }, { "BZJGID", 3 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSGCJSFrame LFrame = (GEPSGCJSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(2));
+            Assert.Equal(new[] { 900111 }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf.ID));
+            // 汇总, and the idle pass after the click.
+            typeof(GEPSGCJSFrame).GetMethod("acDJHZExecute", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, new object[] { null, EventArgs.Empty });
+            typeof(GEPSGCJSFrame).GetMethod("OnIdleProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(LFrame, null);
+            Assert.Equal(new[] { 900112 }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf.ID));
+        }
+
         [Fact]
         public void BudgetWithItsCostItemsIsThereAfterReopening()
         {

@@ -35,6 +35,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private bool FInserted;
         private bool FDeleting;
         private GEPSFileService FFileService;
+        private string FListFilter; // the frame's own list filter that the view filter joins ("" when it does not)
 
         public GEPSBillFrame()
         {
@@ -180,6 +181,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnLoadData();
             AddPageInfo();
             OnLoadDataBeforeRecordChanged();
+            ApplyViewFilter();
             if (string.IsNullOrEmpty(vpiBillList.Filter))
                 vpiBillList.Filter = GetCurrentViewFilter();
             dsBillList.Deactive();
@@ -189,6 +191,28 @@ namespace Braletor.GEPS.ClientFramework.Templates
             int LID = FCurrentBill == null ? 0 : FCurrentBill.ID;
             FCurrentBill = null;
             AfterModelMoved(LID);
+        }
+
+        /// <summary>A frame that set its own list filter before loading keeps it alone (AQTR's project, CLKFPDD's, FBWDGL's
+        /// contract), unless it has its own view filter too (GCJS's 汇总/明细): then both, the view filter read anew at each
+        /// load and idle pass. True when the filter changed.</summary>
+        private bool ApplyViewFilter()
+        {
+            if (FListFilter == null)
+                FListFilter = GetType().GetMethod("GetCurrentViewFilter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .DeclaringType == typeof(GEPSBillFrame) ? "" : vpiBillList.Filter ?? "";
+            string LFilter = FListFilter == "" ? vpiBillList.Filter : GEPSUtils.MergeAndStr(FListFilter, GetCurrentViewFilter());
+            if (LFilter == vpiBillList.Filter)
+                return false;
+            vpiBillList.Filter = LFilter;
+            return true;
+        }
+
+        protected override void OnIdleProcess()
+        {
+            base.OnIdleProcess();
+            if (ApplyViewFilter())
+                dsBillList.Rebuild();
         }
 
         /// <summary>The bill list comes in one page: the module's page info (_PageInfo, where its model has it) gets its
@@ -484,6 +508,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         private void DoAfterInsertBill(IGSPRecord ARecord)
         {
             FInserted = true;
+            ApplyViewFilter(); // a new bill of GCJS's mode chosen just before
             dsBillList.Rebuild();
             if (dsBillList.IndexOf(ARecord) >= 0)
                 dsBillList.CurrentRecord = ARecord;

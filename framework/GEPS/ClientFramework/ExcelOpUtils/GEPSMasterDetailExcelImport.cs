@@ -131,7 +131,8 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
                     foreach (IGSPRecord LRecord in LNew)
                     {
                         List<IGSPField> LLinks = new List<IGSPField>(LRecord.GetFields()).FindAll(f => !f.IsNull && GSPExcelHelper.MasterTable(f) != null
-                            && LNew.Exists(n => n.ID == f.AsInteger && n.Table == GSPExcelHelper.MasterTable(f)));
+                            && (LNew.Exists(n => n.ID == f.AsInteger && n.Table == GSPExcelHelper.MasterTable(f))
+                            || FImportFields.Exists(p => p.StartsWith("~" + f.FieldName + ".", StringComparison.OrdinalIgnoreCase))));
                         List<int> LOld = LLinks.ConvertAll(f => f.AsInteger);
                         LRecord.Table.Append(LRecord);
                         LImported.Add(LRecord);
@@ -185,22 +186,25 @@ namespace Braletor.GEPS.ClientFramework.ExcelOpUtils
         }
 
         /// <summary>When the screen's insert trigger gave the new record ARecord a record of its own in place of the linked
-        /// record made by the import (AOldID, e.g. a person for a new roster row), the imported values go to that record,
-        /// the imported one is dropped and the row's later records point at the screen's one.</summary>
+        /// record made or found by the import (AOldID, e.g. a person for a new roster row), the imported values go to that
+        /// record, the row's later records point at the screen's one and a made one is dropped.</summary>
         private static void MergeReplacedLink(IGSPRecord ARecord, string AField, int AOldID, List<IGSPRecord> ANew, IGSPRecordList AImported)
         {
             IGSPRecord LMine = ARecord.GetIsNull(AField) || ARecord.GetAsInteger(AField) == AOldID ? null : ARecord.GetMasterRecord("~" + AField);
-            IGSPRecord LOld = LMine == null ? null : ANew.Find(r => r.ID == AOldID && r.Table == LMine.Table);
+            IGSPRecord LOld = LMine == null ? null : ANew.Find(r => r.ID == AOldID && r.Table == LMine.Table) ?? LMine.Table.FindByID(AOldID);
             if (LOld == null)
                 return;
             foreach (IGSPField LField in LOld.GetFields())
                 if (!LField.IsNull && LField.FieldName != LOld.Table.TableSchema.PrimaryKey && LMine.FindField(LField.FieldName) != null)
                     LMine.FindField(LField.FieldName).AsVariant = LField.AsVariant;
-            LOld.Table.Remove(LOld);
-            AImported.Remove(LOld);
             foreach (IGSPRecord LLater in ANew)
                 if (LLater != ARecord && LLater.FindField(AField) != null && !LLater.GetIsNull(AField) && LLater.GetAsInteger(AField) == AOldID)
                     LLater.SetAsInteger(AField, LMine.ID);
+            // (a record the import found, e.g. the person of another organisation's roster row, stays that row's)
+            if (!ANew.Contains(LOld))
+                return;
+            LOld.Table.Remove(LOld);
+            AImported.Remove(LOld);
         }
 
         /// <summary>The master record of row ARow: the records "~FK." fields point at are found or made first.

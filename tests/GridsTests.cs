@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Braletor.GEPS.Controls;
 using Braletor.GEPS.Data;
@@ -150,6 +152,25 @@ namespace Braletor.GEPS.Tests
             Assert.False(LFrame.Grid.GetRowExpanded(LFrame.Grid.DataRowOffset));
             LFrame.Grid.SetRowExpanded(LFrame.Grid.DataRowOffset, true);
             Assert.Equal(2, LFrame.Grid.RowCount);
+        }
+
+        [Fact]
+        public void ScrollBarArrowScrollsOffAFirstColumnWiderThanTheBarsRange()
+        {
+            // ID 300 wide, PID and JE 100 in a client 400 wide (the bar's range about 200): a click on the bar's right
+            // arrow shows JE whole, ID off
+            Frame LFrame = new Frame();
+            LFrame.Owner.ClientSize = new System.Drawing.Size(400, 200);
+            LFrame.Grid.Columns[0].Width = 300;
+            LFrame.Grid.Columns[1].Width = 100;
+            LFrame.Grid.Columns[2].Width = 100;
+            LFrame.Grid.Refresh();
+            HScrollBar LBar = LFrame.Grid.Controls.OfType<HScrollBar>().Single();
+            MethodInfo LWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int LMessage in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP on the right arrow
+                LWndProc.Invoke(LBar, new object[] { Message.Create(LBar.Handle, LMessage, (System.IntPtr)(LMessage == 0x201 ? 1 : 0), (System.IntPtr)(LBar.Height / 2 << 16 | LBar.Width - 5)) });
+            Assert.Equal(0, LFrame.Grid.GetColumnDisplayRectangle(0, false).Width);
+            Assert.True(LFrame.Grid.GetColumnDisplayRectangle(LFrame.JECol, false).Right <= LBar.Right, "JE whole");
         }
     }
 }

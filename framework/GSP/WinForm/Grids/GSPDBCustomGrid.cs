@@ -45,6 +45,17 @@ namespace Braletor.GSP.WinForm.Grids
             FDropDown = new DropDownList { IntegralHeight = false, TabStop = false, Visible = false }; // added here: Mono's grid moves its current cell when a control is added
             FDropDown.MouseClick += (s, a) => PickDropDownItem(FDropDown.IndexFromPoint(a.Location));
             Controls.Add(FDropDown);
+            // Mono's grid shows first the column at the scroll bar's value in pixels, a range short of the columns it scrolls
+            // off (none where the first column is wider than the range): the range is spread evenly over them, the nearest first
+            MethodInfo LScroll = typeof(DataGridView).GetMethod("OnHScrollBarScroll", BindingFlags.Instance | BindingFlags.NonPublic);
+            HorizontalScrollBar.Scroll += (s, a) =>
+            {
+                int LRange = HorizontalScrollBar.Maximum - HorizontalScrollBar.LargeChange + 1, LLeft = 0;
+                for (int i = 0; LRange > 0 && i < (a.NewValue * (ColumnCount - DisplayedColumnCount(false)) * 2 + LRange) / (2 * LRange); i++)
+                    LLeft += Columns[i].Width;
+                if (LScroll != null && LRange > 0)
+                    LScroll.Invoke(this, new object[] { s, new ScrollEventArgs(a.Type, a.OldValue, LLeft, ScrollOrientation.HorizontalScroll) });
+            };
         }
 
         /// <summary>Folder of the settings files (Config beside the program by default).</summary>

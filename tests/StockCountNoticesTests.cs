@@ -65,6 +65,20 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void StockCountListShowsTheOrganisationsOwnCounts()
+        {
+            // 第一分公司 (2)'s detail count and 示范项目 (3)'s, not reported to it: fgs's 单据明细 lists its own only.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900201 }, { "BZJGID", 2 }, { "DJLX", "CLKFPDD" } },
+                new ServerRow { { "DJID", 900202 }, { "BZJGID", 3 }, { "DJLX", "CLKFPDD" } } });
+            LData.Table("CL_PDD").Inserts.AddRange(new[] { new ServerRow { { "PDDID", 900211 }, { "DJID", 900201 }, { "BZJGID", 2 }, { "MXBZ", true } },
+                new ServerRow { { "PDDID", 900212 }, { "DJID", 900202 }, { "BZJGID", 3 }, { "MXBZ", true } } });
+            GEPSServiceAgent.Server.Save(LData);
+            using (var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLKFPDD", new GEPSModuleContext(2)))
+                Assert.Equal(new[] { 900211 }, LFrame.dsBillList.RowNodes.Select(n => n.RecordIntf.ID));
+        }
+
+        [Fact]
         public void StockCountSummarySumsItsLinesByMaterial()
         {
             // fgs's summary count: 汇总明细 螺纹钢 10@4000 counted 9@4000, 螺纹钢 5@4100 counted 6@4100, 圆钢 20@450

@@ -156,6 +156,11 @@ namespace Braletor.GEPS.ClientFramework.Templates
             DetectDetailFrames(); // with the frames a subclass placed in its OnInitialize
             foreach (GEPSDetailFrame LFrame in FDetailFrames)
                 LFrame.Init();
+            if (string.IsNullOrEmpty(vpiBillList.Filter) && !OwnViewFilter()) // the view filter is the base a subclass's OnInit builds on (CLKFPDD's)
+            {
+                GEPSDataAccess.Instance.Load(smModule, smModule.ModelIntf, smModule.EvaluateParameters()); // its tables, unshown (OnLoadData loads it anew)
+                vpiBillList.Filter = GetCurrentViewFilter();
+            }
         }
 
         /// <summary>The bill list table is the module's main table unless the frame named one; finds the detail frames.</summary>
@@ -193,19 +198,24 @@ namespace Braletor.GEPS.ClientFramework.Templates
             AfterModelMoved(LID);
         }
 
-        /// <summary>A frame that set its own list filter before loading keeps it alone (AQTR's project, CLKFPDD's, FBWDGL's
-        /// contract), unless it has its own view filter too (GCJS's 汇总/明细): then both, the view filter read anew at each
+        /// <summary>A frame that set its own list filter before loading keeps it alone (AQTR's project, FBWDGL's contract, CLKFPDD's
+        /// made on the view filter in OnInit), unless it has its own view filter too (GCJS's 汇总/明细): then both, the view filter read anew at each
         /// load and idle pass. True when the filter changed.</summary>
         private bool ApplyViewFilter()
         {
             if (FListFilter == null)
-                FListFilter = GetType().GetMethod("GetCurrentViewFilter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .DeclaringType == typeof(GEPSBillFrame) ? "" : vpiBillList.Filter ?? "";
+                FListFilter = OwnViewFilter() ? vpiBillList.Filter ?? "" : "";
             string LFilter = FListFilter == "" ? vpiBillList.Filter : GEPSUtils.MergeAndStr(FListFilter, GetCurrentViewFilter());
             if (LFilter == vpiBillList.Filter)
                 return false;
             vpiBillList.Filter = LFilter;
             return true;
+        }
+
+        /// <summary>The frame gives its own view filter (GCJS's, the custom bills' by kind).</summary>
+        private bool OwnViewFilter()
+        {
+            return GetType().GetMethod("GetCurrentViewFilter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).DeclaringType != typeof(GEPSBillFrame);
         }
 
         protected override void OnIdleProcess()

@@ -523,7 +523,7 @@ namespace Braletor.GEPS.Tests
         public void ApprovedBillsCostSubjectChangeIsSaved()
         {
             // An approved 出库单 no cost ledger took: its 成本科目, opened by its cost-subject rule, takes a new subject, 保存
-            // saves it and it is read back after a restart.
+            // (and 撤销) are on, 保存 saves it and it is read back after a restart.
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9441 }, { "DJLX", "CLCKD" }, { "ModuleCode", "MODULE.CLCKD" }, { "BZJGID", 3 }, { "SHBZ", GEPSBill.SHBZ_SPTG } });
             LData.Table("CL_CKD").Inserts.Add(new ServerRow { { "CKDID", 9440 }, { "DJID", 9441 } });
@@ -536,7 +536,7 @@ namespace Braletor.GEPS.Tests
             int LCol = LPage.Grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.HeaderText == "成本科目").Index;
             Assert.True(LPage.Grid.SetCellText(LCol, 0, "机械使用费"));
             LFrame.alModule.UpdateActions();
-            Assert.True(LFrame.acSave.Enabled);
+            Assert.True(LFrame.acSave.Enabled && LFrame.acUndo.Enabled); // 撤销 takes the change back as 保存 keeps it
             LFrame.acSave.Execute();
             LFrame.Dispose();
             Restart();

@@ -997,12 +997,12 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         private void acUndo_Updating(object ASender, EventArgs AArgs)
         {
-            acUndo.Enabled = Actived && CanModify() && (smModule.ModelIntf.HasCommand() || Log.Position > Log.SavePoint);
+            acUndo.Enabled = Actived && CanModuleModify() && (smModule.ModelIntf.HasCommand() || Log.Position > Log.SavePoint);
         }
 
         private void acRedo_Updating(object ASender, EventArgs AArgs)
         {
-            acRedo.Enabled = Actived && CanModify() && Log.CanRedo;
+            acRedo.Enabled = Actived && CanModuleModify() && Log.CanRedo;
         }
 
         #endregion

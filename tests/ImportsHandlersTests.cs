@@ -400,6 +400,44 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        [Fact]
+        public void FoldedCostItemsGoOutToExcelAndBackIn()
+        {
+            // ZYFBYS: category TJ with A1 1000 and B1 2000; a right click on TJ's +/- box folds nothing, a left click folds it;
+            // 导出Excel then 导入Excel into a new bill gives back both items.
+            using (System.Windows.Forms.Form LForm = new System.Windows.Forms.Form { Width = 1200, Height = 800 })
+            {
+                GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+                LFrame.Dock = System.Windows.Forms.DockStyle.Fill;
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx LPage = Page<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>(LFrame);
+                LFrame.NewBill();
+                LPage.acAddFL.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "TJ");
+                foreach (string LName in new[] { "A1", "B1" })
+                {
+                    LPage.dsBillDetail.CurrentRecord = LPage.vwBillDetail.ViewIntf.CreateRecordList("MC = 'TJ'", null)[0];
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+                    LPage.dsBillDetail.CurrentRecord.SetAsFloat("JE", LName == "A1" ? 1000 : 2000);
+                }
+                System.Windows.Forms.Application.DoEvents();
+                System.Drawing.Rectangle LCell = LPage.ggCSFYX.GetCellDisplayRectangle(0, 0, false);
+                System.Reflection.MethodInfo LWndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                foreach (int LMessage in new[] { 0x204, 0x205, 0x201, 0x202 }) // right button down, up; left button down, up on the box
+                    LWndProc.Invoke(LPage.ggCSFYX, new object[] { System.Windows.Forms.Message.Create(LPage.ggCSFYX.Handle, LMessage, (IntPtr)(LMessage % 2 == 0 ? 0 : LMessage == 0x204 ? 2 : 1),
+                        (IntPtr)((LCell.Top + LCell.Height / 2) << 16 | LCell.Left + 6)) });
+                Assert.Equal(1, LPage.ggCSFYX.RowCount);
+                string LFileName = Path.Combine(FRoot, "folded.xls");
+                ExcelOpUtils.FileHook = AImport => LFileName;
+                LPage.acExportExcel.Execute();
+                LFrame.NewBill();
+                LPage.acImportSpec.Execute();
+                Assert.Equal("0 TJ 0;1 A1 1000;1 B1 2000", string.Join(";", LPage.dsBillDetail.RowNodes.Select(n => n.Level + " " + n.RecordIntf.GetAsString("MC") + " " + n.RecordIntf.GetAsFloat("JE"))));
+            }
+        }
+
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
         /// in the first data row.</summary>
         private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)

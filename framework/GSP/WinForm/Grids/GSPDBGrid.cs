@@ -694,10 +694,12 @@ namespace Braletor.GSP.WinForm.Grids
                 CollapseAll(AType == GSPCollapseType.Level ? 1 : 0);
         }
 
-        /// <summary>Writes the visible columns of the shown rows, after a title row, to an .xls file; each row's tree level is
-        /// its sheet row's outline level.</summary>
+        /// <summary>Writes the visible columns of every row, folded or not, after a title row, to an .xls file; each row's tree
+        /// level is its sheet row's outline level.</summary>
         public void ExportToExcel(string AFileName)
         {
+            List<GSPRowNode> LShown = FRows;
+            FRows = FDataSource == null || !FDataSource.Actived ? LShown : FDataSource.RowNodes;
             C1XLBook LBook = new C1XLBook();
             XLSheet LSheet = LBook.Sheets[0];
             int LCol = 0;
@@ -708,12 +710,13 @@ namespace Braletor.GSP.WinForm.Grids
                 // a title row a row of the sheet (one title row: the column's header, as shown)
                 for (int t = 0; t < DataRowOffset; t++)
                     LSheet[t, LCol].Value = DataRowOffset == 1 ? Columns[c].HeaderText : GetCellValue(c, t);
-                for (int r = 0; r < RowCount; r++)
+                for (int r = 0; r < FRows.Count; r++)
                     LSheet[r + DataRowOffset, LCol].Value = GetCellText(c, r);
                 LCol++;
             }
-            for (int r = 0; r < RowCount; r++)
+            for (int r = 0; r < FRows.Count; r++)
                 LSheet.Rows[r + DataRowOffset].OutlineLevel = FRows[r].Level; // a tree's row keeps its level (the import reads it back)
+            FRows = LShown;
             LBook.Save(AFileName);
         }
 
@@ -753,7 +756,7 @@ namespace Braletor.GSP.WinForm.Grids
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnCellMouseClick(e);
-            if (e.ColumnIndex == FTreeCol && e.RowIndex >= 0 && e.RowIndex < FRows.Count && HasChildren(e.RowIndex)
+            if (e.Button == MouseButtons.Left && e.ColumnIndex == FTreeCol && e.RowIndex >= 0 && e.RowIndex < FRows.Count && HasChildren(e.RowIndex)
                 && e.X < (FRows[e.RowIndex].Level + 1) * CIndent)
                 SetRowExpanded(DataRowOffset + e.RowIndex, !GetRowExpanded(DataRowOffset + e.RowIndex));
         }

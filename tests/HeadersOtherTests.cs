@@ -175,6 +175,50 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SettlementAmountIsItsSlipsAndOtherFees()
+        {
+            // LWFBJS's 结算金额 (JE) sums its pages: a slip of -300 taken by 选择奖罚单 and a fee of 1200 by 新增费用项.
+            FrameworkAuthorization.GetCurrentSession().SystemOption.SetAsBoolean("XYJSLWFBJF", true);
+            var LContracts = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
+            int LContract = LContracts.NewBill().ID;
+            Assert.True(LContracts.Save(null));
+            LContracts.Dispose();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9621 }, { "DJLX", "LWFBJFD" }, { "BZJGID", 3 } });
+            LData.Table("FB_JFD").Inserts.Add(new ServerRow { { "JFDID", 9622 }, { "DJID", 9621 }, { "FBHTID", LContract }, { "JE", -300.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (Braletor.GEPS.Business.Modules.YS.TJ.Common.GEPSYSTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            var LParam = LFrame.CreateNewBillParam();
+            LParam.SetAsInteger("HTMasterID", LContract);
+            LFrame.NewYSTJBill(LParam);
+            EventHandler LOnShown = (s, e) =>
+            {
+                ((GEPSModuleGridCheckBoxPopupFrame)((GEPSEditor)s).Frame).dsData.RowNodes.ForEach(n => n.RecordIntf.SetAsBoolean("Checked", true));
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LOnShown;
+            try
+            {
+                GSPComponent.OwnedBy(LFrame.DetailFrames.First(p => p.Caption == "奖罚单明细")).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSelect").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LOnShown;
+            }
+            var LFees = (GEPSBillGridDetailFrame)LFrame.DetailFrames.First(p => p.Caption == "其他费用");
+            LFees.acAdd.Execute();
+            LFees.dsBillDetail.CurrentRecord.SetAsFloat("JE", 1200);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            LFrame.Dispose();
+
+            Restart();
+            LFrame = (Braletor.GEPS.Business.Modules.YS.TJ.Common.GEPSYSTJFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBJS", new GEPSModuleContext(3));
+            Assert.Equal(900, LFrame.CurrentBill.DataRecord.GetAsFloat("JE"));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void NewSettlementOffersNoContractChanges()
         {
             // LWFBJS's 新增 offers the subcontracts, not their changes (LWFBHT's 新增变更: a row whose PID is the source).

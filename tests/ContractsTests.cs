@@ -1100,6 +1100,17 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PurchaseContractListsTheMaterialSuppliers()
+        {
+            // CLCGHT's 乙方 offers the material suppliers (HZDW.LX 1), not the subcontractors or the organisations' own units.
+            GEPSHTFrame LFrame = Open<GEPSHTFrame>("MODULE.CLCGHT", 3);
+            LFrame.NewBill();
+            Assert.Equal(new[] { "甲钢铁贸易公司", "乙建材公司" }, LFrame.grgBillInfo.GetDropDownItems(1, 2).Select(i => i.Key));
+            LFrame.Cancel();
+            Done(LFrame);
+        }
+
+        [Fact]
         public void SpecialistSlipListsTheSpecialistSubcontracts()
         {
             // ZYFBJFD's 分包合同 offers the specialist subcontracts only, not the labour ones.

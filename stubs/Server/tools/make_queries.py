@@ -1165,8 +1165,9 @@ for m in modules:
                            for t in (m['MainTable'] + ';' + m['DetailTables'] + ';DJ;Org').split(';')]
 # The labour subcontract's 分包单位 (YFID) lists the labour subcontractors, HZDW.LX 3 (GEPSModelTypes.HZDW_LWFBS, as FKSQD
 # reads a payee's kind), not every unit and the organisations' own; the specialist one's the specialist ones (4, HZDW_ZYFBS);
-# the machine lease and purchase contracts' 乙方 the machine suppliers (2, HZDW_SBGYS).
-HT_KIND = {'MODULE.LWFBHT': 'LX = 3', 'MODULE.ZYFBHT': 'LX = 4', 'MODULE.JXZLHT': 'LX = 2', 'MODULE.JXGZHT': 'LX = 2'}
+# the machine lease and purchase contracts' 乙方 the machine suppliers (2, HZDW_SBGYS); the material purchase contract's the
+# material suppliers (1, HZDW_WZGYS).
+HT_KIND = {'MODULE.LWFBHT': 'LX = 3', 'MODULE.ZYFBHT': 'LX = 4', 'MODULE.JXZLHT': 'LX = 2', 'MODULE.JXGZHT': 'LX = 2', 'MODULE.CLCGHT': 'LX = 1'}
 for m in modules:
     if m['Code'] in HT_KIND:
         HAND[m['Code']] = [(t, None, HT_KIND[m['Code']] if t == 'HZDW' else None, None)

@@ -486,5 +486,32 @@ namespace Braletor.GEPS.Tests
                     Assert.Equal(LQuery[0] + ":HT95K", LQuery[0] + ":" + string.Join(";", LFrame.BizModel.TableByName(LQuery[1], "")
                         .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("MC"))));
         }
+
+        [Fact]
+        public void DeletedAgreementIsLeftOutOfTheChangedAmount()
+        {
+            // The project saves construction contract HT96 of 1000 and its supplementary agreement (新增补充协议) of 200, deletes
+            // the agreement: after starting again, 合同查询 and 结算支付情况 show HT96's 变更后合同金额 1000.
+            using (var LHT = (Business.Modules.SGHT.GEPSSGHTFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SGHT", new GEPSModuleContext(3)))
+            {
+                foreach (double LJE in new[] { 1000.0, 200 })
+                {
+                    if (LJE == 200)
+                        LHT.acNewHTBG.Execute();
+                    else
+                        LHT.NewBill().GetMasterRecord("~HTID").SetAsString("MC", "HT96");
+                    LHT.CurrentBill.DataRecord.SetAsFloat("JE", LJE);
+                    LHT.LogCommand();
+                    Assert.True(LHT.Save(null));
+                    LHT.alModule.UpdateActions();
+                }
+                LHT.Delete();
+            }
+            Restart();
+            foreach (string[] LQuery in new[] { new[] { "MODULE.GEPSHTWeb", "HT" }, new[] { "MODULE.GEPSJSZFQKCX", "JSZF" } })
+                using (var LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, LQuery[0], new GEPSModuleContext(3)))
+                    Assert.Equal(LQuery[0] + ":HT96:1000", LQuery[0] + ":" + string.Join(";", LFrame.BizModel.TableByName(LQuery[1], "")
+                        .CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + ":" + r.GetAsFloat("BGHHTJE"))));
+        }
     }
 }

@@ -39,14 +39,19 @@ def js_sum(link, upto=JS_UPTO, js='FB_JS'):
                                                       ' and ~ZLJSDID.~ZLHTID.JSJB' if f.startswith('JBMX') else '')
         for p, fs in ZLJS for f in fs.split()] + [
         'CL_CGJSD_CLMX.JE[(~HTID.%s) and %s].Sum' % (link, upto.replace('JSRQ', '~BillID.JSRQ'))]))
+# The contracts a picker offers, the contract queries list (GEPSHTWeb, GEPSJSZFQKCX) and the changed amounts add (ht_je): not those whose bill (DJID) is deleted. A deleted contract's row stays in HT, for the
+# ledgers that took its accounting object (CB_HSDX names it) and load it by that object.
+HT_LIVE = '(DJID is null) or DJ.DJID[DJID = ?DJID].Exist'
+def ht_je(c):  # the amounts of the contracts of c (a contract's agreements HTPID, a payee's contracts YFID)
+    return 'HT.HTJE[%s and (%s)].Sum' % (c, HT_LIVE)
 FKSQD_CALC = [('CalcResult', None,
-               'select HTID, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, '
+               'select HTID, HTJE, IsNull(HTJE, 0) + %s as BGHHTJE, '
                '%s as LJJSJE, %s from HT '
                'where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
-               'select HZDWID as SKDWID, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, '
+               'select HZDWID as SKDWID, %s as HTJE, %s as BGHHTJE, '
                '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-               % (js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+               % (ht_je('(HTPID = ?HTID)'), js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), ht_je('(YFID = ?HZDWID) and (HTPID is null)'), ht_je('(YFID = ?HZDWID)'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
 # The month of the request date: the organisation's fund plans' planned payment to the payee of the type (a payee line
 # of the 分供方明细 page names its type by BTID only), and the organisation's other requests' amounts.
 def fp_plan(nf, yf, org):
@@ -75,14 +80,15 @@ JSZF_FK = '(((@HT_GYSType = 1) and (HTID in [@HTIDs])) or ((@HT_GYSType = 0) and
 JSZF_ORG = '((~DJID.BZJGID = @OrgID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @OrgID))'
 JSZF_SQ = '(SQRQ >= @KSRQ) and (SQRQ <= @JSRQ) and ' + JSZF_ORG
 JSZFMX = [(t, None, sql.replace('@TO', '@JSRQ'), None) for t, sql in (
-    ('HTMX', 'select HTID as HTMXID, MC, ~YFID.MC as YFMC, HTJE, IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, '
+    ('HTMX', 'select HTID as HTMXID, MC, ~YFID.MC as YFMC, HTJE, IsNull(HTJE, 0) + %s as BGHHTJE, %s as JSJE, '
              'QT_FKSQD.FKJE[(HTID = ?HTID) and %s].Sum as PFJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as ZFJE '
              'from HT where (@HT_GYSType = 1) and (HTID in [@HTIDs]) union all '
-             'select HZDWID as HTMXID, NullString as MC, MC as YFMC, HT.HTJE[(YFID = ?HZDWID) and (HTPID is null)].Sum as HTJE, '
-             'HT.HTJE[YFID = ?HZDWID].Sum as BGHHTJE, %s as JSJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) '
+             'select HZDWID as HTMXID, NullString as MC, MC as YFMC, %s as HTJE, '
+             '%s as BGHHTJE, %s as JSJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) '
              'and %s].Sum as PFJE, QT_FKSQD.FKJE[(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) and YZF and %s].Sum as ZFJE '
              'from HZDW where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-             % (jszf_sum('HTID = ?HTID'), JSZF_SQ, JSZF_SQ, jszf_sum('YFID = ?HZDWID'), JSZF_SQ, JSZF_SQ)),
+             % (ht_je('(HTPID = ?HTID)'), jszf_sum('HTID = ?HTID'), JSZF_SQ, JSZF_SQ, ht_je('(YFID = ?HZDWID) and (HTPID is null)'), ht_je('(YFID = ?HZDWID)'),
+                jszf_sum('YFID = ?HZDWID'), JSZF_SQ, JSZF_SQ)),
     ('JSMX', ' union all '.join([
         'select JSID as JSMXID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, ~DJID.BZJGID as BZJGID, JSRQ, JE from FB_JS where %s and %s'
         % (jszf_ht('~FBHTID.~HTID.'), JSZF_RNG + ' and ' + JSZF_ORG),
@@ -121,7 +127,7 @@ XM_ALL = cbmx('CBKMID', XM_HT, XM_ORG).split(' where ', 1)[1]
 XMCBZBFX = cbmx(', '.join(["IIF(~BillID.~DJID.DJLX in [%s], JE * 100 / CB_HSTZ_MX.JE[(%s) and (~BillID.~DJID.DJLX in [%s])].Sum, 0) as %sBL"
                            % (k, XM_ALL, k, a) for k, a in CB_KINDS] + ['CBKMID']), XM_HT, XM_ORG, XM_MJ)
 HT_JS, HT_ZF = js_sum('HTID = ?HTID', 'True'), 'QT_FKSQD.FKJE[(HTID = ?HTID) and YZF].Sum'  # settled: as FKSQD's LJJSJE, at any date
-HT_SUMS = 'IsNull(HTJE, 0) + HT.HTJE[HTPID = ?HTID].Sum as BGHHTJE, %s as JSJE, %s as ZFJE' % (HT_JS, HT_ZF)
+HT_SUMS = 'IsNull(HTJE, 0) + %s as BGHHTJE, %s as JSJE, %s as ZFJE' % (ht_je('(HTPID = ?HTID)'), HT_JS, HT_ZF)
 MIRROR_KM = '(BillID = @CurrentBillID) and (JE <> 0) and ((CBKMID = ?CBKMID) or IsChildRecord(~CBKMID.CBKMPID, ?CBKMID))'
 def cb_month(p):  # the bill (DJ reached by the path p) is of the month NF/YF and in no cost bill yet
     return '(Year(%sBZRQ) = @NF) and (Month(%sBZRQ) = @YF) and not IsNull(%sCBZJZBZ, False)' % (p, p, p)
@@ -164,10 +170,10 @@ FGF_UPTO = '(Year(JSRQ) * 100 + Month(JSRQ) <= @NF * 100 + @YF)'
 FGF_HT = '(HTPID is null) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))'
 # (no unit names: src's SyncHT copies the row's fields into the contract's record, SyncHZDW into the unit's; the model holds both)
 FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, HTID, IsNull(HTJE, 0) + '
-          'HT.HTJE[HTPID = ?HTID].Sum as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '
+          '%s as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '
           'from HT where (YFID in [@HZDWIDs]) and %s union all select HZDWID, LX as BTID, NullInteger as HTID, 0.0 as HTJE, '
           '0.0 as LJGJJE, 0.0 as LJJSJE, 0.0 as LJZFJE from HZDW where (HZDWID in [@HZDWIDs]) and not HT.HTID[(YFID = ?HZDWID) and %s].Exist'
-          % (js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
+          % (ht_je('(HTPID = ?HTID)'), js_sum('HTID = ?HTID', FGF_UPTO, 'FB_YJS'), js_sum('HTID = ?HTID', FGF_UPTO), FGF_UPTO.replace('JSRQ', 'IsNull(FKRQ, SQRQ)'),
              FGF_HT, FGF_HT), None)]
 # A works settlement's summary (汇总本/下级数据): the budget book rows of the contract SGHTID's settlements of OrgID's own
 # (not summary) and of the units right under it, as rows of the new bill NewGCJSID, with their original-book lines (the
@@ -241,9 +247,6 @@ TXD_DONE = '(ZCMXID = ?CKDMXID) and (~CBCLTXDMXID.BillID <> @TXDID)'
 TXD_ZCMX = ('select CLID, 1 as LX, CKSL * DJ as TXYZ, CKSL * DJ - CB_CLTXD_PCMX.TXJE[%s].Sum as DTJE, CB_CLTXD_PCMX.CBCLTXDMXID[%s].Max as CBCLTXDMXID '
             'from CL_CKD_MX where (~BillID.~DJID.BZJGID = @ContextOrgID) and (~BillID.~DJID.BZRQ <= @JSRQ) and (~CLID.~CLLBID.LX in [2, 4]) having DTJE > 0'
             % (TXD_DONE, TXD_DONE))
-# The contracts a picker offers and the contract queries list (GEPSHTWeb, GEPSJSZFQKCX): not those whose bill (DJID) is deleted. A deleted contract's row stays in HT, for the
-# ledgers that took its accounting object (CB_HSDX names it) and load it by that object.
-HT_LIVE = '(DJID is null) or DJ.DJID[DJID = ?DJID].Exist'
 LIVE_HT = 'select * from HT where ' + HT_LIVE
 HAND = OrderedDict([
     ('SESSION.OrgOption', [('OrgOption', None, 'OrgID = @OrgID', None)]),

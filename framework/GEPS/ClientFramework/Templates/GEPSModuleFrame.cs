@@ -28,7 +28,6 @@ namespace Braletor.GEPS.ClientFramework.Templates
         public GEPSModuleFrame()
         {
             TreeOrGridOpenParameter = new GEPSTreeOrGridOpenParameter();
-            tbOrgFilter.Visible = true; // a module screen's designer finds it shown (JXZCTZ's hides it; GYSWithLB's fills it)
         }
 
         public ActionList Actions
@@ -156,8 +155,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
             base.OnInit();
             FOrgTree.Nodes.Clear();
             InitFilterOrgNode();
-            if (tbOrgFilter.CommandLinks.Count == 0 && tbOrgFilter.Controls.Count == 0)
-                tbOrgFilter.Visible = IsBuildOrgTree();
+            if (tbOrgFilter.CommandLinks.Count > 0 || IsBuildOrgTree()) // shown when it holds links (GYSWithLB's 评价状态 and 查询), else as src sets it
+                tbOrgFilter.Visible = true;
         }
 
         /// <summary>Loads the model, then the tables the frame's designer names that the module's model lacks.</summary>

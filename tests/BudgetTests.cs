@@ -76,7 +76,8 @@ namespace Braletor.GEPS.Tests
         public void SettlementBudgetAddedOnItsPageIsThereAfterReopening()
         {
             ChangeList LContract = new ChangeList();
-            LContract.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 } });
+            LContract.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 }, { "DJLX", "SGHT" } });
+            LContract.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 }, { "DJID", 900002 } });
             GEPSServiceAgent.Server.Save(LContract);
             GEPSGCJSFrame LFrame = OpenGCJS();
             GEPSGCJSYSSDetailFrame LPage = (GEPSGCJSYSSDetailFrame)LFrame.DetailFrameOfClass("GEPSGCJSYSSDetailFrame");
@@ -119,6 +120,38 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LYSID, LPage.vwBillDetail[0].GetAsInteger("YSID"));
         }
     
+        [Fact]
+        public void SettlementContractPickerOffersTheOrganisationsContracts()
+        {
+            // 示范项目 (3)'s construction contract, 第一分公司 (2)'s: at 2 the picker offers 2's, which the saved bill keeps.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900201 }, { "BZJGID", 3 }, { "DJLX", "SGHT" } },
+                new ServerRow { { "DJID", 900202 }, { "BZJGID", 2 }, { "DJLX", "SGHT" } } });
+            LData.Table("SR_SGHT").Inserts.AddRange(new[] { new ServerRow { { "SGHTID", 900211 }, { "DJID", 900201 } }, new ServerRow { { "SGHTID", 900212 }, { "DJID", 900202 } } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSGCJSFrame LFrame = (GEPSGCJSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(2));
+            int[] LOffered = null;
+            EventHandler LShown = (s, e) =>
+            {
+                LOffered = ((GEPSEditor)s).EditorFrame.GetSourceRecords().Select(r => r.ID).ToArray();
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                LFrame.NewBill();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Assert.Equal(new[] { 900212 }, LOffered);
+            Assert.True(LFrame.Save(null));
+            Restart();
+            LFrame = (GEPSGCJSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(2));
+            Assert.Equal(900212, LFrame.CurrentBill.DataRecord.GetAsInteger("SGHTID"));
+        }
+
         [Fact]
         public void SettlementListShowsTheOrganisationsBillsOfItsMode()
         {

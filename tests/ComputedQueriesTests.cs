@@ -151,7 +151,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void WorksPaymentApplicationCarriesTheContractsEarlierApplications()
         {
-            Store("SR_SGHT", new ServerRow { { "SGHTID", 900001 } }, new ServerRow { { "SGHTID", 900002 } });
+            Store("DJ", new ServerRow { { "DJID", 900003 }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900004 }, { "BZJGID", 3 } });
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900001 }, { "DJID", 900003 } }, new ServerRow { { "SGHTID", 900002 }, { "DJID", 900004 } });
             double LDay = new DateTime(2026, 5, 10).ToOADate();
             // New asks for the contract (edtrSelectSGHTCycle): the one LPick names.
             int LPick = 0;
@@ -731,7 +732,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void WorksSettlementSummaryTakesTheBooksOfTheContractsSettlementsHereAndBelow()
         {
-            Store("SR_SGHT", new ServerRow { { "SGHTID", 900031 } }, new ServerRow { { "SGHTID", 900039 } });
+            Store("DJ", new ServerRow { { "DJID", 900038 }, { "BZJGID", 2 } });
+            Store("SR_SGHT", new ServerRow { { "SGHTID", 900031 }, { "DJID", 900038 } }, new ServerRow { { "SGHTID", 900039 } });
             // Settlements on contract 900031 of org 3 (under 2) and of org 2 itself, an earlier summary of org 2, one on another contract.
             Store("SR_GCJS", new ServerRow { { "GCJSID", 900030 }, { "BZJGID", 3 }, { "SGHTID", 900031 } },
                 new ServerRow { { "GCJSID", 900040 }, { "BZJGID", 2 }, { "SGHTID", 900031 } },

@@ -362,7 +362,8 @@ namespace Braletor.GEPS.Tests
             // GCJS 选择已有预算 (edtrSelectYYYS): the contract's two budgets by number and kind; its 预算书 (Detail.GSF) names
             // the picked ones after starting again.
             ChangeList LData = new ChangeList();
-            LData.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 } });
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 } });
+            LData.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 }, { "DJID", 900002 } });
             foreach (int i in new[] { 1, 2 })
             {
                 LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900010 + i }, { "DJBH", "YS-" + i } });

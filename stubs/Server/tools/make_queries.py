@@ -783,6 +783,9 @@ HAND['JX_TZ'] = [('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]
 # JXJCD's 内租/调剂, JXYSD's 外部调入 and JXAZJCB's and JXZXJC's, whose bills take their organisation from the picked
 # machine, keep JX_TZ across organisations
 HAND['EDITOR.JX_TZ.ORG'] = [('JX_TZ', None, 'BZJGID = @ContextOrgID', None), ('JX_JXZD', None, None, None)]
+# GCJS's and GCKSQ's 选择施工合同 (edtrSelectSGHT, edtrSelectSGHTCycle): the construction contracts of the module organisation's
+# bills not deleted (DJ first, the filter reads it), with their names (HT)
+HAND['EDITOR.SGHT.ORG'] = [('DJ', None, 'BZJGID = @ContextOrgID', None), ('HT', None, None, None), ('SR_SGHT', None, '~DJID.BZJGID = @ContextOrgID', None)]
 # JXZCTZ 资产台账: its tables, the ledger machines in the states its status list ticks (the frame's array SYZT) of the
 # module's organisation and those under it (BZJGID, the 产权机构 whose ledger 加入台帐 put it on; Org first, the filter reads it)
 HAND['MODULE.JXZCTZ'] = [(t, None, 'SYZT in [@SYZT] and ((BZJGID = @ContextOrgID) or IsChildRecord(~BZJGID.OrgPID, @ContextOrgID))'

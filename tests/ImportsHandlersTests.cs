@@ -438,6 +438,50 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        [Fact]
+        public void FoldedCategoryKeepsItsIndentAndBoxAfterAnEdit()
+        {
+            // ZYFBYS: category TJ with A1 and B1, folded: its name keeps its indent (the box would cover it); an edit of its
+            // 金额 started and ended leaves its box, which unfolds it.
+            using (System.Windows.Forms.Form LForm = new System.Windows.Forms.Form { Width = 1200, Height = 800 })
+            {
+                GEPSBillFrame LFrame = Open("MODULE.ZYFBYS");
+                LFrame.Dock = System.Windows.Forms.DockStyle.Fill;
+                LForm.Controls.Add(LFrame);
+                LForm.Show();
+                Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx LPage = Page<Braletor.GEPS.Business.Modules.YS.BZ.CS.GEPSCSMXDetailFrameEx>(LFrame);
+                GSPDBGrid LGrid = LPage.ggCSFYX;
+                LFrame.NewBill();
+                LPage.acAddFL.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "TJ");
+                foreach (string LName in new[] { "A1", "B1" })
+                {
+                    LPage.dsBillDetail.CurrentRecord = LPage.vwBillDetail.ViewIntf.CreateRecordList("MC = 'TJ'", null)[0];
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+                }
+                System.Windows.Forms.Application.DoEvents();
+                System.Drawing.Rectangle LCell = LGrid.GetCellDisplayRectangle(0, 0, false);
+                System.Reflection.BindingFlags LFlags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                Action LClickBox = () =>
+                {
+                    foreach (int LMessage in new[] { 0x201, 0x202 }) // left button down, up on TJ's box
+                        typeof(System.Windows.Forms.Control).GetMethod("WndProc", LFlags).Invoke(LGrid, new object[] { System.Windows.Forms.Message.Create(LGrid.Handle, LMessage,
+                            (IntPtr)(LMessage == 0x201 ? 1 : 0), (IntPtr)((LCell.Top + LCell.Height / 2) << 16 | LCell.Left + 6)) });
+                };
+                LClickBox();
+                Assert.Equal(1, LGrid.RowCount);
+                System.Windows.Forms.DataGridViewCellFormattingEventArgs LFormat = new System.Windows.Forms.DataGridViewCellFormattingEventArgs(0, 0, "TJ", typeof(string), new System.Windows.Forms.DataGridViewCellStyle());
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellFormatting", LFlags).Invoke(LGrid, new object[] { LFormat });
+                Assert.Equal(14, LFormat.CellStyle.Padding.Left);
+                LGrid.CurrentCell = LGrid[1, 0];
+                Assert.True(LGrid.BeginEdit(true));
+                LGrid.EndEdit();
+                LClickBox();
+                Assert.Equal(3, LGrid.RowCount);
+            }
+        }
+
         /// <summary>Whether the grid's cell under the title (a column's, or a record grid's row caption) may be edited
         /// in the first data row.</summary>
         private static bool CanEdit(GSPDBCustomGrid AGrid, string ATitle)

@@ -468,7 +468,7 @@ namespace Braletor.GSP.WinForm.Grids
             if (FDataSource == null)
                 return false;
             List<GSPRowNode> LAll = FDataSource.RowNodes;
-            int LIndex = LAll.IndexOf(FRows[ARow]);
+            int LIndex = LAll.FindIndex(n => n.RecordIntf == FRows[ARow].RecordIntf); // the source builds its rows anew after an edit
             return LIndex >= 0 && LIndex + 1 < LAll.Count && LAll[LIndex + 1].ParentRowIndex == LIndex;
         }
 
@@ -731,7 +731,7 @@ namespace Braletor.GSP.WinForm.Grids
         {
             get
             {
-                foreach (GSPRowNode LNode in FRows)
+                foreach (GSPRowNode LNode in FDataSource.RowNodes) // a folded row's children count too
                     if (LNode.Level > 0)
                         return true;
                 return FGridSetting.ShowAsTree;

@@ -399,6 +399,21 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void RiskAnalysisItemTakesNoNameFromItsCategory()
+        {
+            // MODULE.XMFXFX: 增加评估内容 on the category 技术风险 adds an item under it with a name of its own, empty
+            GEPSBillFrame LFrame = Open("MODULE.XMFXFX");
+            Braletor.GEPS.Business.Modules.XMFXFX.GEPSXMFXFXDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.XMFXFX.GEPSXMFXFXDetailFrame>(LFrame);
+            int LBill = LFrame.NewBill().ID;
+            LPage.acAdd.Execute();
+            LPage.dsBillDetail.CurrentRecord.SetAsString("MC", "技术风险");
+            Braletor.GSP.WinForm.Actions.Action LItem = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acInsertChild");
+            LItem.Update();
+            LItem.Execute();
+            Assert.Equal(" 1 技术风险,技术风险 1 ", RowsOf(LFrame, "XM_FXFX_MX", "MC XH ~XM_FXFX_MXPID.MC", "BillID = " + LBill));
+        }
+
+        [Fact]
         public void BackgroundSurveyCopiesTheOwnerToTheCustomerDirectory()
         {
             // MODULE.XMBJQKDC (项目背景情况调查): the owner's particulars on 业主基本情况 (the bill's record), saved; 同步到客户名录

@@ -161,7 +161,7 @@ namespace Braletor.GSP.WinForm.Actions
                     foreach (IGSPFieldSchema LField in LRecord.Table.TableSchema.FieldSchemas)
                     {
                         IGSPForeignKeyFieldSchema LMasters = LCurrent.Table.TableSchema.FindFieldSchema(LField.FieldName) as IGSPForeignKeyFieldSchema;
-                        if (LField is IGSPForeignKeyFieldSchema && LMasters != null && LMasters.MasterTableName == ((IGSPForeignKeyFieldSchema)LField).MasterTableName
+                        if (LField is IGSPForeignKeyFieldSchema && LMasters != null && !string.IsNullOrEmpty(LMasters.MasterTableName) && LMasters.MasterTableName == ((IGSPForeignKeyFieldSchema)LField).MasterTableName
                             && LRecord.GetIsNull(LField.FieldName))
                             LRecord.SetValue(LField.FieldName, LCurrent.GetValue(LField.FieldName));
                     }

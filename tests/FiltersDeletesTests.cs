@@ -192,6 +192,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PickedPayeesDeletedContractIsLeftOut()
+        {
+            // LWFBHT: LW-1 and LW-2 of 丙劳务公司 saved, LW-2 deleted; ZJSZJH 分供方明细: 丙劳务公司 picked, LW-1 alone shows under it.
+            GEPSBillFrame LHT = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBHT", new GEPSModuleContext(3));
+            foreach (string LName in new[] { "LW-1", "LW-2" })
+            {
+                IGSPRecord LContract = LHT.NewBill().GetMasterRecord("~HTID");
+                LContract.SetAsString("MC", LName);
+                LContract.SetAsInteger("YFID", 55);
+                LHT.LogCommand();
+                Assert.True(LHT.Save(null));
+            }
+            LHT.Delete();
+            LHT.Dispose();
+            GEPSZJSZJHFrame LFrame = (GEPSZJSZJHFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZJSZJH", new GEPSModuleContext(3));
+            WithPeriod(2027, 1, () => LFrame.NewBill());
+            IGSPRecordList LPayees = new Braletor.GSP.WinForm.GridUtils.TGSPRecordList();
+            LPayees.Add(GEPSServiceAgent.LoadTable(new GSPMemModel(), "HZDW", null, null).FindByID(55));
+            GEPSZJSZJHFGFDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSZJSZJHFGFDetailFrame>().First();
+            LPage.DoHandleSelectedGYS(LPayees, null);
+            Assert.Equal("丙劳务公司;LW-1", string.Join(";", LPage.dsBillDetail.RowNodes.Where(n => n.Level > 0).Select(n => n.Level == 1
+                ? n.RecordIntf.GetMasterRecord("~GYSID").GetAsString("MC") : n.RecordIntf.GetMasterRecord("~HTID").GetAsString("MC"))));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void PaymentTypesAndSummariesGetNoAddOrDelete()
         {
             // ZJSZJH: a plan of November with a payee on 材料费 (分供方明细), saved. After a restart 支付汇总 lists the six

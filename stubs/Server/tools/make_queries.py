@@ -164,10 +164,10 @@ CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH, \'MODULE*\' as Mod
 JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
            'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
 # A fund plan's supplier lines (GEPSZJSZJHFGFDetailFrame, ZFMX): per supplier of HZDWIDs (its type as BTID) each of its
-# contracts (not changes) under BZJGID with the amount after changes, provisional settlements (LJGJJE), settlements
+# contracts (not changes, not deleted: HT_LIVE) under BZJGID with the amount after changes, provisional settlements (LJGJJE), settlements
 # and payments up to the month NF/YF; a supplier without a contract once without one.
 FGF_UPTO = '(Year(JSRQ) * 100 + Month(JSRQ) <= @NF * 100 + @YF)'
-FGF_HT = '(HTPID is null) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))'
+FGF_HT = '(HTPID is null) and (%s) and ((@BZJGID is null) or (BZJGID = @BZJGID) or IsChildRecord(~BZJGID.OrgPID, @BZJGID))' % HT_LIVE
 # (no unit names: src's SyncHT copies the row's fields into the contract's record, SyncHZDW into the unit's; the model holds both)
 FGFXX = [('FGFZFXX', None, 'select YFID as HZDWID, ~YFID.LX as BTID, HTID, IsNull(HTJE, 0) + '
           '%s as HTJE, %s as LJGJJE, %s as LJJSJE, QT_FKSQD.FKJE[(HTID = ?HTID) and YZF and %s].Sum as LJZFJE '

@@ -137,7 +137,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
 
         /// <summary>Each action acX of the frame without its own Executing handler opens the editor edtrX of the
         /// settings (the frame's own element, GetDefaultConfigNodePath, first; then the module's Editors) for the
-        /// frame's GetModifyView() when it has one; the editor tells the frame how it closed (AfterCloseEditor).</summary>
+        /// frame's GetModifyView() when it has one; the editor tells the frame how it closed (AfterCloseEditor). An action
+        /// src gives no EnableExpr is enabled while the bill may be modified.</summary>
         private void LinkActionEditors()
         {
             foreach (Action LAction in alModuleDetail.Actions)
@@ -148,6 +149,8 @@ namespace Braletor.GEPS.ClientFramework.Templates
                 IXMLNode LNode = EditorConfigNode("edtr" + LName.Substring(2));
                 if (LNode != null)
                     LAction.Executing += (ASender, AArgs) => OpenEditor(LNode);
+                if (LNode != null && LAction.EnableExpr == null)
+                    LAction.EnableExpr = "@dsModule.CanModify";
             }
         }
 

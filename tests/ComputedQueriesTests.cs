@@ -468,6 +468,31 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void OwnRevolvingMaterialLedgerTakesTheMonthsRepairBills()
+        {
+            // MODULE.CLWXD: a repair bill whose row has an item of 50 (its page's 增加), then the subject 61.
+            GEPSBillFrame LRepairs = Open<GEPSBillFrame>("MODULE.CLWXD");
+            var LItems = LRepairs.DetailFrames.OfType<Braletor.GEPS.Business.Modules.CLWXD.GEPSCLWXDMXDetailFrame>().Single();
+            IGSPRecord LBill = LRepairs.NewBill();
+            LBill.SetAsFloat("WXRQ", DateTime.Today.ToOADate());
+            IGSPRecord LRow = LRepairs.BizModel.TableByName("CL_WXD_MX", "").CreateRecordList("WXDID = " + LBill.ID, null).Single();
+            LItems.dsBillDetail.CurrentRecord = LRow;
+            LItems.acAdd.Execute();
+            LRepairs.BizModel.TableByName("CL_WXD_MX_WXMX", "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsFloat("JE", 50);
+            LRow.SetAsInteger("CBKMID", 61);
+            LRepairs.LogCommand();
+            Assert.True(LRepairs.Save(null));
+            // MODULE.ZYZZCLCBZ (自有周转材料成本账) of the month takes it, to apportion.
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZYZZCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                Assert.Equal("61:1:50", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+            }
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

@@ -803,6 +803,7 @@ HAND['MODULE.ZYGRGZ.GZMX'] = [('RY', None, 'false', None)]
 # takes the picked persons' RY_GZ from the picker's model)
 HAND['RY'] = [('ZY_SXZD', None, "SXLBMC = '工种'", None), ('RY', None, ' and '.join("((IsNull(@%s, '') = '') or (Pos(@%s, %s) > 0))" % (p, p, f) for p, f in (('XM', 'XM'), ('SFZH', 'SFZH'), ('GZ', '~GZID.MC'))), None),
               ('RY_GZ', None, None, None)]
+HAND['EDITOR.ZYGR.MULTI'] = HAND['RY'][:2]  # ZYGRGL's 选择人员 (the same popup, its editor code naming its query): its filters too
 # The lease settlement's 选择单据 (edtrSelectBill): the entry/exit bills of its contract that no settlement has taken (DJ.JSBZ);
 # the picked bills' machine rows and fees (FYMX.sml, IDs: their JCDIDs).
 HAND['EDITOR.ZLJS.JCDJ'] = [('JCDJ', None, 'select JCDID as ZLJCDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, JCRQ, LX from JX_JCD '

@@ -493,6 +493,35 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeasedRevolvingMaterialLedgerTakesTheMonthsAccruals()
+        {
+            // A lease contract of 100 steel from 2026-11-01 at 0.5 a day, stop price 0.2, stopped 11-05 to 11-06.
+            Store("DJ", new ServerRow { { "DJID", 900002 }, { "DJLX", "CLZLHT" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900005 }, { "DJLX", "ZLZZCLTZD" }, { "BZJGID", 3 } });
+            Store("CL_ZLHT", new ServerRow { { "CLZLHTID", 900001 }, { "DJID", 900002 } });
+            Store("CL_ZLHT_CLMX", new ServerRow { { "ZLHTCLMXID", 900003 }, { "BillID", 900001 }, { "CLID", 21 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() },
+                { "SL", 100.0 }, { "RZDJ", 0.5 }, { "TZDJ", 0.2 } });
+            Store("ZL_ZZCLTZD", new ServerRow { { "ZZCLTID", 900004 }, { "DJID", 900005 }, { "ZLHTID", 900001 }, { "FSRQ", new DateTime(2026, 11, 5).ToOADate() },
+                { "JSRQ", new DateTime(2026, 11, 6).ToOADate() } });
+            // MODULE.ZLZZCLYTD of 2026-11-10: its rental (10 days) and stop (2 days) rows, each given the subject 61.
+            GEPSBillFrame LAccruals = Open<GEPSBillFrame>("MODULE.ZLZZCLYTD");
+            IGSPRecord LBill = LAccruals.NewBill();
+            LBill.SetAsInteger("ZLHTID", 900001);
+            LBill.SetAsFloat("YTRQ", new DateTime(2026, 11, 10).ToOADate());
+            foreach (string LTable in new[] { "ZL_ZZCLYTD_ZLMX", "ZL_ZZCLYTD_TZMX" })
+                LAccruals.BizModel.TableByName(LTable, "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsInteger("CBKMID", 61);
+            LAccruals.LogCommand();
+            Assert.True(LAccruals.Save(null));
+            // MODULE.ZLZZCLCBZ (租赁周转材料成本账) of the month takes both, to apportion: 100 * 0.5 * 10 + 100 * 0.2 * 2.
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZLZZCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                Assert.Equal("61:200:540", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+            }
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

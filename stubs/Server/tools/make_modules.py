@@ -74,7 +74,7 @@ MORE_DETAILS['CLRK'] = 'CL_RKD_MX CL_CLZD CL_DWHSZD CB_CBKMZD'  # the receipt's 
 MORE_DETAILS['CLKFPDD'] += ' CL_DWHSZD'  # the units its rows' unit cell lists (Detail.GSF: DWHSID)
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['CLCGHT'] = MORE_DETAILS.get('CLCGHT', '') + ' CL_CLZD CL_DWHSZD'  # the materials its 材料明细 names (Module.xml)
-MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD'  # its rental and stop pages (DetailFrameOfPage)
+MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD CB_CBKMZD'  # its rental and stop pages (DetailFrameOfPage), their subjects
 MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
 MORE_DETAILS['ZLZZCLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
 MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items its repair rows name (WXMX.GSF)

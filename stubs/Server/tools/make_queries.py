@@ -142,6 +142,9 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('JX_JCD_MX', 'JCDMXID', '~JCDID.', '1', 'JCCF', 'ZLJXCBZ'), ('ZY_JXZJD_MX', 'JXZJDMXID', '~BillID.', '1', 'YTZJ', 'ZYJXCBZ'),
           # an own revolving-material repair bill's rows (CLWXD) the sum of their items, in the own revolving-material ledger
           ('CL_WXD_MX', 'WXDMXID', '~WXDID.', '1', 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)', 'ZYZZCLCBZ'),
+          # a leased revolving-material accrual's rental and stop rows (ZLZZCLYTD: quantity, day price, days) in the leased one's
+          ('ZL_ZZCLYTD_ZLMX', 'ZZCLYTDZLMXID', '~BillID.', 'ZLSL', 'ZLSL * ZLDJ * JFSJ', 'ZLZZCLCBZ'),
+          ('ZL_ZZCLYTD_TZMX', 'ZZCLYTDTZMXID', '~BillID.', 'TZSL', 'TZSL * TZDJ * (JSRQ - KSRQ + 1)', 'ZLZZCLCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
           # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
           ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
@@ -329,7 +332,7 @@ HAND = OrderedDict([
     ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the organisation's bills of the month not yet in a cost bill that hold cost lines
     # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP and issue lines CL_CKD_MX, the
-    # leased-machine ledger the machine entry fees JX_JCD_FYMX and JX_JCD_MX, the own-machine ledger the depreciation ZY_JXZJD_MX, the own revolving-material ledger the repairs CL_WXD_MX; the plain and amortised ledgers every one), their lines by
+    # leased-machine ledger the machine entry fees JX_JCD_FYMX and JX_JCD_MX, the own-machine ledger the depreciation ZY_JXZJD_MX, the own revolving-material ledger the repairs CL_WXD_MX, the leased one the accruals; the plain and amortised ledgers every one), their lines by
     # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
                                      '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)].Exist)' % (cb_kind(k), t, key, p) for t, key, p, q, je, k in CB_SRC)), None),

@@ -237,9 +237,9 @@ EXTRA = {
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
-                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string',
+                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string CBKMID:int:CB_CBKMZD',
     'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
-                       'JSRQ:date TZDJ:float TZSL:float JLDW:string',
+                       'JSRQ:date TZDJ:float TZSL:float JLDW:string CBKMID:int:CB_CBKMZD',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int CLZZQ:int CLZLW:bool',
     # the material ledgers (GEPSWZTZFrame): a ledger per period with its bill, the rows 新建台帐 copies in (MODULE.CLSJZ.JZMX)
     # and the tree's nodes (year, period, category: Name)

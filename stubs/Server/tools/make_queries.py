@@ -1161,6 +1161,10 @@ HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else 
 HAND['MODULE.XTCSSZ'] = [(t, None, None, None) for t in 'SystemOption CBLXCSFSOption CB_CBKMLXZD System_ZJZFLXOption DJ Org QT_FKSQD ZJ_SZJH_QTFYZFMX'.split()]
 # 分包安全管理 (GEPSFBWDGLFrame, its contracts HT as its Module.xml names them) lists the module organisation's own contracts.
 HAND['MODULE.FBWDGL'] = [(t, None, '~DJID.BZJGID = @ContextOrgID' if t == 'HT' else None, None) for t in 'DJ Org ZDYDJ HZDW HT'.split()]
+# 安全责任划分 (GEPSAQZRHFFrame stamps a new division with the module organisation, JGID) lists that organisation's own
+# divisions: its 选择规范 refuses a standard already loaded, and a joint check (DBJC) takes the items of its organisation's.
+HAND['MODULE.AQZRHF'] = [(t, None, 'JGID = @ContextOrgID' if t == 'AQ_ZRHF' else None, None) for t in
+                        'AQ_ZRHF AQ_JCGF_JCX AQ_ZRHF_JCX AQ_JCGF_JCXM AQ_ZRHF_JCXM AQ_JCGF DJ Org'.split()]
 # The subcontract workers' roster (FBRYMC) lists the module organisation's own subcontracts, as the roster screens their workers
 # (DJ loads first: the filter reads the contract's bill).
 HAND['MODULE.FBRYMC'] = sorted([(t, s, '~DJID.BZJGID = @ContextOrgID' if t == 'FB_HT' else f, x) for t, s, f, x in HAND['MODULE.FBRYMC']],

@@ -350,5 +350,26 @@ namespace Braletor.GEPS.Tests
             }
             Assert.Equal("", LMessages);
         }
+    
+
+        /// <summary>A new income allocation takes the lines of its own organisation's income budget ledger of the month,
+        /// not another organisation's.</summary>
+        [Fact]
+        public void IncomeAllocationTakesItsOrganisationsLedgerOnly()
+        {
+            ChangeList LData = new ChangeList();
+            foreach (int LOrg in new[] { 3, 2 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900300 + LOrg }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "BZJGID", LOrg } });
+                LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 900310 + LOrg }, { "DJID", 900300 + LOrg }, { "NF", 2026 }, { "YF", 12 } });
+                LData.Table("R_CB_HSTZ_DTMX").Inserts.Add(new ServerRow { { "DTMXID", 900320 + LOrg }, { "BillID", 900310 + LOrg }, { "CBKMID", 62 }, { "JE", 100.0 * LOrg } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            using (GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                Assert.Equal(new[] { 300.0 }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsFloat("JE")));
+            }
+        }
     }
 }

@@ -349,10 +349,10 @@ HAND = OrderedDict([
     # (the income budget ledger apportions the lines to apportion (DTMX) itself: its cost rows leave out their parts)
     ('MODULE.SRYSHSTZ.InitNewData', [t if t[0] != 'CBMX' else (t[0], t[1], '(%s) and (CBZDTMXID is null)' % t[2], t[3]) for t in HSTZ_NEW] +
                                     [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
-    # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of the month's income budget ledger (SRYSHSTZ).
+    # A new income allocation (GEPSSRFTDFrame.OnInitNewData): the lines of its organisation's income budget ledger (SRYSHSTZ) of the month.
     ('MODULE.SRFTD.InitNewData', [('RelatedBills', 'DJ', 'False', None),
                                   ('DTMX', None, "select CBKMID, JE, BZSL as SL, JLDW, False as NeedBH from R_CB_HSTZ_DTMX where BillID in "
-                                                 "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ')]", None)]),
+                                                 "CB_HSTZ.CBHSTZID[(NF = @NF) and (YF = @YF) and (~DJID.ModuleCode = 'MODULE.SRYSHSTZ') and (~DJID.BZJGID = @ContextOrgID)]", None)]),
     # The accounting bills of a cost ledger (MODULE.CKCBZHSDJ, property CBZID: the bills carried into it, DJJZMX) and of
     # a period (MODULE.CKSJHSDJ, the properties' years and months: the bills carried into ledgers).
     ('MODULE.CKCBZHSDJ', [('Result', 'DJ', 'select DJID, DJBH, DJLX, BZRQ, ModuleCode from DJ where DJID in '

@@ -908,6 +908,33 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>合同水印's picture toolbar: 自适应大小 shows as a radio button of its own on the strip, nothing of the strip over it.</summary>
+        [Fact]
+        public void WatermarkSizeChoiceShowsOnlyItself()
+        {
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTSY");
+            try
+            {
+                System.Windows.Forms.RadioButton LRadio = Member<System.Windows.Forms.RadioButton>(LFrame, "rbAdaptiveSize");
+                System.Windows.Forms.RadioButton LAlone = new System.Windows.Forms.RadioButton { Text = LRadio.Text, Font = LRadio.Font, Size = LRadio.Size,
+                    BackColor = LRadio.Parent.BackColor, UseVisualStyleBackColor = false, Enabled = LRadio.Enabled };
+                Func<System.Windows.Forms.Control, string> LPixels = c =>
+                {
+                    using (System.Drawing.Bitmap LBmp = new System.Drawing.Bitmap(c.Width, c.Height))
+                    {
+                        c.DrawToBitmap(LBmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                        return string.Join(",", Enumerable.Range(0, c.Width * c.Height).Select(i => LBmp.GetPixel(i % c.Width, i / c.Width).ToArgb()));
+                    }
+                };
+                Assert.True(LPixels(LAlone) == LPixels(LRadio));
+                LAlone.Dispose();
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         /// <summary>施工合同 has the contracts' 附件 page (src's GEPSHTFJDetailFrame, its template adding hidden for SGHT).</summary>
         [Fact]
         public void ConstructionContractHasTheContractAttachmentsPage()

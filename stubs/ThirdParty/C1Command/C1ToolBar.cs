@@ -249,7 +249,13 @@ namespace C1.Win.C1Command
         /// or control not AutoSize keeps its size (GKCS_SKCL's 材料类别显示层次); in a column, the control's own (CLKFPDD's 27 x 71 单据明细).</summary>
         private class ControlHost : ToolStripControlHost
         {
-            public ControlHost(Control AControl) : base(AControl) { }
+            public ControlHost(Control AControl) : base(AControl)
+            {
+                // Mono paints a see-through control's strip over it out of place (HTSY's 自适应大小 showed 装载图片): it takes the strip's colour
+                EventHandler LOpaque = (s, e) => { if (AControl.BackColor.A < 255) AControl.BackColor = Color.Empty; };
+                AControl.BackColorChanged += LOpaque;
+                LOpaque(null, null);
+            }
             public override Size GetPreferredSize(Size AConstrainingSize) { return AutoSize && Control.AutoSize ? base.GetPreferredSize(AConstrainingSize) : AutoSize && Owner != null && Owner.Orientation == Orientation.Vertical ? Control.Size : Size; }
         }
 

@@ -214,6 +214,8 @@ namespace Braletor.GSP.WinForm.Actions
             if (LRecord.FindField(OrderField) != null && LIndex >= 0)
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);
             LView.Append(LRecord);
+            if (LRecord.FindField(OrderField) != null && LIndex >= 0 && DataSource.ItemOf(LRecord) != null)
+                DataSource.ItemOf(LRecord).View.Sort(OrderField); // shown where its number puts it, as 上移/下移 show theirs
             // at the end: numbered after the table's insert triggers, which may number it themselves (AQTR's lines)
             if (LRecord.FindField(OrderField) != null && LIndex < 0 && LRecord.GetIsNull(OrderField))
                 GSPHelper.SetOrderNo(LPeers, LRecord, LIndex, OrderField);

@@ -248,6 +248,27 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TaskMovedUpTakesItsOutlineCode()
+        {
+            // JDJH's tasks Dig, Pour, Wall; 上移 of Wall (src's handler moves the gantt's task after the grid moved its row)
+            // gives the tasks the outline codes of their new order, read back after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.JDJH");
+            GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            LFrame.NewBill();
+            foreach (string LName in new[] { "Dig", "Pour", "Wall" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+            }
+            LPage.acMoveUp.Execute();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal("Dig 1;Pour 3;Wall 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsString("DGH")).OrderBy(t => t)));
+        }
+
+        [Fact]
         public void DownEndsTheEditInTheLastRow()
         {
             // CLRK's one line: 7 typed in its 数量 cell, then Down (through the key handling, as the message loop does) writes

@@ -235,11 +235,21 @@ namespace Braletor.GEPS.Business.Modules.JD
                 SelectedItems[0].EnsureVisible();
         }
 
-        /// <summary>Moves a task (with its children) one level up.</summary>
+        /// <summary>Moves a task (with its children) one level up, after its parent's other children (as the grid did).</summary>
         public void LevelUp(int ATaskIndex)
         {
+            ATaskIndex = Moved(ATaskIndex);
             if (Valid(ATaskIndex) && FTasks[ATaskIndex].Level > 0)
-                Restructure(() => ShiftLevel(ATaskIndex, -1));
+                Restructure(() =>
+                {
+                    int LParent = ATaskIndex - 1, LNext = SubtreeEnd(ATaskIndex);
+                    while (FTasks[LParent].Level >= FTasks[ATaskIndex].Level)
+                        LParent--;
+                    List<TGanttTask> LRest = FTasks.GetRange(LNext, SubtreeEnd(LParent) - LNext);
+                    FTasks.RemoveRange(LNext, LRest.Count);
+                    FTasks.InsertRange(ATaskIndex, LRest);
+                    ShiftLevel(ATaskIndex + LRest.Count, -1);
+                });
         }
 
         /// <summary>Moves a task (with its children) one level down, under the task above it.</summary>
@@ -252,6 +262,7 @@ namespace Braletor.GEPS.Business.Modules.JD
         /// <summary>Swaps a task (with its children) with the sibling above it.</summary>
         public void MoveUp(int ATaskIndex)
         {
+            ATaskIndex = Moved(ATaskIndex);
             if (!Valid(ATaskIndex))
                 return;
             int LPrior = ATaskIndex - 1;
@@ -264,6 +275,7 @@ namespace Braletor.GEPS.Business.Modules.JD
         /// <summary>Swaps a task (with its children) with the sibling below it.</summary>
         public void MoveDown(int ATaskIndex)
         {
+            ATaskIndex = Moved(ATaskIndex);
             if (!Valid(ATaskIndex))
                 return;
             int LNext = SubtreeEnd(ATaskIndex);
@@ -292,6 +304,13 @@ namespace Braletor.GEPS.Business.Modules.JD
         public void SetProjectStart(double AValue) { FProjectStart = AValue; }
         public void SetProjectFinish(double AValue) { FProjectFinish = AValue; }
         public void SetProjectStatusDate(double AValue) { FStatusDate = AValue; }
+
+        /// <summary>The frame moves a task after its grid did (src's handlers run after the action's work), naming the task's
+        /// new row: the task is the one of the outline code that row still holds.</summary>
+        private int Moved(int ATaskIndex)
+        {
+            return CallBack == null ? ATaskIndex : OutlineCodes().IndexOf(CallBack.GetOutLineCode(ATaskIndex));
+        }
 
         private bool Valid(int ATaskIndex)
         {
@@ -338,15 +357,14 @@ namespace Braletor.GEPS.Business.Modules.JD
             return LCodes;
         }
 
-        /// <summary>Runs a change of the outline and reports each task whose outline code changed.</summary>
+        /// <summary>Runs a change of the outline and reports each task whose outline code its row does not hold.</summary>
         private void Restructure(System.Action AChange)
         {
-            List<string> LOld = OutlineCodes();
             AChange();
             List<string> LNew = OutlineCodes();
             Fill();
             for (int i = 0; i < LNew.Count && CallBack != null; i++)
-                if (LNew[i] != LOld[i])
+                if (LNew[i] != CallBack.GetOutLineCode(i))
                     CallBack.UpdateOutLineCode(i, LNew[i], i + 1);
         }
 

@@ -626,6 +626,35 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void EntryBillsCostSubjectReadOnlyOnceItsCostIsCarriedOver()
+        {
+            // Two 进场验收单 (JXJCD's machine page, JXMX.GSF under GEPSCBKMGJReadOnlyRuleHandler): the one a leased-machine
+            // ledger took (DJ.CBZJZBZ) shows its machine's 成本科目 read-only, the other editable.
+            ChangeList LData = new ChangeList();
+            foreach (int LID in new[] { 9410, 9420 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", "JXJCD" }, { "ModuleCode", "MODULE.JXJCD" }, { "BZJGID", 3 }, { "CBZJZBZ", LID == 9410 } });
+                LData.Table("JX_JCD").Inserts.Add(new ServerRow { { "JCDID", LID }, { "DJID", LID + 1 } });
+                LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", LID + 2 }, { "JCDID", LID }, { "BillID", LID }, { "JCCF", 500.0 }, { "CBKMID", 63 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.JXJCD");
+            try
+            {
+                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+                foreach (int LID in new[] { 9410, 9420 })
+                {
+                    LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+                    Assert.Equal(LID == 9420, CanEdit(LPage.Grid, "成本科目"));
+                }
+            }
+            finally
+            {
+                LFrame.Dispose();
+            }
+        }
+
+        [Fact]
         public void ConcreteTicketTakesTheCostSubjectOfItsUse()
         {
             // YTZD: two uses with their cost subjects; SHXP: a ticket's 用途 gives its 成本科目 (GEPSAssignDefaultCBKMTrigger,

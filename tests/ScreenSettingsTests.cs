@@ -186,6 +186,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void FundPlanSumsAProjectsPlanWithItsSupplementaryPlan()
+        {
+            // The project's plan of 2026/12 (材料费 1000) and its supplementary plan (新增增补计划, 材料费 100): the branch's
+            // 收支汇总细表 自动汇总 gives the project one row, 1100.
+            ChangeList LData = new ChangeList();
+            foreach (int LID in new[] { 9620, 9630 })
+            {
+                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", "ZJSZJH" }, { "BZJGID", 3 } });
+                LData.Table("ZJ_SZJH").Inserts.Add(new ServerRow { { "SZJHID", LID }, { "DJID", LID + 1 }, { "BZJGID", 3 }, { "NF", 2026 }, { "YF", 12 }, { "PID", LID == 9630 ? (object)9620 : null } });
+                LData.Table("ZJ_SZJH_FGFZFMX").Inserts.Add(new ServerRow { { "SZJHFGFZFMXID", LID + 2 }, { "SZJHID", LID }, { "BillID", LID }, { "BTID", 1 }, { "JHJE", LID == 9620 ? 1000.0 : 100.0 } });
+            }
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.ZJSZJH", 2);
+            NewDecemberPlan(LFrame);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.ZJSZJH.GEPSZJSZJHSZHZFrame>().Single();
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acSum").Execute();
+            Assert.Equal(new[] { "3:1100" }, LPage.BizModel.TableByName("ZJ_SZJH_SZHZ").CreateRecordList("ZZJGID = 3", null).Cast<IGSPRecord>()
+                .Select(r => r.GetAsInteger("ZZJGID") + ":" + r.GetAsFloat("CLF")));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void FundPlanSummaryPageListsItsOrganisations()
         {
             // The project's plan of 2026/12 (payees 材料费 1000, other fees 200). The branch's plan of 2026/12: 收支汇总 自动汇总

@@ -757,10 +757,11 @@ HAND['Module.JDJH.QueryRelationData'] = [('Result', None, ' union all '.join(
         ('出库单', '~DJID.', 'CL_CKD'), ('材料部件计划', '~BillID.~DJID.', 'CL_JDJH_MX'), ('材料需要计划', '~DJID.', 'CL_XYJH_MX'),
         ('商混小票模块', '~DJID.', 'CL_SHXP'))), None)]
 # The fund plan's 收支汇总 (GEPSZJSZJHSZHZFrame / GEPSZJSZJHSZHZDetailFrame 自动汇总, OrgID and the month before the plan NF/YF): a
-# row for the organisation (its sums are made by the page) and one for each plan of the plan's month of the units right
-# under it, with its planned payments (payee lines by their type's ZJZFLXID, other fees) in all and by type: 1 材料费
-# CLF, 2 机械使用费 SBF, 3 人工费 and 4 专业分包费 FBF, 5 and 6 QTF, and its departments' fee items (部门费用 BMFY, also in
-# JHZCJE and QTF, as the page adds the organisation's own: CalcuCurrentOrg); and those plans' payments by organisation and type.
+# row for the organisation (its sums are made by the page) and one for each unit right under it with plans of the plan's
+# month (a plan and its supplementary plans, 新增增补计划, together), with their planned payments (payee lines by their
+# type's ZJZFLXID, other fees) in all and by type: 1 材料费 CLF, 2 机械使用费 SBF, 3 人工费 and 4 专业分包费 FBF, 5 and 6
+# QTF, and their departments' fee items (部门费用 BMFY, also in JHZCJE and QTF, as the page adds the organisation's own:
+# CalcuCurrentOrg); and those plans' payments by organisation and type.
 def _szhz_plan(p):
     return '(%sNF * 12 + %sYF = @NF * 12 + @YF + 1) and (%s = @OrgID)' % (p, p, up_org(p + '~BZJGID.'))
 def _szhz_pay(types):
@@ -769,8 +770,9 @@ def _szhz_pay(types):
             % ((t % '~BTID.', t % '') if t else ('', '')))
 _BMFY = 'IsNull(ZJ_SZJH_BMZC.HJ[SZJHID = ?SZJHID].Sum, 0)'
 HAND['MODULE.ZJJH.SZHZ'] = [('SZHZ', None, 'select OrgID as ZZJGID, 0.0 as JHSRJE, 0.0 as JHZCJE, 0.0 as BMFY, 0.0 as CLF, 0.0 as SBF, '
-                             '0.0 as FBF, 0.0 as QTF from Org where OrgID = @OrgID union all select BZJGID as ZZJGID, 0.0 as JHSRJE, '
-                             '%s + %s as JHZCJE, %s as BMFY, %s as CLF, %s as SBF, %s as FBF, %s + %s as QTF from ZJ_SZJH where %s'
+                             '0.0 as FBF, 0.0 as QTF from Org where OrgID = @OrgID union all select ZZJGID, 0.0 as JHSRJE, Sum(JHZCJE) as JHZCJE, '
+                             'Sum(BMFY) as BMFY, Sum(CLF) as CLF, Sum(SBF) as SBF, Sum(FBF) as FBF, Sum(QTF) as QTF from (select BZJGID as ZZJGID, '
+                             '%s + %s as JHZCJE, %s as BMFY, %s as CLF, %s as SBF, %s as FBF, %s + %s as QTF from ZJ_SZJH where %s) name a group by ZZJGID'
                              % (_szhz_pay(None), _BMFY, _BMFY, _szhz_pay('1'), _szhz_pay('2'), _szhz_pay('3, 4'), _szhz_pay('5, 6'), _BMFY, _szhz_plan('')), None),
                             ('SZHZMX', None, 'select OrgID, OrgID as ZZJGID, ZJZFLXID, Sum(JHJE) as JHFK from (select ~SZJHID.BZJGID as OrgID, '
                              '~BTID.ZJZFLXID as ZJZFLXID, JHJE from ZJ_SZJH_FGFZFMX where %s union all select ~BillID.BZJGID as OrgID, ZJZFLXID, '

@@ -1252,6 +1252,17 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void DictionaryClaimsAMaterialForTheOrg()
+        {
+            // MODULE.CLZD at the branch: 设为本机构材料 on 螺纹钢 makes it the branch's, which saves and reads back.
+            GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2);
+            LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSetSJLY").Execute();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal(2, Open<GEPSCLZDFrame>("MODULE.CLZD", 2).BizModel.TableByName("CL_CLZD", "").FindByID(21).GetAsInteger("BZJGID"));
+        }
+
+        [Fact]
         public void LeaseExitTakesTheContractsRepairItemsAndTheSettlementSumsThem()
         {
             // MODULE.CLZLHT: a contract with the repair items 钢管维修 at 15 and 扣件维修 at 4.

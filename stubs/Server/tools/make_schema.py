@@ -422,7 +422,7 @@ EXTRA['CL_SHFJFZD'] += ' KMGJBZ:string'  # the link's remark as the grid shows i
 EXTRA['SHFJFZDCBKMGJ'] = 'BZ'  # the org's remark of the link (DoAfterUpdateBZ)
 # The material cost subject links (GEPSCLZDCBKMGJBaseFrame): a material's and a category's subject with its name, own
 # flag, and the organisation's link rows.
-EXTRA['CL_CLZD'] = EXTRA.get('CL_CLZD', '') + ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
+EXTRA['CL_CLZD'] = EXTRA.get('CL_CLZD', '') + ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool DataOrgSrcType:int'
 EXTRA['CL_CLLBZD'] += ' CBKMID:int:CB_CBKMZD CBKMMC IsSelf:bool'
 FORMULA['CL_CLZD'] = FORMULA['CL_CLLBZD'] = {'CBKMMC': '~CBKMID.MC'}
 # 设置受控材料's list (GEPSGKCS_SKCLFrame): a material's category to the level typed (CLLBMC), a picked one's own (CLLBCC)

@@ -393,6 +393,23 @@ namespace Braletor.GEPS.Tests
         }
 
 
+        /// <summary>AQJCGF 删除规范 of a saved standard asks 当前记录已修改，是否提交? once (the move off the deleted standard);
+        /// answered 是, the save it makes does not ask again.</summary>
+        [Fact]
+        public void DeletedStandardAsksTheSaveQuestionOnce()
+        {
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.AQJCGF");
+            LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acAddJCGF").Execute();
+            Assert.True(LFrame.Save());
+            int LAsked = 0;
+            MsgBox.Hook = (c, t, b, i) => { LAsked++; return DialogResult.Yes; };
+            GSP.WinForm.Actions.Action LDelete = LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "acDeleteJCGF");
+            LDelete.ConfirmMsg = null;
+            LDelete.Execute();
+            Assert.Equal(1, LAsked);
+            LFrame.Dispose();
+        }
+
         /// <summary>Item 6: the supplier categories' own grid export, imported into a new data folder, saves as new
         /// records (the key column is not written).</summary>
         [Fact]

@@ -76,6 +76,7 @@ namespace Braletor.GSP.WinForm
         private bool FActived;
         private bool FDeactivated;
         private bool FActivating;
+        private bool FAsking;
 
         public GSPDataSource()
         {
@@ -233,11 +234,22 @@ namespace Braletor.GSP.WinForm
             }
         }
 
-        /// <summary>Raises RecordChanging for a move from the current record to ARecord; true when it is allowed.</summary>
+        /// <summary>Raises RecordChanging for a move from the current record to ARecord; true when it is allowed. A move
+        /// while one is being asked (a save in RecordChanging refreshing the rows) is not asked again.</summary>
         internal bool AllowChange(IGSPRecord ARecord)
         {
+            if (FAsking)
+                return true;
             RecordChangingEventArgs LArgs = new RecordChangingEventArgs(FCurrent, ARecord);
-            RecordChanging?.Invoke(this, LArgs);
+            FAsking = true;
+            try
+            {
+                RecordChanging?.Invoke(this, LArgs);
+            }
+            finally
+            {
+                FAsking = false;
+            }
             return LArgs.AllowChange;
         }
 

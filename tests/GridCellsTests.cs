@@ -269,6 +269,27 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TasksAfterADeletedOneTakeTheirOutlineCodes()
+        {
+            // JDJH's tasks Dig, Pour, Wall; 删除 of Dig gives Pour and Wall the outline codes 1 and 2, read back after a restart.
+            GEPSBillFrame LFrame = Open("MODULE.JDJH");
+            GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+            LPage.Active();
+            LFrame.NewBill();
+            foreach (string LName in new[] { "Dig", "Pour", "Wall" })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+            }
+            LPage.dsBillDetail.CurrentRecord = LPage.dsBillDetail.RowNodes[0].RecordIntf;
+            LPage.acDelete.Execute();
+            Assert.True(LFrame.Save(null));
+            Restart();
+            Assert.Equal("Pour 1;Wall 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null).CreateRecordList("")
+                .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsString("DGH")).OrderBy(t => t)));
+        }
+
+        [Fact]
         public void DownEndsTheEditInTheLastRow()
         {
             // CLRK's one line: 7 typed in its 数量 cell, then Down (through the key handling, as the message loop does) writes

@@ -187,6 +187,7 @@ namespace Braletor.GEPS.Business.Modules.JD
             if (!Valid(ATaskIndex))
                 return;
             FTasks.RemoveRange(ATaskIndex, SubtreeEnd(ATaskIndex) - ATaskIndex);
+            FCurTask = Math.Min(ATaskIndex, FTasks.Count - 1); // the task after it (or the last) is current
             Fill();
         }
 
@@ -283,11 +284,13 @@ namespace Braletor.GEPS.Business.Modules.JD
                 Restructure(() => MoveBlock(LNext, ATaskIndex));
         }
 
-        /// <summary>Tells the frame a task's outline code ("1.2.1") and ID (its row, from 1).</summary>
+        /// <summary>Tells the frame a task's outline code ("1.2.1") and ID (its row, from 1), and those of the tasks whose row
+        /// holds another code (the tasks after a deleted one).</summary>
         public void UpdateOutLineCode(int ATaskIndex)
         {
             if (Valid(ATaskIndex) && CallBack != null)
                 CallBack.UpdateOutLineCode(ATaskIndex, OutlineCodes()[ATaskIndex], ATaskIndex + 1);
+            ReportCodes();
         }
 
         public int GetTopRow()
@@ -361,8 +364,13 @@ namespace Braletor.GEPS.Business.Modules.JD
         private void Restructure(System.Action AChange)
         {
             AChange();
-            List<string> LNew = OutlineCodes();
             Fill();
+            ReportCodes();
+        }
+
+        private void ReportCodes()
+        {
+            List<string> LNew = OutlineCodes();
             for (int i = 0; i < LNew.Count && CallBack != null; i++)
                 if (LNew[i] != CallBack.GetOutLineCode(i))
                     CallBack.UpdateOutLineCode(i, LNew[i], i + 1);

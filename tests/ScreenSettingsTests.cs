@@ -208,6 +208,25 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void PaymentRequestCountsItsOrganisationsRequestsToThePayee()
+        {
+            // 第一分公司's request of 700 to 甲钢铁贸易公司 for material; the project's new request to the same payee and type
+            // counts none of it in 累计批复金额 (nor does its 结算支付明细 list it).
+            double LDay = new DateTime(2026, 5, 10).ToOADate();
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9641 }, { "DJLX", "FKSQD" }, { "BZJGID", 2 } });
+            LData.Table("QT_FKSQD").Inserts.Add(new ServerRow { { "FKSQDID", 9640 }, { "DJID", 9641 }, { "SKDWID", 51 }, { "LX", 1 }, { "ZJZFLXID", 1 }, { "SQRQ", LDay - 1 }, { "FKJE", 700.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            GEPSBillFrame LFrame = Open("MODULE.FKSQD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("ZJZFLXID", 1);
+            LBill.SetAsFloat("SQRQ", LDay);
+            LBill.SetAsInteger("SKDWID", 51);
+            Assert.Equal(0, LBill.GetAsFloat("LJPFJE"));
+            LFrame.Dispose();
+        }
+
+        [Fact]
         public void FundPlanSummaryPageListsItsOrganisations()
         {
             // The project's plan of 2026/12 (payees 材料费 1000, other fees 200). The branch's plan of 2026/12: 收支汇总 自动汇总

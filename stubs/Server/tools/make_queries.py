@@ -16,7 +16,8 @@ HSTZ_NEW = [('CB_CBZ', None, 'select * from CB_CBZ where (NF = @NF) and (YF = @Y
             ('CBMX', 'CB_CBZ_MX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None),
             ('RelatedBills', 'DJ', 'DJID in CB_CBZ.DJID[(NF = @NF) and (YF = @YF)]', None)]
 # Running totals of a payment request (FKSQD): the other requests up to the request date (SQRQ) on the contract, or to
-# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4), and the settlements (js_sum) up to it.
+# the payee in the same query type (CXLX: LX 1..5 -> 0..4, 6 -> 4) of the organisation OrgID and those under it (as
+# 结算支付明细 lists them), and the settlements (js_sum) up to it.
 FK_UPTO = '(FKSQDID <> @FKSQDJID) and ((@SQRQ is null) or (SQRQ <= @SQRQ))'
 def fk_sums(key):
     return ', '.join('QT_FKSQD.%s[(%s) and %s%s].Sum as %s' % (f, key, FK_UPTO, c, a) for f, c, a in (
@@ -51,7 +52,7 @@ FKSQD_CALC = [('CalcResult', None,
                'select HZDWID as SKDWID, %s as HTJE, %s as BGHHTJE, '
                '%s as LJJSJE, %s from HZDW '
                'where (@HT_GYSType = 0) and (HZDWID in [@GYSIDs])'
-               % (ht_je('(HTPID = ?HTID)'), js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), ht_je('(YFID = ?HZDWID) and (HTPID is null)'), ht_je('(YFID = ?HZDWID)'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX)')), None)]
+               % (ht_je('(HTPID = ?HTID)'), js_sum('HTID = ?HTID'), fk_sums('HTID = ?HTID'), ht_je('(YFID = ?HZDWID) and (HTPID is null)'), ht_je('(YFID = ?HZDWID)'), js_sum('YFID = ?HZDWID'), fk_sums('(SKDWID = ?HZDWID) and (IIF(LX = 6, 4, LX - 1) = @CXLX) and ((~DJID.BZJGID = @OrgID) or IsChildRecord(~DJID.~BZJGID.OrgPID, @OrgID))')), None)]
 # The month of the request date: the organisation's fund plans' planned payment to the payee of the type (a payee line
 # of the 分供方明细 page names its type by BTID only), and the organisation's other requests' amounts.
 def fp_plan(nf, yf, org):

@@ -176,6 +176,22 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "System_ZJZFLXOption", null, null).RecordCount);
         }
 
+        /// <summary>XTCSSZ 其他参数设置: 存在目标责任成本核算台帐 ticked (src then shows or hides its ledger module) saves and reads back.</summary>
+        [Fact]
+        public void TargetCostLedgerOptionIsTickedAndSaved()
+        {
+            using (GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1)))
+            {
+                var LPage = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_QTCSSZDetailFram>().Single();
+                LPage.Active();
+                ((CheckBox)LPage.Controls.Find("cbIsExistMBZRCBHSTZ", true).Single()).Checked = true;
+                LOptions.LogCommand();
+                Assert.True(LOptions.Save(null));
+            }
+            Restart();
+            Assert.True(GEPSServiceAgent.LoadTable(new GSPMemModel(), "SystemOption", null, null).GetRecords(0).GetAsBoolean("CZMBZRCBHSTZ"));
+        }
+
         /// <summary>ZYGRGL: 自有工人管理 lists the organisation's own workers (the seed's two at the project), not the branch's,
         /// which its 删除人员 would take off.</summary>
         [Fact]

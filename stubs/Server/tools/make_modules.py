@@ -315,7 +315,7 @@ for code, name, key, main in EDITORS:
     rows.append((code, name, key, main, '', 'Editor', 'Editors', 'Editors'))
 
 # Settings screens made of src pages that no module screen hosts (the pages listed in their Module.xml).
-PAGES = [('MODULE.XTCSSZ', '系统参数设置', 'SystemOption;CBLXCSFSOption;CB_CBKMLXZD;System_ZJZFLXOption', 'Modules/XTCSSZ')]
+PAGES = [('MODULE.XTCSSZ', '系统参数设置', 'SystemOption;CBLXCSFSOption;CB_CBKMLXZD;System_ZJZFLXOption;Module', 'Modules/XTCSSZ')]
 for code, name, details, folder in PAGES:
     rows.append((code, name, 'TGEPSModulePagesFrame', '', details, 'Module', folder.split('/')[-1], folder))
 # the direct in/out bill (src's page TGEPSCLZRZCDDetailFrame 直入直出单-材料明细; its handler names MODULE.CLZRZCD)

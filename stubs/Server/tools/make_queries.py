@@ -1161,7 +1161,7 @@ for m in modules:
 # The project's own-worker roster (GEPSXMZYGRMCFrame, on XM_GLRY) lists the module organisation's workers, as ZYGRMC.
 HAND['MODULE.XMZYGRMC'] = [(t, s, 'JGID = @ContextOrgID' if t == 'XM_GLRY' else f, x) for t, s, f, x in HAND['MODULE.XMZYGRMC']]
 # 系统参数设置 also loads the payment requests' and fund plans' fee rows that name a payment type (System_ZJZFLXOption.ExistRelation).
-HAND['MODULE.XTCSSZ'] = [(t, None, None, None) for t in 'SystemOption CBLXCSFSOption CB_CBKMLXZD System_ZJZFLXOption DJ Org QT_FKSQD ZJ_SZJH_QTFYZFMX'.split()]
+HAND['MODULE.XTCSSZ'] = [(t, None, None, None) for t in 'SystemOption CBLXCSFSOption CB_CBKMLXZD System_ZJZFLXOption DJ Org QT_FKSQD ZJ_SZJH_QTFYZFMX Module'.split()]
 # 分包安全管理 (GEPSFBWDGLFrame, its contracts HT as its Module.xml names them) lists the module organisation's own contracts.
 HAND['MODULE.FBWDGL'] = [(t, None, '~DJID.BZJGID = @ContextOrgID' if t == 'HT' else None, None) for t in 'DJ Org ZDYDJ HZDW HT'.split()]
 # 安全责任划分 (GEPSAQZRHFFrame stamps a new division with the module organisation, JGID) lists that organisation's own

@@ -1601,6 +1601,45 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JXJCD 费用明细 (src's FYMX.GSF, JX_JCD_FYMX): a fee's 金额 is 单价 × 数量, and the lease settlement's
+        /// 选择单据 takes it as its fee row.</summary>
+        [Fact]
+        public void EntryBillsFeeGoesToTheSettlementItsBillIsPickedInAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ZLHTID", LZLHTID);
+                GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("费用明细");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                Assert.True(LPage.ggBillDetail.SetCellText(1, 0, "Crane"));
+                Assert.True(LPage.ggBillDetail.SetCellText(3, 0, "50"));
+                Assert.True(LPage.ggBillDetail.SetCellText(4, 0, "2"));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            GEPSEditor.FormShown += FPicker = (o, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)o;
+                ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).acMoveInAll.Execute();
+                LEditor.Ok();
+            };
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            {
+                LFrame.NewBill().SetAsInteger("ZLHTID", LZLHTID);
+                GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("单据明细");
+                LPage.alModuleDetail.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSelectBill").Execute();
+                Assert.Equal(new[] { "Crane:100" }, LFrame.BizModel.TableByName("JX_ZLJSD_JCCQTFMX").CreateRecordList("ZLJSDID = " + LFrame.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + ":" + r.GetAsFloat("JE")));
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+        }
+
         [Fact]
         public void RentalOutSettlementSummarySumsItsLinesByMachineAfterRestart()
         {

@@ -623,6 +623,10 @@ FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 FILLS.update({t: {'JE': 'SL * DJ'} for t in ('JX_LSSYD_FYMX', 'JX_LSJSD_QTFYMX')})  # a temporary machine's fee: quantity times price
+# an entry bill's fee rows (JXJCD 费用明细, src's FYMX.GSF), of its bill (JCDID, which the lease settlement's 选择单据 reads)
+EXTRA['JX_JCD_FYMX'] = EXTRA.get('JX_JCD_FYMX', '') + ' BillID:int:JX_JCD'
+FILLS['JX_JCD_FYMX'] = {'JCDID': 'BillID', 'JE': 'SL * DJ'}
+EXTRA['JX_ZLJSD_JCCQTFMX'] = EXTRA.get('JX_ZLJSD_JCCQTFMX', '') + ' DW:string DJ:float SL:float CBKMID:int:CB_CBKMZD'  # what the settlement's builder sums into them (GEPSZLJSDMXBuilder)
 # a subcontract's reward and penalty slip (MODULE.LWFBJFD, ZYFBJFD): its contract and amount, which the statistics' and
 # settlements' 选择奖罚单 offer and take (GEPSFBCZTJJFDDetailFrame.DoAddDJ maps JE); a material row their 选择单据 takes
 # (DoAddHSDJ names only its bill row) is the bill's of that row

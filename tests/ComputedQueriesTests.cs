@@ -929,6 +929,41 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void SecondLedgerOfAPeriodOpensWithTheFirstsBalance()
+        {
+            // A receipt of 10 booked by a December ledger, then an issue of 4 booked by a second December ledger: its opening is 10.
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 12, 1).ToOADate() }, { "ModuleCode", "MODULE.CLRK" } });
+            Store("CL_RKD", new ServerRow { { "RKDID", 900011 }, { "DJID", 900001 } });
+            Store("CL_RKD_MX", new ServerRow { { "RKDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "SL", 10.0 }, { "DJ", 5.0 } });
+            using (GEPSModuleFrame LFrame = (GEPSModuleFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLSJZ", new GEPSModuleContext(3)))
+            {
+                EventHandler LIdle = (s, e) =>
+                {
+                    GEPSSelectCycleForm LForm = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
+                    if (LForm != null) { LForm.Year = 2026; LForm.Month = 12; LForm.DialogResult = DialogResult.OK; }
+                };
+                MethodInfo LNew = typeof(Braletor.GEPS.Business.Modules.CLSJZ.GEPSWZTZFrame).GetMethod("acNewTZ_Executing", BindingFlags.Instance | BindingFlags.NonPublic);
+                Application.Idle += LIdle;
+                try
+                {
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                    Store("DJ", new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 12, 2).ToOADate() } });
+                    Store("CL_CKD", new ServerRow { { "CKDID", 900012 }, { "DJID", 900002 } });
+                    Store("CL_CKD_MX", new ServerRow { { "CKDMXID", 900022 }, { "BillID", 900012 }, { "CLID", 21 }, { "CKSL", 4.0 }, { "DJ", 5.0 } });
+                    LNew.Invoke(LFrame, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    Application.Idle -= LIdle;
+                }
+            }
+            int LSecond = GEPSServiceAgent.Server.LoadTable("CL_SJZ").Rows.Select(r => (int)r.Get("SJZID")).Max();
+            GSPMemModel LPage = new GSPMemModel();
+            GEPSServiceAgent.LoadModel(LPage, null, "MODULE.CLSJZ", new System.Collections.Generic.Dictionary<string, object> { { "ContextOrgID", 3 }, { "TZID", LSecond }, { "NF", 2026 } });
+            Assert.Equal(10.0, LPage.TableByName("CLMXZ").GetRecords(0).GetAsFloat("QCSL"));
+        }
+
+        [Fact]
         public void NewCostBillApportionsByTheMonthsOutputOfEachObjectsContract()
         {
             Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();

@@ -1005,6 +1005,8 @@ HAND['MODULE.ZYZZCLTZ.Tree'] = wztz_tree('CL_ZYZZCLTZ', 'ZYZZCLTZID', ['CL_ZYZZC
 # its rows. The sums (CLLBs, CLLBTree_Sum, LBMXZ_SUM) are filled by the screen.
 _TZ = '(~SJZID.~DJID.BZJGID = @ContextOrgID) and (~SJZID.NF * 100 + ~SJZID.ZQ < %s)'
 _LB = '((@CLLBID is null) or (~CLID.CLLBID = @CLLBID) or IsChildRecord(~CLID.~CLLBID.CLLBPID, @CLLBID))'
+# (a material's opening: the ledgers of earlier periods and those made before it of its own period)
+_TZP = 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max + IIF(SJZID < @TZID, 1, 0)'
 def wztz_model(lbmxz, clmxz, djmxz):
     return [('CLLBTree', None, 'select CLLBID, CLLBPID, BM, MC, Level, True as IsShow, 3 as Type, CL_CLLBZD.CLLBID[((CLLBID = ?CLLBID) or '
              'IsParentRecord(CLLBPID, ?CLLBID)) and (CLLBPID is null)].Max as LevelCLLBID from CL_CLLBZD', None),
@@ -1018,8 +1020,8 @@ HAND['MODULE.CLSJZ'] = wztz_model(
     'CL_SJZ_CLMX.ZJJE[(~CLID.CLLBID = ?~CLID.CLLBID) and %s].Sum - CL_SJZ_CLMX.JSJE[(~CLID.CLLBID = ?~CLID.CLLBID) and %s].Sum as QCJE '
     'from CL_SJZ_CLMX where (~SJZID.NF = @NF) and (~SJZID.~DJID.BZJGID = @ContextOrgID) group by ZQ, CLLBID' % ((_TZ % '?~SJZID.NF * 100 + ?~SJZID.ZQ',) * 2),
     'select CLID, %s as QCSL, %s as QCJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s group by CLID' % (
-        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJSL', 'JSSL')),
-        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % 'CL_SJZ.NF[SJZID = @TZID].Max * 100 + CL_SJZ.ZQ[SJZID = @TZID].Max') for f in ('ZJJE', 'JSJE')), _LB),
+        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % _TZP) for f in ('ZJSL', 'JSSL')),
+        ' - '.join('CL_SJZ_CLMX.%s[(CLID = ?CLID) and %s].Sum' % (f, _TZ % _TZP) for f in ('ZJJE', 'JSJE')), _LB),
     'select CLID, DJID, ModuleCode, RQ, DJ, ZJSL, ZJJE, JSSL, JSJE from CL_SJZ_CLMX where (SJZID = @TZID) and %s order by RQ' % _LB)
 # The purchase settlement's model; its stock rows (CL_ZKMX, the batches' ZKMXID) are the receipt rows (no stock posting
 # here), whose bill and quantities removing a picked receipt reads (PurchaseSettlementBillDetailFrame.DeleteHZCLMX, DeletePCCLMX).

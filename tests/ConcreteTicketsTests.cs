@@ -192,6 +192,31 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(LTickets.Skip(3), Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited)));
         }
 
+        /// <summary>A ticket a statement (SHDZD) or an audited settlement (SHDBJSD) took is not deleted on SHXP (src's
+        /// GEPSSHXPBill: Referred); one no bill took is.</summary>
+        [Fact]
+        public void TicketTakenByAStatementOrSettlementIsNotDeleted()
+        {
+            int[] LTickets = Tickets(new[] { 8.0, 4.0, 6.0 });
+            GEPSBillFrame LStatement = (GEPSBillFrame)Open("MODULE.SHDZD");
+            LStatement.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.SHDZD.GEPSSHDZD_DJMXDetailFrame>(LStatement), LTickets[0]);
+            LStatement.LogCommand();
+            Assert.True(LStatement.Save(null));
+            GEPSBillFrame LAudited = (GEPSBillFrame)Open("MODULE.SHDBJSD");
+            LAudited.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LAudited), LTickets[1]);
+            LAudited.LogCommand();
+            Assert.True(LAudited.Save(null));
+            Restart();
+            GEPSBillFrame LFrame = (GEPSBillFrame)Open("MODULE.SHXP");
+            Assert.Equal(new[] { false, false, true }, LTickets.Select(t =>
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(t);
+                return LFrame.CurrentBill.CanDelete;
+            }));
+        }
+
         /// <summary>A ticket of xm's and one of fgs's: fgs's statement (SHDZD 选择单据, EDITOR.SHDZD.XP) and audited settlement
         /// (SHDBJSD 选择单据, EDITOR.SHDBJSD.XP) offer fgs's only.</summary>
         [Fact]

@@ -88,6 +88,7 @@ for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD
                'JXDXSQ': 'JX_TZ JX_JXZD', 'JXWXD': 'JX_TZ JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)
 MORE_DETAILS['JXJCD'] += ' JX_JXZD CB_CBKMZD JX_JCD_FYMX'  # the machines and cost subjects its rows name (JXMX.GSF); its fees (FYMX.GSF)
+MORE_DETAILS['SHXP'] += ' CL_SHDZD_DJMX CL_SHDBJSD_DJMX CL_SHJSD_SHXPMX'  # the bills that took a ticket (CL_SHXP.Referred)
 for _x in ('GYSCP', 'GYSCPWITHLB', 'GYSCPWITHGCXX', 'HZDWWITHXYHZF',  # the qualification files' file records (资质文件, 加入名录's copies)
            'HZDW', 'GYSWITHLB'):  # and the directories' (资质: their 文件 column; GYSWithLB's frame is deployed as the other directories too)
     MORE_DETAILS[_x] = 'FileInfo'

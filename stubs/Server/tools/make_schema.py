@@ -606,8 +606,10 @@ FILLS['ZJ_SZJH_FGFZFMX'] = {'ZJZFLXID': '~BTID.ZJZFLXID'}  # a payee line picked
 FILLS['JG_ZLDJ_MX'] = {'LX': '~DBGFFLZLID.LX'}  # a process record's catalogue row picked as a standard's form is a form (LX 1), which JGZLZJ copies
 FILLS['CL_SHXP_SHFJF'] = {'SHFJFID': '~SHHTFJFID.SHFJFID'}  # a ticket's surcharge (src's tblFJF): the surcharge of its contract line
 # a ticket's amounts (src's 复制新增 leaves them out as computed): its concrete and its surcharges (FJFDJ: the sum of its
-# surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total SHJSD shows (stored; the cost ledgers take the concrete, SL * DJ)
-FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ'}
+# surcharges' prices, MODULE.SHXP's TGEPSDefSumJETrigger), and the total SHJSD shows (stored; the cost ledgers take the concrete, SL * DJ);
+# Referred (GEPSSHXPBill: neither edited nor deleted): a statement (SHDZD), SHDBJSD or SHJSD took it
+FORMULAS['CL_SHXP'] = {'SHJE': 'SL * DJ', 'FJFJE': 'SL * FJFDJ', 'Referred': ' or '.join('%s[SHXPID = ?SHXPID].Exist' % t for t in (
+    'CL_SHDZD_DJMX.SHDZDDJMXID', 'CL_SHDBJSD_DJMX.SHDBJSDDJMXID', 'CL_SHJSD_SHXPMX.SHJSDSHXPMXID'))}
 FILLS['CL_SHXP'] = {'JE': 'IIF((SL is null) or (DJ is null), Null, SL * (DJ + IsNull(FJFDJ, 0)))'}
 # a notice's 结算日期: its settlement's date (JSDJID, set by InitBillRecord), which InitDetailData reads as JSRQ
 FILLS['CB_JSTZD'] = {'JSRQ': 'IsNull(FB_JS.JSRQ[DJID = ?JSDJID].Max, FB_YJS.JSRQ[DJID = ?JSDJID].Max)'}

@@ -689,6 +689,44 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(0, LFrame.BizModel.TableByName("JX_JXLBZD").FindByID(71).GetAsInteger("CBKMID"));
         }
 
+        /// <summary>JGCSSZ 机械资源直接挂接科目 ticked at the branch: MODULE.JXZD's 成本科目 of a machine is the branch's link, which JXZYCBKMGJ shows there.</summary>
+        [Fact]
+        public void MachineSubjectSetInTheDictionaryOfABranchLinkingDirectly()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("OrgOption").Updates.Add(new ServerRow { { "OrgOptionID", 2 }, { "JXZJGJKM_ZY", true } });
+            GEPSServiceAgent.Server.Save(LRows);
+            Restart();
+            using (GEPSJXZDFrame LFrame = Open<GEPSJXZDFrame>("MODULE.JXZD", 2))
+            {
+                LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acSave").Execute();
+            }
+            Restart();
+            using (GEPSJXZYCBKMGJFrame LFrame = Open<GEPSJXZYCBKMGJFrame>("MODULE.JXZYCBKMGJ", 2))
+                Assert.Equal(63, LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).GetAsInteger("CBKMID"));
+        }
+
+        /// <summary>As the machine's: 物资资源直接挂接科目 ticked at the branch, MODULE.CLZD's 成本科目 of a material is the branch's link.</summary>
+        [Fact]
+        public void MaterialSubjectSetInTheDictionaryOfABranchLinkingDirectly()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("OrgOption").Updates.Add(new ServerRow { { "OrgOptionID", 2 }, { "WZZJGJKM_ZY", true } });
+            GEPSServiceAgent.Server.Save(LRows);
+            Restart();
+            using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2))
+            {
+                LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSFrame LLinks = Open<GEPSFrame>("MODULE.CLZYCBKMGJ", 2))
+                Assert.Equal(63, LLinks.BizModel.TableByName("CL_CLZD").FindByID(21).GetAsInteger("CBKMID"));
+        }
+
         [Fact]
         public void MachineDictionaryClaimsAMachineForTheOrg()
         {

@@ -42,7 +42,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'LWFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX', 'ZYFBCZTJ': 'FB_CZTJ_DJMX FB_CZTJ_CLHSDJMX FB_CZTJ_CLHSMX',
                 'LWFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX', 'ZYFBJS': 'FB_JS_DJMX FB_JS_CLHSDJMX FB_JS_CLHSMX',
                 'LWFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY', 'ZYFBYJS': 'FB_YJS_DJMX FB_YJS_CLHSDJMX FB_YJS_CLHSMX FB_YJS_QTFY',
-                'CLZD': 'CL_CLLBZD',  # the material categories the dictionary's tree shows
+                'CLZD': 'CL_CLLBZD CL_CLKMGJ CL_LBKMGJ',  # the material categories the dictionary's tree shows, the org's links (GEPSCLZDCBKMGJExtension)
                 'XMSWSGTJ': 'HZDW',  # the subcontractor a casualty line names (选择分包单位, ~FBDWID.MC)
                 'DBJC': 'AQ_ZRHF AQ_JCGF_JCX AQ_JCGF_JCXM AQ_JCGF',  # the assigned standards a new check copies its items from (GEPSDBJCFrame), their names and scores; the standard its header names
                 'AQZRHF': 'AQ_JCGF',  # the standards the divisions name
@@ -111,7 +111,7 @@ for _m, _t in {'CZJXJSD': 'HT', 'GEPSFBGYSPJ': 'HZDW', 'ZYFBJFD': 'CB_CBKMZD FB_
                'JXDAGL': 'JX_TZ JX_JXZD', 'JXZHJC': 'JX_TZ JX_JXZD', 'JXZXJC': 'JX_TZ JX_JXZD',
                'JXZXJCZG': 'JX_TZ JX_JXZD', 'JXZHJCZG': 'JX_TZ JX_JXZD',
                'HTPJ': 'HT', 'DXJXZLGL': 'JX_TZ JX_JXZD', 'YTCBKMGJ': 'CB_CBKMZD', 'CLLBZD': 'CB_CBKMZD', 'JXLBZD': 'CB_CBKMZD',
-               'JXZD': 'CB_CBKMZD', 'CLWXD': 'CB_CBKMZD'}.items():
+               'JXZD': 'CB_CBKMZD JX_JXKMGJ JX_LBKMGJ', 'CLWXD': 'CB_CBKMZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names by name (BillInfo.LEF: contract, unit, subject, machine; Kind.GSF: the inspected machines; Data.GSF, Detail.GSF: the rows' cost subject)
 # Frames the code only runs under other module codes (it branches on ModuleCode): one deploy record per code.
 DEPLOYED_AS = {

@@ -1086,6 +1086,7 @@ HAND['MODULE.JXZYCBKMGJ'][1] = ('JX_JXLBZD', 'JX_JXLBZD', 'select JXLBID, BM, JX
                                 'and not IsNull(IsFromParentOrg, False)].Exist as IsSelf from JX_JXLBZD'
                                 % (_lbkm('@ContextOrgID'), _lbkm(_UP_ORG), _lbkm('Org.OrgPID[OrgID = %s].Max' % _UP_ORG)), None)
 TEMP.add(('JX_JXLBZD', 'JX_JXLBZD'))
+HAND['CLLBData.sml'] = [('CL_CLLBZD', None, None, None), ('CB_CBKMZD', None, None, None)]  # MODULE.CLZD's categories and the subjects its links take (SyncCBKMZDTable)
 # The subjects an organisation's bills take (CostSubjectLinks): a dictionary's rows as a model of an organisation under the
 # group loads them carry the subject its link screen shows (GEPSServiceAgent), which a bill line reads as ~CLID.CBKMID,
 # ~JXID.CBKMID, ~YTID.CBKMID (GEPSAssignDefaultCBKMTrigger); the group's keep the dictionary's.

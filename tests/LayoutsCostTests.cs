@@ -55,6 +55,23 @@ namespace Braletor.GEPS.Tests
     
 
         [Fact]
+        public void LabourLedgerApportionPageNamesTheMaterialObject()
+        {
+            // A 劳务分包成本账 with only a line of 人工费 (3000) apportioned to the object of 材料费 (HSDX 5): the object is named.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9411 }, { "DJLX", "LWFBCBZ" }, { "ModuleCode", "MODULE.LWFBCBZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_CBZ").Inserts.Add(new ServerRow { { "CBZID", 9410 }, { "DJID", 9411 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("CB_CBZ_DTMX").Inserts.Add(new ServerRow { { "CBZDTMXID", 9412 }, { "BillID", 9410 }, { "CBZID", 9410 }, { "CBKMID", 62 }, { "JE", 3000.0 } });
+            LData.Table("CB_CBZ_MX").Inserts.Add(new ServerRow { { "CBZMXID", 9413 }, { "BillID", 9410 }, { "CBZID", 9410 }, { "CBZDTMXID", 9412 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "JE", 3000.0 }, { "BL", 100.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.LWFBCBZ", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9410);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZ_FTDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            Assert.Equal("科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);02|人工费|||3000|;材料费||||3000|100", Shown(LPage.ggData));
+        }
+
+        [Fact]
         public void SubcontractBudgetSubjectLinkShowsItsItemsSubject()
         {
             // 专业分包预算成本科目归集: 测算明细's item grid (单价数量方式) shows the subject each item is put under.

@@ -375,7 +375,8 @@ HAND = OrderedDict([
     ('FTMirror.smi', [('CB_CBKMZD', None, 'select CBZDTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_DTMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_DTMX', None, None, None), ('CB_CBZ_MX', None, None, None),
                       KFT, ('CB_HSDX', None, '(%s) or CB_CBZ_MX.HSDXID[(HSDXID = ?HSDXID) and (BillID = @CurrentBillID)].Exist' % KFT_HSDX, None),
-                      ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]),  # an object's contract, which names it (CB_HSDX.MC)
+                      ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None),  # an object's contract, which names it (CB_HSDX.MC)
+                      ('HSDXKM', 'CB_CBKMZD', 'CB_HSDX.HSDXID[CBKMID = ?CBKMID].Exist', None)]),  # else its subject, off the ledger's
     # The cost ledger's 结转 page (GEPSCBZ_JZDetailFrame): a row per carry-forward row of the ledger (its CBZJZMXID, subject, amount).
     ('JZMirror.smi', [('CB_CBKMZD', None, 'select CBZJZMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE from CB_CBZ_JZMX '
                        'where BillID = @CurrentBillID', None), ('CB_CBZ_JZMX', None, None, None)]),

@@ -192,6 +192,22 @@ namespace Braletor.GEPS.Tests
             Assert.True(GEPSServiceAgent.LoadTable(new GSPMemModel(), "SystemOption", null, null).GetRecords(0).GetAsBoolean("CZMBZRCBHSTZ"));
         }
 
+        /// <summary>XTCSSZ 其他参数设置: 目标责任成本编制模式设置 offers its modes; the one chosen saves and reads back.</summary>
+        [Fact]
+        public void TargetCostModeIsChosenAndSaved()
+        {
+            using (GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1)))
+            {
+                var LPage = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_QTCSSZDetailFram>().Single();
+                LPage.Active();
+                ((Braletor.GSP.WinForm.GSPDBRadioGroup)LPage.Controls.Find("grgMBZRCBBZMS", true).Single()).Items[1].Checked = true;
+                LOptions.LogCommand();
+                Assert.True(LOptions.Save(null));
+            }
+            Restart();
+            Assert.Equal(1, GEPSServiceAgent.LoadTable(new GSPMemModel(), "SystemOption", null, null).GetRecords(0).GetAsInteger("MBZRCBBZMS"));
+        }
+
         /// <summary>ZYGRGL: 自有工人管理 lists the organisation's own workers (the seed's two at the project), not the branch's,
         /// which its 删除人员 would take off.</summary>
         [Fact]

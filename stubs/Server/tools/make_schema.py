@@ -573,6 +573,9 @@ EXTRA['OrgOption'] += ' HasJFBL:bool JFBLMode:int SGBZSRYSHSTZ:bool'
 # the options in the order of XTCSSZ's pages, which its radio index selects (GEPSXTCSSZ_CBBZCSFSDetailFrame)
 ITEMS['CBLXCSFSOption'] = {'CSFS': '单价数量方式=0;单价数量方式（可选材料字典）=3;租费方式=1;费用方式=2'}
 ITEMS['OrgOption'] = {'SGBWBZFS': '可手工输入;只能选择', 'JDJHBZFS': '在系统中编辑;在MSProject中编辑'}
+# XTCSSZ 其他参数设置's 编制模式 groups: 1 makes the ledger by the 成本测算方式设置 page (GEPSHSTZFrame, SystemOption_CBBZMS_CBCSFS);
+# src names neither value, the captions are ours
+ITEMS['SystemOption'] = dict.fromkeys(('MBZRCBBZMS', 'JHCBBZMS'), '直接编制;按成本测算方式编制')
 FORMULAS['CL_WXJSD_WXMX'] = {'_JE': 'IsNull(CL_WXJSD_WXXMX.JE[WXJSDWXMXID = ?WXJSDWXMXID].Sum, 0)'}  # a repaired row's amount: its items' (维修明细)
 # an amortisation line's amount to amortise: its batches' (摊销明细); a batch's share of its line's amortised amount
 EXTRA['ZY_HTFB'] = EXTRA.get('ZY_HTFB', '') + ' Enabled:bool'  # a template the contracts' 附件 增加 offers (GEPSHTFJDetailFrame CFBFilter): one with its file

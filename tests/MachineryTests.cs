@@ -728,6 +728,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void MaterialSubjectSetAtABranchLinkingDirectlyLeavesTheGroupsDictionary()
+        {
+            ChangeList LRows = new ChangeList();
+            LRows.Table("OrgOption").Updates.Add(new ServerRow { { "OrgOptionID", 2 }, { "WZZJGJKM_ZY", true } });
+            GEPSServiceAgent.Server.Save(LRows);
+            Restart();
+            using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2))
+            {
+                LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).SetAsInteger("CBKMID", 63);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1))
+                Assert.True(LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).GetIsNull("CBKMID"));
+            using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2))
+                Assert.Equal(63, LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).GetAsInteger("CBKMID"));
+        }
+
+        [Fact]
         public void MachineDictionaryClaimsAMachineForTheOrg()
         {
             using (GEPSJXZDFrame LFrame = Open<GEPSJXZDFrame>("MODULE.JXZD", 2))

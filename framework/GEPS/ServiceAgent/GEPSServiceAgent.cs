@@ -96,14 +96,15 @@ namespace Braletor.GEPS.ServiceAgent
         /// CostSubjectLinks: CL_CLZD, JX_JXZD, ZY_YTZD) as a model of the organisation ContextOrgID loads them: each with the
         /// subject the organisation's link screen shows (the query's row of the same key), which its bills' lines take
         /// (~CLID.CBKMID, GEPSAssignDefaultCBKMTrigger). The dictionary's own screens (a module of that main table, and its
-        /// queries AName.X) keep the dictionary's subject, as do the rows a query computes and those the query leaves out.</summary>
+        /// queries AName.X) keep the dictionary's subject unless it links them directly (LinksDirectly), as do the rows a query computes and those the query leaves out.</summary>
         private static ServerTable WithCostSubjectLinks(QueryTable AQuery, ServerTable ARows, IDictionary<string, object> AParams, string AName)
         {
             QueryDefinition LLinks = Server.FindQuery("CostSubjectLinks");
             QueryTable LLink = LLinks == null ? null : LLinks.Tables.Find(t => string.Equals(t.Name, AQuery.Source ?? AQuery.Name, StringComparison.OrdinalIgnoreCase));
             if (LLink == null || !string.IsNullOrEmpty(AQuery.Sql) || AParams == null || !AParams.ContainsKey("ContextOrgID") || AName == null
                 || Server.Modules.Rows.Exists(r => string.Equals((string)r.Get("MainTable"), LLink.Name, StringComparison.OrdinalIgnoreCase)
-                    && (string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase) || AName.StartsWith(r.Get("Code") + ".", StringComparison.OrdinalIgnoreCase))))
+                    && (string.Equals((string)r.Get("Code"), AName, StringComparison.OrdinalIgnoreCase) || AName.StartsWith(r.Get("Code") + ".", StringComparison.OrdinalIgnoreCase)))
+                    && !LinksDirectly(LLink.Name, AParams))
                 return ARows;
             ServerTable LSubjects = RunSql(LLink, AParams);
             foreach (ServerRow LSubject in LSubjects.Rows)
@@ -113,6 +114,17 @@ namespace Braletor.GEPS.ServiceAgent
                     ARows.SetValue(ARows.Rows[LIndex], "CBKMID", LSubject.Get("CBKMID"));
             }
             return ARows;
+        }
+
+        /// <summary>Whether the organisation ContextOrgID, under the group, links the subjects of ATable's items directly (JGCSSZ's
+        /// 科目挂接方式设置: 物资资源/机械资源直接挂接科目): its dictionary screen's subject cell (CLZD, JXZD) is then its own
+        /// link, which src's link extensions write (CL_CLKMGJ, JX_JXKMGJ), not the group's dictionary.</summary>
+        private static bool LinksDirectly(string ATable, IDictionary<string, object> AParams)
+        {
+            string LOption = string.Equals(ATable, "CL_CLZD", StringComparison.OrdinalIgnoreCase) ? "WZZJGJKM_ZY"
+                : string.Equals(ATable, "JX_JXZD", StringComparison.OrdinalIgnoreCase) ? "JXZJGJKM_ZY" : null;
+            return LOption != null && AParams != null && AParams.ContainsKey("ContextOrgID") && RunSql(new QueryTable { Name = "Org", Sql = "select OrgID from Org where (OrgID = @ContextOrgID) and "
+                + "(OrgPID is not null) and OrgOption.OrgID[(OrgID = @ContextOrgID) and IsNull(" + LOption + ", False)].Exist" }, AParams).Rows.Count > 0;
         }
 
         /// <summary>Loads the rows of a stored table that pass AFilter (an expression over the row; parameters as @Name)
@@ -226,7 +238,8 @@ namespace Braletor.GEPS.ServiceAgent
         }
 
         /// <summary>Sends a change list (of the tables the server stores; client-only tables are left out) in one step, with
-        /// the arguments the saving frame gives (the server's postings read them).</summary>
+        /// the arguments the saving frame gives (the server's postings read them); an organisation's subjects of a dictionary it links
+        /// directly (LinksDirectly) go to its link rows, not into the dictionary's rows.</summary>
         public static void Save(IList<GSPTableChange> AChanges, IGEPSArguments AArguments = null)
         {
             ChangeList LChanges = new ChangeList();
@@ -239,6 +252,7 @@ namespace Braletor.GEPS.ServiceAgent
                 if (LTable != null && LTable.Mode == TGSPMode.Design)
                     continue;
                 TableChange LChange = LChanges.Table(LTableChange.TableName);
+                bool LOwnLinks = LinksDirectly(LTableChange.TableName, LChanges.Arguments);
                 string LKey = LTable != null ? LTable.TableSchema.PrimaryKey : "ID";
                 foreach (GSPRecordChange LRecordChange in LTableChange.Records)
                 {
@@ -251,7 +265,8 @@ namespace Braletor.GEPS.ServiceAgent
                     foreach (GSPFieldChange LField in LRecordChange.Fields)
                     {
                         IGSPFieldSchema LFieldSchema = LTable != null ? LTable.TableSchema.FindFieldSchema(LField.FieldName) : null;
-                        if (LFieldSchema == null || LFieldSchema.FieldKind != TGSPFieldKind.CalcField)
+                        if ((LFieldSchema == null || LFieldSchema.FieldKind != TGSPFieldKind.CalcField)
+                            && !(LOwnLinks && LRecordChange.ChangeType == GSPChangeType.Update && (LField.FieldName == "CBKMID" || LField.FieldName == "IsSelf")))
                             LRow[LField.FieldName] = ToServer(LField.NewValue);
                     }
                     if (LRecordChange.ChangeType == GSPChangeType.Insert)

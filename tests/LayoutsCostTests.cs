@@ -72,6 +72,23 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void IncomeBudgetLedgerApportionPageNamesTheMaterialObject()
+        {
+            // An income budget ledger with only a line of 人工费 (3000) apportioned to the object of 材料费 (HSDX 5): the object is named.
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9421 }, { "DJLX", "SRYSHSTZ" }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 9420 }, { "DJID", 9421 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("R_CB_HSTZ_DTMX").Inserts.Add(new ServerRow { { "DTMXID", 9422 }, { "BillID", 9420 }, { "CBKMID", 62 }, { "JE", 3000.0 } });
+            LData.Table("CB_HSTZ_MX").Inserts.Add(new ServerRow { { "HSTZMXID", 9423 }, { "BillID", 9420 }, { "CBHSTZID", 9420 }, { "R_DTMXID", 9422 }, { "CBKMID", 62 }, { "HSDXID", 5 }, { "JE", 3000.0 }, { "BL", 100.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYSHSTZ", new GEPSModuleContext(3));
+            LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9420);
+            var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.SRYSHSTZ.GEPSYSHS_FTMXDetailFrame>().Single();
+            LPage.ReloadMirrorModel();
+            Assert.Equal("科目编码/核算对象|科目名称|单位|数量|金额|分摊比例(%);02|人工费|||3000|;材料费||||3000|100", Shown(LPage.ggData));
+        }
+
+        [Fact]
         public void SubcontractBudgetSubjectLinkShowsItsItemsSubject()
         {
             // 专业分包预算成本科目归集: 测算明细's item grid (单价数量方式) shows the subject each item is put under.

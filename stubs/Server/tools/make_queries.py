@@ -741,7 +741,7 @@ PARAMS = {'MODULE.SJHSTZ.HZMirror.smi': 'BillID'}  # parameters a definition's c
 HAND['MODULE.SRYSHSTZ.MXMirror.smi'] = [('CB_CBKMZD', None, 'select DTMXID as R_DTMXID, CBKMID, ~CBKMID.BM as BM, ~CBKMID.MC as MC, JLDW, BZSL, JE '
                                          'from R_CB_HSTZ_DTMX where BillID = @CurrentBillID', None),
                                         ('CB_HSTZ_MX', None, None, None), KFT, ('R_CB_HSTZ_DTMX', None, None, None)] + \
-                                       HAND['MODULE.SRFTD.Mirror.smi'][-2:]  # the objects its parts pick by name
+                                       HAND['MODULE.SRFTD.Mirror.smi'][-2:] + HAND['FTMirror.smi'][-1:]  # the objects its parts pick by name, their subjects
 # The budget ledger's 明细 page (GEPSYSHSTZMXDetailFrame): the subjects, the ledger's lines and lines to apportion, the objects.
 HAND['MXMirror.smi'] = [(t, None, None, None) if t != 'CB_KFTHSDX' else KFT for t in 'CB_CBKMZD CB_HSTZ_MX CB_KFTHSDX R_CB_HSTZ_DTMX'.split()] + HAND['MODULE.SRFTD.Mirror.smi'][-2:]
 HAND['Module.CBZ.CheckCanAddAll'] = [KFT, ('CZTJ', None, None, None)]  # 统一新增: the objects of OrgID, the month's output statistics

@@ -414,7 +414,7 @@ EXTRA['SelectHTs'] = 'HTID:int:HT MC BM'  # the contracts a filter picked (GEPSH
 EXTRA['SelectXMs'] = 'XMID:int:XM MC'  # the projects a filter picked (GEPSXMFilterDetailFrame: !XMID;MC=Name)
 EXTRA['CB_SRFTD_MX'] = 'BillID:int:CB_SRFTD CBKMID JLDW NeedBH:bool'  # the lines a new allocation takes (GEPSSRFTDFrame.OnInitNewData)
 EXTRA['CB_HSDX'] += ' MC'  # an accounting object's name: its contract's, else its subject's (as the HSDX lists name it)
-FORMULA['CB_HSDX'] = {'MC': 'IsNull(~HTID.MC, IsNull(~CBKMID.MC, HSDXKM.MC[CBKMID = ?CBKMID].Max))'}  # HSDXKM: the objects' subjects FTMirror.smi loads
+FORMULA['CB_HSDX'] = {'MC': 'IsNull(~HTID.MC, IsNull(~CBKMID.MC, HSDXKM.MC[CBKMID = ?CBKMID].Max))'}  # HSDXKM: the objects' subjects FTMirror.smi and SRYSHSTZ's MXMirror.smi load
 EXTRA['CB_SRFTD_FTMX'] = 'HSDXID:int:CB_HSDX CBKMID:int:CB_CBKMZD'  # a line's part for an accounting object (GEPSSRFTDDetailFrame.SetDefaultHSDXJE)
 FORMULA['CB_SRFTD_FTMX'] = {'CBKMID': '~SRFTDMXID.CBKMID'}  # its line's subject: 分摊明细 shows the parts under the subject's row
 EXTRA['YHZGJFC'] = 'FSRQ:date'  # the hazard's date, kept apart from the bill date (GEPSHazardRectificationReviewFrame)

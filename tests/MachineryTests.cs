@@ -708,7 +708,8 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(63, LFrame.BizModel.TableByName("JX_JXZD").FindByID(72).GetAsInteger("CBKMID"));
         }
 
-        /// <summary>As the machine's: 物资资源直接挂接科目 ticked at the branch, MODULE.CLZD's 成本科目 of a material is the branch's link.</summary>
+        /// <summary>As the machine's: 物资资源直接挂接科目 ticked at the branch, MODULE.CLZD's 成本科目 of a material is the branch's
+        /// link (its CLZD and CLZYCBKMGJ show it); the group's dictionary row keeps its own.</summary>
         [Fact]
         public void MaterialSubjectSetInTheDictionaryOfABranchLinkingDirectly()
         {
@@ -725,22 +726,6 @@ namespace Braletor.GEPS.Tests
             Restart();
             using (GEPSFrame LLinks = Open<GEPSFrame>("MODULE.CLZYCBKMGJ", 2))
                 Assert.Equal(63, LLinks.BizModel.TableByName("CL_CLZD").FindByID(21).GetAsInteger("CBKMID"));
-        }
-
-        [Fact]
-        public void MaterialSubjectSetAtABranchLinkingDirectlyLeavesTheGroupsDictionary()
-        {
-            ChangeList LRows = new ChangeList();
-            LRows.Table("OrgOption").Updates.Add(new ServerRow { { "OrgOptionID", 2 }, { "WZZJGJKM_ZY", true } });
-            GEPSServiceAgent.Server.Save(LRows);
-            Restart();
-            using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2))
-            {
-                LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).SetAsInteger("CBKMID", 63);
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-            }
-            Restart();
             using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 1))
                 Assert.True(LFrame.BizModel.TableByName("CL_CLZD").FindByID(21).GetIsNull("CBKMID"));
             using (GEPSCLZDFrame LFrame = Open<GEPSCLZDFrame>("MODULE.CLZD", 2))

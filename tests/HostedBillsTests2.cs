@@ -191,7 +191,7 @@ namespace Braletor.GEPS.Tests
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
-            LFrame = Open("MODULE.ZLJXJSD");
+            LFrame = Open("MODULE.JXZLJSD");
             LFrame.NewBill().SetAsInteger("ZLHTID", 9500);
             EventHandler LShown = (o, e) =>
             {
@@ -211,7 +211,7 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();
-            GEPSZLJXJSD_DJMXFrame LPage = Page<GEPSZLJXJSD_DJMXFrame>(Open("MODULE.ZLJXJSD"));
+            GEPSZLJXJSD_DJMXFrame LPage = Page<GEPSZLJXJSD_DJMXFrame>(Open("MODULE.JXZLJSD"));
             Assert.Equal(new[] { "2026-12-10", "2026-12-12" }, Enumerable.Range(0, 2).Select(r => LPage.ggBillDetail.GetCellText(2, r)).OrderBy(t => t));
         }
         /// <summary>Bullet 9: GYSCPWithGCXX's header (BillInfo.LEF) takes the unit's code, name and rating that

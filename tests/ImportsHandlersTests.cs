@@ -209,7 +209,7 @@ namespace Braletor.GEPS.Tests
                 "<DJ DJID='211' ModuleCode='MODULE.JXJCD' BZJGID='3'/>", "<JX_JCD JCDID='210' DJID='211' ZLHTID='200' LX='1' JCRQ='2026-11-02'/>",
                 "<JX_JCD_MX JCDMXID='212' BillID='210' JCDID='210' JXID='73' GLBH='ZL-001' JCCF='800'/>");
             ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械设备名称", "规格型号", "管理编号", "租赁金额" }, new[] { "汽车起重机", "25t", "", "5000" });
-            GEPSBillFrame LFrame = Open("MODULE.ZLJXJSD");
+            GEPSBillFrame LFrame = Open("MODULE.JXZLJSD");
             int LBillID;
             try
             {
@@ -232,7 +232,7 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            LFrame = Open("MODULE.ZLJXJSD");
+            LFrame = Open("MODULE.JXZLJSD");
             try
             {
                 IGSPRecordList LRows = LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX").CreateRecordList("BillID = " + LBillID);

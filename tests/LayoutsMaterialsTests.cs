@@ -93,13 +93,13 @@ namespace Braletor.GEPS.Tests
             // 机械设备租赁结算单 9500 with a rental line of 汽车起重机 (file number ZL-001, 5000): its 租赁汇总明细 lists it
             // by name after starting again.
             ChangeList LData = new ChangeList();
-            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9501 }, { "DJLX", "ZLJXJSD" }, { "ModuleCode", "MODULE.ZLJXJSD" }, { "BZJGID", 3 } });
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 9501 }, { "DJLX", "JXZLJSD" }, { "ModuleCode", "MODULE.JXZLJSD" }, { "BZJGID", 3 } });
             LData.Table("ZL_JXJSD").Inserts.Add(new ServerRow { { "JXJSDID", 9500 }, { "DJID", 9501 } });
             LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", 9502 }, { "JXID", 73 }, { "GLBH", "ZL-001" } });
             LData.Table("JX_ZLJSD_ZLMX").Inserts.Add(new ServerRow { { "ZLJSDZLMXID", 9503 }, { "BillID", 9500 }, { "ZLJSDID", 9500 }, { "JCDMXID", 9502 }, { "JXID", 73 }, { "JSGZL", 2.0 }, { "JSDJ", 2500.0 }, { "JE", 5000.0 } });
             GEPSServiceAgent.Server.Save(LData);
             Restart();
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLJXJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JXZLJSD", new GEPSModuleContext(3));
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(9500);
             var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_ZLHZMXFrame>().Single();
             LPage.GetType().GetMethod("LoadTempData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(LPage, null);
@@ -196,7 +196,7 @@ namespace Braletor.GEPS.Tests
         public void LeaseSettlementStopAndFeeRowsShowByName()
         {
             // 周转材料租赁结算单: two stop rows (钢管, 螺纹钢) on 停租明细 and two fees on 进出场费用明细 come back by name.
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             int LID = LFrame.NewBill().ID;
             var LStops = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细");
             var LFees = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细");
@@ -216,7 +216,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
 
             Restart();
-            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
             Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|停租数量|停租单价|结算天数|结算单价;钢管|Φ48×3.5||2026-11-12||4|||0.5;"
                 + "螺纹钢|HRB400 Φ20||2026-11-09||1|||0.5", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细")).ggBillDetail));
@@ -275,7 +275,7 @@ namespace Braletor.GEPS.Tests
         {
             // 周转材料租赁结算单 of HT-1 to 2026-11-30 takes the exit bill of 11-20; a second one to 12-31 does not take it again.
             SeedLeaseRepairs();
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             var LIDs = new[] { new DateTime(2026, 11, 30), new DateTime(2026, 12, 31) }.Select(d =>
             {
                 var LBill = LFrame.NewBill();
@@ -291,7 +291,7 @@ namespace Braletor.GEPS.Tests
         }
 
         [Theory]
-        [InlineData("MODULE.ZLZZCLJSD", "CL_ZLJSD_CCMX")]
+        [InlineData("MODULE.CLZLJSD", "CL_ZLJSD_CCMX")]
         [InlineData("MODULE.CZZZCLJSD", "CL_CZJSD_FCMX")]
         public void LeaseSettlementRentsFromTheEarlierOnesDate(string ACode, string ARows)
         {
@@ -318,7 +318,7 @@ namespace Braletor.GEPS.Tests
         }
 
         [Theory]
-        [InlineData("MODULE.ZLZZCLJSD", "CL_ZLJSD_TZMX")]
+        [InlineData("MODULE.CLZLJSD", "CL_ZLJSD_TZMX")]
         [InlineData("MODULE.CZZZCLJSD", "CL_CZJSD_TZMX")]
         public void LeaseSettlementStopsFromTheEarlierOnesDate(string ACode, string ARows)
         {
@@ -356,7 +356,7 @@ namespace Braletor.GEPS.Tests
             LData.Table("CL_ZLCCD_MX").Inserts.Add(new ServerRow { { "ZLCCDMXID", 9706 }, { "BillID", 9703 }, { "ZLCCDID", 9703 }, { "CLID", 21 }, { "CCSL", 5.0 } });
             GEPSServiceAgent.Server.Save(LData);
             Restart();
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             var LBill = LFrame.NewBill();
             LBill.SetAsInteger("ZLHTID", 9700);
             LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
@@ -387,7 +387,7 @@ namespace Braletor.GEPS.Tests
             int LRow = Enumerable.Range(0, LExit.grgBillInfo.RowCount).Single(r => LExit.grgBillInfo.GetCellText(0, r) == "租赁合同");
             Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("HT-1", 9700), LExit.grgBillInfo.GetDropDownItems(1, LRow));
             LExit.Dispose();
-            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            var LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             var LBill = LFrame.NewBill();
             LBill.SetAsInteger("ZLHTID", 9700);
             LBill.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
@@ -396,7 +396,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
 
             Restart();
-            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLJSD", new GEPSModuleContext(3));
+            LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LBill.ID);
             Assert.Equal("维修项名称|编号|单位|单价|维修金额|出场日期;维修及其他||||30|2026-11-20;钢管维修|W1|米|15|30|",
                 Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("维修明细")).ggBillDetail));

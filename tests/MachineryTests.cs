@@ -499,7 +499,7 @@ namespace Braletor.GEPS.Tests
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
             int LID;
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 LID = LFrame.NewBill().ID;
                 IGSPTable LZLMX = LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX");
@@ -517,7 +517,7 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 Assert.Equal(LID, LFrame.CurrentBill.ID);
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
@@ -932,7 +932,7 @@ namespace Braletor.GEPS.Tests
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
             }
-            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.JXZLYTD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LID = LBill.ID;
@@ -944,7 +944,7 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.JXZLYTD"))
             {
                 IGSPRecordList LRows = LFrame.BizModel.TableByName("ZL_JXYTD_ZLMX").CreateRecordList("BillID = " + LID);
                 Assert.Equal(1, LRows.Count);
@@ -1176,10 +1176,10 @@ namespace Braletor.GEPS.Tests
             };
         }
 
-        /// <summary>A ZLJXJSD of the contract AZLHTID dated AJSRQ whose 租赁明细 takes what its 选择 offers.</summary>
+        /// <summary>A JXZLJSD of the contract AZLHTID dated AJSRQ whose 租赁明细 takes what its 选择 offers.</summary>
         private static void SettleTheContractsMachines(int AZLHTID, DateTime AJSRQ)
         {
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LBill.SetAsInteger("ZLHTID", AZLHTID);
@@ -1551,14 +1551,14 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 // December is billed once: the second settlement of the same date takes no rental line.
                 Assert.Equal(new[] { 3100.0 }, LFrame.BizModel.TableByName("JX_ZLJSD_ZLMX").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsFloat("JE")));
             }
         }
 
-        /// <summary>ZLJXYTD: an accrual after a rental settlement starts the day after the settled period, not at entry; its
+        /// <summary>JXZLYTD: an accrual after a rental settlement starts the day after the settled period, not at entry; its
         /// line names the entry row's 管理编号.</summary>
         [Fact]
         public void AccrualStartsTheDayAfterTheSettledPeriodAfterRestart()
@@ -1569,7 +1569,7 @@ namespace Braletor.GEPS.Tests
             SettleTheContractsMachines(LZLHTID, new DateTime(2026, 12, 10));
 
             Restart();
-            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.ZLJXYTD"))
+            using (GEPSZLJXYTDFrame LFrame = Open<GEPSZLJXYTDFrame>("MODULE.JXZLYTD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LBill.SetAsInteger("ZLHTID", LZLHTID);
@@ -1616,7 +1616,7 @@ namespace Braletor.GEPS.Tests
                 }
                 LEditor.Ok();
             };
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LBill.SetAsInteger("ZLHTID", LZLHTID);
@@ -1630,7 +1630,7 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 // Machine 72 from 1 December, 73 from 11 December, to the settlement date, at the contract's day price.
                 Assert.Equal(new[] { "72:2026-12-01:2026-12-31:31:100:3100", "73:2026-12-11:2026-12-31:21:80:1680" },
@@ -1671,7 +1671,7 @@ namespace Braletor.GEPS.Tests
                 ((GEPSMultiSelectDetailFrame)((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame).acMoveInAll.Execute();
                 LEditor.Ok();
             };
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 LFrame.NewBill().SetAsInteger("ZLHTID", LZLHTID);
                 GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("单据明细");

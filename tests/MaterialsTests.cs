@@ -333,9 +333,9 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void LeaseSettlementsTakeTheirDateAndContract()
         {
-            // MODULE.CZZZCLJSD and MODULE.ZLZZCLJSD: setting the date and the contract clears the bill's new on-site
+            // MODULE.CZZZCLJSD and MODULE.CLZLJSD: setting the date and the contract clears the bill's new on-site
             // materials through the loss page (DetailFrameOfClass) and reloads the rows; the bill is saved.
-            foreach (string LCode in new[] { "MODULE.CZZZCLJSD", "MODULE.ZLZZCLJSD" })
+            foreach (string LCode in new[] { "MODULE.CZZZCLJSD", "MODULE.CLZLJSD" })
             {
                 GEPSBillFrame LFrame = Open(LCode);
                 IGSPRecord LBill = LFrame.NewBill();
@@ -864,8 +864,8 @@ namespace Braletor.GEPS.Tests
             Assert.True(LExit.Save(null));
             Restart();
 
-            // MODULE.ZLZZCLJSD: the contract and the date 2026-11-30 bring the rental rows, the loss and the new material.
-            LFrame = Open("MODULE.ZLZZCLJSD");
+            // MODULE.CLZLJSD: the contract and the date 2026-11-30 bring the rental rows, the loss and the new material.
+            LFrame = Open("MODULE.CLZLJSD");
             IGSPRecord LSettlement = LFrame.NewBill();
             LSettlement.SetAsInteger("ZLHTID", LContractID);
             LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());
@@ -911,7 +911,7 @@ namespace Braletor.GEPS.Tests
             LLines.dsBillDetail.CurrentRecord.SetAsFloat("RZDJ", 0.5);
             LContract.LogCommand();
             Assert.True(LContract.Save(null));
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLJSD");
             LFrame.NewBill().SetAsInteger("ZLHTID", LContractID);
             LFrame.CurrentBill.DataRecord.SetAsFloat("JSRQ", new DateTime(2026, 11, 10).ToOADate());
             LFrame.LogCommand();
@@ -927,7 +927,7 @@ namespace Braletor.GEPS.Tests
                 DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"))));
         }
 
-        /// <summary>ZLZZCLJSD and ZLZZCLYTD: a stop notice gives each its part of the stop per contract line, with the line's
+        /// <summary>CLZLJSD and ZLZZCLYTD: a stop notice gives each its part of the stop per contract line, with the line's
         /// material, quantity and stop price.</summary>
         [Fact]
         public void LeaseStopNoticeRowsCarryTheContractLinesMaterialQuantityAndStopPrice()
@@ -953,7 +953,7 @@ namespace Braletor.GEPS.Tests
 
             Func<IGSPRecord, string> LRow = r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4} {5}", r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")),
                 DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("TZSL"), r.GetAsFloat("TZDJ"), r.FindField("JSSJ") == null ? "" : r.GetAsString("JSSJ"));
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLJSD");
             IGSPRecord LSettlement = LFrame.NewBill();
             LSettlement.SetAsInteger("ZLHTID", LContractID);
             LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 12, 10).ToOADate());
@@ -968,7 +968,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>ZLZZCLJSD: each stop notice of the period gives each line on site its row, ending at the line's exit.</summary>
+        /// <summary>CLZLJSD: each stop notice of the period gives each line on site its row, ending at the line's exit.</summary>
         [Fact]
         public void LeaseSettlementTakesEveryStopNoticeOfItsPeriodUpToTheLinesExit()
         {
@@ -995,14 +995,14 @@ namespace Braletor.GEPS.Tests
                 LStop.LogCommand();
                 Assert.True(LStop.Save(null));
             }
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLJSD");
             IGSPRecord LSettlement = LFrame.NewBill();
             LSettlement.SetAsInteger("ZLHTID", LContractID);
             LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();
-            Assert.Equal(new[] { "21 12-10 12-12 40 3", "24 12-10 12-14 120 5", "24 12-16 12-18 120 3" }, Open("MODULE.ZLZZCLJSD").BizModel
+            Assert.Equal(new[] { "21 12-10 12-12 40 3", "24 12-10 12-14 120 5", "24 12-16 12-18 120 3" }, Open("MODULE.CLZLJSD").BizModel
                 .TableByName("CL_ZLJSD_TZMX", "").CreateRecordList("BillID = " + LSettlement.ID, null).Select(r => string.Format("{0} {1:MM-dd} {2:MM-dd} {3} {4}",
                 r.GetAsInteger("CLID"), DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("TZSL"), r.GetAsString("JSSJ"))).OrderBy(x => x));
         }
@@ -1318,8 +1318,8 @@ namespace Braletor.GEPS.Tests
             LExit.LogCommand();
             Assert.True(LExit.Save(null));
 
-            // MODULE.ZLZZCLJSD: the contract and 2026-11-30 bring the exit row's repairs (30) and the item under it.
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLJSD");
+            // MODULE.CLZLJSD: the contract and 2026-11-30 bring the exit row's repairs (30) and the item under it.
+            GEPSBillFrame LFrame = Open("MODULE.CLZLJSD");
             IGSPRecord LSettlement = LFrame.NewBill();
             LSettlement.SetAsInteger("ZLHTID", LContractID);
             LSettlement.SetAsFloat("JSRQ", new DateTime(2026, 11, 30).ToOADate());

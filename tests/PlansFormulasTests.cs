@@ -23,7 +23,7 @@ namespace Braletor.GEPS.Tests
             return (T)GEPSModuleUtils.OpenModule(null, AModuleCode, new GEPSModuleContext(AOrgID));
         }
 
-        /// <summary>ZLJXJSD's 加班明细: an amount (JE = JSGZL * JSDJ) follows its quantity typed again; src's 租赁汇总明细
+        /// <summary>JXZLJSD's 加班明细: an amount (JE = JSGZL * JSDJ) follows its quantity typed again; src's 租赁汇总明细
         /// sums it after a restart.</summary>
         [Fact]
         public void LeaseSettlementAmountFollowsItsQuantity()
@@ -31,7 +31,7 @@ namespace Braletor.GEPS.Tests
             ChangeList LContract = new ChangeList();
             LContract.Table("JX_ZLHT").Inserts.Add(new ServerRow { { "ZLHTID", 9500 }, { "JSJB", true } });
             GEPSServiceAgent.Server.Save(LContract);
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 LFrame.NewBill().SetAsInteger("ZLHTID", 9500);
                 GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("加班明细");
@@ -48,7 +48,7 @@ namespace Braletor.GEPS.Tests
                 Assert.True(LFrame.Save(null));
             }
             Restart();
-            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+            using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
             {
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Text == "租赁汇总明细");
                 object LPage = LFrame.DetailFrameOfPage("租赁汇总明细");

@@ -122,8 +122,8 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>ZLJXJSD 选择租赁机械设备 before a contract is chosen: the entry rows of bills with no contract are not the
-        /// contract's (MODULE.ZLJXJSD.ZCJX `~BillID.ZLHTID = @ZLHTID`, both null, is not a match).</summary>
+        /// <summary>JXZLJSD 选择租赁机械设备 before a contract is chosen: the entry rows of bills with no contract are not the
+        /// contract's (MODULE.JXZLJSD.ZCJX `~BillID.ZLHTID = @ZLHTID`, both null, is not a match).</summary>
         [Fact]
         public void SqlNullComparesToNothing()
         {
@@ -147,7 +147,7 @@ namespace Braletor.GEPS.Tests
             GEPSEditor.FormShown += LPicker;
             try
             {
-                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.ZLJXJSD"))
+                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
                 {
                     LFrame.NewBill().SetAsFloat("JSRQ", new DateTime(2026, 12, 31).ToOADate());
                     GEPSDetailFrame LPage = LFrame.DetailFrameOfPage("租赁明细");

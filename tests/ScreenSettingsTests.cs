@@ -278,7 +278,7 @@ namespace Braletor.GEPS.Tests
                 LData.Table("JX_JCD_MX").Inserts.Add(new ServerRow { { "JCDMXID", LBill + 2 }, { "BillID", LBill }, { "JCDID", LBill }, { "JXID", 73 }, { "JCCF", LBill == 9510 ? 800.0 : 300.0 } });
             }
             GEPSServiceAgent.Server.Save(LData);
-            GEPSBillFrame LFrame = Open("MODULE.ZLJXJSD");
+            GEPSBillFrame LFrame = Open("MODULE.JXZLJSD");
             IGSPRecord LBillRow = LFrame.NewBill();
             LBillRow.SetAsInteger("ZLHTID", 9500);
             var LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<Braletor.GEPS.Business.Modules.JXZLJSD.GEPSZLJXJSD_DJMXFrame>().Single();

@@ -64,7 +64,7 @@ namespace Braletor.GEPS.Tests
             using (GEPSMainForm LForm = new GEPSMainForm(FrameworkAuthorization.SignIn("xm")))
             {
                 LForm.Show();
-                LForm.OpenModule("MODULE.ZLJXYTD");
+                LForm.OpenModule("MODULE.JXZLYTD");
                 LForm.OpenModule("MODULE.ZLZZCLYTD");
                 Assert.Equal(new[] { "机械设备租赁预提单", "自有周转材料预提单" }, new[] { LForm.Workspace.TabPages[0].Text, LForm.Workspace.TabPages[1].Text });
             }

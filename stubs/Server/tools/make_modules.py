@@ -32,6 +32,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
                 'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
+MAIN_BY_CODE.update({'JXZLJSD': 'ZL_JXJSD', 'JXZLYTD': 'ZL_JXYTD'})  # the machine lease settlement's and accrual's (SRC_CODE; named like their keys)
 MAIN_BY_CODE['YJJL'] = 'ZY_KZB'  # the emergency record: the bill is the ZY_KZB record GEPSYJJLFrame stamps (I1) on insertion
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
@@ -49,12 +50,12 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZLDJPD': 'ZL_DJPD_WBPDMX',  # the external rating page (GEPSZLDJPD_WBPDDetailFrame)
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
                 # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
-                # ZLJXJSD: and the entry bills its rental page's import brings in (TGEPSJXZLJSDExcelImportHelper)
-                'ZLJXJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD JX_JCD',
+                # JXZLJSD: and the entry bills its rental page's import brings in (TGEPSJXZLJSDExcelImportHelper)
+                'JXZLJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD JX_JCD',
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
-                'ZLJXYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX JX_JXZD JX_JCD_MX',  # its rental and stop pages (DetailFrameOfPage) and the machines and entry rows they name (ZLMX.GSF, TZMX.GSF: ~JXID.MC, ~JCDMXID.GLBH)
+                'JXZLYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX JX_JXZD JX_JCD_MX',  # its rental and stop pages (DetailFrameOfPage) and the machines and entry rows they name (ZLMX.GSF, TZMX.GSF: ~JXID.MC, ~JCDMXID.GLBH)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX CL_SHDZD CL_CLZD CL_SHFJFZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines, their materials and surcharges (names); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges
@@ -75,15 +76,15 @@ MORE_DETAILS['CLKFPDD'] += ' CL_DWHSZD'  # the units its rows' unit cell lists (
 MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its material and surcharge pages (Module.xml)
 MORE_DETAILS['CLCGHT'] = MORE_DETAILS.get('CLCGHT', '') + ' CL_CLZD CL_DWHSZD'  # the materials its 材料明细 names (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD CB_CBKMZD'  # its rental and stop pages (DetailFrameOfPage), their subjects
-MORE_DETAILS['ZLZZCLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
-MORE_DETAILS['ZLZZCLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
+MORE_DETAILS['CLZLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
+MORE_DETAILS['CLZLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
 MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items its repair rows name (WXMX.GSF)
 MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZLHT_WXXMX'  # what its pages name: materials, the return bills' repairs (WXMX.GSF)
 MORE_DETAILS['GKCS_SKCL'] = 'CL_CLLBZD'  # the materials' categories its list names (Detail.GSF: ~CLLBID.MC)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT', 'SHXP': 'CL_SHHT HT',
-               'ZLZZCLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'ZLJXYTD': 'JX_ZLHT HT',
-               'ZLJXJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT JX_JXZD', 'JXYSD': 'HZDW JX_JXZD',
+               'CLZLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'JXZLYTD': 'JX_ZLHT HT',
+               'JXZLJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT JX_JXZD', 'JXYSD': 'HZDW JX_JXZD',
                'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD',
                'JXDXSQ': 'JX_TZ JX_JXZD', 'JXWXD': 'JX_TZ JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD'}.items():
     MORE_DETAILS[_m] = (MORE_DETAILS.get(_m, '') + ' ' + _t).strip()  # what their bill info names (BillInfo.LEF: contract, supplier, machine)
@@ -135,6 +136,9 @@ MORE_MODULES = [('MODULE.SRYS', '收入预算', 'TGEPSYSBZFrame', 'YS', 'YSFYX;C
 # the subcontract budgets (GEPSFBYSCBKMGJModuleHandler acts on these codes after their budget frame saves)
 MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKMZD', 'Bill', 'YS', 'Modules/YS') for c, n in (('MODULE.ZYFBYS', '专业分包预算'),
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
+# Screens src's code names by another code than their key gives (the cost-subject rules, GEPSJSDCBKMGJReadOnlyRuleHandler and
+# GEPSCBKMGJReadOnlyRuleHandler; the rental import's Module.JXZLJSD.EXCELIMPORT)
+SRC_CODE = {'TGEPSZLJXJSDFrame': 'MODULE.JXZLJSD', 'TGEPSZLJXYTDFrame': 'MODULE.JXZLYTD', 'TGEPSZLZZCLJSDFrame': 'MODULE.CLZLJSD'}
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
 # (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code; GCZLJL's
 # class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)
@@ -162,7 +166,7 @@ NAMES['MODULE.ZYZZCLTZ'] = '自有周转材料台帐'  # its base GEPSWZTZFrame'
 NAMES['MODULE.JXZCTZ'] = '资产台账'  # summary 资产台账变动基类 without its class word
 NAMES['MODULE.CLRK'] = '材料入库单'  # summary (its register name is 材料入库类单据模板)
 NAMES['MODULE.CLCZFCD'] = '出租返场单'  # its page 出租返场单明细 (register name 单据)
-NAMES['MODULE.ZLJXYTD'] = '机械设备租赁预提单'  # its register name is ZLZZCLYTD's (自有周转材料预提单); as ZLJXJSD 机械设备租赁结算单
+NAMES['MODULE.JXZLYTD'] = '机械设备租赁预提单'  # its register name is ZLZZCLYTD's (自有周转材料预提单); as JXZLJSD 机械设备租赁结算单
 # The cost ledger of each cost-sheet type (DJLX, GEPSModelTypes.DJ_*CBZ) whose sheets SJHSTZ and TXCBZ require of a month
 # (GEPSCBBizUtils.CheckCanCreateTZ): the cost ledger screen under the type's code, with the settings of MODULE.CBZ.
 CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转材料成本账'), ('ZLZZCLCBZ', '租赁周转材料成本账'),
@@ -224,6 +228,7 @@ for line in open(JOBS, encoding='utf-8').read().splitlines()[1:]:
         name = summary(cls) or name
     code = re.sub(r'^(TGEPS|T)', '', key)
     code = 'MODULE.' + re.sub(r'Fram(e)?$', '', code)
+    code = SRC_CODE.get(key, code)
     if code.upper() in codes:
         continue
     codes.add(code.upper())

@@ -656,7 +656,7 @@ HAND = OrderedDict([
     # the day after the latest other settlement of the contract up to JSRQ,
     # the losses (at the compensation price) and the repair rows and items of the contract's exit bills up to JSRQ that
     # no other settlement of the contract up to JSRQ took (those dated after the latest one's JSRQ; JSDID the settlement shown).
-    ('MODULE.ZLZZCLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD')}, None), ('TZKJ', 'CL_ZLHT_CLMX', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD', 'FSRQ')}, None),
+    ('MODULE.CLZLJSD.ZLCLJSDDetail', [('ZLMX', 'CL_ZLHT_CLMX', ZL_ZLMX % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD')}, None), ('TZKJ', 'CL_ZLHT_CLMX', ZL_TZKJ % {'d': '@JSRQ', 'k': ZL_KS('CL_ZLJSD', 'FSRQ')}, None),
                                         ('BSMX', 'CL_ZLCCD_MX', 'select CLID, PCDJ, BSSL as SL, ~CLID.JLDW as JLDW from CL_ZLCCD_MX where '
                                          '(BSSL > 0) and (~ZLCCDID.ZLHTID = @ZLHTID) and (~ZLCCDID.CCRQ <= @JSRQ) and ' + ZL_CCD_NEW % '~ZLCCDID.', None),
                                         ('WXMX', 'CL_ZLCCD_MX', 'select ZLCCDMXID, CL_ZLCCD_WXXMX._WXJE[ZLCCDMXID = ?ZLCCDMXID].Sum as WXJE from '
@@ -815,7 +815,7 @@ HAND['EDITOR.ZYGR.MULTI'] = HAND['RY'][:2]  # ZYGRGL's 选择人员 (the same po
 # the picked bills' machine rows and fees (FYMX.sml, IDs: their JCDIDs).
 HAND['EDITOR.ZLJS.JCDJ'] = [('JCDJ', None, 'select JCDID as ZLJCDID, DJID, ~DJID.DJLX as DJLX, ~DJID.DJBH as DJBH, JCRQ, LX from JX_JCD '
                              'where (ZLHTID = @ZLHTID) and (IsNull(~DJID.JSBZ, False) = False)', None)]
-HAND['MODULE.ZLJXJSD.FYMX.sml'] = [('FYMX', 'JX_JCD_FYMX', 'JCDID in [@IDs]', None), ('JCMX', 'JX_JCD_MX', 'JCDID in [@IDs]', None)]
+HAND['MODULE.JXZLJSD.FYMX.sml'] = [('FYMX', 'JX_JCD_FYMX', 'JCDID in [@IDs]', None), ('JCMX', 'JX_JCD_MX', 'JCDID in [@IDs]', None)]
 # The price platforms: the materials' prices of the receipts (with the receipt's date and the purchase contract's supplier),
 # the machines' rental prices of the lease contracts (with the contract's date and lessor); JGLX the price type (GEPSPriceType).
 HAND['MODULE.CLJGPT'] = [('JGPT', None, 'select RKDMXID, ~CLID.BM as BM, ~CLID.MC as MC, ~CLID.GGXH as GGXH, ~CLID.JLDW as JLDW, DJ, '
@@ -918,7 +918,7 @@ HAND['Editor.XZZJCKFL'] = [('JG_DBGF_ZJMB', None, 'select * from JG_DBGF_ZJMB wh
 # last settlement, whichever is later, to the accrual date, at the contract line's rental price for the machine.
 _YTJS = ('IsNull(ZL_JXYTD.YTRQ[(ZLHTID = @ZLHTID) and (JXYTDID <> @YTDID)].Max, 0)', 'IsNull(JX_ZLJSD_ZLMX.JSRQ[JCDMXID = ?JCDMXID].Max, 0)')
 _YTKS = 'IIF(%s + 1 > QZRQ, %s + 1, QZRQ)' % (('IIF(%s > %s, %s, %s)' % (_YTJS * 2),) * 2)
-HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
+HAND['MODULE.JXZLYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %s as KSRQ, @YTRQ as JSRQ, Round(@YTRQ - %s) + 1 as TJGZL, '
                                           'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ from JX_JCD_MX '
                                           'where (~BillID.ZLHTID = @ZLHTID) and (%s <= @YTRQ)' % (_YTKS, _YTKS, _YTKS), None), ('TZKJ', None, None, None)]
 # The rental settlement's machine picker (选择租赁机械设备, GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs): the machine rows of
@@ -926,7 +926,7 @@ HAND['MODULE.ZLJXYTD.InitDetailData'] = [('CCMX', None, 'select JCDMXID, JXID, %
 # after the line's last other settlement, to the settlement date (JSRQ), at the contract line's price for the machine;
 # the picked rows are the popup's table Result. No stop, overtime or depreciation rows (no screen stores them).
 _JSKS = 'IIF(IsNull(%s, 0) + 1 > QZRQ, IsNull(%s, 0) + 1, QZRQ)' % (('JX_ZLJSD_ZLMX.JSRQ[(JCDMXID = ?JCDMXID) and (ZLJSDID <> @JXJSDID)].Max',) * 2)
-HAND['MODULE.ZLJXJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
+HAND['MODULE.JXZLJSD.ZCJX'] = [('JX_JCD_MX', None, 'select * from JX_JCD_MX where ~BillID.ZLHTID = @ZLHTID', None),
                                ('ZLMX', None, 'select JCDMXID, JXID, %s as KSRQ, @JSRQ as JSRQ, Round(@JSRQ - %s) + 1 as TJGZL, '
                                 'JX_ZLHT_MX.ZLDJ[(BillID = @ZLHTID) and (JXID = ?JXID)].Max as ZLDJ, NullString as JFDW, NullInteger as XZ '
                                 'from JX_JCD_MX where (~BillID.ZLHTID = @ZLHTID) and (%s <= @JSRQ)' % (_JSKS, _JSKS, _JSKS), None)] \

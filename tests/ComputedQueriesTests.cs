@@ -344,6 +344,32 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void ConsumedMaterialLedgerTakesTheMonthsDirectAndReturnBillsOnce()
+        {
+            // November: a direct in/out bill (CLZRZCD: 2 at 4000 on 材料费 61, 1 at 3000 on 人工费 62), a return to stock (CLTKD: 1 at
+            // 100 on 61) and a purchase settlement of the direct bill's 材料费 row: the consumed-material ledger takes the direct
+            // bill's rows less the return, not the settled row again, and books the direct and return bills.
+            double LDay = new DateTime(2026, 11, 5).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLZRZCD" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "CLTKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900003 }, { "DJLX", "CLCGJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("CL_ZRZCD", new ServerRow { { "ZRZCDID", 900011 }, { "DJID", 900001 } });
+            Store("CL_ZRZCD_MX", new ServerRow { { "ZRZCDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "BZSL", 2.0 }, { "DJ", 4000.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "ZRZCDMXID", 900022 }, { "BillID", 900011 }, { "CLID", 22 }, { "BZSL", 1.0 }, { "DJ", 3000.0 }, { "CBKMID", 62 } });
+            Store("CL_TKD", new ServerRow { { "TKDID", 900012 }, { "DJID", 900002 } });
+            Store("CL_TKD_MX", new ServerRow { { "TKDMXID", 900023 }, { "BillID", 900012 }, { "CLID", 23 }, { "SL", 1.0 }, { "DJ", 100.0 }, { "CBKMID", 61 } });
+            Store("CL_CGJSD", new ServerRow { { "CGJSDID", 900013 }, { "DJID", 900003 } });
+            Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900024 }, { "BillID", 900013 }, { "ZKMXID", 900021 }, { "CLID", 21 }, { "JSSL", 2.0 }, { "BZRKDJ", 4000.0 }, { "CBKMID", 61 } });
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
+                Assert.Equal("61:1:7900 62:1:3000", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t)));
+            }
+            Assert.Equal(new[] { 900001, 900002 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
+        }
+
+        [Fact]
         public void AmortisationBillTakesTheIssuedTurnoverMaterialLessEarlierBills()
         {
             // Two issue bills of 钢管 (24, 周转材料): 10 and 5 at 200; 螺纹钢 (21) is no turnover material. A CLTXD's 摊销日期

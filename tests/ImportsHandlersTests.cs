@@ -550,29 +550,30 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void StoredBillsCostSubjectReadOnlyOnceItsCostIsCarriedOver()
         {
-            // Two 库房报损单 (CLKFBSD's CLMX.GSF under GEPSCBKMGJReadOnlyRuleHandler): the one a cost ledger took (DJ.CBZJZBZ)
-            // shows its material's 成本科目 read-only, the other editable.
-            ChangeList LData = new ChangeList();
-            foreach (int LID in new[] { 9410, 9420 })
+            // Two each of 库房报损单, 材料退货单 and 材料价差调整单 (their material pages' CLMX.GSF under GEPSCBKMGJReadOnlyRuleHandler):
+            // the one a cost ledger took (DJ.CBZJZBZ) shows its material's 成本科目 read-only, the other editable.
+            string[][] LBills = { new[] { "CLKFBSD", "CL_KFBSD", "BSDID", "CL_KFBSD_MX", "BSDMXID" }, new[] { "CLTHD", "CL_THD", "THDID", "CL_THD_MX", "THDMXID" },
+                new[] { "CLJCTZD", "CL_JCTZD", "JCTZDID", "CL_JCTZD_CLMX", "JCTZDCLMXID" } };
+            foreach (string[] LBill in LBills)
             {
-                LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", "CLKFBSD" }, { "ModuleCode", "MODULE.CLKFBSD" }, { "BZJGID", 3 }, { "CBZJZBZ", LID == 9410 } });
-                LData.Table("CL_KFBSD").Inserts.Add(new ServerRow { { "BSDID", LID }, { "DJID", LID + 1 } });
-                LData.Table("CL_KFBSD_MX").Inserts.Add(new ServerRow { { "BSDMXID", LID + 2 }, { "BillID", LID }, { "CLID", 21 }, { "SL", 2.0 }, { "CBKMID", 61 } });
-            }
-            GEPSServiceAgent.Server.Save(LData);
-            GEPSBillFrame LFrame = Open("MODULE.CLKFBSD");
-            try
-            {
-                GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
-                foreach (int LID in new[] { 9410, 9420 })
+                int LBase = 9410 + 100 * Array.IndexOf(LBills, LBill);
+                ChangeList LData = new ChangeList();
+                foreach (int LID in new[] { LBase, LBase + 10 })
                 {
-                    LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
-                    Assert.Equal(LID == 9420, CanEdit(LPage.Grid, "成本科目"));
+                    LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", LBill[0] }, { "ModuleCode", "MODULE." + LBill[0] }, { "BZJGID", 3 }, { "CBZJZBZ", LID == LBase } });
+                    LData.Table(LBill[1]).Inserts.Add(new ServerRow { { LBill[2], LID }, { "DJID", LID + 1 } });
+                    LData.Table(LBill[3]).Inserts.Add(new ServerRow { { LBill[4], LID + 2 }, { "BillID", LID }, { "CLID", 21 }, { "SL", 2.0 }, { "CBKMID", 61 } });
                 }
-            }
-            finally
-            {
-                LFrame.Dispose();
+                GEPSServiceAgent.Server.Save(LData);
+                using (GEPSBillFrame LFrame = Open("MODULE." + LBill[0]))
+                {
+                    GEPSBillGridDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSBillGridDetailFrame>().Single(f => f.TblBillDetail.TableName == LBill[3]);
+                    foreach (int LID in new[] { LBase, LBase + 10 })
+                    {
+                        LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
+                        Assert.Equal(LID != LBase, CanEdit(LPage.Grid, "成本科目"));
+                    }
+                }
             }
         }
 

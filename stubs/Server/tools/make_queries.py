@@ -138,6 +138,11 @@ def cb_org(p):  # the same, of the ledger's organisation
 # that takes them besides the plain and amortised ledgers. A concrete ticket gives its concrete (SHJE) under its subject;
 # its surcharges reach the ledger through the settlements' surcharge rows (SHJSD, SHDBJSD) under the subjects they take.
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
+          # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
+          # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
+          ('CL_ZRZCD_MX', 'ZRZCDMXID', '~BillID.', 'BZSL', 'BZSL * DJ', 'XHCLCBZ'), ('CL_KFBSD_MX', 'BSDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'),
+          ('CL_JCTZD_CLMX', 'JCTZDCLMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_YZFJLD_MX', 'YZFJLDMXID', '~BillID.', '1', 'JE', 'XHCLCBZ'),
+          ('CL_TKD_MX', 'TKDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'), ('CL_THD_MX', 'THDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'),
           ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the entry bill's machine rows their entry fee (JCCF) and the depreciation bill's rows what they provide (YTZJ)
           ('JX_JCD_MX', 'JCDMXID', '~JCDID.', '1', 'JCCF', 'ZLJXCBZ'), ('ZY_JXZJD_MX', 'JXZJDMXID', '~BillID.', '1', 'YTZJ', 'ZYJXCBZ'),
@@ -157,6 +162,10 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           # settlements' other fees: the labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
           ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
           ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
+# A cost is booked once: a settlement's row taken from a bill's row that carries a subject is booked through that bill
+# (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills)
+CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
+                            ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'}
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)
@@ -332,16 +341,16 @@ HAND = OrderedDict([
     ('MODULE.ZJJH.FGFXX', FGFXX),
     ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the organisation's bills of the month not yet in a cost bill that hold cost lines
-    # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP and issue lines CL_CKD_MX, the
+    # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP, issue lines CL_CKD_MX and the other material bills' rows, the
     # leased-machine ledger the machine entry fees JX_JCD_FYMX and JX_JCD_MX, the own-machine ledger the depreciation ZY_JXZJD_MX, the own revolving-material ledger the repairs CL_WXD_MX, the leased one the accruals; the plain and amortised ledgers every one), their lines by
     # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
-                                     '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)].Exist)' % (cb_kind(k), t, key, p) for t, key, p, q, je, k in CB_SRC)), None),
+                                     '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)%s].Exist)' % (cb_kind(k), t, key, p, CB_ONCE.get(t, '')) for t, key, p, q, je, k in CB_SRC)), None),
                                 ('MX', 'CB_CBZ_MX', 'select CBKMID, HSDXID, Sum(SL) as BZSL, Sum(SL * DJ) as JE from CL_SHXP where (CBKMID is not null) and '
                                  '(HSDXID is not null) and %s and %s group by CBKMID, HSDXID' % (cb_org('~DJID.'), cb_kind('XHCLCBZ')), None),
                                 ('DTMX', 'CB_CBZ_DTMX', 'select CBKMID, Sum(BZSL) as BZSL, Sum(JE) as JE from (%s) group by CBKMID' % ' union all '.join(
-                                 'select CBKMID, %s as BZSL, %s as JE from %s where (CBKMID is not null) and %s%s and %s' % (
-                                 q, je, t, '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k, p + '~DJID.'))
+                                 'select CBKMID, %s as BZSL, %s as JE from %s where (CBKMID is not null)%s and %s%s and %s' % (
+                                 q, je, t, CB_ONCE.get(t, ''), '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k, p + '~DJID.'))
                                  for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
     # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.

@@ -123,33 +123,41 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void SettlementContractPickerOffersTheOrganisationsContracts()
         {
-            // 示范项目 (3)'s construction contract, 第一分公司 (2)'s: at 2 the picker offers 2's, which the saved bill keeps.
+            // 示范项目 (3)'s construction contract HT-X, 第一分公司 (2)'s HT-F: at 2 GCJS's and GCKSQ's pickers offer 2's, which
+            // the header's 施工合同 (row 2) keeps, taking no other (HT-X); the saved bill keeps it.
             ChangeList LData = new ChangeList();
             LData.Table("DJ").Inserts.AddRange(new[] { new ServerRow { { "DJID", 900201 }, { "BZJGID", 3 }, { "DJLX", "SGHT" } },
                 new ServerRow { { "DJID", 900202 }, { "BZJGID", 2 }, { "DJLX", "SGHT" } } });
-            LData.Table("SR_SGHT").Inserts.AddRange(new[] { new ServerRow { { "SGHTID", 900211 }, { "DJID", 900201 } }, new ServerRow { { "SGHTID", 900212 }, { "DJID", 900202 } } });
+            LData.Table("HT").Inserts.AddRange(new[] { new ServerRow { { "HTID", 900221 }, { "MC", "HT-X" } }, new ServerRow { { "HTID", 900222 }, { "MC", "HT-F" } } });
+            LData.Table("SR_SGHT").Inserts.AddRange(new[] { new ServerRow { { "SGHTID", 900211 }, { "DJID", 900201 }, { "HTID", 900221 } },
+                new ServerRow { { "SGHTID", 900212 }, { "DJID", 900202 }, { "HTID", 900222 } } });
             GEPSServiceAgent.Server.Save(LData);
-            GEPSGCJSFrame LFrame = (GEPSGCJSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(2));
-            int[] LOffered = null;
-            EventHandler LShown = (s, e) =>
+            foreach (string LCode in new[] { "MODULE.GCJS", "MODULE.GCKSQ" })
             {
-                LOffered = ((GEPSEditor)s).EditorFrame.GetSourceRecords().Select(r => r.ID).ToArray();
-                ((GEPSEditor)s).Ok();
-            };
-            GEPSEditor.FormShown += LShown;
-            try
-            {
-                LFrame.NewBill();
+                GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(2));
+                int[] LOffered = null;
+                EventHandler LShown = (s, e) =>
+                {
+                    LOffered = ((GEPSEditor)s).EditorFrame.GetSourceRecords().Select(r => r.ID).ToArray();
+                    ((GEPSEditor)s).Ok();
+                };
+                GEPSEditor.FormShown += LShown;
+                try
+                {
+                    LFrame.NewBill();
+                }
+                finally
+                {
+                    GEPSEditor.FormShown -= LShown;
+                }
+                Assert.Equal(new[] { 900212 }, LOffered);
+                LFrame.grgBillInfo.ReBind(false, true);
+                Assert.False(LFrame.grgBillInfo.SetCellText(1, 2, "HT-X"));
+                Assert.True(LFrame.Save(null));
+                Restart();
+                LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(2));
+                Assert.Equal(900212, LFrame.CurrentBill.DataRecord.GetAsInteger("SGHTID"));
             }
-            finally
-            {
-                GEPSEditor.FormShown -= LShown;
-            }
-            Assert.Equal(new[] { 900212 }, LOffered);
-            Assert.True(LFrame.Save(null));
-            Restart();
-            LFrame = (GEPSGCJSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.GCJS", new GEPSModuleContext(2));
-            Assert.Equal(900212, LFrame.CurrentBill.DataRecord.GetAsInteger("SGHTID"));
         }
 
         [Fact]

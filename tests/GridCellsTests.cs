@@ -11,6 +11,7 @@ using Braletor.GEPS.Business.Modules.JD;
 using Braletor.GEPS.Business.Modules.ZD;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GEPS.ClientFramework.Editors;
+using Braletor.GEPS.ClientFramework.ExcelOpUtils;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.ClientFramework.Templates;
 using Braletor.GEPS.Controls;
@@ -287,6 +288,44 @@ namespace Braletor.GEPS.Tests
             Restart();
             Assert.Equal("Pour 1;Wall 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", null, null).CreateRecordList("")
                 .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsString("DGH")).OrderBy(t => t)));
+        }
+
+        [Fact]
+        public void ImportedTaskMovedUpTakesItsOutlineCode()
+        {
+            // JDJH: Dig, Pour, Wall exported (导出Excel) from a plan and imported (导入Excel) into a new one; 上移 of Wall
+            // moves it before Pour in the Gantt as in the grid, and the tasks take the codes of their order, read back after a restart.
+            string LFile = System.IO.Path.Combine(FRoot, "任务.xls");
+            ExcelOpUtils.FileHook = AImport => LFile;
+            try
+            {
+                GEPSBillFrame LFrame = Open("MODULE.JDJH");
+                GEPSJDDetailFrame LPage = (GEPSJDDetailFrame)LFrame.DetailFrames.Single();
+                LPage.Active();
+                LFrame.NewBill();
+                foreach (string LName in new[] { "Dig", "Pour", "Wall" })
+                {
+                    LPage.acAdd.Execute();
+                    LPage.dsBillDetail.CurrentRecord.SetAsString("MC", LName);
+                }
+                LPage.acExportExcel.Execute();
+                int LBillID = LFrame.NewBill().ID;
+                LPage.acImportExcel.Update();
+                LPage.acImportExcel.Execute();
+                Application.DoEvents(); // the gantts' rebuild the grid's rebind posted
+                LPage.dsBillDetail.CurrentRecord = LPage.dsBillDetail.RowNodes[2].RecordIntf;
+                LPage.acMoveUp.Execute();
+                ListView LGantt = (ListView)((IList<IGEPSNativeGantt>)typeof(GEPSJDDetailFrame).GetField("gantts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LPage))[0];
+                Assert.Equal("Dig;Wall;Pour", string.Join(";", LGantt.Items.Cast<ListViewItem>().Select(i => i.Text)));
+                Assert.True(LFrame.Save(null));
+                Restart();
+                Assert.Equal("Dig 1;Pour 3;Wall 2", string.Join(";", GEPSServiceAgent.LoadTable(new GSPMemModel(), "JD_RW", "BillID = " + LBillID, null).CreateRecordList("")
+                    .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + r.GetAsString("DGH")).OrderBy(t => t)));
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+            }
         }
 
         [Fact]

@@ -731,6 +731,7 @@ namespace Braletor.GEPS.Business.Modules.JD
         private void acImportExcel_Executing(object sender, EventArgs e)
         {
             CurrentBill.DataRecord.SetAsInteger("EditMode", GEPSModelTypes.OrgOption_JDJHBZFS_GEPS);
+            SyncTasks(true);
             LogCommand();
         }
 

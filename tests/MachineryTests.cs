@@ -1581,6 +1581,43 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JXZLJSD 租赁明细 (src's ZLMX.GSF under GEPSJSDCBKMGJReadOnlyRuleHandler): the rental row's 成本科目 stays
+        /// editable until the month's leased-machine ledger (ZLJXCBZ) takes the rental under it and books the settlement.</summary>
+        [Fact]
+        public void LeasedMachineLedgerTakesTheRentalAndItsSubjectTurnsReadOnlyAfterRestart()
+        {
+            int LZLHTID = NewLeaseContract(new[] { 72 }, new[] { 100.0 });
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            NewEntryOfOneMachine(LZLHTID, null);
+            SettleTheContractsMachines(LZLHTID, new DateTime(2026, 12, 31));
+            Func<bool> LSubjectEditable = () =>
+            {
+                using (GEPSZLJXJSDFrame LFrame = Open<GEPSZLJXJSDFrame>("MODULE.JXZLJSD"))
+                {
+                    GEPSBillGridDetailFrame LPage = (GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("租赁明细");
+                    LPage.Active();
+                    Assert.Equal("成本科目", LPage.Grid.Columns[LPage.Grid.ColumnCount - 1].HeaderText);
+                    bool LEditable = LPage.Grid.CanEditCell(LPage.Grid.ColumnCount - 1, 0);
+                    LPage.vwBillDetail[0].SetAsInteger("CBKMID", 63);
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                    return LEditable;
+                }
+            };
+            Assert.True(LSubjectEditable());
+            using (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame LFrame = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.ZLJXCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+            }
+
+            Restart();
+            using (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame LFrame = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.ZLJXCBZ"))
+                Assert.Equal(new[] { "63:31:3100" }, LFrame.BizModel.TableByName("CB_CBZ_DTMX").CreateRecordList("").Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")));
+            Assert.False(LSubjectEditable());
+        }
+
         [Fact]
         public void RentalSettlementTakesTheContractsMachinesAndItsSummarySumsThemAfterRestart()
         {

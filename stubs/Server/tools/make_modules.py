@@ -51,11 +51,11 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'ZYJXZJD': 'ZY_JXZJD_MX JX_JXZD CB_CBKMZD',  # the depreciation rows (Detail.GSF) and what they show
                 # the tables the lease settlements' summary page sums (FHZSQL) and what it reads through them
                 # JXZLJSD: and the entry bills its rental page's import brings in (TGEPSJXZLJSDExcelImportHelper)
-                'JXZLJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD JX_JCD',
+                'JXZLJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD JX_JCD CB_CBKMZD',  # and the subjects its rows name
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
-                'JXZLYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX JX_JXZD JX_JCD_MX',  # its rental and stop pages (DetailFrameOfPage) and the machines and entry rows they name (ZLMX.GSF, TZMX.GSF: ~JXID.MC, ~JCDMXID.GLBH)
+                'JXZLYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX JX_JXZD JX_JCD_MX CB_CBKMZD',  # its rental and stop pages (DetailFrameOfPage) and the machines, entry rows and subjects they name (ZLMX.GSF, TZMX.GSF: ~JXID.MC, ~JCDMXID.GLBH, ~CBKMID.MC)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
                 'SHJSD': 'CL_SHHT_MX CL_SHDZD CL_CLZD CL_SHFJFZD', 'SHXP': 'CL_SHHT_MX ZY_YTZD CL_CLZD CB_CBKMZD CL_SHHT_FJF CL_SHFJFZD',  # the tickets' contract lines, their materials and surcharges (names); SHXP: uses and subjects (GEPSAssignDefaultCBKMTrigger), the surcharge lines and surcharges

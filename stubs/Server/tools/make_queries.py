@@ -151,6 +151,8 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           # a leased revolving-material accrual's rental and stop rows (ZLZZCLYTD: quantity, day price, days) in the leased one's
           ('ZL_ZZCLYTD_ZLMX', 'ZZCLYTDZLMXID', '~BillID.', 'ZLSL', 'ZLSL * ZLDJ * JFSJ', 'ZLZZCLCBZ'),
           ('ZL_ZZCLYTD_TZMX', 'ZZCLYTDTZMXID', '~BillID.', 'TZSL', 'TZSL * TZDJ * (JSRQ - KSRQ + 1)', 'ZLZZCLCBZ'),
+          # a leased-machine accrual's rental and stop rows (JXZLYTD: workload or stop days at the day price) in the leased machines' ledger
+          ('ZL_JXYTD_ZLMX', 'JXYTDZLMXID', '~BillID.', 'TJGZL', 'TJGZL * ZLDJ', 'ZLJXCBZ'), ('ZL_JXYTD_TZMX', 'JXYTDTZMXID', '~BillID.', 'ZLTS', 'ZLTS * TZDJ', 'ZLJXCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
           # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
           ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
@@ -158,6 +160,8 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
+          # the machine lease settlement's rental and overtime rows (JXZLJSD's ZLMX.GSF, JBMX.GSF)
+          ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL', 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
           # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler) and the
           # settlements' other fees: the labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
           ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
@@ -342,7 +346,7 @@ HAND = OrderedDict([
     ('Module.GCJS.SumData', GCJS_SUM),
     # A new cost bill of the month NF/YF: the organisation's bills of the month not yet in a cost bill that hold cost lines
     # of the ledger's kind (BizType: the consumed-material ledger takes concrete slips CL_SHXP, issue lines CL_CKD_MX and the other material bills' rows, the
-    # leased-machine ledger the machine entry fees JX_JCD_FYMX and JX_JCD_MX, the own-machine ledger the depreciation ZY_JXZJD_MX, the own revolving-material ledger the repairs CL_WXD_MX, the leased one the accruals; the plain and amortised ledgers every one), their lines by
+    # leased-machine ledger the machine entry fees JX_JCD_FYMX and JX_JCD_MX and the lease settlements' and accruals' rows, the own-machine ledger the depreciation ZY_JXZJD_MX, the own revolving-material ledger the repairs CL_WXD_MX, the leased one the accruals; the plain and amortised ledgers every one), their lines by
     # cost subject: with an accounting object as MX, without one as DTMX (to apportion); and the cost items.
     ('MODULE.CBZ.InitNewData', [('RelatedBills', 'DJ', 'select * from DJ where %s and (%s)' % (cb_org(''), ' or '.join(
                                      '(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is not null)%s].Exist)' % (cb_kind(k), t, key, p, CB_ONCE.get(t, '')) for t, key, p, q, je, k in CB_SRC)), None),

@@ -184,14 +184,15 @@ EXTRA = {
     'ZL_JXJSD': 'ZLHTID:int:JX_ZLHT', 'CZJXJSD': 'ZLHTID:int:JX_ZLHT', 'JX_ZLHT': 'ZLHTID:int HTID:int:HT JSJB:bool '
                'DJID:int:DJ RZJF:bool YZJF:bool YZTJFS:int GCLJF:bool Type:int ZLHTPID:int:JX_ZLHT PID:int:JX_ZLHT -BGJE',  # as the contract screen's bill (GEPSHTFrame)
     'JX_JCD_MX': 'JXID TZID:int:JX_TZ GLBH QZRQ:date JCCF:float', 'JX_CZCCD_MX': 'JXID GLBH', 'JX_JCD': 'JCRQ:date GZHTID:int:JX_ZLHT',  # the entry date (JXZLJSD 单据明细's 日期); the purchase contract (MODULE.JXGZHT) a 购置机械 entry names
-    # the rental, stop and overtime lines the rental page takes from its picker (GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs)
+    # the rental, stop and overtime lines the rental page takes from its picker (GEPSZLJXJSD_ZLMXFrame.DoHandleSelectJXs);
+    # the rental and overtime rows' cost subject (GEPSJSDCBKMGJReadOnlyRuleHandler: ZLMX.GSF, JBMX.GSF)
     'JX_ZLJSD_ZLMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float KSRQ:date JSRQ:date TJGZL:float '
-                     'ZLDJ:float JFDW XZ:int JSGZL:float JSDJ:float',
+                     'ZLDJ:float JFDW XZ:int JSGZL:float JSDJ:float CBKMID:int:CB_CBKMZD',
     'JX_ZLJSD_TZMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float KSRQ:date JSRQ:date TZDJ:float '
                      'JSTS:float JSDJ:float TJTS:float',
     'JX_ZLJSD_DJMX': 'JCDMXID:int:JX_JCD_MX ZLJSDID:int:ZL_JXJSD CCDMXID:int ZLTZDMXID:int ZLSYDMXID:int',
     # the overtime page (加班明细, GEPSZLJXJSDFrame's FJBMXSheet) is a plain grid page of the bill's rows
-    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD KSRQ:date JSRQ:date TJGZL:float JSGZL:float JSDJ:float',
+    'JX_ZLJSD_JBMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float BillID:int:ZL_JXJSD KSRQ:date JSRQ:date TJGZL:float JSGZL:float JSDJ:float CBKMID:int:CB_CBKMZD',
     'JX_ZLJSD_PCMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
     'JX_ZLJSD_JCCQTFMX': 'JCDMXID:int:JX_JCD_MX JXID ZLJSDID:int:ZL_JXJSD JE:float PCFY:float JSJE:float',
@@ -209,9 +210,10 @@ EXTRA = {
     # the dismantling settlement (GEPSJXCZJSFrame.DoAfterHTIDUpdate): its contract, the contract's fee items, one line each
     # (HT_FY also: the fee items whose JE the construction contract's HTJE sums, by SSDJID, GEPSSGHTFrame)
     'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID SSDJID:int:DJ', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
-    # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in)
-    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ',
-    'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float',
+    # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in) and their cost subject
+    # (GEPSCBKMGJReadOnlyRuleHandler: ZLMX.GSF, TZMX.GSF)
+    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ CBKMID:int:CB_CBKMZD',
+    'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float CBKMID:int:CB_CBKMZD',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
     # a ticket's contract line (the concrete supply contract's material line: material and price) and the settlement's

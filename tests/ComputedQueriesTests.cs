@@ -347,11 +347,18 @@ namespace Braletor.GEPS.Tests
         public void ConsumedMaterialLedgerTakesTheMonthsDirectAndReturnBillsOnce()
         {
             // November: a direct in/out bill (CLZRZCD: 2 at 4000 on 材料费 61, 1 at 3000 on 人工费 62), a return to stock (CLTKD: 1 at
-            // 100 on 61) and a purchase settlement of the direct bill's 材料费 row: the consumed-material ledger takes the direct
-            // bill's rows less the return, not the settled row again, and books the direct and return bills.
+            // 100 on 61), a purchase settlement of the direct bill's 材料费 row, and a freight record (300 on 61, a fee of 200 without
+            // a subject) whose settlement gives the 200 人工费: the consumed-material ledger takes the direct bill's rows less the
+            // return, the freight once each, not the settled rows again, and books the bills that gave it rows.
             double LDay = new DateTime(2026, 11, 5).ToOADate();
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "CLZRZCD" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "CLTKD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
-                new ServerRow { { "DJID", 900003 }, { "DJLX", "CLCGJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+                new ServerRow { { "DJID", 900003 }, { "DJLX", "CLCGJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } }, new ServerRow { { "DJID", 900004 }, { "DJLX", "CLYZFJLD" }, { "BZJGID", 3 }, { "BZRQ", LDay } },
+                new ServerRow { { "DJID", 900005 }, { "DJLX", "CLYZFJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay } });
+            Store("CL_YZFJLD", new ServerRow { { "YZFJLDID", 900014 }, { "DJID", 900004 } });
+            Store("CL_YZFJLD_MX", new ServerRow { { "YZFJLDMXID", 900025 }, { "BillID", 900014 }, { "JE", 300.0 }, { "CBKMID", 61 } }, new ServerRow { { "YZFJLDMXID", 900026 }, { "BillID", 900014 }, { "JE", 200.0 } });
+            Store("CL_YZFJSD", new ServerRow { { "YZFJSDID", 900015 }, { "DJID", 900005 } });
+            Store("CL_YZFJSD_FYMX", new ServerRow { { "YZFJSDFYMXID", 900027 }, { "YZFJSDID", 900015 }, { "YZFJLDMXID", 900025 }, { "JE", 300.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "YZFJSDFYMXID", 900028 }, { "YZFJSDID", 900015 }, { "YZFJLDMXID", 900026 }, { "JE", 200.0 }, { "CBKMID", 62 } });
             Store("CL_ZRZCD", new ServerRow { { "ZRZCDID", 900011 }, { "DJID", 900001 } });
             Store("CL_ZRZCD_MX", new ServerRow { { "ZRZCDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "BZSL", 2.0 }, { "DJ", 4000.0 }, { "CBKMID", 61 } },
                 new ServerRow { { "ZRZCDMXID", 900022 }, { "BillID", 900011 }, { "CLID", 22 }, { "BZSL", 1.0 }, { "DJ", 3000.0 }, { "CBKMID", 62 } });
@@ -363,10 +370,10 @@ namespace Braletor.GEPS.Tests
             {
                 LFrame.IsAutoNewTZ = true;
                 Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
-                Assert.Equal("61:1:7900 62:1:3000", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                Assert.Equal("61:2:8200 62:2:3200", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
                     .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t)));
             }
-            Assert.Equal(new[] { 900001, 900002 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
+            Assert.Equal(new[] { 900001, 900002, 900004, 900005 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
         }
 
         [Fact]

@@ -550,10 +550,11 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void StoredBillsCostSubjectReadOnlyOnceItsCostIsCarriedOver()
         {
-            // Two each of 库房报损单, 材料退货单 and 材料价差调整单 (their material pages' CLMX.GSF under GEPSCBKMGJReadOnlyRuleHandler):
-            // the one a cost ledger took (DJ.CBZJZBZ) shows its material's 成本科目 read-only, the other editable.
+            // Two each of 库房报损单, 材料退货单 and 材料价差调整单 (their material pages' CLMX.GSF under GEPSCBKMGJReadOnlyRuleHandler)
+            // and of 运杂费结算单 (费用明细, FYMX.GSF under GEPSJSDCBKMGJReadOnlyRuleHandler): the one a cost ledger took (DJ.CBZJZBZ)
+            // shows its row's 成本科目 read-only, the other editable.
             string[][] LBills = { new[] { "CLKFBSD", "CL_KFBSD", "BSDID", "CL_KFBSD_MX", "BSDMXID" }, new[] { "CLTHD", "CL_THD", "THDID", "CL_THD_MX", "THDMXID" },
-                new[] { "CLJCTZD", "CL_JCTZD", "JCTZDID", "CL_JCTZD_CLMX", "JCTZDCLMXID" } };
+                new[] { "CLJCTZD", "CL_JCTZD", "JCTZDID", "CL_JCTZD_CLMX", "JCTZDCLMXID" }, new[] { "CLYZFJSD", "CL_YZFJSD", "YZFJSDID", "CL_YZFJSD_FYMX", "YZFJSDFYMXID" } };
             foreach (string[] LBill in LBills)
             {
                 int LBase = 9410 + 100 * Array.IndexOf(LBills, LBill);
@@ -562,7 +563,7 @@ namespace Braletor.GEPS.Tests
                 {
                     LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", LID + 1 }, { "DJLX", LBill[0] }, { "ModuleCode", "MODULE." + LBill[0] }, { "BZJGID", 3 }, { "CBZJZBZ", LID == LBase } });
                     LData.Table(LBill[1]).Inserts.Add(new ServerRow { { LBill[2], LID }, { "DJID", LID + 1 } });
-                    LData.Table(LBill[3]).Inserts.Add(new ServerRow { { LBill[4], LID + 2 }, { "BillID", LID }, { "CLID", 21 }, { "SL", 2.0 }, { "CBKMID", 61 } });
+                    LData.Table(LBill[3]).Inserts.Add(new ServerRow { { LBill[4], LID + 2 }, { "BillID", LID }, { "CBKMID", 61 } });
                 }
                 GEPSServiceAgent.Server.Save(LData);
                 using (GEPSBillFrame LFrame = Open("MODULE." + LBill[0]))

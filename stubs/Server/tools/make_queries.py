@@ -142,6 +142,7 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
           ('CL_ZRZCD_MX', 'ZRZCDMXID', '~BillID.', 'BZSL', 'BZSL * DJ', 'XHCLCBZ'), ('CL_KFBSD_MX', 'BSDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'),
           ('CL_JCTZD_CLMX', 'JCTZDCLMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_YZFJLD_MX', 'YZFJLDMXID', '~BillID.', '1', 'JE', 'XHCLCBZ'),
+          ('CL_YZFJSD_FYMX', 'YZFJSDFYMXID', '~YZFJSDID.', '1', 'JE', 'XHCLCBZ'),  # (the freight settlement's fees: GEPSJSDCBKMGJReadOnlyRuleHandler)
           ('CL_TKD_MX', 'TKDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'), ('CL_THD_MX', 'THDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'),
           ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the entry bill's machine rows their entry fee (JCCF) and the depreciation bill's rows what they provide (YTZJ)
@@ -167,9 +168,10 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
           ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
 # A cost is booked once: a settlement's row taken from a bill's row that carries a subject is booked through that bill
-# (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills)
+# (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records)
 CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
-                            ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'}
+                            ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist',
+           'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)'}
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

@@ -773,12 +773,12 @@ HOSTED = {
     'CL_WXJSD_DJMX': (None, None, 'BillID:int WXJSDID:int WXDID:int', '', 'CL_WXJSD'),
     'CL_WXJSD_WXMX': (None, None, 'BillID:int WXJSDID:int WXDMXID:int _JE:float', '', 'CL_WXJSD'),
     'CL_WXJSD_WXXMX': (None, None, 'BillID:int WXJSDWXMXID:int WXDMXWXMXID:int JE:float', '', 'CL_WXJSD'),
-    # the freight records (MODULE.CLYZFJLD: a fee's name, amount and cost subject) and their settlement (MODULE.CLYZFJSD)
+    # the freight records (MODULE.CLYZFJLD: a fee's name, amount and cost subject) and their settlement (MODULE.CLYZFJSD, its fees' subjects)
     'CL_YZFJLD': ('YZFJLDID', None, 'DJID:int', '', None),
     'CL_YZFJLD_MX': ('YZFJLDMXID', None, 'BillID:int YZFJLDID:int MC:string JE:float CBKMID:int', '', 'CL_YZFJLD'),
     'CL_YZFJSD': ('YZFJSDID', None, 'DJID:int', '', None),
     'CL_YZFJSD_DJMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDID:int', '', 'CL_YZFJSD'),
-    'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float', '', 'CL_YZFJSD'),
+    'CL_YZFJSD_FYMX': (None, None, 'BillID:int YZFJSDID:int YZFJLDMXID:int JE:float CBKMID:int', '', 'CL_YZFJSD'),
     # the temporary machine use bill (MODULE.LSJXSYD: machine lines and other fees) and its settlement (MODULE.LSJXJSD)
     'JX_LSSYD': ('LSSYDID', None, 'DJID:int', '', None),
     'JX_LSSYD_MX': (None, None, 'BillID:int LSSYDID:int JXID:int GZNR:string JFDW:string GZL:float DJ:float CBKMID:int', 'JSGZL LSJSDID TJGZL', 'JX_LSSYD'),

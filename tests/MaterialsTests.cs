@@ -1726,6 +1726,61 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("21 2", LLine());
         }
 
+        [Fact]
+        public void TransferSettlementBooksOnlyWhatItsTransferBillsDoNot()
+        {
+            // MODULE.CLKFDBD: a transfer bill of 1 螺纹钢 at 100 on 材料费 (61), a second of 1 at 50 without a subject.
+            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
+            List<int> LBills = new List<int>();
+            foreach (double LPrice in new[] { 100.0, 50.0 })
+            {
+                LBills.Add(LTransfers.NewBill().ID);
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 1);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LPrice);
+                if (LPrice == 100)
+                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
+                LTransfers.LogCommand();
+                Assert.True(LTransfers.Save(null));
+            }
+            // MODULE.CLDBJSD takes both in (by batch): its 材料明细 rows keep the bills' subjects in an editable 成本科目 cell;
+            // the second's is given 人工费 (62), settled at 60.
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            LFrame.NewBill();
+            Pick(Page<GEPSDBJSD_DJMXFrame>(LFrame), "选择单据", LBills.ToArray());
+            GEPSBillGridDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(p => p.GetType() == typeof(GEPSBillGridDetailFrame));
+            Func<bool> LEditable = () =>
+            {
+                LPage.Active();
+                LPage.Grid.ReBind(false, true);
+                return LPage.Grid.CanEditCell(Enumerable.Range(0, LPage.Grid.ColumnCount).Single(c => LPage.Grid.Columns[c].HeaderText == "成本科目"), 0);
+            };
+            Assert.True(LEditable());
+            IGSPRecord[] LRows = LFrame.BizModel.TableByName("CL_DBJSD_CLMX", "").CreateRecordList("", null).OrderBy(r => r.GetAsFloat("BZDBDJ")).ToArray();
+            Assert.Equal("0 61", string.Join(" ", LRows.Select(r => r.GetAsInteger("CBKMID"))));
+            LRows[0].SetAsInteger("CBKMID", 62);
+            LRows[0].SetAsFloat("JSDJ", 60);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            // A new 消耗材料成本账 of the month takes the first bill's row and the settlement's row of the second, each once,
+            // and books those two bills; after a restart the settlement's 成本科目 is read-only.
+            using (var LLedger = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LLedger.IsAutoNewTZ = true;
+                Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                Assert.Equal("61:1:100 62:1:60", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t)));
+            }
+            Assert.Equal(new[] { "CLDBJSD", "CLKFDBD" }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ")))
+                .Select(r => (string)r.Get("DJLX")).OrderBy(x => x));
+            Restart();
+            LFrame = Open("MODULE.CLDBJSD");
+            LPage = LFrame.DetailFrames.OfType<GEPSBillGridDetailFrame>().Single(p => p.GetType() == typeof(GEPSBillGridDetailFrame));
+            Assert.False(LEditable());
+        }
+
         /// <summary>CLZYCBKMGJ at xm: 恢复材料默认值 on its own link of 螺纹钢 (人工费) shows fgs's link (机械使用费) at once, as
         /// after the save and a restart.</summary>
         [Fact]

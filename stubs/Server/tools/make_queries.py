@@ -163,15 +163,20 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the machine lease settlement's rental and overtime rows (JXZLJSD's ZLMX.GSF, JBMX.GSF)
           ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL', 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
+          # the transfer bills (CLKFDBD) and the transfer settlement's rows (CLDBJSD: its quantity and price)
+          ('CL_KFDBD_MX', 'DBDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_DBJSD_CLMX', 'DBJSDCLMXID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler) and the
           # settlements' other fees: the labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
           ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
           ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
 # A cost is booked once: a settlement's row taken from a bill's row that carries a subject is booked through that bill
-# (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records)
+# (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records;
+# a transfer settlement's rows whose batches, ZCMXID, are transfer or return rows: GEPSDBJSD_DJMXFrame copies their subjects)
 CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
                             ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist',
-           'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)'}
+           'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)',
+           'CL_DBJSD_CLMX': ' and not CL_DBJSD_PCMX.DBJSDPCMXID[(DBJSDCLMXID = ?DBJSDCLMXID) and (CL_KFDBD_MX.DBDMXID[(DBDMXID = ?ZCMXID) and '
+                            '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist'}
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

@@ -378,7 +378,7 @@ EXTRA['CL_CGJSD_CLMX'] = EXTRA.get('CL_CGJSD_CLMX', '') + ' JE:float HTID:int:HT
 FORMULA['CL_CGJSD_CLMX'] = {'JE': 'JSSL * BZRKDJ', 'HTID': 'CL_CGJSD_DJMX.HTID[BillID = ?BillID].Max'}
 # the transfer settlement (MODULE.CLDBJSD): a picked bill's DJ (GEPSDBJSD_DJMXFrame reads it, DoHandleSelectBills sets the
 # transfer bill), what its sync writes (SynHZCLMX/SynPCCLMX) and the on-site rows (CL_ZCMX: the transfer rows) it reads
-EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' CBKMID:int:CB_CBKMZD JSDJ:float'
+EXTRA['CL_DBJSD_CLMX'] = EXTRA.get('CL_DBJSD_CLMX', '') + ' BillID:int:CL_DBJSD CBKMID:int:CB_CBKMZD JSDJ:float'
 EXTRA['CL_DBJSD_CLHZ'] = EXTRA.get('CL_DBJSD_CLHZ', '') + ' DWHSID:int:CL_DWHSZD'
 EXTRA['CL_DBJSD_PCMX'] = EXTRA.get('CL_DBJSD_PCMX', '') + ' _BZJSSL:float'
 EXTRA['CL_ZCMX'] = EXTRA.get('CL_ZCMX', '') + ' CLID:int:CL_CLZD DWHSID:int:CL_DWHSZD BZDJ:float SL:float BZSL:float DJLX ZCMXPID:int ZCLX:int'

@@ -311,7 +311,7 @@ namespace Braletor.GEPS.Tests
         /// <summary>The 总账 page lists the subjects with amounts on the new ledger before and right after Save.</summary>
         [Theory]
         [InlineData("MODULE.SJHSTZ")]
-        [InlineData("MODULE.YSHSTZ")]
+        [InlineData("MODULE.JHCBHS")]
         public void LedgerGeneralPageListsTheNewLedgersSubjectsAfterSave(string AModuleCode)
         {
             StoreCostLedger();
@@ -323,6 +323,34 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { 61, 62 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
                 Assert.True(LFrame.Save(null));
                 Assert.Equal(new[] { 61, 62 }, LGeneral.dsData.RowNodes.Select(n => n.RecordIntf.GetAsInteger("CBKMID")).OrderBy(i => i));
+            }
+        }
+
+        /// <summary>A new target cost ledger (MBZRCBHS, on the plan ledger's frame) of 2026/12 takes the month's cost rows as the
+        /// plan ledger does; saved, after a restart the project cost analysis shows them in 目标责任成本 (per m2 of the project's
+        /// 350 m2) while 计划成本 keeps November's plan ledger.</summary>
+        [Fact]
+        public void TargetCostLedgerOfDecemberShowsInTheProjectCostAnalysis()
+        {
+            StoreCostLedger();
+            ChangeList LPlan = new ChangeList();
+            LPlan.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900081 }, { "ModuleCode", "MODULE.JHCBHS" }, { "DJLX", "JHCBHS" }, { "BZJGID", 3 } });
+            LPlan.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 900082 }, { "DJID", 900081 }, { "NF", 2026 }, { "YF", 11 } });
+            LPlan.Table("CB_HSTZ_MX").Inserts.Add(new ServerRow { { "HSTZMXID", 900083 }, { "BillID", 900082 }, { "CBKMID", 61 }, { "JE", 3500.0 } });
+            GEPSServiceAgent.Server.Save(LPlan);
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            using (GEPSHSTZFrame LFrame = (GEPSHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.MBZRCBHS", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                Assert.True(LFrame.Save(null));
+            }
+            Restart();
+            using (var LFrame = (Braletor.GEPS.Business.GEPSQueryFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XMCBZBFX", new GEPSModuleContext(3)))
+            {
+                LFrame.OnFilter();
+                var LPage = (Braletor.GEPS.ClientFramework.Templates.Module.GEPSQueryPivotGridDetailFrame)LFrame.GetType().GetField("DetailFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                Assert.Equal("人工费:2.86:0 材料费:17.83:10", string.Join(" ", LPage.tblData.TableIntf.CreateRecordList("").Cast<IGSPRecord>().GroupBy(r => r.GetAsString("KM1"))
+                    .Select(g => g.Key + ":" + Math.Round(g.Sum(r => r.GetAsFloat("MBZRCB")), 2) + ":" + Math.Round(g.Sum(r => r.GetAsFloat("JHCB")), 2)).OrderBy(t => t, StringComparer.Ordinal)));
             }
         }
 

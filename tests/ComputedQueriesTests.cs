@@ -603,7 +603,7 @@ namespace Braletor.GEPS.Tests
         public void CostAnalysisSumsTheLedgersOfThePeriodByProjectAndSubject()
         {
             Store("CB_CBKMZD", new ServerRow { { "CBKMID", 611 }, { "CBKMPID", 61 }, { "MC", "钢材" } });
-            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "YSHSTZ" }, { "BZJGID", 3 } },
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900002 }, { "DJLX", "JHCBHS" }, { "BZJGID", 3 } },
                 new ServerRow { { "DJID", 900003 }, { "DJLX", "SJHSTZ" }, { "BZJGID", 3 } });
             Store("CB_HSTZ", new ServerRow { { "CBHSTZID", 900011 }, { "DJID", 900001 }, { "NF", 2026 }, { "YF", 11 } },
                 new ServerRow { { "CBHSTZID", 900012 }, { "DJID", 900002 }, { "NF", 2026 }, { "YF", 10 } }, new ServerRow { { "CBHSTZID", 900013 }, { "DJID", 900003 }, { "NF", 2026 }, { "YF", 8 } });

@@ -129,6 +129,8 @@ DEPLOYED_AS = {
     'TGEPSGYSLBZDFrame': [('MODULE.GYSLBZD', '材料供应商类别字典'), ('MODULE.JXGYSLBZD', '机械供应商类别字典'),
                           ('MODULE.LWFBSLBZD', '劳务分包商类别字典'), ('MODULE.ZYFBSLBZD', '专业分包商类别字典'), ('MODULE.KHLBZD', '客户类别字典')],
     'TGEPSCLJGTCDFrame': [('MODULE.CLJGDCD', '材料结算价格调整单')],  # the code src opens it by (GEPSCLCGJSDFrame.OnSave)
+    # the budget ledger under the codes its frame and pages branch on (cost type CBLX 1 and 2), named as JGCSSZ's boxes
+    'TGEPSYSHSTZFrame': [('MODULE.JHCBHS', '计划成本核算台帐'), ('MODULE.MBZRCBHS', '目标责任成本核算台帐')],
 }
 # Bill screens with no module screen row in jobs.tsv: (code, name, key, main, details, kind, area, folder).
 # The budget bill (预算编制) with the categories, materials and cost items its lines pick (GEPSCSMXDetailFrameEx).
@@ -153,7 +155,6 @@ NAMES['MODULE.DJCBKMGJBill'] = '单据成本科目挂接'  # summary 单据CBKMG
 NAMES['MODULE.GDZCZZD'] = '固定资产增值单'  # its rows name an own machine's asset (固定资产编号)
 NAMES['MODULE.GSCBZBFX'] = '公司成本指标分析'  # as XMCBZBFX 项目成本指标分析
 NAMES['MODULE.SRYSHSTZ'] = '收入预算核算台帐'  # JGCSSZ's cbSRHSCBZ
-NAMES['MODULE.YSHSTZ'] = '预算核算台帐'  # as SRYSHSTZ and SJHSTZ
 NAMES['MODULE.JGCSSZ'] = '机构参数设置'  # its first page
 NAMES['MODULE.JXRTJB'] = '机械日统计表'  # XTCSSZ's 机械日统计设置 gives its period
 NAMES['MODULE.JXSZD'] = '机械上账单'  # 固定资产上账 (XTCSSZ), 加入固定资产台帐
@@ -175,6 +176,7 @@ CBZ_TYPES = [('XHCLCBZ', '消耗材料成本账'), ('ZYZZCLCBZ', '自有周转�
 MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ_MX;CB_CBZ_DTMX;CB_CBZ_JZMX;DJJZMX', 'Bill', 'CBZ', 'Modules/CBZ')
                  for c, n in CBZ_TYPES]
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
+CONFIG_PATH['MODULE.MBZRCBHS'] = 'MODULE.JHCBHS'  # the target cost ledger takes the plan ledger's settings and queries
 CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
 # 设置受控材料 of 部位计划 and 总量计划 (GKLX 1 and 2 in GEPSGKCS_SKCLFrame.OnInitialize), the popups JGCSSZ's 管控参数设置 opens from
 # its cells (GEPSJGCSSZ_GKCSSZDetailFrame.DoSelectSKCL), with MODULE.GKCS_SKCL's settings (Detail.GSF, 选择字典材料).

@@ -106,7 +106,7 @@ CKZJJH_JH = fp_plan('@Year', '@Month', '@OrgID')
 CKZJJH = [('CKZJJH', None, 'select HZDWID as CKZJJHID, MC, @Year as NF, @Month as YF, %s as JHJE, QT_FKSQD.SQJE[%s].Sum as SQJE, '
            'QT_FKSQD.FKJE[%s].Sum as PFJE, %s - QT_FKSQD.FKJE[%s].Sum as SYJE from HZDW where HZDWID = @HZDWID'
            % (CKZJJH_JH, CKZJJH_FK, CKZJJH_FK, CKZJJH_JH, CKZJJH_FK), None)]
-CB_KINDS = (("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'YSHSTZ', 'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))
+CB_KINDS = (("'SRYSHSTZ'", 'SRYS'), ("'MBZRCBHS'", 'MBZRCB'), ("'JHCBHS'", 'JHCB'), ("'SJHSTZ'", 'SJCB'))
 CB_ORG = '((@OrgID is null) or (~BillID.~DJID.BZJGID = @OrgID) or IsChildRecord(~BillID.~DJID.~BZJGID.OrgPID, @OrgID))'
 # The analyses' amounts are per square metre (src's captions 元/平米): of the building area of the line's project, its unit
 # works' areas (XM_DWGC.JZMJ, as src's production plans sum a project's 建安面积); none where the project has no area.
@@ -364,9 +364,10 @@ HAND = OrderedDict([
                                  q, je, t, CB_ONCE.get(t, ''), '(HSDXID is null) and ' if t == 'CL_SHXP' else '', cb_org(p + '~DJID.'), cb_kind(k, p + '~DJID.'))
                                  for t, key, p, q, je, k in CB_SRC), None),
                                 ('CB_CBKMZD', None, None, None)]),
-    # A new ledger (actual, budget, income budget): the cost rows of the month's cost bills, and those bills.
+    # A new ledger (actual, plan cost, whose settings the target cost ledger MBZRCBHS shares, income budget): the cost rows
+    # of the month's cost bills (no bill carries a cost type: YS.CBLX is only read), and those bills.
     ('MODULE.SJHSTZ.InitNewData', HSTZ_NEW),
-    ('MODULE.YSHSTZ.InitNewData', HSTZ_NEW),
+    ('MODULE.JHCBHS.InitNewData', HSTZ_NEW),
     # (the income budget ledger apportions the lines to apportion (DTMX) itself: its cost rows leave out their parts)
     ('MODULE.SRYSHSTZ.InitNewData', [t if t[0] != 'CBMX' else (t[0], t[1], '(%s) and (CBZDTMXID is null)' % t[2], t[3]) for t in HSTZ_NEW] +
                                     [('DTMX', 'CB_CBZ_DTMX', 'BillID in CB_CBZ.CBZID[(NF = @NF) and (YF = @YF)]', None)]),
@@ -388,7 +389,7 @@ HAND = OrderedDict([
                                 ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
     ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
-    ('MODULE.YSHSTZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
+    ('MODULE.JHCBHS.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
     # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides, and
     # those its parts name: a deleted contract's).
@@ -748,7 +749,7 @@ def km_mirror(t):
     return [('CB_CBKMZD', None, 'select CBKMID, CBKMPID, BM, MC, %s.JE[%s].Sum as JE from CB_CBKMZD' % (t, MIRROR_KM), None),
             ('CBKMZD_IsNotZero', None, 'select CBKMID, True as IsNotZero from CB_CBKMZD where %s.JE[%s].Exist' % (t, MIRROR_KM), None),
             (t, None, 'False', None)]  # summed from the bill's lines as they stand
-for _m in ('SJHSTZ', 'YSHSTZ', 'SRYSHSTZ'):
+for _m in ('SJHSTZ', 'JHCBHS', 'SRYSHSTZ'):
     HAND['MODULE.%s.Mirror.smi' % _m] = km_mirror('CB_HSTZ_MX')
 HAND['MODULE.SRFTD.Mirror.smi'] = km_mirror('CB_SRFTD_MX') + HAND['Mirror.smi'][2:] + [
     ('CB_HSDX', None, KFT_HSDX, None), ('HT', None, 'CB_HSDX.HSDXID[HTID = ?HTID].Exist', None)]  # the objects its parts pick by name
@@ -1360,7 +1361,8 @@ for name, vars_, files in uses('submodel_relative'):
             for code in sorted(codes_of.get(cls, ())):
                 line = next((l for l in srcmodel.text['src/' + f].splitlines() if '"' + suffix + '"' in l or '.' + suffix + '"' in l), '')
                 m = re.search(r'(\w+)\.PersistentValue\s*=', line) or re.search(r'(\w+)\s*=\s*new\s+GEPSSubModel', line)
-                add(code + '.' + suffix, m.group(1) if m else '', [f])
+                path = next((x['ConfigPath'] for x in modules if x['Code'] == code and name.startswith('<ConfigPath>')), code)  # (a shared ConfigPath: its own name)
+                add(path + '.' + suffix, m.group(1) if m else '', [f])
 for name, vars_, files in uses('resource_file'):
     name = name.split('\\')[-1]
     if not re.search(r'\.(sml|smi|GSP)$', name, re.I):

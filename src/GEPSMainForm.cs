@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Common;
+using Braletor.GEPS.ServiceAgent;
 using Braletor.GSP.Core;
 using Braletor.GSP.WinForm;
 
@@ -11,7 +12,8 @@ namespace Braletor.GEPS.Business
 {
     /// <summary>
     /// The main window: the modules of the module list (the session's deploy table) grouped by their area on the
-    /// left, the opened modules as pages of the workspace on the right.
+    /// left, but those whose row of the module register (table Module, by Code) is not Visible; the opened modules as
+    /// pages of the workspace on the right.
     /// </summary>
     public class GEPSMainForm : Form
     {
@@ -56,11 +58,13 @@ namespace Braletor.GEPS.Business
         {
             Dictionary<string, TreeNode> LAreas = new Dictionary<string, TreeNode>(StringComparer.OrdinalIgnoreCase);
             IGSPTable LModules = FSession.ModuleDeployTable;
+            IGSPTable LRegister = GEPSServiceAgent.LoadTable(new GSPMemModel(), "Module", null, null);
             FModuleTree.BeginUpdate();
             for (int i = 0; i < LModules.RecordCount; i++)
             {
                 IGSPRecord LModule = LModules.GetRecords(i);
-                if (LModule.GetAsString("Kind") == "Editor")
+                IGSPRecord LRow = LRegister.Locate("Code", LModule.GetAsString("Code"));
+                if (LModule.GetAsString("Kind") == "Editor" || LRow != null && !LRow.GetAsBoolean("Visible"))
                     continue;
                 string LArea = LModule.GetAsString("Area");
                 TreeNode LAreaNode;

@@ -176,20 +176,29 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(7, GEPSServiceAgent.LoadTable(new GSPMemModel(), "System_ZJZFLXOption", null, null).RecordCount);
         }
 
-        /// <summary>XTCSSZ 其他参数设置: 存在目标责任成本核算台帐 ticked (src then shows or hides its ledger module) saves and reads back.</summary>
+        /// <summary>XTCSSZ 其他参数设置: 存在目标责任成本核算台帐 unticked, saved: after a restart the main window does not list
+        /// the target cost ledger (src's page sets its Module row's Visible), the plan ledger stays; ticked again: listed.</summary>
         [Fact]
-        public void TargetCostLedgerOptionIsTickedAndSaved()
+        public void TargetCostLedgerOptionHidesAndShowsTheLedgerInTheMainWindow()
         {
-            using (GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1)))
+            foreach (bool LTicked in new[] { false, true })
             {
-                var LPage = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_QTCSSZDetailFram>().Single();
-                LPage.Active();
-                ((CheckBox)LPage.Controls.Find("cbIsExistMBZRCBHSTZ", true).Single()).Checked = true;
-                LOptions.LogCommand();
-                Assert.True(LOptions.Save(null));
+                using (GEPSFrame LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XTCSSZ", new GEPSModuleContext(1)))
+                {
+                    var LPage = GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.XTCSSZ.GEPSXTCSSZ_QTCSSZDetailFram>().Single();
+                    LPage.Active();
+                    ((CheckBox)LPage.Controls.Find("cbIsExistMBZRCBHSTZ", true).Single()).Checked = LTicked;
+                    LOptions.LogCommand();
+                    Assert.True(LOptions.Save(null));
+                }
+                Restart();
+                Assert.Equal(LTicked, GEPSServiceAgent.LoadTable(new GSPMemModel(), "SystemOption", null, null).GetRecords(0).GetAsBoolean("CZMBZRCBHSTZ"));
+                using (Business.GEPSMainForm LForm = new Business.GEPSMainForm(FrameworkAuthorization.SignIn()))
+                {
+                    var LCodes = LForm.Controls.OfType<TreeView>().Single().Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => (string)n.Tag).ToList();
+                    Assert.Equal(new[] { "MODULE.JHCBHS", LTicked ? "MODULE.MBZRCBHS" : null }.Where(c => c != null), LCodes.Where(c => c.EndsWith("CBHS")));
+                }
             }
-            Restart();
-            Assert.True(GEPSServiceAgent.LoadTable(new GSPMemModel(), "SystemOption", null, null).GetRecords(0).GetAsBoolean("CZMBZRCBHSTZ"));
         }
 
         /// <summary>XTCSSZ 其他参数设置: 目标责任成本编制模式设置 offers its modes; the one chosen saves and reads back.</summary>

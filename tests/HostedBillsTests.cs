@@ -362,6 +362,52 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TemporaryMachineSettlementBooksOnlyWhatItsUseBillsDoNot()
+        {
+            // MODULE.LSJXSYD: a use bill of the tower crane's 1000 and a fee of 150, both on 机械使用费 (63), one of the truck
+            // crane's 400 and a fee of 200 without a subject (ALines: machine or 0 for a fee, price, subject or 0).
+            GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
+            GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
+            int[] LBills = new[] { new[] { new[] { 72, 1000, 63.0 }, new[] { 0, 150, 63.0 } }, new[] { new[] { 73, 400, 0.0 }, new[] { 0, 200, 0.0 } } }.Select(ALines =>
+            {
+                int LID = LUses.NewBill().ID;
+                foreach (double[] LLine in ALines)
+                {
+                    GEPSBillGridDetailFrame LPage = LPages[LLine[0] == 0 ? 1 : 0];
+                    LPage.Active();
+                    LPage.acAdd.Execute();
+                    IGSPRecord LRow = LPage.dsBillDetail.CurrentRecord;
+                    if (LLine[0] != 0)
+                        LRow.SetAsInteger("JXID", (int)LLine[0]);
+                    LRow.SetAsFloat(LLine[0] == 0 ? "SL" : "GZL", 1);
+                    LRow.SetAsFloat("DJ", LLine[1]);
+                    if (LLine[2] != 0)
+                        LRow.SetAsInteger("CBKMID", (int)LLine[2]);
+                }
+                LUses.LogCommand();
+                Assert.True(LUses.Save(null));
+                return LID;
+            }).ToArray();
+            // MODULE.LSJXJSD takes both in, its machine and fee rows all given 人工费 (62).
+            GEPSBillFrame LSettlement = Open("MODULE.LSJXJSD");
+            LSettlement.NewBill();
+            Pick(Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LSettlement), "选择单据", r => r.GetAsString("LSSYDID"), LBills);
+            foreach (string LTable in new[] { "JX_LSJSD_JXMX", "JX_LSJSD_QTFYMX" })
+                foreach (IGSPRecord LRow in LSettlement.BizModel.TableByName(LTable, "").CreateRecordList("", null))
+                    LRow.SetAsInteger("CBKMID", 62);
+            LSettlement.LogCommand();
+            Assert.True(LSettlement.Save(null));
+            // A new 租赁机械成本账 of the month takes the first bill's rows and the settlement's rows of the second, each once,
+            // and books the first bill and the settlement.
+            var LLedger = (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.ZLJXCBZ");
+            LLedger.IsAutoNewTZ = true;
+            Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+            Assert.Equal("62 2 600,63 2 1150", RowsOf(LLedger, "CB_CBZ_DTMX", "CBKMID BZSL JE", "BillID = " + LLedger.CurrentBill.ID));
+            Assert.Equal(new[] { "LSJXJSD", "LSJXSYD" }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ")))
+                .Select(r => (string)r.Get("DJLX")).OrderBy(x => x));
+        }
+
+        [Fact]
         public void RiskAnalysisNumbersCategoriesAndTheirItems()
         {
             // MODULE.XMFXFX (项目风险分析, TGEPSXMFXFXDetailFrame): 增加风险分类 twice numbers 1, 2; on the first, 增加评估内容

@@ -161,6 +161,8 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
+          # the temporary machine use bills' machine and fee rows (LSJXSYD's Detail.GSF, FYXMX.GSF) the settlement takes in
+          ('JX_LSSYD_MX', 'LSSYDMXID', '~BillID.', 'GZL', 'GZL * DJ', 'ZLJXCBZ'), ('JX_LSSYD_FYMX', 'LSSYDFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the machine lease settlement's rental and overtime rows (JXZLJSD's ZLMX.GSF, JBMX.GSF)
           ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL', 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
           # the transfer bills (CLKFDBD) and the transfer settlement's rows (CLDBJSD: its quantity and price)
@@ -171,12 +173,17 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
 # A cost is booked once: a settlement's row taken from a bill's row that carries a subject is booked through that bill
 # (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records;
-# a transfer settlement's rows whose batches, ZCMXID, are transfer or return rows: GEPSDBJSD_DJMXFrame copies their subjects)
+# a transfer settlement's rows whose batches, ZCMXID, are transfer or return rows: GEPSDBJSD_DJMXFrame copies their subjects;
+# a temporary machine settlement's fees of the use bills, and its machine rows, each the sum of its use bills' rows of its
+# machine, content, unit and price: GEPSLSJXJSDMXBuilder)
 CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
                             ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist',
            'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)',
            'CL_DBJSD_CLMX': ' and not CL_DBJSD_PCMX.DBJSDPCMXID[(DBJSDCLMXID = ?DBJSDCLMXID) and (CL_KFDBD_MX.DBDMXID[(DBDMXID = ?ZCMXID) and '
-                            '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist'}
+                            '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist',
+           'JX_LSJSD_QTFYMX': ' and (~LSSYDFYMXID.CBKMID is null)',
+           'JX_LSJSD_JXMX': " and not JX_LSSYD_MX.LSSYDMXID[(JXID = ?JXID) and (IsNull(GZNR, '') = IsNull(?GZNR, '')) and (IsNull(JFDW, '') = "
+                            "IsNull(?JFDW, '')) and (DJ = ?DJ) and (CBKMID is not null) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)].Exist"}
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

@@ -555,6 +555,35 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeasedMachineLedgerBooksTheSettlementLessTheAccrualsItCovers()
+        {
+            // An entry row on machine 72 at 100 a day from 11-01: the November accrual (30 days, 3000 on 63) booked; a
+            // December accrual to 12-20 (2000) and the lease settlement to 12-31 (61 days, 6100), both on 63, not yet. The
+            // leased-machine ledger of December takes the settlement less the booked accrual (3100) and not the December
+            // accrual, which the settlement covers.
+            Func<int, int, double> LDay = (m, d) => new DateTime(2026, m, d).ToOADate();
+            Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "JXZLYTD" }, { "ModuleCode", "MODULE.JXZLYTD" }, { "BZJGID", 3 }, { "BZRQ", LDay(11, 30) }, { "CBZJZBZ", true } },
+                new ServerRow { { "DJID", 900002 }, { "DJLX", "JXZLYTD" }, { "ModuleCode", "MODULE.JXZLYTD" }, { "BZJGID", 3 }, { "BZRQ", LDay(12, 20) } },
+                new ServerRow { { "DJID", 900003 }, { "DJLX", "JXZLJSD" }, { "ModuleCode", "MODULE.JXZLJSD" }, { "BZJGID", 3 }, { "BZRQ", LDay(12, 31) } });
+            Store("ZL_JXYTD", new ServerRow { { "JXYTDID", 900011 }, { "DJID", 900001 } }, new ServerRow { { "JXYTDID", 900012 }, { "DJID", 900002 } });
+            Store("ZL_JXYTD_ZLMX", new ServerRow { { "JXYTDZLMXID", 900021 }, { "BillID", 900011 }, { "JCDMXID", 900031 }, { "KSRQ", LDay(11, 1) }, { "JSRQ", LDay(11, 30) },
+                { "TJGZL", 30.0 }, { "ZLDJ", 100.0 }, { "JE", 3000.0 }, { "CBKMID", 63 } },
+                new ServerRow { { "JXYTDZLMXID", 900022 }, { "BillID", 900012 }, { "JCDMXID", 900031 }, { "KSRQ", LDay(12, 1) }, { "JSRQ", LDay(12, 20) },
+                { "TJGZL", 20.0 }, { "ZLDJ", 100.0 }, { "JE", 2000.0 }, { "CBKMID", 63 } });
+            Store("ZL_JXJSD", new ServerRow { { "JXJSDID", 900013 }, { "DJID", 900003 } });
+            Store("JX_ZLJSD_ZLMX", new ServerRow { { "ZLJSDZLMXID", 900023 }, { "ZLJSDID", 900013 }, { "JCDMXID", 900031 }, { "KSRQ", LDay(11, 1) }, { "JSRQ", LDay(12, 31) },
+                { "JSGZL", 61.0 }, { "JE", 6100.0 }, { "CBKMID", 63 } });
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZLJXCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(2026, 12).Success);
+                Assert.Equal("63:31:3100", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+            }
+            Assert.Equal(new[] { 900001, 900003 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
+        }
+
+        [Fact]
         public void CostLedgerBooksItsOrgsBillsOnceAndFreesThemWhenDeleted()
         {
             // November tickets: 900001 and 900002 of org 3 (61: 1200, 62: 500), 900003 of org 1 (63: 80).

@@ -137,6 +137,7 @@ def cb_org(p):  # the same, of the ledger's organisation
 # The bills' cost lines a cost ledger takes: table, key, path to the bill (DJ), quantity, amount, the ledger kind (BizType)
 # that takes them besides the plain and amortised ledgers. A concrete ticket gives its concrete (SHJE) under its subject;
 # its surcharges reach the ledger through the settlements' surcharge rows (SHJSD, SHDBJSD) under the subjects they take.
+ZL_YT = 'IsNull(ZL_JXYTD_ZLMX.%s[(JCDMXID = ?JCDMXID) and (KSRQ >= ?KSRQ) and (JSRQ <= ?JSRQ) and IsNull(~BillID.~DJID.CBZJZBZ, False)].Sum, 0)'
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
@@ -153,7 +154,7 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('ZL_ZZCLYTD_ZLMX', 'ZZCLYTDZLMXID', '~BillID.', 'ZLSL', 'ZLSL * ZLDJ * JFSJ', 'ZLZZCLCBZ'),
           ('ZL_ZZCLYTD_TZMX', 'ZZCLYTDTZMXID', '~BillID.', 'TZSL', 'TZSL * TZDJ * (JSRQ - KSRQ + 1)', 'ZLZZCLCBZ'),
           # a leased-machine accrual's rental and stop rows (JXZLYTD: workload or stop days at the day price) in the leased machines' ledger
-          ('ZL_JXYTD_ZLMX', 'JXYTDZLMXID', '~BillID.', 'TJGZL', 'TJGZL * ZLDJ', 'ZLJXCBZ'), ('ZL_JXYTD_TZMX', 'JXYTDTZMXID', '~BillID.', 'ZLTS', 'ZLTS * TZDJ', 'ZLJXCBZ'),
+          ('ZL_JXYTD_ZLMX', 'JXYTDZLMXID', '~BillID.', 'TJGZL', 'JE', 'ZLJXCBZ'), ('ZL_JXYTD_TZMX', 'JXYTDTZMXID', '~BillID.', 'ZLTS', 'ZLTS * TZDJ', 'ZLJXCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
           # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
           ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
@@ -163,8 +164,10 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the temporary machine use bills' machine and fee rows (LSJXSYD's Detail.GSF, FYXMX.GSF) the settlement takes in
           ('JX_LSSYD_MX', 'LSSYDMXID', '~BillID.', 'GZL', 'GZL * DJ', 'ZLJXCBZ'), ('JX_LSSYD_FYMX', 'LSSYDFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
-          # the machine lease settlement's rental and overtime rows (JXZLJSD's ZLMX.GSF, JBMX.GSF)
-          ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL', 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
+          # the machine lease settlement's rental and overtime rows (JXZLJSD's ZLMX.GSF, JBMX.GSF); a rental row less what the
+          # booked accruals of its entry row in its period took (the settlement rents from the line's last settlement, so over
+          # the days accrued since)
+          ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL - ' + ZL_YT % 'TJGZL', 'JE - ' + ZL_YT % 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
           # the transfer bills (CLKFDBD) and the transfer settlement's rows (CLDBJSD: its quantity and price)
           ('CL_KFDBD_MX', 'DBDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_DBJSD_CLMX', 'DBJSDCLMXID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler) and the
@@ -183,7 +186,9 @@ CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID
                             '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist',
            'JX_LSJSD_QTFYMX': ' and (~LSSYDFYMXID.CBKMID is null)',
            'JX_LSJSD_JXMX': " and not JX_LSSYD_MX.LSSYDMXID[(JXID = ?JXID) and (IsNull(GZNR, '') = IsNull(?GZNR, '')) and (IsNull(JFDW, '') = "
-                            "IsNull(?JFDW, '')) and (DJ = ?DJ) and (CBKMID is not null) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)].Exist"}
+                            "IsNull(?JFDW, '')) and (DJ = ?DJ) and (CBKMID is not null) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)].Exist",
+           # an accrual's rental row that a lease settlement row of its entry row covers is booked through that settlement
+           'ZL_JXYTD_ZLMX': ' and not JX_ZLJSD_ZLMX.ZLJSDZLMXID[(JCDMXID = ?JCDMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist'}
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

@@ -212,7 +212,7 @@ EXTRA = {
     'JX_CZJS': 'ACHTID:int:HT', 'HT_FY': 'HTFYID:int HTID:int:HT MC BM JE:float CBKMID SSDJID:int:DJ', 'JX_ACJSD_MX': 'HTFYID:int:HT_FY',
     # the accrual's rental and stop rows (GEPSZLJXYTDFrame.SyncToDetails copies them in) and their cost subject
     # (GEPSCBKMGJReadOnlyRuleHandler: ZLMX.GSF, TZMX.GSF)
-    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ CBKMID:int:CB_CBKMZD',
+    'ZL_JXYTD_ZLMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TJGZL:float ZLDJ:float JFDW XZ CBKMID:int:CB_CBKMZD JE:float',
     'ZL_JXYTD_TZMX': 'BillID:int:ZL_JXYTD JCDMXID:int:JX_JCD_MX JXID KSRQ:date JSRQ:date TZDJ:float ZLTS:float CBKMID:int:CB_CBKMZD',
     'JX_JXKMGJ': 'JXID:int:JX_JXZD CBKMID BZJGID IsFromParentOrg:bool',
     'JX_LBKMGJ': 'JXLBID:int:JX_JXLBZD CBKMID BZJGID IsFromParentOrg:bool',
@@ -629,6 +629,7 @@ _FULL = "IIF(%(p)s is null, IIF(%(t)s.%(k)s[%(p)s = ?%(k)s].Exist, MC, MC + '\\'
 FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 'GZPID'}},
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
+FILLS['ZL_JXYTD_ZLMX'] = {'JE': 'TJGZL * ZLDJ'}  # an accrual's rental (the amount a lease settlement of its period books less, make_queries.py CB_SRC)
 FILLS.update({t: {'JE': 'SL * DJ'} for t in ('JX_LSSYD_FYMX', 'JX_LSJSD_QTFYMX')})  # a temporary machine's fee: quantity times price
 # an entry bill's fee rows (JXJCD 费用明细, src's FYMX.GSF), of its bill (JCDID, which the lease settlement's 选择单据 reads)
 EXTRA['JX_JCD_FYMX'] = EXTRA.get('JX_JCD_FYMX', '') + ' BillID:int:JX_JCD'

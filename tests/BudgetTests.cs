@@ -354,6 +354,33 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>JGCSSZ 手工编制目标责任成本核算台帐 ticked for 示范项目 and saved: after a restart the target cost ledger is made
+        /// by hand (查看全部核算单据 hidden, a new ledger of 2026/12 takes no lines), the plan ledger is not.</summary>
+        [Fact]
+        public void TargetCostLedgerIsMadeByHandWhereTheOrganisationTicksIt()
+        {
+            StoreCostLedger();
+            using (var LOptions = (GEPSFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JGCSSZ", new GEPSModuleContext(3)))
+            {
+                GEPSDetailFrame.FramesOf(LOptions).OfType<Braletor.GEPS.Business.Modules.JGCSSZ.GEPSJGCSSZDetailFrame>().Single().Active();
+                LOptions.BizModel.TableByName("OrgOption", "").Locate("OrgID", 3).SetAsBoolean("SGBZMBZRCBHSTZ", true);
+                LOptions.LogCommand();
+                Assert.True(LOptions.Save(null));
+            }
+            Restart();
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            using (GEPSYSHSTZFrame LFrame = (GEPSYSHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.MBZRCBHS", new GEPSModuleContext(3)))
+            {
+                var LAll = (Braletor.GSP.WinForm.Actions.Action)typeof(GEPSYSHSTZFrame).GetField("acCKSJHSDJ", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame);
+                LAll.Update();
+                Assert.False(LAll.Visible);
+                NewOfDecember(LFrame);
+                Assert.Empty(GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSHSTZBillMirrorGridDetailFrame>().Single().dsData.RowNodes);
+            }
+            using (GEPSYSHSTZFrame LFrame = (GEPSYSHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.JHCBHS", new GEPSModuleContext(3)))
+                Assert.False(LFrame.ManualMode);
+        }
+
         /// <summary>A new income budget ledger of 2026/12 takes the cost rows (not the parts of the line to apportion)
         /// and the line to apportion, which goes whole to the one accounting object; saved and read back after a restart,
         /// the income allocation of the month starts from that line. Each page lists its lines once saved.</summary>

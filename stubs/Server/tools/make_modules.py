@@ -178,6 +178,7 @@ MORE_MODULES += [('MODULE.' + c, n, 'TGEPSCBZFrame', 'CB_CBZ', 'CB_CBKMZD;CB_CBZ
 CONFIG_PATH = {'MODULE.' + c: 'MODULE.CBZ' for c, n in CBZ_TYPES}
 CONFIG_PATH['MODULE.MBZRCBHS'] = 'MODULE.JHCBHS'  # the target cost ledger takes the plan ledger's settings and queries
 CONFIG_FILE = {'MODULE.' + c: c + '.xml' for c, n in CBZ_TYPES}  # each with its ManualMode (the JGCSSZ box SGBZ<type>)
+CONFIG_FILE['MODULE.MBZRCBHS'] = 'MBZRCBHS.xml'  # its ManualMode SGBZMBZRCBHSTZ (the plan ledger's Module.xml names SGBZJHCBHSTZ)
 # 设置受控材料 of 部位计划 and 总量计划 (GKLX 1 and 2 in GEPSGKCS_SKCLFrame.OnInitialize), the popups JGCSSZ's 管控参数设置 opens from
 # its cells (GEPSJGCSSZ_GKCSSZDetailFrame.DoSelectSKCL), with MODULE.GKCS_SKCL's settings (Detail.GSF, 选择字典材料).
 MORE_MODULES += [(c, '设置受控材料', 'TGEPSGKCS_SKCLFrame', '', 'CL_CLZD;DesSZJG;OrgOption_SKCLMX;OrgOption;CL_CLLBZD', 'Module', 'GKCS', 'Modules/GKCS')

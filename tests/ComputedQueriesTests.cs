@@ -555,6 +555,39 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void LeasedRevolvingMaterialLedgerTakesTheLeaseSettlementNotTheAccrualItCovers()
+        {
+            // A lease contract of 100 steel from 2026-11-01 at 0.5 a day, stop price 0.2, stopped 11-05 to 11-06.
+            Store("DJ", new ServerRow { { "DJID", 900002 }, { "DJLX", "CLZLHT" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900005 }, { "DJLX", "ZLZZCLTZD" }, { "BZJGID", 3 } });
+            Store("CL_ZLHT", new ServerRow { { "CLZLHTID", 900001 }, { "DJID", 900002 } });
+            Store("CL_ZLHT_CLMX", new ServerRow { { "ZLHTCLMXID", 900003 }, { "BillID", 900001 }, { "CLID", 21 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() },
+                { "SL", 100.0 }, { "RZDJ", 0.5 }, { "TZDJ", 0.2 } });
+            Store("ZL_ZZCLTZD", new ServerRow { { "ZZCLTID", 900004 }, { "DJID", 900005 }, { "ZLHTID", 900001 }, { "FSRQ", new DateTime(2026, 11, 5).ToOADate() },
+                { "JSRQ", new DateTime(2026, 11, 6).ToOADate() } });
+            // MODULE.ZLZZCLYTD to 2026-11-10 and MODULE.CLZLJSD to 11-30 (出场明细 30 days, 停租明细 2 days), their rows on 61.
+            foreach (string[] LBillOf in new[] { new[] { "MODULE.ZLZZCLYTD", "YTRQ", "10", "ZL_ZZCLYTD_ZLMX", "ZL_ZZCLYTD_TZMX" },
+                new[] { "MODULE.CLZLJSD", "JSRQ", "30", "CL_ZLJSD_CCMX", "CL_ZLJSD_TZMX" } })
+                using (GEPSBillFrame LBills = Open<GEPSBillFrame>(LBillOf[0]))
+                {
+                    IGSPRecord LBill = LBills.NewBill();
+                    LBill.SetAsInteger("ZLHTID", 900001);
+                    LBill.SetAsFloat(LBillOf[1], new DateTime(2026, 11, int.Parse(LBillOf[2])).ToOADate());
+                    foreach (string LTable in LBillOf.Skip(3))
+                        LBills.BizModel.TableByName(LTable, "").CreateRecordList("BillID = " + LBill.ID, null).Single().SetAsInteger("CBKMID", 61);
+                    LBills.LogCommand();
+                    Assert.True(LBills.Save(null));
+                }
+            // MODULE.ZLZZCLCBZ of the month takes the settlement (100 * 0.5 * 30 + 100 * 0.2 * 2), not the accrual it covers.
+            using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.ZLZZCLCBZ"))
+            {
+                LFrame.IsAutoNewTZ = true;
+                Assert.True(LFrame.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                Assert.Equal("61:200:1540", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+            }
+        }
+
+        [Fact]
         public void LeasedMachineLedgerBooksTheSettlementLessTheAccrualsItCovers()
         {
             // An entry row on machine 72 at 100 a day from 11-01: the November accrual (30 days, 3000 on 63) booked; a

@@ -218,9 +218,9 @@ namespace Braletor.GEPS.Tests
             Restart();
             LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLJSD", new GEPSModuleContext(3));
             LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LID);
-            Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|停租数量|停租单价|结算天数|结算单价;钢管|Φ48×3.5||2026-11-12||4|||0.5;"
-                + "螺纹钢|HRB400 Φ20||2026-11-09||1|||0.5", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细")).ggBillDetail));
-            Assert.Equal("费用名称|结算数量|结算单价;进场运费|4|;出场运费|1|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细")).ggBillDetail));
+            Assert.Equal("材料名称|规格型号|单位|开始日期|结束日期|停租数量|停租单价|结算天数|结算单价|成本科目;钢管|Φ48×3.5||2026-11-12||4|||0.5|;"
+                + "螺纹钢|HRB400 Φ20||2026-11-09||1|||0.5|", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("停租明细")).ggBillDetail));
+            Assert.Equal("费用名称|结算数量|结算单价|成本科目;进场运费|4||;出场运费|1||", Shown(((GEPSBillGridDetailFrame)LFrame.DetailFrameOfPage("进出场费用明细")).ggBillDetail));
             LFrame.Dispose();
         }
         [Fact]

@@ -77,7 +77,7 @@ MORE_DETAILS['SHGYHT'] = 'CL_SHHT_MX CL_SHHT_FJF CL_CLZD CL_SHFJFZD'  # its mate
 MORE_DETAILS['CLCGHT'] = MORE_DETAILS.get('CLCGHT', '') + ' CL_CLZD CL_DWHSZD'  # the materials its 材料明细 names (Module.xml)
 MORE_DETAILS['ZLZZCLYTD'] = 'ZL_ZZCLYTD_ZLMX ZL_ZZCLYTD_TZMX CL_CLZD CB_CBKMZD'  # its rental and stop pages (DetailFrameOfPage), their subjects
 MORE_DETAILS['CLZLJSD'] = MORE_DETAILS['ZLZZCLJSDTB'] = 'CL_CLZD'  # the materials the lease settlements' rows name (CCMX.GSF, TZMX.GSF, ZLMX.GSF: ~CLID.MC)
-MORE_DETAILS['CLZLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF)
+MORE_DETAILS['CLZLJSD'] += ' CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT_WXXMX CB_CBKMZD'  # the exit bills' repairs and the contract's items its repair rows name (WXMX.GSF); its rows' subjects
 MORE_DETAILS['ZLZZCLJSDTB'] += ' CL_ZLHT_WXXMX'  # the contract's repair items its repair rows name (WXMX.GSF)
 MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZLHT_WXXMX'  # what its pages name: materials, the return bills' repairs (WXMX.GSF)
 MORE_DETAILS['GKCS_SKCL'] = 'CL_CLLBZD'  # the materials' categories its list names (Detail.GSF: ~CLLBID.MC)

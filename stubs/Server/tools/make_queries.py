@@ -138,6 +138,7 @@ def cb_org(p):  # the same, of the ledger's organisation
 # that takes them besides the plain and amortised ledgers. A concrete ticket gives its concrete (SHJE) under its subject;
 # its surcharges reach the ledger through the settlements' surcharge rows (SHJSD, SHDBJSD) under the subjects they take.
 ZL_YT = 'IsNull(ZL_JXYTD_ZLMX.%s[(JCDMXID = ?JCDMXID) and (KSRQ >= ?KSRQ) and (JSRQ <= ?JSRQ) and IsNull(~BillID.~DJID.CBZJZBZ, False)].Sum, 0)'
+ZZ_YT = 'IsNull(ZL_ZZCLYTD_%s.JE[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ >= ?KSRQ) and (JSRQ <= ?JSRQ) and IsNull(~BillID.~DJID.CBZJZBZ, False)].Sum, 0)'
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
@@ -151,8 +152,12 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           # an own revolving-material repair bill's rows (CLWXD) the sum of their items, in the own revolving-material ledger
           ('CL_WXD_MX', 'WXDMXID', '~WXDID.', '1', 'IsNull(CL_WXD_MX_WXMX.JE[WXDMXID = ?WXDMXID].Sum, 0)', 'ZYZZCLCBZ'),
           # a leased revolving-material accrual's rental and stop rows (ZLZZCLYTD: quantity, day price, days) in the leased one's
-          ('ZL_ZZCLYTD_ZLMX', 'ZZCLYTDZLMXID', '~BillID.', 'ZLSL', 'ZLSL * ZLDJ * JFSJ', 'ZLZZCLCBZ'),
-          ('ZL_ZZCLYTD_TZMX', 'ZZCLYTDTZMXID', '~BillID.', 'TZSL', 'TZSL * TZDJ * (JSRQ - KSRQ + 1)', 'ZLZZCLCBZ'),
+          ('ZL_ZZCLYTD_ZLMX', 'ZZCLYTDZLMXID', '~BillID.', 'ZLSL', 'JE', 'ZLZZCLCBZ'), ('ZL_ZZCLYTD_TZMX', 'ZZCLYTDTZMXID', '~BillID.', 'TZSL', 'JE', 'ZLZZCLCBZ'),
+          # the revolving-material lease settlement's rental, stop, loss and fee rows (CLZLJSD's ZLMX.GSF, TZMX.GSF, BSMX.GSF,
+          # JCCFY.GSF), the rental and stop rows less what the booked accruals of their contract line in their period took
+          ('CL_ZLJSD_CCMX', 'ZLJSDCCMXID', '~BillID.', 'ZLSL', 'ZLSL * JSDJ * JSSJ - ' + ZZ_YT % 'ZLMX', 'ZLZZCLCBZ'),
+          ('CL_ZLJSD_TZMX', 'ZLJSDTZMXID', '~BillID.', 'TZSL', 'TZSL * JSDJ * JSSJ - ' + ZZ_YT % 'TZMX', 'ZLZZCLCBZ'),
+          ('CL_ZLJSD_BSMX', 'ZLJSDBSMXID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'ZLZZCLCBZ'), ('CL_ZLJSD_JCCFYMX', 'ZLJSDJCCFYMXID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'ZLZZCLCBZ'),
           # a leased-machine accrual's rental and stop rows (JXZLYTD: workload or stop days at the day price) in the leased machines' ledger
           ('ZL_JXYTD_ZLMX', 'JXYTDZLMXID', '~BillID.', 'TJGZL', 'JE', 'ZLJXCBZ'), ('ZL_JXYTD_TZMX', 'JXYTDTZMXID', '~BillID.', 'ZLTS', 'ZLTS * TZDJ', 'ZLJXCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
@@ -189,6 +194,8 @@ CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID
                             "IsNull(?JFDW, '')) and (DJ = ?DJ) and (CBKMID is not null) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)].Exist",
            # an accrual's rental row that a lease settlement row of its entry row covers is booked through that settlement
            'ZL_JXYTD_ZLMX': ' and not JX_ZLJSD_ZLMX.ZLJSDZLMXID[(JCDMXID = ?JCDMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist'}
+CB_ONCE.update({'ZL_ZZCLYTD_%s' % t: ' and not CL_ZLJSD_%s.ZLJSD%sID[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist' % (s, s)
+                for t, s in (('ZLMX', 'CCMX'), ('TZMX', 'TZMX'))})  # as a revolving-material accrual's rental and stop rows a lease settlement covers
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
 CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) and ((CBKMID = AsFloat(@CBKMID)) or IsChildRecord(~CBKMID.CBKMPID, AsFloat(@CBKMID)))].Exist'
                                                         % (t, key, p) for t, key, p, q, je, k in CB_SRC)

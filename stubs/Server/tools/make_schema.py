@@ -239,9 +239,9 @@ EXTRA = {
     # the revolving-material accrual (GEPSZLZZCLYTDFrame): its lease contract and its rental and stop pages' rows
     'ZL_ZZCLYTD': 'YTRQ:date ZLHTID:int:CL_ZLHT',
     'ZL_ZZCLYTD_ZLMX': 'ZZCLYTDZLMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
-                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string CBKMID:int:CB_CBKMZD',
+                       'JSRQ:date JFDW:string JFSJ:float ZLDJ:float ZLSL:float XZ:string JLDW:string CBKMID:int:CB_CBKMZD JE:float',
     'ZL_ZZCLYTD_TZMX': 'ZZCLYTDTZMXID:int BillID:int:ZL_ZZCLYTD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date '
-                       'JSRQ:date TZDJ:float TZSL:float JLDW:string CBKMID:int:CB_CBKMZD',
+                       'JSRQ:date TZDJ:float TZSL:float JLDW:string CBKMID:int:CB_CBKMZD JE:float',
     'CL_JGCJD_MX': 'GYSID:int:HZDW CLID:int:CL_CLZD', 'SystemOption': 'WZTZZQMS:int CLZZQ:int CLZLW:bool',
     # the material ledgers (GEPSWZTZFrame): a ledger per period with its bill, the rows 新建台帐 copies in (MODULE.CLSJZ.JZMX)
     # and the tree's nodes (year, period, category: Name)
@@ -276,17 +276,18 @@ EXTRA = {
     # the lease settlement's stop rows and entry/exit fee rows (GEPSZLZZCLJSDFrame.CopyDetailData: TZKJ, JCCFYMX); MC: the
     # fee's name (chosen here: no table in src holds the entry and exit bills' fee rows ZLJCDFYMXID/ZLCCDFYMXID point to)
     'CL_ZLJSD_TZMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date TZDJ:float '
-                     'TZSL:float JSSJ:float JSDJ:float JLDW:string',
-    'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD ZLJCDFYMXID:int ZLCCDFYMXID:int MC:string JSSL:float JSDJ:float',
+                     'TZSL:float JSSJ:float JSDJ:float JLDW:string CBKMID:int:CB_CBKMZD',
+    'CL_ZLJSD_JCCFYMX': 'BillID:int:CL_ZLJSD ZLJCDFYMXID:int ZLCCDFYMXID:int MC:string JSSL:float JSDJ:float CBKMID:int:CB_CBKMZD',
     # the filled-in settlement's rental rows (src names only LX: 1 the repair row, GEPSZLZZCLJSDTBFrame): typed in as the
     # settlement's ZLMX rows (CopyDetailData)
     'CL_ZLJSD_ZLMX_TB': 'CLID:int:CL_CLZD KSRQ:date JSRQ:date ZLSL:float JFSJ:float ZLDJ:float JLDW:string',
     # the lease settlement's contract (CL_ZLHT) and the rows it copies in (GEPSZLZZCLJSDFrame.CopyDetailData from
-    # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs
+    # ZLCLJSDDetail): the contract lines' rental, the exit bills' losses and repairs; the rental, stop, loss and fee rows' cost
+    # subject (GEPSJSDCBKMGJReadOnlyRuleHandler: ZLMX.GSF, TZMX.GSF, BSMX.GSF, JCCFY.GSF)
     'CL_ZLJSD': 'JSRQ:date ZLHTID:int:CL_ZLHT',
     'CL_ZLJSD_CCMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD ZLHTCLMXID:int:CL_ZLHT_CLMX ZLJCDMXID:int KSRQ:date JSRQ:date JFDW:string JFSJ:float ZLDJ:float '
-                      'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string',
-    'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string',
+                      'ZLSL:float JSSJ:float JSDJ:float XZ:string JLDW:string CBKMID:int:CB_CBKMZD',
+    'CL_ZLJSD_BSMX': 'BillID:int:CL_ZLJSD CLID:int:CL_CLZD PCDJ:float BSSL:float JSDJ:float JSSL:float JLDW:string CBKMID:int:CB_CBKMZD',
     'CL_ZLJSD_WXMX': '_JE:float', 'CL_ZLJSD_WXXMX': 'JE:float', 'CL_ZLJSD_NewCL': 'CLZLJSDID:int:CL_ZLJSD CLID:int:CL_CLZD CCSL:float',
     # the cost subject the cost-subject handlers make editable (GEPSCBKMGJReadOnlyRuleHandler and its subclasses)
     'FB_JFD': 'CBKMID JSTZBZ:bool', 'CL_CGJSD_CLMX': 'CBKMID',
@@ -630,6 +631,7 @@ FORMULAS.update({'RY_GZ': {'FullName': _FULL % {'t': 'RY_GZ', 'k': 'GZID', 'p': 
                  'RY_GZD_GZMB': {'FullName': _FULL % {'t': 'RY_GZD_GZMB', 'k': 'GZDGZMBID', 'p': 'GZDGZMBPID'}}, 'RYGZ': {'JE': 'BDS'}})
 FILLS.update({'JX_ZLJSD_ZLMX': {'JE': 'JSGZL * JSDJ'}, 'JX_ZLJSD_JBMX': {'JE': 'JSGZL * JSDJ'}, 'JX_CZJSD_JBMX': {'CZJSDID': 'BillID'}, 'JX_ZLJSD_TZMX': {'JE': 'JSTS * JSDJ'}})
 FILLS['ZL_JXYTD_ZLMX'] = {'JE': 'TJGZL * ZLDJ'}  # an accrual's rental (the amount a lease settlement of its period books less, make_queries.py CB_SRC)
+FILLS['ZL_ZZCLYTD_ZLMX'], FILLS['ZL_ZZCLYTD_TZMX'] = {'JE': 'ZLSL * ZLDJ * JFSJ'}, {'JE': 'TZSL * TZDJ * (JSRQ - KSRQ + 1)'}  # the same of revolving materials
 FILLS.update({t: {'JE': 'SL * DJ'} for t in ('JX_LSSYD_FYMX', 'JX_LSJSD_QTFYMX')})  # a temporary machine's fee: quantity times price
 # an entry bill's fee rows (JXJCD 费用明细, src's FYMX.GSF), of its bill (JCDID, which the lease settlement's 选择单据 reads)
 EXTRA['JX_JCD_FYMX'] = EXTRA.get('JX_JCD_FYMX', '') + ' BillID:int:JX_JCD'

@@ -184,14 +184,14 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void RepairItemCellListsTheExitBillsContractsItems()
         {
-            // ZLZZCLCCD 维修项明细 (WXXMX.GSF: 维修项名称 ~ZLHTWXXMXID.MC): an item under the repair row of a bill on contract 9700
+            // CLZLCCD 维修项明细 (WXXMX.GSF: 维修项名称 ~ZLHTWXXMXID.MC): an item under the repair row of a bill on contract 9700
             // lists 9700's items, not 9701's.
             ChangeList LData = new ChangeList();
             LData.Table("CL_ZLHT").Inserts.AddRange(new[] { new ServerRow { { "CLZLHTID", 9700 } }, new ServerRow { { "CLZLHTID", 9701 } } });
             LData.Table("CL_ZLHT_WXXMX").Inserts.AddRange(new[] { new ServerRow { { "ZLHTWXXMXID", 9702 }, { "BillID", 9700 }, { "MC", "Weld" } },
                 new ServerRow { { "ZLHTWXXMXID", 9703 }, { "BillID", 9700 }, { "MC", "Paint" } }, new ServerRow { { "ZLHTWXXMXID", 9704 }, { "BillID", 9701 }, { "MC", "Fix" } } });
             GEPSServiceAgent.Server.Save(LData);
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLCCD");
             GEPSZLZZCLCCD_WXXMXDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSZLZZCLCCD_WXXMXDetailFrame>().Single();
             LPage.Active();
             LFrame.NewBill().SetAsInteger("ZLHTID", 9700);

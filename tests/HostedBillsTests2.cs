@@ -138,19 +138,19 @@ namespace Braletor.GEPS.Tests
             GEPSBillFrame LFrame = Open("MODULE.CLJGDCD");
             Assert.Equal("圆钢 30 450 450;螺纹钢 10 4000 4100", Show(Page<GEPSBillGridDetailFrame>(LFrame).vwBillDetail, "~CLID.MC", "~RKDMXID.SL", "~RKDMXID.DJ", "SJDJ"));
         }
-        /// <summary>Bullet 8: ZLZZCLCCD's material page lists its material rows only; the repair row each new bill gets
+        /// <summary>Bullet 8: CLZLCCD's material page lists its material rows only; the repair row each new bill gets
         /// (GEPSZLZZCLCCDFrame.OnAfterInsertBill, LX 1) is on 维修项明细 with the contract items picked under it.</summary>
         [Fact]
         public void LeaseExitBillKeepsItsRepairRowOffTheMaterialPage()
         {
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLCCD");
             GEPSBillCLDetailFrame LMaterials = Page<GEPSBillCLDetailFrame>(LFrame);
             LFrame.NewBill();
             Pick(LMaterials, "选择字典材料", 21, 22);
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();
-            LFrame = Open("MODULE.ZLZZCLCCD");
+            LFrame = Open("MODULE.CLZLCCD");
             Assert.Equal("圆钢;螺纹钢", Show(Page<GEPSBillCLDetailFrame>(LFrame).vwBillDetail, "~CLID.MC"));
             Assert.Equal("1", Show(Page<GEPSZLZZCLCCD_WXXMXDetailFrame>(LFrame).vwBillDetail, "LX"));
         }

@@ -156,7 +156,7 @@ namespace Braletor.GEPS.Tests
             // The other pages importing through TGEPSCLExcelImportHelper: two materials exported from a bill, imported into a new one.
             string LFile = Path.Combine(FRoot, "材料.xls");
             ExcelOpUtils.FileHook = AImport => LFile;
-            var LCases = new[] { new[] { "MODULE.CLRK", "CL_RKD_MX", "SL" }, new[] { "MODULE.ZLZZCLCCD", "CL_ZLCCD_MX", "CCSL" },
+            var LCases = new[] { new[] { "MODULE.CLRK", "CL_RKD_MX", "SL" }, new[] { "MODULE.CLZLCCD", "CL_ZLCCD_MX", "CCSL" },
                 new[] { "MODULE.SHGYHT", "CL_SHHT_MX", "HTDJ" }, new[] { "MODULE.CLKFBSD", "CL_KFBSD_MX", "SL" }, new[] { "MODULE.CLKFDBD", "CL_KFDBD_MX", "SL" } };
             var LBills = new System.Collections.Generic.Dictionary<string, int>();
             foreach (string[] LCase in LCases)
@@ -182,7 +182,7 @@ namespace Braletor.GEPS.Tests
             foreach (string[] LCase in LCases)
             {
                 GEPSBillFrame LFrame = Open(LCase[0]);
-                IGSPRecordList LRows = LFrame.BizModel.TableByName(LCase[1]).CreateRecordList("BillID = " + LBills[LCase[0]] + " and CLID > 0"); // ZLZZCLCCD's bill starts with its 其他 row
+                IGSPRecordList LRows = LFrame.BizModel.TableByName(LCase[1]).CreateRecordList("BillID = " + LBills[LCase[0]] + " and CLID > 0"); // CLZLCCD's bill starts with its 其他 row
                 Assert.Equal(LCase[0] + " 21:12 23:30", LCase[0] + string.Concat(LRows.Cast<IGSPRecord>().Select(r => " " + r.GetAsInteger("CLID") + ":" + r.GetAsFloat(LCase[2])).OrderBy(t => t)));
                 LFrame.Dispose();
             }
@@ -545,6 +545,20 @@ namespace Braletor.GEPS.Tests
                 LFrame.CurrentBill.XTDJRecord.SetAsBoolean("CBZJZBZ", true);
                 Assert.False(CanEdit(LFrame.grgBillInfo, "成本科目"));
             }
+        }
+
+        [Fact]
+        public void CostSubjectRulesComeForTheModulesUnderTheCodesSrcGivesThem()
+        {
+            // 大型机械设备按拆结算 and 周转材料出租出场单 open under the codes src's rules name them by (GEPSJSDCBKMGJReadOnlyRuleHandler:
+            // MODULE.JXACJS; GEPSCBKMGJReadOnlyRuleHandler: MODULE.CLZLCCD), each with its rule.
+            foreach (var LCase in new[] { Tuple.Create("MODULE.JXACJS", typeof(Braletor.GEPS.Business.Handlers.GEPSJSDCBKMGJReadOnlyRuleHandler)),
+                Tuple.Create("MODULE.CLZLCCD", typeof(Braletor.GEPS.Business.Handlers.GEPSCBKMGJReadOnlyRuleHandler)) })
+                using (GEPSBillFrame LFrame = Open(LCase.Item1))
+                {
+                    var LHandlers = (System.Collections.IEnumerable)typeof(GEPSFrame).GetField("FHandlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(LFrame);
+                    Assert.Contains(LHandlers.Cast<object>(), h => h.GetType() == LCase.Item2);
+                }
         }
 
         [Fact]

@@ -382,7 +382,7 @@ namespace Braletor.GEPS.Tests
             // 周转材料出租出场单 offers the lease contract HT-1 by number; 周转材料租赁结算单 of it to 2026-11-30 takes the exit
             // bill's repair row and item: 维修明细 names them after starting again.
             SeedLeaseRepairs();
-            var LExit = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.ZLZZCLCCD", new GEPSModuleContext(3));
+            var LExit = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLZLCCD", new GEPSModuleContext(3));
             LExit.NewBill();
             int LRow = Enumerable.Range(0, LExit.grgBillInfo.RowCount).Single(r => LExit.grgBillInfo.GetCellText(0, r) == "租赁合同");
             Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("HT-1", 9700), LExit.grgBillInfo.GetDropDownItems(1, LRow));

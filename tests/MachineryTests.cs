@@ -821,7 +821,7 @@ namespace Braletor.GEPS.Tests
         public void DismantlingSettlementTakesOneLinePerFeeItemOfItsContract()
         {
             MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXACJS"))
             {
                 // Two contracts with their fee items.
                 IGSPTable LHT = LFrame.BizModel.TableByName("HT"), LFY = LFrame.BizModel.TableByName("HT_FY");
@@ -845,7 +845,7 @@ namespace Braletor.GEPS.Tests
             }
 
             Restart();
-            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXCZJS"))
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXACJS"))
             {
                 IGSPRecord LBill = LFrame.NewBill();
                 LBill.SetAsInteger("ACHTID", 501);

@@ -846,9 +846,9 @@ namespace Braletor.GEPS.Tests
                 DateTime.FromOADate(r.GetAsFloat("KSRQ")), DateTime.FromOADate(r.GetAsFloat("JSRQ")), r.GetAsFloat("JFSJ"), r.GetAsFloat("ZLDJ"), r.GetAsFloat("ZLSL"));
             Assert.Equal(new[] { "21 11-01 11-10 10 0.5 100", "22 11-05 11-30 26 0.2 50" }, Rows(LPage).Select(LRental).OrderBy(x => x));
 
-            // MODULE.ZLZZCLCCD: the contract's exit bill of 2026-11-10: 100 steel, 3 of them lost at 40, and 5 of 水泥,
+            // MODULE.CLZLCCD: the contract's exit bill of 2026-11-10: 100 steel, 3 of them lost at 40, and 5 of 水泥,
             // which the contract has no line of.
-            GEPSBillFrame LExit = Open("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LExit = Open("MODULE.CLZLCCD");
             GEPSBillCLDetailFrame LExitRows = Page<GEPSBillCLDetailFrame>(LExit);
             LExit.NewBill().SetAsInteger("ZLHTID", LContractID);
             LExit.CurrentBill.DataRecord.SetAsFloat("CCRQ", new DateTime(2026, 11, 10).ToOADate());
@@ -1010,9 +1010,9 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ExitBillSummariesSumItsRowsByMaterial()
         {
-            // MODULE.ZLZZCLCCD: rows of 10 (2 lost) and 5 steel and 8 cement on 出场明细; 出场汇总 and 报损汇总
+            // MODULE.CLZLCCD: rows of 10 (2 lost) and 5 steel and 8 cement on 出场明细; 出场汇总 and 报损汇总
             // (TGEPSZLZZCL_CLHZDetailFrame, each with its own HZSQL) sum them by material; the bill saves.
-            GEPSBillFrame LFrame = Open("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LFrame = Open("MODULE.CLZLCCD");
             GEPSBillCLDetailFrame LPage = Page<GEPSBillCLDetailFrame>(LFrame);
             LFrame.NewBill();
             foreach (var LRow in new[] { new { CL = 21, CC = 10.0, BS = 2.0 }, new { CL = 21, CC = 5.0, BS = 0.0 }, new { CL = 22, CC = 8.0, BS = 0.0 } })
@@ -1035,7 +1035,7 @@ namespace Braletor.GEPS.Tests
             Assert.False(LFrame.HasDataChanged());
             Restart();
             // read back: 查看汇总 (the page's popup menu) sums the number columns of the page's settings (CLHZ.GSF)
-            LFrame = Open("MODULE.ZLZZCLCCD");
+            LFrame = Open("MODULE.CLZLCCD");
             Assert.Equal(new[] { "21 15", "22 8" }, LShow("出场汇总"));
             string LSummary = null;
             MsgBox.Hook = (c, t, b, i) => { LSummary = t; return DialogResult.OK; };
@@ -1277,10 +1277,10 @@ namespace Braletor.GEPS.Tests
             }
             Assert.True(LContract.Save(null));
 
-            // MODULE.ZLZZCLCCD: an exit bill of 2026-11-10 of the contract, 10 steel; 选择合同维修项 (edtrSelectWXX) offers the
+            // MODULE.CLZLCCD: an exit bill of 2026-11-10 of the contract, 10 steel; 选择合同维修项 (edtrSelectWXX) offers the
             // contract's items and puts the checked one under the bill's repair row (LX 1, made with the bill), at its price;
             // its amount 30 is typed in.
-            GEPSBillFrame LExit = Open("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LExit = Open("MODULE.CLZLCCD");
             GEPSBillCLDetailFrame LExitRows = Page<GEPSBillCLDetailFrame>(LExit);
             LExit.NewBill().SetAsInteger("ZLHTID", LContractID);
             LExit.CurrentBill.DataRecord.SetAsFloat("CCRQ", new DateTime(2026, 11, 10).ToOADate());

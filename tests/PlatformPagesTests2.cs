@@ -110,9 +110,9 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PagesOnOneTableNameKeepTheirOwnRows()
         {
-            // MODULE.ZLZZCLCCD: 出场 12 and 8, 报损 1 and 1 of two materials; 出场汇总 and 报损汇总 (GEPSZLZZCL_CLHZDetailFrame, both on
+            // MODULE.CLZLCCD: 出场 12 and 8, 报损 1 and 1 of two materials; 出场汇总 and 报损汇总 (GEPSZLZZCL_CLHZDetailFrame, both on
             // CLHZ) each keep their own sums after both were shown, on the page and on the report's sheets, also after a restart.
-            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.ZLZZCLCCD");
+            GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.CLZLCCD");
             GEPSBillCLDetailFrame LLines = LFrame.DetailFrames.OfType<GEPSBillCLDetailFrame>().Single();
             LLines.Active();
             LFrame.NewBill();
@@ -126,7 +126,7 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();
-            LFrame = Open<GEPSBillFrame>("MODULE.ZLZZCLCCD");
+            LFrame = Open<GEPSBillFrame>("MODULE.CLZLCCD");
             foreach (string LCaption in new[] { "出场汇总", "报损汇总" })
                 LFrame.pcBillDetail.SelectedTabPage = LFrame.pcBillDetail.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == LCaption);
             GEPSReportDefine LReport = new GEPSReportDefine();

@@ -32,7 +32,7 @@ MAIN_BY_CODE = {'GYSLBZD': 'ZY_HZDWLBZD', 'SPHNTFJFZD': 'CL_SHFJFZD', 'GYSWITHLB
                 # the subcontract statistics bills (GetBillListTablename of GEPSFBCZTJFrame, GEPSFBJSFrame, GEPSFBYJSFrame)
                 'LWFBCZTJ': 'FB_CZTJ', 'ZYFBCZTJ': 'FB_CZTJ', 'LWFBJS': 'FB_JS', 'ZYFBJS': 'FB_JS', 'LWFBYJS': 'FB_YJS', 'ZYFBYJS': 'FB_YJS',
                 'CZZZCLJSD': 'CL_CZJSD'}  # the lease settlement's bill table (TBL_CL_CZJSD.__Name)
-MAIN_BY_CODE.update({'JXZLJSD': 'ZL_JXJSD', 'JXZLYTD': 'ZL_JXYTD'})  # the machine lease settlement's and accrual's (SRC_CODE; named like their keys)
+MAIN_BY_CODE.update({'JXZLJSD': 'ZL_JXJSD', 'JXZLYTD': 'ZL_JXYTD', 'JXACJS': 'JX_CZJS'})  # the machine lease settlement's, accrual's and dismantling settlement's (SRC_CODE; named like their keys)
 MAIN_BY_CODE['YJJL'] = 'ZY_KZB'  # the emergency record: the bill is the ZY_KZB record GEPSYJJLFrame stamps (I1) on insertion
 # Tables a module's model needs that its code names only through other modules' or dictionaries' records.
 MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new review locates 房建 in
@@ -54,7 +54,7 @@ MORE_DETAILS = {'GEPSSGHTPS': 'ZY_GCLB',  # the category dictionary the new revi
                 'JXZLJSD': 'JX_ZLJSD_TZMX JX_ZLJSD_JBMX JX_ZLJSD_PCMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD JX_JCD CB_CBKMZD',  # and the subjects its rows name
                 'CZJXJSD': 'JX_CZJSD_TZMX JX_CZJSD_JBMX JX_CZJSD_PCMX JX_CZJSD_QTFYMX JX_ZLHT JX_JXZD',
                 'JXSBZLJSDTB': 'JX_ZLJSDTB_ZLMX JX_ZLJSDTB_JBMX JX_ZLJSDTB_PCMX JX_ZLJSDTB_JCCFMX JX_ZLJSD_QTFYMX JX_ZLHT JX_JXZD',
-                'JXCZJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
+                'JXACJS': 'HT', 'JXYSD': 'JX_ZLHT HT',  # the contracts their contract fields point at (DoAfterHTIDUpdate, GEPSLinkHT_GYSTrigger)
                 'JXZLYTD': 'ZL_JXYTD_ZLMX ZL_JXYTD_TZMX JX_JXZD JX_JCD_MX CB_CBKMZD',  # its rental and stop pages (DetailFrameOfPage) and the machines, entry rows and subjects they name (ZLMX.GSF, TZMX.GSF: ~JXID.MC, ~JCDMXID.GLBH, ~CBKMID.MC)
                 'JXZYCBKMGJ': 'JX_JXKMGJ JX_LBKMGJ CB_CBKMZD',  # the per-org cost-subject links (GEPSJXZDCBKMGJExtension)
                 'CLKFPDD': 'CL_CLLBZD CL_CLZD',  # the categories the rows are kept in (TGEPSCLLBClearDataTrigger)
@@ -83,7 +83,7 @@ MORE_DETAILS['CZZZCLJSD'] += ' CL_CLZD CL_CZFCD CL_CZFCD_MX CL_CZFCD_WXXMX CL_ZL
 MORE_DETAILS['GKCS_SKCL'] = 'CL_CLLBZD'  # the materials' categories its list names (Detail.GSF: ~CLLBID.MC)
 MORE_DETAILS['NDJYJH'] = 'NDJYJH_MX'  # the plan's organisation rows (TGEPSJYJHDetailFrame, Module.xml)
 for _m, _t in {'CLRK': 'CL_CGHT HT', 'CLCKDCBKMGJ': 'HZDW', 'CLJGDCD': 'CL_CGJSD', 'CLKFPDD': 'CL_KFZD', 'SHJSD': 'CL_SHHT HT', 'SHXP': 'CL_SHHT HT',
-               'CLZLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'ZLZZCLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'JXZLYTD': 'JX_ZLHT HT',
+               'CLZLJSD': 'CL_ZLHT', 'CZZZCLJSD': 'CL_ZLHT', 'CLZLCCD': 'CL_ZLHT', 'ZLZZCLTZD': 'CL_ZLHT', 'ZLZZCLYTD': 'CL_ZLHT', 'JXZLYTD': 'JX_ZLHT HT',
                'JXZLJSD': 'HT', 'JXSBZLJSDTB': 'HT', 'JXJCD': 'HZDW JX_ZLHT HT', 'JXCCD': 'HZDW JX_ZLHT HT JX_JXZD', 'JXYSD': 'HZDW JX_JXZD',
                'JXSGBG': 'JX_JXZD', 'CLCZFCD': 'CL_ZLHT_WXXMX', 'JXZCTZ': 'JX_JXZD',
                'JXDXSQ': 'JX_TZ JX_JXZD', 'JXWXD': 'JX_TZ JX_JXZD', 'JXZLSPB': 'JX_JXZD', 'JXSZD': 'JX_JXZD', 'JXAZJCB': 'JX_JXZD'}.items():
@@ -140,7 +140,8 @@ MORE_MODULES += [(c, n, 'TGEPSYSBZFrame', 'YS', 'YSFYX;CL_CLLBZD;CL_CLZD;CB_CBKM
                  ('MODULE.LWFBYS', '劳务分包预算'), ('MODULE.ZYFBYSCBKMGJ', '专业分包预算成本科目归集'), ('MODULE.LWFBYSCBKMGJ', '劳务分包预算成本科目归集'))]
 # Screens src's code names by another code than their key gives (the cost-subject rules, GEPSJSDCBKMGJReadOnlyRuleHandler and
 # GEPSCBKMGJReadOnlyRuleHandler; the rental import's Module.JXZLJSD.EXCELIMPORT)
-SRC_CODE = {'TGEPSZLJXJSDFrame': 'MODULE.JXZLJSD', 'TGEPSZLJXYTDFrame': 'MODULE.JXZLYTD', 'TGEPSZLZZCLJSDFrame': 'MODULE.CLZLJSD'}
+SRC_CODE = {'TGEPSZLJXJSDFrame': 'MODULE.JXZLJSD', 'TGEPSZLJXYTDFrame': 'MODULE.JXZLYTD', 'TGEPSZLZZCLJSDFrame': 'MODULE.CLZLJSD',
+            'TGEPSJXCZJSFrame': 'MODULE.JXACJS', 'TGEPSZLZZCLCCDFrame': 'MODULE.CLZLCCD'}
 # Screens src names only 单据 or not at all: the name of their grid (AQJCGF's ggJCGF.GridName), page
 # (GEPSAQZRHFDetailFrame, GEPSGYSPJHZDetailFrame), the code's own word for a partner unit (合作单位) or code; GCZLJL's
 # class keeps its template's comment (模板类…), so it gets a plain name for what it records (过程资料)

@@ -717,7 +717,7 @@ HAND = OrderedDict([
                        "ZDYDJID as AQJCID from ZDYDJ where DJID in DJ.DJID[ModuleCode = 'MODULE.JXZXJC']", None),
                        ('JX_AQJCJX', None, None, None), ('JX_TZ', None, None, None), ('JX_JXZD', None, None, None)]),  # the machines it names
     # the fee items of the contract a dismantling settlement picks (GEPSJXCZJSFrame.GetFYMXTable)
-    ('MODULE.JXCZJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
+    ('MODULE.JXACJS.FYMXData', [('HT_FY', None, 'HTID = @HTID', None)]),
 ])
 # A new adjustment notice's lines (GEPSJSTZDFrame.InitDetailData) for the settlement bill JSDJID dated JSRQ: the material
 # accounting rows of the contract's output statistics up to the month of JSRQ are reversed (FS, booked), those of the
@@ -997,7 +997,7 @@ HAND['MODULE.CLTKD'] = [(t, None, None, None) for t in 'CL_TKD CL_TKD_MX CL_CLZD
         "CKSL as SL, CKSL as BZSL from CL_CKD_MX", None)]
 # The revolving-material exit bill: its tables and the lease contracts its header picks (BillInfo.LEF), and the summary its
 # pages rebuild (CLHZ: shown, filled by the client).
-HAND['MODULE.ZLZZCLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
+HAND['MODULE.CLZLCCD'] = [(t, None, None, None) for t in 'CL_ZLCCD CL_ZLCCD_MX CL_ZLCCD_WXXMX CL_ZLHT CL_ZLHT_WXXMX CL_CLZD CL_CLLBZD CL_DWHSZD CB_CBKMZD DJ Org'.split()] \
     + [('CLHZ', 'CLHZ', 'False', None)]
 # The stop notice: its contract (BillInfo.LEF) and the contract's lines, whose materials on site its page 材料汇总 sums.
 HAND['MODULE.ZLZZCLTZD'] = [(t, None, None, None) for t in 'ZL_ZZCLTZD CL_ZLHT CL_ZLHT_CLMX CL_CLZD DJ Org'.split()] + [('CLHZ', 'CLHZ', 'False', None)]

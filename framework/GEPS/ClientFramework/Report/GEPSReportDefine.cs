@@ -72,7 +72,7 @@ namespace Braletor.GEPS.ClientFramework.Report
                 XLSheet LSheet = g == 0 ? LBook.Sheets[0] : LBook.Sheets.Add();
                 string LName = Grids[g].Caption;
                 for (int n = 2; LBook.Sheets.Any(LOther => LOther != LSheet && string.Equals(LOther.Name, LName, System.StringComparison.OrdinalIgnoreCase)); n++)
-                    LName = Grids[g].Caption + "(" + n + ")"; // two pages' grids of one name (ZLZZCLCCD's 出场汇总, 报损汇总)
+                    LName = Grids[g].Caption + "(" + n + ")"; // two pages' grids of one name (CLZLCCD's 出场汇总, 报损汇总)
                 LSheet.Name = LName;
                 GSPDBGrid LGrid = Grids[g].Grid;
                 int LCol = 0;

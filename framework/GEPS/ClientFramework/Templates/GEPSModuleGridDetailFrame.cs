@@ -132,7 +132,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
         protected internal override void OnLoadData()
         {
             base.OnLoadData();
-            // a page on the same client-only table as an earlier page of the owner (ZLZZCLCCD's 出场汇总 and 报损汇总) keeps its rows
+            // a page on the same client-only table as an earlier page of the owner (CLZLCCD's 出场汇总 and 报损汇总) keeps its rows
             // in a table of its own
             IGSPTable LTable = tblModuleDetail.TableIntf;
             if (LTable != null && LTable.TableKind == TGSPTableKind.dtkTemp && MasterFrame != null && FramesOf(MasterFrame).TakeWhile(f => f != this)

@@ -337,6 +337,7 @@ for x, (zq, mx, jg, cz) in SC.items():
 EXTRA['SC_NDSCJH_JGMX'] += ' NDSCJHID:int:SC_NDSCJH'  # the group strategy's sum (GEPSJTNDSCJHStrategy)
 FORMULA['SC_NDSCJH_JGMX'] = {'NDSCJHID': 'BillID'}
 EXTRA['SC_NDSCJH'] += ' ID:int'  # the bill's ID as the group strategy reads it
+EXTRA['Module'] = EXTRA.get('Module', '') + ' Name BizTypeID:int'  # the module register's name and business type (GEPSHTFLHandler)
 FORMULA['SC_NDSCJH']['ID'] = 'NDSCJHID'
 # a price adjustment's lines (GEPSCLJGTCDFrame.InitDetailData copies them from JZDJ, the settled receipt rows; its 单据明细
 # page lists them by BillID) and the settlement date its save check compares the adjustment date with

@@ -365,10 +365,10 @@ namespace Braletor.GEPS.Tests
         public void TemporaryMachineSettlementBooksOnlyWhatItsUseBillsDoNot()
         {
             // MODULE.LSJXSYD: a use bill of the tower crane's 1000 and a fee of 150, both on 机械使用费 (63), one of the truck
-            // crane's 400 and a fee of 200 without a subject (ALines: machine or 0 for a fee, price, subject or 0).
+            // crane's 400, the tower crane's 1000 and a fee of 200 without a subject (ALines: machine or 0 for a fee, price, subject or 0).
             GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
             GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
-            int[] LBills = new[] { new[] { new[] { 72, 1000, 63.0 }, new[] { 0, 150, 63.0 } }, new[] { new[] { 73, 400, 0.0 }, new[] { 0, 200, 0.0 } } }.Select(ALines =>
+            int[] LBills = new[] { new[] { new[] { 72, 1000, 63.0 }, new[] { 0, 150, 63.0 } }, new[] { new[] { 73, 400, 0.0 }, new[] { 72, 1000, 0.0 }, new[] { 0, 200, 0.0 } } }.Select(ALines =>
             {
                 int LID = LUses.NewBill().ID;
                 foreach (double[] LLine in ALines)
@@ -378,7 +378,11 @@ namespace Braletor.GEPS.Tests
                     LPage.acAdd.Execute();
                     IGSPRecord LRow = LPage.dsBillDetail.CurrentRecord;
                     if (LLine[0] != 0)
+                    {
                         LRow.SetAsInteger("JXID", (int)LLine[0]);
+                        LRow.SetAsString("GZNR", "吊装");
+                        LRow.SetAsString("JFDW", "台班");
+                    }
                     LRow.SetAsFloat(LLine[0] == 0 ? "SL" : "GZL", 1);
                     LRow.SetAsFloat("DJ", LLine[1]);
                     if (LLine[2] != 0)
@@ -397,12 +401,12 @@ namespace Braletor.GEPS.Tests
                     LRow.SetAsInteger("CBKMID", 62);
             LSettlement.LogCommand();
             Assert.True(LSettlement.Save(null));
-            // A new 租赁机械成本账 of the month takes the first bill's rows and the settlement's rows of the second, each once,
-            // and books the first bill and the settlement.
+            // A new 租赁机械成本账 of the month takes the first bill's rows and the settlement's rows of the second, each once (the
+            // tower crane's row of both less the first's 1000), and books the first bill and the settlement.
             var LLedger = (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)Open("MODULE.ZLJXCBZ");
             LLedger.IsAutoNewTZ = true;
             Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
-            Assert.Equal("62 2 600,63 2 1150", RowsOf(LLedger, "CB_CBZ_DTMX", "CBKMID BZSL JE", "BillID = " + LLedger.CurrentBill.ID));
+            Assert.Equal("62 3 1600,63 2 1150", RowsOf(LLedger, "CB_CBZ_DTMX", "CBKMID BZSL JE", "BillID = " + LLedger.CurrentBill.ID));
             Assert.Equal(new[] { "LSJXJSD", "LSJXSYD" }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ")))
                 .Select(r => (string)r.Get("DJLX")).OrderBy(x => x));
         }

@@ -139,6 +139,9 @@ def cb_org(p):  # the same, of the ledger's organisation
 # its surcharges reach the ledger through the settlements' surcharge rows (SHJSD, SHDBJSD) under the subjects they take.
 ZL_YT = 'IsNull(ZL_JXYTD_ZLMX.%s[(JCDMXID = ?JCDMXID) and (KSRQ >= ?KSRQ) and (JSRQ <= ?JSRQ) and IsNull(~BillID.~DJID.CBZJZBZ, False)].Sum, 0)'
 ZZ_YT = 'IsNull(ZL_ZZCLYTD_%s.JE[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ >= ?KSRQ) and (JSRQ <= ?JSRQ) and IsNull(~BillID.~DJID.CBZJZBZ, False)].Sum, 0)'
+# a temporary machine settlement's row's use rows (of its machine, content, unit and price, in the use bills it took last), with or without a subject
+LS_SY = ("JX_LSSYD_MX.%s[(JXID = ?JXID) and (IsNull(GZNR, '') = IsNull(?GZNR, '')) and (IsNull(JFDW, '') = IsNull(?JFDW, '')) and (DJ = ?DJ) and "
+         "(CBKMID is %s) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)]")
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
@@ -165,7 +168,9 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
           ('CL_SHJSD_SHFJF', 'SHJSDSHFJFID', '~SHJSDID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
-          ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL', 'JSGZL * JSDJ', 'ZLJXCBZ'),
+          # (a machine row less its use rows with a subject, booked through the use bills)
+          ('JX_LSJSD_JXMX', 'LSJSDJXMXID', '~BillID.', 'JSGZL - IsNull(%s.Sum, 0)' % (LS_SY % ('GZL', 'not null')),
+           'JSGZL * JSDJ - DJ * IsNull(%s.Sum, 0)' % (LS_SY % ('GZL', 'not null')), 'ZLJXCBZ'),
           ('JX_LSJSD_QTFYMX', 'LSJSDQTFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
           # the temporary machine use bills' machine and fee rows (LSJXSYD's Detail.GSF, FYXMX.GSF) the settlement takes in
           ('JX_LSSYD_MX', 'LSSYDMXID', '~BillID.', 'GZL', 'GZL * DJ', 'ZLJXCBZ'), ('JX_LSSYD_FYMX', 'LSSYDFYMXID', '~BillID.', 'SL', 'JE', 'ZLJXCBZ'),
@@ -183,15 +188,15 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
 # (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records;
 # a transfer settlement's rows whose batches, ZCMXID, are transfer or return rows: GEPSDBJSD_DJMXFrame copies their subjects;
 # a temporary machine settlement's fees of the use bills, and its machine rows, each the sum of its use bills' rows of its
-# machine, content, unit and price: GEPSLSJXJSDMXBuilder)
+# machine, content, unit and price (GEPSLSJXJSDMXBuilder) of which all carry a subject; one summing rows with and without is
+# booked less the former)
 CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
                             ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist',
            'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)',
            'CL_DBJSD_CLMX': ' and not CL_DBJSD_PCMX.DBJSDPCMXID[(DBJSDCLMXID = ?DBJSDCLMXID) and (CL_KFDBD_MX.DBDMXID[(DBDMXID = ?ZCMXID) and '
                             '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist',
            'JX_LSJSD_QTFYMX': ' and (~LSSYDFYMXID.CBKMID is null)',
-           'JX_LSJSD_JXMX': " and not JX_LSSYD_MX.LSSYDMXID[(JXID = ?JXID) and (IsNull(GZNR, '') = IsNull(?GZNR, '')) and (IsNull(JFDW, '') = "
-                            "IsNull(?JFDW, '')) and (DJ = ?DJ) and (CBKMID is not null) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)].Exist",
+           'JX_LSJSD_JXMX': ' and (not %s.Exist or %s.Exist)' % (LS_SY % ('LSSYDMXID', 'not null'), LS_SY % ('LSSYDMXID', 'null')),
            # an accrual's rental row that a lease settlement row of its entry row covers is booked through that settlement
            'ZL_JXYTD_ZLMX': ' and not JX_ZLJSD_ZLMX.ZLJSDZLMXID[(JCDMXID = ?JCDMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist'}
 CB_ONCE.update({'ZL_ZZCLYTD_%s' % t: ' and not CL_ZLJSD_%s.ZLJSD%sID[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist' % (s, s)

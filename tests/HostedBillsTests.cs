@@ -315,25 +315,29 @@ namespace Braletor.GEPS.Tests
         public void TemporaryMachineSettlementSumsTheUseBillsWorkByMachineAndPrice()
         {
             // MODULE.LSJXSYD (临时机械设备使用单, the plain grid pages src's handler names): a bill of 3 台班 吊装 of the tower crane
-            // at 1200, 2 of the truck crane at 900 and an entry fee of 500; a second of 1 台班 of the tower crane at 1200
+            // at 1200, 2 of the truck crane at 900 (no 工作内容, 计费单位) and an entry fee of 500; a second of 1 台班 of the tower
+            // crane at 1200 and 1 of the truck crane at 900
             GEPSBillFrame LUses = Open("MODULE.LSJXSYD");
             GEPSBillGridDetailFrame[] LPages = LUses.DetailFrames.OfType<GEPSBillGridDetailFrame>().ToArray();
             int[] LBills = new int[2];
-            foreach (double[][] LLines in new[] { new[] { new[] { 72, 3, 1200.0 }, new[] { 73, 2, 900.0 } }, new[] { new[] { 72, 1, 1200.0 } } })
+            foreach (double[][] LLines in new[] { new[] { new[] { 72, 3, 1200.0 }, new[] { 73, 2, 900.0 } }, new[] { new[] { 72, 1, 1200.0 }, new[] { 73, 1, 900.0 } } })
             {
-                LBills[2 - LLines.Length] = LUses.NewBill().ID;
+                LBills[LLines[0][1] == 3 ? 0 : 1] = LUses.NewBill().ID;
                 LPages[0].Active();
                 foreach (double[] LLine in LLines)
                 {
                     LPages[0].acAdd.Execute();
                     IGSPRecord LRow = LPages[0].dsBillDetail.CurrentRecord;
                     LRow.SetAsInteger("JXID", (int)LLine[0]);
-                    LRow.SetAsString("GZNR", "吊装");
-                    LRow.SetAsString("JFDW", "台班");
+                    if (LLine[0] == 72)
+                    {
+                        LRow.SetAsString("GZNR", "吊装");
+                        LRow.SetAsString("JFDW", "台班");
+                    }
                     LRow.SetAsFloat("GZL", LLine[1]);
                     LRow.SetAsFloat("DJ", LLine[2]);
                 }
-                if (LLines.Length == 2)
+                if (LLines[0][1] == 3)
                 {
                     LPages[1].Active();
                     LPages[1].acAdd.Execute();
@@ -351,13 +355,13 @@ namespace Braletor.GEPS.Tests
             Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.LSJXJSD.GEPSLSJXJSDDJMXFrame>(LFrame);
             LFrame.NewBill();
             Assert.Equal(LBills.Select(i => i.ToString()).OrderBy(x => x), Pick(LPage, "选择单据", r => r.GetAsString("LSSYDID"), LBills));
-            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("72 1200 4 4,73 900 3 3", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
             Assert.Equal("进出场费 500", RowsOf(LFrame, "JX_LSJSD_QTFYMX", "MC JE"));
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             Restart();
             LFrame = Open("MODULE.LSJXJSD");
-            Assert.Equal("72 1200 4 4,73 900 2 2", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
+            Assert.Equal("72 1200 4 4,73 900 3 3", RowsOf(LFrame, "JX_LSJSD_JXMX", "JXID DJ TJGZL JSGZL"));
             Assert.Equal("True,True", RowsOf(LFrame, "DJ", "JSBZ", "DJLX = 'LSJXSYD'"));
         }
 

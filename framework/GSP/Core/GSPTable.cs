@@ -38,7 +38,9 @@ namespace Braletor.GSP.Core
                 for (int LIndex = 0; LIndex < LIndexes.Length && LMatch; LIndex++)
                 {
                     object LValue = AValues != null && LIndex < AValues.Length ? AValues[LIndex] : null;
-                    LMatch = GSPValue.Same(LRecord.GetStored(LIndexes[LIndex]), GSPValue.ToStored(LValue, LSchemas.At(LIndexes[LIndex]).DataType));
+                    object LStored = LRecord.GetStored(LIndexes[LIndex]), LWanted = GSPValue.ToStored(LValue, LSchemas.At(LIndexes[LIndex]).DataType);
+                    // an empty text field reads as '' (GetAsString), as in expressions: GEPSLSJXJSDMXBuilder finds its row of no 工作内容 by ''
+                    LMatch = GSPValue.Same(LStored, LWanted) || (LStored ?? LWanted) as string == "" && (LWanted ?? LStored) as string == "";
                 }
                 if (LMatch)
                     return LRecord;

@@ -525,16 +525,21 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        [Fact]
-        public void LeasedRevolvingMaterialLedgerTakesTheMonthsAccruals()
+        /// <summary>A lease contract of 100 steel from 2026-11-01 at 0.5 a day, stop price 0.2, stopped 11-05 to 11-06.</summary>
+        private void StoreSteelLease()
         {
-            // A lease contract of 100 steel from 2026-11-01 at 0.5 a day, stop price 0.2, stopped 11-05 to 11-06.
             Store("DJ", new ServerRow { { "DJID", 900002 }, { "DJLX", "CLZLHT" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900005 }, { "DJLX", "ZLZZCLTZD" }, { "BZJGID", 3 } });
             Store("CL_ZLHT", new ServerRow { { "CLZLHTID", 900001 }, { "DJID", 900002 } });
             Store("CL_ZLHT_CLMX", new ServerRow { { "ZLHTCLMXID", 900003 }, { "BillID", 900001 }, { "CLID", 21 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() },
                 { "SL", 100.0 }, { "RZDJ", 0.5 }, { "TZDJ", 0.2 } });
             Store("ZL_ZZCLTZD", new ServerRow { { "ZZCLTID", 900004 }, { "DJID", 900005 }, { "ZLHTID", 900001 }, { "FSRQ", new DateTime(2026, 11, 5).ToOADate() },
                 { "JSRQ", new DateTime(2026, 11, 6).ToOADate() } });
+        }
+
+        [Fact]
+        public void LeasedRevolvingMaterialLedgerTakesTheMonthsAccruals()
+        {
+            StoreSteelLease();
             // MODULE.ZLZZCLYTD of 2026-11-10: its rental (10 days) and stop (2 days) rows, each given the subject 61.
             GEPSBillFrame LAccruals = Open<GEPSBillFrame>("MODULE.ZLZZCLYTD");
             IGSPRecord LBill = LAccruals.NewBill();
@@ -557,13 +562,7 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void LeasedRevolvingMaterialLedgerTakesTheLeaseSettlementNotTheAccrualItCovers()
         {
-            // A lease contract of 100 steel from 2026-11-01 at 0.5 a day, stop price 0.2, stopped 11-05 to 11-06.
-            Store("DJ", new ServerRow { { "DJID", 900002 }, { "DJLX", "CLZLHT" }, { "BZJGID", 3 } }, new ServerRow { { "DJID", 900005 }, { "DJLX", "ZLZZCLTZD" }, { "BZJGID", 3 } });
-            Store("CL_ZLHT", new ServerRow { { "CLZLHTID", 900001 }, { "DJID", 900002 } });
-            Store("CL_ZLHT_CLMX", new ServerRow { { "ZLHTCLMXID", 900003 }, { "BillID", 900001 }, { "CLID", 21 }, { "JCRQ", new DateTime(2026, 11, 1).ToOADate() },
-                { "SL", 100.0 }, { "RZDJ", 0.5 }, { "TZDJ", 0.2 } });
-            Store("ZL_ZZCLTZD", new ServerRow { { "ZZCLTID", 900004 }, { "DJID", 900005 }, { "ZLHTID", 900001 }, { "FSRQ", new DateTime(2026, 11, 5).ToOADate() },
-                { "JSRQ", new DateTime(2026, 11, 6).ToOADate() } });
+            StoreSteelLease();
             // MODULE.ZLZZCLYTD to 2026-11-10 and MODULE.CLZLJSD to 11-30 (出场明细 30 days, 停租明细 2 days), their rows on 61.
             foreach (string[] LBillOf in new[] { new[] { "MODULE.ZLZZCLYTD", "YTRQ", "10", "ZL_ZZCLYTD_ZLMX", "ZL_ZZCLYTD_TZMX" },
                 new[] { "MODULE.CLZLJSD", "JSRQ", "30", "CL_ZLJSD_CCMX", "CL_ZLJSD_TZMX" } })

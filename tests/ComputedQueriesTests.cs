@@ -346,8 +346,8 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void ConsumedMaterialLedgerTakesTheMonthsDirectAndReturnBillsOnce()
         {
-            // November: a direct in/out bill (CLZRZCD: 2 at 4000 on 材料费 61, 1 at 3000 on 人工费 62), a return to stock (CLTKD: 1 at
-            // 100 on 61), a purchase settlement of the direct bill's 材料费 row, and a freight record (300 on 61, a fee of 200 without
+            // November: a direct in/out bill (CLZRZCD: 2 at 4000 on 材料费 61, 1 at 3000 on 人工费 62, 1 at 500 on 61), a return to stock (CLTKD: 1 at
+            // 100 on 61), a purchase settlement of the direct bill's first and third 材料费 rows (the third summed with a receipt's row), and a freight record (300 on 61, a fee of 200 without
             // a subject) whose settlement gives the 200 人工费: the consumed-material ledger takes the direct bill's rows less the
             // return, the freight once each, not the settled rows again, and books the bills that gave it rows.
             double LDay = new DateTime(2026, 11, 5).ToOADate();
@@ -361,19 +361,23 @@ namespace Braletor.GEPS.Tests
                 new ServerRow { { "YZFJSDFYMXID", 900028 }, { "YZFJSDID", 900015 }, { "YZFJLDMXID", 900026 }, { "JE", 200.0 }, { "CBKMID", 62 } });
             Store("CL_ZRZCD", new ServerRow { { "ZRZCDID", 900011 }, { "DJID", 900001 } });
             Store("CL_ZRZCD_MX", new ServerRow { { "ZRZCDMXID", 900021 }, { "BillID", 900011 }, { "CLID", 21 }, { "BZSL", 2.0 }, { "DJ", 4000.0 }, { "CBKMID", 61 } },
-                new ServerRow { { "ZRZCDMXID", 900022 }, { "BillID", 900011 }, { "CLID", 22 }, { "BZSL", 1.0 }, { "DJ", 3000.0 }, { "CBKMID", 62 } });
+                new ServerRow { { "ZRZCDMXID", 900022 }, { "BillID", 900011 }, { "CLID", 22 }, { "BZSL", 1.0 }, { "DJ", 3000.0 }, { "CBKMID", 62 } },
+                new ServerRow { { "ZRZCDMXID", 900031 }, { "BillID", 900011 }, { "CLID", 23 }, { "BZSL", 1.0 }, { "DJ", 500.0 }, { "CBKMID", 61 } });
             Store("CL_TKD", new ServerRow { { "TKDID", 900012 }, { "DJID", 900002 } });
             Store("CL_TKD_MX", new ServerRow { { "TKDMXID", 900023 }, { "BillID", 900012 }, { "CLID", 23 }, { "SL", 1.0 }, { "DJ", 100.0 }, { "CBKMID", 61 } });
             Store("CL_CGJSD", new ServerRow { { "CGJSDID", 900013 }, { "DJID", 900003 } });
-            Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900024 }, { "BillID", 900013 }, { "ZKMXID", 900021 }, { "CLID", 21 }, { "JSSL", 2.0 }, { "BZRKDJ", 4000.0 }, { "CBKMID", 61 } });
+            Store("CL_CGJSD_CLMX", new ServerRow { { "CGJSDCLMXID", 900024 }, { "BillID", 900013 }, { "ZKMXID", 900021 }, { "CLID", 21 }, { "JSSL", 2.0 }, { "BZRKDJ", 4000.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "CGJSDCLMXID", 900032 }, { "BillID", 900013 }, { "CLID", 23 }, { "JSSL", 2.0 }, { "BZRKDJ", 500.0 }, { "CBKMID", 61 } });
+            Store("CL_CGJSD_PCMX", new ServerRow { { "CGJSDPCMXID", 900034 }, { "BillID", 900013 }, { "CGJSDCLMXID", 900032 }, { "ZKMXID", 900031 }, { "_BZJSSL", 1.0 } },
+                new ServerRow { { "CGJSDPCMXID", 900035 }, { "BillID", 900013 }, { "CGJSDCLMXID", 900032 }, { "ZKMXID", 900033 }, { "_BZJSSL", 1.0 } });
             using (GEPSCBZFrame LFrame = Open<GEPSCBZFrame>("MODULE.XHCLCBZ"))
             {
                 LFrame.IsAutoNewTZ = true;
                 Assert.True(LFrame.AutoNewTZ(2026, 11).Success);
-                Assert.Equal("61:2:8200 62:2:3200", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
+                Assert.Equal("61:4:9200 62:2:3200", string.Join(" ", LFrame.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LFrame.CurrentBill.ID).Cast<IGSPRecord>()
                     .Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t)));
             }
-            Assert.Equal(new[] { 900001, 900002, 900004, 900005 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
+            Assert.Equal(new[] { 900001, 900002, 900003, 900004, 900005 }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ"))).Select(r => (int)r.Get("DJID")).OrderBy(i => i));
         }
 
         [Fact]
@@ -820,6 +824,13 @@ namespace Braletor.GEPS.Tests
         {
             Store("DJ", new ServerRow { { "DJID", 900001 }, { "DJLX", "SHXP" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
             Store("CL_SHXP", new ServerRow { { "SHXPID", 900002 }, { "DJID", 900001 }, { "JE", 300.0 } });
+            // (two direct in/out bills of the month, one with a row without a subject)
+            Store("DJ", new ServerRow { { "DJID", 900003 }, { "DJLX", "CLZRZCD" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } },
+                new ServerRow { { "DJID", 900004 }, { "DJLX", "CLZRZCD" }, { "BZJGID", 3 }, { "BZRQ", new DateTime(2026, 11, 5).ToOADate() } });
+            Store("CL_ZRZCD", new ServerRow { { "ZRZCDID", 900005 }, { "DJID", 900003 } }, new ServerRow { { "ZRZCDID", 900006 }, { "DJID", 900004 } });
+            Store("CL_ZRZCD_MX", new ServerRow { { "ZRZCDMXID", 900007 }, { "BillID", 900005 }, { "BZSL", 1.0 }, { "DJ", 500.0 }, { "CBKMID", 61 } },
+                new ServerRow { { "ZRZCDMXID", 900008 }, { "BillID", 900005 }, { "BZSL", 1.0 }, { "DJ", 500.0 } },
+                new ServerRow { { "ZRZCDMXID", 900009 }, { "BillID", 900006 }, { "BZSL", 1.0 }, { "DJ", 500.0 }, { "CBKMID", 61 } });
             using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
             {
                 int[] LListed = null;
@@ -842,7 +853,7 @@ namespace Braletor.GEPS.Tests
                 {
                     Application.Idle -= LIdle;
                 }
-                Assert.Equal(new[] { 900001 }, LListed);
+                Assert.Equal(new[] { 900001, 900003 }, LListed.OrderBy(i => i));
             }
         }
 

@@ -1781,6 +1781,45 @@ namespace Braletor.GEPS.Tests
             Assert.False(LEditable());
         }
 
+        [Fact]
+        public void TransferSettlementByMaterialBooksItsLineLessTheBatchesTheTransferBillsBook()
+        {
+            // Two transfer bills (CLKFDBD) of 1 螺纹钢 at 100, the first on 材料费 (61), the second without a subject.
+            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
+            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
+            List<int> LBills = new List<int>();
+            foreach (bool LLinked in new[] { true, false })
+            {
+                LBills.Add(LTransfers.NewBill().ID);
+                LLines.acAdd.Execute();
+                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 1);
+                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 100);
+                if (LLinked)
+                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
+                LTransfers.LogCommand();
+                Assert.True(LTransfers.Save(null));
+            }
+            // MODULE.CLDBJSD settled by material (JSFS 1) sums both into one line of 2, settled on 材料费.
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            LFrame.NewBill();
+            LFrame.CurrentBill.DataRecord.SetAsInteger("JSFS", 1);
+            Pick(Page<GEPSDBJSD_DJMXFrame>(LFrame), "选择单据", LBills.ToArray());
+            IGSPRecord LLine = LFrame.BizModel.TableByName("CL_DBJSD_CLMX", "").CreateRecordList("", null).Cast<IGSPRecord>().Single();
+            Assert.Equal(2, LLine.GetAsFloat("JSSL"));
+            LLine.SetAsInteger("CBKMID", 61);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            // The ledger takes the first bill's 100 and the line less that bill's batch: 200 in all.
+            using (var LLedger = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LLedger.IsAutoNewTZ = true;
+                Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                Assert.Equal("61:2:200", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
+            }
+        }
+
         /// <summary>CLZYCBKMGJ at xm: 恢复材料默认值 on its own link of 螺纹钢 (人工费) shows fgs's link (机械使用费) at once, as
         /// after the save and a restart.</summary>
         [Fact]

@@ -142,11 +142,23 @@ ZZ_YT = 'IsNull(ZL_ZZCLYTD_%s.JE[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ >= ?KSRQ) 
 # a temporary machine settlement's row's use rows (of its machine, content, unit and price, in the use bills it took last), with or without a subject
 LS_SY = ("JX_LSSYD_MX.%s[(JXID = ?JXID) and (IsNull(GZNR, '') = IsNull(?GZNR, '')) and (IsNull(JFDW, '') = IsNull(?JFDW, '')) and (DJ = ?DJ) and "
          "(CBKMID is %s) and (JX_LSJSD_DJMX.LSJSDID[LSSYDID = ?BillID].Max = ?BillID)]")
+# a purchase or transfer settlement's row's batches (PCMX: the quantity _BZJSSL each brought, GEPSDBJSD_DJMXFrame.SynHZCLMX,
+# PurchaseSettlementBillDetailFrame.SynHZCLMX) from a direct in/out, transfer or return row with a subject (booked by that bill), or not
+JS_PC = {'CL_CGJSD_CLMX': ('CGJSD', 'ZKMXID', ('CL_ZRZCD_MX', 'ZRZCDMXID'), ('CL_THD_MX', 'THDMXID')),
+         'CL_DBJSD_CLMX': ('DBJSD', 'ZCMXID', ('CL_KFDBD_MX', 'DBDMXID'), ('CL_TKD_MX', 'TKDMXID'))}
+def js_pc(t, f, n=''):
+    s, z, a, b = JS_PC[t]
+    return 'CL_%s_PCMX.%s[(%sCLMXID = ?%sCLMXID) and %s(%s)]' % (s, f, s, s, n, ' or '.join(
+        '%s.%s[(%s = ?%s) and (CBKMID is not null)].Exist' % (m, k, k, z) for m, k in (a, b)))
+# a price adjustment's row (CLJCTZD: copied from a return, loss or transfer row, SyncCLMXOnSelectBills) its change of price
+# from that row's, with the sign that bill is booked with
+JCTZ = '%s + %s - %s' % tuple('IIF(~JCTZDDJMXID.%s is not null, SL * (DJ - %s.DJ[(BillID = ?~JCTZDDJMXID.%s) and (CLID = ?CLID) and '
+                              '(IsNull(ZKMXID, 0) = IsNull(?ZKMXID, 0))].Max), 0)' % (k, t, k) for k, t in (('BSDID', 'CL_KFBSD_MX'), ('DBDID', 'CL_KFDBD_MX'), ('THDID', 'CL_THD_MX')))
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off
           ('CL_ZRZCD_MX', 'ZRZCDMXID', '~BillID.', 'BZSL', 'BZSL * DJ', 'XHCLCBZ'), ('CL_KFBSD_MX', 'BSDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'),
-          ('CL_JCTZD_CLMX', 'JCTZDCLMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_YZFJLD_MX', 'YZFJLDMXID', '~BillID.', '1', 'JE', 'XHCLCBZ'),
+          ('CL_JCTZD_CLMX', 'JCTZDCLMXID', '~BillID.', '0', JCTZ, 'XHCLCBZ'), ('CL_YZFJLD_MX', 'YZFJLDMXID', '~BillID.', '1', 'JE', 'XHCLCBZ'),
           ('CL_YZFJSD_FYMX', 'YZFJSDFYMXID', '~YZFJSDID.', '1', 'JE', 'XHCLCBZ'),  # (the freight settlement's fees: GEPSJSDCBKMGJReadOnlyRuleHandler)
           ('CL_TKD_MX', 'TKDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'), ('CL_THD_MX', 'THDMXID', '~BillID.', '0 - SL', '0 - SL * DJ', 'XHCLCBZ'),
           ('JX_JCD_FYMX', 'JCDFYMXID', '~JCDID.', 'SL', 'JE', 'ZLJXCBZ'),
@@ -165,7 +177,8 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           ('ZL_JXYTD_ZLMX', 'JXYTDZLMXID', '~BillID.', 'TJGZL', 'JE', 'ZLJXCBZ'), ('ZL_JXYTD_TZMX', 'JXYTDTZMXID', '~BillID.', 'ZLTS', 'ZLTS * TZDJ', 'ZLJXCBZ'),
           # the settlements' items src keeps editable until booked (GEPSJSDCBKMGJReadOnlyRuleHandler), of the ledger kind of
           # their bill: material purchase and concrete fee settlements the materials' ledger, temporary machines the machines'
-          ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL', 'JE', 'XHCLCBZ'),
+          ('CL_CGJSD_CLMX', 'CGJSDCLMXID', '~BillID.', 'JSSL - IsNull(%s.Sum, 0)' % js_pc('CL_CGJSD_CLMX', '_BZJSSL'),
+           'JE - BZRKDJ * IsNull(%s.Sum, 0)' % js_pc('CL_CGJSD_CLMX', '_BZJSSL'), 'XHCLCBZ'),
           ('CL_SHJSD_SHFJF', 'SHJSDSHFJFID', '~SHJSDID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           ('CL_SHDBJSD_SHFJF', 'SHDBJSDSHFJFID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
           # (a machine row less its use rows with a subject, booked through the use bills)
@@ -179,26 +192,28 @@ CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', '
           # the days accrued since)
           ('JX_ZLJSD_ZLMX', 'ZLJSDZLMXID', '~ZLJSDID.', 'JSGZL - ' + ZL_YT % 'TJGZL', 'JE - ' + ZL_YT % 'JE', 'ZLJXCBZ'), ('JX_ZLJSD_JBMX', 'ZLJSDJBMXID', '~BillID.', 'JSGZL', 'JE', 'ZLJXCBZ'),
           # the transfer bills (CLKFDBD) and the transfer settlement's rows (CLDBJSD: its quantity and price)
-          ('CL_KFDBD_MX', 'DBDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_DBJSD_CLMX', 'DBJSDCLMXID', '~BillID.', 'JSSL', 'JSSL * JSDJ', 'XHCLCBZ'),
+          ('CL_KFDBD_MX', 'DBDMXID', '~BillID.', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_DBJSD_CLMX', 'DBJSDCLMXID', '~BillID.', 'JSSL - IsNull(%s.Sum, 0)' % js_pc('CL_DBJSD_CLMX', '_BZJSSL'),
+           '(JSSL - IsNull(%s.Sum, 0)) * JSDJ' % js_pc('CL_DBJSD_CLMX', '_BZJSSL'), 'XHCLCBZ'),
           # the subcontract reward/penalty bills src keeps editable until booked (GEPSFBCBKMGJReadOnlyRuleHandler) and the
           # settlements' other fees: the labour ones the labour subcontract ledger, the specialist ones the specialist's (kind:bill type)
           ('FB_JFD', 'JFDID', '', '1', 'JE', 'LWFBCBZ:LWFBJFD'), ('FB_JFD', 'JFDID', '', '1', 'JE', 'ZYFBCBZ:ZYFBJFD'),
           ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'LWFBCBZ:LWFBJS'), ('FB_JS_QTFY', 'JSQTFYID', '~BillID.', '1', 'JE', 'ZYFBCBZ:ZYFBJS')]
 # A cost is booked once: a settlement's row taken from a bill's row that carries a subject is booked through that bill
 # (a purchase settlement's batch rows, ZKMXID, of direct in/out and return bills; a freight settlement's fees of the records;
-# a transfer settlement's rows whose batches, ZCMXID, are transfer or return rows: GEPSDBJSD_DJMXFrame copies their subjects;
+# a purchase or transfer settlement's rows whose batches, PCMX, are direct in/out, transfer or return rows: GEPSDBJSD_DJMXFrame
+# copies their subjects; a row summing batches with and without a subject is booked less the former;
 # a temporary machine settlement's fees of the use bills, and its machine rows, each the sum of its use bills' rows of its
 # machine, content, unit and price (GEPSLSJXJSDMXBuilder) of which all carry a subject; one summing rows with and without is
 # booked less the former)
 CB_ONCE = {'CL_CGJSD_CLMX': ' and not CL_ZRZCD_MX.ZRZCDMXID[(ZRZCDMXID = ?ZKMXID) and (CBKMID is not null)].Exist'
                             ' and not CL_THD_MX.THDMXID[(THDMXID = ?ZKMXID) and (CBKMID is not null)].Exist',
            'CL_YZFJSD_FYMX': ' and (~YZFJLDMXID.CBKMID is null)',
-           'CL_DBJSD_CLMX': ' and not CL_DBJSD_PCMX.DBJSDPCMXID[(DBJSDCLMXID = ?DBJSDCLMXID) and (CL_KFDBD_MX.DBDMXID[(DBDMXID = ?ZCMXID) and '
-                            '(CBKMID is not null)].Exist or CL_TKD_MX.TKDMXID[(TKDMXID = ?ZCMXID) and (CBKMID is not null)].Exist)].Exist',
            'JX_LSJSD_QTFYMX': ' and (~LSSYDFYMXID.CBKMID is null)',
            'JX_LSJSD_JXMX': ' and (not %s.Exist or %s.Exist)' % (LS_SY % ('LSSYDMXID', 'not null'), LS_SY % ('LSSYDMXID', 'null')),
            # an accrual's rental row that a lease settlement row of its entry row covers is booked through that settlement
            'ZL_JXYTD_ZLMX': ' and not JX_ZLJSD_ZLMX.ZLJSDZLMXID[(JCDMXID = ?JCDMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist'}
+CB_ONCE.update({t: CB_ONCE.get(t, '') + ' and (not %s.Exist or %s.Exist)' % (js_pc(t, 'BillID'), js_pc(t, 'BillID', 'not '))
+                for t in JS_PC})  # (a row summing batches with and without a subject booked less the former)
 CB_ONCE.update({'ZL_ZZCLYTD_%s' % t: ' and not CL_ZLJSD_%s.ZLJSD%sID[(ZLHTCLMXID = ?ZLHTCLMXID) and (KSRQ <= ?KSRQ) and (JSRQ >= ?JSRQ)].Exist' % (s, s)
                 for t, s in (('ZLMX', 'CCMX'), ('TZMX', 'TZMX'))})  # as a revolving-material accrual's rental and stop rows a lease settlement covers
 # (查看当前科目核算单据, the popup's property CBKMID: the bills with a cost line of the subject or one under it)
@@ -207,10 +222,12 @@ CB_KM_BILL = '((@CBKMID is null) or %s)' % ' or '.join('%s.%s[(%sDJID = ?DJID) a
 def cb_kind(k, p=''):  # (k 'KIND:DJLX': the bills of that type only, p the path to the bill)
     k, _, lx = k.partition(':')
     return "(@BizType in ['CBZ', 'TXCBZ', '%s'])%s" % (k, " and (%sDJLX = '%s')" % (p, lx) if lx else '')
-# ModuleCodeMask: the bill opens in its own module (GEPSCheckCBKMGJForm's "CBKMGJ" without it names no module)
-CHECK_KMGJ = [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH, \'MODULE*\' as ModuleCodeMask from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and '
-               '(CL_SHXP.SHXPID[(DJID = ?DJID) and (CBKMID is null)].Exist or JX_JCD_FYMX.JCDFYMXID[(~JCDID.DJID = ?DJID) and '
-               '(CBKMID is null)].Exist)' % cb_month(''), None), ('CB_CBKMZD', None, None, None)]
+# ModuleCodeMask: the bill opens in its own module (GEPSCheckCBKMGJForm's "CBKMGJ" without it names no module); the bills a
+# new ledger of the kind biz would take (those of the budget ledgers and of the ledger by category: every kind) with a row without a subject
+def check_kmgj(biz='@BizType'):
+    return [('QueryResult', 'DJ', 'select DJID, DJLX, DJBH, \'MODULE*\' as ModuleCodeMask from DJ where %s and ((@OrgID is null) or (BZJGID = @OrgID)) and (%s)' % (
+        cb_month(''), ' or '.join('(%s and %s.%s[(%sDJID = ?DJID) and (CBKMID is null)%s].Exist)' % (cb_kind(k).replace('@BizType', biz), t, key, p, CB_ONCE.get(t, ''))
+                                  for t, key, p, q, je, k in CB_SRC)), None), ('CB_CBKMZD', None, None, None)]
 JZTZDS = [('Result', 'DJ', 'select DJID from DJ where (DJID in [@NewTZDIDs]) or ((Pos(\'JSTZD\', UpperCase(ModuleCode)) > 0) and '
            'DJJZMX.DJJZMXID[(DJID = ?DJID) and (JZDJID = @DJID)].Exist)', None)]
 # A fund plan's supplier lines (GEPSZJSZJHFGFDetailFrame, ZFMX): per supplier of HZDWIDs (its type as BTID) each of its
@@ -412,8 +429,8 @@ HAND = OrderedDict([
     ('MODULE.HSTZ.SJ.CBZData', [('CB_CBZ', None, '(NF = @NF) and (YF = @YF)', None),
                                 ('DJ', None, '(BZJGID = @BZJGID) and CB_CBZ.CBZID[DJID = ?DJID].Exist', None)]),
     # The bills of the month whose cost lines are not all linked to a cost subject (GEPSCheckCBKMGJForm).
-    ('MODULE.CBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.TXCBZ.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.CBZWithLB.CheckCBKMGJ', CHECK_KMGJ),
-    ('MODULE.JHCBHS.CheckCBKMGJ', CHECK_KMGJ), ('MODULE.SRYSHSTZ.CheckCBKMGJ', CHECK_KMGJ),
+    ('MODULE.CBZ.CheckCBKMGJ', check_kmgj()), ('MODULE.TXCBZ.CheckCBKMGJ', check_kmgj()), ('MODULE.CBZWithLB.CheckCBKMGJ', check_kmgj("'CBZ'")),
+    ('MODULE.JHCBHS.CheckCBKMGJ', check_kmgj("'CBZ'")), ('MODULE.SRYSHSTZ.CheckCBKMGJ', check_kmgj("'CBZ'")),
     # The cost bill's apportioning page: a row per line to apportion (its subject, amount and the line's CBZDTMXID), the
     # lines, their apportioned parts and the accounting objects (those it may apportion to, over which 自动分摊 divides, and
     # those its parts name: a deleted contract's).

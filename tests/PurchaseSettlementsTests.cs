@@ -249,22 +249,25 @@ namespace Braletor.GEPS.Tests
         [Fact]
         public void PriceAdjustmentBooksTheChangeOfItsRowsPrices()
         {
-            // A loss bill (CLKFBSD) of 1 螺纹钢 and a return to the supplier (CLTHD) of 3, both at 100 on 材料费 (61).
+            // A loss bill (CLKFBSD) of 1 螺纹钢 at 100 and 1 at 150 and a return to the supplier (CLTHD) of 3 at 100, on 材料费 (61).
             foreach (string LCode in new[] { "MODULE.CLKFBSD", "MODULE.CLTHD" })
             {
                 GEPSBillFrame LBills = Open(LCode);
                 GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LBills);
                 LBills.NewBill();
-                LLines.acAdd.Execute();
-                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
-                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LCode == "MODULE.CLTHD" ? 3 : 1);
-                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 100);
-                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
+                foreach (double LPrice in LCode == "MODULE.CLTHD" ? new[] { 100.0 } : new[] { 100.0, 150.0 })
+                {
+                    LLines.acAdd.Execute();
+                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
+                    LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", LCode == "MODULE.CLTHD" ? 3 : 1);
+                    LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LPrice);
+                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
+                }
                 LBills.LogCommand();
                 Assert.True(LBills.Save(null));
                 LBills.Dispose();
             }
-            // A price adjustment (CLJCTZD) takes both: the loss row's price stays, the return's becomes 90.
+            // A price adjustment (CLJCTZD) takes both: the loss rows' prices stay, the return's becomes 90.
             GEPSBillFrame LFrame = Open("MODULE.CLJCTZD");
             LFrame.NewBill();
             Pick(Page<Braletor.GEPS.Business.Modules.CLJCTZD.GEPSCLJCTZD_DJMXDetailFrame>(LFrame), "选择单据", r => r.GetAsString("DJBH"), null);
@@ -276,12 +279,12 @@ namespace Braletor.GEPS.Tests
             }
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
-            // The consumed-material ledger books the loss (100), the return (-300) and the change of the return's price (+30).
+            // The consumed-material ledger books the loss (250), the return (-300) and the change of the return's price (+30).
             using (var LLedger = (Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.XHCLCBZ", new GEPSModuleContext(3)))
             {
                 LLedger.IsAutoNewTZ = true;
                 Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
-                Assert.Equal("61:-2:-170", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
+                Assert.Equal("61:-1:-20", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
                     .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
             }
         }

@@ -151,9 +151,11 @@ def js_pc(t, f, n=''):
     return 'CL_%s_PCMX.%s[(%sCLMXID = ?%sCLMXID) and %s(%s)]' % (s, f, s, s, n, ' or '.join(
         '%s.%s[(%s = ?%s) and (CBKMID is not null)].Exist' % (m, k, k, z) for m, k in (a, b)))
 # a price adjustment's row (CLJCTZD: copied from a return, loss or transfer row, SyncCLMXOnSelectBills) its change of price
-# from that row's, with the sign that bill is booked with
-JCTZ = '%s + %s - %s' % tuple('IIF(~JCTZDDJMXID.%s is not null, SL * (DJ - %s.DJ[(BillID = ?~JCTZDDJMXID.%s) and (CLID = ?CLID) and '
-                              '(IsNull(ZKMXID, 0) = IsNull(?ZKMXID, 0))].Max), 0)' % (k, t, k) for k, t in (('BSDID', 'CL_KFBSD_MX'), ('DBDID', 'CL_KFDBD_MX'), ('THDID', 'CL_THD_MX')))
+# from the rows of its material and batch in that bill (at their mean price, _JE = SL * DJ: src keeps no link to the row),
+# with the sign that bill is booked with
+JCTZ_MX = '%s.%s[(BillID = ?~JCTZDDJMXID.%s) and (CLID = ?CLID) and (IsNull(ZKMXID, 0) = IsNull(?ZKMXID, 0))].Sum'
+JCTZ = '%s + %s - %s' % tuple('IIF(~JCTZDDJMXID.%s is not null, SL * (DJ - %s / %s), 0)' % (k, JCTZ_MX % (t, '_JE', k), JCTZ_MX % (t, 'SL', k))
+                              for k, t in (('BSDID', 'CL_KFBSD_MX'), ('DBDID', 'CL_KFDBD_MX'), ('THDID', 'CL_THD_MX')))
 CB_SRC = [('CL_SHXP', 'SHXPID', '', 'SL', 'SL * DJ', 'XHCLCBZ'), ('CL_CKD_MX', 'CKDMXID', '~BillID.', 'CKSL', 'CKSL * DJ', 'XHCLCBZ'),
           # the material bills whose rows' subject src keeps open until booked (GEPSCBKMGJReadOnlyRuleHandler, GEPSCLCKCBKMGJReadOnlyRuleHandler):
           # direct in/out, loss, price adjustment and freight bills; the returns to stock (CLTKD) and to the supplier (CLTHD) taken off

@@ -92,6 +92,30 @@ namespace Braletor.GEPS.Tests
                 .Cast<IGSPRecord>().OrderBy(r => r.GetAsInteger("CBKMID")).Select(r => r.GetAsString("MC") + " " + r.GetAsInteger("CBKMID")));
         }
 
+        /// <summary>A bill in its own window (GEPSPopupModule, as 检查科目挂接's 打开单据挂接科目 opens one) closes on 关闭 after its
+        /// row's 成本科目 was picked from the cell's list and saved: the list, left on the window, kept the window open and empty.</summary>
+        [Fact]
+        public void BillWindowClosesAfterASubjectPickedFromTheList()
+        {
+            GEPSPopupModule LPopup = new GEPSPopupModule("MODULE.QTSRJZD", new GEPSModuleContext(3), null, false);
+            LPopup.Show();
+            GEPSBillFrame LFrame = (GEPSBillFrame)LPopup.Module;
+            Form LForm = LFrame.FindForm();
+            GEPSBillFYDetailFrame LPage = LFrame.DetailFrames.OfType<GEPSBillFYDetailFrame>().Single();
+            LPage.Active();
+            LFrame.NewBill();
+            LPage.acAdd.Execute();
+            LPage.ggBillDetail.SetCellText(0, 0, "fee");
+            LPage.ggBillDetail.CurrentCell = LPage.ggBillDetail[2, 0];
+            Assert.True(LPage.ggBillDetail.BeginEdit(true), "edit");
+            Press(LPage.ggBillDetail.EditingControl, Keys.Down);
+            Press(LPage.ggBillDetail.EditingControl, Keys.Enter);
+            LFrame.LogCommand();
+            Assert.True(LFrame.Save(null));
+            Braletor.GSP.WinForm.GSPComponent.OwnedBy(LFrame).OfType<Braletor.GSP.WinForm.Actions.GSPAction>().Single(a => a.Name == "acClose").Execute();
+            Assert.True(LForm.IsDisposed);
+        }
+
         [Fact]
         public void TypedCodePicksItsMaterialAndANumberNamingNoneIsRefused()
         {

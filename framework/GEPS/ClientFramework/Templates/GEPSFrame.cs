@@ -635,7 +635,7 @@ namespace Braletor.GEPS.ClientFramework.Templates
             GEPSModuleHandlers.Done(FHandlers);
             alModule.Deactive();
             Form LForm = Parent as Form;
-            if (LForm != null && LForm.Controls.Count == 1)
+            if (LForm != null && LForm.Controls.Cast<Control>().Count(c => !(c is ListBox)) == 1) // (a grid's drop-down list sits on the form: GSPDBCustomGrid)
                 LForm.Close();
             else if (Parent != null)
                 Parent.Controls.Remove(this);

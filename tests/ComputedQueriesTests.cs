@@ -831,29 +831,34 @@ namespace Braletor.GEPS.Tests
             Store("CL_ZRZCD_MX", new ServerRow { { "ZRZCDMXID", 900007 }, { "BillID", 900005 }, { "BZSL", 1.0 }, { "DJ", 500.0 }, { "CBKMID", 61 } },
                 new ServerRow { { "ZRZCDMXID", 900008 }, { "BillID", 900005 }, { "BZSL", 1.0 }, { "DJ", 500.0 } },
                 new ServerRow { { "ZRZCDMXID", 900009 }, { "BillID", 900006 }, { "BZSL", 1.0 }, { "DJ", 500.0 }, { "CBKMID", 61 } });
-            using (GEPSCBZFrame LFrame = (GEPSCBZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CBZ", new GEPSModuleContext(3)))
+            // (the leased-machine ledger takes neither; the plan cost ledger lists every kind's)
+            foreach (string LCode in new[] { "MODULE.CBZ", "MODULE.ZLJXCBZ", "MODULE.JHCBHS" })
+            using (GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, LCode, new GEPSModuleContext(3)))
             {
-                int[] LListed = null;
+                int[] LListed = new int[0];
+                bool LShown = false;
                 EventHandler LIdle = (s, e) =>
                 {
                     GEPSSelectCycleForm LCycle = Application.OpenForms.OfType<GEPSSelectCycleForm>().FirstOrDefault();
                     if (LCycle != null) { LCycle.Year = 2026; LCycle.Month = 11; LCycle.DialogResult = DialogResult.OK; }
                     GEPSCheckCBKMGJForm LForm = Application.OpenForms.OfType<GEPSCheckCBKMGJForm>().FirstOrDefault();
-                    if (LForm == null || LListed != null)
+                    if (LForm == null || LShown)
                         return;
+                    LShown = true;
                     LListed = ((GSPTable)typeof(GEPSCheckCBKMGJForm).GetField("tblData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LForm)).TableIntf.CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsInteger("DJID")).ToArray();
                     LForm.DialogResult = DialogResult.Cancel;
                 };
                 Application.Idle += LIdle;
                 try
                 {
-                    Assert.Null(LFrame.NewBill());
+                    bool LMade = LFrame.NewBill() != null;
+                    Assert.True(LMade != LShown, LCode);
                 }
                 finally
                 {
                     Application.Idle -= LIdle;
                 }
-                Assert.Equal(new[] { 900001, 900003 }, LListed.OrderBy(i => i));
+                Assert.Equal(LCode == "MODULE.ZLJXCBZ" ? new int[0] : new[] { 900001, 900003 }, LListed.OrderBy(i => i));
             }
         }
 

@@ -1726,25 +1726,45 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("21 2", LLine());
         }
 
-        [Fact]
-        public void TransferSettlementBooksOnlyWhatItsTransferBillsDoNot()
+        /// <summary>Transfer bills (MODULE.CLKFDBD), saved: each of 1 螺纹钢 at its price, the first on 材料费 (61), the others
+        /// without a subject.</summary>
+        private List<int> SteelTransfers(params double[] APrices)
         {
-            // MODULE.CLKFDBD: a transfer bill of 1 螺纹钢 at 100 on 材料费 (61), a second of 1 at 50 without a subject.
             GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
             GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
             List<int> LBills = new List<int>();
-            foreach (double LPrice in new[] { 100.0, 50.0 })
+            foreach (double LPrice in APrices)
             {
                 LBills.Add(LTransfers.NewBill().ID);
                 LLines.acAdd.Execute();
                 LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
                 LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 1);
                 LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", LPrice);
-                if (LPrice == 100)
+                if (LBills.Count == 1)
                     LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
                 LTransfers.LogCommand();
                 Assert.True(LTransfers.Save(null));
             }
+            return LBills;
+        }
+
+        /// <summary>A new 消耗材料成本账 (MODULE.XHCLCBZ) of this month: its lines to apportion as subject:quantity:amount, sorted.</summary>
+        private string MonthsConsumedMaterialLedger()
+        {
+            using (var LLedger = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.XHCLCBZ"))
+            {
+                LLedger.IsAutoNewTZ = true;
+                Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
+                return string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
+                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
+        public void TransferSettlementBooksOnlyWhatItsTransferBillsDoNot()
+        {
+            // MODULE.CLKFDBD: a transfer bill of 1 螺纹钢 at 100 on 材料费 (61), a second of 1 at 50 without a subject.
+            List<int> LBills = SteelTransfers(100, 50);
             // MODULE.CLDBJSD takes both in (by batch): its 材料明细 rows keep the bills' subjects in an editable 成本科目 cell;
             // the second's is given 人工费 (62), settled at 60.
             GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
@@ -1766,13 +1786,7 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             // A new 消耗材料成本账 of the month takes the first bill's row and the settlement's row of the second, each once,
             // and books those two bills; after a restart the settlement's 成本科目 is read-only.
-            using (var LLedger = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.XHCLCBZ"))
-            {
-                LLedger.IsAutoNewTZ = true;
-                Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
-                Assert.Equal("61:1:100 62:1:60", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
-                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE")).OrderBy(t => t)));
-            }
+            Assert.Equal("61:1:100 62:1:60", MonthsConsumedMaterialLedger());
             Assert.Equal(new[] { "CLDBJSD", "CLKFDBD" }, GEPSServiceAgent.Server.LoadTable("DJ").Rows.Where(r => true.Equals(r.Get("CBZJZBZ")))
                 .Select(r => (string)r.Get("DJLX")).OrderBy(x => x));
             Restart();
@@ -1785,21 +1799,7 @@ namespace Braletor.GEPS.Tests
         public void TransferSettlementByMaterialBooksItsLineLessTheBatchesTheTransferBillsBook()
         {
             // Two transfer bills (CLKFDBD) of 1 螺纹钢 at 100, the first on 材料费 (61), the second without a subject.
-            GEPSBillFrame LTransfers = Open("MODULE.CLKFDBD");
-            GEPSBillCLDetailFrame LLines = Page<GEPSBillCLDetailFrame>(LTransfers);
-            List<int> LBills = new List<int>();
-            foreach (bool LLinked in new[] { true, false })
-            {
-                LBills.Add(LTransfers.NewBill().ID);
-                LLines.acAdd.Execute();
-                LLines.dsBillDetail.CurrentRecord.SetAsInteger("CLID", 21);
-                LLines.dsBillDetail.CurrentRecord.SetAsFloat("SL", 1);
-                LLines.dsBillDetail.CurrentRecord.SetAsFloat("DJ", 100);
-                if (LLinked)
-                    LLines.dsBillDetail.CurrentRecord.SetAsInteger("CBKMID", 61);
-                LTransfers.LogCommand();
-                Assert.True(LTransfers.Save(null));
-            }
+            List<int> LBills = SteelTransfers(100, 100);
             // MODULE.CLDBJSD settled by material (JSFS 1) sums both into one line of 2, settled on 材料费.
             GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
             LFrame.NewBill();
@@ -1811,13 +1811,7 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
             // The ledger takes the first bill's 100 and the line less that bill's batch: 200 in all.
-            using (var LLedger = Open<Braletor.GEPS.Business.Modules.CBZ.GEPSCBZFrame>("MODULE.XHCLCBZ"))
-            {
-                LLedger.IsAutoNewTZ = true;
-                Assert.True(LLedger.AutoNewTZ(DateTime.Today.Year, DateTime.Today.Month).Success);
-                Assert.Equal("61:2:200", string.Join(" ", LLedger.BizModel.TableByName("CB_CBZ_DTMX", "").CreateRecordList("BillID = " + LLedger.CurrentBill.ID)
-                    .Cast<IGSPRecord>().Select(r => r.GetAsInteger("CBKMID") + ":" + r.GetAsFloat("BZSL") + ":" + r.GetAsFloat("JE"))));
-            }
+            Assert.Equal("61:2:200", MonthsConsumedMaterialLedger());
         }
 
         /// <summary>CLZYCBKMGJ at xm: 恢复材料默认值 on its own link of 螺纹钢 (人工费) shows fgs's link (机械使用费) at once, as

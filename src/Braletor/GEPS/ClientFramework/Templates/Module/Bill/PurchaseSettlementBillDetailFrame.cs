@@ -400,7 +400,7 @@ namespace Braletor.GEPS.ClientFramework.Templates.Module.Bill
                     break;
                 }
             }
-            if (index > -1 && (((GEPSFrame)this.BillFrame).ModelTriggers[index] as GEPSClearDataTrigger).InClearState)
+            if (index > -1 && ((GEPSFrame)this.BillFrame).ModelTriggers[index] is GEPSClearDataTrigger && (((GEPSFrame)this.BillFrame).ModelTriggers[index] as GEPSClearDataTrigger).InClearState)
             {
                 return;
             }

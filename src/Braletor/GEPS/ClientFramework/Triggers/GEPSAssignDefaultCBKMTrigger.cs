@@ -52,9 +52,6 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             FMasterYTField = TriggerTable.TableSchema.FieldSchemas.Find("YTID");
             FMasterZYField = AnalyzeZYField(table, zyRefPath);
             FMasterEnableExpr = enableExpr;
-            // The enableExpr argument is overwritten with an empty string, so a trigger built
-            // through this overload always treats the header as enabled.
-            FMasterEnableExpr = string.Empty;
             AddMasterTableTrigger();
         }
 
@@ -279,6 +276,16 @@ namespace Braletor.GEPS.ClientFramework.Triggers
                 {
                     TriggerInstaller.DetachAfterUpdateFieldTrigger(FDetailZYFields[i], _AfterUpdateDetailZYEventHandler, false);
                 }
+            }
+            foreach (GEPSDynExprUpdateTrigger anExprTrigger in FDetailEnableExprTriggers)
+            {
+                anExprTrigger.DetachAfterUpdateTrigger(new DoAfterDetailEnableExprUpdate_Handler(DoAfterDetailExprUpdate));
+                anExprTrigger.Dispose();
+            }
+            foreach (GEPSDynExprUpdateTrigger anExprTrigger in FDetailIngoreExprTriggers)
+            {
+                anExprTrigger.DetachAfterUpdateTrigger(new DoAfterDetailEnableExprUpdate_Handler(DoAfterDetailExprUpdate));
+                anExprTrigger.Dispose();
             }
             FDetailEnableExprTriggers.Clear();
             FDetailIngoreExprTriggers.Clear();

@@ -46,7 +46,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
             {
                 for (int j = 0; j < aView.RecordCount; j++)
                 {
-
+                    aCLLBRecord = null;
                     IGSPFieldSchema aCLLBIDField = aView.Table.TableSchema.FieldSchemas.Find("CLLBID");
                     if (aCLLBIDField != null && !aView.GetRecords(j).GetIsNull("CLLBID"))
                     {
@@ -56,8 +56,7 @@ namespace Braletor.GEPS.ClientFramework.Triggers
                         }
                     }
                     // A row's CLID category overrides the one read from CLLBID. aCLLBRecord is
-                    // never reset between rows, so a row with neither can reuse the previous row's
-                    // category.
+                    // reset for each row, so a row with neither has no category.
                     if (!aView.GetRecords(j).GetIsNull("CLID")) aCLLBRecord = aView.GetRecords(j).GetMasterRecord("~CLID").GetMasterRecord("~CLLBID");
                     if (aCLLBRecord != null)
                     {

@@ -58,7 +58,6 @@ namespace Braletor.GEPS.Business.Editors.CLZD
             if (!string.IsNullOrEmpty(this.CLBM))
             {
                 pcQuery.SelectedTabPage = tsQuery;
-                this.OnFilter();
             }
             GEPSDBUtils.AddIntegerFilterParameter(this.smModule, "ReCLLBID", "@dsKind.CLLBID");
             GEPSDBUtils.AddIntegerFilterParameter(this.smModule, "CLLBLX", "@FilterFrame.dsFilter.CLLBLX");
@@ -68,6 +67,8 @@ namespace Braletor.GEPS.Business.Editors.CLZD
             GEPSDBUtils.AddBooleanFilterParameter(this.smModule, "IsQueryPage", pcQuery.SelectedTabPage == tsQuery);
             // FDataScope comes from OnLoadConfig and defaults to 0.
             GEPSDBUtils.AddIntegerFilterParameter(this.smModule, "DataScope", this.FDataScope);
+            if (!string.IsNullOrEmpty(this.CLBM))
+                this.OnFilter();
         }
 
         protected override void OnInitialize()

@@ -48,7 +48,7 @@ namespace Braletor.GEPS.Business.Editors.DBGF
         }
 
         public GEPSXZDBGFFBGCPopupFrame(GSPComponent AOwner, GEPSEditor AEditor, int ADBGFID, string ACheckFieldName,
-                                bool AAutoCheckDetail = false, string ACanCheckExpr = "")
+                                bool AAutoCheckDetail = false, string ACanCheckExpr = "") : this()
         {
             FDBGFID = ADBGFID;
             Owner = (AOwner as IGSPComponent);

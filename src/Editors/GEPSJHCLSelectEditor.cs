@@ -300,7 +300,7 @@ namespace Braletor.GEPS.Business.Editors
                 GEPSDBUtils.AddFilterParameter(this.smRemoteData, "CLLBID", this._cllbid.ToString(), GEPDataType.Integer, true);
             }
             GEPSDBUtils.AddFilterParameter(this.smRemoteData, "DJLX", GrandStrUtils.QuotedStr(this._djlx), GEPDataType.String, true);
-            GEPSDBUtils.AddIntegerFilterParameter(this.smModule, "CGHTID", _cghtid, true);
+            GEPSDBUtils.AddIntegerFilterParameter(this.smRemoteData, "CGHTID", _cghtid, true);
         }
 
         protected override void OnMergeRemoteData()

@@ -237,7 +237,9 @@ namespace Braletor.GEPS.Business.Editors
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            LBCLMultiSelectDetailFrame.AllowDuplicate = _allowDuplicate;
+            GEPSMultiSelectDetailFrame multiFrame = LBCLMultiSelectDetailFrame;
+            if (multiFrame != null)
+                multiFrame.AllowDuplicate = _allowDuplicate;
         }
     }
 }

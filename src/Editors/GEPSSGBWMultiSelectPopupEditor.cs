@@ -52,7 +52,7 @@ namespace Braletor.GEPS.Business.Editors
             for (int i = 0; i < recs.Count; i++)
             {
                 // Each selected name is trimmed and appended, separated by a comma.
-                EditRecord.SetAsString(MappingFields.AsString, (i > 0 ? EditRecord.GetAsString(MappingFields.AsString) + "," : "") + recs[i].GetAsString("QMC").Trim());
+                EditRecord.SetAsString(MappingFields.AsString, (i > 0 || !string.IsNullOrEmpty(FSGBWNotInJDRW) ? EditRecord.GetAsString(MappingFields.AsString) + "," : "") + recs[i].GetAsString("QMC").Trim());
             }
         }
 

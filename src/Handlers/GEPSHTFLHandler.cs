@@ -23,9 +23,7 @@ namespace Braletor.GEPS.Business.Handlers
             IGSPRecordList moduleRecordList = (this.Module as IGEPSFrame).BizModel.TableByName("Module").CreateRecordList();
             IGSPRecordList recordList = (ZY_HTFL).CreateRecordList();
             
-            // The loop bound is ZY_HTFL.RecordCount but rows are read from recordList, so both
-            // views must stay the same length while rows are deleted inside the loop.
-            for (int i = 0; i < ZY_HTFL.RecordCount; i++)
+            for (int i = 0; i < recordList.Count; i++)
             {
                 for (int j = 0; j < moduleRecordList.Count; j++)
                 {

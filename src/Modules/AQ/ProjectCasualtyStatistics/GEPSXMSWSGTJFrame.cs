@@ -97,7 +97,7 @@ namespace Braletor.GEPS.Business.Modules.AQ.ProjectCasualtyStatistics
                     canInsert = anEditor.Activate();
                 }
             }
-            finally { anEditor.Dispose(); }
+            finally { if (anEditor != null) anEditor.Dispose(); }
             if (!canInsert)
                 return;
             // A bill may be inserted only if no existing bill has the same year (NF), month (YF)

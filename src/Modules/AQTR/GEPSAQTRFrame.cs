@@ -134,7 +134,7 @@ namespace Braletor.GEPS.Business.Modules.AQTR
             IGSPTable lv_XM_Table = GEPSClientRuntime.Session.EntTable;
             IGSPRecord lv_XM = lv_XM_Table.Locate("OrgID", AXMOrgRecord.ID);
             int lv_Result = -1;
-            if (!lv_XM.GetIsNull("XMPID"))
+            if (lv_XM != null && !lv_XM.GetIsNull("XMPID"))
             {
                 lv_XM = lv_XM_Table.Locate("XMID", lv_XM.GetAsInteger("XMPID"));
                 if (lv_XM != null)

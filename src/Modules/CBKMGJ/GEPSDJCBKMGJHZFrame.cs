@@ -82,7 +82,7 @@ namespace Braletor.GEPS.Business.Modules.CBKMGJ
             //对需要处理的数据，预先声明数组用于保存
             int iRowsChange = 0;
             // Both ID arrays and every column's Values are sized to all changed records, but only
-            // the first iRowsChange slots are filled; trailing slots stay 0 or null when some
+            // the first iRowsChange slots are filled for them; trailing ID slots stay 0 when some
             // changed rows did not touch CBKMID.
             GEPSChangeLog _ChangeLog = GEPSChangeLogBuilder.BuildFromGSPCommandLog(((GSPDBCommandLog)clModule).CommandLog);
             int[] _CBKMNewIDs = new int[_ChangeLog.RecordChangeLogs.Length];
@@ -144,9 +144,9 @@ namespace Braletor.GEPS.Business.Modules.CBKMGJ
                 {
                     for (int k = 0; k < GJXItems.Count; k++)
                     {
-                        // A row changed without touching CBKMID writes its column values into slot
-                        // 0, overwriting whatever the first account-changed row stored there.
-                        GJXItems[k].Values[0] = currRecord.GetAsString(GJXItems[k].Name);
+                        // A row changed without touching CBKMID writes its column values into the
+                        // next unused slot, which a later account-changed row takes over.
+                        GJXItems[k].Values[iRowsChange] = currRecord.GetAsString(GJXItems[k].Name);
                     }
                 }
             }

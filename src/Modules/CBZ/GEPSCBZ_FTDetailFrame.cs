@@ -510,7 +510,7 @@ namespace Braletor.GEPS.Business.Modules.CBZ
             {
                 return;
             }
-            canSave = CheckFTBalance();
+            canSave = canSave && CheckFTBalance();
         }
 
         #endregion

@@ -92,8 +92,10 @@ namespace Braletor.GEPS.Business.Modules.CBZ {
         public void DoAfterUpdateJEField(IGSPField AField, bool AIsExprUpdate) {
             IGSPRecord ARecord = null;
             // The field is written under its own name, so CB_CBZ_JZMX must have a field called JE.
-            ARecord = smData.TableByName("CB_CBZ_JZMX").FindByID(AField.Record.GetAsInteger("CBZJZMXID"));
-            ARecord.SetValue(AField.FieldName, AField.AsVariant);
+            if (!AField.Record.GetIsNull("CBZJZMXID")) {
+                ARecord = smData.TableByName("CB_CBZ_JZMX").FindByID(AField.Record.GetAsInteger("CBZJZMXID"));
+                ARecord.SetValue(AField.FieldName, AField.AsVariant);
+            }
         }
         #endregion
 

@@ -219,8 +219,6 @@ namespace Braletor.GEPS.Business.Modules.CLDBJS
                 sExpr = string.Format(sFormat1, ARecord.GetAsInteger("DJID"), vwCLMX[l].GetAsInteger("CLID"), vwCLMX[l].GetAsInteger("DWHSID"), vwCLMX[l].GetAsFloat("BZDBDJ"));
                 num -= tbl.EvalExpr(sExpr).AsFloat;
                 sExpr = string.Format(sFormat2, ARecord.GetAsInteger("DJID"), vwCLMX[l].GetAsInteger("CLID"), vwCLMX[l].GetAsInteger("DWHSID"), vwCLMX[l].GetAsFloat("BZDBDJ"));
-                num -= tbl.EvalExpr(sExpr).AsFloat;
-                sExpr = string.Format(sFormat2, ARecord.GetAsInteger("DJID"), vwCLMX[l].GetAsInteger("CLID"), vwCLMX[l].GetAsInteger("DWHSID"), vwCLMX[l].GetAsFloat("BZDBDJ"));
                 num += tbl.EvalExpr(sExpr).AsFloat;
                 // JSSL is reduced by num, so the deleted document's share leaves the summed row.
                 vwCLMX[l].SetAsFloat("JSSL", vwCLMX[l].GetAsFloat("JSSL") - num);

@@ -186,7 +186,7 @@ namespace Braletor.GEPS.Business.Modules.CLKFPDD
 
             // In the summary view, the summary detail rows are cleared before the delete goes
             // ahead.
-            if (FPDDLX == GEPSModelTypes.CL_KFPDD_LX_HZ)
+            if (canDelete && FPDDLX == GEPSModelTypes.CL_KFPDD_LX_HZ)
             {
                 FCLHZMX.ClearMX();
             }

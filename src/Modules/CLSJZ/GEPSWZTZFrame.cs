@@ -155,7 +155,7 @@ namespace Braletor.GEPS.Business.Modules.CLSJZ
             acRefresh.EnableExpr = "@dsTZTree <> Null";
 
             // Deletion is only allowed on a cycle node.
-            acDeleteTZ.EnableExpr = string.Format("(@dsTZTree<>Null) and (@dsTZTree.Type = {0})", (int)TGEPSWZTZNodeType.ntCycle);
+            acDeleteTZ.EnableExpr = string.Format("(@dsModule.CanDelete) and (@dsTZTree<>Null) and (@dsTZTree.Type = {0})", (int)TGEPSWZTZNodeType.ntCycle);
 
             YearDetailFrame.ggDetail.PersistentValue = "Year.GSF";
             YearDetailFrame.tblDetail.TableName = "CLLBs";

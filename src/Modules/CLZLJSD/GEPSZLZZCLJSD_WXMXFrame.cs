@@ -43,6 +43,7 @@ namespace Braletor.GEPS.Business.Modules.CLZLJSD
             // The rows come from CL_ZLJSD_WXXMX. The view keeps only those whose BillID equals the
             // current bill's ID and feeds them to the detail data source.
             tblWXXMX.Active();
+            vwWXXMX.Active();
         }
 
         protected override void Dispose(bool disposing)

@@ -719,6 +719,7 @@ namespace Braletor.GEPS.Business.Modules.CLZYCBKMGJ
 
                         SyncDataZDTable(selectedRecords[i].FindField("CBKMID"), selectedRecords[i].GetAsInteger(GetLBKeyIDName()), false);
                         SyncLBZDTable(selectedRecords[i].FindField("CBKMID"), false);
+                        TriggerInstaller.DetachAfterUpdateFieldTrigger(LBDetailFrame.tblLB, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler, true);
                         // Runs after the cascade, so descendants that the cascade set to not
                         // IsSelf are also collected.
                         ResetLBZDRecords_GetLBGJRecords(selectedRecords[i], lDelGJRecords);

@@ -603,6 +603,7 @@ namespace Braletor.GEPS.Business.Modules.CLZYCBKMGJ
 
             SyncDataZDTable(LLBRecords[I].FindField("CBKMID"), LLBRecords[I].GetAsInteger(GetLBKeyIDName()), false);
             SyncLBZDTable(LLBRecords[I].FindField("CBKMID"), false);
+            TriggerInstaller.DetachAfterUpdateFieldTrigger(_CLLBZDTable, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler);
 
             // The whole subtree's non-IsSelf categories are queued for override deletion, and the
             // queue is flushed once after the loop.

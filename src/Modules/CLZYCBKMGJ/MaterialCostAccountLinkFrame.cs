@@ -33,6 +33,9 @@ namespace Braletor.GEPS.Business.Modules.CLZYCBKMGJ
 
         protected override void acFocus_Executing(object sender, EventArgs e)
         {
+            // Both ways rebuild the model, so pending edits are saved or dropped first.
+            if (!ConfirmSave())
+                return;
             // The focus command toggles: a second press clears the focus instead of opening the
             // picker.
             if (acFocus.Checked)

@@ -88,7 +88,7 @@ namespace Braletor.GEPS.Business.Modules.CLZZCCD
             // 
             // vwBillDetail
             // 
-            this.vwBillDetail.Filter = "(BillID = @dsBillList.ID) and ((LX=1) or (lx =3))";
+            this.vwBillDetail.Filter = "(ZLCCDID = @dsBillList.ID) and ((LX=1) or (lx =3))";
             // 
             // dsBillDetail
             // 

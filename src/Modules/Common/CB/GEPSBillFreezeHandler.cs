@@ -60,7 +60,7 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
             IGSPTable _Table = _Model.TableByName("DJJZMX", "");
             _Table.Clear();
             _Model.LogCommand();
-            _Model.Save(DataState.Insert, null);
+            _Model.Save(DataState.Delete, null);
         }
 
         static public void Freeze(IGEPSBill ABill, string ARelatedDJIDs)

@@ -24,7 +24,7 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
             // The boundary is inclusive: a date equal to the period end date still belongs to that
             // month; after it, the date rolls into the next month, and from December into January
             // of the next year.
-            if (ADateTime <= GetJSRQ(ADateTime.Year, ADateTime.Month))
+            if (ADateTime.Date <= GetJSRQ(ADateTime.Year, ADateTime.Month))
             {
                 Result.Year = ADateTime.Year;
                 Result.Month = ADateTime.Month;

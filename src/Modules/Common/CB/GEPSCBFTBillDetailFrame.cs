@@ -344,10 +344,10 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
             IGSPRecord cbkmRecord = dsCBKMZD.CurrentRecord;
             if (cbkmRecord != null)
             {
-                // The subject row must carry a field named like the link field. The match uses
+                // The subject row's detail ID is matched against the link field. The match uses
                 // link, subject, unit and target ID.
                 return FTMXTable.Locate(string.Format("{0};CBKMID;JLDW;HSDXID", FTMXToDTMXForeignKeyFieldName),
-                    new object[] { cbkmRecord.GetAsInteger(FTMXToDTMXForeignKeyFieldName), cbkmRecord.GetAsInteger("CBKMID"), cbkmRecord.GetAsString("JLDW"), AHSDXRecord.ID });
+                    new object[] { cbkmRecord.GetAsInteger(CBKMZDToDTMXFieldName), cbkmRecord.GetAsInteger("CBKMID"), cbkmRecord.GetAsString("JLDW"), AHSDXRecord.ID });
             }
 
             return null;

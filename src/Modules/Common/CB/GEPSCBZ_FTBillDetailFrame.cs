@@ -176,7 +176,7 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
                     }
                     else
                     {
-                        return;
+                        continue;
                     }
                 }
             }

@@ -135,9 +135,8 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
             _LookupValues[0] = AHSDXID;
             for (j = 0; j < ARowKeyFields.Length; j++)
             {
-                // Key names keep their raw spelling, including spaces, here, while the values are
-                // read with trimmed names.
-                _LookupKeyFields += ';' + ARowKeyFields[j];
+                // Key names and the values are both used with trimmed names.
+                _LookupKeyFields += ';' + ARowKeyFields[j].Trim();
                 _LookupValues[j + 1] = ACostSumRecord.GetValue(ARowKeyFields[j].Trim());
             }
             _Result = ADivideDetailTable.Locate(_LookupKeyFields, _LookupValues);

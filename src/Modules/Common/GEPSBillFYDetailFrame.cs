@@ -17,6 +17,7 @@ namespace Braletor.GEPS.Business.Modules.Common
     public class GEPSBillFYDetailFrame : GEPSBillGridDetailFrame
     {
         private IGSPTable _cbkmTable;
+        private bool _defaultCbkmTriggerAdded;
 
         private System.ComponentModel.IContainer components;
         private C1Command c1CommandAdd;
@@ -84,12 +85,13 @@ namespace Braletor.GEPS.Business.Modules.Common
             // table of the current model.
             _cbkmTable = this.BizModel.FindTable("", "CB_CBKMZD");
             // 劳务分包任务单特定添加默认科目勾选
-            if (Module.ModuleCode == "MODULE.LWFBRWD")
+            if (Module.ModuleCode == "MODULE.LWFBRWD" && !_defaultCbkmTriggerAdded)
             {
                 GEPSAssignDefaultCBKMTrigger tri = new GEPSAssignDefaultCBKMTrigger(this.BillFrame.MainTable.TableIntf, "",
                                                                                     "");
                 tri.AddDetailTable(this.BizDB.TableByName("FB_RWD_MX"), "~BillID", "", "", true);
                 this.ModelTriggers.Add(tri);
+                _defaultCbkmTriggerAdded = true;
             }
         }
 

@@ -62,7 +62,7 @@ namespace Braletor.GEPS.Business.Modules.Common
             ZQYearAndMonth _Result = new ZQYearAndMonth();
             // A date on the end date itself stays in that month; later dates move to the next
             // month, and from December into January of the next year.
-            if (ADateTime <= GetJSRQ(ADateTime.Year, ADateTime.Month))
+            if (ADateTime.Date <= GetJSRQ(ADateTime.Year, ADateTime.Month))
             {
                 _Result.Year = ADateTime.Year;
                 _Result.Month = ADateTime.Month;

@@ -125,7 +125,7 @@ namespace Braletor.GEPS.Business.Modules.Common
             GEPSDBUtils.AddFilterParameter(smLocalCL, "XEJB", "@dsFilter.XEJB", Braletor.GSP.Core.GEPDataType.dtBoolean,
                 true);
             GEPSDBUtils.AddFilterParameter(smLocalCL, "OrgID", "@dsFilter.OrgID",
-                Braletor.GSP.Core.GEPDataType.dtBoolean, true);
+                Braletor.GSP.Core.GEPDataType.dtInteger, true);
         }
         #endregion
 
@@ -192,7 +192,7 @@ namespace Braletor.GEPS.Business.Modules.Common
                         {
                             tempFieldValue = selectedField.AsString;
                             if (!string.IsNullOrEmpty(tempFieldValue))
-                                tempFieldValue = String.Format("(Pos('{0}', {1}) > 0)", tempFieldValue,
+                                tempFieldValue = String.Format("(Pos('{0}', {1}) > 0)", tempFieldValue.Replace("'", "''"),
                                     FPrefixFilter + selectedField.FieldName);
                         }
                         else if (selectedField.DataType == TGSPDataType.dtInteger && !selectedField.IsNull)

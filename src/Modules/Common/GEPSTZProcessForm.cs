@@ -29,9 +29,10 @@ namespace Braletor.GEPS.Business.Modules.Common
             _count = eventCount;
             this._tickCount = eventTickCount;
             timer = new System.Timers.Timer();
-            // Elapsed is raised once per Start, not repeatedly.
-            timer.AutoReset = false;
+            // Elapsed is raised repeatedly until the handler disables the timer.
+            timer.AutoReset = true;
             Control.CheckForIllegalCrossThreadCalls = false;
+            timer.SynchronizingObject = this;
             timer.Elapsed += (sender, e) =>
             {
                 // Stop at the current step's target so the bar never runs ahead of the finished
@@ -130,7 +131,7 @@ namespace Braletor.GEPS.Business.Modules.Common
         /// </summary>
         private void processMessage()
         {
-            // Elapsed runs off the UI thread and may arrive after End has closed the form.
+            // Elapsed is marshalled to the UI thread and may arrive after End has closed the form.
             if (!this.IsDisposed)
             {
                 pbProcess.Value = this._value;
@@ -212,7 +213,7 @@ namespace Braletor.GEPS.Business.Modules.Common
             stopWatch();
             // What remains excludes the finished steps and the current one; with _count 10 and
             // _current 3 it becomes 6. Init then restarts counting against that remainder.
-            this._count = this._count - this._current - 1;
+            this._count = Math.Max(this._count - this._current - 1, 1);
             Init();
 
         }

@@ -435,10 +435,10 @@ namespace Braletor.GEPS.Business.Modules.DBGFML
         {
             // A row is a form when any of the builder, supervisor, owner or city-archive columns
             // has a value. Otherwise it is a category.
-            if (FSheet[ARow, ASGDWCol] != null && FSheet[ARow, ASGDWCol].Value != null ||
-                FSheet[ARow, AJLDWCol] != null && FSheet[ARow, AJLDWCol].Value != null ||
-                FSheet[ARow, AJSDWCol] != null && FSheet[ARow, AJSDWCol].Value != null ||
-                FSheet[ARow, ACJDAGCol] != null && FSheet[ARow, ACJDAGCol].Value != null)
+            if (ASGDWCol != -1 && FSheet[ARow, ASGDWCol] != null && FSheet[ARow, ASGDWCol].Value != null ||
+                AJLDWCol != -1 && FSheet[ARow, AJLDWCol] != null && FSheet[ARow, AJLDWCol].Value != null ||
+                AJSDWCol != -1 && FSheet[ARow, AJSDWCol] != null && FSheet[ARow, AJSDWCol].Value != null ||
+                ACJDAGCol != -1 && FSheet[ARow, ACJDAGCol] != null && FSheet[ARow, ACJDAGCol].Value != null)
                 return true;
             return false;
         }

@@ -158,21 +158,27 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             return results;
         }
 
+		private static string[] SplitValueAndField(string entry)
+		{
+			int pos = entry.LastIndexOf(',');
+			return new string[] { entry.Substring(0, pos), entry.Substring(pos + 1) };
+		}
+
 		protected override void DoCheckImportExcelRecord(GSPExecuteInsertExcelRecordEventArgs e)
 		{
 			string[] mcRecord, nameRecord;
-			// Each list entry is expected as "value,fieldName" split on commas; the entry whose
-			// second part is "MC" supplies the name, the other the specification. A value
-			// containing a comma would shift the parts.
-			if (e.ExcelRecord.list[0].FieldValue.Split(',')[1] == "MC")
+			// Each list entry is expected as "value,fieldName" split at the last comma; the entry whose
+			// second part is "MC" supplies the name, the other the specification. Commas inside
+			// the value stay part of the value.
+			if (SplitValueAndField(e.ExcelRecord.list[0].FieldValue)[1] == "MC")
 			{
-				mcRecord = e.ExcelRecord.list[0].FieldValue.Split(',');
-				nameRecord = e.ExcelRecord.list[1].FieldValue.Split(',');
+				mcRecord = SplitValueAndField(e.ExcelRecord.list[0].FieldValue);
+				nameRecord = SplitValueAndField(e.ExcelRecord.list[1].FieldValue);
 			}
 			else
 			{
-				mcRecord = e.ExcelRecord.list[1].FieldValue.Split(',');
-				nameRecord = e.ExcelRecord.list[0].FieldValue.Split(',');
+				mcRecord = SplitValueAndField(e.ExcelRecord.list[1].FieldValue);
+				nameRecord = SplitValueAndField(e.ExcelRecord.list[0].FieldValue);
 			}
 
 

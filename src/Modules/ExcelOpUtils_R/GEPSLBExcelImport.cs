@@ -176,6 +176,16 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                     {
                         num2 = data.AsInteger + 1;
                     }
+                    // Earlier rows of this import are not yet appended to the table, so they are
+                    // counted here as well.
+                    for (int k = 0; k < ((ICollection<IGSPRecord>)AImportedRecords).Count; k++)
+                    {
+                        IGSPRecord pre = AImportedRecords[k];
+                        if ((pre.Table == ARecord.Table) && !pre.GetIsNull(this.FLBIDFieldName) && (pre.GetAsInteger(this.FLBIDFieldName) == lBRecordOfCL.ID) && (pre.GetAsInteger("_SeqNo") >= num2))
+                        {
+                            num2 = pre.GetAsInteger("_SeqNo") + 1;
+                        }
+                    }
                     ARecord.SetAsInteger("_SeqNo", num2);
                 }
             }
@@ -467,17 +477,17 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                         str2 = ExcelInfo.Execute(string.Format("符合条件的记录共有 {0} 条，其中问题记录 {1} 条。", this.FImportedRecords.Count, this.FErrorCount), Ferrorlist.ToString());
                     }
                     // Only "OK" runs ImportResultProcess, which removes flagged records and sets
-                    // FRightCount. "Cancel" ends the transaction without it, so FRightCount stays
-                    // 0.
+                    // FRightCount. Any other choice rolls the transaction back without it, so
+                    // FRightCount stays 0.
                     if (str2 == "OK")
                     {
                         this.FModel.EndTransaction();
                         this.FRightCount = this.ImportResultProcess();
                         MsgBox.PromptDlg(string.Format("导入Excel完成，共导入[{0}]条记录", this.FRightCount));
                     }
-                    else if (str2 == "Cancel")
+                    else
                     {
-                        this.FModel.EndTransaction();
+                        this.FModel.Rollback();
                     }
                 }
                 else

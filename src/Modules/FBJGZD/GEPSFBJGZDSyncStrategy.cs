@@ -25,10 +25,11 @@ namespace Braletor.GEPS.Business.Modules.FBJGZD
             // are left alone.
             if (XMMXRecord != null)
                 return;
-            // The reset runs with commands paused and observers locked, so zeroing every line acts
-            // as one silent step.
+            // The reset runs with commands and events paused and observers locked, so zeroing every
+            // line acts as one silent step.
             BizModel.BeginPauseCommand();
             BizModel.BeginLockObservers();
+            BizModel.BeginPauseEvents();
             try
             {
                 IGSPRecordList LJGMXRecords = FBJGRecord.GetDetailRecords("FB_JGZD_JGMX", "");
@@ -39,6 +40,7 @@ namespace Braletor.GEPS.Business.Modules.FBJGZD
             }
             finally
             {
+                BizModel.EndPauseEvents();
                 BizModel.EndLockObservers();
                 BizModel.EndPauseCommand();
             }

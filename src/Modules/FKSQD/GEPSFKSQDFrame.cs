@@ -62,6 +62,7 @@ namespace Braletor.GEPS.Business.Modules.FKSQD
 		#endregion
 
         private ComponentResourceManager resources = new ComponentResourceManager(typeof(GEPSFKSQDFrame));
+        private GEPSSubModel _byjeSubModel;
 
 		public GEPSFKSQDFrame()
 		{
@@ -443,7 +444,9 @@ namespace Braletor.GEPS.Business.Modules.FKSQD
         /// </summary>
         private IGSPModel GetBYJESubModel(bool isGK)
         {
-            using (GEPSSubModel sub = new GEPSSubModel())
+            if (_byjeSubModel != null)
+                _byjeSubModel.Dispose();
+            GEPSSubModel sub = _byjeSubModel = new GEPSSubModel();
             {
                 sub.PersistentValue = "MODULE.FKSQD.BYJE";
                 sub.Owner = this;

@@ -114,7 +114,7 @@ namespace Braletor.GEPS.Business.Modules.FYXMZD
             {
                 filterExpr = filterExpr + " or "
                     + string.Format("(OrgTree.OrgID[OrgID = ?BZJGID].EXIST" +
-                        " and Org.OrgID[(OrgID = ?BZJGID) and IsChildRecord(OrgPID, {0})].EXIST)",1);
+                        " and Org.OrgID[(OrgID = ?BZJGID) and IsChildRecord(OrgPID, {0})].EXIST)", filterOrgId);
             }
 
             vpiFYXM.Filter = filterExpr;

@@ -91,7 +91,20 @@ namespace Braletor.GEPS.Business.Modules.GCJS
 
             {
 
+                List<IGSPRecord> oldRecords = new List<IGSPRecord>(vwBillDetail.ViewIntf.CreateRecordList(String.Empty, null));
+
                 editor.Activate();
+
+                // The editor appends the picked budgets' rows itself, not through OnAdd.
+                foreach (IGSPRecord selectRecord in vwBillDetail.ViewIntf.CreateRecordList(String.Empty, null))
+
+                {
+
+                    if (!oldRecords.Contains(selectRecord)) AssignDefaultYYS(selectRecord);
+
+                }
+
+                this.LogCommand();
 
             }
 
@@ -137,8 +150,6 @@ namespace Braletor.GEPS.Business.Modules.GCJS
 
             tblBillDetail.Append(record);
 
-            AssignDefaultYYS(record);
-
             this.LogCommand();
 
             dsBillDetail.CurrentRecord = record;
@@ -160,6 +171,16 @@ namespace Braletor.GEPS.Business.Modules.GCJS
                     dsBillDetail.CurrentRecord = oldRecord;
 
                     tblBillDetail.Remove(record);
+
+                    this.LogCommand();
+
+                }
+
+                else
+
+                {
+
+                    AssignDefaultYYS(record);
 
                     this.LogCommand();
 

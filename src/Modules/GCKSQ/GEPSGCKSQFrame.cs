@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Business.Modules.GCKSQ
             {
                 // SQJE follows the new paid amount only while it still matches the old one, so a
                 // requested amount entered separately is left unchanged.
-                if (AField.Record.GetFieldByName("SQJE").AsVariant == AField.AsVariant)
+                if (object.Equals(AField.Record.GetFieldByName("SQJE").AsVariant, AField.AsVariant))
                 {
                     AField.Record.SetValue("SQJE", ANewValue);
                     // ACanChange is set only on this path. Otherwise it stays as it was passed in.

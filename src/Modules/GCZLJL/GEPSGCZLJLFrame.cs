@@ -126,6 +126,7 @@ namespace Braletor.GEPS.Business.Modules.GCZLJL
 		{
 			base.OnDetachTriggers();
 			TriggerInstaller.DetachAfterUpdateFieldTrigger(tblBillList, new string[] { "DWGCID", "DBGFID" }, _afterUpdateFieldHandler, true);
+			TriggerInstaller.DetachBeforeUpdateFieldTrigger(tblBillList, new string[] { "DWGCID", "DBGFID" }, _beforeUpdateFieldHandler, true);
 		}
 		#endregion
 

@@ -56,6 +56,10 @@ namespace Braletor.GEPS.Business.Modules.GYSML
                 {
                     GEPSException.GEPSError("记录被表[合作单位]引用，无法删除!");
                 }
+                else
+                {
+                    GEPSException.GEPSError(err);
+                }
             }
         }
         #endregion
@@ -202,8 +206,11 @@ namespace Braletor.GEPS.Business.Modules.GYSML
                 return;
             }
             IGSPRecord rec = smModule.TableByName("HZDW_LB").Locate("HZDWID", AHZDWID);
-            rec = rec.GetMasterRecord("~HZDWLBID");
-            dsGYSLB.CurrentRecord = rec;
+            if (rec != null)
+            {
+                rec = rec.GetMasterRecord("~HZDWLBID");
+                dsGYSLB.CurrentRecord = rec;
+            }
             base.FocusHZDWRecord(AHZDWID);
         }
         protected override Int32 GetHZDWLBID()

@@ -273,7 +273,7 @@ namespace Braletor.GEPS.Business.Modules.GYSML {
 							if(FImportFields[iCol][0] == '=')
 								_badField = _gysRecord.FindField(FImportFields[iCol].Substring(1));
 							else _badField = _hzdwRecord.FindField(FImportFields[iCol]);
-							string Checkerr = DoCheckFieldType(_badField, cellValue);
+							string Checkerr = _badField == null ? string.Empty : DoCheckFieldType(_badField, cellValue);
 							if (!string.IsNullOrEmpty(Checkerr))
 							{
 								if (string.IsNullOrEmpty(AllErrorImportFieldCol))
@@ -334,7 +334,7 @@ namespace Braletor.GEPS.Business.Modules.GYSML {
 						FRightCount = ImportResultProcess() + FSetCount;
 						MsgBox.PromptDlg(string.Format("导入Excel完成，共导入[{0}]条记录", FRightCount));
 					} else if (msg == "Cancel") {
-						FModel.EndTransaction();
+						FModel.Rollback();
 					}
 				} else {
 					FModel.EndTransaction();
@@ -454,6 +454,7 @@ namespace Braletor.GEPS.Business.Modules.GYSML {
 				ret = ret - _delrecords.Count;
 			} catch {
 				FScrModel.Rollback();
+				throw;
 			}
 			finally{
 				((GSPModelProvider)FScrModel).EndTransaction();

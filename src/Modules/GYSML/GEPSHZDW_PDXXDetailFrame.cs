@@ -254,7 +254,7 @@ namespace Braletor.GEPS.Business.Modules.GYSML
 
                 // When the newest stored row has the same PDRQ as the added record, the company is
                 // reset to the defaults rather than given that row's values.
-                if (table.GetRecords(0).GetAsFloat("PDRQ") == record.GetAsFloat("PDRQ"))
+                if (table.RecordCount > 0 && table.GetRecords(0).GetAsFloat("PDRQ") == record.GetAsFloat("PDRQ"))
                 {
                     SetDefaultValue(mstRecord);
                     return;

@@ -55,7 +55,7 @@ namespace Braletor.GEPS.Business.Modules.HSTZ
 				return;
 			}
             czbRec = FSourceModel.TableByName("CB_CBZ","").Locate("DJID", djRec.ID);
-			param.Value = czbRec.ID.ToString();
+			param.Value = czbRec == null ? "Null" : czbRec.ID.ToString();
 		}
 
 		public GEPSSJHSTZ_CBZMXDetailFrame()

@@ -356,6 +356,7 @@ namespace Braletor.GEPS.Business.Modules.HT
             using (MemoryStream stream = new MemoryStream())
             {
                 stream.Write(bytes, 0, bytes.Length);
+                stream.Position = 0;
 
                 // GDI+ needs the source stream open for the image's whole lifetime, so the image
                 // is saved to disk before the using block closes the stream.

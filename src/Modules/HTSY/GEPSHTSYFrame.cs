@@ -156,11 +156,10 @@ namespace Braletor.GEPS.Business.Modules.HTSY {
 				watermark = watermark.Substring(idx + 1);
 			}
 			byte[] bytes = Convert.FromBase64String(watermark);
-			using (MemoryStream ms = new MemoryStream()) {
-				ms.Write(bytes, 0, bytes.Length);
-				this.imgSY.Image = Image.FromStream(ms, true);
-				SetImgSize();
-			}
+			MemoryStream ms = new MemoryStream();
+			ms.Write(bytes, 0, bytes.Length);
+			this.imgSY.Image = Image.FromStream(ms, true);
+			SetImgSize();
 		}
 
 		/// <summary>

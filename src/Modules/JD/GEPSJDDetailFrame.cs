@@ -256,7 +256,7 @@ namespace Braletor.GEPS.Business.Modules.JD
                     {
                         // Start dates are re-parsed from their text and moved to 08:00 of that
                         // day. For example, a day entered at midnight is stored as 08:00.
-                        AField.AsDateTime = System.DateTime.Parse(AField.AsString).AddHours(8);
+                        if (gantt == gantts[0]) AField.AsDateTime = System.DateTime.Parse(AField.AsString).AddHours(8);
                     }
                     finally {
                         AField.Record.Table.Model.EndPauseEvents();
@@ -271,7 +271,7 @@ namespace Braletor.GEPS.Business.Modules.JD
                         // Finish dates are moved to 17:00 of that day, which is 17/24 ≈ 0.7083 of
                         // an OLE date. For example, a midnight value of 45000.0 becomes about
                         // 45000.7083.
-                        AField.AsFloat = System.DateTime.Parse(AField.AsString).AddHours(17).ToOADate();
+                        if (gantt == gantts[0]) AField.AsFloat = System.DateTime.Parse(AField.AsString).AddHours(17).ToOADate();
                     }
                     finally
                     {
@@ -284,7 +284,7 @@ namespace Braletor.GEPS.Business.Modules.JD
                      AField.Record.Table.Model.BeginPauseEvents();
                     try
                     {
-                        AField.AsDateTime = System.DateTime.Parse(AField.AsString).AddHours(8);
+                        if (gantt == gantts[0]) AField.AsDateTime = System.DateTime.Parse(AField.AsString).AddHours(8);
                     }
                      finally
                      {
@@ -297,7 +297,7 @@ namespace Braletor.GEPS.Business.Modules.JD
                      AField.Record.Table.Model.BeginPauseEvents();
                     try
                     {
-                        AField.AsFloat = System.DateTime.Parse(AField.AsString).AddHours(17).ToOADate();
+                        if (gantt == gantts[0]) AField.AsFloat = System.DateTime.Parse(AField.AsString).AddHours(17).ToOADate();
                     }
                      finally
                      {
@@ -1120,7 +1120,7 @@ namespace Braletor.GEPS.Business.Modules.JD
                 {
                     gantt.ClearTask();
                     if ((tblBillDetail == null) || (tblBillDetail.TableSchema == null) || dsBillDetail.RowNodes.Count == 0)
-                        return;
+                        continue;
                     int iMCIndex = tblBillDetail.TableSchema.FieldSchemas.IndexOf("MC");
                     int iDGHIndex = tblBillDetail.TableSchema.FieldSchemas.IndexOf("DGH");
                     int iXSWBSIndex = tblBillDetail.TableSchema.FieldSchemas.IndexOf("XSWBS");

@@ -139,11 +139,10 @@ namespace Braletor.GEPS.Business.Modules.JD
         private void ProcessMessage()
         {
             Braletor.Common.Win32.MSG aMsg = new Braletor.Common.Win32.MSG();
-            // Removes every pending message from the queue, but only those whose hwnd is this form
-            // are translated and dispatched.
-            while (Braletor.Common.Win32.PeekMessage(ref aMsg, new IntPtr(0), 0, 0, 1))
+            // Removes only the pending messages for this form and its child controls from the
+            // queue, and translates and dispatches each of them.
+            while (Braletor.Common.Win32.PeekMessage(ref aMsg, this.Handle, 0, 0, 1))
             {
-                if (aMsg.hwnd == this.Handle)
                 {
                     Braletor.Common.Win32.TranslateMessage(ref aMsg);
                     Braletor.Common.Win32.DispatchMessage(ref aMsg);

@@ -120,9 +120,12 @@ namespace Braletor.GEPS.Business.Modules.JD
                     }
                     else
                     {
+                        // A -1 from the fallback, with nothing installed, ends here with false.
+                        if (currentIndex < 0)
+                            return false;
                         log = string.Format("文件版本为 {0} 高于当前应用程序版本 {1}", ProductName[fileIndex], ProductName[currentIndex]);
                         // CompatibleVersionInstalled returns false for a currentIndex outside 0
-                        // and 1, so a -1 from the fallback ends here with false.
+                        // and 1.
                         return CompatibleVersionInstalled(fileIndex, currentIndex);
                     }
                 }

@@ -90,6 +90,10 @@ namespace Braletor.GEPS.Business.Modules.JGZLZJ
             {
                 acNewFromTemplate.Tag = gspRecord.GetAsInteger("FileID");
             }
+            else
+            {
+                acNewFromTemplate.Tag = null;
+            }
         }
         private void ggBillDetail_MouseDown(object sender, MouseEventArgs e)
         {

@@ -196,7 +196,7 @@ namespace Braletor.GEPS.Business.Modules.JH.CLXY
             IGSPTable tst = smGetZJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>ZJHSL", false);
 
             List<string[]> dtZJHGK = new List<string[]>();
-            if (tst.RecordCount > 0)
+            if (OrgOption.GetAsBoolean("CLLJXYJHLBNCLJZLJHL") && tst.RecordCount > 0)
             {
                 for (int i = 0; i < tst.RecordCount;i++ )
                 {
@@ -216,7 +216,7 @@ namespace Braletor.GEPS.Business.Modules.JH.CLXY
 
             // The per-part check runs only when the total check passed, so a save shows at most
             // one dialog.
-            if (canSave)
+            if (canSave && OrgOption.GetAsBoolean("CLLJXYJHLBNCLJBWJHL"))
             {
                 IGSPTable tst2 = smGetBWJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>BWJHSL", false);
                 List<string[]> dtBWJHGK = new List<string[]>();

@@ -101,6 +101,12 @@ namespace Braletor.GEPS.Business.Modules.JSTZD
                 }
             }
             GEPSModuleFrame lFrame = FModuleFrame as GEPSModuleFrame;
+            if (lFrame == null)
+            {
+                FModuleFrame = null;
+                this.splitContainer1.Panel2.ResumeLayout();
+                return;
+            }
             {
                 lFrame.Owner = this;
                 lFrame.Parent = this.splitContainer1.Panel2;

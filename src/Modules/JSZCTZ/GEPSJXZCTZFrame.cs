@@ -44,8 +44,8 @@ namespace Braletor.GEPS.Business.Modules.JSZCTZ
         {
             if (MsgBox.ConfirmDlgYesNo("确定要取消上帐吗？") == System.Windows.Forms.DialogResult.Yes)
             {
-                // Only the current record is checked for a JX_FQXX row whose TZID matches; any
-                // match stops the whole operation.
+                // The current record and every selected record are checked for a JX_FQXX row whose
+                // TZID matches; any match stops the whole operation.
                 if (CheckDetailRecord(ggList.GetCurRecord()))
                 {
                     MsgBox.PromptDlg("记录被引用, 无法删除!");
@@ -53,6 +53,14 @@ namespace Braletor.GEPS.Business.Modules.JSZCTZ
                 }
                 
                 IGSPRecordList vSelectedRecords = ggList.GetSelectedRecords();
+                for (int i = 0; i < vSelectedRecords.Count; i++)
+                {
+                    if (CheckDetailRecord(vSelectedRecords[i]))
+                    {
+                        MsgBox.PromptDlg("记录被引用, 无法删除!");
+                        return;
+                    }
+                }
                 // Deleting a row fires DoSyncSZBZ through the trigger attached in OnAfterLoadData.
                 DealDeleteTZJX(vSelectedRecords);
                 LogCommand();

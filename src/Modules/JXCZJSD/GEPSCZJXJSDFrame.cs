@@ -69,7 +69,7 @@ namespace Braletor.GEPS.Business.Modules.JXCZJSD
                 // The linked contract's JSJB flag shows or hides the overtime tab. With no bill or
                 // no contract, the tab keeps its current visibility.
                 IGSPRecord record = this.CurrentBill.DataRecord.GetMasterRecord("~ZLHTID");
-                if (record != null)
+                if (record != null && this.FJBMXSheet != null)
                 {
                     IGSPField field = record.FindField("JSJB");
                     this.FJBMXSheet.PageVisible = field.AsBoolean;

@@ -598,7 +598,7 @@ namespace Braletor.GEPS.Business.Modules.JXSZD
             // acNewFromYSD
             // 
             this.acNewFromYSD.AutoExecuteTarget = false;
-            this.acNewFromYSD.AutoUpdateTarget = false;
+            this.acNewFromYSD.AutoUpdateTarget = true;
             this.acNewFromYSD.EnableExpr = "@dsModule.CanAdd";
             this.acNewFromYSD.Image = ((System.Drawing.Image)(resources.GetObject("acNewFromYSD.Image")));
             this.acNewFromYSD.ImageIndex = 36;

@@ -76,7 +76,7 @@ namespace Braletor.GEPS.Business.Modules.JXZHJC
         {
             IGSPRecord lDJRecord;
             lDJRecord = BizDB.TableByName("DJ_FJ").Locate("DJID", CurrentBill.DataRecord.GetAsInteger("DJID"));
-            if (lDJRecord.GetIsNull("MC"))
+            if (lDJRecord != null && lDJRecord.GetIsNull("MC"))
             {
                 lDJRecord.SetAsString("MC", AField.AsString);
             }

@@ -71,11 +71,18 @@ namespace Braletor.GEPS.Business.Modules.JXZLJSD
                         ResourceView.GetRecords(i).SetAsString("DW", dw);
                     }
 
-                    // DJ and SL accumulate across bills just like JE. Example: the same fee at DJ
-                    // 10 in two bills ends at DJ 20.
-                    ResourceView.GetRecords(i).SetAsFloat("DJ", ResourceView.GetRecords(i).GetAsFloat("DJ") + dj);
+                    // SL accumulates across bills just like JE, and DJ is the summed JE over the
+                    // summed SL. Example: the same fee at DJ 10 in two bills stays at DJ 10.
                     ResourceView.GetRecords(i).SetAsFloat("SL", ResourceView.GetRecords(i).GetAsFloat("SL") + sl);
                     ResourceView.GetRecords(i).SetAsFloat("JE", ResourceView.GetRecords(i).GetAsFloat("JE") + je);
+                    if (ResourceView.GetRecords(i).GetAsFloat("SL") != 0)
+                    {
+                        ResourceView.GetRecords(i).SetAsFloat("DJ", ResourceView.GetRecords(i).GetAsFloat("JE") / ResourceView.GetRecords(i).GetAsFloat("SL"));
+                    }
+                    else if (dj != 0)
+                    {
+                        ResourceView.GetRecords(i).SetAsFloat("DJ", dj);
+                    }
 
                     // JSJE gets the same addition as JE, so removing the bill can subtract it from
                     // both.

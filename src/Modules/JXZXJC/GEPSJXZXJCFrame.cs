@@ -144,7 +144,7 @@ namespace Braletor.GEPS.Business.Modules.JXZXJC
         {
             IGSPRecord record = this.BizDB.TableByName("DJ_FJ").Locate("DJID", this.CurrentBill.DataRecord.GetAsInteger("DJID"));
             // Copies the item title into the attachment name only when that name is empty.
-            if (record.GetIsNull("MC"))
+            if (record != null && record.GetIsNull("MC"))
                 record.SetAsString("MC", AField.AsString);
         }
 

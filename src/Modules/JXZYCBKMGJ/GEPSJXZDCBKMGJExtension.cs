@@ -287,14 +287,21 @@ namespace Braletor.GEPS.Business.Modules.JXZYCBKMGJ
             }
             // The trigger is detached while child rows are written, so those writes do not start
             // the handler again. It is re-attached in finally, even if the cascade throws.
-            TriggerInstaller.DetachAfterUpdateFieldTrigger(_tblLB, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler);
+            // On a reset the caller has already detached it for the whole run.
+            if (AIsUpdate)
+            {
+                TriggerInstaller.DetachAfterUpdateFieldTrigger(_tblLB, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler);
+            }
             try
             {
                 SyncLBZDTable_UpdateChildLBRecord(AField.Record, AIsUpdate);
             }
             finally
             {
-                TriggerInstaller.AttachAfterUpdateFieldTrigger(_tblLB, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler);
+                if (AIsUpdate)
+                {
+                    TriggerInstaller.AttachAfterUpdateFieldTrigger(_tblLB, GetLBCBKMIDName(), _DoAfterUpdateLBCBKMIDHandler);
+                }
             }
         }
 
@@ -555,7 +562,7 @@ namespace Braletor.GEPS.Business.Modules.JXZYCBKMGJ
                     if (parentRecord != null)
                     {
                         FOldCBKMID = resetRecords[i].GetAsInteger("CBKMID");
-                        FOldCBKMMC = resetRecords[i].GetAsString("CBKMID");
+                        FOldCBKMMC = resetRecords[i].GetAsString(GetCBKMMCFieldName());
                         if (parentRecord.GetIsNull("CBKMID"))
                         {
                             resetRecords[i].SetIsNull("CBKMID", true);

@@ -137,10 +137,10 @@ namespace Braletor.GEPS.Business.Modules.JYSYSBGL
         /// </summary>
         private void DoBeforeDeleteDBMXDetailRecord(IGSPRecord ARecord, ref bool ACanDelete)
         {
-            IGSPTable table = this.tblBillDetail.TableIntf;
-            // Only the table's last record may be deleted. Any earlier record is compared by
+            IGSPView view = this.tblBillDetail.CreateView(string.Format("BillID = {0}", ARecord.GetAsInteger("BillID")), null);
+            // Only the bill's last detail record may be deleted. Any earlier record is compared by
             // reference and refused, which keeps the chain unbroken.
-            if (table.GetRecords(table.RecordCount - 1) != ARecord)
+            if (view.GetRecords(view.RecordCount - 1) != ARecord)
             {
                 MsgBox.PromptDlg("存在后期数据，不能删除！");
                 ACanDelete = false;

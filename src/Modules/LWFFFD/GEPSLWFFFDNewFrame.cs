@@ -297,6 +297,7 @@ namespace Braletor.GEPS.Business.Modules.LWFFFD
             this.acOK.Owner = this;
             this.acOK.Text = "确定";
             this.acOK.VisibleExpr = null;
+            this.acOK.Executing += new System.EventHandler(this.acOKExecute);
             // 
             // c1acCancel
             // 

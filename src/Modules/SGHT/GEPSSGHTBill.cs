@@ -28,7 +28,7 @@ namespace Braletor.GEPS.Business.Modules.SGHT
                     return true;
                 }
             }
-            return true;
+            return false;
         }
 
         private Boolean GetEntChildProject()

@@ -178,7 +178,11 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
                 // removes the row once the mirror model reloads.
                 if (!selectedRecords[i].GetIsNull("R_DTMXID"))
                 {
-                    this.BizModel.TableByName("R_CB_HSTZ_DTMX", "").FindByID(selectedRecords[i].GetAsInteger("R_DTMXID")).Delete();
+                    IGSPRecord dtmxRecord = this.BizModel.TableByName("R_CB_HSTZ_DTMX", "").FindByID(selectedRecords[i].GetAsInteger("R_DTMXID"));
+                    if (dtmxRecord != null)
+                    {
+                        dtmxRecord.Delete();
+                    }
                 }
             }
             base.LogCommand();

@@ -34,7 +34,7 @@ namespace Braletor.GEPS.Business.Modules.SelfWorkerWage
     public class SelfWorkerWageDetailFrame : GEPSBillMirrorGridDetailFrame
     {
         /// <summary>
-        /// Set during CalcManuallyAddedRYGZ's appends, to keep the BDS trigger from recalculating.
+        /// Set during CalcManuallyAddedRYGZ's appends and the BDS restore, to keep the BDS trigger from recalculating.
         /// </summary>
         private bool FCalculating;
         /// <summary>
@@ -98,8 +98,14 @@ namespace Braletor.GEPS.Business.Modules.SelfWorkerWage
             // Observers stay locked while rows are appended one by one. The import reloads the
             // mirror model itself at the end.
             BizModel.ModelIntf.BeginLockObservers();
-            ImportFromExcel_DoImport(filename);
-            BizModel.ModelIntf.EndLockObservers();
+            try
+            {
+                ImportFromExcel_DoImport(filename);
+            }
+            finally
+            {
+                BizModel.ModelIntf.EndLockObservers();
+            }
         }
 
         private void ImportFromExcel_SyncRYMC()
@@ -287,7 +293,7 @@ namespace Braletor.GEPS.Business.Modules.SelfWorkerWage
                             }
                             IGSPRecord ARecord = ARY_GZD_GZMBTable.NewRecord();
                             ARecord.SetAsInteger("GZDID", CurrentBill.ID);
-                            ARecord.SetAsString("MC", colcaptions[j].GetValue(0).ToString());
+                            ARecord.SetAsString("MC", colcaptions[j].GetValue(1).ToString());
                             ARecord.SetAsInteger("GZDGZMBPID", AGZMBParent.ID);
                             ARY_GZD_GZMBTable.Append(ARecord);
                             colcaptions[j].SetValue(ARecord.ID.ToString(), 2);
@@ -627,7 +633,15 @@ namespace Braletor.GEPS.Business.Modules.SelfWorkerWage
                 MsgBox.PromptDlg("输入的表达式非法！");
                 // Any exception from the recalculation, such as a non-numeric BDS on an Excel row,
                 // puts back the text captured by DoBeforeUpdateBDS.
-                AField.Record.SetAsString("BDS", FOldBDS);
+                FCalculating = true;
+                try
+                {
+                    AField.Record.SetAsString("BDS", FOldBDS);
+                }
+                finally
+                {
+                    FCalculating = false;
+                }
             }
         }
 

@@ -46,7 +46,7 @@ namespace Braletor.GEPS.Business.Modules.YJJL
         protected override void OnBeforeInsertBill(int index, IGSPRecord record, ref bool canInsert)
         {
             base.OnBeforeInsertBill(index, record, ref canInsert);
-            IsNewRecord = true;
+            IsNewRecord = canInsert;
         }
 
         protected override void OnAfterInsertBill(IGSPRecord record)

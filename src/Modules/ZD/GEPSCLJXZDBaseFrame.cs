@@ -1038,6 +1038,7 @@ namespace Braletor.GEPS.Business.Modules.ZD
 			acInsert.Text = "插入材料";
 			acInsert.ViewProvider = vwData;
 			acInsert.VisibleExpr = null;
+			acInsert.AfterInsert += acInsert_AfterInsert;
 			// 
 			// acDelete
 			// 

@@ -55,7 +55,7 @@ namespace Braletor.GEPS.Business.Modules
         }
 
         /// <summary>Delete needs the delete right and a record without children.</summary>
-        protected void acDeleteUpdate(object ASender, EventArgs AArgs)
+        protected virtual void acDeleteUpdate(object ASender, EventArgs AArgs)
         {
             IGSPRecord LRecord = dsData.CurrentRecord;
             acDelete.Enabled = acDelete.EnableState && HasDeleteRight() && LRecord != null && CurrentIsLeaf();

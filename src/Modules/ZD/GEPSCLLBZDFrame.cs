@@ -40,7 +40,7 @@ namespace Braletor.GEPS.Business.Modules.ZD
         /// Rows flagged IsLSLB cannot be deleted. The same flag also blocks adding children and
         /// moving levels below.
         /// </summary>
-        public void acDeleteUpdate(object Sender, EventArgs e)
+        protected override void acDeleteUpdate(object Sender, EventArgs e)
         {
             base.acDeleteUpdate(Sender, e);
             acDelete.Enabled = acDelete.Enabled && !dsData.GetAsBoolean("IsLSLB");     

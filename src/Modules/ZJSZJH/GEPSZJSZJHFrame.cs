@@ -457,7 +457,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
                     // The summary is rebuilt from scratch each time. This plan's old rows are
                     // deleted before the new ones are appended, so nothing is counted twice.
                     table3.ExecuteSQL(string.Format("Delete From ZJSZJHZFHZ Where SZJHID={0}", ABillRecord.ID), false);
-                    if (table2.GetRecords(0).GetAsInteger("SZJHID") != ABillRecord.ID)
+                    if ((table2.RecordCount > 0) && (table2.GetRecords(0).GetAsInteger("SZJHID") != ABillRecord.ID))
                     {
                         // The source rows are retargeted to this plan when the first row points
                         // elsewhere. The update has no WHERE clause, so it applies to every row.
@@ -492,7 +492,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
                 {
                     record = ATblSGHT.NewRecord();
                     GEPSClientUtils.UpdateRecord(ARemoteRecord, record);
-                    record.ID = ARemoteRecord.ID;
+                    record.ID = ARemoteRecord.GetAsInteger("SGHTID");
                     ATblSGHT.Append(record);
                 }
                 finally

@@ -343,7 +343,7 @@ namespace Braletor.GEPS.Business.Modules.ZYGRMC
             this.c1btnMBGL = new C1CommandLink();
             this.spMasterDetail = new SplitContainerControl();
             this.pnlClient = new System.Windows.Forms.Panel();
-            this.pcClient = new XtraTabControl();
+            this.pcClient = new GEPSTabControl();
             this.tsZS = new XtraTabPage();
             this.ZSDetailFrame = new GEPSZYGRMCZSDetailFrame();
             this.tsJCCJL = new XtraTabPage();

@@ -97,10 +97,14 @@ namespace Braletor.GEPS.Business.Modules.ZYGRMC
                 if(result == DialogResult.Yes)
                 {
                     Save();
+                    if (DataChanged())
+                    {
+                        result = DialogResult.Cancel;
+                    }
                 }
             }
-            // result stays None when there are no changes, so the editor closes. Only Cancel keeps
-            // it open, and No closes without saving.
+            // result stays None when there are no changes, so the editor closes. Only Cancel, or a
+            // save that did not complete, keeps it open, and No closes without saving.
             if (result != DialogResult.Cancel)
             {
                 Editor.Ok();
@@ -330,7 +334,7 @@ namespace Braletor.GEPS.Business.Modules.ZYGRMC
 
         /// <summary>
         /// Refuses the delete when a sibling under the same GZMBPID has a BDS formula containing
-        /// this item's BM, using a plain substring test. The warning returns before any
+        /// the BM of the current or any selected item, using a plain substring test. The warning returns before any
         /// confirmation is shown.
         /// </summary>
         private void acDelGZ_Executing(object sender, EventArgs e)
@@ -344,6 +348,20 @@ namespace Braletor.GEPS.Business.Modules.ZYGRMC
                 {
                     MsgBox.WarningDlg("数据无法删除，该数据已经被其他数据引用");
                     return;
+                }
+            }
+            IGSPRecordList selected = ggGZMB.GetSelectedRecords();
+            for (int j = 0; selected != null && j < selected.Count; j++)
+            {
+                IGSPRecordList siblings = tblGZMB.CreateRecordList(string.Format("GZMBPID={0}",
+                    selected[j].GetAsInteger("GZMBPID")), null);
+                for (int i = 0; i < siblings.Count; i++)
+                {
+                    if (siblings[i].GetAsString("BDS").IndexOf(selected[j].GetAsString("BM")) != -1)
+                    {
+                        MsgBox.WarningDlg("数据无法删除，该数据已经被其他数据引用");
+                        return;
+                    }
                 }
             }
             if (DialogResult.Yes == MsgBox.ConfirmDlgYesNo("是否确认要删除选中的记录？"))

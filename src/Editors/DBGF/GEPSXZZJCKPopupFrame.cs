@@ -38,10 +38,10 @@ namespace Braletor.GEPS.Business.Editors.DBGF
         }
 
         /// <summary>
-        /// Does not chain to the parameterless constructor, so InitializeComponent is not run here.
         /// ADBGFID is stored for OnInit, which turns it into the DBGFID filter.
         /// </summary>
         public GEPSXZZJCKPopupFrame(GSPComponent AOwner, GEPSEditor AEditor, int ADBGFID, string ACheckFieldName, bool AAutoCheckDetail  = false ,string ACanCheckExpr = "")
+            : this()
         {
             this.FDBGFID = ADBGFID;
             this.Owner = AOwner;

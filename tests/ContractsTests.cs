@@ -108,6 +108,23 @@ namespace Braletor.GEPS.Tests
             Done(LHTFL);
         }
 
+        /// <summary>合同分类 (GEPSHTFLHandler): on opening, each category of a hidden contract module goes, the last one too.</summary>
+        [Fact]
+        public void CategoriesOfHiddenModulesAllGo()
+        {
+            ChangeList LChanges = new ChangeList();
+            for (int i = 1; i <= 2; i++)
+            {
+                LChanges.Table("ZY_HTFLSX").Inserts.Add(new ServerRow { { "HTFLSXID", 900100 + i }, { "BizTypeID", 9000 + i } });
+                LChanges.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900110 + i }, { "HTFLPID", 91 }, { "HTFLSXID", 900100 + i }, { "MC", "X" + i } });
+                LChanges.Table("Module").Inserts.Add(new ServerRow { { "ModuleID", 900120 + i }, { "Code", "MODULE.X" + i }, { "Name", "X" + i + "登记" }, { "Visible", false }, { "BizTypeID", 9000 + i } });
+            }
+            GEPSServiceAgent.Server.Save(LChanges);
+            GEPSHTFLFrame LHTFL = Open<GEPSHTFLFrame>("MODULE.HTFL");
+            Assert.Equal(new[] { 91 }, LHTFL.BizModel.TableByName("ZY_HTFL").CreateRecordList().Cast<IGSPRecord>().Select(r => r.ID).ToArray());
+            Done(LHTFL);
+        }
+
         [Fact]
         public void NewRequestIsForThePickedContractWithItsRunningTotals()
         {

@@ -804,6 +804,24 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(new[] { 23 }, LFrame.BizModel.TableByName("CL_PDD_MX").CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("CLID")).ToArray());
         }
 
+        /// <summary>CLKFPDD's new category (TGEPSCLLBClearDataTrigger) drops the material rows outside it and keeps a row
+        /// with no material after them.</summary>
+        [Fact]
+        public void NewCategoryKeepsARowWithoutMaterial()
+        {
+            MsgBox.Hook = (c, t, b, i) => System.Windows.Forms.DialogResult.Yes;
+            GEPSBillFrame LFrame = Open("MODULE.CLKFPDD");
+            IGSPRecord LBill = LFrame.NewBill();
+            LBill.SetAsInteger("CLLBID", 11);
+            IGSPTable LRows = LFrame.BizModel.TableByName("CL_PDD_MX");
+            LRows.Append(LRows.NewRecord("BillID;CLID", new object[] { LBill.ID, 21 }));
+            LRows.Append(LRows.NewRecord("BillID;SJSL", new object[] { LBill.ID, 5 }));
+            Page<GEPSBillGridDetailFrame>(LFrame).DetailView.Rebuild();
+            LBill.SetAsInteger("CLLBID", 12);
+            Assert.Equal(new[] { 5.0 }, LRows.CreateRecordList("BillID = " + LBill.ID).Cast<IGSPRecord>().Select(r => r.GetAsFloat("SJSL")).ToArray());
+            LFrame.Dispose();
+        }
+
         /// <summary>DBGFML 资料分类 导入Excel (GEPSDBGFMLGridFromExcel over the page's ZLFL.GSF): rows without a party
         /// column become categories under the row of a lower level, rows with one forms of their category with their
         /// form style; both read back after a restart. A form style the standard lacks stops the import.</summary>

@@ -851,5 +851,36 @@ namespace Braletor.GEPS.Tests
             LFrame.LogCommand();
             Assert.True(LFrame.Save(null));
         }
+
+        /// <summary>CLDBJSD settled by material (JSFS 1) over two return bills (MODULE.CLTKD) of the issued 螺纹钢, 4 and 6, on
+        /// one line of 10: 删除单据 on the first takes its 4 off the line (src's DeleteHZCLMX: a return bill's rows, sFormat2).</summary>
+        [Fact]
+        public void SettlementByMaterialDropsARemovedReturnBillsQuantity()
+        {
+            int[] LIssued = IssueSteelAndRoundBar();
+            Restart();
+            GEPSBillFrame LReturns = Open("MODULE.CLTKD");
+            GEPSCLTKD_CLMXDetailFrame LLines = Page<GEPSCLTKD_CLMXDetailFrame>(LReturns);
+            List<int> LBills = new List<int>();
+            foreach (double LQuantity in new[] { 4.0, 6.0 })
+            {
+                LBills.Add(LReturns.NewBill().ID);
+                Pick(LLines, "选择字典材料", r => "", LIssued[0]);
+                LLines.dsBillDetail.RowNodes.Select(n => n.RecordIntf).Single().SetAsFloat("SL", LQuantity);
+                LReturns.LogCommand();
+                Assert.True(LReturns.Save(null));
+            }
+            GEPSBillFrame LFrame = Open("MODULE.CLDBJSD");
+            GEPSDBJSD_DJMXFrame LPage = Page<GEPSDBJSD_DJMXFrame>(LFrame);
+            int LSettlement = LFrame.NewBill().ID;
+            LFrame.CurrentBill.DataRecord.SetAsInteger("JSFS", 1);
+            Pick(LPage, "选择单据", r => "", LBills.ToArray());
+            Assert.Equal("21 10", RowsOf(LFrame, "CL_DBJSD_CLMX", "CLID JSSL", "BillID = " + LSettlement));
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_DBJSD_DJMX", "").CreateRecordList("TKDID = " + LBills[0], null).Single();
+            Braletor.GSP.WinForm.Actions.Action LDelete = GSPComponent.OwnedBy(LPage).OfType<Braletor.GSP.WinForm.Actions.Action>().Single(a => a.Name == "acDelete");
+            LDelete.Update();
+            LDelete.Execute();
+            Assert.Equal("21 6", RowsOf(LFrame, "CL_DBJSD_CLMX", "CLID JSSL", "BillID = " + LSettlement));
+        }
     }
 }

@@ -906,6 +906,51 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>DBGFML 资料分类 导入Excel of a sheet with 施工单位 as its only party column: a category and its form.</summary>
+        [Fact]
+        public void StandardCataloguePageImportsASheetWithOnePartyColumn()
+        {
+            string LFileName = WriteSheet(new[] { "级别", "名称", "表单样式", "施工单位" }, new[] { "1", "施工管理资料" }, new[] { "2", "工程概况表", "施工表格", "●" });
+            string LPrompt = null;
+            MsgBox.Hook = (c, t, b, i) => { LPrompt = t; return System.Windows.Forms.DialogResult.OK; };
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form LForm in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                {
+                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
+                    if (LDialog is System.Windows.Forms.OpenFileDialog)
+                    {
+                        ((System.Windows.Forms.OpenFileDialog)LDialog).FileName = LFileName;
+                        typeof(System.Windows.Forms.FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
+                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
+                    }
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            GEPSBillFrame LFrame = Open("MODULE.DBGFML");
+            try
+            {
+                int LBillID = LFrame.NewBill().ID;
+                IGSPTable LStyles = LFrame.BizModel.TableByName("JG_DBGF_ZJML");
+                LStyles.Append(LStyles.NewRecord("DBGFID;MC", new object[] { LBillID, "施工表格" }));
+                Assert.True(LFrame.Save(null));
+                Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
+                System.Windows.Forms.Application.Idle += LIdle;
+                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
+                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+                LImport.Update();
+                LImport.Execute();
+                Assert.Equal("从Excel文件中导入 2 条记录", LPrompt);
+                Assert.Equal(new[] { "工程概况表/●" }, LFrame.BizModel.TableByName("JG_DBGF_FLZL").CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>()
+                    .Select(r => r.GetAsString("MC") + "/" + r.GetAsString("SGDW")).ToArray());
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LIdle;
+                LFrame.Dispose();
+            }
+        }
+
         [Fact]
         public void ReportCommandOnTheToolbarExportsTheDefinedGrids()
         {

@@ -1834,6 +1834,34 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(63, Open<GEPSFrame>("MODULE.CLZYCBKMGJ").BizModel.TableByName("CL_CLZD", "").FindByID(21).GetAsInteger("CBKMID"));
         }
 
+        /// <summary>CLZYCBKMGJ at xm: 螺纹钢's link changed to 人工费, then 定位 to it, the save prompt answered 是: the link is saved.</summary>
+        [Fact]
+        public void MaterialLinkFocusSavesThePendingLinkFirst()
+        {
+            EventHandler LShown = (s, e) =>
+            {
+                GEPSEditor LEditor = (GEPSEditor)s;
+                GEPSSelectDetailFrame LDetail = ((GEPSSelectPopupFrame)LEditor.EditorFrame).PopupSelectDetailFrame;
+                LDetail.dsData.CurrentRecord = LDetail.tblData.TableIntf.FindByID(21);
+                LEditor.Ok();
+            };
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.CLZYCBKMGJ");
+            LFrame.BizModel.TableByName("CL_CLZD", "").FindByID(21).SetAsInteger("CBKMID", 62);
+            LFrame.LogCommand();
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                GSPComponent.OwnedBy(LFrame).OfType<GSP.WinForm.Actions.GSPAction>().First(a => a.Name == "acFocus").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            Restart();
+            Assert.Equal(62, Open<GEPSFrame>("MODULE.CLZYCBKMGJ").BizModel.TableByName("CL_CLZD", "").FindByID(21).GetAsInteger("CBKMID"));
+        }
+
         /// <summary>fgs's links (CL_CLKMGJ, JX_JXKMGJ, as its link screens save them) reach the lines of its bills and of xm's
         /// under it: an issue line of 螺纹钢 (~CLID.CBKMID) and a depreciation line of the tower crane (~JXID.CBKMID); the
         /// group's lines keep the dictionary's subject (材料费).</summary>

@@ -158,6 +158,7 @@ namespace Braletor.GEPS.Business.Modules.HTSY {
 			byte[] bytes = Convert.FromBase64String(watermark);
 			MemoryStream ms = new MemoryStream();
 			ms.Write(bytes, 0, bytes.Length);
+			ms.Position = 0;
 			this.imgSY.Image = Image.FromStream(ms, true);
 			SetImgSize();
 		}

@@ -154,7 +154,7 @@ namespace Braletor.GEPS.Business.Modules.JXZLJSD
             {
                 //获取合同的结算方式看是否显示加班明细
                 ZLHTRecord = CurrentBill.DataRecord.GetMasterRecord("~ZLHTID");
-                if (ZLHTRecord != null)
+                if (ZLHTRecord != null && FJBMXSheet != null)
                 {
                     JSJBField = ZLHTRecord.FindField("JSJB");
                     FJBMXSheet.PageVisible = JSJBField.AsBoolean;

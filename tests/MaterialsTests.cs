@@ -469,6 +469,26 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void UsagePlansBeyondThePartPlansAreSavedWhenOnlyTheTotalIsControlled()
+        {
+            // Option 材料累计需用计划量不能超过累计总量计划量 alone; 螺纹钢 controlled, CLJDJH plans 8 of it: a usage plan of 9 saves.
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLLJXYJHLBNCLJZLJHL", true);
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
+            GEPSModuleFrame LControl = Open<GEPSModuleFrame>("MODULE.GKCSSKCL_BWJH");
+            Pick(LControl, "选择字典材料", 21);
+            LControl.LogCommand();
+            Assert.True(LControl.Save());
+            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
+            NewRebarBill<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame, 8);
+            Assert.True(LFrame.Save(null));
+            LFrame = Open("MODULE.CLXYJH");
+            NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 9);
+            Assert.True(LFrame.Save(null));
+            Assert.Null(LAsked);
+        }
+
+        [Fact]
         public void PartPlanPicksMaterialsAndOpensTheNodeQuantities()
         {
             // MODULE.CLJDJH: its material page (TGEPSCLJDJH_CLDetailFrame) takes picked materials; 查看节点工程量 opens its editor.

@@ -258,6 +258,32 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>取消上帐 of both ledger machines selected, the one not current having a 封存/启封 row (JX_FQXX), is refused:
+        /// both stay on the ledger after a restart.</summary>
+        [Fact]
+        public void LedgerMachineWithASealingRowStaysWhenSelectedWithOthers()
+        {
+            PutOnLedger(11, 21, "ZC-001");
+            PutOnLedger(12, 22, "ZC-002");
+            Restart();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+            {
+                IGSPTable LTZ = LFrame.BizModel.TableByName("JX_TZ"), LFQXX = LFrame.BizModel.TableByName("JX_FQXX");
+                IGSPRecord LSealing = LFQXX.NewRecord();
+                LSealing.SetAsInteger("TZID", LTZ.CreateRecordList("ZCBH = 'ZC-001'")[0].ID);
+                LFQXX.Append(LSealing);
+                LFrame.dsList.CurrentRecord = LTZ.CreateRecordList("ZCBH = 'ZC-002'")[0];
+                LFrame.ggList.SelectAll();
+                Assert.Equal(2, LFrame.ggList.GetSelectedRecords().Count);
+                MsgBox.Hook = (c, t, b, i) => b == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
+                LFrame.alModule.Actions.Cast<Braletor.GSP.WinForm.Actions.Action>().First(a => a.Name == "acCancelTZ").Execute();
+            }
+
+            Restart();
+            using (GEPSJXZCTZFrame LFrame = Open<GEPSJXZCTZFrame>("MODULE.JXZCTZ"))
+                Assert.Equal(2, LFrame.BizModel.TableByName("JX_TZ").RecordCount);
+        }
+
         /// <summary>JXZCTZ's status list (在用/闲置/封存 ticked) filters 查询: of two ledger machines, one scrapped by its
         /// 有效 (报废) is not listed, also after a restart, until 报废 is ticked.</summary>
         [Fact]

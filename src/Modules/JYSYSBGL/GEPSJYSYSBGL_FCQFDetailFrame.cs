@@ -24,14 +24,14 @@ namespace Braletor.GEPS.Business.Modules.JYSYSBGL
         }
 
         /// <summary>
-        /// Only the table's last record may be deleted. AutoExecuteTarget is off, so the delete
+        /// Only the bill's last record may be deleted. AutoExecuteTarget is off, so the delete
         /// runs only through ExecuteTarget below, after the check passes.
         /// </summary>
         private void acDelete_Executing(object sender, EventArgs e)
         {
-            IGSPTable table = this.tblBillDetail.TableIntf;
-            // This is a reference comparison against the record at the table's last index.
-            if (table.GetRecords(table.RecordCount-1)!=dsBillDetail.CurrentRecord)
+            IGSPView view = this.vwBillDetail.ViewIntf;
+            // This is a reference comparison against the record at the bill's last index.
+            if (view.GetRecords(view.RecordCount-1)!=dsBillDetail.CurrentRecord)
             {
                 MsgBox.PromptDlg("存在后期数据，不能删除！"); 
                 return;

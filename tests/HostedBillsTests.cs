@@ -619,6 +619,36 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void TestEquipmentDeletesItsLastTransferWhileAnotherBillHasLaterOnes()
+        {
+            // MODULE.JYSYSBGL: 调拨明细 and 封存/启封 delete the last row of the bill shown, though a bill made after it has rows
+            string LAsked = null;
+            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.Yes; };
+            GEPSBillFrame LFrame = Open("MODULE.JYSYSBGL");
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame LTransfers = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_DBDetailFrame>(LFrame);
+            Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_FCQFDetailFrame LSeals = Page<Braletor.GEPS.Business.Modules.JYSYSBGL.GEPSJYSYSBGL_FCQFDetailFrame>(LFrame);
+            IGSPRecord LFirst = null;
+            foreach (string LName in new[] { "万能试验机", "压力试验机" })
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsString("MC", LName);
+                LFirst = LFirst ?? LBill;
+                LTransfers.acAdd.Execute();
+                LTransfers.dsBillDetail.CurrentRecord.SetAsInteger("DRDWID", LBill == LFirst ? 2 : 5);
+                LSeals.acAdd.Execute();
+                LSeals.dsBillDetail.CurrentRecord.SetAsInteger("LX", LBill == LFirst ? 0 : 1);
+            }
+            LFrame.LocateBillRecord(LFirst);
+            LTransfers.Active();
+            LTransfers.acDelete.Execute();
+            LSeals.Active();
+            LSeals.acDelete.Execute();
+            Assert.NotEqual("存在后期数据，不能删除！", LAsked);
+            Assert.Equal("5", RowsOf(LFrame, "ZL_JYSYSBGLDBMX", "DRDWID"));
+            Assert.Equal("1", RowsOf(LFrame, "ZL_JYSYSBGLFCQFMX", "LX"));
+        }
+
+        [Fact]
         public void TestEquipmentTransfersComeBackFromTheirOwnExcelExport()
         {
             // MODULE.JYSYSBGL: 调拨明细's 导出Excel shows both units by name; 导入Excel of that file into another bill gives each

@@ -415,6 +415,25 @@ namespace Braletor.GEPS.Tests
         }
     
 
+        /// <summary>本期分摊's 删除 of a line picked with its part takes the line to apportion and its parts once.</summary>
+        [Fact]
+        public void IncomeBudgetLedgerDeletesALinePickedWithItsPart()
+        {
+            StoreCostLedger();
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            using (GEPSSRYSHSTZFrame LFrame = (GEPSSRYSHSTZFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRYSHSTZ", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                Assert.True(LFrame.Save(null));
+                GEPSYSHS_FTMXDetailFrame LPage = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSYSHS_FTMXDetailFrame>().Single();
+                LPage.Active();
+                LPage.ggData.SelectAll();
+                Assert.Equal(2, LPage.ggData.GetSelectedRecords().Count);
+                LPage.acDelete.Execute();
+                Assert.Equal(0, LFrame.BizModel.TableByName("R_CB_HSTZ_DTMX", "").RecordCount);
+            }
+        }
+
         /// <summary>A new income allocation takes the lines of its own organisation's income budget ledger of the month,
         /// not another organisation's.</summary>
         [Fact]

@@ -280,7 +280,10 @@ namespace Braletor.GEPS.Business.Modules.CBZ
                 if (!selectedRecords[i].GetIsNull("CBZDTMXID"))
                 {
                     IGSPRecord record = BizModel.TableByName("CB_CBZ_DTMX", "").FindByID(selectedRecords[i].GetAsInteger("CBZDTMXID"));
-                    record.Delete();
+                    if (record != null)
+                    {
+                        record.Delete();
+                    }
                 }
             }
             LogCommand();

@@ -1190,6 +1190,18 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void CategoryDictionaryKeepsAProtectedCategory()
+        {
+            // MODULE.CLLBZD: 水泥 flagged IsLSLB (a category without children) offers no 删除.
+            GEPSCLLBZDFrame LFrame = Open<GEPSCLLBZDFrame>("MODULE.CLLBZD", 1);
+            IGSPRecord LCategory = LFrame.BizModel.TableByName("CL_CLLBZD", "").FindByID(12);
+            LCategory.SetAsBoolean("IsLSLB", true);
+            LFrame.dsData.CurrentRecord = LCategory;
+            LFrame.acDelete.Update();
+            Assert.False(LFrame.acDelete.Enabled);
+        }
+
+        [Fact]
         public void DictionaryMaterialTypedInTakesItsCodeBelowTheCategory()
         {
             // MODULE.CLZD: 增加材料 under 钢材 (BM 01), BM 0103 盘螺: BCBM 03 and saved; a material without a category is refused.

@@ -119,6 +119,51 @@ namespace Braletor.GEPS.Tests
             Assert.Equal(1, LPage.vwBillDetail.RecordCount);
             Assert.Equal(LYSID, LPage.vwBillDetail[0].GetAsInteger("YSID"));
         }
+
+        [Fact]
+        public void ExistingBudgetPickedOnThePageIsLinkedAsTheOriginalBudget()
+        {
+            // 选择已有预算 (edtrSelectYYYS) of the contract's 中标预算 (LX 1): the row is linked to it in SR_GCJS_YYSMX.
+            ChangeList LContract = new ChangeList();
+            LContract.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900002 }, { "BZJGID", 3 }, { "DJLX", "SGHT" } });
+            LContract.Table("SR_SGHT").Inserts.Add(new ServerRow { { "SGHTID", 900001 }, { "DJID", 900002 } });
+            LContract.Table("YS").Inserts.Add(new ServerRow { { "YSID", 900003 }, { "BillID", 900001 }, { "LX", GEPSModelTypes.YS_LX_ZBYS } });
+            GEPSServiceAgent.Server.Save(LContract);
+            GEPSGCJSFrame LFrame = OpenGCJS();
+            GEPSGCJSYSSDetailFrame LPage = (GEPSGCJSYSSDetailFrame)LFrame.DetailFrameOfClass("GEPSGCJSYSSDetailFrame");
+            EventHandler LShown = (s, e) =>
+            {
+                if (((GEPSEditor)s).Frame is GEPSModuleGridPopupFrame)
+                {
+                    GEPSModuleGridPopupFrame LContracts = (GEPSModuleGridPopupFrame)((GEPSEditor)s).Frame;
+                    LContracts.dsDataPopup.CurrentRecord = LContracts.TblDataPopup.TableIntf.FindByID(900001);
+                }
+                else
+                {
+                    var LBudgets = (GEPSMultiSelectDetailFrame)((Business.GEPSSelectPopupFrame)((GEPSEditor)s).Frame).PopupSelectDetailFrame;
+                    IGSPRecord LPicked = null;
+                    LBudgets.MoveInRecord(LBudgets.DataView.ViewIntf.Locate("YSID", 900003), ref LPicked);
+                }
+                ((GEPSEditor)s).Ok();
+            };
+            GEPSEditor.FormShown += LShown;
+            try
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LFrame.dsBillList.Rebuild();
+                LFrame.dsBillList.CurrentRecord = LBill;
+                LPage.Active();
+                LPage.alModuleDetail.Actions.First(a => a.Name == "acSelectYS").Execute();
+            }
+            finally
+            {
+                GEPSEditor.FormShown -= LShown;
+            }
+            IGSPRecord LRow = LPage.vwBillDetail.ViewIntf.Locate("YSID", 900003);
+            Assert.NotNull(LRow);
+            Assert.Equal(new[] { 900003 }, LFrame.BizModel.TableByName("SR_GCJS_YYSMX").CreateRecordList("GCJSYSMXID = " + LRow.ID).Cast<IGSPRecord>().Select(r => r.GetAsInteger("YSID")));
+            Assert.True(LFrame.Save(null));
+        }
     
         [Fact]
         public void SettlementContractPickerOffersTheOrganisationsContracts()

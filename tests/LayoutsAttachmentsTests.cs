@@ -186,5 +186,35 @@ namespace Braletor.GEPS.Tests
                 LFrame.Dispose();
             }
         }
+
+        /// <summary>LWFBSML 导入Excel of a subcontractor with its 安全施工许可证号, a column no table of the list holds: the
+        /// unit is imported.</summary>
+        [Fact]
+        public void SubcontractorImportTakesARowWithItsSafetyLicence()
+        {
+            C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+            string[] LTitles = { "企业编码", "企业名称", "营业执照号", "营业执照年检", "经营范围", "法定代表人", "法人联系电话", "队长姓名", "队长电话", "队伍规模", "委托代理人",
+                "委托代理人电话", "注册资金(万元)", "主项资质等级", "注册地", "开户银行", "银行账号", "安全施工许可证号", "许可证有效日期", "许可证发证机关", "评价等级", "备注" };
+            string[] LRow = { "L401", "甲劳务", "YY1", "", "", "", "", "张三", "", "", "", "", "", "", "", "", "", "AQ-001" };
+            for (int c = 0; c < LTitles.Length; c++)
+                LBook.Sheets[0][0, c].Value = LTitles[c];
+            for (int c = 0; c < LRow.Length; c++)
+                LBook.Sheets[0][1, c].Value = LRow[c];
+            string LFile = Path.Combine(FRoot, "lwfbs.xls");
+            LBook.Save(LFile);
+            ExcelOpUtils.FileHook = AImport => LFile;
+            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.LWFBSML");
+            try
+            {
+                ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(GEPSHZDWFrame).GetField("acExcelImport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+                Assert.NotNull(LFrame.BizModel.TableByName("HZDW").Locate("BM", "L401"));
+                Assert.True(LFrame.Save(null));
+            }
+            finally
+            {
+                ExcelOpUtils.FileHook = null;
+                LFrame.Dispose();
+            }
+        }
     }
 }

@@ -179,21 +179,28 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             return MResult;
         }
 
+        private static string[] SplitValueAndField(string entry)
+        {
+            int pos = entry.LastIndexOf(',');
+            return new string[] { entry.Substring(0, pos), entry.Substring(pos + 1) };
+        }
+
         protected override void DoCheckImportExcelRecord(GSPExecuteInsertExcelRecordEventArgs e)
         {
             String[] arrM, arrG;
 
-            // Each field value here is read as "value,fieldname". Whichever field names MC is
-            // treated as the name, and the other as the specification.
-            if (e.ExcelRecord.list[0].FieldValue.Split(',')[1] == "MC")
+            // Each field value here is read as "value,fieldname", split at the last comma, so
+            // commas inside the value stay part of it. Whichever field names MC is treated as the
+            // name, and the other as the specification.
+            if (SplitValueAndField(e.ExcelRecord.list[0].FieldValue)[1] == "MC")
             {
-                arrM = e.ExcelRecord.list[0].FieldValue.Split(',');
-                arrG = e.ExcelRecord.list[1].FieldValue.Split(',');
+                arrM = SplitValueAndField(e.ExcelRecord.list[0].FieldValue);
+                arrG = SplitValueAndField(e.ExcelRecord.list[1].FieldValue);
             }
             else
             {
-                arrG = e.ExcelRecord.list[0].FieldValue.Split(',');
-                arrM = e.ExcelRecord.list[1].FieldValue.Split(',');
+                arrG = SplitValueAndField(e.ExcelRecord.list[0].FieldValue);
+                arrM = SplitValueAndField(e.ExcelRecord.list[1].FieldValue);
             }
             string filter = "(" + arrM[1] + "='" + arrM[0] + "') and ("
                         + arrG[1] + "='" + arrG[0] + "')";

@@ -87,7 +87,7 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>Item 1: the calendar's save runs its own checks once: start after end, overlapping rows, good rows.</summary>
+        /// <summary>The calendar's save runs its own checks once: start after end, overlapping rows, good rows.</summary>
         [Fact]
         public void WorkCalendarSaveRunsItsChecks()
         {
@@ -115,8 +115,8 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>Item 2: a new safety-input bill passes acNew's BeforeInsert (its SZLX) and stays in its list.
-        /// Item 4: a second annual plan of the same year and org is refused.</summary>
+        /// <summary>A new safety-input bill passes acNew's BeforeInsert (its SZLX) and stays in its list.
+        /// A second annual plan of the same year and org is refused.</summary>
         [Fact]
         public void NewBillRaisesInsertEventsAndGetsItsOrg()
         {
@@ -205,7 +205,7 @@ namespace Braletor.GEPS.Tests
             }
         }
 
-        /// <summary>Item 3: 加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
+        /// <summary>加入名录 of the supplier first evaluation adds a new supplier to the material directory, in its
         /// category (01 材料供应商), and leaves the others as they were; its 评定状态 typed by name (合格) in the bill info.</summary>
         [Fact]
         public void AddToDirectoryInsertsANewSupplier()
@@ -232,7 +232,7 @@ namespace Braletor.GEPS.Tests
             LList.Dispose();
         }
 
-        /// <summary>Item 10: rows added with 增加 get the page table's own bill key, so the category summary of the
+        /// <summary>Rows added with 增加 get the page table's own bill key, so the category summary of the
         /// purchase plan (it filters on CGJHID) sums them.</summary>
         [Fact]
         public void AddedRowsGetTheBillKeyAndTheSummaryShowsThem()
@@ -260,7 +260,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>Item 11: after the material picker of 定位材料 closes, its components no longer follow data changes,
+        /// <summary>After the material picker of 定位材料 closes, its components no longer follow data changes,
         /// so the next action of the dictionary runs. Run in a message loop, as the program runs it.</summary>
         [Fact]
         public void ClosedPickerStopsFollowingData()
@@ -288,7 +288,7 @@ namespace Braletor.GEPS.Tests
             Assert.Null(LError);
         }
 
-        /// <summary>Item 9: the new machine-depreciation bill takes the date entered in its own dialog (no popup frame).</summary>
+        /// <summary>The new machine-depreciation bill takes the date entered in its own dialog (no popup frame).</summary>
         [Fact]
         public void NewDepreciationBillTakesTheDialogsDate()
         {
@@ -317,7 +317,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>Item 5: the material supplier directory's Excel import (all titles matched: no dialog) adds the rows.</summary>
+        /// <summary>The material supplier directory's Excel import (all titles matched: no dialog) adds the rows.</summary>
         [Fact]
         public void SupplierDirectoryImportsExcelRows()
         {
@@ -347,7 +347,7 @@ namespace Braletor.GEPS.Tests
         }
 
 
-        /// <summary>Item 13: the bill toolbar's 导出Excel writes the bill list's rows to an .xls.</summary>
+        /// <summary>The bill toolbar's 导出Excel writes the bill list's rows to an .xls.</summary>
         [Fact]
         public void BillListExportsToExcel()
         {
@@ -372,7 +372,7 @@ namespace Braletor.GEPS.Tests
         }
 
 
-        /// <summary>Item 14: 新增规范 asks nothing when nothing was changed (the insert is not seen as a change before
+        /// <summary>新增规范 asks nothing when nothing was changed (the insert is not seen as a change before
         /// the move to the new standard), on a new data folder and after a save.</summary>
         [Fact]
         public void NewStandardAsksNoSaveQuestion()
@@ -410,7 +410,7 @@ namespace Braletor.GEPS.Tests
             LFrame.Dispose();
         }
 
-        /// <summary>Item 6: the supplier categories' own grid export, imported into a new data folder, saves as new
+        /// <summary>The supplier categories' own grid export, imported into a new data folder, saves as new
         /// records (the key column is not written).</summary>
         [Fact]
         public void CategoriesExportImportsIntoANewDataFolder()
@@ -430,7 +430,7 @@ namespace Braletor.GEPS.Tests
         }
     
 
-        /// <summary>Item 7: the category imports keep only the good rows when the user imports the good rows (the
+        /// <summary>The category imports keep only the good rows when the user imports the good rows (the
         /// marked rows are the table's own), and the machinery categories read the name column as a name.</summary>
         [Fact]
         public void CategoryImportsKeepOnlyTheGoodRows()
@@ -472,7 +472,7 @@ namespace Braletor.GEPS.Tests
         }
     
 
-        /// <summary>Item 12: the check-box picker (the income budget's 选择材料类别) answers OK with nothing checked
+        /// <summary>The check-box picker (the income budget's 选择材料类别) answers OK with nothing checked
         /// "请选择记录。" through the message API, as the other pickers do.</summary>
         [Fact]
         public void CheckBoxPickerAsksForARecord()

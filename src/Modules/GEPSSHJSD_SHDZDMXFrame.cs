@@ -66,19 +66,19 @@ namespace Braletor.GEPS.Business.Modules
         /// </summary>
         public virtual void DoHandleSelectBills(IGSPRecordList ARecords, object AParam)
         {
-            IGSPRecordList aRecords = GSPEngine.Instance().CreateRecordList();
+            IGSPRecordList addedRows = GSPEngine.Instance().CreateRecordList();
             for (int i = 0; i < ARecords.Count; i++)
             {
                 if (this.vwBillDetail.Locate("SHDZDID", ARecords[i].GetAsInteger("SHDZDID")) == null)
                 {
-                    IGSPRecord record1 = this.vwBillDetail.NewRecord();
-                    record1.SetAsInteger("SHDZDID", ARecords[i].GetAsInteger("SHDZDID"));
-                    record1.SetAsInteger("SHJSDID", base.BillFrame.CurrentBill.ID);
-                    this.vwBillDetail.Append(record1);
-                    aRecords.Add(record1);
+                    IGSPRecord row = this.vwBillDetail.NewRecord();
+                    row.SetAsInteger("SHDZDID", ARecords[i].GetAsInteger("SHDZDID"));
+                    row.SetAsInteger("SHJSDID", base.BillFrame.CurrentBill.ID);
+                    this.vwBillDetail.Append(row);
+                    addedRows.Add(row);
                 }
             }
-            this.SetBillJSBZBatch(aRecords, true);
+            this.SetBillJSBZBatch(addedRows, true);
         }
 
         /// <summary>
@@ -88,21 +88,21 @@ namespace Braletor.GEPS.Business.Modules
         private void DoSynSHXPAdd(IGSPRecord ARecord)
         {
             IGSPRecordList aRecordList = GSPEngine.Instance().CreateRecordList();
-            IGSPView view1 = base.BizDB.TableByName("CL_SHDZD_DJMX").CreateStaticView(string.Format("SHDZDID = {0}", ARecord.GetAsInteger("SHDZDID")), null);
-            for (int i = 0; i < view1.RecordCount; i++)
+            IGSPView statementTickets = base.BizDB.TableByName("CL_SHDZD_DJMX").CreateStaticView(string.Format("SHDZDID = {0}", ARecord.GetAsInteger("SHDZDID")), null);
+            for (int i = 0; i < statementTickets.RecordCount; i++)
             {
-                if (this.vwSHXP.Locate("SHXPID;SHJSDID", new object[] { view1.GetRecords(i).GetAsInteger("SHXPID"), base.BillFrame.CurrentBill.ID }) == null)
+                if (this.vwSHXP.Locate("SHXPID;SHJSDID", new object[] { statementTickets.GetRecords(i).GetAsInteger("SHXPID"), base.BillFrame.CurrentBill.ID }) == null)
                 {
-                    IGSPRecord record1 = view1.GetRecords(i).GetMasterRecord("~SHXPID");
-                    IGSPRecord record2 = this.vwSHXP.NewRecord();
-                    record2.SetAsInteger("SHJSDID", base.BillFrame.CurrentBill.ID);
-                    record2.SetAsInteger("SHJSDDZDMXID", ARecord.GetAsInteger("SHJSDDZDMXID"));
-                    record2.SetAsInteger("SHXPID", view1.GetRecords(i).GetAsInteger("SHXPID"));
+                    IGSPRecord ticket = statementTickets.GetRecords(i).GetMasterRecord("~SHXPID");
+                    IGSPRecord ticketRow = this.vwSHXP.NewRecord();
+                    ticketRow.SetAsInteger("SHJSDID", base.BillFrame.CurrentBill.ID);
+                    ticketRow.SetAsInteger("SHJSDDZDMXID", ARecord.GetAsInteger("SHJSDDZDMXID"));
+                    ticketRow.SetAsInteger("SHXPID", statementTickets.GetRecords(i).GetAsInteger("SHXPID"));
                     // HTDJ takes the ticket's contract price DJ, and FJFDJ takes its extra-charge
                     // price.
-                    record2.SetAsFloat("HTDJ", record1.GetAsFloat("DJ"));
-                    record2.SetAsFloat("FJFDJ", record1.GetAsFloat("FJFDJ"));
-                    aRecordList.Add(record2);
+                    ticketRow.SetAsFloat("HTDJ", ticket.GetAsFloat("DJ"));
+                    ticketRow.SetAsFloat("FJFDJ", ticket.GetAsFloat("FJFDJ"));
+                    aRecordList.Add(ticketRow);
                 }
             }
             base.BizModel.ModelIntf.BatchInsertRecord(aRecordList, null);
@@ -265,13 +265,13 @@ namespace Braletor.GEPS.Business.Modules
         /// </summary>
         private void SetBillJSBZ(IGSPRecord ADJMXRecord, bool AIsJS)
         {
-            IGSPRecord record1 = this.tblXTDJ.FindByID(ADJMXRecord.EvalExpr("~SHDZDID.DJID").AsInteger);
-            record1.SetAsBoolean("JSBZ", AIsJS);
+            IGSPRecord billRecord = this.tblXTDJ.FindByID(ADJMXRecord.EvalExpr("~SHDZDID.DJID").AsInteger);
+            billRecord.SetAsBoolean("JSBZ", AIsJS);
             IGSPRecordList detailRecords = ADJMXRecord.GetMasterRecord("~SHDZDID").GetDetailRecords("CL_SHDZD_DJMX", "", false);
             for (int i = 0; i < detailRecords.Count; i++)
             {
-                record1 = this.tblXTDJ.FindByID(detailRecords[i].EvalExpr("~SHXPID.DJID").AsInteger);
-                record1.SetAsBoolean("JSBZ", AIsJS);
+                billRecord = this.tblXTDJ.FindByID(detailRecords[i].EvalExpr("~SHXPID.DJID").AsInteger);
+                billRecord.SetAsBoolean("JSBZ", AIsJS);
             }
         }
 

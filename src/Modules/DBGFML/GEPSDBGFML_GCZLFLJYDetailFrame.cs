@@ -143,11 +143,11 @@ namespace Braletor.GEPS.Business.Modules.DBGFML
                         // If the source parent was also copied, its Tag holds the copy and the new
                         // row hangs under it; otherwise the row goes under nCurPID, or to root
                         // when that is -1.
-                        IGSPRecord record3 = tag.GetMasterRecord("~PID");
-                        IGSPRecord record4 = (IGSPRecord) record3.Tag;
-                        if (record4 != null)
+                        IGSPRecord srcParent = tag.GetMasterRecord("~PID");
+                        IGSPRecord parentCopy = (IGSPRecord) srcParent.Tag;
+                        if (parentCopy != null)
                         {
-                            pid = record4.ID;
+                            pid = parentCopy.ID;
                         }
                     }
                     if (pid == -1)

@@ -111,17 +111,17 @@ namespace Braletor.GEPS.Business.Modules.JGZLZJ
                 frame.ModuleDeployID = GEPSClientRuntime.Session._GetModuleDeployRecord("MODULE.JGZLZJ", AModuleContext.EntDeploy).ID;
                 frame.SetModuleContext(AModuleContext);
                 // The -1 entry keeps the DWGCID list non-empty even when records is empty.
-                List<int> list = new List<int> {
+                List<int> dwgcIDs = new List<int> {
                     -1
                 };
-                List<int> list2 = new List<int>();
+                List<int> zldjIDs = new List<int>();
                 foreach (IGSPRecord record in records)
                 {
-                    list.Add(record.GetAsInteger("DWGCID"));
-                    list2.Add(record.ID);
+                    dwgcIDs.Add(record.GetAsInteger("DWGCID"));
+                    zldjIDs.Add(record.ID);
                 }
-                GEPSDBUtils.AddIntegerListFilterParameter(frame.smModule, "DWGCIDs", list, true);
-                GEPSDBUtils.AddIntegerListFilterParameter(frame.smModule, "ZLDJIDs", list2, true);
+                GEPSDBUtils.AddIntegerListFilterParameter(frame.smModule, "DWGCIDs", dwgcIDs, true);
+                GEPSDBUtils.AddIntegerListFilterParameter(frame.smModule, "ZLDJIDs", zldjIDs, true);
                 // Resets the ZLLX 1 filter set in the constructor to an empty value, so the load
                 // is not limited to the first tab.
                 GEPSDBUtils.AddIntegerFilterParameter(frame.smModule, "ZLLX", "");

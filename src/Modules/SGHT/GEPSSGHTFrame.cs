@@ -498,10 +498,10 @@ namespace Braletor.GEPS.Business.Modules.SGHT
                 field.IsNull = true;
                 return;
             }
-            IGSPRecord record0 = field.IsNull ? null : field.MasterRecord;
+            IGSPRecord linkedReview = field.IsNull ? null : field.MasterRecord;
             IGSPRecord record = records[0];
             // Choosing the review that is already linked changes nothing.
-            if (record0 == null || record0.ID != record.ID)
+            if (linkedReview == null || linkedReview.ID != record.ID)
             {
                 // The review and its lookup tables are synced in before the ID is set, so the
                 // reference can resolve to a record in this model.
@@ -522,8 +522,8 @@ namespace Braletor.GEPS.Business.Modules.SGHT
                 {
                     for (int i = 0; i < ToFields.Length; i++)
                     {
-                        if (record0 == null ||
-                            (record0 != null && string.Compare(record0.FindField(FromFields[i]).AsString, CurrentBill.DataRecord.FindField(ToFields[i]).AsString) == 0))
+                        if (linkedReview == null ||
+                            (linkedReview != null && string.Compare(linkedReview.FindField(FromFields[i]).AsString, CurrentBill.DataRecord.FindField(ToFields[i]).AsString) == 0))
                         {
                             CurrentBill.DataRecord.FindField(ToFields[i]).AsString = record.GetAsString(FromFields[i]);
                             // An empty ZLMB on the review removes the contract's DJ_SX rows.

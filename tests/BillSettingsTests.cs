@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>The bills' settings, seed and schema (issue 47): each job through its src class from a fresh data folder,
+    /// <summary>The bills' settings, seed and schema: each job through its src class from a fresh data folder,
     /// read back after a restart.</summary>
     [Collection("Server")]
     public class BillSettingsTests : IDisposable

@@ -1234,7 +1234,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
         }
 
-        // Issue 27 part A: the required cost sheets, the bills' summary cost subject links, the subcontract statistics.
+        // The required cost sheets, the bills' summary cost subject links, the subcontract statistics.
 
         /// <summary>The amortised ledger's New asks for the cost-sheet types (deployed ledger modules) that have no ledger
         /// of the month at the organisation; answered No, no ledger is made; a type whose ledger exists is not named.</summary>
@@ -1379,7 +1379,7 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("", LMessages);
         }
 
-        // Issue 27 part B: the fund plan's payment types and payees, the plan and analysis pickers.
+        // The fund plan's payment types and payees, the plan and analysis pickers.
 
         /// <summary>The fund plan's payment page (支付汇总): each payment type src names has its header row; 选择分供方 of a
         /// type offers that type's payees and takes their contracts with the amounts up to the month before the plan;

@@ -19,7 +19,7 @@ using GSPAction = Braletor.GSP.WinForm.Actions.Action;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>Process documents picked into a completion volume (issue 54), made through the screens and read back after
+    /// <summary>Process documents picked into a completion volume, made through the screens and read back after
     /// starting again.</summary>
     [Collection("Server")]
     public class DocumentsWagesTests : OwnServerTests

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>Issue 53: JDJH's second plan, amounts filled from a formula, JXZHJCZG's 新增.</summary>
+    /// <summary>JDJH's second plan, amounts filled from a formula, JXZHJCZG's 新增.</summary>
     [Collection("Server")]
     public class PlansFormulasTests : OwnServerTests
     {
@@ -82,7 +82,7 @@ namespace Braletor.GEPS.Tests
                     .Select(i => LRows.Locate("DJID", LBills[i].GetAsInteger("DJID")).GetAsString("MC")).OrderBy(t => t)));
             }
         }
-        /// <summary>Issue 94: JXZHJCZG 新增, 名称, then src's 选择检查项 (a JXZHJC check saved first) fills the new bill's one
+        /// <summary>JXZHJCZG 新增, 名称, then src's 选择检查项 (a JXZHJC check saved first) fills the new bill's one
         /// document row, which keeps the name; read back after a restart.</summary>
         [Fact]
         public void InspectionFixPickFillsTheNewBillsRow()
@@ -176,7 +176,7 @@ namespace Braletor.GEPS.Tests
                     .Cast<IGSPRecord>().Select(r => r.GetAsString("MC") + " " + !r.GetIsNull("FileID"))));
         }
 
-        /// <summary>Issue 98: JXZHJC 新增, 检查项目 (src's trigger names the bill's row), then 添加检查项 → 从磁盘增加: the file
+        /// <summary>JXZHJC 新增, 检查项目 (src's trigger names the bill's row), then 添加检查项 → 从磁盘增加: the file
         /// goes into that one row, which keeps the item's name, read back after a restart.</summary>
         [Fact]
         public void ComprehensiveCheckNamedRowTakesTheFile()

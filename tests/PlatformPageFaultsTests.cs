@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>Faults of the platform's pages (issue 46), each through the src page that met it, opened as the main window opens it.</summary>
+    /// <summary>Faults of the platform's pages, each through the src page that met it, opened as the main window opens it.</summary>
     [Collection("Server")]
     public class PlatformPageFaultsTests : IDisposable
     {

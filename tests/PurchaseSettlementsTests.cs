@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>The purchase settlements (issue 54): each settlement's price adjustment bill, the bills its picker offers,
+    /// <summary>The purchase settlements: each settlement's price adjustment bill, the bills its picker offers,
     /// the settled price and the settlement mode, each through its src class, read back after a restart.</summary>
     [Collection("Server")]
     public class PurchaseSettlementsTests : OwnServerTests

@@ -17,7 +17,7 @@ using MsgBox = Braletor.GSP.WinForm.MsgBox;
 
 namespace Braletor.GEPS.Tests
 {
-    /// <summary>Settings and schema of existing screens (issue 47), each reached from the module as the main window
+    /// <summary>Settings and schema of existing screens, each reached from the module as the main window
     /// opens it and read back after starting again.</summary>
     [Collection("Server")]
     public class ScreenSchemaTests : IDisposable

@@ -732,7 +732,7 @@ group by OrgID,OrgPID", false);
                 }
                 else
                 {
-                    record = bizDB.FindByID((int)e.Field.AsInteger);
+                    record = bizDB.FindByID(e.Field.AsInteger);
                     if (string.Equals(fieldName, "ZCDID"))
                     {
                         // The region column holds a name. It is mapped by MC to the ZY_DYZD ID. An

@@ -149,7 +149,7 @@ namespace Braletor.GEPS.Business.Modules.SHDZD
 			tbSHXP=BizDB.TableByName("CL_SHXP");
 			for (int i = 0; i < ARecords.Count; i++)
 			{
-				int SHXPID=(int)ARecords[i].GetAsInteger("SHXPID");
+				int SHXPID=ARecords[i].GetAsInteger("SHXPID");
                 // Slips already on the statement are skipped, so picking one twice never doubles
                 // its totals.
                 if (vwBillDetail.Locate("SHXPID", ARecords[i].GetAsInteger("SHXPID")) == null)

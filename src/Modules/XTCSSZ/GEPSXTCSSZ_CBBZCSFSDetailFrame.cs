@@ -126,11 +126,11 @@ namespace Braletor.GEPS.Business.Modules.XTCSSZ //命名空间
             IGSPTable CBLX = tblCBKMLXZD.ModelIntf.TableByName("SystemOption");
             if (this.radioGroupItem1.Checked)
             {
-                grgCSFS.Enabled = !(bool)CBLX[0].GetAsBoolean("MBZRCBCSFSReadonly");
+                grgCSFS.Enabled = !CBLX[0].GetAsBoolean("MBZRCBCSFSReadonly");
             }
             if (this.radioGroupItem2.Checked)
             {
-                grgCSFS.Enabled = !(bool)CBLX[0].GetAsBoolean("JHCBCSFSReadonly");
+                grgCSFS.Enabled = !CBLX[0].GetAsBoolean("JHCBCSFSReadonly");
             } 
 
         }

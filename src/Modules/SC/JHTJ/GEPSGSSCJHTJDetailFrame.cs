@@ -1,5 +1,6 @@
 using System;
 using Braletor.GEPS.ClientFramework.Core;
+using Braletor.GEPS.Common;
 using SCJHTJ = Braletor.GEPS.Business.Modules.SC.JHTJ;
 using Braletor.GEPS.ClientFramework;
 using Braletor.GSP.Core;
@@ -22,8 +23,8 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
             IGSPRecord currGeo = this.ggBillDetail.DataSource.CurrentRecord;
             if (currGeo != null && currGeo.Table.Name.Contains("Org"))
             {
-                // Only Type values 1, 3 and 4 can be pulled from; any other type returns false.
-                if (currGeo.GetAsInteger("Type") == 1 || currGeo.GetAsInteger("Type") == 3 || currGeo.GetAsInteger("Type") == 4)
+                // Only group, department and project rows can be pulled from; any other type returns false.
+                if (currGeo.GetAsInteger("Type") == GEPSModelTypes.Org_GROUP || currGeo.GetAsInteger("Type") == GEPSModelTypes.Org_DEPARTMENT || currGeo.GetAsInteger("Type") == GEPSModelTypes.Org_PROJECT)
                 {
                     // The unit's own row is excluded, so a unit never gathers from itself.
                     return currGeo.ID != this.ModuleContext.OrgID;

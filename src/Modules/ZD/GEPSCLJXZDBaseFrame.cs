@@ -229,8 +229,8 @@ namespace Braletor.GEPS.Business.Modules.ZD
 		{
 			base.OnAfterLoadData();
 			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.AttachAfterInsertRecordTrigger(this.tblData, this.afterInsertDataCLJXZD, true, true);
-			// Mended: the editing-organisation handler was attached only after a category change (GEPSCLZDFrame), so a
-			// record made in the first category shown had no BZJGID and its CreateBySelf actions stayed disabled.
+			// The editing-organisation handler is attached here too, not only after a category change (GEPSCLZDFrame),
+			// so a record made in the first category shown gets its BZJGID and its CreateBySelf actions are enabled.
 			Braletor.GEPS.ClientFramework.Triggers.TriggerInstaller.AttachAfterInsertRecordTrigger(this.tblData, this.afterMasterTableInsertCLJXZD, true, true);
 		}
 

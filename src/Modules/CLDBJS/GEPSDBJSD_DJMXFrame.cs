@@ -315,8 +315,8 @@ namespace Braletor.GEPS.Business.Modules.CLDBJS
                 smHZCLSync.Rebuild();
             }
             IGSPTable table = smHZCLSync.TableByName("CLHZ", "");
-            IGSPTable table2 = smHZCLSync.TableByName("QueryResult", "");
-            GEPSClientUtils.SyncModuleModel(BizModel, tblPCMX.TableIntf, table2.CreateRecordList("", null), "!ZCMXID", false);
+            IGSPTable resultTable = smHZCLSync.TableByName("QueryResult", "");
+            GEPSClientUtils.SyncModuleModel(BizModel, tblPCMX.TableIntf, resultTable.CreateRecordList("", null), "!ZCMXID", false);
             for (int i = 0; i < table.RecordCount; i++)
             {
                 object[] parms = new object[] { table.GetRecords(i).GetAsInteger("CLID"),
@@ -337,29 +337,29 @@ namespace Braletor.GEPS.Business.Modules.CLDBJS
                     editRecord.SetAsFloat("JSSL", editRecord.GetAsFloat("JSSL") + table.GetRecords(i).GetAsFloat("SL"));
                 }
             }
-            for (int j = 0; j < table2.RecordCount; j++)
+            for (int j = 0; j < resultTable.RecordCount; j++)
             {
                 // One summary row per CLID. Its unit comes from the first result row seen for that
                 // material.
-                IGSPRecord record3 = vwCLHZ.Locate("CLID", table2.GetRecords(j).GetAsInteger("CLID"));
-                if (record3 == null)
+                IGSPRecord summaryRecord = vwCLHZ.Locate("CLID", resultTable.GetRecords(j).GetAsInteger("CLID"));
+                if (summaryRecord == null)
                 {
-                    record3 = vwCLHZ.NewRecord();
-                    GEPSClientUtils.UpdateRecord(table2.GetRecords(j), record3, "CLID;DWHSID=BZDWHSID");
-                    vwCLHZ.Append(record3);
+                    summaryRecord = vwCLHZ.NewRecord();
+                    GEPSClientUtils.UpdateRecord(resultTable.GetRecords(j), summaryRecord, "CLID;DWHSID=BZDWHSID");
+                    vwCLHZ.Append(summaryRecord);
                 }
-                IGSPRecord record4 = vwPCMX.NewRecord();
+                IGSPRecord batchRecord = vwPCMX.NewRecord();
                 // _BZJSSL is the outstanding quantity: BZSL 10 with BZYJSSL 4 gives 6.
-                GEPSClientUtils.UpdateRecord(table2.GetRecords(j), record4, "ZCMXID;BZYJSSL;_BZJSSL=BZSL-BZYJSSL");
-                object[] parms = new object[] { table2.GetRecords(j).GetAsInteger("CLID"),
-                                                table2.GetRecords(j).GetValue("DWHSID"),
-                                                table2.GetRecords(j).GetAsFloat("BZDJ")};
+                GEPSClientUtils.UpdateRecord(resultTable.GetRecords(j), batchRecord, "ZCMXID;BZYJSSL;_BZJSSL=BZSL-BZYJSSL");
+                object[] parms = new object[] { resultTable.GetRecords(j).GetAsInteger("CLID"),
+                                                resultTable.GetRecords(j).GetValue("DWHSID"),
+                                                resultTable.GetRecords(j).GetAsFloat("BZDJ")};
                 // This lookup relies on the CLHZ loop above having created a row for the same key.
-                // If none exists, record5 is null and reading its ID throws.
-                IGSPRecord record5 = vwCLMX.Locate("CLID;DWHSID;BZDBDJ", parms);
-                record4.SetAsInteger("DBJSDCLMXID", record5.ID);
-                record4.SetAsInteger("DBJSDCLHZID", record3.ID);
-                vwPCMX.Append(record4);
+                // If none exists, materialRecord is null and reading its ID throws.
+                IGSPRecord materialRecord = vwCLMX.Locate("CLID;DWHSID;BZDBDJ", parms);
+                batchRecord.SetAsInteger("DBJSDCLMXID", materialRecord.ID);
+                batchRecord.SetAsInteger("DBJSDCLHZID", summaryRecord.ID);
+                vwPCMX.Append(batchRecord);
             }
         }
         /// <summary>
@@ -385,27 +385,27 @@ namespace Braletor.GEPS.Business.Modules.CLDBJS
             {
                 // In per-batch mode one material row exists per ZCMXID, so repeated result rows
                 // for the same ZCMXID reuse it.
-                IGSPRecord record = vwCLMX.Locate("ZCMXID", table.GetRecords(i).GetAsInteger("ZCMXID"));
-                if (record == null)
+                IGSPRecord materialRecord = vwCLMX.Locate("ZCMXID", table.GetRecords(i).GetAsInteger("ZCMXID"));
+                if (materialRecord == null)
                 {
-                    record = vwCLMX.NewRecord();
-                    GEPSClientUtils.UpdateRecord(table.GetRecords(i), record, "ZCMXID;CLID;CBKMID;DWHSID;BZDBDJ=BZDJ;BZDBSL=BZSL;JSSL=SL;JSDJ=DJ");
-                    vwCLMX.Append(record);
+                    materialRecord = vwCLMX.NewRecord();
+                    GEPSClientUtils.UpdateRecord(table.GetRecords(i), materialRecord, "ZCMXID;CLID;CBKMID;DWHSID;BZDBDJ=BZDJ;BZDBSL=BZSL;JSSL=SL;JSDJ=DJ");
+                    vwCLMX.Append(materialRecord);
                 }
-                IGSPRecord record2 = vwCLHZ.Locate("CLID", table.GetRecords(i).GetAsInteger("CLID"));
-                if (record2 == null)
+                IGSPRecord summaryRecord = vwCLHZ.Locate("CLID", table.GetRecords(i).GetAsInteger("CLID"));
+                if (summaryRecord == null)
                 {
-                    record2 = vwCLHZ.NewRecord();
-                    GEPSClientUtils.UpdateRecord(table.GetRecords(i), record2, "CLID;DWHSID=BZDWHSID");
-                    vwCLHZ.Append(record2);
+                    summaryRecord = vwCLHZ.NewRecord();
+                    GEPSClientUtils.UpdateRecord(table.GetRecords(i), summaryRecord, "CLID;DWHSID=BZDWHSID");
+                    vwCLHZ.Append(summaryRecord);
                 }
                 // Every result row adds one batch row, linked to both its material row and its
                 // summary row by ID.
-                IGSPRecord record3 = vwPCMX.NewRecord();
-                GEPSClientUtils.UpdateRecord(table.GetRecords(i), record3, "ZCMXID;BZYJSSL;_BZJSSL=BZSL-BZYJSSL");
-                record3.SetAsInteger("DBJSDCLMXID", record.ID);
-                record3.SetAsInteger("DBJSDCLHZID", record2.ID);
-                vwPCMX.Append(record3);
+                IGSPRecord batchRecord = vwPCMX.NewRecord();
+                GEPSClientUtils.UpdateRecord(table.GetRecords(i), batchRecord, "ZCMXID;BZYJSSL;_BZJSSL=BZSL-BZYJSSL");
+                batchRecord.SetAsInteger("DBJSDCLMXID", materialRecord.ID);
+                batchRecord.SetAsInteger("DBJSDCLHZID", summaryRecord.ID);
+                vwPCMX.Append(batchRecord);
             }
         }
         /// <summary>

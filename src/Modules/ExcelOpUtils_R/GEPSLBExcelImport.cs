@@ -47,7 +47,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
         {
             IGSPRecord record;
             string cLPBMBeforeSet;
-            int num2;
+            int seqNo;
             IGEPData data;
             bool flag = true;
             if (this.FLevelEnabled)
@@ -93,13 +93,13 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                     data = ARecord.Table.EvalExpr(string.Format("_SeqNo[{0}={1}].Max", this.FLBPIDFieldName, ARecord.GetAsInteger(this.FLBPIDFieldName)));
                     if (data.IsNull)
                     {
-                        num2 = 1;
+                        seqNo = 1;
                     }
                     else
                     {
-                        num2 = data.AsInteger + 1;
+                        seqNo = data.AsInteger + 1;
                     }
-                    ARecord.SetAsInteger("_SeqNo", num2);
+                    ARecord.SetAsInteger("_SeqNo", seqNo);
                 }
                 return flag;
             }
@@ -110,13 +110,13 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                 data = ARecord.Table.EvalExpr(string.Format("_SeqNo[IsNull({0})].Max", this.FLBPIDFieldName));
                 if (data.IsNull)
                 {
-                    num2 = 1;
+                    seqNo = 1;
                 }
                 else
                 {
-                    num2 = data.AsInteger + 1;
+                    seqNo = data.AsInteger + 1;
                 }
-                ARecord.SetAsInteger("_SeqNo", num2);
+                ARecord.SetAsInteger("_SeqNo", seqNo);
             }
             return flag;
         }
@@ -136,7 +136,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                 return false;
             }
             IGEPData data;
-            int num2;
+            int seqNo;
             IGSPRecord lBRecordOfCL = null;
             if (this.OnlyImportCL())
             {
@@ -170,23 +170,23 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                     data = ARecord.Table.EvalExpr(string.Format("_SeqNo[{0}={1}].Max", this.FLBIDFieldName, ARecord.GetAsInteger(this.FLBIDFieldName)));
                     if (data.IsNull)
                     {
-                        num2 = 1;
+                        seqNo = 1;
                     }
                     else
                     {
-                        num2 = data.AsInteger + 1;
+                        seqNo = data.AsInteger + 1;
                     }
                     // Earlier rows of this import are not yet appended to the table, so they are
                     // counted here as well.
                     for (int k = 0; k < ((ICollection<IGSPRecord>)AImportedRecords).Count; k++)
                     {
                         IGSPRecord pre = AImportedRecords[k];
-                        if ((pre.Table == ARecord.Table) && !pre.GetIsNull(this.FLBIDFieldName) && (pre.GetAsInteger(this.FLBIDFieldName) == lBRecordOfCL.ID) && (pre.GetAsInteger("_SeqNo") >= num2))
+                        if ((pre.Table == ARecord.Table) && !pre.GetIsNull(this.FLBIDFieldName) && (pre.GetAsInteger(this.FLBIDFieldName) == lBRecordOfCL.ID) && (pre.GetAsInteger("_SeqNo") >= seqNo))
                         {
-                            num2 = pre.GetAsInteger("_SeqNo") + 1;
+                            seqNo = pre.GetAsInteger("_SeqNo") + 1;
                         }
                     }
-                    ARecord.SetAsInteger("_SeqNo", num2);
+                    ARecord.SetAsInteger("_SeqNo", seqNo);
                 }
             }
             else
@@ -196,13 +196,13 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                     data = ARecord.Table.EvalExpr(string.Format("_SeqNo[IsNull({0})].Max", this.FLBIDFieldName));
                     if (data.IsNull)
                     {
-                        num2 = 1;
+                        seqNo = 1;
                     }
                     else
                     {
-                        num2 = data.AsInteger + 1;
+                        seqNo = data.AsInteger + 1;
                     }
-                    ARecord.SetAsInteger("_SeqNo", num2);
+                    ARecord.SetAsInteger("_SeqNo", seqNo);
                 }
                 // Unlinked rows get a "NULL<ID>" BCBM, so the CL_CLZD BCBM rule (BCBM like
                 // 'NULL%') flags them after the import.
@@ -220,37 +220,37 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
         protected void CheckRules(string CSql, string CMsg, string SFieldName, string SAidFieldName)
         {
             IGSPTable table = this.FModel.ExecuteSQL(CSql, false);
-            IGSPTable table2;
+            IGSPTable matchTable;
             string sFilter;
-            string str2;
-            string str3;
-            string str4;
+            string fieldValue;
+            string aidValue;
+            string message;
             for (int i = 0; i < table.RecordCount; i++)
             {
                 // Set only when the rule returns rows, so a clean run leaves the flag false.
                 this.FNeedReportError = true;
-                str2 = table.GetRecords(i).GetAsString(SFieldName);
+                fieldValue = table.GetRecords(i).GetAsString(SFieldName);
                 if (SAidFieldName == string.Empty)
                 {
-                    sFilter = "Select ID From " + table.Name + " where " + SFieldName + " = '" + (str2 ?? string.Empty).Replace("'", "''") + "'";
-                    str4 = string.Format(CMsg, str2);
+                    sFilter = "Select ID From " + table.Name + " where " + SFieldName + " = '" + (fieldValue ?? string.Empty).Replace("'", "''") + "'";
+                    message = string.Format(CMsg, fieldValue);
                 }
                 else
                 {
-                    str3 = table.GetRecords(i).GetAsString(SAidFieldName);
-                    sFilter = "Select ID  From " + table.Name + " where (" + SFieldName + " = '" + (str2 ?? string.Empty).Replace("'", "''") + "') and ((" + SAidFieldName + " = '" + (str3 ?? string.Empty).Replace("'", "''") + "') or (" + SAidFieldName + " = UpperCase('" + (str3 ?? string.Empty).Replace("'", "''") + "')))";
-                    str4 = string.Format(CMsg, str2, str3);
+                    aidValue = table.GetRecords(i).GetAsString(SAidFieldName);
+                    sFilter = "Select ID  From " + table.Name + " where (" + SFieldName + " = '" + (fieldValue ?? string.Empty).Replace("'", "''") + "') and ((" + SAidFieldName + " = '" + (aidValue ?? string.Empty).Replace("'", "''") + "') or (" + SAidFieldName + " = UpperCase('" + (aidValue ?? string.Empty).Replace("'", "''") + "')))";
+                    message = string.Format(CMsg, fieldValue, aidValue);
                 }
-                table2 = this.FModel.ExecuteSQL(sFilter, false);
-                for (int j = 0; j < table2.RecordCount; j++)
+                matchTable = this.FModel.ExecuteSQL(sFilter, false);
+                for (int j = 0; j < matchTable.RecordCount; j++)
                 {
-                    IGSPRecord record = table2.GetRecords(j);
+                    IGSPRecord record = matchTable.GetRecords(j);
                     this.MarkRecordError(record);
-                    IGSPRecord record2 = this.FCWXXInfo.Locate("WJID", record.ID);
-                    if (record2 != null)
+                    IGSPRecord errorInfoRecord = this.FCWXXInfo.Locate("WJID", record.ID);
+                    if (errorInfoRecord != null)
                     {
-                        string asString = record2.GetAsString("CWYY");
-                        record2.SetAsString("CWYY", asString + str4);
+                        string asString = errorInfoRecord.GetAsString("CWYY");
+                        errorInfoRecord.SetAsString("CWYY", asString + message);
                     }
                 }
             }
@@ -267,15 +267,15 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             IGSPRecord lastRecord = this.FImportedRecords.GetLastRecord();
             if (lastRecord != null)
             {
-                IGSPRecord record2 = this.FLBImportView.Table.FindByID(lastRecord.GetAsInteger(this.FLBIDFieldName));
-                if (record2 == null)
+                IGSPRecord lastLBRecord = this.FLBImportView.Table.FindByID(lastRecord.GetAsInteger(this.FLBIDFieldName));
+                if (lastLBRecord == null)
                 {
                     MsgBox.PromptDlg("没找到合适的类别，请查看材料类别是否已导入成功");
                     return false;
                 }
-                if (this.IsLBOfRes(record2, ABM))
+                if (this.IsLBOfRes(lastLBRecord, ABM))
                 {
-                    ALBRecord = record2;
+                    ALBRecord = lastLBRecord;
                     return true;
                 }
             }
@@ -378,8 +378,8 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             this.FModel.BeginTransaction();
             try
             {
-                IGSPRecordList list = GSPEngine.Instance().CreateRecordList();
-                IGSPRecordList list2 = GSPEngine.Instance().CreateRecordList();
+                IGSPRecordList resRecords = GSPEngine.Instance().CreateRecordList();
+                IGSPRecordList errorInfoRecords = GSPEngine.Instance().CreateRecordList();
                 for (int i = Convert.ToInt32(this.GetedtFirstRow.Value); i < this.FSheet.Rows.Count; i++)
                 {
                     IGSPRecord record;
@@ -427,7 +427,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                             // Each imported record gets one error-info row, keyed by record ID
                             // (WJID) and sheet row (ExcelID). CheckRules writes reasons into it,
                             // and the exporter uses it to annotate the sheet.
-                            list2.Add(this.NewCWXXRecord(i, record));
+                            errorInfoRecords.Add(this.NewCWXXRecord(i, record));
                             this.FImportedRecords.Add(record, i);
                         }
                     }
@@ -452,34 +452,34 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                             }
                         }
                         this.SetCLRecordForeignKey(i, this.FDWColNo, this.FBMColNo, record, this.FImportedRecords.GetRecordList());
-                        list.Add(record);
-                        list2.Add(this.NewCWXXRecord(i, record));
+                        resRecords.Add(record);
+                        errorInfoRecords.Add(this.NewCWXXRecord(i, record));
                         this.FImportedRecords.Add(record, i);
                     }
                     this.ForwardProgressBar();
                 }
                 if (this.NeedImportRes())
                 {
-                    this.FImportView.Table.Append(list);
+                    this.FImportView.Table.Append(resRecords);
                 }
-                this.FCWXXInfo.Append(list2);
+                this.FCWXXInfo.Append(errorInfoRecords);
                 // Reset before validation so the report appears only when some rule found rows.
                 this.FNeedReportError = false;
                 this.ValidateData();
                 if (this.FNeedReportError)
                 {
-                    string str2 = ExcelInfo.Execute(string.Format("符合条件的记录共有 {0} 条，其中问题记录 {1} 条。", this.FImportedRecords.Count, this.FErrorCount), Ferrorlist.ToString());
+                    string choice = ExcelInfo.Execute(string.Format("符合条件的记录共有 {0} 条，其中问题记录 {1} 条。", this.FImportedRecords.Count, this.FErrorCount), Ferrorlist.ToString());
                     // "Ignore" exports the sheet with error reasons and shows the same summary
                     // again until the user chooses something else.
-                    while (str2 == "Ignore")
+                    while (choice == "Ignore")
                     {
                         GEPSReWriteExcelExporter.Execute(this.FSheet, this.FCWXXInfo, Convert.ToInt32(this.GetedtFirstRow.Value));
-                        str2 = ExcelInfo.Execute(string.Format("符合条件的记录共有 {0} 条，其中问题记录 {1} 条。", this.FImportedRecords.Count, this.FErrorCount), Ferrorlist.ToString());
+                        choice = ExcelInfo.Execute(string.Format("符合条件的记录共有 {0} 条，其中问题记录 {1} 条。", this.FImportedRecords.Count, this.FErrorCount), Ferrorlist.ToString());
                     }
                     // Only "OK" runs ImportResultProcess, which removes flagged records and sets
                     // FRightCount. Any other choice rolls the transaction back without it, so
                     // FRightCount stays 0.
-                    if (str2 == "OK")
+                    if (choice == "OK")
                     {
                         this.FModel.EndTransaction();
                         this.FRightCount = this.ImportResultProcess();
@@ -659,13 +659,13 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
             {
                 this.FScrModel.BeginLockObservers();
                 this.FScrModel.BeginTransaction();
-                IGSPTable table2 = this.NeedImportLB() ? this.FLBImportView.Table : this.FImportView.Table;
+                IGSPTable importedTable = this.NeedImportLB() ? this.FLBImportView.Table : this.FImportView.Table;
                 this.FScrModel.TableByName(this.NeedImportLB() ? this.FLBImportView.Table.Name : this.FImportView.Table.Name, "");
                 num = this.FCWXXInfo.RecordCount;
                 IGSPRecordList aRecords = GSPEngine.Instance().CreateRecordList();
-                for (int i = 0; i < table2.RecordCount; i++)
+                for (int i = 0; i < importedTable.RecordCount; i++)
                 {
-                    IGSPRecord record = table2[i];
+                    IGSPRecord record = importedTable[i];
                     if (this.RecordErrorMarked(record) && (this.FCWXXInfo.Locate("WJID", record.ID) != null))
                     {
                         aRecords.Add(record);

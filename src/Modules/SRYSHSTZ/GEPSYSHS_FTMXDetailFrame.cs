@@ -148,10 +148,10 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
                 if (string.Equals(AField.FieldName, "JE"))
                 {
                     IGSPRecord record = AField.Record;
-                    IGSPRecord record3 = base.smData.TableByName("R_CB_HSTZ_DTMX", "").Locate("CBHSTZID;CBKMID", new object[] { base.CurrentBill.DataRecord.GetAsInteger("CBHSTZID"), record.GetAsInteger("CBKMID") });
+                    IGSPRecord pendingRecord = base.smData.TableByName("R_CB_HSTZ_DTMX", "").Locate("CBHSTZID;CBKMID", new object[] { base.CurrentBill.DataRecord.GetAsInteger("CBHSTZID"), record.GetAsInteger("CBKMID") });
                     // A missing pending line, or an amount within 1E-06 of zero, gives a
                     // percentage of 0 instead of dividing by zero.
-                    if ((record3 == null) || (Math.Abs((double) (record3.GetAsFloat("JE") - 0.0)) < 1E-06))
+                    if ((pendingRecord == null) || (Math.Abs((double) (pendingRecord.GetAsFloat("JE") - 0.0)) < 1E-06))
                     {
                         record.SetAsFloat("BL", 0.0);
                     }
@@ -162,7 +162,7 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
                         {
                             // Percentage of the pending amount. Example: share 25 of a pending 200
                             // gives 12.5.
-                            list[i].SetAsFloat("BL", (list[i].GetAsFloat("JE") / record3.GetAsFloat("JE")) * 100.0);
+                            list[i].SetAsFloat("BL", (list[i].GetAsFloat("JE") / pendingRecord.GetAsFloat("JE")) * 100.0);
                         }
                     }
                 }
@@ -256,25 +256,25 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
             if (base.ModuleFrame.DataStateModulePream != DataState.Browse)
             {
                 IGSPTable table = base.smData.ExecuteSQL(this.CCheckBLEqualSQL);
-                IGSPTable table2 = base.smData.ExecuteSQL(this.CCheckBalanceSQL);
+                IGSPTable gapTable = base.smData.ExecuteSQL(this.CCheckBalanceSQL);
                 if (table.RecordCount == 0)
                 {
-                    if (table2.RecordCount != 0)
+                    if (gapTable.RecordCount != 0)
                     {
-                        IGSPTable table3 = base.smData.TableByName("CB_HSTZ_MX", "");
+                        IGSPTable shareTable = base.smData.TableByName("CB_HSTZ_MX", "");
                         // Tag is set only for the duration of these corrective writes and cleared
                         // straight after.
                         base.smData.ModelIntf.Tag = 1;
-                        foreach (IGSPRecord record in table2.CreateRecordList("", null))
+                        foreach (IGSPRecord gapRecord in gapTable.CreateRecordList("", null))
                         {
                             // The whole rounding gap goes to the first share with a positive
                             // percentage. Example: 100.00 split 33.33 three times leaves CE 0.01,
                             // so that share becomes 33.34. A line with no positive share keeps its
                             // gap.
-                            IGSPRecord record2 = table3.LocateEx(string.Format("(R_DTMXID = {0}) and (BL > 0)", record.GetAsInteger("DTMXID")), 0);
-                            if (record2 != null)
+                            IGSPRecord firstShare = shareTable.LocateEx(string.Format("(R_DTMXID = {0}) and (BL > 0)", gapRecord.GetAsInteger("DTMXID")), 0);
+                            if (firstShare != null)
                             {
-                                record2.SetAsFloat("JE", record2.GetAsFloat("JE") + record.GetAsFloat("CE"));
+                                firstShare.SetAsFloat("JE", firstShare.GetAsFloat("JE") + gapRecord.GetAsFloat("CE"));
                             }
                         }
                         base.smData.ModelIntf.Tag = null;
@@ -282,9 +282,9 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
                     }
                     // Re-queried so the check below sees the corrected amounts. When percentages
                     // do not sum to 100, the first result is used unchanged.
-                    table2 = base.smData.ExecuteSQL(this.CCheckBalanceSQL);
+                    gapTable = base.smData.ExecuteSQL(this.CCheckBalanceSQL);
                 }
-                if (table2.RecordCount > 0)
+                if (gapTable.RecordCount > 0)
                 {
                     MsgBox.PromptDlg("待分摊金额和已分摊金额不等，不能保存");
                     canSave = false;
@@ -343,18 +343,17 @@ namespace Braletor.GEPS.Business.Modules.SRYSHSTZ
 
         private void SetDefaultHSDXBL(IGSPRecord hsdxRecord)
         {
-            IGSPRecord record2 = hsdxRecord;
-            IGSPTable tableByName = base.smData.TableByName("R_CB_HSTZ_DTMX", "");
-            IGSPTable table2 = base.smData.TableByName("CB_HSTZ_MX", "");
+            IGSPTable pendingTable = base.smData.TableByName("R_CB_HSTZ_DTMX", "");
+            IGSPTable shareTable = base.smData.TableByName("CB_HSTZ_MX", "");
             // Each pending line with a cost account gets one share carrying its full quantity and
             // amount at 100 percent. Lines without an account are skipped.
-            for (int i = 0; i < tableByName.RecordCount; i++)
+            for (int i = 0; i < pendingTable.RecordCount; i++)
             {
-                IGSPRecord record = tableByName[i];
-                if (!record.GetIsNull("CBKMID"))
+                IGSPRecord pendingRecord = pendingTable[i];
+                if (!pendingRecord.GetIsNull("CBKMID"))
                 {
-                    IGSPRecord record3 = table2.NewRecord("CBHSTZID;R_DTMXID;CBKMID;HSDXID;JLDW;BZSL;JE;BL", new object[] { record.GetAsInteger("CBHSTZID"), record.GetAsInteger("DTMXID"), record.GetAsInteger("CBKMID"), record2.GetAsInteger("HSDXID"), record.GetAsString("JLDW"), record.GetAsFloat("BZSL"), record.GetAsFloat("JE"), 100.0 });
-                    table2.Append(record3);
+                    IGSPRecord shareRecord = shareTable.NewRecord("CBHSTZID;R_DTMXID;CBKMID;HSDXID;JLDW;BZSL;JE;BL", new object[] { pendingRecord.GetAsInteger("CBHSTZID"), pendingRecord.GetAsInteger("DTMXID"), pendingRecord.GetAsInteger("CBKMID"), hsdxRecord.GetAsInteger("HSDXID"), pendingRecord.GetAsString("JLDW"), pendingRecord.GetAsFloat("BZSL"), pendingRecord.GetAsFloat("JE"), 100.0 });
+                    shareTable.Append(shareRecord);
                 }
             }
             base.LogCommand();

@@ -215,25 +215,25 @@ namespace Braletor.GEPS.Business.Modules.SelfWorkerWage
                 return result;
             }
 
-            string s1 = string.Empty;
-            string s2 = string.Empty;
+            string itemName = string.Empty;
+            string groupName = string.Empty;
             // Wage columns are every column to the right of the ID column. The item name comes
             // from row 1 and the group from row 0. A blank row-0 cell keeps the previous group, so
             // a merged group header covers all the columns under it.
             for (int i = SFZHIndex + 1; i <= ASheet.Columns.Count - 1; i++)
             {
                 if (ASheet.GetCell(1, i) != null && ASheet.GetCell(1, i).Value != null)
-                    s1 = ASheet.GetCell(1, i).Text.Trim();
-                if (s1 == string.Empty)
+                    itemName = ASheet.GetCell(1, i).Text.Trim();
+                if (itemName == string.Empty)
                     throw new Exception(string.Format("第{0}列工资项名称不能为空", i));
 
                 if (ASheet.GetCell(0, i) != null && ASheet.GetCell(0, i).Value != null)
                 {
                     if (ASheet.GetCell(0, i).Text != string.Empty)
-                        s2 = ASheet.GetCell(0, i).Text.Trim();
+                        groupName = ASheet.GetCell(0, i).Text.Trim();
                 }
 
-                colcaptions.Add(new string[] { s2, s1, null });                          
+                colcaptions.Add(new string[] { groupName, itemName, null });                          
             }
 
             IGSPTable ARYTable = BizDB.TableByName("RY");

@@ -993,14 +993,14 @@ namespace Braletor.GEPS.Business.Modules.JD
                             for (int i = 0; i < iRwzdyjdRecordList.Count; i++)
                             {
                                 IGSPRecord iRwzdyjdRecord = iRwzdyjdRecordList[i];
-                                var str1 = string.Empty;
+                                var billNoSuffix = string.Empty;
                                 // When DJBH is filled, the message also names that bill number, so
                                 // the user can find the referencing bill as well as the module.
                                 if (!iRwzdyjdRecord.GetIsNull("DJBH")) // 是合同任务项目，此时应该报告给用户那个子模块正在引用该合同任务
-                                    str1 = "," + String.Format("单据编号{0}", iRwzdyjdRecord.GetAsString("DJBH"));
+                                    billNoSuffix = "," + String.Format("单据编号{0}", iRwzdyjdRecord.GetAsString("DJBH"));
                                 errors.Add(String.Format("任务\"{0} {1}\"被{2}引用", iRwzdyjdRecord.GetAsString("XSWBS"), iRwzdyjdRecord.GetAsString("RWMC"),
-                                    iRwzdyjdRecord.GetAsString("MKMC")) + str1);
-                                sbDeleteReason.AppendLine(String.Format("被{0}引用", iRwzdyjdRecord.GetAsString("MKMC")) + str1);
+                                    iRwzdyjdRecord.GetAsString("MKMC")) + billNoSuffix);
+                                sbDeleteReason.AppendLine(String.Format("被{0}引用", iRwzdyjdRecord.GetAsString("MKMC")) + billNoSuffix);
                             }
 
                             if (sbDeleteReason.Length > 0)

@@ -448,27 +448,27 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
         {
             if (ABillRecord != null)
             {
-                IGSPTable table3 = this.BizDB.TableByName("ZJSZJHZFHZ");
-                IGSPTable table2 = this.BizDB.TableByName("FGFZFMXBT");
+                IGSPTable summaryTable = this.BizDB.TableByName("ZJSZJHZFHZ");
+                IGSPTable sourceTable = this.BizDB.TableByName("FGFZFMXBT");
                 IGSPTable table = this.BizDB.TableByName("ZJ_SZJH_QTFYZFMX");
                 this.BizDB.Model.ModelIntf.BeginPauseCommand();
                 try
                 {
                     // The summary is rebuilt from scratch each time. This plan's old rows are
                     // deleted before the new ones are appended, so nothing is counted twice.
-                    table3.ExecuteSQL(string.Format("Delete From ZJSZJHZFHZ Where SZJHID={0}", ABillRecord.ID), false);
-                    if ((table2.RecordCount > 0) && (table2.GetRecords(0).GetAsInteger("SZJHID") != ABillRecord.ID))
+                    summaryTable.ExecuteSQL(string.Format("Delete From ZJSZJHZFHZ Where SZJHID={0}", ABillRecord.ID), false);
+                    if ((sourceTable.RecordCount > 0) && (sourceTable.GetRecords(0).GetAsInteger("SZJHID") != ABillRecord.ID))
                     {
                         // The source rows are retargeted to this plan when the first row points
                         // elsewhere. The update has no WHERE clause, so it applies to every row.
                         this.BizDB.Model.ExecuteSQL(string.Format("Update FGFZFMXBT Set SZJHID={0}", ABillRecord.ID));
                     }
-                    for (int i = 0; i < table2.RecordCount; i++)
+                    for (int i = 0; i < sourceTable.RecordCount; i++)
                     {
-                        IGSPRecord record = table3.NewRecord();
+                        IGSPRecord record = summaryTable.NewRecord();
                         record.SetAsInteger("SZJHID", ABillRecord.ID);
-                        GEPSClientUtils.UpdateRecord(table2.GetRecords(i), record, "MC=ZFLX;LJFSJE=LJGJJE;LJJSJE;LJZFJE;QKJE=AHTQKJE;JHFK");
-                        table3.Append(record);
+                        GEPSClientUtils.UpdateRecord(sourceTable.GetRecords(i), record, "MC=ZFLX;LJFSJE=LJGJJE;LJJSJE;LJZFJE;QKJE=AHTQKJE;JHFK");
+                        summaryTable.Append(record);
                     }
                 }
                 finally
@@ -527,17 +527,17 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
 
         protected virtual void InitSRMX(IGSPRecord ABillRecord)
         {
-            IGSPModel gSPModel2 = this.GetSRMXModel(ABillRecord);
-            IGSPTable table2 = gSPModel2.TableByName("SRMXXX", "");
+            IGSPModel srmxModel = this.GetSRMXModel(ABillRecord);
+            IGSPTable sourceTable = srmxModel.TableByName("SRMXXX", "");
             IGSPTable table = this.BizDB.TableByName("ZJ_SZJH_SRMX");
             IGSPTable tblSGHT = this.BizDB.TableByName("SR_SGHT");
-            for (int i = 0; i < table2.RecordCount; i++)
+            for (int i = 0; i < sourceTable.RecordCount; i++)
             {
-                this.SyncSGHT(table2.GetRecords(i), tblSGHT);
-                IGSPRecord record2 = table.NewRecord();
-                record2.SetAsInteger("SZJHID", ABillRecord.ID);
-                GEPSClientUtils.UpdateRecord(table2.GetRecords(i), record2);
-                table.Append(record2);
+                this.SyncSGHT(sourceTable.GetRecords(i), tblSGHT);
+                IGSPRecord srmxRecord = table.NewRecord();
+                srmxRecord.SetAsInteger("SZJHID", ABillRecord.ID);
+                GEPSClientUtils.UpdateRecord(sourceTable.GetRecords(i), srmxRecord);
+                table.Append(srmxRecord);
             }
         }
 

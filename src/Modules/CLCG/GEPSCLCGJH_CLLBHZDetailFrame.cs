@@ -126,19 +126,19 @@ namespace Braletor.GEPS.Business.Modules.CLCG
 			GEPSChangeLog gEPSChangeLog = GEPSChangeLogBuilder.BuildFromGSPCommandLog(base.BizModel.CommandLog.CommandLog);
 			if ((gEPSChangeLog.Count == 1 && gEPSChangeLog[0].TableName == "DJ") || (gEPSChangeLog.Count == 2 && gEPSChangeLog.Find("DJ") != null && gEPSChangeLog.Find(base.BillFrame.MainTable.TableName) != null))
 			{
-				GEPSTableChangeLog gEPSTableChangeLog = gEPSChangeLog.Find(base.BillFrame.MainTable.TableName);
-				if (gEPSTableChangeLog != null)
+				GEPSTableChangeLog mainTableLog = gEPSChangeLog.Find(base.BillFrame.MainTable.TableName);
+				if (mainTableLog != null)
 				{
-					foreach (GEPSRecordChangeLog current in gEPSTableChangeLog)
+					foreach (GEPSRecordChangeLog recordLog in mainTableLog)
 					{
-						if (current.Count > 1 || (current.Count == 1 && current[0].FieldName != "SXBZ"))
+						if (recordLog.Count > 1 || (recordLog.Count == 1 && recordLog[0].FieldName != "SXBZ"))
 						{
 							return true;
 						}
 					}
 				}
-				GEPSTableChangeLog gEPSTableChangeLog2 = gEPSChangeLog.Find("DJ");
-				if (gEPSTableChangeLog2 != null)
+				GEPSTableChangeLog djTableLog = gEPSChangeLog.Find("DJ");
+				if (djTableLog != null)
 				{
 					List<string> list = new List<string>
 					{
@@ -149,11 +149,11 @@ namespace Braletor.GEPS.Business.Modules.CLCG
 						"SXBZ",
 						"DJZT"
 					};
-					foreach (GEPSRecordChangeLog current2 in gEPSTableChangeLog2)
+					foreach (GEPSRecordChangeLog djRecordLog in djTableLog)
 					{
-						foreach (GEPSFieldChangeLog current3 in current2)
+						foreach (GEPSFieldChangeLog fieldLog in djRecordLog)
 						{
-							if (!list.Contains(current3.FieldName))
+							if (!list.Contains(fieldLog.FieldName))
 							{
 								return true;
 							}
@@ -197,24 +197,24 @@ namespace Braletor.GEPS.Business.Modules.CLCG
 			{
 				this.smGetGKSL.Active();
 			}
-			IGSPTable gSPTable = this.smGetGKSL.ModelIntf.TableByName("CLRelateSL", "");
-			IGSPTable gSPTable2 = base.BizModel.TableByName("tmpCL_LBHZ", "");
-			for (int i = 0; i < gSPTable2.RecordCount; i++)
+			IGSPTable relateTable = this.smGetGKSL.ModelIntf.TableByName("CLRelateSL", "");
+			IGSPTable lbhzTable = base.BizModel.TableByName("tmpCL_LBHZ", "");
+			for (int i = 0; i < lbhzTable.RecordCount; i++)
 			{
 				// A material with no CLRelateSL row has an allowed quantity of 0, so any nonzero
 				// quantity blocks the save and shows its full amount as the excess.
-				IGSPRecord gSPRecord = gSPTable.Locate("CLID", gSPTable2[i].GetAsInteger("CLID"));
-				if (gSPRecord == null)
+				IGSPRecord relateRecord = relateTable.Locate("CLID", lbhzTable[i].GetAsInteger("CLID"));
+				if (relateRecord == null)
 				{
-					if (gSPTable2[i].GetAsFloat("BQCGSL") != 0.0)
+					if (lbhzTable[i].GetAsFloat("BQCGSL") != 0.0)
 					{
 						RuleConfirmForm.DoShowDialog(new string[]
 						{
-							gSPTable2[i].GetAsString("CLMC"),
-							gSPTable2[i].GetAsString("GGXH"),
-							gSPTable2[i].GetAsString("BQCGSL"),
+							lbhzTable[i].GetAsString("CLMC"),
+							lbhzTable[i].GetAsString("GGXH"),
+							lbhzTable[i].GetAsString("BQCGSL"),
 							"0",
-							Math.Round(gSPTable2[i].GetAsFloat("BQCGSL"), 5).ToString()
+							Math.Round(lbhzTable[i].GetAsFloat("BQCGSL"), 5).ToString()
 						});
 						canSave = false;
 						return;
@@ -224,24 +224,24 @@ namespace Braletor.GEPS.Business.Modules.CLCG
 				{
 					// Adds this bill's quantity onto the other plans' total held in the sub-model,
 					// so the query below compares the combined amount with XYSL.
-					gSPRecord.SetAsFloat("LJCGSL", gSPRecord.GetAsFloat("LJCGSL") + gSPTable2[i].GetAsFloat("BQCGSL"));
+					relateRecord.SetAsFloat("LJCGSL", relateRecord.GetAsFloat("LJCGSL") + lbhzTable[i].GetAsFloat("BQCGSL"));
 				}
 			}
-			IGSPTable gSPTable3 = this.smGetGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJCGSL>XYSL", false);
-			if (gSPTable3.RecordCount > 0)
+			IGSPTable excessTable = this.smGetGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJCGSL>XYSL", false);
+			if (excessTable.RecordCount > 0)
 			{
 				List<string[]> list = new List<string[]>();
-				for (int j = 0; j < gSPTable3.RecordCount; j++)
+				for (int j = 0; j < excessTable.RecordCount; j++)
 				{
-					IGSPRecord gSPRecord2 = gSPTable3[j];
+					IGSPRecord excessRecord = excessTable[j];
 					// Empty values count as 0. Values are rounded to 5 places for display only.
 					list.Add(new string[]
 					{
-						gSPRecord2.GetAsString("MC"),
-						gSPRecord2.GetAsString("GGXH"),
-						string.IsNullOrEmpty(gSPRecord2.GetAsString("LJCGSL")) ? "0" : Math.Round(gSPRecord2.GetAsFloat("LJCGSL"), 5).ToString(),
-						string.IsNullOrEmpty(gSPRecord2.GetAsString("XYSL")) ? "0" : Math.Round(gSPRecord2.GetAsFloat("XYSL"), 5).ToString(),
-						Math.Round((string.IsNullOrEmpty(gSPRecord2.GetAsString("LJCGSL")) ? 0.0 : gSPRecord2.GetAsFloat("LJCGSL")) - (string.IsNullOrEmpty(gSPRecord2.GetAsString("XYSL")) ? 0.0 : gSPRecord2.GetAsFloat("XYSL")), 5).ToString()
+						excessRecord.GetAsString("MC"),
+						excessRecord.GetAsString("GGXH"),
+						string.IsNullOrEmpty(excessRecord.GetAsString("LJCGSL")) ? "0" : Math.Round(excessRecord.GetAsFloat("LJCGSL"), 5).ToString(),
+						string.IsNullOrEmpty(excessRecord.GetAsString("XYSL")) ? "0" : Math.Round(excessRecord.GetAsFloat("XYSL"), 5).ToString(),
+						Math.Round((string.IsNullOrEmpty(excessRecord.GetAsString("LJCGSL")) ? 0.0 : excessRecord.GetAsFloat("LJCGSL")) - (string.IsNullOrEmpty(excessRecord.GetAsString("XYSL")) ? 0.0 : excessRecord.GetAsFloat("XYSL")), 5).ToString()
 					});
 				}
 				RuleConfirmForm.DoShowDialog(list);

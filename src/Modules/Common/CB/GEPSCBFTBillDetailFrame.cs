@@ -135,8 +135,6 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
 
         private void SetDefaultHSDXBL(IGSPRecord hsdxRecord)
         {
-            IGSPRecord hsdxRecord2 = hsdxRecord;
-
             for (int i = 0; i < DTMXTable.RecordCount; i++)
             {
                 IGSPRecord dtmxRecord = DTMXTable[i];
@@ -148,7 +146,7 @@ namespace Braletor.GEPS.Business.Modules.Common.CB
                     // BZSL and JE and a BL of 100. The values match the field list by position,
                     // and the detail ID goes into the link field.
                     IGSPRecord ftmxRecord = FTMXTable.NewRecord(string.Format("CBHSTZID;{0};CBKMID;HSDXID;JLDW;BZSL;JE;BL", FTMXToDTMXForeignKeyFieldName),
-                        new object[] { dtmxRecord.GetAsInteger("BillID"), dtmxRecord.ID, dtmxRecord.GetAsInteger("CBKMID"), hsdxRecord2.GetAsInteger("HSDXID"), 
+                        new object[] { dtmxRecord.GetAsInteger("BillID"), dtmxRecord.ID, dtmxRecord.GetAsInteger("CBKMID"), hsdxRecord.GetAsInteger("HSDXID"), 
                         dtmxRecord.GetAsString("JLDW"), dtmxRecord.GetAsFloat("BZSL"), dtmxRecord.GetAsFloat("JE"), 100d });
                     FTMXTable.Append(ftmxRecord);
                 }

@@ -68,7 +68,6 @@ namespace Braletor.GEPS.Business.Modules.CBZ
         /// <param name="hsdxRecord">核算对象记录</param>
         private void SetDefaultHSDXBL(IGSPRecord hsdxRecord)
         {
-            IGSPRecord hsdxRecord1 = hsdxRecord;
             IGSPTable tbDTMX = smData.TableByName("CB_CBZ_DTMX", "");
             IGSPTable tbMX = smData.TableByName("CB_CBZ_MX", "");
             for (int i = 0; i < tbDTMX.RecordCount; i++)
@@ -82,7 +81,7 @@ namespace Braletor.GEPS.Business.Modules.CBZ
                             "CBZID;CBZDTMXID;CBKMID;HSDXID;JLDW;BZSL;JE;BL",
                             new object[] {
                                 dtmxRecord.GetAsInteger("CBZID"), dtmxRecord.GetAsInteger("CBZDTMXID"),
-                                dtmxRecord.GetAsInteger("CBKMID"), hsdxRecord1.GetAsInteger("HSDXID"),
+                                dtmxRecord.GetAsInteger("CBKMID"), hsdxRecord.GetAsInteger("HSDXID"),
                                 dtmxRecord.GetAsString("JLDW"),
                                 dtmxRecord.GetAsFloat("BZSL"), dtmxRecord.GetAsFloat("JE"),
                                 100d});

@@ -165,8 +165,8 @@ namespace Braletor.GEPS.Business.Modules.GKCS
                     rc.SetAsInteger("GKLX", _GKLX);
                     tblSKCLMX.Append(rc);
 
-                    IGSPRecord row2 = tblDesSKCL.Locate("CLID", CLID);
-                    if (row2 == null)
+                    IGSPRecord desSKCLRow = tblDesSKCL.Locate("CLID", CLID);
+                    if (desSKCLRow == null)
                     {
                         rc = tblDesSZJG.NewRecord();
                         rc.SetAsInteger("CLID", CLID);

@@ -271,9 +271,9 @@ namespace Braletor.GEPS.Business.Modules.GYSML
             if (table.EvalExpr(string.Format("(PDRQ[PDRQ={0}].COUNT)", pdrq)).AsInteger > 1)
             {
    
-                IGSPTable table1 = table.ExecuteSQL(string.Format("select * from HZDW_SelfPJ where PDRQ={0} order by _SeqNo desc", pdrq), false);
-                mstRecord.SetValue("PDDJ", table1.GetRecords(0).GetValue("PDDJ"));
-                mstRecord.SetValue("PDZT", table1.GetRecords(0).GetValue("PDZT"));
+                IGSPTable sameDayTable = table.ExecuteSQL(string.Format("select * from HZDW_SelfPJ where PDRQ={0} order by _SeqNo desc", pdrq), false);
+                mstRecord.SetValue("PDDJ", sameDayTable.GetRecords(0).GetValue("PDDJ"));
+                mstRecord.SetValue("PDZT", sameDayTable.GetRecords(0).GetValue("PDZT"));
             }
             else
             {

@@ -86,14 +86,14 @@ namespace Braletor.GEPS.Business.Modules.HT
             {
                 IGSPRecord addRecord;
                 FileService.AddFile(targetFile, out addRecord);
-                var record1 = (tblBillDetail as GSPTableProvider).NewRecord();
-                record1.SetAsString("MC", Path.GetFileNameWithoutExtension(targetFile));
-                record1.SetAsInteger("HTID", CurrentBill.DataRecord.GetAsInteger("HTID"));
-                record1.SetAsInteger("FileID", addRecord.GetAsInteger("FileID"));
+                var attachmentRecord = (tblBillDetail as GSPTableProvider).NewRecord();
+                attachmentRecord.SetAsString("MC", Path.GetFileNameWithoutExtension(targetFile));
+                attachmentRecord.SetAsInteger("HTID", CurrentBill.DataRecord.GetAsInteger("HTID"));
+                attachmentRecord.SetAsInteger("FileID", addRecord.GetAsInteger("FileID"));
                 // The menu command's Tag holds the template record ID. Storing it in HTFBID is
                 // what lets "compare with template" find the template later.
-                record1.SetAsInteger(CFldHTFBID, (sender as C1CommandTemplate).Tag);
-                (tblBillDetail as GSPTableProvider).TableIntf.Append(record1);
+                attachmentRecord.SetAsInteger(CFldHTFBID, (sender as C1CommandTemplate).Tag);
+                (tblBillDetail as GSPTableProvider).TableIntf.Append(attachmentRecord);
                 // The command is logged only after the row is appended. Any exception instead
                 // discards the pending command and is not rethrown.
                 LogCommand();

@@ -250,7 +250,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
         {
             IGSPTable tblRemote = ARemoteModel.TableByName("FGFZFXX", "");
             IGSPTable table = this.BizModel.TableByName("ZJ_SZJH_FGFZFMX", "");
-            IGSPTable table2 = this.BizModel.TableByName("ZJ_SZJH_FGFZFMX_HTMX", "");
+            IGSPTable tblHTMX = this.BizModel.TableByName("ZJ_SZJH_FGFZFMX_HTMX", "");
             IGSPTable tblHZDW = this.BizModel.TableByName("HZDW", "");
             IGSPTable tblHT = this.BizModel.TableByName("HT", "");
             for (int i = 0; i < tblRemote.RecordCount; i++)
@@ -270,7 +270,7 @@ namespace Braletor.GEPS.Business.Modules.ZJSZJH
                     GEPSClientUtils.UpdateRecord(tblRemote.GetRecords(i), record, "GYSID=HZDWID;BTID;LX=BTID");
                     table.Append(record);
                 }
-                this.SyncFGFHTMX(tblRemote.GetRecords(i), table2, record.ID);
+                this.SyncFGFHTMX(tblRemote.GetRecords(i), tblHTMX, record.ID);
             }
         }
 

@@ -865,10 +865,10 @@ namespace Braletor.GEPS.Business.Modules.CLZYCBKMGJ
         private bool ResetDataZDRecords_IsEqualToLB(IGSPRecord ADataRecord, IGSPRecordList ADelRecords)
         {
             IGSPRecord lLBRecord = null;
-            IGSPRecord lLBRecord1 = ADataRecord.GetMasterRecord("~" + GetLBKeyIDName());
-            if (lLBRecord1 != null)
+            IGSPRecord lMasterLBRecord = ADataRecord.GetMasterRecord("~" + GetLBKeyIDName());
+            if (lMasterLBRecord != null)
             {
-                lLBRecord = GetLBTable().Locate(GetLBKeyIDName(), lLBRecord1.GetAsInteger(GetLBKeyIDName()));
+                lLBRecord = GetLBTable().Locate(GetLBKeyIDName(), lMasterLBRecord.GetAsInteger(GetLBKeyIDName()));
             }
 
             //根据与类别表的关系删除

@@ -47,9 +47,9 @@ namespace Braletor.GEPS.Business.Modules
 
         private void acSelect_Executing(object sender, EventArgs e)
         {
-            using (GEPSEditor editor1 = base.CreateEditor("edtrSelectDZDJ", this.vwBillDetail.ViewIntf))
+            using (GEPSEditor editor = base.CreateEditor("edtrSelectDZDJ", this.vwBillDetail.ViewIntf))
             {
-                editor1.Activate();
+                editor.Activate();
             }
         }
 

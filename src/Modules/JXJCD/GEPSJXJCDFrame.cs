@@ -97,9 +97,9 @@ namespace Braletor.GEPS.Business.Modules.JXJCD
 
             IGSPRecordList rd = jcdSub.TableByName("QueryResult", "").CreateRecordList("", null);
 
-            IGSPRecordList records1 = GetCurrentDetailRecords();
+            IGSPRecordList detailRecords = GetCurrentDetailRecords();
             // With no query rows, only repeats inside the current bill are checked.
-            if (rd.Count == 0 && CheckCurrentGlbhIsRepeat(records1))
+            if (rd.Count == 0 && CheckCurrentGlbhIsRepeat(detailRecords))
             {
                 return true;
             }
@@ -108,10 +108,9 @@ namespace Braletor.GEPS.Business.Modules.JXJCD
                 jcdAr.Add(rd[i].GetAsString("GLBH"));
             }
 
-            IGSPRecordList records = records1;
-            for (int i = 0; i < records.Count; i++)
+            for (int i = 0; i < detailRecords.Count; i++)
             {
-                if (jcdAr.Contains(records[i].GetAsString("GLBH")) || CheckCurrentGlbhIsRepeat(records1))
+                if (jcdAr.Contains(detailRecords[i].GetAsString("GLBH")) || CheckCurrentGlbhIsRepeat(detailRecords))
                 {
                     return true;
                 }

@@ -181,33 +181,33 @@ namespace Braletor.GEPS.Business.Modules.JH.CLXY
             for (int i = 0; i < tblCLX.RecordCount; i++)
             {
                 // A material the submodel does not return gives null here and is not checked.
-                IGSPRecord acol = tblgetSLZJH.Locate("CLID", tblCLX[i].GetAsInteger("CLID"));
-                IGSPRecord acol2 = tblgetSLBWJH.Locate("CLID", tblCLX[i].GetAsInteger("CLID"));
-                if (acol != null)
+                IGSPRecord recZJH = tblgetSLZJH.Locate("CLID", tblCLX[i].GetAsInteger("CLID"));
+                IGSPRecord recBWJH = tblgetSLBWJH.Locate("CLID", tblCLX[i].GetAsInteger("CLID"));
+                if (recZJH != null)
                 {
-                    acol.SetAsFloat("LJXYSL", acol.GetAsFloat("LJXYSL") + tblCLX[i].GetAsFloat("BZSL"));
+                    recZJH.SetAsFloat("LJXYSL", recZJH.GetAsFloat("LJXYSL") + tblCLX[i].GetAsFloat("BZSL"));
                 }
-                if (acol2 != null)
+                if (recBWJH != null)
                 {
-                    acol2.SetAsFloat("LJXYSL", acol2.GetAsFloat("LJXYSL") + tblCLX[i].GetAsFloat("BZSL"));
+                    recBWJH.SetAsFloat("LJXYSL", recBWJH.GetAsFloat("LJXYSL") + tblCLX[i].GetAsFloat("BZSL"));
                 }
             }
             //查询累计需用量超过累计总量计划量的材料
-            IGSPTable tst = smGetZJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>ZJHSL", false);
+            IGSPTable tblZJHGK = smGetZJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>ZJHSL", false);
 
             List<string[]> dtZJHGK = new List<string[]>();
-            if (OrgOption.GetAsBoolean("CLLJXYJHLBNCLJZLJHL") && tst.RecordCount > 0)
+            if (OrgOption.GetAsBoolean("CLLJXYJHLBNCLJZLJHL") && tblZJHGK.RecordCount > 0)
             {
-                for (int i = 0; i < tst.RecordCount;i++ )
+                for (int i = 0; i < tblZJHGK.RecordCount;i++ )
                 {
                     // Columns are name, spec, cumulative demand, plan and demand minus plan. Empty
                     // values count as 0, and results are rounded to 5 decimals.
                     dtZJHGK.Add(new string[]{
-                        tst[i].GetAsString("MC"),
-                        tst[i].GetAsString("GGXH"),
-                         string.IsNullOrEmpty(tst[i].GetAsString("LJXYSL"))?"0":Math.Round(tst[i].GetAsFloat("LJXYSL"),5).ToString(),
-                         string.IsNullOrEmpty(tst[i].GetAsString("ZJHSL"))?"0":Math.Round(tst[i].GetAsFloat("ZJHSL"), 5).ToString(),
-                         Math.Round((string.IsNullOrEmpty(tst[i].GetAsString("LJXYSL"))? 0:tst[i].GetAsFloat("LJXYSL"))-(string.IsNullOrEmpty(tst[i].GetAsString("ZJHSL"))?0:tst[i].GetAsFloat("ZJHSL")),5).ToString()
+                        tblZJHGK[i].GetAsString("MC"),
+                        tblZJHGK[i].GetAsString("GGXH"),
+                         string.IsNullOrEmpty(tblZJHGK[i].GetAsString("LJXYSL"))?"0":Math.Round(tblZJHGK[i].GetAsFloat("LJXYSL"),5).ToString(),
+                         string.IsNullOrEmpty(tblZJHGK[i].GetAsString("ZJHSL"))?"0":Math.Round(tblZJHGK[i].GetAsFloat("ZJHSL"), 5).ToString(),
+                         Math.Round((string.IsNullOrEmpty(tblZJHGK[i].GetAsString("LJXYSL"))? 0:tblZJHGK[i].GetAsFloat("LJXYSL"))-(string.IsNullOrEmpty(tblZJHGK[i].GetAsString("ZJHSL"))?0:tblZJHGK[i].GetAsFloat("ZJHSL")),5).ToString()
                     });
                 }
                 RuleConfirmXYJHForm.DoShowDialog(dtZJHGK, ZJHInstruction, ZJHFieldName);
@@ -218,18 +218,18 @@ namespace Braletor.GEPS.Business.Modules.JH.CLXY
             // one dialog.
             if (canSave && OrgOption.GetAsBoolean("CLLJXYJHLBNCLJBWJHL"))
             {
-                IGSPTable tst2 = smGetBWJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>BWJHSL", false);
+                IGSPTable tblBWJHGK = smGetBWJHGKSL.ModelIntf.ExecuteSQL("select *  from CLRelateSL where LJXYSL>BWJHSL", false);
                 List<string[]> dtBWJHGK = new List<string[]>();
-                if (tst2.RecordCount > 0)
+                if (tblBWJHGK.RecordCount > 0)
                 {
-                    for (int i = 0; i < tst2.RecordCount; i++)
+                    for (int i = 0; i < tblBWJHGK.RecordCount; i++)
                     {
                         dtBWJHGK.Add(new string[]{
-                        tst2[i].GetAsString("MC"),
-                        tst2[i].GetAsString("GGXH"),
-                         string.IsNullOrEmpty(tst2[i].GetAsString("LJXYSL"))?"0":Math.Round(tst2[i].GetAsFloat("LJXYSL"),5).ToString(),
-                         string.IsNullOrEmpty(tst2[i].GetAsString("BWJHSL"))?"0":Math.Round(tst2[i].GetAsFloat("BWJHSL"), 5).ToString(),
-                         Math.Round((string.IsNullOrEmpty(tst2[i].GetAsString("LJXYSL"))? 0:tst2[i].GetAsFloat("LJXYSL"))-(string.IsNullOrEmpty(tst2[i].GetAsString("BWJHSL"))?0:tst2[i].GetAsFloat("BWJHSL")),5).ToString()
+                        tblBWJHGK[i].GetAsString("MC"),
+                        tblBWJHGK[i].GetAsString("GGXH"),
+                         string.IsNullOrEmpty(tblBWJHGK[i].GetAsString("LJXYSL"))?"0":Math.Round(tblBWJHGK[i].GetAsFloat("LJXYSL"),5).ToString(),
+                         string.IsNullOrEmpty(tblBWJHGK[i].GetAsString("BWJHSL"))?"0":Math.Round(tblBWJHGK[i].GetAsFloat("BWJHSL"), 5).ToString(),
+                         Math.Round((string.IsNullOrEmpty(tblBWJHGK[i].GetAsString("LJXYSL"))? 0:tblBWJHGK[i].GetAsFloat("LJXYSL"))-(string.IsNullOrEmpty(tblBWJHGK[i].GetAsString("BWJHSL"))?0:tblBWJHGK[i].GetAsFloat("BWJHSL")),5).ToString()
                     });
                     }
                     RuleConfirmXYJHForm.DoShowDialog(dtBWJHGK, BWJHInstruction, BWJHFieldName);

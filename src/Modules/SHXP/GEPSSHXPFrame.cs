@@ -109,25 +109,25 @@ namespace Braletor.GEPS.Business.Modules.SHXP
                 int i;
                 IGSPRecord rcd;
                 IGSPRecordList lst;
-                IGSPTable tbl1 = smSyncDJ.TableByName("SHDJ", "");
+                IGSPTable tblSHDJ = smSyncDJ.TableByName("SHDJ", "");
                 // With no contract price, DJ becomes 0 and SHHTMXIDGZ keeps its old value.
-                if (tbl1.RecordCount == 0)
+                if (tblSHDJ.RecordCount == 0)
                 {
                     CurrentBill.DataRecord.SetAsFloat("DJ", 0);
                 }
                 else
                 {
                     // Only the first matching row is used when several match.
-                    CurrentBill.DataRecord.SetAsFloat("DJ", tbl1.GetRecords(0).GetAsFloat("HTDJ"));
-                    CurrentBill.DataRecord.SetAsInteger("SHHTMXIDGZ", tbl1.GetRecords(0).GetAsInteger("SHHTMXIDGZ"));
+                    CurrentBill.DataRecord.SetAsFloat("DJ", tblSHDJ.GetRecords(0).GetAsFloat("HTDJ"));
+                    CurrentBill.DataRecord.SetAsInteger("SHHTMXIDGZ", tblSHDJ.GetRecords(0).GetAsInteger("SHHTMXIDGZ"));
                 }
 
-                IGSPTable tbl2 = smSyncDJ.TableByName("SHFJFDJ", "");
+                IGSPTable tblSHFJFDJ = smSyncDJ.TableByName("SHFJFDJ", "");
                 lst = CurrentBill.DataRecord.GetDetailRecords("CL_SHXP_SHFJF", "", false);
                 for (i = 0; i < lst.Count; i++)
                 {
                     // A surcharge line with no matching contract price keeps its current DJ.
-                    rcd = tbl2.Locate("SHHTFJFID", lst[i].GetAsInteger("SHHTFJFID"));
+                    rcd = tblSHFJFDJ.Locate("SHHTFJFID", lst[i].GetAsInteger("SHHTFJFID"));
                     if (rcd != null)
                         lst[i].SetAsFloat("DJ", rcd.GetAsFloat("HTDJ"));
                 }

@@ -299,17 +299,8 @@ namespace Braletor.GEPS.Business.Editors
 		}
 
 		public GEPSLBCLSelectPopupFrame(IGSPComponent owner, GEPSEditor editor, string clbm, int cllbid, int cllblx)
-			: base()
+			: this()
 		{
-			InitializeComponent();
-			this.alModule.ImageList = GEPSIconsFrame.Instance.ImageList;
-			if (this.smModule.Parameters != null)
-			{
-				this.smModule.Parameters.Add(this.gspdbParam5);
-				this.smModule.Parameters.Add(this.gspdbParam6);
-				this.smModule.Parameters.Add(this.gspdbParam7);
-				this.smModule.Parameters.Add(this.gspdbParam8);
-			}
 			_clbm = clbm;
 			_cllbid = cllbid;
 			_cllblx = cllblx;

@@ -833,21 +833,6 @@ namespace Braletor.GEPS.Tests
                 new[] { "3", "工程概况表", "施工表格", "●", "●", "●", "○" }, new[] { "1", "施工技术资料" }, new[] { "2", "技术交底记录", "施工表格", "●" });
             string LPrompt = null;
             MsgBox.Hook = (c, t, b, i) => { LPrompt = t; return System.Windows.Forms.DialogResult.OK; };
-            // the file dialog the importer opens itself, then its column-mapping dialog (columns matched by title)
-            EventHandler LIdle = (s, e) =>
-            {
-                foreach (System.Windows.Forms.Form LForm in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
-                {
-                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
-                    if (LDialog is System.Windows.Forms.OpenFileDialog)
-                    {   // Mono's file dialog: the name chosen, and its form closed as by its open button
-                        ((System.Windows.Forms.OpenFileDialog)LDialog).FileName = LFileName;
-                        typeof(System.Windows.Forms.FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
-                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
-                    }
-                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
-            };
             GEPSBillFrame LFrame = Open("MODULE.DBGFML");
             int LBillID;
             try
@@ -856,18 +841,12 @@ namespace Braletor.GEPS.Tests
                 IGSPTable LStyles = LFrame.BizModel.TableByName("JG_DBGF_ZJML");
                 LStyles.Append(LStyles.NewRecord("DBGFID;MC", new object[] { LBillID, "施工表格" }));
                 Assert.True(LFrame.Save(null));
-                Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
-                System.Windows.Forms.Application.Idle += LIdle;
-                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
-                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
-                LImport.Update();
-                LImport.Execute();
+                ImportCatalogue(LFrame, LFileName);
                 Assert.Equal("从Excel文件中导入 5 条记录", LPrompt);
                 Assert.True(LFrame.Save(null));
             }
             finally
             {
-                System.Windows.Forms.Application.Idle -= LIdle;
                 LFrame.Dispose();
             }
 
@@ -890,19 +869,47 @@ namespace Braletor.GEPS.Tests
 
                 // a form style the standard does not have
                 LFileName = WriteSheet(LTitles, new[] { "1", "竣工资料" }, new[] { "2", "竣工报告", "竣工表格", "●" });
-                System.Windows.Forms.Application.Idle += LIdle;
-                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
-                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
-                LImport.Update();
-                LImport.Execute();
+                ImportCatalogue(LFrame, LFileName);
                 Assert.Contains("第3行", LPrompt);
                 Assert.Contains("竣工表格", LPrompt);
                 Assert.Equal(3, LFrame.BizModel.TableByName("JG_DBGF_FLMX").CreateRecordList("DBGFID = " + LBillID).Count);
             }
             finally
             {
-                System.Windows.Forms.Application.Idle -= LIdle;
                 LFrame.Dispose();
+            }
+        }
+
+        /// <summary>DBGFML 资料分类's 导入Excel of AFileName, answering the file dialog the importer opens itself, then its
+        /// column-mapping dialog (columns matched by title).</summary>
+        private static void ImportCatalogue(GEPSBillFrame AFrame, string AFileName)
+        {
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form LForm in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                {
+                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
+                    if (LDialog is System.Windows.Forms.OpenFileDialog)
+                    {   // Mono's file dialog: the name chosen, and its form closed as by its open button
+                        ((System.Windows.Forms.OpenFileDialog)LDialog).FileName = AFileName;
+                        typeof(System.Windows.Forms.FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
+                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
+                    }
+                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(AFrame);
+            Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
+                .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
+            System.Windows.Forms.Application.Idle += LIdle;
+            try
+            {
+                LImport.Update();
+                LImport.Execute();
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= LIdle;
             }
         }
 
@@ -913,20 +920,6 @@ namespace Braletor.GEPS.Tests
             string LFileName = WriteSheet(new[] { "级别", "名称", "表单样式", "施工单位" }, new[] { "1", "施工管理资料" }, new[] { "2", "工程概况表", "施工表格", "●" });
             string LPrompt = null;
             MsgBox.Hook = (c, t, b, i) => { LPrompt = t; return System.Windows.Forms.DialogResult.OK; };
-            EventHandler LIdle = (s, e) =>
-            {
-                foreach (System.Windows.Forms.Form LForm in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
-                {
-                    object LDialog = LForm.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(LForm);
-                    if (LDialog is System.Windows.Forms.OpenFileDialog)
-                    {
-                        ((System.Windows.Forms.OpenFileDialog)LDialog).FileName = LFileName;
-                        typeof(System.Windows.Forms.FileDialog).GetField("disable_form_closed_event", System.Reflection.BindingFlags.Instance
-                            | System.Reflection.BindingFlags.NonPublic).SetValue(LDialog, true);
-                    }
-                    LForm.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
-            };
             GEPSBillFrame LFrame = Open("MODULE.DBGFML");
             try
             {
@@ -934,19 +927,13 @@ namespace Braletor.GEPS.Tests
                 IGSPTable LStyles = LFrame.BizModel.TableByName("JG_DBGF_ZJML");
                 LStyles.Append(LStyles.NewRecord("DBGFID;MC", new object[] { LBillID, "施工表格" }));
                 Assert.True(LFrame.Save(null));
-                Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame LPage = Page<Braletor.GEPS.Business.Modules.DBGFML.GEPSDBGFML_ZLFLDetailFrame>(LFrame);
-                System.Windows.Forms.Application.Idle += LIdle;
-                Braletor.GSP.WinForm.Actions.GSPAction LImport = (Braletor.GSP.WinForm.Actions.GSPAction)LPage.GetType()
-                    .GetField("acDBGFMLImportExcel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LPage);
-                LImport.Update();
-                LImport.Execute();
+                ImportCatalogue(LFrame, LFileName);
                 Assert.Equal("从Excel文件中导入 2 条记录", LPrompt);
                 Assert.Equal(new[] { "工程概况表/●" }, LFrame.BizModel.TableByName("JG_DBGF_FLZL").CreateRecordList("BillID = " + LBillID).Cast<IGSPRecord>()
                     .Select(r => r.GetAsString("MC") + "/" + r.GetAsString("SGDW")).ToArray());
             }
             finally
             {
-                System.Windows.Forms.Application.Idle -= LIdle;
                 LFrame.Dispose();
             }
         }

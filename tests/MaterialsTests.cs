@@ -452,27 +452,25 @@ namespace Braletor.GEPS.Tests
         public void UsagePlansBeyondThePartPlansAreRefusedForControlledMaterials()
         {
             // Option 材料累计需用计划量不能超过累计部位计划量, its 设置受控材料 螺纹钢; CLJDJH plans 8 of it: a usage plan of 9 is refused.
-            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLLJXYJHLBNCLJBWJHL", true);
-            string LAsked = null;
-            MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
-            GEPSModuleFrame LControl = Open<GEPSModuleFrame>("MODULE.GKCSSKCL_BWJH");
-            Pick(LControl, "选择字典材料", 21);
-            LControl.LogCommand();
-            Assert.True(LControl.Save());
-            GEPSBillFrame LFrame = Open("MODULE.CLJDJH");
-            NewRebarBill<Braletor.GEPS.Business.Modules.CLJDJH.GEPSCLJDJH_CLDetailFrame>(LFrame, 8);
-            Assert.True(LFrame.Save(null));
-            LFrame = Open("MODULE.CLXYJH");
-            NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 9);
-            Assert.False(LFrame.Save(null));
-            Assert.Equal("如下材料累计需用计划量已超过累计部位计划量：\n螺纹钢, HRB400 Φ20, 9, 8, 1", LAsked);
+            bool LSaved;
+            Assert.Equal("如下材料累计需用计划量已超过累计部位计划量：\n螺纹钢, HRB400 Φ20, 9, 8, 1", SaveUsagePlanBeyondThePartPlan("CLLJXYJHLBNCLJBWJHL", out LSaved));
+            Assert.False(LSaved);
         }
 
         [Fact]
         public void UsagePlansBeyondThePartPlansAreSavedWhenOnlyTheTotalIsControlled()
         {
             // Option 材料累计需用计划量不能超过累计总量计划量 alone; 螺纹钢 controlled, CLJDJH plans 8 of it: a usage plan of 9 saves.
-            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean("CLLJXYJHLBNCLJZLJHL", true);
+            bool LSaved;
+            Assert.Null(SaveUsagePlanBeyondThePartPlan("CLLJXYJHLBNCLJZLJHL", out LSaved));
+            Assert.True(LSaved);
+        }
+
+        /// <summary>Ticks the organisation's option AOption, controls 螺纹钢 (GKCSSKCL_BWJH), plans 8 of it in CLJDJH and saves a
+        /// CLXYJH usage plan of 9; gives whether it saved and the message asked, if any.</summary>
+        private string SaveUsagePlanBeyondThePartPlan(string AOption, out bool ASaved)
+        {
+            FrameworkAuthorization.GetCurrentSession().GetOrgOption(3).SetAsBoolean(AOption, true);
             string LAsked = null;
             MsgBox.Hook = (c, t, b, i) => { LAsked = t; return DialogResult.OK; };
             GEPSModuleFrame LControl = Open<GEPSModuleFrame>("MODULE.GKCSSKCL_BWJH");
@@ -484,8 +482,8 @@ namespace Braletor.GEPS.Tests
             Assert.True(LFrame.Save(null));
             LFrame = Open("MODULE.CLXYJH");
             NewRebarBill<Braletor.GEPS.Business.Modules.JH.CLXY.GEPSCLXYJH_CLMXDetailFrame>(LFrame, 9);
-            Assert.True(LFrame.Save(null));
-            Assert.Null(LAsked);
+            ASaved = LFrame.Save(null);
+            return LAsked;
         }
 
         [Fact]

@@ -61,7 +61,8 @@ namespace Braletor.GEPS.Tests
             for (int i = 1; i <= 2; i++)
                 LSeed.Root.Add(XElement.Parse(string.Format("<DJ DJID='90000{0}' DJLX='SHXP' DJBH='XP-{0}' BZJGID='3' SSJGID='3' SHBZ='0' />", i)),
                     XElement.Parse(string.Format("<CL_SHXP SHXPID='80000{0}' DJID='90000{0}' DJ='3{0}0' FJFDJ='0' SL='1{0}' />", i)),
-                    XElement.Parse(string.Format("<JX_TZ TZID='60000{0}' ZCBH='ZC-{0}' BZJGID='3' />", i)));
+                    XElement.Parse(string.Format("<JX_TZ TZID='60000{0}' ZCBH='ZC-{0}' BZJGID='3' />", i)),
+                    XElement.Parse(string.Format("<JG_DBGF_FXMX DBGFFXMXID='70000{0}' />", i)));
             LSeed.Save(Path.Combine(LConfig, "Seed.xml"));
             GEPSServiceAgent.Connect(new LocalServer(LConfig, Path.Combine(FRoot, "Data")));
             FrameworkAuthorization.SignIn();
@@ -288,6 +289,23 @@ namespace Braletor.GEPS.Tests
             };
             LFrame.alModule.Actions.Cast<GSP.WinForm.Actions.Action>().First(a => a.Name == "Select").Execute();
             Assert.Equal(600002, LBill.GetAsInteger("TZID"));
+        }
+
+        /// <summary>The norm's category picker (GEPSXZDBGFFBGCPopupEditor.Execute): OK hands the ticked rows to the caller's callback.</summary>
+        [Fact]
+        public void NormCategoryPickerHandsTickedRowsToCallback()
+        {
+            StartServer();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.DBGFML", new GEPSModuleContext(3));
+            string LHandled = "none";
+            GEPSHandleSelectedRecordsProc LCallback = (r, p) => LHandled = string.Join(",", Enumerable.Range(0, r.Count).Select(i => r[i].ID));
+            FOnShown = e =>
+            {
+                e.EditorFrame.GetSourceRecords()[1].SetAsBoolean("Checked", true);
+                e.Ok();
+            };
+            Assert.True((bool)GEPSRegisterGroup.Find("TGEPSXZDBGFFBGCPopupEditor").Type.GetMethod("Execute").Invoke(null, new object[] { LFrame, LFrame, LCallback, 1 }));
+            Assert.Equal("700002", LHandled);
         }
 
         /// <summary>A period bill's new bill asks for its period in edtrSelectCycle of the module's settings.</summary>

@@ -35,6 +35,7 @@ namespace Braletor.GEPS.Business.Editors.DBGF
             {
                 _Editor.Module = AModule;
                 _Editor.EditorHost = AEditorHost;
+                _Editor.OnHandleSelectedRecords = ACallback;
                 // This must be set before Activate, because CreateFrame reads FDBGFID while
                 // building the frame.
                 _Editor.FDBGFID = ADBGFID;

@@ -308,6 +308,22 @@ namespace Braletor.GEPS.Tests
             Assert.Equal("700002", LHandled);
         }
 
+        /// <summary>The node-quantity viewer opened by GEPSCKJDGCLEditor.Execute filters by the task it is given.</summary>
+        [Fact]
+        public void NodeQuantityViewerFiltersByTheTaskGiven()
+        {
+            StartServer();
+            GEPSBillFrame LFrame = (GEPSBillFrame)GEPSModuleUtils.OpenModule(null, "MODULE.CLJDJH", new GEPSModuleContext(3));
+            string LRWID = null;
+            FOnShown = e =>
+            {
+                LRWID = ((GEPSCKJDGCLFrame)e.Frame).smModule.Parameters.Find("RWID").Value;
+                e.Cancel();
+            };
+            Assert.False(GEPSCKJDGCLEditor.Execute(LFrame, LFrame, 7));
+            Assert.Equal("7", LRWID);
+        }
+
         /// <summary>A period bill's new bill asks for its period in edtrSelectCycle of the module's settings.</summary>
         [Fact]
         public void NewPeriodBillTakesYearAndMonthFromCycleEditorOfSettings()

@@ -26,11 +26,14 @@ namespace Braletor.GEPS.Business.Editors
         /// <summary>
         /// 执行此编辑器
         /// </summary>
-        public static bool Execute(IGEPSModule module, IGEPSEditorHost editorHost)
+        public static bool Execute(IGEPSModule module, IGEPSEditorHost editorHost, int rwid)
         {
-            // RWID is not set on this path, so the frame is filtered with RWID 0.
+            // RWID is set before Activate, which builds the frame that filters by it.
             using (GEPSCKJDGCLEditor editor = CreateEditor<GEPSCKJDGCLEditor>(module, editorHost))            
+            {
+                editor.RWID = rwid;
                 return editor.Activate();            
+            }
         }
 
     }

@@ -1425,6 +1425,27 @@ namespace Braletor.GEPS.Tests
                     .Select(r => r.GetAsInteger("JXID")).OrderBy(x => x));
         }
 
+        [Fact]
+        public void LeaseEntryBillSavedWithoutAStartDateWarnsOfIt()
+        {
+            // JXJCD of a new bill (外租, LX 2): a line with its number and no 启租日期 is saved with the warning.
+            string LText = null;
+            MsgBox.Hook = (c, t, b, i) => { LText = t; return DialogResult.OK; };
+            using (GEPSJXJCDFrame LFrame = Open<GEPSJXJCDFrame>("MODULE.JXJCD"))
+            {
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("GYSID", 22);
+                LBill.SetAsString("JCRQ", "2026-12-01");
+                GEPSJXJCDDetailFrame LPage = (GEPSJXJCDDetailFrame)LFrame.DetailFrameOfClass("GEPSJXJCDDetailFrame");
+                LPage.Active();
+                LPage.acAdd.Execute();
+                LPage.vwBillDetail[0].SetAsString("GLBH", "GL-01");
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+            }
+            Assert.Equal("所选机械没有填写启租日期，将不能计算租赁费", LText);
+        }
+
         /// <summary>A purchase application (JXGZSQ) of the dictionary machines AJXIDs, saved.</summary>
         private void SavePurchaseApplication(params int[] AJXIDs)
         {

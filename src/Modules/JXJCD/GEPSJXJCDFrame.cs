@@ -225,7 +225,7 @@ namespace Braletor.GEPS.Business.Modules.JXJCD
             {
                 arguments.SetValue<int>("LX", this.CurrentBill.DataRecord.GetAsInteger("LX"));
 
-                if (this.CurrentBill.DataRecord.GetAsString("LX").Equals("内租") || this.CurrentBill.DataRecord.GetAsString("LX").Equals("外租"))
+                if (this.CurrentBill.DataRecord.GetAsInteger("LX") == 1 || this.CurrentBill.DataRecord.GetAsInteger("LX") == 2)//内租, 外租
                 {
                     // The lease-date prompt appears only when some row lacks a start date, every
                     // row has a management number, no number repeats, and the module is not in

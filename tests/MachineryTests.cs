@@ -882,6 +882,37 @@ namespace Braletor.GEPS.Tests
         }
     
         [Fact]
+        public void DismantlingSettlementsNewContractReplacesItsLines()
+        {
+            // JXACJS: a saved bill of contract 501; a second bill of 501 changed to 502 has only 502's line.
+            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
+            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXACJS"))
+            {
+                IGSPTable LHT = LFrame.BizModel.TableByName("HT"), LFY = LFrame.BizModel.TableByName("HT_FY");
+                foreach (int LHTID in new[] { 501, 502 })
+                {
+                    IGSPRecord LContract = LHT.NewRecord();
+                    LContract.SetAsInteger("HTID", LHTID);
+                    LHT.Append(LContract);
+                    IGSPRecord LFee = LFY.NewRecord();
+                    LFee.SetAsInteger("HTID", LHTID);
+                    LFee.SetAsFloat("JE", LHTID);
+                    LFY.Append(LFee);
+                }
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                LFrame.NewBill().SetAsInteger("ACHTID", 501);
+                LFrame.LogCommand();
+                Assert.True(LFrame.Save(null));
+                IGSPRecord LBill = LFrame.NewBill();
+                LBill.SetAsInteger("ACHTID", 501);
+                LBill.SetAsInteger("ACHTID", 502);
+                IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
+                Assert.Equal(new[] { 501.0, 502.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
         public void EntryBillOfTransferredMachinesTakesThemOffTheLedgerAfterRestart()
         {
             PutOnLedger(11, 21, "ZC-001");

@@ -45,8 +45,10 @@ namespace Braletor.GEPS.Business.Modules.JXACJS
             {
                 GEPSClientUtils.SyncModuleModel(smModule, smModule.TableByName("HT_FY"), table.CreateRecordList(), "HTFYID; MC; BM; JE");
                 IGSPTable mx = BizDB.TableByName("JX_ACJSD_MX");
-                // One settlement detail line per fee row. Lines are appended without removing
-                // earlier ones, so each contract change adds another set.
+                // One settlement detail line per fee row. The bill's lines of an earlier contract
+                // are deleted first, so each contract change replaces the set.
+                IGSPRecordList old = mx.CreateRecordList("CZJSID = " + AField.Record.ID);
+                for (int i = 0; i < old.Count; i++) old[i].Delete();
                 for (int i = 0; i < table.RecordCount; i++)
                 {
                     IGSPRecord record = mx.NewRecord();

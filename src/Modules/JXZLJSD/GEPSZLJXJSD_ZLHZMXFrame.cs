@@ -57,9 +57,9 @@ namespace Braletor.GEPS.Business.Modules.JXZLJSD
         {
             tmpTable.PersistentStyle = Braletor.GSP.WinForm.PersistentStyle.DesignTime;
             tmpTable.Active();
-            // Fields and ext props are added in Normal mode; the table is put into Design mode
+            // Fields and ext props are added in Design mode; the table is put into Normal mode
             // only once all of them are set.
-            tmpTable.TableIntf.Mode = TGSPMode.Normal;
+            tmpTable.TableIntf.Mode = TGSPMode.Design;
             // JCDMXID is a calculated field; every other field is a DB field.
             tmpTable.TableSchema.FieldSchemas.Add(TGSPFieldKind.CalcField).FieldName = "JCDMXID";
             AddHZStateField(tmpTable, "GLBH", string.Empty, TGSPDataType.dtString);
@@ -79,7 +79,7 @@ namespace Braletor.GEPS.Business.Modules.JXZLJSD
             SetJEExtPropDef(tmpTable, "JCCF");
             SetJEExtPropDef(tmpTable, "JCCQTF");
             SetJEExtPropDef(tmpTable, "QTF");
-            tmpTable.TableIntf.Mode = TGSPMode.Design;
+            tmpTable.TableIntf.Mode = TGSPMode.Normal;
         }
 
         /// <summary>

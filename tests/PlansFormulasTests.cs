@@ -133,6 +133,60 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>A bill of another machine (JXZXJC, found by BrowseBill) or of another category (带类别的供应商初评) is the
+        /// one shown once the tree moved to its machine or category, which loads the list again.</summary>
+        [Fact]
+        public void LocatedBillOfAnotherKindStaysCurrent()
+        {
+            ChangeList LData = new ChangeList();
+            foreach (int LID in new[] { 9700, 9701 })
+                LData.Table("JX_AQJCJX").Inserts.Add(new ServerRow { { "AQJCJXID", LID }, { "JXID", 72 }, { "BZJGID", 3 }, { "JCJXBZJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            using (var LFrame = Open<Braletor.GEPS.ClientFramework.Triggers.GEPSZDYFLWDDJFrame>("MODULE.JXZXJC"))
+            {
+                var LPage = (GEPSDJFJDetailFrame)LFrame.DetailFrameOfClass("GEPSJXZXJCDetailFrame");
+                LPage.Active();
+                foreach (int LKind in new[] { 0, 1, 1 })
+                {
+                    LFrame.dsKind.CurrentRecord = LFrame.dsKind.RowNodes[LKind].RecordIntf;
+                    LFrame.NewBill();
+                    LPage.acAddEmpty.Execute();
+                    LFrame.LogCommand();
+                    Assert.True(LFrame.Save(null));
+                }
+                int LLast = LFrame.CurrentBill.ID;
+                LFrame.dsKind.CurrentRecord = LFrame.dsKind.RowNodes[0].RecordIntf;
+                Assert.True(LFrame.BrowseBill(new System.Collections.Generic.List<int> { LLast }, true, false));
+                Assert.Equal(LLast, LFrame.CurrentBill.ID);
+            }
+            using (GEPSModuleGridFrame LLBZD = Open<GEPSModuleGridFrame>("MODULE.GYSLBZD"))
+            {
+                ((Braletor.GEPS.Business.Modules.GEPSModuleTreeGridFrame)LLBZD).c1CommandGridInsertChild.PerformClick();
+                LLBZD.dsData.SetAsString("BM", "0101");
+                LLBZD.dsData.SetAsString("MC", "钢材供应商");
+                LLBZD.LogCommand();
+                Assert.True(LLBZD.Save(null));
+            }
+            using (GEPSBillFrame LFrame = Open<GEPSBillFrame>("MODULE.GYSCPWithLB"))
+            {
+                System.Reflection.BindingFlags LFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var LLB = (Braletor.GSP.WinForm.GSPDataSource)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("dsGYSLB", LFlags).GetValue(LFrame);
+                var LTree = (Braletor.GSP.WinForm.GSPTable)typeof(Braletor.GEPS.Business.Modules.GEPSGYSCPWithLBFrame).GetField("tblGYSLB", LFlags).GetValue(LFrame);
+                foreach (string LBM in new[] { "C1", "C2" })
+                {
+                    IGSPRecord LCP = LFrame.NewBill().GetMasterRecord("~HZDWCPID");
+                    LCP.SetAsString("BM", LBM);
+                    LCP.SetAsString("MC", LBM + "公司");
+                    Assert.True(LFrame.Save());
+                }
+                IGSPRecord LBill = LFrame.CurrentBill.DataRecord;
+                LLB.CurrentRecord = LTree.TableIntf.Locate("BM", "0101");
+                LFrame.LocateBillRecord(LBill);
+                Assert.Equal(LBill.ID, LFrame.CurrentBill.ID);
+            }
+        }
+
         /// <summary>JXZHJC: 新增 then 检查项目 names the bill's document row (src's DoAfterUpdateJCXMField fills a row without a
         /// name), read back after a restart.</summary>
         [Fact]

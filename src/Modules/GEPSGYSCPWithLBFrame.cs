@@ -155,13 +155,12 @@ namespace Braletor.GEPS.Business.Modules
 
         public override void LocateBillRecord(IGSPRecord record)
         {
-            dsBillList.CurrentRecord = record;
-
             // The tree is narrowed to the record's category before locating it, so Locate finds it
             // even when a search filter had hidden it.
             this.gspViewProviderItem1.Filter = string.Format("HZDWLBID = {0}", record.GetMasterRecord("~HZDWCPID").GetAsInteger("HZDWLBID"));
             this.dsGYSLB.CurrentRecord = this.tblGYSLB.Locate("HZDWLBID", record.GetMasterRecord("~HZDWCPID").GetAsInteger("HZDWLBID"));
 
+            dsBillList.CurrentRecord = record;
         }
 
         protected virtual bool HasJRMLBrowseRight()

@@ -70,12 +70,12 @@ namespace Braletor.GEPS.Business.Modules.JXZXJC
         /// <param name="record">当前记录</param>
         public override void LocateBillRecord(IGSPRecord record)
         {
-            dsBillList.CurrentRecord = record;
-
             // Filters the machine list to the bill's machine, then selects that machine.
             vpiKind.Filter = string.Format("AQJCJXID = {0}", record.GetMasterRecord("~AQJCJXID").GetAsInteger("AQJCJXID"));
 
             dsKind.CurrentRecord = tblKind.Locate("AQJCJXID", record.GetMasterRecord("~AQJCJXID").GetAsInteger("AQJCJXID"));
+
+            dsBillList.CurrentRecord = record;
         }
 
         /// <summary>

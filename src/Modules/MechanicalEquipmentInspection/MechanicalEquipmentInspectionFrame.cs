@@ -30,13 +30,13 @@ namespace Braletor.GEPS.Business.Modules.MechanicalEquipmentInspection
 
         public override void LocateBillRecord(IGSPRecord record)
         {            
-            dsBillList.CurrentRecord = record;
-            
             // The filter is set before locating, so the kind tree shows and selects the record's
             // own inspection item.
             vpiKind.Filter = string.Format("AQJCJXID = {0}", record.GetMasterRecord("~AQJCJXID").GetAsInteger("AQJCJXID"));
             //获取安全检查子项的ID，对应于安全检查的分类ID在此列定位
             dsKind.CurrentRecord = tblKind.Locate("AQJCJXID", record.GetMasterRecord("~AQJCJXID").GetAsInteger("AQJCJXID"));
+
+            dsBillList.CurrentRecord = record;
         }
 
         protected override GEPSModuleDetailFrame CreateFJDetailFrame()

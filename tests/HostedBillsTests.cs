@@ -912,5 +912,24 @@ namespace Braletor.GEPS.Tests
             LDelete.Execute();
             Assert.Equal("21 6", RowsOf(LFrame, "CL_DBJSD_CLMX", "CLID JSSL", "BillID = " + LSettlement));
         }
+
+        [Fact]
+        public void LeadTakesTheStatusOfTheEntryDatedNewest()
+        {
+            // MODULE.XMXXGZ's 跟踪进展: the lead takes the status of its newest entry, also when an older entry's date is moved
+            // past the others (its stamp PXZD renewed first)
+            GEPSBillFrame LFrame = Open("MODULE.XMXXGZ");
+            var LPage = Page<Braletor.TALRELIN.Business.Modules.XMXXGZ.GEPSXMXXGZDetailFrame>(LFrame);
+            LFrame.NewBill();
+            foreach (var LEntry in new[] { new { JZQK = 869, Day = 1 }, new { JZQK = 870, Day = 5 } })
+            {
+                LPage.acAdd.Execute();
+                LPage.dsBillDetail.CurrentRecord.SetAsFloat("GZSJ", new DateTime(2026, 3, LEntry.Day).ToOADate());
+                LPage.dsBillDetail.CurrentRecord.SetAsInteger("JZQKID", LEntry.JZQK);
+            }
+            Assert.Equal(870, LFrame.CurrentBill.DataRecord.GetAsInteger("JZQKID"));
+            LPage.dsBillDetail.RowNodes.Select(n => n.RecordIntf).Single(r => r.GetAsInteger("JZQKID") == 869).SetAsFloat("GZSJ", new DateTime(2026, 3, 9).ToOADate());
+            Assert.Equal(869, LFrame.CurrentBill.DataRecord.GetAsInteger("JZQKID"));
+        }
     }
 }

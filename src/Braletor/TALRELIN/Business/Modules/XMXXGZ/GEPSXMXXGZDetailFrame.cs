@@ -55,12 +55,13 @@ namespace Braletor.TALRELIN.Business.Modules.XMXXGZ
         private void DoAfterUpdateField(IGSPField AField, bool AIsExprUpdate)
         {
             //任务完成时间添加时间
-            DoUpdateBillRecord();
-            // Only a date change restamps the entry; a status change keeps its stamp.
+            // Only a date change restamps the entry; a status change keeps its stamp. The header
+            // status is recomputed after the restamp.
             if (AField.FieldName == "GZSJ")
             {
                 AField.Record.SetAsFloat("PXZD", AppendHMS(AField.Record.GetAsFloat("GZSJ")));
             }
+            DoUpdateBillRecord();
         }
 
         private void DoAfterDeleteRecord(IGSPRecord ARecord)

@@ -294,8 +294,8 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
 
         /// <summary>
         /// The list always starts with -1, so it is never empty, for example "-1, 12, 15". An org
-        /// row with no XMID collects the XMIDs of its visible descendants. An org row with an XMID
-        /// returns just that id. A detail row or no current row gives "-1".
+        /// row with no XMID collects the XMIDs of its visible descendants that have one. An org
+        /// row with an XMID returns just that id. A detail row or no current row gives "-1".
         /// </summary>
         protected string GetXMIDsFilter()
         {
@@ -311,7 +311,8 @@ namespace Braletor.GEPS.Business.Modules.SC.JHTJ
                             String.Format("IsChildRecord(OrgPID, {0}) and Visible", vCurrentRecord.GetAsInteger("OrgID")), null);
                         for (int i = 0; i < vOrgRecordList.Count; i++)
                         {
-                            FXMIDsFilter = FXMIDsFilter + ", " + vOrgRecordList[i].GetAsString("XMID");
+                            if (!vOrgRecordList[i].GetIsNull("XMID"))
+                                FXMIDsFilter = FXMIDsFilter + ", " + vOrgRecordList[i].GetAsString("XMID");
                         }
                     }
                     else

@@ -847,6 +847,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void AuditedConcreteSettlementTakesARemovedTicketsSurchargeOffItsPrice()
+        {
+            // two tickets, each with 泵送费 (its ticket line at 20 and at 25): picked into MODULE.SHDBJSD, the surcharge rows
+            // hold each price's quantity; removing the second ticket takes its 4 off the 25 row, not off the 20 one
+            int[] LTickets = ConcreteTickets(new[] { 8.0, 4.0 }, new[] { 0, 0 });
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_SHFJFZD").Inserts.Add(new ServerRow { { "SHFJFID", 9800 }, { "BM", "01" }, { "MC", "泵送费" } });
+            LData.Table("CL_SHXP_SHFJF").Inserts.Add(new ServerRow { { "SHXPSHFJFID", 9801 }, { "SHXPID", LTickets[0] }, { "SHFJFID", 9800 }, { "DJ", 20.0 } });
+            LData.Table("CL_SHXP_SHFJF").Inserts.Add(new ServerRow { { "SHXPSHFJFID", 9802 }, { "SHXPID", LTickets[1] }, { "SHFJFID", 9800 }, { "DJ", 25.0 } });
+            GEPSServiceAgent.Server.Save(LData);
+            Restart();
+            GEPSBillFrame LFrame = Open("MODULE.SHDBJSD");
+            Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame LPage = Page<Braletor.GEPS.Business.Modules.JSD.SHDB.GEPSSHDBJSD_DJMXFrame>(LFrame);
+            LFrame.NewBill();
+            Pick(LPage, "选择单据", r => "", LTickets);
+            Assert.Equal("9800 20 8 8,9800 25 4 4", RowsOf(LFrame, "CL_SHDBJSD_SHFJF", "SHFJFID HTDJ TJSL JSSL"));
+            LPage.dsBillDetail.CurrentRecord = LFrame.BizModel.TableByName("CL_SHDBJSD_DJMX", "").CreateRecordList("SHXPID = " + LTickets[1], null).Single();
+            LPage.dsBillDetail.CurrentRecord.Delete();
+            Assert.Equal("9800 20 8 8", RowsOf(LFrame, "CL_SHDBJSD_SHFJF", "SHFJFID HTDJ TJSL JSSL"));
+        }
+
+        [Fact]
         public void ReturnBillTakesIssuedRowsWithTheirSubjectAndOffersWhatIsLeft()
         {
             int[] LIssued = IssueSteelAndRoundBar();

@@ -641,7 +641,7 @@ HAND = OrderedDict([
                             ('FJFHZ', 'FJFHZ', 'select SHFJFID, CBKMID, HTDJ, Sum(SL) as SL from (select SHFJFID, SHFJFZDCBKMGJ.CBKMID[(SHFJFID = ?SHFJFID) and (BZJGID = @ContextOrgID)].Max as CBKMID, DJ as HTDJ, '
                              '~SHXPID.SL as SL from CL_SHXP_SHFJF where %s) group by SHFJFID, CBKMID, HTDJ' % CGJS_DJ.replace('~BillID.DJID', '~SHXPID.DJID'), None),
                             ('CB_CBKMZD', None, None, None), ('SHFJF', 'CL_SHFJFZD', 'select * from CL_SHFJFZD', None)]),
-    ('MODULE.SHDBJSD.DeleteFJF', [('SHFJFMX', 'SHFJFMX', 'select SHFJFID, ~SHXPID.SL as SL from CL_SHXP_SHFJF where AsString(SHXPID) = @SHXPDJID', None)]),
+    ('MODULE.SHDBJSD.DeleteFJF', [('SHFJFMX', 'SHFJFMX', 'select SHFJFID, DJ as HTDJ, ~SHXPID.SL as SL from CL_SHXP_SHFJF where AsString(SHXPID) = @SHXPDJID', None)]),
     # the pre-qualification's 选择单位 (edtrSelect): the subcontractors (劳务分包, 专业分包: LX 3, 4) with their latest evaluation's date
     ('EDITOR.FBTBZGYS.DW', [('HZDW', 'HZDW', 'select HZDWID, BM, MC, HZDW_PJ.PJRQ[HZDWID = ?HZDWID].Max as ZHPJRQ from HZDW where LX in [3, 4]', None)]),
     ('Module.SHJSD.XP', [('CL_SHXP', None, None, None), ('CL_SHHT_MX', None, None, None)]),

@@ -115,10 +115,11 @@ namespace Braletor.GEPS.Business.Modules.JSD.SHDB
 
             for (int lsdCount = 0; lsdCount < lsdSHfjfTable.RecordCount; lsdCount++)
             {
-                // Surcharge summary rows are found by SHFJFID alone. Rows added on select are also
-                // keyed by contract price.
-                IGSPRecord lsdRecord = tblFJFMX.Locate("SHFJFID",
-                    new Object[] { lsdSHfjfTable.GetRecords(lsdCount).GetAsInteger("SHFJFID") });
+                // Surcharge summary rows are found by settlement bill, surcharge and contract price,
+                // the keys rows added on select have.
+                IGSPRecord lsdRecord = tblFJFMX.Locate("SHDBJSDID; SHFJFID; HTDJ",
+                    new Object[] { ARecord.GetAsInteger("SHDBJSDID"), lsdSHfjfTable.GetRecords(lsdCount).GetAsInteger("SHFJFID")
+                            , lsdSHfjfTable.GetRecords(lsdCount).GetAsFloat("HTDJ") });
 
                 if (lsdRecord != null)//汇总表没有需要处理更新到该结算项目下的附加费内码，则不对其进行处理。排除存在汇总出现两个附加费
                 {

@@ -96,10 +96,10 @@ namespace Braletor.GEPS.Business.Modules.HSTZ
       // The handler is created once, so the detach in OnDone removes the same instance that
       // OnAfterLoadData attached.
       _beforeDeleteRecordHandler = new TGSPBeforeDeleteRecordHandler(new GSPBeforeDeleteRecordEvent(OnBeforeDeleteRecord));
-      // IndexOf must be greater than zero, so a ModuleCode that begins with MBZRCB or JHCB does
-      // not set cost sharing mode. The substring has to appear after the first character.
-      IsCostSharingMode = (ModuleCode.ToUpper().IndexOf("MBZRCB") > 0 && FrameworkAuthorization.GetCurrentSession().SystemOption.GetAsInteger("MBZRCBBZMS") == GEPSModelTypes.SystemOption_CBBZMS_CBCSFS) ||
-              (ModuleCode.ToUpper().IndexOf("JHCB") > 0 && FrameworkAuthorization.GetCurrentSession().SystemOption.GetAsInteger("JHCBBZMS") == GEPSModelTypes.SystemOption_CBBZMS_CBCSFS);
+      // MBZRCB or JHCB anywhere in ModuleCode, the start included, names the ledger whose system
+      // option decides cost sharing mode.
+      IsCostSharingMode = (ModuleCode.ToUpper().IndexOf("MBZRCB") >= 0 && FrameworkAuthorization.GetCurrentSession().SystemOption.GetAsInteger("MBZRCBBZMS") == GEPSModelTypes.SystemOption_CBBZMS_CBCSFS) ||
+              (ModuleCode.ToUpper().IndexOf("JHCB") >= 0 && FrameworkAuthorization.GetCurrentSession().SystemOption.GetAsInteger("JHCBBZMS") == GEPSModelTypes.SystemOption_CBBZMS_CBCSFS);
     }
 
     protected override void OnAfterLoadData()

@@ -93,6 +93,32 @@ namespace Braletor.GEPS.Tests
             return (T)AOwner.GetType().GetField(AName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AOwner);
         }
 
+        /// <summary>Runs AAction, answering the file dialog it shows with AFileName (typed into the dialog's name box, then 打开).</summary>
+        private static void WithFileDialog(string AFileName, System.Action AAction)
+        {
+            EventHandler LIdle = (s, e) =>
+            {
+                foreach (Form LForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    FileDialog LDialog = LForm.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                        .Select(f => f.GetValue(LForm)).OfType<FileDialog>().FirstOrDefault();
+                    if (LDialog == null)
+                        continue;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LDialog)).Text = AFileName;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LDialog)).PerformClick();
+                }
+            };
+            Application.Idle += LIdle;
+            try
+            {
+                AAction();
+            }
+            finally
+            {
+                Application.Idle -= LIdle;
+            }
+        }
+
         [Fact]
         public void FirstTemplateAndRootCategoryChildCanBeAdded()
         {
@@ -866,6 +892,32 @@ namespace Braletor.GEPS.Tests
             {
                 Application.Idle -= LIdle;
                 Done(LHT);
+            }
+        }
+
+        /// <summary>合同范本 导入附件 over a template that has a file, overwriting confirmed: the old file goes, so after Save
+        /// the server keeps only the new one.</summary>
+        [Fact]
+        public void TemplateImportOverItsFileRemovesTheOldFile()
+        {
+            ChangeList LTemplate = new ChangeList();
+            LTemplate.Table("ZY_HTFB").Inserts.Add(new ServerRow { { "HTFBID", 900003 }, { "HTFLID", 91 }, { "BZJGID", 1 }, { "MC", "T1" }, { "FileID", 900004 } });
+            LTemplate.Table("FileInfo").Inserts.Add(new ServerRow { { "FileID", 900004 }, { "MC", "T1.txt" } });
+            GEPSServiceAgent.Server.Save(LTemplate);
+            string LFile = Path.Combine(FData, "T2.txt");
+            File.WriteAllText(LFile, "T2");
+            MsgBox.Hook = (c, t, b, i) => DialogResult.Yes;
+            GEPSHTFBFrame LFrame = Open<GEPSHTFBFrame>("MODULE.HTFB");
+            try
+            {
+                Member<GSPDBDataSource>(LFrame, "dsHTFB").CurrentRecord = LFrame.BizModel.TableByName("ZY_HTFB", "").FindByID(900003);
+                WithFileDialog(LFile, () => Member<Braletor.GSP.WinForm.Actions.GSPAction>(LFrame, "acImportFJ").Execute());
+                Assert.True(LFrame.Save(null));
+                Assert.Equal(new[] { "T2.txt" }, GEPSServiceAgent.Server.LoadTable("FileInfo").Rows.Select(r => (string)r.Get("MC")));
+            }
+            finally
+            {
+                Done(LFrame);
             }
         }
 

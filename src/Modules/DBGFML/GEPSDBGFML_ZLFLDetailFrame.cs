@@ -108,10 +108,10 @@ namespace Braletor.GEPS.Business.Modules.DBGFML
                     oldFilename = GrandFileUtils.ExtractFileNameOnly(fileRecord.GetAsString("OriginalFileName"));
                 if (FileService.NewFile(out fileRecord, "所有文件(*.*)|*.*|所有文档(*.doc;*.docx;*.xls;*.xlsx;*.rtf;*.txt)|*.doc;*.docx;*.xls;*.xlsx;*.rtf;*.txt"))
                 {
-                    // The old link is cleared and reported through OnDeletedAttachment before the
-                    // new file ID is written.
-                    record.SetIsNull("FileID", true);
+                    // The old file is removed through OnDeletedAttachment while FileID still points
+                    // at it; then the link is cleared and the new file ID written.
                     OnDeletedAttachment(record);
+                    record.SetIsNull("FileID", true);
 
                     record.SetAsInteger("FileID", fileRecord.ID);
                     // MC is renamed only if it is empty or still equals the old file's name, so a

@@ -142,8 +142,9 @@ namespace Braletor.GEPS.Business.Modules.HTFB {
                 if (this.FileService.NewFile(out fileRecord, this.openFileDialog1.Filter)) {
                     IGSPRecord record = this.dsHTFB.CurrentRecord;
 
-                    record.SetIsNull("FileID", true);
+                    // The old attachment is removed while FileID still points at it.
                     this.OnDeletedAttachment(record);
+                    record.SetIsNull("FileID", true);
 
                     record.SetAsInteger("FileID", fileRecord.ID);
                     // The template name follows the imported file's name without its extension, so

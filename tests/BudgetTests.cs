@@ -498,5 +498,29 @@ namespace Braletor.GEPS.Tests
                 Assert.Equal(new[] { 300.0 }, LFrame.BizModel.TableByName("CB_SRFTD_MX", "").CreateRecordList("").Cast<IGSPRecord>().Select(r => r.GetAsFloat("JE")));
             }
         }
+
+        /// <summary>An income allocation's line of 0.3 split into parts of 0.1 and 0.2 (a sum of 0.30000000000000004 as
+        /// floats) balances, so Save goes through.</summary>
+        [Fact]
+        public void IncomeAllocationSplitIntoDecimalPartsSaves()
+        {
+            ChangeList LData = new ChangeList();
+            LData.Table("DJ").Inserts.Add(new ServerRow { { "DJID", 900303 }, { "ModuleCode", "MODULE.SRYSHSTZ" }, { "BZJGID", 3 } });
+            LData.Table("CB_HSTZ").Inserts.Add(new ServerRow { { "CBHSTZID", 900313 }, { "DJID", 900303 }, { "NF", 2026 }, { "YF", 12 } });
+            LData.Table("R_CB_HSTZ_DTMX").Inserts.Add(new ServerRow { { "DTMXID", 900323 }, { "BillID", 900313 }, { "CBKMID", 62 }, { "JE", 0.3 } });
+            GEPSServiceAgent.Server.Save(LData);
+            string LMessages = "";
+            MsgBox.Hook = (c, t, b, i) => { LMessages += t + ";"; return DialogResult.OK; };
+            using (GEPSSRFTDFrame LFrame = (GEPSSRFTDFrame)GEPSModuleUtils.OpenModule(null, "MODULE.SRFTD", new GEPSModuleContext(3)))
+            {
+                NewOfDecember(LFrame);
+                IGSPTable LParts = GEPSDetailFrame.FramesOf(LFrame).OfType<GEPSSRFTDDetailFrame>().Single().smData.TableByName("CB_SRFTD_FTMX");
+                LParts.Locate("JE", 0.3).SetAsFloat("JE", 0.1);
+                IGSPRecord LPart = LParts.NewRecord("SRFTDMXID;HSDXID", new object[] { LFrame.BizModel.TableByName("CB_SRFTD_MX", "").Locate("CBKMID", 62).ID, 6 });
+                LParts.Append(LPart);
+                LPart.SetAsFloat("JE", 0.2);
+                Assert.True(LFrame.Save(null), LMessages);
+            }
+        }
     }
 }

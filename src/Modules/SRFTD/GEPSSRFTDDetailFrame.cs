@@ -22,12 +22,12 @@ namespace Braletor.GEPS.Business.Modules.SRFTD
         private TGSPAfterUpdateFieldHandler _afterUpdateSLFieldHandler;
         private IContainer components;
         /// <summary>
-        /// Returns each detail row whose JE differs from the sum of its allocation JE; any row
-        /// returned blocks saving.
+        /// Returns each detail row whose JE differs from the sum of its allocation JE, both rounded
+        /// to 2 decimals (so 0.1 + 0.2 balances 0.3); any row returned blocks saving.
         /// </summary>
         string CCheckBalanceSQL = " select JE as DTJE, CB_SRFTD_FTMX.JE[SRFTDMXID=?SRFTDMXID].SUM as YTJE " +
                                   " from CB_SRFTD_MX " +
-                                  " having AsFloat(YTJE) <> AsFloat(DTJE) ";
+                                  " having fround(AsFloat(YTJE), 2) <> fround(AsFloat(DTJE), 2) ";
 
         protected override void OnInitialize()
         {

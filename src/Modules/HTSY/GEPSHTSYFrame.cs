@@ -86,14 +86,14 @@ namespace Braletor.GEPS.Business.Modules.HTSY {
 				}
 				return;
 			}
-			// Any other watched field is WatermarkEnabled. Its value on the current row is copied
-			// to every child category.
+			// Any other watched field is WatermarkEnabled. Its value on the changed row is copied
+			// to every category under it.
 			if (record != null) {
-				IGSPRecordList list = record.Table.CreateRecordList(string.Format("IsChildRecord(PID, {0})", dsHTSY.ID), null);
+				IGSPRecordList list = record.Table.CreateRecordList(string.Format("IsChildRecord(PID, {0})", record.ID), null);
 				if (list == null) {
 					return;
 				}
-				bool watermarkEnalbed = dsHTSY.GetAsBoolean("WatermarkEnabled");
+				bool watermarkEnalbed = record.GetAsBoolean("WatermarkEnabled");
 				for (int i = 0; i < list.Count; i++) {
 					list[i].SetAsBoolean("WatermarkEnabled", watermarkEnalbed);
 				}

@@ -746,6 +746,31 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>施工合同: the module state's 上报 (IsReport) follows the contract moved to, not the one left.</summary>
+        [Fact]
+        public void ReportStateFollowsTheContractMovedTo()
+        {
+            GEPSSGHTFrame LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            int LReported = NewContract(LFrame, 80000).GetAsInteger("DJID");
+            int LOther = NewContract(LFrame, 90000).ID;
+            Done(LFrame);
+            ChangeList LTrack = new ChangeList();
+            LTrack.Table("ReportFlowTrack").Inserts.Add(new ServerRow { { "ReportFlowTrackID", 900007 }, { "DataID", LReported }, { "JSJGID", 3 } });
+            GEPSServiceAgent.Server.Save(LTrack);
+            LFrame = Open<GEPSSGHTFrame>("MODULE.SGHT", 3);
+            try
+            {
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.Locate("DJID", LReported);
+                Assert.Equal(true, LFrame.GetModuleStateValue("IsReport"));
+                LFrame.dsBillList.CurrentRecord = LFrame.tblBillList.TableIntf.FindByID(LOther);
+                Assert.Equal(false, LFrame.GetModuleStateValue("IsReport"));
+            }
+            finally
+            {
+                Done(LFrame);
+            }
+        }
+
         /// <summary>下发 of a contract is done once: its 下发 is off then and 取消下发 on; the bill keeps the day it was issued
         /// (DJ.XFRQ, which src's 下发 checks read), after a restart, until 取消下发 clears it.</summary>
         [Fact]

@@ -146,7 +146,6 @@ namespace Braletor.GEPS.Business.Modules.SGHT
         protected override void OnBillChanging(object sender, IGSPRecord oldRecord, IGSPRecord newRecord, ref bool allowChange)
         {
             base.OnBillChanging(sender, oldRecord, newRecord, ref allowChange);
-            GetReportOrDistribute();
         }
         protected override void OnInitAuditView()
         {
@@ -353,6 +352,7 @@ namespace Braletor.GEPS.Business.Modules.SGHT
         protected override void OnBillChanged(IGSPRecord record)
         {
             base.OnBillChanged(record);
+            GetReportOrDistribute();
             if (record != null)
             {
                 // Split contracts do not show the payment terms tab.

@@ -116,6 +116,28 @@ namespace Braletor.GEPS.Tests
         }
 
         [Fact]
+        public void MaterialImportMatchesASpecificationWithAQuote()
+        {
+            // CLCKD 导入Excel of a material whose 规格型号 holds an inch mark: the dictionary's material is taken; so ZYJXZJD's machine.
+            ChangeList LData = new ChangeList();
+            LData.Table("CL_CLZD").Inserts.Add(new ServerRow { { "CLID", 9701 }, { "CLLBID", 11 }, { "BM", "0109" }, { "MC", "镀锌钢管" }, { "GGXH", "DN25 1'" }, { "BZJGID", 1 } });
+            LData.Table("JX_JXZD").Inserts.Add(new ServerRow { { "JXID", 9702 }, { "JXLBID", 71 }, { "BM", "0109" }, { "MC", "钻机" }, { "GGXH", "8'" }, { "JLDW", "台" } });
+            GEPSServiceAgent.Server.Save(LData);
+            ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "材料名称", "规格型号", "材料编码", "单位", "出库数量" }, new[] { "镀锌钢管", "DN25 1'", "", "", "2" });
+            GEPSBillFrame LFrame = Open("MODULE.CLCKD");
+            GEPSBillGridDetailFrame LPage = Page<GEPSBillGridDetailFrame>(LFrame);
+            LFrame.NewBill();
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.Equal(9701, LPage.DetailView.GetRecords(0).GetAsInteger("CLID"));
+            ExcelOpUtils.FileHook = AImport => WriteSheet(new[] { "机械设备名称", "规格型号", "原值" }, new[] { "钻机", "8'", "1000" });
+            LPage = Page<GEPSBillGridDetailFrame>(NewZYJXZJD());
+            LPage.acImportExcel.Update();
+            LPage.acImportExcel.Execute();
+            Assert.Equal(9702, LPage.DetailView.GetRecords(0).GetAsInteger("JXID"));
+        }
+
+        [Fact]
         public void PartPlanMaterialsComeBackFromThePagesOwnExport()
         {
             // CLJDJH 材料明细: its export (titled by the page's grid settings) plus a material the dictionary lacks, imported into a new plan.

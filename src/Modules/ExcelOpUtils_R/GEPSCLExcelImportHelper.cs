@@ -184,7 +184,7 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
 
 			// Builds an expression such as (MC='x') and (GGXH='y'), evaluated against each cached
 			// dictionary row.
-			string expr = string.Format("({0}='{1}') and ({2}='{3}')", mcRecord[1], mcRecord[0], nameRecord[1], nameRecord[0]);
+			string expr = string.Format("({0}='{1}') and ({2}='{3}')", mcRecord[1], base.EncodeSqlFieldValue(mcRecord[0]), nameRecord[1], base.EncodeSqlFieldValue(nameRecord[0]));
 
 
 			//匹配用户导入的材料和材料字典里面的材料，看材料字段里面的材料名称和规格型号是否相同

@@ -202,8 +202,8 @@ namespace Braletor.GEPS.Business.Modules.ExcelOpUtils_R
                 arrG = SplitValueAndField(e.ExcelRecord.list[0].FieldValue);
                 arrM = SplitValueAndField(e.ExcelRecord.list[1].FieldValue);
             }
-            string filter = "(" + arrM[1] + "='" + arrM[0] + "') and ("
-                        + arrG[1] + "='" + arrG[0] + "')";
+            string filter = "(" + arrM[1] + "='" + EncodeSqlFieldValue(arrM[0]) + "') and ("
+                        + arrG[1] + "='" + EncodeSqlFieldValue(arrG[0]) + "')";
             //寻找是否在查询到的记录存在记录
             IGSPRecord MFindRecord = null;
             // The match is looked up in memory among the records returned by CheckSql, without

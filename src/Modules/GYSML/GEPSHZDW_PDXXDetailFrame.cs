@@ -16,6 +16,7 @@ using Braletor.GEPS.ClientFramework.Triggers;
 using Braletor.GEPS.ClientFramework.Helpers;
 using Braletor.GEPS.Business.Editors;
 using Braletor.GEPS.Business.Modules.GYSPJ;
+using Braletor.GEPS.ServiceAgent;
 
 namespace Braletor.GEPS.Business.Modules.GYSML
 {
@@ -271,7 +272,8 @@ namespace Braletor.GEPS.Business.Modules.GYSML
             if (table.EvalExpr(string.Format("(PDRQ[PDRQ={0}].COUNT)", pdrq)).AsInteger > 1)
             {
    
-                IGSPTable sameDayTable = table.ExecuteSQL(string.Format("select * from HZDW_SelfPJ where PDRQ={0} order by _SeqNo desc", pdrq), false);
+                IGSPTable sameDayTable = GSPExprEngine.ExecuteSQL(BizModel.ModelIntf, "select * from HZDW_SelfPJ where HZDWID=@HZDWID and PDRQ=@PDRQ order by _SeqNo desc",
+                    new GEPSParamExprContext(null, BizModel.ModelIntf, new Dictionary<string, object> { { "HZDWID", mstRecord.ID }, { "PDRQ", pdrq } }));
                 mstRecord.SetValue("PDDJ", sameDayTable.GetRecords(0).GetValue("PDDJ"));
                 mstRecord.SetValue("PDZT", sameDayTable.GetRecords(0).GetValue("PDZT"));
             }

@@ -187,6 +187,37 @@ namespace Braletor.GEPS.Tests
             }
         }
 
+        /// <summary>CLGYSML's and JZFBSML's 导入Excel of a sheet with its titles only: nothing is imported.</summary>
+        [Fact]
+        public void SupplierImportOfTitlesOnlyImportsNothing()
+        {
+            string[] LCL = { "供应商编码", "供应商名称", "营业执照号", "经营范围", "法定代表人", "法人联系电话", "注册资金(万元)", "企业性质", "资质等级", "成立日期",
+                "开户银行", "银行账号", "联系人", "联系人电话", "委托代理人", "委托代理人电话", "地址", "邮编", "评价等级", "政府备案编号", "备注" };
+            string[] LJZ = { "企业编码", "企业名称", "经营范围", "法定代表人", "法定代表人联系电话", "联系人", "联系人电话", "委托代理人", "委托代理人联系电话", "注册资金(万元)",
+                "主项资质", "资质等级", "营业执照号", "营业执照年检", "注册地", "队伍规模", "开户银行", "银行账号", "安全施工许可证号", "许可证有效日期", "许可证发证机关", "备注" };
+            foreach (string[] LTitles in new[] { LCL, LJZ })
+            {
+                C1.C1Excel.C1XLBook LBook = new C1.C1Excel.C1XLBook();
+                for (int c = 0; c < LTitles.Length; c++)
+                    LBook.Sheets[0][0, c].Value = LTitles[c];
+                string LFile = Path.Combine(FRoot, "gys0.xls");
+                LBook.Save(LFile);
+                ExcelOpUtils.FileHook = AImport => LFile;
+                GEPSFrame LFrame = Open<GEPSFrame>(LTitles == LCL ? "MODULE.CLGYSML" : "MODULE.JZFBSML");
+                try
+                {
+                    int LCount = LFrame.BizModel.TableByName("HZDW").RecordCount;
+                    ((Braletor.GSP.WinForm.Actions.GSPAction)typeof(GEPSHZDWFrame).GetField("acExcelImport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LFrame)).Execute();
+                    Assert.Equal(LCount, LFrame.BizModel.TableByName("HZDW").RecordCount);
+                }
+                finally
+                {
+                    ExcelOpUtils.FileHook = null;
+                    LFrame.Dispose();
+                }
+            }
+        }
+
         /// <summary>LWFBSML 导入Excel of a subcontractor with its 安全施工许可证号, a column no table of the list holds: the
         /// unit is imported.</summary>
         [Fact]

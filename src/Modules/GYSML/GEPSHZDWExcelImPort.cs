@@ -506,7 +506,9 @@ namespace Braletor.GEPS.Business.Modules.GYSML {
 					tempUnique = GEPSUtils.MergeOrStr(tempUnique, filter);
 				}
 			}
-			if (string.IsNullOrEmpty(tempUnique)) return;
+			// With no key values the query still runs, matching no unit, so the check tables are
+			// there and empty.
+			if (string.IsNullOrEmpty(tempUnique)) tempUnique = "False";
 			// Restricts the check to existing suppliers of the type being imported.
 			tempUnique = GEPSUtils.MergeAndStr(tempUnique, "LX=" + FGYSLX);
 			this.smCheckUnique.Arguments.SetValue("CheckUniqueFilter", tempUnique);

@@ -100,15 +100,15 @@ namespace Braletor.GEPS.Business.Modules.GYSML.GYSMLExcelImport
                     }
                 }
             }
-            // With no terms, the method returns before the query runs, so the three result tables
-            // keep whatever they held before this call.
+            // With no terms, the query still runs, matching no unit, so the three result tables are
+            // there and empty.
             if (!string.IsNullOrEmpty(fitStr))
             {
                 fitStr = GEPSUtils.MergeAndStr(fitStr, "LX=" + FGYSLX);
             }
             else
             {
-                return;
+                fitStr = "False";
             }
 
             // The arguments must be set before Rebuild or Active, so that the query reads the new

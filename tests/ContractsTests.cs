@@ -987,6 +987,7 @@ namespace Braletor.GEPS.Tests
         {
             ChangeList LCategory = new ChangeList();
             LCategory.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900005 }, { "HTFLPID", 91 }, { "MC", "Steel" } });
+            LCategory.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900006 }, { "HTFLPID", 900005 }, { "MC", "Rebar" } });
             GEPSServiceAgent.Server.Save(LCategory);
             GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTSY");
             try
@@ -995,28 +996,9 @@ namespace Braletor.GEPS.Tests
                 Member<GSPDBDataSource>(LFrame, "dsHTSY").CurrentRecord = LTable.FindByID(91);
                 LTable.FindByID(91).SetAsBoolean("WatermarkEnabled", true);
                 Assert.True(LTable.FindByID(900005).GetAsBoolean("WatermarkEnabled"));
-            }
-            finally
-            {
-                Done(LFrame);
-            }
-        }
-
-        /// <summary>合同水印: 启用水印 set on a category other than the current one (91) goes to the categories under that one.</summary>
-        [Fact]
-        public void WatermarkEnabledOfAnotherCategoryGoesToItsSubcategories()
-        {
-            ChangeList LCategory = new ChangeList();
-            LCategory.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900005 }, { "HTFLPID", 91 }, { "MC", "Steel" } });
-            LCategory.Table("ZY_HTFL").Inserts.Add(new ServerRow { { "HTFLID", 900006 }, { "HTFLPID", 900005 }, { "MC", "Rebar" } });
-            GEPSServiceAgent.Server.Save(LCategory);
-            GEPSFrame LFrame = Open<GEPSFrame>("MODULE.HTSY");
-            try
-            {
-                IGSPTable LTable = LFrame.BizModel.TableByName("ZY_HTFL", "");
-                Member<GSPDBDataSource>(LFrame, "dsHTSY").CurrentRecord = LTable.FindByID(91);
-                LTable.FindByID(900005).SetAsBoolean("WatermarkEnabled", true);
-                Assert.Equal("True True", LTable.FindByID(900005).GetAsBoolean("WatermarkEnabled") + " " + LTable.FindByID(900006).GetAsBoolean("WatermarkEnabled"));
+                // Cleared on a category other than the current one (91): that one's subcategories follow it.
+                LTable.FindByID(900005).SetAsBoolean("WatermarkEnabled", false);
+                Assert.Equal("False False", LTable.FindByID(900005).GetAsBoolean("WatermarkEnabled") + " " + LTable.FindByID(900006).GetAsBoolean("WatermarkEnabled"));
             }
             finally
             {

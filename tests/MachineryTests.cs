@@ -878,37 +878,14 @@ namespace Braletor.GEPS.Tests
                 IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
                 Assert.Equal(new[] { 600.0, 800.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
                 Assert.Equal(63, LLines[0].GetAsInteger("CBKMID"));
-            }
-        }
-    
-        [Fact]
-        public void DismantlingSettlementsNewContractReplacesItsLines()
-        {
-            // JXACJS: a saved bill of contract 501; a second bill of 501 changed to 502 has only 502's line.
-            MsgBox.Hook = (c, t, b, i) => { throw new InvalidOperationException(t); };
-            using (GEPSJXCZJSFrame LFrame = Open<GEPSJXCZJSFrame>("MODULE.JXACJS"))
-            {
-                IGSPTable LHT = LFrame.BizModel.TableByName("HT"), LFY = LFrame.BizModel.TableByName("HT_FY");
-                foreach (int LHTID in new[] { 501, 502 })
-                {
-                    IGSPRecord LContract = LHT.NewRecord();
-                    LContract.SetAsInteger("HTID", LHTID);
-                    LHT.Append(LContract);
-                    IGSPRecord LFee = LFY.NewRecord();
-                    LFee.SetAsInteger("HTID", LHTID);
-                    LFee.SetAsFloat("JE", LHTID);
-                    LFY.Append(LFee);
-                }
+                // A second bill of 501 changed to 502 has 502's line in place of 501's; the saved bill keeps its own.
                 LFrame.LogCommand();
                 Assert.True(LFrame.Save(null));
-                LFrame.NewBill().SetAsInteger("ACHTID", 501);
-                LFrame.LogCommand();
-                Assert.True(LFrame.Save(null));
-                IGSPRecord LBill = LFrame.NewBill();
+                LBill = LFrame.NewBill();
                 LBill.SetAsInteger("ACHTID", 501);
                 LBill.SetAsInteger("ACHTID", 502);
-                IGSPRecordList LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
-                Assert.Equal(new[] { 501.0, 502.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
+                LLines = LFrame.BizModel.TableByName("JX_ACJSD_MX").CreateRecordList("");
+                Assert.Equal(new[] { 90.0, 600.0, 800.0 }, Enumerable.Range(0, LLines.Count).Select(i => LLines[i].GetAsFloat("JSJE")).OrderBy(x => x));
             }
         }
 
